@@ -1,0 +1,71 @@
+namespace BelraVex
+{
+    /// <summary>
+    /// Resource generator entry. The fields are stored as five ints, in the order of Save.
+    /// </summary>
+    [UEDisplayName("矿物属性")]
+    public class UEScnMineAIGen
+    {
+        public UEScnMineAIGen()
+        {
+        }
+
+        public void CloneData(UEScnMineAIGen data)
+        {
+            ResType = data.ResType;
+            Template = data.Template;
+            Refresh = data.Refresh;
+            Number = data.Number;
+            HeiOff = data.HeiOff;
+        }
+        public bool Load(UEBinaryFile fs, uint version)
+        {
+            if (fs == null || fs.Reader == null)
+            {
+                return false;
+            }
+            ResType = fs.Reader.ReadInt32();
+            Template = fs.Reader.ReadInt32();
+            Refresh = fs.Reader.ReadInt32();
+            Number = fs.Reader.ReadInt32();
+            // HeiOff is a float but is written and read as an int, so any fractional part is lost:
+            // 1.5 saves as 1.
+            HeiOff = fs.Reader.ReadInt32();
+            return true;
+        }
+
+        public bool Save(UEBinaryFile fs)
+        {
+            if (fs == null || fs.Writer == null)
+            {
+                return false;
+            }
+
+            fs.Writer.Write(ResType);
+            fs.Writer.Write(Template);
+            fs.Writer.Write(Refresh);
+            fs.Writer.Write(Number);
+            fs.Writer.Write(HeiOff);
+            return true;
+        }
+        public bool WriteLog(UETextFile file)
+        {
+            if (file == null)
+            {
+                return false;
+            }
+
+            file.WriteLine(ResType.GetType().ToString() + ": " + ResType);
+            file.WriteLine(Template.GetType().ToString() + ": " + Template);
+            file.WriteLine(Refresh.GetType().ToString() + ": " + Refresh);
+            file.WriteLine(Number.GetType().ToString() + ": " + Number);
+            file.WriteLine(HeiOff.GetType().ToString() + ": " + HeiOff);
+            return true;
+        }
+        public int ResType;
+        public int Template;
+        public int Refresh;
+        public int Number = 1;
+        public float HeiOff;
+    }
+}

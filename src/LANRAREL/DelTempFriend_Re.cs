@@ -1,0 +1,59 @@
+using LANRAREL.Common;
+#pragma warning disable 0162
+#pragma warning disable 1030
+
+namespace LANRAREL
+{
+    /// <summary>
+    /// Reply to temporary friend removal, type 824. It echoes both role ids with retcode.
+    /// </summary>
+    public class DelTempFriend_Re : Protocol
+    {
+        public const int PROTOCOL_TYPE = 824;
+        public DelTempFriend_Re() : base(824) { }
+        public int retcode;
+        public long src_roleid;
+        public long dst_roleid;
+        public uint uclient_sid;
+
+
+        public override object Clone()
+        {
+            DelTempFriend_Re instance = new DelTempFriend_Re();
+            instance.retcode = this.retcode;
+            instance.src_roleid = this.src_roleid;
+            instance.dst_roleid = this.dst_roleid;
+            instance.uclient_sid = this.uclient_sid;
+            return instance;
+        }
+
+        /// <summary>
+        /// The order is retcode, src, dst, uclient_sid. unmarshal must read the same sequence.
+        /// </summary>
+        public override OctetsStream marshal(OctetsStream os)
+        {
+            os.marshal(this.retcode);
+            os.marshal(this.src_roleid);
+            os.marshal(this.dst_roleid);
+            os.marshal(this.uclient_sid);
+            return os;
+        }
+
+        public override OctetsStream unmarshal(OctetsStream os)
+        {
+            os.unmarshal(ref this.retcode);
+            os.unmarshal(ref this.src_roleid);
+            os.unmarshal(ref this.dst_roleid);
+            os.unmarshal(ref this.uclient_sid);
+            return os;
+        }
+
+        /// <summary>
+        /// This reply is capped at 128.
+        /// </summary>
+        internal override bool SizePolicy(int size)
+        {
+            return size <= 128;
+        }
+    }
+}

@@ -1,0 +1,55 @@
+#pragma warning disable 429, 162, 108
+namespace LANRAREL
+{
+	/// <summary>
+	/// Reply carrying the enemy list and a return code.
+	/// </summary>
+	public class GetEnemyList_Re : Protocol
+	{
+		public int retcode;
+		public LANRAREL.Common.RpcDataVector<LANRAREL.Rpcdata.EnemyInfo> value; //仇敌列表
+		public uint uclient_sid;
+
+		public const int PROTOCOL_TYPE = 831;
+
+		public GetEnemyList_Re() : base(PROTOCOL_TYPE)
+		{
+			retcode = (int)0L;
+			value = new LANRAREL.Common.RpcDataVector<LANRAREL.Rpcdata.EnemyInfo>();
+			uclient_sid = (uint)0L;
+		}
+
+		public override object Clone()
+		{
+			GetEnemyList_Re _o_ = new GetEnemyList_Re();
+			_o_.retcode = retcode;
+			_o_.value = (LANRAREL.Common.RpcDataVector<LANRAREL.Rpcdata.EnemyInfo>)value.Clone();
+			_o_.uclient_sid = uclient_sid;
+			return _o_;
+		}
+
+		public override LANRAREL.Common.OctetsStream marshal(LANRAREL.Common.OctetsStream _os_)
+		{
+			// The list sits between the return code and the session id; unmarshal follows the same
+			// order.
+			_os_.marshal(this.retcode);
+			_os_.marshal((Common.Marshal)this.value);
+			_os_.marshal(this.uclient_sid);
+			return _os_;
+		}
+
+		public override LANRAREL.Common.OctetsStream unmarshal(LANRAREL.Common.OctetsStream _os_)
+		{
+			_os_.unmarshal(ref this.retcode);
+			_os_.unmarshal((Common.Marshal)this.value);
+			_os_.unmarshal(ref this.uclient_sid);
+			return _os_;
+		}
+
+		internal override bool SizePolicy(int size)
+		{
+			// Packets over 16384 bytes are rejected, which caps the list size.
+			return size <= 16384;
+		}
+	}
+}

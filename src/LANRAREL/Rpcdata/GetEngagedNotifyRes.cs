@@ -1,0 +1,38 @@
+using LANRAREL.Common;
+
+namespace LANRAREL.Rpcdata
+{
+    /// <summary>
+    /// Reply to an engagement notice carrying only a return code. The meaning of each code is not
+    /// set here.
+    /// </summary>
+    public class GetEngagedNotifyRes : LANRAREL.Common.MarshalData
+    {
+        public GetEngagedNotifyRes ()
+        {
+            retcode = 0;
+        }
+
+        public override object Clone ()
+        {
+            GetEngagedNotifyRes o = new GetEngagedNotifyRes ();
+            o.retcode = this.retcode;
+            return o;
+        }
+
+        public override OctetsStream marshal (OctetsStream os)
+        {
+            os.marshal (this.retcode);
+            return os;
+        }
+
+        public override OctetsStream unmarshal (OctetsStream os)
+        {
+            // The reply is exactly one int on the wire.
+            os.unmarshal (ref this.retcode);
+            return os;
+        }
+
+        public int retcode;
+    }
+}

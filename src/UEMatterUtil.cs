@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// This class has no members, so nothing in it can be called.
+/// </summary>
+public class UEMatterUtil
+{
+}
