@@ -17,10 +17,10 @@ public class UEPrtclLeagueActivity
             return;
         }
 
-        handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_SetLeagueActivity_Re, new LANRAREL.HandlerStub(On_Protocol_SetLeagueActivity_Re, (int)LANRAREL.Manager.HandlerList.Game));
-        handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_GetLeagueActivity_Re, new LANRAREL.HandlerStub(On_Protocol_GetLeagueActivity_Re, (int)LANRAREL.Manager.HandlerList.Game));
-        handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_GetLeagueActivityCfg_Re, new LANRAREL.HandlerStub(On_Protocol_GetLeagueActivityCfg_Re, (int)LANRAREL.Manager.HandlerList.Game));
-        handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_GetLeagueWarMapList_Re, new LANRAREL.HandlerStub(On_Protocol_GetLeagueWarMapList_Re, (int)LANRAREL.Manager.HandlerList.Game));
+        handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_SetLeagueActivity_Re, new LANRAREL.HandlerStub(On_Protocol_SetLeagueActivity_Re, (int)LANRAREL.IO.Manager.HandlerList.Game));
+        handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_GetLeagueActivity_Re, new LANRAREL.HandlerStub(On_Protocol_GetLeagueActivity_Re, (int)LANRAREL.IO.Manager.HandlerList.Game));
+        handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_GetLeagueActivityCfg_Re, new LANRAREL.HandlerStub(On_Protocol_GetLeagueActivityCfg_Re, (int)LANRAREL.IO.Manager.HandlerList.Game));
+        handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_GetLeagueWarMapList_Re, new LANRAREL.HandlerStub(On_Protocol_GetLeagueWarMapList_Re, (int)LANRAREL.IO.Manager.HandlerList.Game));
     }
 
     private static int On_Protocol_SetLeagueActivity_Re(Protocol protocol)

@@ -19,29 +19,29 @@ public class UEPrtclLogin
         }
 
         handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_Challenge,
-            new LANRAREL.HandlerStub(On_Protocol_Challenge, (int)LANRAREL.Manager.HandlerList.Session));
+            new LANRAREL.HandlerStub(On_Protocol_Challenge, (int)LANRAREL.IO.Manager.HandlerList.Session));
         handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_KeyExchange,
-            new LANRAREL.HandlerStub(On_Protocol_KeyExchange, (int)LANRAREL.Manager.HandlerList.Session));
+            new LANRAREL.HandlerStub(On_Protocol_KeyExchange, (int)LANRAREL.IO.Manager.HandlerList.Session));
         handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_OnlineAnnounce, 
-            new LANRAREL.HandlerStub(On_Protocol_OnlineAnnounce, (int)LANRAREL.Manager.HandlerList.Session));
+            new LANRAREL.HandlerStub(On_Protocol_OnlineAnnounce, (int)LANRAREL.IO.Manager.HandlerList.Session));
         handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_ROLELIST,
-            new LANRAREL.HandlerStub(On_Protocol_RoleList_Re, (int)LANRAREL.Manager.HandlerList.None));
+            new LANRAREL.HandlerStub(On_Protocol_RoleList_Re, (int)LANRAREL.IO.Manager.HandlerList.None));
         handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_ENTERRETURNSERVERRE,
-           new LANRAREL.HandlerStub(On_Protocol_EnterReturnServerRe, (int)LANRAREL.Manager.HandlerList.Session));
+           new LANRAREL.HandlerStub(On_Protocol_EnterReturnServerRe, (int)LANRAREL.IO.Manager.HandlerList.Session));
         handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_SELECTROLE,
-            new LANRAREL.HandlerStub(On_Protocol_SelectRole_Re, (int)LANRAREL.Manager.HandlerList.Session));
+            new LANRAREL.HandlerStub(On_Protocol_SelectRole_Re, (int)LANRAREL.IO.Manager.HandlerList.Session));
         handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_CREATEROLE,
-            new LANRAREL.HandlerStub(On_Protocol_CreateRole_Re, (int)LANRAREL.Manager.HandlerList.Session));
+            new LANRAREL.HandlerStub(On_Protocol_CreateRole_Re, (int)LANRAREL.IO.Manager.HandlerList.Session));
         handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_DELETEROLE,
-            new LANRAREL.HandlerStub(On_Protocol_DeleteRole_Re, (int)LANRAREL.Manager.HandlerList.Session));
+            new LANRAREL.HandlerStub(On_Protocol_DeleteRole_Re, (int)LANRAREL.IO.Manager.HandlerList.Session));
         handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_LINELIST,
-           new LANRAREL.HandlerStub(On_Protocol_LineList, (int)LANRAREL.Manager.HandlerList.None));
+           new LANRAREL.HandlerStub(On_Protocol_LineList, (int)LANRAREL.IO.Manager.HandlerList.None));
         // 撤销删除角色
         handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_UNDODELETE,
-            new LANRAREL.HandlerStub(On_Protocol_UndoDeleteRole_Re, (int)LANRAREL.Manager.HandlerList.Session));
+            new LANRAREL.HandlerStub(On_Protocol_UndoDeleteRole_Re, (int)LANRAREL.IO.Manager.HandlerList.Session));
         // 排队信息
         handler.RegisterHandler((int)LANRAREL.Protocols.PROTOCOL_QUEUEINFO,
-            new LANRAREL.HandlerStub(On_Protocol_QueueInfo, (int)LANRAREL.Manager.HandlerList.None));
+            new LANRAREL.HandlerStub(On_Protocol_QueueInfo, (int)LANRAREL.IO.Manager.HandlerList.None));
     }
 
     //--------------------------------------------------------------------------------
@@ -60,9 +60,9 @@ public class UEPrtclLogin
         }
 
         BelraVex.UELogMan.LogMsg("NET - protocol challenge,game.OnlineType =" + game.OnlineType);
-        // Any online type other than OFFLINE skips the account response and starts key
+        // Any online type other than NORMAL_LOCAL skips the account response and starts key
         // establishment instead.
-        if (UEGame.ONLINE_TYPE.OFFLINE != game.OnlineType)
+        if (UEGame.ONLINE_TYPE.NORMAL_LOCAL != game.OnlineType)
         {
             Session.DoOvertimeCheck(false, 0, 0);
 
@@ -230,10 +230,10 @@ public class UEPrtclLogin
         UEMainFrame mainFrame = UEMainFrame.Get();
         if (game != null && mainFrame != null
             && UEMainFrame.CLIENT_STATE.RECONNECT == mainFrame.ClientState
-            && UEGame.ONLINE_TYPE.OFFLINE != game.OnlineType)
+            && UEGame.ONLINE_TYPE.NORMAL_LOCAL != game.OnlineType)
         {
             Session.NetManager.SetOutKeyExchange();
-            LANRAREL.UEC2SDlv.SelectRole(game.reconnectInfo.roleId, 0, game.reconnectInfo.flag);
+            UEC2SDlv.SelectRole(game.reconnectInfo.roleId, 0, game.reconnectInfo.flag);
         }
         else
         {
@@ -364,9 +364,9 @@ public class UEPrtclLogin
                 if (bReconnect)
                 {
                     //断线重连服务器，自动重连
-                    if (UEGame.ONLINE_TYPE.OFFLINE != game.OnlineType)
+                    if (UEGame.ONLINE_TYPE.NORMAL_LOCAL != game.OnlineType)
                     {
-                        LANRAREL.UEC2SDlv.SelectRole(game.reconnectInfo.roleId, 0, game.reconnectInfo.flag);
+                        UEC2SDlv.SelectRole(game.reconnectInfo.roleId, 0, game.reconnectInfo.flag);
                     }
                 }
                 else

@@ -5,7 +5,6 @@ using System;
 using BelraVex;
 using LANRAREL;
 using System.Collections.Generic;
-using Facebook.Unity;
 
 /// <summary>
 /// Static handlers for miscellaneous server protocols. Each returns 0, and RegisterPrtclMisc binds
@@ -748,86 +747,86 @@ public class UEPrtclMisc
         // Error info, function switch and forbid notices use the network-layer priority. All other
         // handlers here use the default priority.
         handler.RegisterHandler(
-                (Int32)Type.USTATUS_ERRORINFO,
+                (Int32)ProtocolType.USTATUS_ERRORINFO,
                 new HandlerStub(new PrtclHandler(On_Protocol_ErrorInfo), (Int32)UENetDef.HANDLERPRIORITY.HP_NETWORKLAYER)
                 );
         handler.RegisterHandler(
-                (Int32)Type.P_PLAYERLOGOUT,
+                (Int32)ProtocolType.P_PLAYERLOGOUT,
                 new HandlerStub(new PrtclHandler(On_Protocol_PlayerLogout), (Int32)UENetDef.HANDLERPRIORITY.HP_DEFAULT)
                 );
         // 获取角色基本信息回应
         handler.RegisterHandler(
-            (Int32)Type.P_PLAYER_BASE_INFO_RE,
+            (Int32)ProtocolType.P_PLAYER_BASE_INFO_RE,
             new HandlerStub(new PrtclHandler(On_Protocol_PlayerBaseInfo_Re), (Int32)UENetDef.HANDLERPRIORITY.HP_DEFAULT)
             );
         // 获取角色简要信息回应
         handler.RegisterHandler(
-            (Int32)Type.P_PLAYER_BRIEF_INFO_RE,
+            (Int32)ProtocolType.P_PLAYER_BRIEF_INFO_RE,
             new HandlerStub(new PrtclHandler(On_Protocol_PlayerBriefInfo_Re), (Int32)UENetDef.HANDLERPRIORITY.HP_DEFAULT)
             );
         handler.RegisterHandler(
-            (Int32)Type.P_PLAYER_CHANGE_LINE_RE,
+            (Int32)ProtocolType.P_PLAYER_CHANGE_LINE_RE,
             new HandlerStub(new PrtclHandler(On_Protocol_PlayerChangeLine_Re), (Int32)UENetDef.HANDLERPRIORITY.HP_DEFAULT)
             );
         handler.RegisterHandler(
-            (Int32)Type.P_RENAME_ROLE_RE,
+            (Int32)ProtocolType.P_RENAME_ROLE_RE,
             new HandlerStub(new PrtclHandler(On_Protocol_HostRename_Re), (Int32)UENetDef.HANDLERPRIORITY.HP_DEFAULT)
             );
         handler.RegisterHandler(
-            (Int32)Type.P_GETGAMECONFIG_RE, 
+            (Int32)ProtocolType.P_GETGAMECONFIG_RE, 
             new HandlerStub(new PrtclHandler(On_Protocol_GetGameConfig_Re), (Int32)UENetDef.HANDLERPRIORITY.HP_DEFAULT)
             );
 
         handler.RegisterHandler(
-            (Int32)Type.P_GETENEMYLIST_RE,
+            (Int32)ProtocolType.P_GETENEMYLIST_RE,
             new HandlerStub(new PrtclHandler(On_PROTOCOL_GETENEMYLIST_RE), (Int32)UENetDef.HANDLERPRIORITY.HP_DEFAULT));
         handler.RegisterHandler(
-            (Int32)Type.QUERY_NEW_NOTIFY_RE,
+            (Int32)ProtocolType.QUERY_NEW_NOTIFY_RE,
             new HandlerStub(new PrtclHandler(On_Protocol_QueryNewNotify_Re), (Int32)UENetDef.HANDLERPRIORITY.HP_DEFAULT));
 
         // PVP  获取顶级玩家
         handler.RegisterHandler(
-            (Int32)Type.P_GET_PVP_TOPSPEC_RE,
+            (Int32)ProtocolType.P_GET_PVP_TOPSPEC_RE,
             new HandlerStub(new PrtclHandler(On_Protocol_QueryPVPTopSpec_Re), (Int32)UENetDef.HANDLERPRIORITY.HP_DEFAULT));
 
         // PVPLADDER  获取对战日志 
         handler.RegisterHandler(
-            (Int32)Type.PVP_COMBAT_LOG_RE,
+            (Int32)ProtocolType.PVP_COMBAT_LOG_RE,
             new HandlerStub(new PrtclHandler(On_Protocol_PVP_COMBAT_LOG_RE), (Int32)UENetDef.HANDLERPRIORITY.HP_DEFAULT));
 
         // 获取排行榜
         handler.RegisterHandler(
-            (Int32)Type.RANK_LIST_CONTENT_RE,
+            (Int32)ProtocolType.RANK_LIST_CONTENT_RE,
             new HandlerStub(new PrtclHandler(On_Protocol_RANKLIST_CONTENT_RE), (Int32)UENetDef.HANDLERPRIORITY.HP_DEFAULT));
 
         handler.RegisterHandler(
-            (Int32)Type.FUNCTION_SWITCH_NOTIFY,
+            (Int32)ProtocolType.FUNCTION_SWITCH_NOTIFY,
             new HandlerStub(new PrtclHandler(On_Protocol_FunctionSwitchNotify), (Int32)UENetDef.HANDLERPRIORITY.HP_NETWORKLAYER));
 
         handler.RegisterHandler(
-            (int)Type.ANNOUNCE_FORBID_INFO,
+            (int)ProtocolType.ANNOUNCE_FORBID_INFO,
             new HandlerStub(new PrtclHandler(On_Protocol_AnnounceForbidInfo), (int)UENetDef.HANDLERPRIORITY.HP_NETWORKLAYER));
 
         handler.RegisterHandler(
-            (int)Type.P_CHARGE_AWARD_NOTIFY,
+            (int)ProtocolType.P_CHARGE_AWARD_NOTIFY,
             new HandlerStub(new PrtclHandler(On_Protocol_ChargeAwardNotify), (int)UENetDef.HANDLERPRIORITY.HP_DEFAULT));
 
         handler.RegisterHandler(
-           (int)Type.P_SENDFLOWERS_RE,
+           (int)ProtocolType.P_SENDFLOWERS_RE,
            new HandlerStub(new PrtclHandler(On_Protocol_SendFlowers_Re), (int)UENetDef.HANDLERPRIORITY.HP_DEFAULT));
 
         // Get Spread Infomation Response
         handler.RegisterHandler(
-            (int)Type.P_GET_SPREAD_INFO_RE,
+            (int)ProtocolType.P_GET_SPREAD_INFO_RE,
             new HandlerStub(new PrtclHandler(On_Protocol_GetSpreadInfo_Re), (int)UENetDef.HANDLERPRIORITY.HP_DEFAULT)); 
         
         //本服商城
         handler.RegisterHandler(
-            (int)Type.P_LINE_GET_SHOPINFO_RE,
+            (int)ProtocolType.P_LINE_GET_SHOPINFO_RE,
             new HandlerStub(new PrtclHandler(On_Protocol_GetLineShopOrderID_Re), (int)UENetDef.HANDLERPRIORITY.HP_DEFAULT)); 
 
         handler.RegisterHandler(
-            (int)Type.P_GET_RANDOM_NAME_RE,
+            (int)ProtocolType.P_GET_RANDOM_NAME_RE,
             new HandlerStub(new PrtclHandler(On_Protocol_GetRandomRolename_Re), (int)UENetDef.HANDLERPRIORITY.HP_DEFAULT)); 
     }
 

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using LANRAREL.IO;
 using LANRAREL.Common;
 using LANRAREL.Common.Security;
-using LANRAREL.Common.Compress;
-using LANRAREL.Common.XML;
 
 using System.Net.Sockets;
 

@@ -3,8 +3,6 @@ using System;
 using LANRAREL.IO;
 using LANRAREL.Common;
 using LANRAREL.Common.Security;
-using LANRAREL.Common.Compress;
-using LANRAREL.Common.XML;
 
 using System.Net.Sockets;
 

@@ -10,6 +10,24 @@ namespace LANRAREL
             Handler = h;
             LogicState = state;
         }
+
+        /// <summary>
+        /// A handler without a state belongs to the game.
+        /// </summary>
+        public HandlerStub(PrtclHandler h) : this(h, PrtclState.GAME)
+        {
+        }
+
+        public HandlerStub(PrtclHandler h, HandlerExecuteMode mode) : this(h, PrtclState.GAME)
+        {
+            ExecuteMode = mode;
+        }
+
+        public HandlerExecuteMode ExecuteMode
+        {
+            get;
+            set;
+        }
         public PrtclHandler Handler
         {
             get;

@@ -2,8 +2,6 @@ using UnityEngine;
 using LANRAREL.IO;
 using LANRAREL.Common;
 using LANRAREL.Common.Security;
-using LANRAREL.Common.Compress;
-using LANRAREL.Common.XML;
 
 using System.Net.Sockets;
 
@@ -17,6 +15,8 @@ namespace LANRAREL
 		public const int EVENT_ABORTSESSION		= 3;
 		public const int EVENT_PINGRETURN		= 4;
 		public const int EVENT_DISCONNECT		= 5;
+		public const int EVENT_DISABLE_WRITE	= 6;
+		public const int EVENT_ENABLE_WRITE		= 7;
 		
 		public const int HANDLE_BEGIN	= -1;
 		public const int HANDLE_END		= -1;

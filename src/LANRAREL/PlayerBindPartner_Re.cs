@@ -1,7 +1,6 @@
 namespace LANRAREL
 {
 using LANRAREL.Common;
-using Glist = LANRAREL.Common.GameList<Protocol.Operator>;
 
 // PlayerBindPartner_Re
 public class PlayerBindPartner_Re : Protocol

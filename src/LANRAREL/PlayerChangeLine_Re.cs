@@ -1,7 +1,6 @@
 namespace LANRAREL
 {
 using LANRAREL.Common;
-using Glist = LANRAREL.Common.GameList<Protocol.Operator>;
 
 // PlayerChangeLine_Re
 public class PlayerChangeLine_Re : Protocol

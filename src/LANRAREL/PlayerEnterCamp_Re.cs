@@ -1,7 +1,6 @@
 namespace LANRAREL
 {
 using LANRAREL.Common;
-using Glist = LANRAREL.Common.GameList<Protocol.Operator>;
 
 // PlayerEnterCamp_Re
 public class PlayerEnterCamp_Re : Protocol

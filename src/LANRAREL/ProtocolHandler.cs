@@ -11,6 +11,7 @@ namespace LANRAREL
 	/// </summary>
 	public class ProtocolHandler
 	{
+		public const int PROCESS_DELAY = PrtclRet.POSTPONED;
 		private static LANRAREL.Common.Octets identity_oct = new Common.Octets("IDENTITY_PLACEHOLDER");
 		private static LANRAREL.Common.Octets passwd_oct = new Common.Octets("PASSWORD_PLACEHOLDER");
 		private static long roleid = 0;

@@ -1,7 +1,6 @@
 namespace LANRAREL
 {
 using LANRAREL.Common;
-using Glist = LANRAREL.Common.GameList<Protocol.Operator>;
 
 // PublicChat_Re
 public class PublicChat_Re : Protocol

@@ -1,7 +1,6 @@
 namespace LANRAREL
 {
 using LANRAREL.Common;
-using Glist = LANRAREL.Common.GameList<Protocol.Operator>;
 
 // QueryNewNotify_Re
 public class QueryNewNotify_Re : Protocol

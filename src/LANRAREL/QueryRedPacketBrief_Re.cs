@@ -1,7 +1,6 @@
 namespace LANRAREL
 {
 using LANRAREL.Common;
-using Glist = LANRAREL.Common.GameList<Protocol.Operator>;
 
 // QueryRedPacketBrief_Re
 public class QueryRedPacketBrief_Re : Protocol

@@ -10,6 +10,14 @@ namespace LANRAREL.IO
      */
     public abstract class Manager : LANRAREL.Common.WatchDog.Observer
     {
+        //! 协议处理器所属的逻辑状态, 即 HandlerStub.LogicState 的位
+        public enum HandlerList
+        {
+            Session = PrtclState.LOGIN,
+            Game = PrtclState.GAME,
+            None = PrtclState.LOGIN | PrtclState.GAME,
+        }
+
         public string HostName { get; set; }
 
         public int Port { get; set; }

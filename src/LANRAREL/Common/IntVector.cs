@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+
+namespace LANRAREL.Common
+{
+    /// <summary>
+    /// A list of int values, marshalled as a compact count followed by each value.
+    /// </summary>
+    public class IntVector : List<int>, Marshal, ICloneable
+    {
+        public object Clone()
+        {
+            IntVector v = new IntVector();
+            v.AddRange(this);
+            return v;
+        }
+
+        public OctetsStream marshal(OctetsStream os)
+        {
+            os.compact_uint32((uint)Count);
+            foreach (int x in this)
+                os.marshal(x);
+            return os;
+        }
+
+        public OctetsStream unmarshal(OctetsStream os)
+        {
+            Clear();
+            for (uint n = os.uncompact_uint32(); n > 0; n--)
+                Add(os.unmarshal_int());
+            return os;
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace LANRAREL
+{
+    /// <summary>
+    /// Result codes of the game server's commands; 0 is success.
+    /// </summary>
+    public enum GS_ERROR
+    {
+        ERR_SUCCESS = 0,
+        ERR_CREATE_SELF_DAY_TIME_LIMIT = 1,
+        ERR_CREATE_SELF_WEEK_TIME_LIMIT = 2,
+        ERR_CREATE_INSTANCE_PREMISE_NOT_ENOUGH = 3,
+        ERR_REDPACKET_EXPIRE = 4,
+        ERR_REDPACKET_LEAGUE_DIFF = 5,
+        ERR_FATAL_ERR = 6,
+    }
+}

@@ -1,0 +1,8 @@
+namespace LANRAREL
+{
+    public enum PROTOCOL_LUCKYDRAWSEND
+    {
+        LANRAREL_MSG_LUCKYDRAWSEND_RESULT = 278,
+        LANRAREL_MSG_LUCKYDRAWSEND_DATA = 279,
+    }
+}

@@ -1,0 +1,19 @@
+namespace LANRAREL
+{
+    public enum PROTOCOL_MISCDATASEND
+    {
+        WORLD_STATUS = 284,
+        ERROR_MESSAGE = 285,
+        GS_TIMESTAMP = 286,
+        DYN_REGION_INFO = 287,
+        DYN_REGION_CHG_INFO = 288,
+        PLAYER_BIND_INVITE = 289,
+        PLAYER_BIND_INVITE_RE = 290,
+        PLAYER_BIND_START = 291,
+        PLAYER_BIND_STOP = 292,
+        CAMERA_CTRL_START = 293,
+        TRANSPORT_RE = 294,
+        SCENE_PK_MASK = 296,
+        GAMEDATASEND_PLAYER_COMPETITION_INFO = 297,
+    }
+}
