@@ -157,8 +157,14 @@ namespace UnityEngine
 
         private static readonly MethodInfo sMemberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
+        // A type with a copy constructor (Material) copies through it; others copy field by field.
         private static object CloneValue(Object original)
         {
+            ConstructorInfo copyCtor = original.GetType().GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { original.GetType() }, null);
+            if (copyCtor != null)
+            {
+                return copyCtor.Invoke(new object[] { original });
+            }
             Object copy = (Object)sMemberwiseClone.Invoke(original, null);
             copy.m_InstanceID = Object.NextInstanceID();
             return copy;

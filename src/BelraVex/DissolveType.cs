@@ -1,0 +1,10 @@
+namespace BelraVex
+{
+    /// <summary>
+    /// Patterns of the dissolve material effect.
+    /// </summary>
+    public enum DissolveType
+    {
+        Diffuse,
+    }
+}

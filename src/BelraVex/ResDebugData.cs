@@ -1,0 +1,10 @@
+namespace BelraVex
+{
+    /// <summary>
+    /// One load-time sample of the performance log.
+    /// </summary>
+    public class ResDebugData
+    {
+        public float Time;
+    }
+}

@@ -1,0 +1,10 @@
+namespace BelraVex
+{
+    /// <summary>
+    /// Kinds of scene objects the scene keeps by id.
+    /// </summary>
+    public enum ScnObjType
+    {
+        SOT_COLLIDE,
+    }
+}

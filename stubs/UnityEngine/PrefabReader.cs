@@ -1,0 +1,240 @@
+// Stand-in for the Unity engine's prefab asset: reads a view, one object a line, two spaces of indent a level, "name: Component, Component"; builds a template tree outside the scene and binds each serialized field of each component to the descendant with the field's name (its component of the field's type, its GameObject or its Transform; an array or list gets, in order, the children of that descendant).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    internal static class PrefabReader
+    {
+        private static readonly Dictionary<string, Type> sTypes = new Dictionary<string, Type>();
+
+        internal static GameObject Read(string assetName, string[] lines)
+        {
+            GameObject root = null;
+            List<GameObject> stack = new List<GameObject>();
+            foreach (string raw in lines)
+            {
+                string line = raw.TrimEnd();
+                if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#"))
+                {
+                    continue;
+                }
+                int spaces = line.Length - line.TrimStart(' ').Length;
+                int level = spaces / 2;
+                string content = line.Trim();
+                int colon = content.IndexOf(':');
+                string name = (colon < 0 ? content : content.Substring(0, colon)).Trim();
+                GameObject go = new GameObject(name, false);
+                if (colon >= 0)
+                {
+                    foreach (string typeName in content.Substring(colon + 1).Split(','))
+                    {
+                        string tn = typeName.Trim();
+                        if (tn.Length == 0)
+                        {
+                            continue;
+                        }
+                        Type t = FindType(tn);
+                        if (t == null)
+                        {
+                            Debug.LogWarning("Prefab " + assetName + ": no component type " + tn);
+                            continue;
+                        }
+                        go.AttachComponent(t);
+                    }
+                }
+                if (root == null)
+                {
+                    root = go;
+                    stack.Add(go);
+                    continue;
+                }
+                level = Math.Max(1, Math.Min(level, stack.Count));
+                stack.RemoveRange(level, stack.Count - level);
+                go.transform.SetParent(stack[level - 1].transform, false);
+                stack.Add(go);
+            }
+            if (root == null)
+            {
+                return null;
+            }
+            root.name = assetName;
+            Bind(root);
+            return root;
+        }
+
+        private static Type FindType(string name)
+        {
+            Type found;
+            lock (sTypes)
+            {
+                if (sTypes.TryGetValue(name, out found))
+                {
+                    return found;
+                }
+            }
+            foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type[] types;
+                try
+                {
+                    types = asm.GetTypes();
+                }
+                catch (ReflectionTypeLoadException e)
+                {
+                    types = e.Types;
+                }
+                foreach (Type t in types)
+                {
+                    if (t != null && (t.FullName == name || t.Name == name) && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
+                    {
+                        found = t;
+                        break;
+                    }
+                }
+                if (found != null)
+                {
+                    break;
+                }
+            }
+            if (found != null)
+            {
+                lock (sTypes)
+                {
+                    sTypes[name] = found;
+                }
+            }
+            return found;
+        }
+
+        private static void Bind(GameObject go)
+        {
+            foreach (Component c in go.m_Components)
+            {
+                if (c.GetType().Assembly == typeof(Object).Assembly)
+                {
+                    continue;
+                }
+                foreach (FieldInfo f in Cloner.SerializedFields(c.GetType()))
+                {
+                    if (f.DeclaringType.Assembly == typeof(Object).Assembly)
+                    {
+                        continue;
+                    }
+                    object value = f.GetValue(c);
+                    if (value != null && !(value is Array && ((Array)value).Length == 0) && !(value is IList && !(value is Array) && ((IList)value).Count == 0))
+                    {
+                        continue;
+                    }
+                    Transform target = FindDescendant(go.transform, f.Name);
+                    if (target == null)
+                    {
+                        continue;
+                    }
+                    object bound = BindValue(f.FieldType, target);
+                    if (bound != null)
+                    {
+                        f.SetValue(c, bound);
+                    }
+                }
+            }
+            foreach (Transform child in go.transform.ChildrenArray())
+            {
+                Bind(child.gameObject);
+            }
+        }
+
+        private static Transform FindDescendant(Transform from, string name)
+        {
+            Queue<Transform> queue = new Queue<Transform>();
+            foreach (Transform child in from.ChildrenArray())
+            {
+                queue.Enqueue(child);
+            }
+            while (queue.Count > 0)
+            {
+                Transform t = queue.Dequeue();
+                if (t.name == name)
+                {
+                    return t;
+                }
+                foreach (Transform child in t.ChildrenArray())
+                {
+                    queue.Enqueue(child);
+                }
+            }
+            return null;
+        }
+
+        private static object One(Type type, Transform target)
+        {
+            if (type == typeof(GameObject))
+            {
+                return target.gameObject;
+            }
+            if (type == typeof(Transform))
+            {
+                return target;
+            }
+            if (typeof(Component).IsAssignableFrom(type) || type.IsInterface)
+            {
+                return target.gameObject.GetComponent(type);
+            }
+            return null;
+        }
+
+        private static object BindValue(Type fieldType, Transform target)
+        {
+            if (fieldType.IsArray)
+            {
+                Type element = fieldType.GetElementType();
+                List<object> items = Items(element, target);
+                if (items == null)
+                {
+                    return null;
+                }
+                Array array = Array.CreateInstance(element, items.Count);
+                for (int i = 0; i < items.Count; ++i)
+                {
+                    array.SetValue(items[i], i);
+                }
+                return array;
+            }
+            if (fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(List<>))
+            {
+                List<object> items = Items(fieldType.GetGenericArguments()[0], target);
+                if (items == null)
+                {
+                    return null;
+                }
+                IList list = (IList)Activator.CreateInstance(fieldType);
+                foreach (object item in items)
+                {
+                    list.Add(item);
+                }
+                return list;
+            }
+            return One(fieldType, target);
+        }
+
+        private static List<object> Items(Type element, Transform target)
+        {
+            if (element != typeof(GameObject) && !typeof(Component).IsAssignableFrom(element) && !element.IsInterface)
+            {
+                return null;
+            }
+            List<object> items = new List<object>();
+            foreach (Transform child in target.ChildrenArray())
+            {
+                object item = One(element, child);
+                if (item != null)
+                {
+                    items.Add(item);
+                }
+            }
+            return items;
+        }
+    }
+}

@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using BelraVex;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // BelraVexRoot is a static singleton: these tests share one collection so they do not run at once.
+    [Collection("BelraVexRoot")]
+    public class BelraVexTests : IDisposable
+    {
+        private readonly string mResDir;
+        private readonly string mResName;
+        private readonly string mTempDir;
+        private readonly string mPersistentPath;
+
+        public BelraVexTests()
+        {
+            // A folder of its own under the project's Resources, so other tests' data is untouched.
+            string folder = "BelraVexTest" + Guid.NewGuid().ToString("N");
+            mResDir = Path.Combine(Resources.RootPath, "Config", folder);
+            Directory.CreateDirectory(mResDir);
+            File.WriteAllText(Path.Combine(mResDir, "hello.txt"), "hello from resources");
+            mResName = "Config&" + folder + "&hello";
+            mTempDir = Path.Combine(Path.GetTempPath(), folder);
+            Directory.CreateDirectory(mTempDir);
+            mPersistentPath = BelraVexRoot.PersistentDataPath;
+        }
+
+        public void Dispose()
+        {
+            BelraVexRoot.DestroyRoot();
+            BelraVexRoot.PersistentDataPath = mPersistentPath;
+            Directory.Delete(mResDir, true);
+            Directory.Delete(mTempDir, true);
+        }
+
+        [Fact]
+        public void InitRootServesResourcesSyncAndByCallback()
+        {
+            BelraVexRoot.InitRoot(RES_LOAD_TYPE.RESLOAD_FROM_RESOURCES);
+            Assert.NotNull(BelraVexRoot.ResMgr);
+            Assert.NotNull(BelraVexRoot.Scene);
+            Assert.NotNull(BelraVexRoot.EffectMan);
+            Assert.NotNull(BelraVexRoot.UEAttackActionMan);
+
+            TextAsset text = BelraVexRoot.ResMgr.GetAsset(mResName) as TextAsset;
+            Assert.NotNull(text);
+            Assert.Equal("hello from resources", text.text);
+
+            object delivered = null;
+            Assert.True(BelraVexRoot.ResMgr.GetAsset(mResName, (name, obj) => delivered = obj));
+            Assert.Null(delivered);
+            BelraVexRoot.Root.Update();
+            Assert.Same(text, delivered);
+
+            string missing = mResName + "_missing";
+            Assert.Null(BelraVexRoot.ResMgr.GetAsset(missing));
+            delivered = "not called";
+            BelraVexRoot.ResMgr.GetAsset(missing, (name, obj) => delivered = obj);
+            BelraVexRoot.Root.Update();
+            Assert.Null(delivered);
+        }
+
+        [Fact]
+        public void ReleasedCallbackIsNotCalled()
+        {
+            BelraVexRoot.InitRoot(RES_LOAD_TYPE.RESLOAD_FROM_RESOURCES);
+            bool called = false;
+            Action<string, object> callback = (name, obj) => called = true;
+            BelraVexRoot.ResMgr.GetAsset(mResName, callback);
+            BelraVexRoot.ResMgr.ReleaseAssetCallback(mResName, callback);
+            BelraVexRoot.Root.Update();
+            Assert.False(called);
+        }
+
+        [Fact]
+        public void BundleIndexNamesTheBundleThatServesAnAsset()
+        {
+            // The index lists the asset in "config.bundle", a folder of files under Bundle/.
+            string bundleDir = Path.Combine(mTempDir, "Bundle");
+            Directory.CreateDirectory(Path.Combine(bundleDir, "config.bundle", "Config", "Test"));
+            File.WriteAllText(Path.Combine(bundleDir, "config.bundle", "Config", "Test", "hello.txt"), "hello from a bundle");
+            UEBundleInfoMap map = new UEBundleInfoMap();
+            map.RegisterBundleName("Config&Test&hello", "config.bundle");
+            Assert.True(map.SaveToPath(Path.Combine(bundleDir, UEBundleInfoMap.BUNDLE_INFO_NAME), 3));
+
+            BelraVexRoot.PersistentDataPath = mTempDir;
+            BelraVexRoot.InitRoot(RES_LOAD_TYPE.RESLOAD_FROM_BUNDLE);
+            Assert.Equal(3u, BelraVexRoot.ResMgr.DLCMan.Version);
+            Assert.Equal("config.bundle", BelraVexRoot.ResMgr.DLCMan.GetBundleByAssetName("Config&Test&hello").BundleName);
+
+            TextAsset delivered = null;
+            Assert.True(BelraVexRoot.ResMgr.GetAsset("Config&Test&hello", (name, obj) => delivered = obj as TextAsset));
+            for (int i = 0; i < 10 && delivered == null; i++)
+            {
+                BelraVexRoot.Root.Update();
+            }
+            Assert.NotNull(delivered);
+            Assert.Equal("hello from a bundle", delivered.text);
+            // Once the bundle is loaded, the asset is also there at once.
+            Assert.Same(delivered, BelraVexRoot.ResMgr.GetAsset("Config&Test&hello"));
+        }
+
+        [Fact]
+        public void StraightBezierSegmentKeepsItsEndsAndTimesItsLength()
+        {
+            List<UEBezierPoint> points = new List<UEBezierPoint>();
+            points.Add(new UEBezierPoint());
+            points.Add(new UEBezierPoint());
+            points[0].Pos = Vector3.zero;
+            points[0].Speed = 2;
+            points[1].Pos = new Vector3(12, 0, 0);
+            points[1].Speed = 4;
+
+            UEBezierSeg seg = new UEBezierSeg();
+            seg.Init(points, 0, 1, new Vector3(4, 0, 0), new Vector3(8, 0, 0));
+
+            // Collinear inner samples are dropped: only the two ends stay.
+            Assert.Equal(2, seg.LstSamples.Count);
+            Assert.Equal(12f, seg.Length, 3);
+            // Length over the mean of head and tail speed.
+            Assert.Equal(4f, seg.SegTime, 3);
+            Assert.Equal(0.5f, seg.Acceleration, 3);
+            Assert.Equal(6f, seg.Bezier(0.5f).x, 3);
+        }
+    }
+}
