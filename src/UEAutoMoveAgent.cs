@@ -1,13 +1,7 @@
 using UnityEngine;
-using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
-using UnityEngine.EventSystems;
-using UnityEngine.Networking;
-using Prototype.NetworkLobby;
 
-using rpc;
-using log;
 
 using BelraVex;
 

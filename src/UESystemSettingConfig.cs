@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using UEFramework;
 using System.Collections.Generic;
 using System.Xml;
 

@@ -14,6 +14,24 @@ namespace UnityEngine
 
         public WrapMode wrapMode { get; set; } = WrapMode.Default;
 
+        // Play enables the state and Stop disables it; disabling keeps the time where it is.
+        public bool enabled
+        {
+            get { return m_Playing; }
+            set
+            {
+                if (value && !m_Playing)
+                {
+                    Start();
+                }
+                else if (!value && m_Playing)
+                {
+                    m_StartOffset = time;
+                    m_Playing = false;
+                }
+            }
+        }
+
         public float length
         {
             get { return m_Clip != null ? m_Clip.length : 0f; }

@@ -47,11 +47,6 @@ namespace UnityEngine
             get { return Folder(Path.Combine("data", "StreamingAssets")); }
         }
 
-        public static string temporaryCachePath
-        {
-            get { return Folder("cache"); }
-        }
-
         public static bool isPlaying
         {
             get { return true; }
@@ -60,14 +55,6 @@ namespace UnityEngine
         public static bool isEditor
         {
             get { return false; }
-        }
-
-        public static bool QuitRequested { get; private set; }
-
-        // The program's loop stops when QuitRequested is set.
-        public static void Quit()
-        {
-            QuitRequested = true;
         }
 
         public static NetworkReachability internetReachability

@@ -17,7 +17,5 @@ namespace UnityEngine
         }
 
         public int priority { get; set; }
-
-        public bool allowSceneActivation { get; set; } = true;
     }
 }

@@ -1,6 +1,4 @@
 // Stand-in for the Unity engine's Behaviour: a component that can be enabled; a MonoBehaviour gets OnEnable and OnDisable.
-using System;
-
 namespace UnityEngine
 {
     public class Behaviour : Component
@@ -31,11 +29,6 @@ namespace UnityEngine
                     }
                 }
             }
-        }
-
-        public bool isActiveAndEnabled
-        {
-            get { return m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy; }
         }
     }
 }

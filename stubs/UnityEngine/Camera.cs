@@ -29,7 +29,7 @@ namespace UnityEngine
                 foreach (Object o in FindObjectsOfType(typeof(Camera)))
                 {
                     Camera cam = (Camera)o;
-                    if (cam.CompareTag("MainCamera"))
+                    if (cam.gameObject.tag == "MainCamera")
                     {
                         return cam;
                     }

@@ -8,7 +8,8 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays, Vector3? position, Quaternion? rotation)
+        // With a parent, the copy keeps its local position, rotation and scale under it.
+        internal static Object Clone(Object original, Transform parent)
         {
             if (ReferenceEquals(original, null) || !original.IsAlive())
             {
@@ -40,15 +41,7 @@ namespace UnityEngine
             }
             if (parent != null)
             {
-                root.transform.SetParent(parent, worldPositionStays);
-            }
-            if (position.HasValue)
-            {
-                root.transform.position = position.Value;
-            }
-            if (rotation.HasValue)
-            {
-                root.transform.rotation = rotation.Value;
+                root.transform.SetParent(parent, false);
             }
             MarkInScene(root);
             root.ActivateHierarchy();
@@ -97,10 +90,10 @@ namespace UnityEngine
         {
             for (Type t = type; t != null && t != typeof(Object); t = t.BaseType)
             {
-                bool engineType = t.Assembly == typeof(Object).Assembly;
+                bool engineType = IsEngineType(t);
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral)
+                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.IsLiteral)
                     {
                         continue;
                     }
@@ -110,6 +103,11 @@ namespace UnityEngine
                     }
                 }
             }
+        }
+
+        internal static bool IsEngineType(Type t)
+        {
+            return t.Namespace != null && (t.Namespace == "UnityEngine" || t.Namespace.StartsWith("UnityEngine."));
         }
 
         private static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)

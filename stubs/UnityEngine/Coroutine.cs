@@ -25,7 +25,6 @@ namespace UnityEngine
         private AsyncOperation mWaitAsync;
 
         internal IEnumerator Routine;
-        internal string MethodName;
         internal bool Done;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -61,9 +60,9 @@ namespace UnityEngine
                 case WaitKind.EndOfFrame:
                     return endOfFrame && PlayerLoopRunner.InFrame;
                 case WaitKind.Routine:
-                    return !endOfFrame && mWaitRoutine.Done;
+                    return !endOfFrame && Time.frameCount >= mResumeFrame && mWaitRoutine.Done;
                 case WaitKind.Async:
-                    return !endOfFrame && mWaitAsync.isDone;
+                    return !endOfFrame && Time.frameCount >= mResumeFrame && mWaitAsync.isDone;
             }
             return false;
         }

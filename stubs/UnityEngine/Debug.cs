@@ -5,11 +5,6 @@ namespace UnityEngine
 {
     public static class Debug
     {
-        public static bool isDebugBuild
-        {
-            get { return true; }
-        }
-
         public static void Log(object message)
         {
             Console.WriteLine(message);
@@ -18,11 +13,6 @@ namespace UnityEngine
         public static void Log(object message, Object context)
         {
             Console.WriteLine(message);
-        }
-
-        public static void LogFormat(string format, params object[] args)
-        {
-            Console.WriteLine(format, args);
         }
 
         public static void LogWarning(object message)
@@ -35,11 +25,6 @@ namespace UnityEngine
             LogWarning(message);
         }
 
-        public static void LogWarningFormat(string format, params object[] args)
-        {
-            LogWarning(string.Format(format, args));
-        }
-
         public static void LogError(object message)
         {
             Console.Error.WriteLine("Error: " + message);
@@ -48,11 +33,6 @@ namespace UnityEngine
         public static void LogError(object message, Object context)
         {
             LogError(message);
-        }
-
-        public static void LogErrorFormat(string format, params object[] args)
-        {
-            LogError(string.Format(format, args));
         }
 
         public static void LogException(Exception exception)

@@ -19,6 +19,11 @@ namespace UnityEngine
             set { System.Array.Resize(ref m_Positions, value < 0 ? 0 : value); }
         }
 
+        public void SetPosition(int index, Vector3 position)
+        {
+            m_Positions[index] = position;
+        }
+
         public void SetPositions(Vector3[] positions)
         {
             for (int i = 0; i < positions.Length && i < m_Positions.Length; ++i)

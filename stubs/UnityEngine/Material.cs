@@ -28,7 +28,7 @@ namespace UnityEngine
 
         public Texture mainTexture { get; set; }
 
-        public Vector2 mainTextureScale { get; set; } = Vector2.one;
+        public Vector2 mainTextureScale { get; set; } = new Vector2(1f, 1f);
 
         public void SetTextureOffset(string name, Vector2 value)
         {

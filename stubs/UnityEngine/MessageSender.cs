@@ -8,11 +8,11 @@ namespace UnityEngine
     internal static class MessageSender
     {
         private const BindingFlags kFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        private static readonly Dictionary<string, List<MethodInfo>> sCache = new Dictionary<string, List<MethodInfo>>();
+        private static readonly Dictionary<(Type, string), List<MethodInfo>> sCache = new Dictionary<(Type, string), List<MethodInfo>>();
 
         private static List<MethodInfo> Methods(Type type, string name)
         {
-            string key = type.AssemblyQualifiedName + ":" + name;
+            (Type, string) key = (type, name);
             List<MethodInfo> list;
             lock (sCache)
             {
@@ -98,18 +98,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        internal static bool HasLifecycle(Type type, string name)
-        {
-            foreach (MethodInfo m in Methods(type, name))
-            {
-                if (m.GetParameters().Length == 0)
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         // Sends to every component of the object that has the method; true when one had it.

@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -12,7 +11,6 @@ namespace UnityEngine
         {
             public string MethodName;
             public float Time;
-            public float RepeatRate;
         }
 
         [NonSerialized]
@@ -25,13 +23,6 @@ namespace UnityEngine
         internal List<Coroutine> m_Coroutines = new List<Coroutine>();
         [NonSerialized]
         private List<InvokeEntry> m_Invokes = new List<InvokeEntry>();
-
-        public bool useGUILayout { get; set; }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
 
         internal void DoAwake()
         {
@@ -105,64 +96,6 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo method = MessageSender.FindMethod(GetType(), methodName, value);
-            if (method == null)
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
-            object[] args = method.GetParameters().Length == 1 ? new object[] { value } : null;
-            IEnumerator routine = method.Invoke(this, args) as IEnumerator;
-            if (routine == null)
-            {
-                return null;
-            }
-            Coroutine co = StartCoroutine(routine);
-            if (co != null)
-            {
-                co.MethodName = methodName;
-            }
-            return co;
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.Stop();
-                m_Coroutines.Remove(routine);
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in m_Coroutines.ToArray())
-            {
-                if (co.Routine == routine)
-                {
-                    StopCoroutine(co);
-                }
-            }
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in m_Coroutines.ToArray())
-            {
-                if (co.MethodName == methodName)
-                {
-                    StopCoroutine(co);
-                }
-            }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in m_Coroutines.ToArray())
@@ -174,15 +107,9 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            InvokeRepeating(methodName, time, 0f);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
             InvokeEntry entry = new InvokeEntry();
             entry.MethodName = methodName;
             entry.Time = Time.time + time;
-            entry.RepeatRate = repeatRate;
             m_Invokes.Add(entry);
         }
 
@@ -218,14 +145,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (entry.RepeatRate > 0f)
-                {
-                    entry.Time += entry.RepeatRate;
-                }
-                else
-                {
-                    m_Invokes.Remove(entry);
-                }
+                m_Invokes.Remove(entry);
                 MessageSender.CallLifecycle(this, entry.MethodName);
                 if (m_Destroyed || m_GameObject == null || !m_GameObject.activeInHierarchy)
                 {

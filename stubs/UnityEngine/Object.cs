@@ -32,7 +32,7 @@ namespace UnityEngine
             get
             {
                 Component c = this as Component;
-                if (c != null && c.m_GameObject != null)
+                if (!ReferenceEquals(c, null) && !ReferenceEquals(c.m_GameObject, null))
                 {
                     return c.m_GameObject.name;
                 }
@@ -41,20 +41,13 @@ namespace UnityEngine
             set
             {
                 Component c = this as Component;
-                if (c != null && c.m_GameObject != null)
+                if (!ReferenceEquals(c, null) && !ReferenceEquals(c.m_GameObject, null))
                 {
                     c.m_GameObject.name = value;
                     return;
                 }
                 m_Name = value ?? "";
             }
-        }
-
-        public HideFlags hideFlags { get; set; }
-
-        public int GetInstanceID()
-        {
-            return m_InstanceID;
         }
 
         // A component made with new, not AddComponent, has no engine object behind it, so it equals null.
@@ -65,7 +58,7 @@ namespace UnityEngine
                 return false;
             }
             Component c = this as Component;
-            return c == null || c.m_GameObject != null;
+            return ReferenceEquals(c, null) || !ReferenceEquals(c.m_GameObject, null);
         }
 
         public override string ToString()
@@ -124,24 +117,14 @@ namespace UnityEngine
 
         public static void Destroy(Object obj)
         {
-            Destroy(obj, 0f);
-        }
-
-        public static void Destroy(Object obj, float t)
-        {
             if (ReferenceEquals(obj, null))
             {
                 return;
             }
-            PlayerLoopRunner.ScheduleDestroy(obj, t);
+            PlayerLoopRunner.ScheduleDestroy(obj);
         }
 
         public static void DestroyImmediate(Object obj)
-        {
-            DestroyImmediate(obj, false);
-        }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
         {
             if (ReferenceEquals(obj, null))
             {
@@ -160,58 +143,22 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            return Cloner.Clone(original, null, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Cloner.Clone(original, null, false, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Cloner.Clone(original, parent, true, position, rotation);
+            return Cloner.Clone(original, null);
         }
 
         public static Object Instantiate(Object original, Transform parent)
         {
-            return Cloner.Clone(original, parent, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Cloner.Clone(original, parent, instantiateInWorldSpace, null, null);
+            return Cloner.Clone(original, parent);
         }
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)Cloner.Clone(original, null, false, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Cloner.Clone(original, null, false, position, rotation);
+            return (T)Cloner.Clone(original, null);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return (T)Cloner.Clone(original, parent, false, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, worldPositionStays, null, null);
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            Object[] found = FindObjectsOfType(type);
-            return found.Length > 0 ? found[0] : null;
+            return (T)Cloner.Clone(original, parent);
         }
 
         public static T[] FindObjectsOfType<T>() where T : Object

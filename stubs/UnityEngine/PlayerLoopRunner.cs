@@ -6,14 +6,7 @@ namespace UnityEngine
 {
     public static class PlayerLoopRunner
     {
-        private class TimedDestroy
-        {
-            public Object Target;
-            public float Time;
-        }
-
         private static readonly List<Object> sPendingDestroy = new List<Object>();
-        private static readonly List<TimedDestroy> sTimedDestroy = new List<TimedDestroy>();
 
         public static bool InFrame { get; private set; }
 
@@ -28,7 +21,6 @@ namespace UnityEngine
             {
                 Time.Advance(deltaSeconds);
                 SceneManagement.SceneManager.ProcessPendingLoad();
-                RunTimedDestroys();
                 FlushDestroys();
 
                 foreach (MonoBehaviour mb in LiveBehaviours(false))
@@ -123,16 +115,10 @@ namespace UnityEngine
             }
         }
 
-        internal static void ScheduleDestroy(Object obj, float t)
+        // Inside a frame the object goes at the frame's end, as in Unity; outside one, at once.
+        internal static void ScheduleDestroy(Object obj)
         {
-            if (t > 0f)
-            {
-                TimedDestroy entry = new TimedDestroy();
-                entry.Target = obj;
-                entry.Time = Time.time + t;
-                sTimedDestroy.Add(entry);
-            }
-            else if (InFrame)
+            if (InFrame)
             {
                 if (!sPendingDestroy.Contains(obj))
                 {
@@ -142,18 +128,6 @@ namespace UnityEngine
             else
             {
                 DestroyNow(obj);
-            }
-        }
-
-        private static void RunTimedDestroys()
-        {
-            foreach (TimedDestroy entry in sTimedDestroy.ToArray())
-            {
-                if (entry.Time <= Time.time)
-                {
-                    sTimedDestroy.Remove(entry);
-                    DestroyNow(entry.Target);
-                }
             }
         }
 

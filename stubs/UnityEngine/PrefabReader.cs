@@ -113,13 +113,13 @@ namespace UnityEngine
         {
             foreach (Component c in go.m_Components)
             {
-                if (c.GetType().Assembly == typeof(Object).Assembly)
+                if (Cloner.IsEngineType(c.GetType()))
                 {
                     continue;
                 }
                 foreach (FieldInfo f in Cloner.SerializedFields(c.GetType()))
                 {
-                    if (f.DeclaringType.Assembly == typeof(Object).Assembly)
+                    if (Cloner.IsEngineType(f.DeclaringType))
                     {
                         continue;
                     }

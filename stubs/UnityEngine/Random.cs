@@ -1,19 +1,9 @@
-// Stand-in for the Unity engine's Random: a seeded pseudo-random source.
+// Stand-in for the Unity engine's Random: numbers from a .NET pseudo-random source.
 namespace UnityEngine
 {
     public static class Random
     {
-        private static System.Random mRandom = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            mRandom = new System.Random(seed);
-        }
-
-        public static float value
-        {
-            get { return (float)mRandom.NextDouble(); }
-        }
+        private static readonly System.Random mRandom = new System.Random();
 
         // Float range includes max, int range excludes it, as in Unity.
         public static float Range(float min, float max)
@@ -28,36 +18,6 @@ namespace UnityEngine
                 return min;
             }
             return mRandom.Next(min, max);
-        }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-                    if (v.sqrMagnitude <= 1f)
-                    {
-                        return v;
-                    }
-                }
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector2 v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-                    if (v.sqrMagnitude <= 1f)
-                    {
-                        return v;
-                    }
-                }
-            }
         }
     }
 }

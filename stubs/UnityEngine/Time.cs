@@ -9,12 +9,9 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float unscaledTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float smoothDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
-        public static float timeSinceLevelLoad { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
+        private const float maximumDeltaTime = 0.3333333f;
 
         public static float timeScale
         {
@@ -33,9 +30,7 @@ namespace UnityEngine
             unscaledTime += deltaSeconds;
             realtimeSinceStartup += deltaSeconds;
             deltaTime = Mathf.Min(deltaSeconds, maximumDeltaTime) * sTimeScale;
-            smoothDeltaTime = smoothDeltaTime == 0f ? deltaTime : smoothDeltaTime * 0.8f + deltaTime * 0.2f;
             time += deltaTime;
-            timeSinceLevelLoad += deltaTime;
         }
     }
 }

@@ -48,7 +48,6 @@ namespace UnityEngine.SceneManagement
                 sBuildIndex[sceneName] = index;
             }
             ActiveSceneName = sceneName;
-            Time.timeSinceLevelLoad = 0f;
             op.isDone = true;
             foreach (GameObject go in GameObject.SceneObjects())
             {
