@@ -85,7 +85,7 @@ public class DlgBossTarget : DlgTarget
 			{
 				if (BreakWaring == false)
 				{
-                    UEUITools.PlayTween(BeforeBroken, (int)UEUITools.TweenStatus.PARTS_NAME_BREAK_ÀÁLwARING, true, false);
+                    UEUITools.PlayTween(BeforeBroken, (int)UEUITools.TweenStatus.PARTS_NAME_BREAK_WARING, true, false);
 					this.BreakWaring = true;
 				}
 			}
@@ -93,7 +93,7 @@ public class DlgBossTarget : DlgTarget
 			{
 				if (BreakWaring == true)
 				{
-					UEUITools.ResetTween(BeforeBroken, (int)UEUITools.TweenStatus.PARTS_NAME_BREAK_ÀÁLwARING, true, true);
+					UEUITools.ResetTween(BeforeBroken, (int)UEUITools.TweenStatus.PARTS_NAME_BREAK_WARING, true, true);
 					this.BreakWaring = false;
 				}
 			}

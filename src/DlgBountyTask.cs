@@ -1,7 +1,5 @@
 using UnityEngine;
 using BelraVex;
-using UEUtil;
-using UEDef;
 using System.Collections.Generic;
 public class DlgBountyTask : DlgPanel
 { 

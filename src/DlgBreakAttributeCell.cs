@@ -1,5 +1,4 @@
 using UnityEngine;
-using UEDef;
 using System;
 
 /// <summary>

@@ -247,7 +247,7 @@ public class DlgEquipReinforce : DlgPanel
     public void PlayTween3()
     {
         UEUITools.ResetTween(this._nameLabel.transform.gameObject, 3, true, false);
-        UEUITools.PlayTween(this._nameLabel.transform.gameObject, 3, true, null, false);
+        UEUITools.PlayTween(this._nameLabel, 3, true, null, false);
     }
 
     private void ReinforceBtnClick()

@@ -529,7 +529,7 @@ public class DlgMain : DlgPanel
         if (ReleaseHug != null)
         {
             bool show = false;
-            if (host != null && host.BindMode != UEPlayerDef.PLAYER_BIND_MODE.NONE)
+            if (host != null && host.BindMode != UEPlayerDef.BIND_MODE.NONE)
             {
                 show = true;
             }
@@ -1051,7 +1051,7 @@ public class DlgMain : DlgPanel
     void ReleaseHugButtonOnClick()
     {
         UEHostPlayer host = UEGlobal.GetHostPlayer();
-        if (host == null || host.BindMode == UEPlayerDef.PLAYER_BIND_MODE.NONE)
+        if (host == null || host.BindMode == UEPlayerDef.BIND_MODE.NONE)
         {
             return;
         }
@@ -1064,7 +1064,7 @@ public class DlgMain : DlgPanel
                 // Bind state is checked again when the box closes, because it may have ended while
                 // the box was open. The cancel command is then sent only if still bound.
                 if (whichBtn == DlgMsgBox.MB_BUTTON.OK &&
-                 host != null && host.BindMode != UEPlayerDef.PLAYER_BIND_MODE.NONE)
+                 host != null && host.BindMode != UEPlayerDef.BIND_MODE.NONE)
                 {
                     UEC2SCmd.CmdBindPlayerCancel();
                 }

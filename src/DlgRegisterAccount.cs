@@ -2,7 +2,7 @@ using UnityEngine;
 
 using GameMessageBox = DlgMsgBox;
 using System.Text.RegularExpressions;
-using Proto.Msg;
+using PlatformSDK;
 
 /// <summary>
 /// Self-service registration form. It checks the inputs in order and stops at the first failure,

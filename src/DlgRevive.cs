@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using BelraVex;
-using UEngineInterface;
 /// <summary>
 /// Revive dialog shown while the host player is dead. It offers a free revive after a countdown and
 /// a paid revive that uses an item or cash, and it closes itself once the host is alive again.

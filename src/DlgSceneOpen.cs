@@ -1,5 +1,4 @@
 using UnityEngine;
-using UEngineInterface;
 /// <summary>
 /// Plays the scene name animation on arrival. It hides the main UI when shown, brings it back after
 /// _ShowUITime, and closes once both that time has passed and the tween has finished.

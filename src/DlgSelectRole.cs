@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using UECommandType;
-using UEngineInterface;
 using BelraVex;
 using LANRAREL.Rpcdata;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Mode = DlgMsgBox.Mode;
 using DelegateMsgBox = DlgMsgBox.DelegateMsgBox;
-using UEUI;
 using BelraVex;
 
 public class DlgSkillActive : DlgPanel

@@ -1,5 +1,4 @@
 using System;
-using Network;
 using System.Collections.Generic;
 using UnityEngine;
 

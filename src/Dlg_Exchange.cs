@@ -829,7 +829,7 @@ public class DlgExchangeItem : DlgChild
                         // For this one reputation index the requirement is a maze layer, so the
                         // message shows the layer name instead of the reputation name and value.
                         // If the maze manager is missing, the check fails without a message.
-                        if (repu_index == (int)UEHostDef.ReputationIndex.HUNYUAN_2099)
+                        if (repu_index == (int)UEHostDef.ReputationIndex.PLAYER_REPU_APOCALYPSE_MAZE)
                         {
 							// 无尽试炼声望
                             UEHostApocalypseMaze mazeMan = UEGlobal.GetApocalypseMazeMan();

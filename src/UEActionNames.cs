@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using UDBasic;
-using UDEngine;
 
 public class UEActionNames {
         private UEActionNameConf mConf;

@@ -402,7 +402,7 @@ public class UECamCtrlMan
 
     public bool ProcessMessage(UEMsg msg)
     {
-        switch (msg.id)
+        switch ((uint)msg.id)
         {
             case (uint)UEMsgDef.MSG_ID_CAM_ROTATE:
                 OnMsgRotate(msg);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DYNAMIC_CONFIG;
 using LANRAREL;
 
 // 战场管理器

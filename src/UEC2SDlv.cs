@@ -5,7 +5,6 @@ using LANRAREL;
 using LANRAREL.Common;
 using LANRAREL.Rpcdata;
 using BelraVex;
-using UEControllModuleName;
 
 /// <summary>
 /// Static request layer: each method builds one protocol object, fills it from the current session

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 
-using EntityAgony;
 using BelraVex;
 using UENPCDef;
 
@@ -118,9 +117,9 @@ public class UEFollowing : UEObject
             }
         }
 
-        DataDetail.DATA_TYPE dt;
+        DATA_TYPE dt;
         // A missing or mistyped config leaves DataConf null, and Tick then does nothing.
-        this.DataConf = this.UEGlobal.GetDataMan().GetData(id, ID_SPACE.ID_SPACE_CONFIG, out dt) as FOLLOWING_CONFIG;
+        this.DataConf = UEGlobal.GetDataMan().GetData(id, ID_SPACE.ID_SPACE_CONFIG, out dt) as FOLLOWING_CONFIG;
         if (this.DataConf == null)
         {
             return;
@@ -155,7 +154,7 @@ public class UEFollowing : UEObject
             mFollowingEntity = BelraVex.BelraVexRoot.Scene.AddActor("Following");
         }
         mFollowingEntity.OnLoadResource = this.OnFollowingLoaded;
-        mFollowingEntity.PathName = this.UEGlobal.GetDataMan().GetPathByID(DataConf.model_path);
+        mFollowingEntity.PathName = UEGlobal.GetDataMan().GetPathByID(DataConf.model_path);
         mFollowingEntity.Load();
 
         mTrailingInfo.Reset();
@@ -211,10 +210,10 @@ public class UEFollowing : UEObject
         // 更新头顶姓名板
         if (this.HeadDlgMan != null)
         {           
-            string strName = string.Format(this.UEGlobal.GetString("WHOS_WHOM"), mMasterPlayer.Name, DataConf.name);
+            string strName = string.Format(UEGlobal.GetString("WHOS_WHOM"), mMasterPlayer.Name, DataConf.name);
             this.HeadDlgMan.SetText(UEHeadDlgMan.HeadDlgType.Name, strName);
 
-            this.HeadDlgMan.SetColor(UEHeadDlgMan.HeadDlgType.Name, this.UEUtility.GetQualityColor32(DataConf.quality));
+            this.HeadDlgMan.SetColor(UEHeadDlgMan.HeadDlgType.Name, UEUtility.GetQualityColor32(DataConf.quality));
             this.HeadDlgMan.SetShow(UEHeadDlgMan.HeadDlgType.Name, true);
         }
 
@@ -324,11 +323,11 @@ public class UEFollowing : UEObject
                 // rebuilds it.
                 if (string.IsNullOrEmpty(mFollowName))
                 {
-                    mFollowName = string.Format(this.UEGlobal.GetString("WHOS_WHOM"), mMasterPlayer.Name, DataConf.name);
+                    mFollowName = string.Format(UEGlobal.GetString("WHOS_WHOM"), mMasterPlayer.Name, DataConf.name);
                 }
                 this.HeadDlgMan.SetText(UEHeadDlgMan.HeadDlgType.Name, mFollowName);
 
-                this.HeadDlgMan.SetColor(UEHeadDlgMan.HeadDlgType.Name, this.UEUtility.GetQualityColor32(DataConf.quality));
+                this.HeadDlgMan.SetColor(UEHeadDlgMan.HeadDlgType.Name, UEUtility.GetQualityColor32(DataConf.quality));
                 this.HeadDlgMan.SetShow(UEHeadDlgMan.HeadDlgType.Name, true);
             }
         }
@@ -354,7 +353,7 @@ public class UEFollowing : UEObject
         mMoveCD.Velocity = speed;
         mMoveCD.TimeSec = time;
         mMoveCD.TraceGnd = tracegnd;
-        this.UECollision.ObjectGroundMove(mMoveCD);
+        UECollision.ObjectGroundMove(mMoveCD);
 
         Vector3 newpos = mMoveCD.Pos;
 
@@ -555,7 +554,7 @@ public class UEFollowing : UEObject
             // Otherwise the target is StandDist short of the anchor along the flat approach line,
             // with height from a vertical ray.
             vDest = GetFollowPos() - vDir * mTrailingInfo.StandDist;
-            vDest.y = this.UECollision.VertRayTraceEnvHeight(vDest);
+            vDest.y = UECollision.VertRayTraceEnvHeight(vDest);
         }
 
         return vDest;
@@ -597,7 +596,7 @@ public class UEFollowing : UEObject
             return;
         }
 
-        string action = this.UEGlobal.GetActionNames().GetNPCActionName(act);
+        string action = UEGlobal.GetActionNames().GetNPCActionName(act);
         if (!string.IsNullOrEmpty(action))
         {
             // 检查是否正在播放
@@ -614,7 +613,7 @@ public class UEFollowing : UEObject
                 actionParam.clipTime = clipsec;
                 actionParam.playSpeed = speedratio;
 
-                this.UEObjectUtil.EntityPlayQueueAction(this.mFollowingEntity, actionParam, queue);
+                UEObjectUtil.EntityPlayQueueAction(this.mFollowingEntity, actionParam, queue);
             }
         }
     }
@@ -636,6 +635,6 @@ public class UEFollowing : UEObject
         param.targetPos = null == att ? Vector3.zero : att.targetPos;
         // The host's companion uses FAR effects, everyone else's NEAR.
         param.effectlv = mMasterPlayer.IsHostPlayer() ? BelraVex.EffectLV.FAR : BelraVex.EffectLV.NEAR;
-        this.UEObjectUtil.EntityPlayQueueAction(mFollowingEntity, param, false);
+        UEObjectUtil.EntityPlayQueueAction(mFollowingEntity, param, false);
     }
 }

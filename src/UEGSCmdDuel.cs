@@ -43,7 +43,7 @@ public class UEGSCmdDuel
                 data.Profession = player.Profession;
             };
 
-            center.AddMessage(title, UEMessageCenterMan.MessageType.MSG_INVITED, DuelInviteCallback, data);
+            center.AddMessage(title, UEMessageCenterMan.MessageType.Invite, DuelInviteCallback, data);
         }
 
         return 0;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using UEngine;
-using UEngineEditor;
-using USpeedUI;
 
 /// <summary>
 /// Static handlers for dungeon, tower, maze, arena and faction battle messages from the game

@@ -458,16 +458,16 @@ public class UEGSCmdHost
                         dlg1.UpdateShow();
                     }
                     //血脉技能管理
-                    DlgLeagueSkill dlg2 = UEGlobal.GetUIMan().GetDialog<DlgLeagueSkill>();
-                    if (dlg2 != null)
+                    DlgLeagueSkill dlg3 = UEGlobal.GetUIMan().GetDialog<DlgLeagueSkill>();
+                    if (dlg3 != null)
                     {
                         UESkillLeagueMan userMan = UEGlobal.GetSkillLeagueMan();
                         if (userMan != null)
                         {
                             userMan.LearnSkillRe(clt_cmd.skill_id, clt_cmd.base_level);
                         }
-                        dlg2.PlayUpgradeEffect(clt_cmd.skill_id);
-                        dlg2.UpdateShow(false);
+                        dlg3.PlayUpgradeEffect(clt_cmd.skill_id);
+                        dlg3.UpdateShow(false);
                     }
 
                 }

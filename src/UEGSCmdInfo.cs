@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using LANRAREL;
 using LANRAREL.Common;
-using LANRAREL.Cmd;
-using LANRAREL.Overdue;
 			
 /// <summary>
 /// Handlers for player, NPC, self and server-stage messages. Each returns 0 except the dropped
@@ -138,7 +136,7 @@ public class UEGSCmdInfo {
 	
 	public static int On_GSCmd_SELF_INFO(UEGSCmd gsCmd) {
 		// 检查是否出现了协议异常：收到S2C协议，如果服务器还在等待C2S，客户端重置重登等待
-		UEGlobal.GetSession().DoOvertimeCheck();
+		UEGlobal.GetSession().DoOvertimeCheck(false, 0, 0);
 
 		UEGSS2CSelfInfo info = gsCmd as UEGSS2CSelfInfo;
 					

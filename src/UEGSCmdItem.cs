@@ -1,6 +1,5 @@
 using UnityEngine;
 using LANRAREL;
-using LANRAREL.Cmd;
 
 public class UEGSCmdItem {
 	#region GS Cmd On

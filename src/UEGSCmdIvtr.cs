@@ -1,6 +1,4 @@
 using UnityEngine;
-using IVTR_TYPE = LANRAREL.IVTR_TYPE;
-using IVTR_ITEMCLASS = LANRAREL.IVTR_ITEMCLASS;
 
 /// <summary>
 /// Static handlers for inventory and equipment messages from the game server. Each takes the base

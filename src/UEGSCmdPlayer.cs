@@ -621,7 +621,7 @@ public class UEGSCmdPlayer
             UEHostPlayer host = UEGlobal.GetHostPlayer();
             if (host != null)
             {
-                host.StartPathMove(gsCmd_PATHMOVE_START.path_tid, (uint)gsCmd_PATHMOVE_START.path_segment);
+                host.StartPathMove(gsCmd_PATHMOVE_START.path_tid, (int)gsCmd_PATHMOVE_START.path_segment);
                 host.States |= STATE_MASK_PATH_MOVE;
             }
         }
@@ -630,7 +630,7 @@ public class UEGSCmdPlayer
             UEElsePlayer target = UEGlobal.SeekOutElsePlayer(gsCmd_PATHMOVE_START.pid);
             if (target != null)
             {
-                target.SetPathMoveNextSeg(gsCmd_PATHMOVE_START.path_tid, (uint)gsCmd_PATHMOVE_START.path_segment);
+                target.SetPathMoveNextSeg(gsCmd_PATHMOVE_START.path_tid, (int)gsCmd_PATHMOVE_START.path_segment);
                 target.States |= STATE_MASK_PATH_MOVE;
             }
         }

@@ -2,12 +2,7 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using BelraVex;
-using UEAIPathFinding;
-using UEObject;
-using EngineExportTypes;
 using LANRAREL;
-using UERole;
-using UEUILogic;
 
 /// <summary>
 /// Handlers for server commands about the host's companions. Each handler updates UEHostServant

@@ -5,8 +5,6 @@ using LANRAREL;
 using LANRAREL.Common;
 using BelraVex;
 using Update;
-using Facebook.Unity;
-using UE.Tlog;
 
 public class UEGame
 {

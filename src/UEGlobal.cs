@@ -4,14 +4,10 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
 using LANRAREL;
-using LANRAREL.Rpcgen;
 
-using Config;
 using BelraVex;
 using UEPlatform;
-using UIWidgets;
 
-using Facebook.Unity;
 
 public class UEGlobal {
     /// <summary>
@@ -342,7 +338,7 @@ public class UEGlobal {
     public static UEActionNames GetActionNames() { UEGame game = GetGame(); return game == null ? null : game.ActionNames; }
     public static UEDialogMan GetDialogMan() { UEGameRun gameRun = GetGameRun(); return gameRun == null ? null : gameRun.DialogMan; }
     public static UECamera GetCamera() { UECamera camera = BelraVexRoot.UECamera; return camera; }
-    public static UESkill GetActiveSkillID(int btnID, int skillSetType = 0)
+    public static UESkill GetActiveSkillID(int btnID = 0, int skillSetType = 0)
     {
         UESkill retval = null;
         UEShortcutSet scSet = null;
@@ -409,7 +405,7 @@ public class UEGlobal {
         return serverName;
     }
 
-    public static string GetPlayerName(long cid, bool autoGen)
+    public static string GetPlayerName(long cid, bool autoGen = false)
     {
         // The host is answered from its own player data. Other players come from the info cache,
         // and the result is null when there is no cache.
@@ -426,7 +422,7 @@ public class UEGlobal {
 
     // Global string resource
 
-    public static string GetString(string str) {
+    public static string GetString(string str, params object[] args) {
         string retval = null;
 
         // When the debug changeText setting is on, the key itself is returned, so untranslated
@@ -490,7 +486,7 @@ public class UEGlobal {
         return str;
     }
 
-    public static void AddChatMessage(string msg, UENetDef.ChatChannel channel, long idPlayer = -1, string playerName = null,
+    public static void AddChatMessage(string msg, UENetDef.ChatChannel channel = UENetDef.ChatChannel.SYSTEM, long idPlayer = -1, string playerName = null,
         byte flag = 0, byte caste = 0, UEIvtrItem item = null, long time = -1, int vip = 0, int chatSkinID = -1)
     {
         if (string.IsNullOrEmpty(msg))
@@ -1108,11 +1104,11 @@ public class UEGlobal {
         }
     }
 
-    public static UIWidgets.DlgTarget GetCurTargetUI()
+    public static DlgTarget GetCurTargetUI()
     {
         if (UEGlobal.GetUIMan() != null)
         {
-            UIWidgets.DlgTargetMain mainDlg = UEGlobal.GetUIMan().GetDialog<UIWidgets.DlgTargetMain>();
+            DlgTargetMain mainDlg = UEGlobal.GetUIMan().GetDialog<DlgTargetMain>();
             if (mainDlg != null)
             {
                 return mainDlg.GetCurTarget();
@@ -1234,7 +1230,7 @@ public class UEGlobal {
         if (UEPlatform.Platform.ForceNoSDK)
             return false;
 
-        PlatformParams.GAME_INDEX gameIndex = UEPlatform.Platform.GameID;
+        GAME_ID gameIndex = UEPlatform.Platform.GameID;
 
         return (int)gameIndex >= 100;
     }
@@ -1260,9 +1256,7 @@ public class UEGlobal {
     /// </summary>
     public static bool UseUDP()
     {
-        PlatformParams platform = UEPlatform.Platform;
-
-        return platform.UseUDP;
+        return UEPlatform.Platform.UseUDP;
     }
 
     public static void BackToLogin()

@@ -2,15 +2,9 @@ using UnityEngine;
 using System;
 using System.Security.Cryptography;
 using System.Text;
-using Topic;
 using System.Linq;
-using Crypt;
-using log;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using BelraVex;
 
-using rpc;
 
 /// <summary>
 /// Fields for one finished-play analytics record; GetGrowthyStr on UEGrowthyPlayEndLog writes each

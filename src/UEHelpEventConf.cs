@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UEngine.Excel.FileFormat.Utility;
 using UEngine;
 using System.Xml;
 

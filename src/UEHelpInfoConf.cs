@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using UEngine.Excel.FileFormat.Utility;
 using UEngine;
 using BelraVex;
 using System.Xml;

@@ -2239,6 +2239,14 @@ public class UEHomeLandMan
         }
     }
 
+    public enum HomeSellingState
+    {
+        AUTION = 0,
+        SELLING = 1,
+        HAS_OWNER = 2,
+        CLOSE = 3,
+    }
+
     public class HostHouseInfo
     {
         public int world_id;

@@ -37,6 +37,7 @@ public class UEHostDef
         PLAYER_REPU_CONTRIBUTION = 61,	        // 贡献度
 
         PLAYER_REPU_ADVENTURE_LEVEL	= 62,	    // 历练
+        PLAYER_REPU_MAX,
     }
 
     public class HostProp

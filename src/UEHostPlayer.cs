@@ -3,9 +3,6 @@ using System;
 using System.Collections.Generic;
 using LANRAREL;
 using LANRAREL.Rpcdata;
-using UEngineData;
-using UEngineTable;
-using QCCommon;
 using UEngine;
 
 public class UEHostPlayer : UEPlayer
@@ -4528,8 +4525,7 @@ public class UEHostPlayer : UEPlayer
                         UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, (long)-1, null, 0, 0);
                         if (roleid == hplayer.CID)
                         {
-                            DlgMsgBox dlg = null;
-                            dlg = UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.OK,
+                            UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.OK,
                                                         UEGlobal.GetString("DUNGEON_SELF_VITAL_LOW"),
                                                         string.Empty,
                                                         delegate (DlgMsgBox.MB_BUTTON witchbth,

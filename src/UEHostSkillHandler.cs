@@ -2,8 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using UEngine;
-using UEngine.Ext;
-using UEngine.CollSys;
 
 public class UEHostSkillHandler
 {
@@ -767,9 +765,9 @@ public class UEHostSkillHandler
                 UEHostTask taskMan = UEGlobal.GetHostTaskMan();
                 if (taskMan != null)
                 {
-                    UEngine.UETaskDef.ActiveTask task = taskMan.GetActiveRegionTask();
+                    UETaskDef.ActiveTask task = taskMan.GetActiveRegionTask();
                     if (task != null)
-                        UEngine.UETaskUtil.HandleTaskHelpOperation(task.taskTID, false);
+                        UETaskUtil.HandleTaskHelpOperation(task.taskTID, false);
                 }
             }
         }

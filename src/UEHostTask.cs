@@ -2088,7 +2088,7 @@ public class UEHostTask
                                     for (int j = 0; j < (int)taskCond.itemParam.premItemNum; j++)
                                     {
                                         UETaskDef.UETask.PremItemInfo premItmInfo = (UETaskDef.UETask.PremItemInfo)taskCond.itemParam.premItems[j];
-                                        int bagCount = packSet.GetItemNum((int)premItmInfo.itemTemplID, true);
+                                        int bagCount = packSet.GetItemNum((uint)premItmInfo.itemTemplID, true);
                                         if (bagCount >= (int)premItmInfo.itemNum)
                                         {
                                             nNum++;
@@ -2221,7 +2221,7 @@ public class UEHostTask
                         {
                             if (taskCond.leagueMemberParam.isLeagueMember)
                             {
-                                if (hostPlayer.GetLeagueID() == 0 || hostPlayer.LeagueCaste < (UEPlayerDef.LEAGUE_CASTE)taskCond.leagueMemberParam.leagueCaste)
+                                if (hostPlayer.GetLeagueID() == 0 || hostPlayer.LeagueCaste < (LEAGUE_CASTES)taskCond.leagueMemberParam.leagueCaste)
                                 {
                                     canReceive = false;
                                 }
@@ -2478,7 +2478,7 @@ public class UEHostTask
                                 {
                                     CreateDateTime = UEWelfareUtil.GetServerOpenDateTime();
                                 }
-                                else if (taskCond.createTimeParam.CreateType == UETaskDef.CreateTMType.enumRoleCreate)
+                                else if (taskCond.createTimeParam.CreateType == UETaskDef.CreateTMType.enumCreateRole)
                                 {
                                     CreateDateTime = UEWelfareUtil.GetRoleCreateDateTime();
                                 }

@@ -232,7 +232,7 @@ public class UEHostUserSkin
                     if (iv != null)
                     {
                         var canUse = UEGlobal.GetHostPlayer().CanUseEquipment(iv);
-                        if (canUse == UEIvtrEquip.EQUIP_STATE.NO)
+                        if (canUse == UEIvtrEquip.EQUIP_STATE.OK)
                         {
                             return true;
                         }

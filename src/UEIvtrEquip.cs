@@ -911,10 +911,10 @@ public class UEIvtrEquip : UEIvtrItem
             upgradeRatio = GetUpgradeRatio( DynaData.upgrade_level );
         }
 
-        return GetAddAttribute( essenceNum, reinforceRatio, upgradeRatio, ref reinforceAdd, ref upgradeAdd );
+        return GetAddAttribute( essenceNum, reinforceRatio, upgradeRatio, out reinforceAdd, out upgradeAdd );
     }
 
-    public int GetAddAttribute( int essenceNum, float reinforceRatio, float upgradeRatio, ref int reinforceAdd, ref int upgradeAdd )
+    public int GetAddAttribute( int essenceNum, float reinforceRatio, float upgradeRatio, out int reinforceAdd, out int upgradeAdd )
     {
         // Callers pass bonus fractions, with 0 meaning no bonus, and the +1 turns them into
         // multipliers.

@@ -9,6 +9,12 @@ using BelraVex;
 /// </summary>
 public class UEIvtrItem
 {
+    public enum ItemSpec
+    {
+        Money = -1,
+        Cash = -2,
+    }
+
     #region 成员变量
     protected uint mDropModel;
     protected uint mIconFile;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UEUtils;
 using BelraVex;
 
 //login 镜头控制，主要复杂负责 镜头的 位置变化等

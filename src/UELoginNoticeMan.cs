@@ -262,7 +262,7 @@ public class UELoginNoticeMan
     void SetNoticeState()
     {
         Release();
-        UELogin.Get().SetLoginState(UELogin.STATE_TYPE.LS_LOGIN_SELECT);
+        UELogin.Get().SetLoginState(UELogin.LOGIN_STATE.LS_LOGIN_SELECT);
     }
 
     /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using BelraVex;
 
-using uui008;
 
 public class UEMatterPickFly
 {

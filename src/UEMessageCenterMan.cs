@@ -16,6 +16,8 @@ public class UEMessageCenterMan
         Task,
         Mail,
         TeamMatch,
+        Message,
+        NEW_MAIL,
     }
 
     public enum InviteType

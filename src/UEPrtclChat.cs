@@ -3,7 +3,6 @@ using System;
 using UEngine;
 using LANRAREL;
 using LANRAREL.Common;
-using fogs.proto.config;
 
 public class UEPrtclChat
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Text;
-using Mono.Xml;
 using LANRAREL;
 
 /// <summary>
@@ -304,7 +303,7 @@ public class UEPrtclFriend
                     {
                         messageCeneter.AddMessage(
                             szDesc, 
-                            UEMessageCenterMan.MessageType.InviteMessage, 
+                            UEMessageCenterMan.MessageType.Invite, 
                             s_MessageDelegate, 
                             inviteInfo);
                     }

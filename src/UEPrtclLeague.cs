@@ -1,5 +1,6 @@
 using UnityEngine;
 using LANRAREL;
+using LANRAREL.Rpcdata;
 
 /// <summary>
 /// Static handlers for guild protocol replies and pushes. Each casts the protocol to its concrete

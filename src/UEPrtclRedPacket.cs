@@ -1,7 +1,6 @@
 using LANRAREL;
 using System;
 using System.Text;
-using UDP;
 using UnityEngine;
 
 /// <summary>

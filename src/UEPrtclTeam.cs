@@ -2,7 +2,6 @@ using LANRAREL;
 using LANRAREL.Rpcdata;
 using System;
 using System.Text;
-using UDP;
 using UnityEngine;
 using ProtocolHandler = LANRAREL.ProtocolHandler;
 using HandlerStub = LANRAREL.HandlerStub;

@@ -154,7 +154,7 @@ public class UEPrtclTeamPlatform
 			game.reconnectInfo.dst_cluster_id = p.dst_cluster_id;
 			game.reconnectInfo.random = p.random;
 
-			UEServerInfo info = UEGlobal.GetServerListMan().GetServerInfoByClusterID(p.dst_cluster_id);
+			UEServerInfo info = UEGlobal.GetServerListMan().GetServerInfoByClusterID(p.dst_cluster_id, true);
 			// The session is only dropped and reopened when the target cluster is in the server
 			// list; otherwise just the online type and reconnect data change.
 			if (info != null)

@@ -425,7 +425,7 @@ public class UERedPointMan {
     /// <summary>
     /// An unknown type is ignored. The state is held by the point object and read on the next tick.
     /// </summary>
-    public void ShowNewRedPoint(RedPointNewType type, bool isShow) {
+    public void ShowNewRedPoint(RedPointNewType type, bool isShow = true) {
         UERedPointNewBase points;
         if (mNewPointDic != null) {
             if (mNewPointDic.TryGetValue(type, out points)) {

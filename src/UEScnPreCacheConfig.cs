@@ -1,5 +1,4 @@
 using UnityEngine;
-using UEFramework;
 using System.Collections.Generic;
 using System.Xml;
 using BelraVex;

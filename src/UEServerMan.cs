@@ -5,7 +5,6 @@ using Update;
 using System.Xml.Serialization;
 using System.IO;
 using UnityEngine;
-using DigitalOpus.MB.Core;
 
 public class UEServerMan
 {

@@ -1,13 +1,6 @@
 using System;
 using UnityEngine;
-using Facebook.Unity;
 using UEngine;
-using UEngine.LuaFramework;
-using LuaInterface;
-using UEngine.UIFramework;
-using UnityEngine.UI;
-using BD;
-using Lev;
 using System.Collections.Generic;
 
 /// <summary>
@@ -954,7 +947,7 @@ public class UESubObj : UEObject
 	    mMoveCD.TimeSec		= time;
 	    mMoveCD.TraceGnd	= true;
 	    
-	    UEngine.UECollision.ObjectGroundMove(mMoveCD);
+	    UECollision.ObjectGroundMove(mMoveCD);
 
 	    Vector3 moveResult	= mMoveCD.Pos;
 	    GroundNormal				= mMoveCD.Normal;
@@ -1068,7 +1061,7 @@ public class UESubObj : UEObject
 	
 	BelraVex.EffectLV GetEffectLvl()
 	{
-		BelraVex.UEConfig cfg 	= UEGlobal.GetConfig();
+		UEConfig cfg 	= UEGlobal.GetConfig();
 		if(cfg == null)
 			return BelraVex.EffectLV.LESS;
 		

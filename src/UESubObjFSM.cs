@@ -1,8 +1,5 @@
 using UnityEngine;
-using Facebook.Unity;
 using UEngine;
-using UEngine.LuaFramework;
-using LuaInterface;
 
 /// <summary>
 /// State machine for a sub-object with stand, move and dead states. It starts in stand.

@@ -95,7 +95,7 @@ public partial class UETaskDef
 		/// Records a result. The count grows only when the task had no result before, so repeating
 		/// a call just updates the success bit.
 		/// </summary>
-		public	bool	SetTaskFinish(uint taskID, bool isSuccess)
+		public	bool	SetTaskFinish(uint taskID, bool isSuccess = true)
 		{
 			int bitPos = GetBitPosByTaskID(taskID);
 			if(bitPos < 0 || bitPos > TASK_FINISHED_LIST_BIT_ORDER_BUF_SIZE - 2) {

@@ -2,10 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using UE.DialogConfig;
 using System.IO;
-using UE;
-using UEConfig;
 using UEPlatform;
 
 
@@ -19,6 +16,13 @@ public class UEUITools
         None = 0,
         Always = 1,
         ResizeIfAtlasChanged = 2,
+    }
+
+    public enum TweenStatus
+    {
+        PARTS_NAME_BREAK_WARING = 1,
+        PARTS_NAME_BREAK_WARING_STAY,
+        PARTS_NAME_BOSS_HP_MULSHAKE,
     }
 
     private const int TEXTURE_CACHE_MAX_NUM = 24;
@@ -139,7 +143,7 @@ public class UEUITools
     /// <param name="groupId"></param>
     /// <param name="isBegin">从起始位置开始</param>
     /// <param name="isForceReset">忽略enabled状态</param>
-    public static void ResetTween(GameObject parent, int groupId, bool isBegin, bool isForceReset = false)
+    public static void ResetTween(GameObject parent, int groupId, bool isBegin = true, bool isForceReset = false)
     {
         UIPlayTween ipt = GetUIPlayTween(parent, groupId, true, false);
         if (null != ipt)
@@ -185,7 +189,7 @@ public class UEUITools
     /// <param name="groupId"></param>
     /// <param name="isBegin">从起始位置开始</param>
     /// <param name="isForceReset">忽略enabled状态</param>
-    public static void ResetTween(MonoBehaviour parent, int groupId, bool isBegin, bool isForceReset = false)
+    public static void ResetTween(MonoBehaviour parent, int groupId, bool isBegin = true, bool isForceReset = false)
     {
         if (null != parent)
         {

@@ -1,4 +1,3 @@
-using FairyGUI;
 
 /// <summary>
 /// Static holder for the single list that ties each dialog type to the UI stage it is registered

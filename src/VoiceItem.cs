@@ -1,6 +1,4 @@
-using YunvaIM;
 using UnityEngine;
-using UEGUI;
 using BelraVex;
 
 public class VoiceItem {

@@ -15,6 +15,7 @@ namespace BelraVex
             Position = Vector3.zero;
             BindPoint = string.Empty;
             CanRelease = true;
+            FollowBindPoint = true;
         }
 
         public string Name { get; set; }
@@ -35,6 +36,11 @@ namespace BelraVex
         public string BindPoint { get; set; }
 
         public Transform BindTransform { get; set; }
+
+        /// <summary>
+        /// The effect moves with its bind point; otherwise it stays where the point was.
+        /// </summary>
+        public bool FollowBindPoint { get; set; }
 
         public UEEffect Effect { get; set; }
 

@@ -18,6 +18,7 @@ namespace BelraVex
             LoadAsync = true;
             mCompressedAssetMan = new UECompressedAssetMan(this);
             mSceneAssetMan = new UECompressedSceneAssetMan(this);
+            Pretreatment = new UEDLCPretreatment(this);
         }
 
         public UEBundleInfoMap BundleMap { get { return mBundleMap; } }
@@ -25,6 +26,8 @@ namespace BelraVex
         public UECompressedAssetMan CompressedAssetMan { get { return mCompressedAssetMan; } }
 
         public UECompressedSceneAssetMan SceneAssetMan { get { return mSceneAssetMan; } }
+
+        public UEDLCPretreatment Pretreatment { get; private set; }
 
         public bool LoadAsync { get; set; }
 

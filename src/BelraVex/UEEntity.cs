@@ -24,6 +24,14 @@ namespace BelraVex
         private Transform mParent;
         private Vector3 mPosition = Vector3.zero;
         private Quaternion mRotation = Quaternion.identity;
+        private Vector3 mLocalPosition = Vector3.zero;
+        private Action mLoadSkinAction;
+        private bool mHoldsAsset;
+        private float mShakeTime;
+        private Vector3 mShakeBase;
+        private const float SHAKE_TIME = 0.2f;
+        private const float SHAKE_SPEED = 60.0f;
+        private const float SHAKE_RANGE = 0.05f;
 
         public UEEntity()
         {
@@ -55,7 +63,12 @@ namespace BelraVex
 
         public UEENTITY_LOAD_TYPE LoadType { get; set; }
 
-        public ResStatus ResStatus { get; protected set; }
+        public ResStatus ResStatus { get; protected internal set; }
+
+        /// <summary>
+        /// Set once the scene has started the load that an actor's first Load call put off.
+        /// </summary>
+        internal bool LoadStarted { get; set; }
 
         public MaterialMan MaterialMan { get { return mMaterialMan; } }
 
@@ -137,6 +150,27 @@ namespace BelraVex
                 }
             }
         }
+
+        public Vector3 LocalPosition
+        {
+            get
+            {
+                return transform == null ? mLocalPosition : transform.localPosition;
+            }
+            set
+            {
+                mLocalPosition = value;
+                if (transform != null)
+                {
+                    transform.localPosition = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Set when the name shown over the entity's head has to be built again.
+        /// </summary>
+        public bool UpdateHeadName { get; set; }
 
         public Quaternion Rotation
         {
@@ -222,6 +256,10 @@ namespace BelraVex
             {
                 return true;
             }
+            if (ResStatus == ResStatus.LOADING)
+            {
+                return true;
+            }
             ResStatus = ResStatus.LOADING;
             if (string.IsNullOrEmpty(PathName) || BelraVexRoot.ResMgr == null)
             {
@@ -241,6 +279,7 @@ namespace BelraVex
                 SendModelLoaded(UEMODEL_TYPE.ENTITY, name, null, false);
                 return;
             }
+            mHoldsAsset = true;
             OnLoadGameObject(UnityEngine.Object.Instantiate(prefab) as GameObject);
         }
 
@@ -278,6 +317,10 @@ namespace BelraVex
             param.Path = path;
             param.LoadSuccess = success;
             param.IsAllLoaded = IsLoaded();
+            if (type == UEMODEL_TYPE.SKIN_LOAD && mLoadSkinAction != null)
+            {
+                mLoadSkinAction();
+            }
             if (callback != null)
             {
                 callback(param);
@@ -299,6 +342,7 @@ namespace BelraVex
                 mLstComponent[i].Update();
             }
             mMaterialMan.Update();
+            UpdateShake();
         }
 
         public virtual void LateUpdate()
@@ -427,20 +471,73 @@ namespace BelraVex
                 return -1;
             }
             Transform bind = param.BindTransform != null ? param.BindTransform : GetBindPoint(param.BindPoint);
-            param.Effect.Reset(bind);
+            param.Effect.Reset(param.FollowBindPoint ? bind : null);
+            if (!param.FollowBindPoint && bind != null)
+            {
+                param.Effect.Position = bind.position;
+                param.Effect.Rotation = bind.rotation;
+            }
             param.Effect.Visible = Visible;
             mLstEffect.Add(param);
             return param.Effect.ID;
         }
 
-        public void RemoveEffect(EffectParam param)
+        /// <summary>
+        /// Removes the effect AddEffect returned the id of.
+        /// </summary>
+        public void RemoveEffect(long id)
         {
-            if (param == null)
+            for (int i = 0; i < mLstEffect.Count; i++)
+            {
+                if (mLstEffect[i].Effect != null && mLstEffect[i].Effect.ID == id)
+                {
+                    EffectParam param = mLstEffect[i];
+                    mLstEffect.RemoveAt(i);
+                    param.Destroy();
+                    return;
+                }
+            }
+        }
+
+        public void StopAllMaterialChanges()
+        {
+            mMaterialMan.StopAllMaterialChanges();
+        }
+
+        /// <summary>
+        /// Shakes the entity about its place for a moment, as when it is hit.
+        /// </summary>
+        public void ShakeEntity()
+        {
+            if (mShakeTime <= 0.0f)
+            {
+                mShakeBase = LocalPosition;
+            }
+            mShakeTime = SHAKE_TIME;
+        }
+
+        private void UpdateShake()
+        {
+            if (mShakeTime <= 0.0f)
             {
                 return;
             }
-            mLstEffect.Remove(param);
-            param.Destroy();
+            mShakeTime -= Time.deltaTime;
+            if (mShakeTime <= 0.0f)
+            {
+                LocalPosition = mShakeBase;
+                return;
+            }
+            float swing = Mathf.Sin(mShakeTime * SHAKE_SPEED) * SHAKE_RANGE;
+            LocalPosition = mShakeBase + Direction * swing;
+        }
+
+        /// <summary>
+        /// Called each time a skin of the entity has loaded.
+        /// </summary>
+        public void SetLoadSkinAction(Action action)
+        {
+            mLoadSkinAction = action;
         }
 
         internal virtual void OnDestroy()
@@ -456,6 +553,15 @@ namespace BelraVex
             }
             mLstComponent.Clear();
             mMaterialMan.StopAllMaterialChanges();
+            if (BelraVexRoot.ResMgr != null && !string.IsNullOrEmpty(PathName))
+            {
+                BelraVexRoot.ResMgr.ReleaseAssetCallback(PathName, OnLoadEntityAsset);
+                if (mHoldsAsset)
+                {
+                    BelraVexRoot.ResMgr.ReleaseAsset(PathName);
+                    mHoldsAsset = false;
+                }
+            }
             if (mGameObject != null)
             {
                 UEGameObjectUtil.Destroy(mGameObject, false);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace BelraVex
@@ -8,7 +9,25 @@ namespace BelraVex
     /// </summary>
     public class UEEntityAnimationComponent : UEEntityComponent
     {
+        private Dictionary<string, UEAnimationMotion> mAnimMotion = new Dictionary<string, UEAnimationMotion>();
+
         public string CurAnimName { get; private set; }
+
+        /// <summary>
+        /// The clips played so far, by name.
+        /// </summary>
+        public Dictionary<string, UEAnimationMotion> AnimMotion { get { return mAnimMotion; } }
+
+        private void SetMotion(Animation anim, string clipname, UEAnimationMotion.MOTION_STATE state)
+        {
+            UEAnimationMotion motion;
+            if (!mAnimMotion.TryGetValue(clipname, out motion))
+            {
+                motion = new UEAnimationMotion(anim, clipname);
+                mAnimMotion.Add(clipname, motion);
+            }
+            motion.SetState(state);
+        }
 
         private Animation GetAnimation()
         {
@@ -32,6 +51,7 @@ namespace BelraVex
                 return false;
             }
             CurAnimName = clipname;
+            SetMotion(anim, clipname, UEAnimationMotion.MOTION_STATE.PLAY);
             return anim.Play(clipname, mode);
         }
 
@@ -43,6 +63,7 @@ namespace BelraVex
                 return false;
             }
             anim.Stop(clipname);
+            SetMotion(anim, clipname, UEAnimationMotion.MOTION_STATE.STOP);
             if (CurAnimName == clipname)
             {
                 CurAnimName = null;
@@ -74,6 +95,7 @@ namespace BelraVex
             }
             state.normalizedTime = param.Cliptime;
             CurAnimName = param.AnimName;
+            SetMotion(anim, param.AnimName, UEAnimationMotion.MOTION_STATE.PLAY);
             return anim.Play(param.AnimName, PlayMode.StopSameLayer);
         }
 

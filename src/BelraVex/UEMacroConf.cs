@@ -12,7 +12,8 @@ namespace BelraVex
         /// </summary>
         public static Shader GetShader(string name)
         {
-            Shader shader = BelraVexRoot.ResMgrImp == null ? null : BelraVexRoot.ResMgrImp.GetAsset(name) as Shader;
+            UEResourceMan resmgr = BelraVexRoot.ResMgrImp;
+            Shader shader = resmgr != null && resmgr.HasAsset(name) ? resmgr.GetAsset(name) as Shader : null;
             if (shader != null)
             {
                 return shader;

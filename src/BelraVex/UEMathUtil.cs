@@ -110,5 +110,75 @@ namespace BelraVex
             fz = z1 + t * d1z;
             return 1;
         }
+
+        public static int Ceil(float value)
+        {
+            return Mathf.CeilToInt(value);
+        }
+
+        /// <summary>
+        /// value plus offset, cut to a whole number toward zero.
+        /// </summary>
+        public static int FloatToInt(float value, float offset)
+        {
+            return (int)(value + offset);
+        }
+
+        public static uint FloatToUInt(float value)
+        {
+            return value <= 0.0f ? 0u : (uint)value;
+        }
+
+        public static float DegreeToRadian(float degree)
+        {
+            return degree * Mathf.Deg2Rad;
+        }
+
+        public static float Magnitude(Vector3 v)
+        {
+            return v.magnitude;
+        }
+
+        public static float SqrMagnitudeH(Vector3 v)
+        {
+            return v.x * v.x + v.z * v.z;
+        }
+
+        /// <summary>
+        /// A server fixed-point number with 16 fraction bits.
+        /// </summary>
+        public static float Fix16ToFloat(int value)
+        {
+            return value / 65536.0f;
+        }
+
+        /// <summary>
+        /// A server fixed-point number with 8 fraction bits.
+        /// </summary>
+        public static float Fix8ToFloat(int value)
+        {
+            return value / 256.0f;
+        }
+
+        /// <summary>
+        /// A facing sent as a byte, 256 steps to the turn from +z toward +x.
+        /// </summary>
+        public static Vector3 DecompressDirH(int dir)
+        {
+            float angle = (dir & 0xff) * (Mathf.PI * 2.0f / 256.0f);
+            return new Vector3(Mathf.Sin(angle), 0.0f, Mathf.Cos(angle));
+        }
+
+        /// <summary>
+        /// A facing sent as two bytes: the low one the turn as in DecompressDirH, the high one the
+        /// pitch, 256 steps from straight down to straight up.
+        /// </summary>
+        public static Vector3 DecompressDir(int dir)
+        {
+            float pitch = (((dir >> 8) & 0xff) / 255.0f - 0.5f) * Mathf.PI;
+            Vector3 h = DecompressDirH(dir);
+            float cos = Mathf.Cos(pitch);
+            return new Vector3(h.x * cos, Mathf.Sin(pitch), h.z * cos);
+        }
     }
 }

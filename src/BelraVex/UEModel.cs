@@ -21,6 +21,9 @@ namespace BelraVex
         private string mModelPath = string.Empty;
         private bool mHideWeapon;
         private bool mVisibleWithEntity = true;
+        private bool mLoading;
+        private bool mHoldsModel;
+        private bool mHoldsSkeleton;
 
         public UEModel()
         {
@@ -175,22 +178,30 @@ namespace BelraVex
             {
                 return false;
             }
+            if (mModelPath == name && Skeleton == null && mLoading)
+            {
+                return true;
+            }
             mModelPath = name;
+            mLoading = true;
             return BelraVexRoot.ResMgrImp.GetAsset(name, OnLoadModelData, Entity.Priority, Entity.StayType, Entity.AsyncType);
         }
 
         private void OnLoadModelData(string name, object obj)
         {
+            mLoading = false;
             UEModel template = obj as UEModel;
             if (template == null || Entity == null)
             {
                 UELogMan.LogError("load model error: " + name);
                 if (Entity != null)
                 {
+                    Entity.ResStatus = ResStatus.FAILED;
                     Entity.SendModelLoaded(UEMODEL_TYPE.ENTITY, name, null, false);
                 }
                 return;
             }
+            mHoldsModel = true;
             CloneData(template);
             if (string.IsNullOrEmpty(SkeletonPath))
             {
@@ -207,6 +218,7 @@ namespace BelraVex
                 return;
             }
             GameObject prefab = obj as GameObject;
+            mHoldsSkeleton = obj != null;
             Skeleton = prefab == null ? UEGameObjectUtil.NewGameObject(ModelName) : UnityEngine.Object.Instantiate(prefab) as GameObject;
             Entity.OnLoadGameObject(Skeleton);
             SetDefaultSkin(SkinModelType.All);
@@ -349,11 +361,21 @@ namespace BelraVex
             return true;
         }
 
+        /// <summary>
+        /// What hangs there: the entity, or else the object.
+        /// </summary>
         public object GetAttacher(string hanger)
         {
             UEModelAttach attach;
-            mDicAttacher.TryGetValue(hanger, out attach);
-            return attach;
+            if (hanger == null || !mDicAttacher.TryGetValue(hanger, out attach))
+            {
+                return null;
+            }
+            if (attach.AttachEntity != null)
+            {
+                return attach.AttachEntity;
+            }
+            return attach.AttachObject;
         }
 
         public void RemoveAttacher(string hanger)
@@ -536,11 +558,22 @@ namespace BelraVex
             }
             mDicAttacher.Clear();
             mActionMan.Destroy();
-            if (BelraVexRoot.ResMgrImp != null && !string.IsNullOrEmpty(mModelPath))
+            UEResourceMan resmgr = BelraVexRoot.ResMgrImp;
+            if (resmgr != null && !string.IsNullOrEmpty(mModelPath))
             {
-                BelraVexRoot.ResMgrImp.ReleaseAssetCallback(mModelPath, OnLoadModelData);
-                BelraVexRoot.ResMgrImp.ReleaseAssetCallback(SkeletonPath, OnLoadSkeleton);
+                resmgr.ReleaseAssetCallback(mModelPath, OnLoadModelData);
+                resmgr.ReleaseAssetCallback(SkeletonPath, OnLoadSkeleton);
+                if (mHoldsModel)
+                {
+                    resmgr.ReleaseAsset(mModelPath);
+                }
+                if (mHoldsSkeleton)
+                {
+                    resmgr.ReleaseAsset(SkeletonPath);
+                }
             }
+            mHoldsModel = false;
+            mHoldsSkeleton = false;
             Skeleton = null;
         }
     }

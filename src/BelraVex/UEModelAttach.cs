@@ -15,6 +15,7 @@ namespace BelraVex
         public static GameObject msAttachHelper;
 
         private UEModel mOwner;
+        private bool mOwnsEntity;
 
         public UEModelAttach(UEModel owner, string hanger, string hh, string cc)
         {
@@ -56,11 +57,41 @@ namespace BelraVex
             }
         }
 
+        /// <summary>
+        /// Hangs the file on the model: a model file (".mod") as an actor of the scene, any other
+        /// as an object made from the prefab.
+        /// </summary>
         public bool LoadObject(string file)
         {
             File = file;
             Visible = true;
+            UEEntity owner = mOwner == null ? null : mOwner.Entity;
+            if (file.EndsWith(".mod") && owner != null && owner.Scene != null)
+            {
+                UEActorEntity actor = owner.Scene.AddActor(file);
+                actor.StayType = owner.StayType;
+                actor.Priority = owner.Priority;
+                actor.AsyncType = owner.AsyncType;
+                actor.OnLoadResource = OnLoadAttachEntity;
+                mOwnsEntity = true;
+                AttachEntity = actor;
+                return actor.Load();
+            }
             return BelraVexRoot.ResMgrImp.GetAsset(file, OnLoadObject);
+        }
+
+        private void OnLoadAttachEntity(UEEntityMessageParam param)
+        {
+            if (param.LoadType != UEMODEL_TYPE.ENTITY || AttachEntity == null)
+            {
+                return;
+            }
+            AttachEntity.Visible = Visible;
+            HangOn();
+            if (mOwner != null && mOwner.Entity != null)
+            {
+                mOwner.Entity.SendModelLoaded(UEMODEL_TYPE.ATTACH, File, null, param.LoadSuccess);
+            }
         }
 
         private void OnLoadObject(string name, object obj)
@@ -196,7 +227,7 @@ namespace BelraVex
         /// </summary>
         public void Destroy()
         {
-            if (!string.IsNullOrEmpty(File) && BelraVexRoot.ResMgrImp != null)
+            if (!mOwnsEntity && !string.IsNullOrEmpty(File) && BelraVexRoot.ResMgrImp != null)
             {
                 BelraVexRoot.ResMgrImp.ReleaseAssetCallback(File, OnLoadObject);
                 BelraVexRoot.ResMgrImp.ReleaseAsset(File);
@@ -206,11 +237,19 @@ namespace BelraVex
                 UEGameObjectUtil.Destroy(AttachObject, false);
                 AttachObject = null;
             }
-            if (AttachEntity != null && AttachEntity.transform != null)
+            if (AttachEntity != null && mOwnsEntity)
+            {
+                if (AttachEntity.Scene != null)
+                {
+                    AttachEntity.Scene.DelEntity(AttachEntity);
+                }
+            }
+            else if (AttachEntity != null && AttachEntity.transform != null)
             {
                 AttachEntity.transform.parent = null;
             }
             AttachEntity = null;
+            mOwnsEntity = false;
         }
     }
 }

@@ -74,9 +74,15 @@ namespace BelraVex
             mDLCMan.Release();
         }
 
+        /// <summary>
+        /// A scene loaded from a bundle lets its bundle go once it is entered.
+        /// </summary>
         public void OnEnterScene()
         {
-            mDLCMan.SceneAssetMan.OnSceneLevelLoaded();
+            if (!BelraVexRoot.LoadFromResource)
+            {
+                mDLCMan.SceneAssetMan.OnSceneLevelLoaded();
+            }
         }
 
         /// <summary>

@@ -62,10 +62,18 @@ namespace BelraVex
             mLstUpdate.AddRange(mDicEntity.Values);
             for (int i = 0; i < mLstUpdate.Count; i++)
             {
-                if (mDicEntity.ContainsKey(mLstUpdate[i].GUID))
+                UEEntity entity = mLstUpdate[i];
+                if (!mDicEntity.ContainsKey(entity.GUID))
                 {
-                    mLstUpdate[i].Update();
+                    continue;
                 }
+                // An actor's first Load only marks it LOADING; the load itself starts here.
+                if (!entity.LoadStarted && (entity.LoadType == UEENTITY_LOAD_TYPE.LOADING || entity.LoadType == UEENTITY_LOAD_TYPE.LOADING_NO_WAITING))
+                {
+                    entity.LoadStarted = true;
+                    entity.Load();
+                }
+                entity.Update();
             }
         }
 

@@ -7,9 +7,9 @@ namespace BelraVex
     public class UEScnRegionEventReq
     {
         public int PlayerLevel;
-        public int BuffIDReq;
+        public uint BuffIDReq;
         public int BuffLvlReq;
-        public int TaskIDReq;
+        public uint TaskIDReq;
         public TASK_STATUS TaskStatusReq;
 
         public void CloneData(UEScnRegionEventReq data)
@@ -24,9 +24,9 @@ namespace BelraVex
         public bool Load(UEBinaryFile fs, uint version)
         {
             PlayerLevel = fs.Reader.ReadInt32();
-            BuffIDReq = fs.Reader.ReadInt32();
+            BuffIDReq = fs.Reader.ReadUInt32();
             BuffLvlReq = fs.Reader.ReadInt32();
-            TaskIDReq = fs.Reader.ReadInt32();
+            TaskIDReq = fs.Reader.ReadUInt32();
             TaskStatusReq = (TASK_STATUS)fs.Reader.ReadInt32();
             return true;
         }

@@ -2,13 +2,13 @@ namespace LANRAREL
 {
     public static class GS_SID
     {
-        public const int PLAYER_INFO = 251;
-        public const int PLAYER_INFO_LIST = 252;
-        public const int SELF_INFO = 253;
-        public const int PLAYER_ENTER_SLICE = 254;
-        public const int PLAYER_ENTER_WORLD = 255;
-        public const int PLAYER_INFO_0 = 256;
-        public const int NPC_INFO_0 = 257;
+        public const int NPC_INFO_0 = 251;
+        public const int PLAYER_INFO = 252;
+        public const int PLAYER_INFO_LIST = 253;
+        public const int SELF_INFO = 254;
+        public const int PLAYER_ENTER_SLICE = 255;
+        public const int PLAYER_ENTER_WORLD = 256;
+        public const int PLAYER_INFO_0 = 257;
         public const int SELF_INFO_0 = 258;
         public const int HOST_MONEY = 259;
         public const int HOST_EXP = 260;

@@ -5,6 +5,10 @@ namespace UnityEngine
     {
         public static Color color { get; set; } = Color.white;
 
+        public static void Label(Rect position, string text)
+        {
+        }
+
         public static void Label(Rect position, string text, GUIStyle style)
         {
         }

@@ -61,12 +61,22 @@ namespace UnityEngine
             }
         }
 
-        // Sends OnApplicationQuit to every live MonoBehaviour, as the player does on quitting.
+        // As the player does on quitting: OnApplicationQuit to every live MonoBehaviour, then every
+        // object in the scene is destroyed (OnDisable, OnDestroy) and a scene load not yet done is dropped.
         public static void Quit()
         {
             foreach (MonoBehaviour mb in LiveBehaviours(false))
             {
                 MessageSender.CallLifecycle(mb, "OnApplicationQuit");
+            }
+            sPendingDestroy.Clear();
+            SceneManagement.SceneManager.CancelPendingLoad();
+            foreach (GameObject go in GameObject.SceneObjects())
+            {
+                if (!go.m_Destroyed && go.transform.parent == null)
+                {
+                    DestroyNow(go);
+                }
             }
         }
 

@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // BelraVexRoot is a static singleton: these tests share one collection so they do not run at once.
-    [Collection("BelraVexRoot")]
+    // BelraVexRoot, Resources and Time are static, as in the other parts' tests.
+    [Collection("Network")]
     public class BelraVexTests : IDisposable
     {
         private readonly string mResDir;

@@ -24,6 +24,12 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
+        internal static void CancelPendingLoad()
+        {
+            sPendingScene = null;
+            sPendingOperation = null;
+        }
+
         internal static void ProcessPendingLoad()
         {
             if (sPendingOperation == null)

@@ -1,0 +1,8 @@
+public enum AwardType
+{
+    None = 0,
+    Item,
+    Money,
+    Cash,
+    BindCash,
+}

@@ -1,0 +1,5 @@
+public enum BuffVisualShaderType
+{
+    NONE = 0,
+    TRANSPARENT,
+}

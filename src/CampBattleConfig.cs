@@ -1,0 +1,3 @@
+public class CampBattleConfig : DATA_BASE
+{
+}

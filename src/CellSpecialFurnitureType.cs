@@ -1,0 +1,5 @@
+public enum CellSpecialFurnitureType
+{
+    NONE = 0,
+    RAISE,
+}

@@ -1,0 +1,5 @@
+public class DATA_BASE
+{
+    public uint id;
+    public string name;
+}

@@ -1,0 +1,6 @@
+public class DlgActivityBattle : DlgPanel
+{
+    public void RefreshRegisterState()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgActivityFestivalBattle : DlgPanel
+{
+    public void RefreshRegisterState()
+    {
+    }
+}

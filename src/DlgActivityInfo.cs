@@ -1,0 +1,10 @@
+public class DlgActivityInfo : DlgPanel
+{
+    public void CheckTeamRegiser()
+    {
+    }
+
+    public void RefreshActivity()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgActivityTimeLimit : DlgPanel
+{
+    public void RefreshActivity()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgAdventureAchieve : DlgPanel
+{
+    public void AchievementDataUpdateCallBack(uint id)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgAdventureLevel : DlgPanel
+{
+    public void RefreshTaskCell(uint id, bool arg1)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgAdventureMain : DlgPanel
+{
+    public void RefreshAchievementPoint()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgAdventureName : DlgPanel
+{
+    public void UpdateView()
+    {
+    }
+}

@@ -1,0 +1,3 @@
+public class DlgArena3V3Help : DlgPanel
+{
+}

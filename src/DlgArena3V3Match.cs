@@ -1,0 +1,6 @@
+public class DlgArena3V3Match : DlgPanel
+{
+    public void UpdataReadyInfo()
+    {
+    }
+}

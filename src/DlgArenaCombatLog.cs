@@ -1,0 +1,6 @@
+public class DlgArenaCombatLog : DlgPanel
+{
+    public void RefreshUI(LANRAREL.GetPvpladderRecord_Re pProtocol)
+    {
+    }
+}

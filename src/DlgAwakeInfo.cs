@@ -1,0 +1,6 @@
+public class DlgAwakeInfo : DlgChild
+{
+    public void UpdateView()
+    {
+    }
+}

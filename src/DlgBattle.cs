@@ -1,0 +1,6 @@
+public class DlgBattle : DlgPanel
+{
+    public void RefreshRegisterState()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgBattleRank : DlgPanel
+{
+    public void RefreshInfo(UEGSS2CBattleResult gsCmdMsg)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgBattleRecord : DlgChild
+{
+    public void UpdateInfo()
+    {
+    }
+}

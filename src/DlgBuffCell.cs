@@ -1,0 +1,6 @@
+public class DlgBuffCell : DlgObject
+{
+    public void SetInfo(BuffInfo showedBuff)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgChangeProfession : DlgPanel
+{
+    public void OnChangeProfCmdRe(UEGSS2CSwitchProf_Re cmd)
+    {
+    }
+}

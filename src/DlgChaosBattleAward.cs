@@ -1,0 +1,6 @@
+public class DlgChaosBattleAward : DlgPanel
+{
+    public void setMainRemainLabel()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgChatFoe : DlgPanel
+{
+    public void UpdateView()
+    {
+    }
+}

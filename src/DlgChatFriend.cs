@@ -1,0 +1,6 @@
+public class DlgChatFriend : DlgPanel
+{
+    public void UpdateView()
+    {
+    }
+}

@@ -1,0 +1,10 @@
+public class DlgChatInput : DlgChild
+{
+    public DlgButton RedPacketBtn;
+
+    public void StopRecording()
+    {
+    }
+
+    public DlgButton UnifiedBtn;
+}

@@ -1,0 +1,8 @@
+public class DlgChatSkin : DlgPanel
+{
+    public DlgScrollView chatSkinView;
+
+    public void UpdateView()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgCommonCultivateBreakChild : DlgChild
+{
+    public void ResetCultivateInfo(UECultivateInfo cultivateInfo)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgDailyTask : DlgPanel
+{
+    public void RefreshData(UETaskUIMan.TASK_DATELY_TYPE daily)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgDemoNPC : Dlg3DViewPort
+{
+    public void SetServantId(int servantID, float scale, float yOffSet)
+    {
+    }
+}

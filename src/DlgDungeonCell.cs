@@ -1,0 +1,10 @@
+public class DlgDungeonCell : DlgGridCell
+{
+    public void RefreshTeamRegisterInfo()
+    {
+    }
+
+    public void ResultOfWipeout(UEGSS2CInstanceWipeoutRe gsCmdMsg)
+    {
+    }
+}

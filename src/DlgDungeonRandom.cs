@@ -1,0 +1,10 @@
+public class DlgDungeonRandom : DlgPanel
+{
+    public void RefreshRegisterState()
+    {
+    }
+
+    public void RefreshTask()
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+public class DlgElsePlayerBuff : DlgChild
+{
+    public void SetBuffInfo(System.Collections.Generic.List<BuffInfo> arg0)
+    {
+    }
+}

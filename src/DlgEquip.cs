@@ -1,0 +1,10 @@
+public class DlgEquip : DlgPanel
+{
+    public void UpdateShow()
+    {
+    }
+
+    public void UpdateShow(bool arg0)
+    {
+    }
+}

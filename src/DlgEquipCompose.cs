@@ -1,0 +1,6 @@
+public class DlgEquipCompose : DlgPanel
+{
+    public void ComposeResult(int equip_tid)
+    {
+    }
+}

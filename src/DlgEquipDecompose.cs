@@ -1,0 +1,6 @@
+public class DlgEquipDecompose : DlgPanel
+{
+    public void DeComposeResult(int products)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgEquipSoulDecompose : DlgPanel
+{
+    public void DecomposeRe()
+    {
+    }
+}

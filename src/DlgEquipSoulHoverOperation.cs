@@ -1,0 +1,6 @@
+public class DlgEquipSoulHoverOperation : DlgChild
+{
+    public void Init(UEIvtrEquipSoul soul, int packIndex)
+    {
+    }
+}

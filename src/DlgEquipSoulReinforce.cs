@@ -1,0 +1,6 @@
+public class DlgEquipSoulReinforce : DlgPanel
+{
+    public void ReinforceRe(int packType, int index)
+    {
+    }
+}

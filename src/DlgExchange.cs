@@ -1,0 +1,6 @@
+public class DlgExchange : DlgPanel
+{
+    public void Refresh()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgExchangeRandom : DlgPanel
+{
+    public void Refresh(bool arg0)
+    {
+    }
+}

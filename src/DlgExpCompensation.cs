@@ -1,0 +1,6 @@
+public class DlgExpCompensation : DlgPanel
+{
+    public void UpdateView()
+    {
+    }
+}

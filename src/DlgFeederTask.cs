@@ -1,0 +1,6 @@
+public class DlgFeederTask : DlgPanel
+{
+    public void RefreshData()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgFlowerGive : DlgPanel
+{
+    public void PlaySuccessTween()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgGemChange : DlgPanel
+{
+    public void OnGemChangeCmdRe(UEGSS2CGemConvert_Re cmd)
+    {
+    }
+}

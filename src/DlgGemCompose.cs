@@ -1,0 +1,6 @@
+public class DlgGemCompose : DlgPanel
+{
+    public void ComposeResult()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgGemSlotRefine : DlgPanel
+{
+    public void RefineResult(UEGSS2CRefineResult cmd)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgGeneralize : DlgPanel
+{
+    public void UpdateUI()
+    {
+    }
+}

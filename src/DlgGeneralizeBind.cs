@@ -1,0 +1,6 @@
+public class DlgGeneralizeBind : DlgPanel
+{
+    public void UpdateUI()
+    {
+    }
+}

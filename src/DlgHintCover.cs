@@ -1,0 +1,6 @@
+public class DlgHintCover : DlgPanel
+{
+    public static void ResLoading()
+    {
+    }
+}

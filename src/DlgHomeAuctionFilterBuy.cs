@@ -1,0 +1,10 @@
+public class DlgHomeAuctionFilterBuy : DlgPanel
+{
+    public void ReFresh()
+    {
+    }
+
+    public void SetHomeAllHouseData(UEGSS2CHomeInvertoryQueryRe homeInvertory)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgHomeBoard : DlgPanel
+{
+    public void Refresh(LANRAREL.HomeGetVisitorMessage_Re rpc)
+    {
+    }
+}

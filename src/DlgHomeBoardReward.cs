@@ -1,0 +1,6 @@
+public class DlgHomeBoardReward : DlgPanel
+{
+    public void Init(UEGSS2CHomeVistorGatherResult result)
+    {
+    }
+}

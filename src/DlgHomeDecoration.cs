@@ -1,0 +1,6 @@
+public class DlgHomeDecoration : DlgPanel
+{
+    public void PlayComposeAnim()
+    {
+    }
+}

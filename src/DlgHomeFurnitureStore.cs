@@ -1,0 +1,4 @@
+public class DlgHomeFurnitureStore : DlgPanel
+{
+    public DlgGridView typeView;
+}

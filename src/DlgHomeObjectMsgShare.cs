@@ -1,0 +1,6 @@
+public class DlgHomeObjectMsgShare : DlgPanel
+{
+    public void SetTriggerReginId(uint regionID)
+    {
+    }
+}

@@ -1,0 +1,10 @@
+public class DlgHomeShoppingCart : DlgPanel
+{
+    public void PlayTweenByMid(int previewId)
+    {
+    }
+
+    public void Refresh()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgHomeVisitmain : DlgPanel
+{
+    public void UpdateData(LANRAREL.NormalHouseListGet_Re rpc)
+    {
+    }
+}

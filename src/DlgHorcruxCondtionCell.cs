@@ -1,0 +1,6 @@
+public class DlgHorcruxCondtionCell : DlgGridCell
+{
+    public void SetInfo(UnLockCondition index)
+    {
+    }
+}

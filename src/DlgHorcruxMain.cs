@@ -1,0 +1,4 @@
+public class DlgHorcruxMain : DlgPanel
+{
+    public int curHorcIndex;
+}

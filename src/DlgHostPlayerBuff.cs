@@ -1,0 +1,6 @@
+public class DlgHostPlayerBuff : DlgChild
+{
+    public void RefreshBuffUI()
+    {
+    }
+}

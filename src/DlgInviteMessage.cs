@@ -1,0 +1,6 @@
+public class DlgInviteMessage : DlgPanel
+{
+    public void AddMessage(UEMessageCenterMan.UEMessageProperty m)
+    {
+    }
+}

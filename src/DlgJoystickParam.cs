@@ -1,0 +1,9 @@
+using UnityEngine;
+public class DlgJoystickParam
+{
+    public DlgJoystick joystick;
+
+    public UnityEngine.Vector2 joystickAxis;
+
+    public string joystickName;
+}

@@ -1,0 +1,6 @@
+public class DlgLeagueActivity : DlgChild
+{
+    public void RefreshActivity()
+    {
+    }
+}

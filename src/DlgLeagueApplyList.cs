@@ -1,0 +1,8 @@
+public class DlgLeagueApplyList : DlgPanel
+{
+    public int Page;
+
+    public void SetData()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgLeagueDonation : DlgPanel
+{
+    public void RefreshTimes()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgLeaguePower : DlgPanel
+{
+    public void SetData()
+    {
+    }
+}

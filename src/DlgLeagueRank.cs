@@ -1,0 +1,6 @@
+public class DlgLeagueRank : DlgPanel
+{
+    public void RefreshInfo(UEGSS2CLeagueKillerTopList info)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgLeagueWarResult : DlgPanel
+{
+    public void SetResult(UEGSS2CLeagueFreeWarResult result)
+    {
+    }
+}

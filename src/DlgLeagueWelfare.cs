@@ -1,0 +1,6 @@
+public class DlgLeagueWelfare : DlgPanel
+{
+    public void Refresh()
+    {
+    }
+}

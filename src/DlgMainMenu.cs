@@ -1,0 +1,48 @@
+/// <summary>
+/// The main menu: the buttons to the equipment, servants, welfare, league and title windows (their
+/// red points are set by the red point man), and the host's experience in his level.
+/// </summary>
+public class DlgMainMenu : DlgPanel
+{
+    public DlgButton _equipButton;
+    public DlgButton _minionButton;
+    public DlgButton _welfareButton;
+    public DlgButton ButtonLeague;
+    public DlgButton ButtonTitle;
+    public UISlider _expBar;
+    public UILabel _expLabel;
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        DisplayExp();
+    }
+
+    // The experience needed for a level is in the player level experience config (385).
+    public void DisplayExp()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        DataMan dataMan = UEGlobal.GetDataMan();
+        if (host == null || host.ExtProp == null || dataMan == null)
+        {
+            return;
+        }
+
+        DATA_TYPE type;
+        PLAYER_LEVELEXP_CONFIG levelExp = dataMan.GetData(385U, ID_SPACE.ID_SPACE_CONFIG, out type) as PLAYER_LEVELEXP_CONFIG;
+        long need = levelExp != null && host.Level >= 0 && host.Level < levelExp.player_levels.Length ? levelExp.player_levels[host.Level].need_exp : 0;
+
+        if (_expBar != null)
+        {
+            _expBar.value = need > 0 ? (float)host.ExtProp.exp / need : 0f;
+        }
+        if (_expLabel != null)
+        {
+            _expLabel.text = host.ExtProp.exp + "/" + need;
+        }
+    }
+
+    public void RefreshDailyTaskState()
+    {
+    }
+}

@@ -1,0 +1,14 @@
+public class DlgMainSendVoice : DlgChild
+{
+    public void InitChanelUI()
+    {
+    }
+
+    public void StopRecording()
+    {
+    }
+
+    public void SwitchToTeam()
+    {
+    }
+}

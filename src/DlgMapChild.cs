@@ -1,0 +1,6 @@
+public class DlgMapChild : DlgChild
+{
+    public void ReSetSpecailPoint(int id, string icon_name)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgMarriageInfo : DlgPanel
+{
+    public void RefreshMarryState()
+    {
+    }
+}

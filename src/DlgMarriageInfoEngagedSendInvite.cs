@@ -1,0 +1,6 @@
+public class DlgMarriageInfoEngagedSendInvite : DlgPanel
+{
+    public void RefreshFirstState()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgMarriageInfoEngagedWedding : DlgPanel
+{
+    public void Refresh()
+    {
+    }
+}

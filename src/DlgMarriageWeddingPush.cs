@@ -1,0 +1,3 @@
+public class DlgMarriageWeddingPush : DlgPanel
+{
+}

@@ -1,0 +1,10 @@
+public class DlgMessageCenter : DlgPanel
+{
+    public void AddMessage(UEMessageCenterMan.UEMessageProperty property)
+    {
+    }
+
+    public void UpdataMessage()
+    {
+    }
+}

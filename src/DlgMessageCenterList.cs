@@ -1,0 +1,6 @@
+public class DlgMessageCenterList : DlgPanel
+{
+    public void UpdataInfo()
+    {
+    }
+}

@@ -1,0 +1,10 @@
+public class DlgMount : DlgPanel
+{
+    public void RefreshItemNum()
+    {
+    }
+
+    public void Select(uint mountID)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgMountSecondPage : DlgPanel
+{
+    public void SelectPanel(int type, int arg1)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgPlayerTransformRecord : DlgChild
+{
+    public void UpdateInfo()
+    {
+    }
+}

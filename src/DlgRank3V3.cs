@@ -1,0 +1,3 @@
+public class DlgRank3V3 : DlgRankingBase
+{
+}

@@ -1,0 +1,10 @@
+public class DlgRedPacketLeague : DlgPanel
+{
+    public void ShowDetail()
+    {
+    }
+
+    public void UpdateView()
+    {
+    }
+}

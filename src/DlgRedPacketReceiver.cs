@@ -1,0 +1,6 @@
+public class DlgRedPacketReceiver : DlgChild
+{
+    public void Init(RedPacketInfo info)
+    {
+    }
+}

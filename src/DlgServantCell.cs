@@ -1,0 +1,6 @@
+public class DlgServantCell : DlgScrollCell
+{
+    public void Init(UEHostServant.ServantItem servantItem, bool arg1)
+    {
+    }
+}

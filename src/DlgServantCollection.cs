@@ -1,0 +1,10 @@
+public class DlgServantCollection : DlgPanel
+{
+    public void UpdateSummonView()
+    {
+    }
+
+    public void UpdateView(bool arg0, bool arg1)
+    {
+    }
+}

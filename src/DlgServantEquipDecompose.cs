@@ -1,0 +1,6 @@
+public class DlgServantEquipDecompose : DlgPanel
+{
+    public void DecomposeRe()
+    {
+    }
+}

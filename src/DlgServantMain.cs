@@ -1,0 +1,6 @@
+public class DlgServantMain : DlgPanel
+{
+    public void UpdateView()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgServantShape : DlgPanel
+{
+    public void UpdateView()
+    {
+    }
+}

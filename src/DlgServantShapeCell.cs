@@ -1,0 +1,6 @@
+public class DlgServantShapeCell : DlgGridCell
+{
+    public AWAKE_LUCKY_CONFIG AwakeConf;
+
+    public SERVANT_SHAPE_CONFIG ShapeConf;
+}

@@ -1,0 +1,6 @@
+public class DlgServantSummonSlot : DlgChild
+{
+    public void UpdateView()
+    {
+    }
+}

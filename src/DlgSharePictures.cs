@@ -1,0 +1,6 @@
+public class DlgSharePictures : DlgPanel
+{
+    public void CaptureMainCamera()
+    {
+    }
+}

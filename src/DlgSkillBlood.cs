@@ -1,0 +1,10 @@
+public class DlgSkillBlood : DlgPanel
+{
+    public void PlayUpgradeEffect(ushort skill_id)
+    {
+    }
+
+    public void UpdateShow()
+    {
+    }
+}

@@ -1,0 +1,10 @@
+public class DlgSkillPassive : DlgPanel
+{
+    public void PlayUpgradeEffect(ushort skill_id)
+    {
+    }
+
+    public void UpdateShow()
+    {
+    }
+}

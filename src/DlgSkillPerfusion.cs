@@ -1,0 +1,6 @@
+public class DlgSkillPerfusion : DlgPanel
+{
+    public void OnBloodPerfusionCmd(UEGSS2CBloodPerfusionInfo msg)
+    {
+    }
+}

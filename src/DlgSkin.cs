@@ -1,0 +1,10 @@
+public class DlgSkin : DlgPanel
+{
+    public void Refresh()
+    {
+    }
+
+    public void UpdateView()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgSkinDetail : DlgChild
+{
+    public void Refresh()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgSkinMain : DlgPanel
+{
+    public void FocusFlashTab()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgSwitchProf : DlgPanel
+{
+    public void ShowTip()
+    {
+    }
+}

@@ -1,0 +1,39 @@
+/// <summary>
+/// A row of tabs made from the first tab of its view: one a name, or count of them.
+/// </summary>
+public class DlgTabView : DlgGridViewBase
+{
+    public void Init(string[] names, DelegateCellEvent onSelect)
+    {
+        int count = names != null ? names.Length : 0;
+        SetCallbacks(delegate (DlgGridCell cell, int index)
+        {
+            DlgTabCell tab = cell as DlgTabCell;
+            if (tab != null)
+            {
+                tab.Init(names[index]);
+            }
+        }, onSelect);
+        MakeCells(transform, count);
+    }
+
+    public void Init(int count, DelegateCellEvent onCreate)
+    {
+        Init(count, onCreate, null);
+    }
+
+    public void Init(int count, DelegateCellEvent onCreate, DelegateCellEvent onSelect)
+    {
+        SetCallbacks(onCreate, onSelect);
+        MakeCells(transform, count);
+    }
+
+    public override void Reposition()
+    {
+        DlgGridBase grid = GetComponent<DlgGridBase>();
+        if (grid != null)
+        {
+            grid.Reposition();
+        }
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgTeamWaiting : DlgPanel
+{
+    public void UpdateTeamInfo()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgVIPGift : DlgPanel
+{
+    public void UpDateUI()
+    {
+    }
+}

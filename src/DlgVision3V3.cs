@@ -1,0 +1,6 @@
+public class DlgVision3V3 : DlgPanel
+{
+    public void UpdateSectoinInformation()
+    {
+    }
+}

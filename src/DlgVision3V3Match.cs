@@ -1,0 +1,3 @@
+public class DlgVision3V3Match : DlgPanel
+{
+}

@@ -1,0 +1,6 @@
+public class DlgWeaponPreivew : Dlg3DViewPort
+{
+    public void RefreshUIByWeapon(uint weaponID, int effectLv)
+    {
+    }
+}

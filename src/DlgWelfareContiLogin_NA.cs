@@ -1,0 +1,3 @@
+public class DlgWelfareContiLogin_NA : DlgPanel
+{
+}

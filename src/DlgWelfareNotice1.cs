@@ -1,0 +1,3 @@
+public class DlgWelfareNotice1 : DlgPanel
+{
+}

@@ -1,0 +1,3 @@
+public class DlgWelfareNotice2 : DlgPanel
+{
+}

@@ -1,0 +1,3 @@
+public class DlgWelfareNotice3 : DlgPanel
+{
+}

@@ -1,0 +1,6 @@
+public class DlgWelfareReturnBind : DlgPanel
+{
+    public void RefreshBindInfo()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgWelfareReturnBound : DlgPanel
+{
+    public void RefreshBoundInfo()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgWelfareReturnHonor : DlgPanel
+{
+    public void RefreshHonorInfo()
+    {
+    }
+}

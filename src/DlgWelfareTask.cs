@@ -1,0 +1,6 @@
+public class DlgWelfareTask : DlgPanel
+{
+    public void TaskRefresh(uint id)
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class DlgWelfareTaskSingle : DlgPanel
+{
+    public void TaskRefresh(uint id)
+    {
+    }
+}

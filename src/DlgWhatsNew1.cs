@@ -1,0 +1,3 @@
+public class DlgWhatsNew1 : DlgPanel
+{
+}

@@ -1,0 +1,3 @@
+public class DlgWhatsNew2 : DlgPanel
+{
+}

@@ -1,0 +1,7 @@
+public enum DungeonResult
+{
+    SUCCESS = 0,
+    LEVEL_LOW,
+    NO_TIMES,
+    IN_DUNGEON,
+}

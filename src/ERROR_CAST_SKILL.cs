@@ -1,0 +1,4 @@
+public enum ERROR_CAST_SKILL
+{
+    REASON_NOT_ON_GROUND = 1,
+}

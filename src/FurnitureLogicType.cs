@@ -1,0 +1,6 @@
+public enum FurnitureLogicType
+{
+    Error = -1,
+    Normal = 0,
+    SingleFixed,
+}

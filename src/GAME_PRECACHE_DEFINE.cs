@@ -1,0 +1,5 @@
+public enum GAME_PRECACHE_DEFINE
+{
+    BEGIN_LOGIN = 0,
+    DUNGEON_END_UI_EFFECT_ID = 1,
+}

@@ -1,0 +1,7 @@
+namespace GNETSKILL
+{
+    public enum AIM_MASK
+    {
+        AIMMASK_COMMON = 0,
+    }
+}

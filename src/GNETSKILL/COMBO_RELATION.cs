@@ -1,0 +1,7 @@
+namespace GNETSKILL
+{
+    public enum COMBO_RELATION
+    {
+        COMBOREL_NOTCARE = 0,
+    }
+}

@@ -1,0 +1,7 @@
+namespace GNETSKILL
+{
+    public enum DATA_TYPE
+    {
+        DATA_FLY = 1,
+    }
+}

@@ -1,0 +1,6 @@
+namespace GNETSKILL
+{
+    public enum EXP_CAMP_MASK
+    {
+    }
+}

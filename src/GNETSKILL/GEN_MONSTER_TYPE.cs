@@ -1,0 +1,6 @@
+namespace GNETSKILL
+{
+    public enum GEN_MONSTER_TYPE
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace GNETSKILL
+{
+    public enum MAX_PROC_TYPE
+    {
+    }
+}

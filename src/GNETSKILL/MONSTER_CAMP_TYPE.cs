@@ -1,0 +1,6 @@
+namespace GNETSKILL
+{
+    public enum MONSTER_CAMP_TYPE
+    {
+    }
+}

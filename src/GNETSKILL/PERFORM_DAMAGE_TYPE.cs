@@ -1,0 +1,7 @@
+namespace GNETSKILL
+{
+    public enum PERFORM_DAMAGE_TYPE
+    {
+        DAMAGE_NONE = 0,
+    }
+}

@@ -1,0 +1,6 @@
+namespace GNETSKILL
+{
+    public enum PERFORM_FORCE_DIR
+    {
+    }
+}

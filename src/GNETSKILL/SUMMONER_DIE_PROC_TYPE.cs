@@ -1,0 +1,6 @@
+namespace GNETSKILL
+{
+    public enum SUMMONER_DIE_PROC_TYPE
+    {
+    }
+}

@@ -1,0 +1,5 @@
+public enum GROWTHY_ACHIEVEMENT_TAG
+{
+    QUEST = 0,
+    ACHIEVEMENT = 1,
+}

@@ -1,0 +1,5 @@
+public enum GROWTHY_ITEM_ICAT
+{
+    CHARACTER = 0,
+    SKILL = 1,
+}

@@ -1,0 +1,4 @@
+public enum GROWTHY_ITEM_RSLT
+{
+    SUCCESS = 0,
+}

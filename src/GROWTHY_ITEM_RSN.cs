@@ -1,0 +1,5 @@
+public enum GROWTHY_ITEM_RSN
+{
+    G_MISSION_QUEST_REWARD = 0,
+    G_UNLOCK_SKILL_TREE = 1,
+}

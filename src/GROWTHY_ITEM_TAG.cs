@@ -1,0 +1,4 @@
+public enum GROWTHY_ITEM_TAG
+{
+    CHANGE = 0,
+}

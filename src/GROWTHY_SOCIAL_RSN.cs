@@ -1,0 +1,7 @@
+public enum GROWTHY_SOCIAL_RSN
+{
+    RECEIVE_PRESENT = 0,
+    SEND_PRESENT = 1,
+    ACCEPT_INVITE = 2,
+    SEND_INVITE = 3,
+}

@@ -1,0 +1,5 @@
+public enum GROWTHY_USERCHAR_STAT
+{
+    OWN = 0,
+    DELETE = 1,
+}

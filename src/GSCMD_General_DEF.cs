@@ -1,0 +1,6 @@
+public enum GSCMD_General_DEF
+{
+    GS_CMD_NOTIFY_HOST_POS = 95,
+    GS_CMD_NOTIFY_HOST_STOP_ATTACK = 96,
+    GS_CMD_OBJECT_IS_INVALID = 97,
+}

@@ -1,0 +1,4 @@
+public enum GSCMD_QTE_DEF
+{
+    GS_CMD_PLAYER_QTE_NOTIFY = 169,
+}

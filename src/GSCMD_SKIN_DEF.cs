@@ -1,0 +1,5 @@
+public enum GSCMD_SKIN_DEF
+{
+    GS_SKIN_CMD_PLAYER_SKIN_DATA = 170,
+    GS_SKIN_CMD_UNLOCK = 171,
+}

@@ -1,0 +1,4 @@
+public class HORCRUX_CONFIG : DATA_BASE
+{
+    public int maxStage;
+}

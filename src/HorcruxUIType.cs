@@ -1,0 +1,4 @@
+public enum HorcruxUIType
+{
+    All = 0,
+}

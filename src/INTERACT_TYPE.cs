@@ -1,0 +1,5 @@
+public enum INTERACT_TYPE
+{
+    HOST_ATTACK = 0,
+    ATTACK_HOST,
+}

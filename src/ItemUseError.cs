@@ -1,0 +1,5 @@
+public enum ItemUseError
+{
+    ERR_SUCCESS = 0,
+    ERR_COMMON,
+}

@@ -1,0 +1,3 @@
+public class LATTICE_GENERAL_CONFIG : DATA_BASE
+{
+}

@@ -1,0 +1,7 @@
+public enum LEAGUE_CASTES
+{
+    CASTE_NONE = 0,
+    VISITOR,
+    CASTE_RESERVE,
+    CASTE_CHAIRMAN,
+}

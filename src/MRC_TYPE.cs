@@ -1,0 +1,6 @@
+public enum MRC_TYPE
+{
+    MRC_SUCCESS = 0,
+    MRC_INVALID_STATE,
+    MRC_COMBAT_DISABLED,
+}

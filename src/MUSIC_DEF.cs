@@ -1,0 +1,5 @@
+public enum MUSIC_DEF
+{
+    NONE = 0,
+    FIGHTING,
+}

@@ -1,0 +1,6 @@
+public enum MountUnlockSystemStatus
+{
+    Unlock = 0,
+    Active,
+    MaxStage,
+}

@@ -1,0 +1,4 @@
+public enum MsgOrientation
+{
+    IN = 0,
+}

@@ -1,0 +1,4 @@
+public enum PING_HINT_STATE
+{
+    NONE = 0,
+}

@@ -1,0 +1,5 @@
+public enum RedPacketType
+{
+    World = 0,
+    League,
+}

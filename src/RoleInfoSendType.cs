@@ -1,0 +1,6 @@
+public enum RoleInfoSendType
+{
+    LOGIN,
+    CREATE_NEW_ROLE,
+    INFO_CHANGE,
+}

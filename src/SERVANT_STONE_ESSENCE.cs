@@ -1,0 +1,4 @@
+public class SERVANT_STONE_ESSENCE : DATA_ESSENCE
+{
+    public uint level_icon;
+}

@@ -1,0 +1,5 @@
+public enum SHAPE_TRANSFORM_TYPE
+{
+    TYPE_WHOLESALE = 0,
+    TYPE_SIMPLE = 1,
+}

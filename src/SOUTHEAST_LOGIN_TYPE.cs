@@ -1,0 +1,6 @@
+public enum SOUTHEAST_LOGIN_TYPE
+{
+    GUEST,
+    LINE,
+    GOOGLEPLAY,
+}

@@ -1,0 +1,4 @@
+public enum SkillMoveStyle
+{
+    NONE = 0,
+}

@@ -1,0 +1,5 @@
+public enum SpinningDir
+{
+    SPINNING_LEFT = 0,
+    SPINNING_RIGHT,
+}

@@ -1,0 +1,10 @@
+public class TALK_PROC : DATA_BASE
+{
+    public TalkType type;
+
+    public enum TalkType
+    {
+        NORMAL = 0,
+        FULL_SCREEN = 1,
+    }
+}

@@ -1,0 +1,3 @@
+public class TASKDICE_ESSENCE : DATA_ESSENCE
+{
+}

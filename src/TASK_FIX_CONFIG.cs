@@ -1,0 +1,4 @@
+public class TASK_FIX_CONFIG : DATA_BASE
+{
+    public float[] task_factor;
+}

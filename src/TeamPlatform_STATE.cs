@@ -1,0 +1,9 @@
+public enum TeamPlatform_STATE
+{
+    UnRegister = 0,
+    Registered,
+    MatchOk,
+    Ready,
+    AllReady,
+    Start,
+}

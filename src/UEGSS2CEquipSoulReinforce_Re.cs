@@ -1,0 +1,22 @@
+using LANRAREL.Common;
+
+public class UEGSS2CEquipSoulReinforce_Re : UEGSCmd
+{
+    public int retcode;
+    public int packType;
+    public int index;
+
+    protected override void MarshalBody(OctetsStreamLE os)
+    {
+        os.marshal(retcode);
+        os.marshal(packType);
+        os.marshal(index);
+    }
+
+    protected override void UnMarshalBody(OctetsStreamLE os)
+    {
+        retcode = os.unmarshal_int();
+        packType = os.unmarshal_int();
+        index = os.unmarshal_int();
+    }
+}

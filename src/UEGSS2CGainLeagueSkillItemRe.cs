@@ -1,0 +1,16 @@
+using LANRAREL.Common;
+
+public class UEGSS2CGainLeagueSkillItemRe : UEGSCmd
+{
+    public int res;
+
+    protected override void MarshalBody(OctetsStreamLE os)
+    {
+        os.marshal(res);
+    }
+
+    protected override void UnMarshalBody(OctetsStreamLE os)
+    {
+        res = os.unmarshal_int();
+    }
+}

@@ -1,0 +1,16 @@
+using LANRAREL.Common;
+
+public class UEGSS2CHomeLandMarkActiveRe : UEGSCmd
+{
+    public int result;
+
+    protected override void MarshalBody(OctetsStreamLE os)
+    {
+        os.marshal(result);
+    }
+
+    protected override void UnMarshalBody(OctetsStreamLE os)
+    {
+        result = os.unmarshal_int();
+    }
+}

@@ -1,0 +1,5 @@
+using LANRAREL.Common;
+
+public class UEGSS2CHorcruxLatticeInfo : UEGSCmd
+{
+}

@@ -1,0 +1,16 @@
+using LANRAREL.Common;
+
+public class UEGSS2CPickupMoney : UEGSCmd
+{
+    public long amount;
+
+    protected override void MarshalBody(OctetsStreamLE os)
+    {
+        os.marshal(amount);
+    }
+
+    protected override void UnMarshalBody(OctetsStreamLE os)
+    {
+        amount = os.unmarshal_long();
+    }
+}

@@ -1,0 +1,25 @@
+using LANRAREL.Common;
+
+public class UEGSS2CPlayerPathmoveCorrect : UEGSCmd
+{
+    public long pid;
+    public uint path_tid;
+    public int path_segment;
+    public int time_acc;
+
+    protected override void MarshalBody(OctetsStreamLE os)
+    {
+        os.marshal(pid);
+        os.marshal(path_tid);
+        os.marshal(path_segment);
+        os.marshal(time_acc);
+    }
+
+    protected override void UnMarshalBody(OctetsStreamLE os)
+    {
+        pid = os.unmarshal_long();
+        path_tid = os.unmarshal_uint();
+        path_segment = os.unmarshal_int();
+        time_acc = os.unmarshal_int();
+    }
+}

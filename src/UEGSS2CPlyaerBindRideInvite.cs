@@ -1,0 +1,16 @@
+using LANRAREL.Common;
+
+public class UEGSS2CPlyaerBindRideInvite : UEGSCmd
+{
+    public long who;
+
+    protected override void MarshalBody(OctetsStreamLE os)
+    {
+        os.marshal(who);
+    }
+
+    protected override void UnMarshalBody(OctetsStreamLE os)
+    {
+        who = os.unmarshal_long();
+    }
+}

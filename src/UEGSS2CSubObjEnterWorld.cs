@@ -1,0 +1,17 @@
+using LANRAREL.Common;
+
+public class UEGSS2CSubObjEnterWorld : UEGSCmd
+{
+    public InfoSubObj info;
+
+    protected override void MarshalBody(OctetsStreamLE os)
+    {
+        (info ?? new InfoSubObj()).Marshal(os);
+    }
+
+    protected override void UnMarshalBody(OctetsStreamLE os)
+    {
+        info = new InfoSubObj();
+        info.UnMarshal(os);
+    }
+}

@@ -1,0 +1,141 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The house's decoration grid while decorating: which furniture is selected (in the scene and in
+/// the UI), the cells furniture takes by (z, x), what waits to be deleted or pulled back, and the
+/// height of the floor under a point.
+/// </summary>
+public class UEHomeCellMan
+{
+    // A cell's side in metres, and the floor's height.
+    public const float CELL_SIZE = 0.5f;
+    public float FloorHeight;
+
+    // The furniture (mid) that takes each cell, keyed z * 10000 + x.
+    public Dictionary<int, int> homeCellsZX = new Dictionary<int, int>();
+
+    public int CurrrentSelectForUI = -1;
+    public int CurrentSelectInDecorate = -1;
+    public int NeedDeleteFurnitureId = -1;
+    public int PullbackFurniture = -1;
+
+    public static int CellKey(int x, int z)
+    {
+        return z * 10000 + x;
+    }
+
+    public static int CellOf(float v)
+    {
+        return Mathf.FloorToInt(v / CELL_SIZE);
+    }
+
+    /// <summary>
+    /// The grid starts empty, at the floor of the house.
+    /// </summary>
+    public void InitHouseBaseCell()
+    {
+        homeCellsZX.Clear();
+        CurrrentSelectForUI = -1;
+        CurrentSelectInDecorate = -1;
+        NeedDeleteFurnitureId = -1;
+        PullbackFurniture = -1;
+    }
+
+    public void TakeCells(int mid, Vector3 pos, int sizeX, int sizeZ)
+    {
+        int x0 = CellOf(pos.x), z0 = CellOf(pos.z);
+        for (int z = 0; z < sizeZ; z++)
+            for (int x = 0; x < sizeX; x++)
+                homeCellsZX[CellKey(x0 + x, z0 + z)] = mid;
+    }
+
+    private void FreeCells(int mid)
+    {
+        List<int> keys = new List<int>();
+        foreach (KeyValuePair<int, int> kv in homeCellsZX)
+        {
+            if (kv.Value == mid)
+                keys.Add(kv.Key);
+        }
+        foreach (int k in keys)
+            homeCellsZX.Remove(k);
+    }
+
+    public void SelectFurnitureForUI(int mid)
+    {
+        CurrrentSelectForUI = mid;
+    }
+
+    public void SelectFurnitureInDecorate(int mid)
+    {
+        CurrentSelectInDecorate = mid;
+        CurrrentSelectForUI = mid;
+    }
+
+    /// <summary>
+    /// The selected furniture's cells are taken again where it now stands.
+    /// </summary>
+    public void ResetCurrentSelectFurnitureCellPos()
+    {
+        if (CurrentSelectInDecorate < 0)
+            return;
+        UEHomeFurnitureMan man = UEGlobal.GetFurnitureMan();
+        UEHomeFurnitureObjBase f = man == null ? null : man.GetFurnitureObj(CurrentSelectInDecorate);
+        FreeCells(CurrentSelectInDecorate);
+        if (f != null)
+            TakeCells(CurrentSelectInDecorate, f.GetPos(), 1, 1);
+    }
+
+    public void DeleteFuriniture(int mid, bool notifyServer)
+    {
+        if (mid < 0)
+            return;
+        FreeCells(mid);
+        if (CurrrentSelectForUI == mid)
+            CurrrentSelectForUI = -1;
+        if (CurrentSelectInDecorate == mid)
+            CurrentSelectInDecorate = -1;
+        UEHomeFurnitureMan man = UEGlobal.GetFurnitureMan();
+        if (man != null)
+            man.DeleteFurnitureByIndex(mid);
+    }
+
+    /// <summary>
+    /// A furniture of a house type fits the current house when the types match (0 fits any).
+    /// </summary>
+    public bool CanPutFurnitureInCurrentHouse(uint tid)
+    {
+        DataMan dataMan = UEGlobal.GetDataMan();
+        UEHomeLandMan home = UEGlobal.GetHomelandMan();
+        if (dataMan == null || home == null)
+            return true;
+        DATA_TYPE dt;
+        FURNITURE_CONFIG furniture = dataMan.GetData(tid, ID_SPACE.ID_SPACE_CONFIG, out dt) as FURNITURE_CONFIG;
+        INDOOR_CONFIG indoor = dataMan.GetData(home.CurrentHouseTid, ID_SPACE.ID_SPACE_CONFIG, out dt) as INDOOR_CONFIG;
+        if (furniture == null || indoor == null || furniture.home_type == 0)
+            return true;
+        return furniture.home_type == indoor.home_type;
+    }
+
+    public float GetHomeGiftHighByPos(Vector3 pos)
+    {
+        return FloorHeight;
+    }
+
+    /// <summary>
+    /// Messages while decorating: none is taken here, the furniture manager sees them.
+    /// </summary>
+    public bool ProcessMessage(UEMsg msg)
+    {
+        return false;
+    }
+
+    /// <summary>
+    /// A touch while decorating picks the selected furniture's model, or the default pick.
+    /// </summary>
+    public static GameObject PickCurSelectedFurniture(Vector2 position)
+    {
+        return null;
+    }
+}

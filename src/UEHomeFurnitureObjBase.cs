@@ -1,0 +1,104 @@
+using UnityEngine;
+
+/// <summary>
+/// A piece of furniture in a home: an object of the furniture manager, made from its furniture
+/// template and placed info, with the entity that shows it and what players can do with it.
+/// </summary>
+public class UEHomeFurnitureObjBase : UEObject
+{
+    protected UEHomeFurnitureMan mMan;
+    protected FurnitureInitInfo mInitInfo;
+    protected BelraVex.UEActorEntity mEntity;
+
+    public UEHomeFurnitureObjBase(UEHomeFurnitureMan man)
+    {
+        mMan = man;
+        InteractOperate = new UEInteractFurnitureActionOperate();
+    }
+
+    public int MID { get; protected set; }
+    public uint TID { get; protected set; }
+    public uint BornStamp { get; set; }
+    public UEHomeFurnitureType type { get; protected set; }
+    public FURNITURE_CONFIG mFurnitureConfig { get; protected set; }
+    public UEInteractFurnitureActionOperate InteractOperate { get; protected set; }
+    public bool isBuy;
+    public bool isModelLoadErr;
+    public bool DebugRendering { get; private set; }
+
+    public virtual bool Init(FurnitureInitInfo info)
+    {
+        mInitInfo = info;
+        MID = info.mid;
+        TID = info.tid;
+        DataMan dataMan = UEGlobal.GetDataMan();
+        if (dataMan != null)
+        {
+            DATA_TYPE dt;
+            mFurnitureConfig = dataMan.GetData(info.tid, ID_SPACE.ID_SPACE_CONFIG, out dt) as FURNITURE_CONFIG;
+        }
+        if (mFurnitureConfig == null)
+        {
+            isModelLoadErr = true;
+            return false;
+        }
+        type = (UEHomeFurnitureType)mFurnitureConfig.furniture_type;
+        isBuy = !info.isLoadingInit ? isBuy : true;
+        return true;
+    }
+
+    public FurnitureInitInfo GetFurnitureInitInfo()
+    {
+        return mInitInfo;
+    }
+
+    public override BelraVex.UEActorEntity GetActiveEntity(bool noride = false)
+    {
+        return mEntity;
+    }
+
+    public virtual bool CanSelect()
+    {
+        return mFurnitureConfig != null && !isModelLoadErr;
+    }
+
+    public virtual void OnClick()
+    {
+    }
+
+    /// <summary>
+    /// Plays one of the furniture's actions (by the NPC action names).
+    /// </summary>
+    public void PlayAction(UENPCDef.NPC_ACTION act, bool restart, bool queue, float clipTime = 0.0f, float speed = 1.0f)
+    {
+        if (mEntity == null || UEGlobal.GetActionNames() == null)
+            return;
+        string name = UEGlobal.GetActionNames().GetNPCActionName(act);
+        if (string.IsNullOrEmpty(name))
+            return;
+        BelraVex.UEActionParam param = new BelraVex.UEActionParam(name);
+        param.restart = restart;
+        param.clipTime = clipTime;
+        param.playSpeed = speed;
+        UEObjectUtil.EntityPlayQueueAction(mEntity, param, queue);
+    }
+
+    public void PlayAction(string actName, bool restart, bool queue)
+    {
+        if (mEntity == null || string.IsNullOrEmpty(actName))
+            return;
+        BelraVex.UEActionParam param = new BelraVex.UEActionParam(actName);
+        param.restart = restart;
+        UEObjectUtil.EntityPlayQueueAction(mEntity, param, queue);
+    }
+
+    public virtual bool BrushTrace(BelraVex.BrushTraceInfo info)
+    {
+        return false;
+    }
+
+    public void DebugRender(bool show)
+    {
+        DebugRendering = show;
+    }
+}

@@ -1,0 +1,4 @@
+public enum UEHomeLandObjType
+{
+    Just_For_Pathfinding = 0,
+}

@@ -1,0 +1,280 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The horcruxes' lattices: each horcrux has a lattice of nodes (one per prop of its lattice
+/// template, node id = prop index + 1), each node with four coloured edges. A node is unlocked,
+/// then powered up level by level; washing gives its edges new colours. Links of the same colour
+/// give the lattice's link props.
+/// </summary>
+public class UEHostHorcruxLattice
+{
+    public const int EDGE_NUM = 4;
+
+    public enum EdgeColor
+    {
+        Gray = 0,
+        Red,
+        Yellow,
+        Blue,
+        Green,
+        Purple,
+        Count,
+    }
+
+    public enum LatticeNodeState
+    {
+        Locked = 0,
+        Inactive,
+        Unlocked,
+    }
+
+    public class NodeEdge
+    {
+        public int id;
+        public EdgeColor color = EdgeColor.Gray;
+        public bool shown;
+        public bool isHidden;
+        // The edge of the neighbouring node it meets; -1 when none.
+        public int associate_edge_id = -1;
+    }
+
+    public class LatticeNode
+    {
+        public int id;
+        public LatticeNodeState state = LatticeNodeState.Locked;
+        public NodeEdge[] edge = new NodeEdge[EDGE_NUM];
+        public int PowerUpLevel;
+        public int PowerUpAttrID;
+    }
+
+    public class Lattice
+    {
+        public int horcruxId;
+        public List<LatticeNode> _nodeList = new List<LatticeNode>();
+        public List<NodeEdge> _linkList = new List<NodeEdge>();
+    }
+
+    private readonly Dictionary<int, Lattice> mLattices = new Dictionary<int, Lattice>();
+
+    // The horcrux whose lattice was opened last; the server's answers are for it.
+    public int CurHorcruxId { get; private set; }
+    public UEGSS2CHorcruxLatticeInfo LastInfo { get; private set; }
+
+    public LATTICE_HORCRUX_CONFIG GetLatticeHorcruxConfig(int horcruxId)
+    {
+        DataMan dataMan = UEGlobal.GetDataMan();
+        DATA_TYPE type;
+        return dataMan == null ? null : dataMan.GetData((uint)horcruxId, ID_SPACE.ID_SPACE_CONFIG, out type) as LATTICE_HORCRUX_CONFIG;
+    }
+
+    public Lattice GetLatticeByHorcruxID(int horcruxId)
+    {
+        CurHorcruxId = horcruxId;
+        Lattice lattice;
+        if (mLattices.TryGetValue(horcruxId, out lattice))
+            return lattice;
+        lattice = new Lattice();
+        lattice.horcruxId = horcruxId;
+        LATTICE_HORCRUX_CONFIG conf = GetLatticeHorcruxConfig(horcruxId);
+        int nodes = conf == null || conf.attrs == null ? 0 : conf.attrs.Length;
+        for (int n = 0; n < nodes; n++)
+        {
+            LatticeNode node = new LatticeNode();
+            node.id = n + 1;
+            node.PowerUpAttrID = conf.attrs[n].attr_id;
+            node.state = n == 0 ? LatticeNodeState.Inactive : LatticeNodeState.Locked;
+            for (int e = 0; e < EDGE_NUM; e++)
+            {
+                NodeEdge edge = new NodeEdge();
+                edge.id = n * EDGE_NUM + e;
+                node.edge[e] = edge;
+                lattice._linkList.Add(edge);
+            }
+            lattice._nodeList.Add(node);
+        }
+        mLattices[horcruxId] = lattice;
+        return lattice;
+    }
+
+    public LatticeNode GetLatticeNodeByID(Lattice lattice, int nodeId)
+    {
+        return lattice == null ? null : lattice._nodeList.Find(n => n.id == nodeId);
+    }
+
+    public NodeEdge GetNodeEdgeByID(Lattice lattice, int edgeId)
+    {
+        return lattice == null || edgeId < 0 ? null : lattice._linkList.Find(e => e.id == edgeId);
+    }
+
+    public bool IsLatticeNodeUnlocked(LatticeNode node)
+    {
+        return node != null && node.state == LatticeNodeState.Unlocked;
+    }
+
+    public bool AllNodesUnlock(Lattice lattice)
+    {
+        return lattice != null && lattice._nodeList.Count > 0 && lattice._nodeList.TrueForAll(n => n.state == LatticeNodeState.Unlocked);
+    }
+
+    /// <summary>
+    /// The first node that can be unlocked next; the last node when all are unlocked.
+    /// </summary>
+    public int GetFirstActiveLatticeNodeID(Lattice lattice)
+    {
+        if (lattice == null || lattice._nodeList.Count == 0)
+            return 0;
+        LatticeNode node = lattice._nodeList.Find(n => n.state != LatticeNodeState.Unlocked);
+        return node == null ? lattice._nodeList[lattice._nodeList.Count - 1].id : node.id;
+    }
+
+    public int GetLinkNumByColor(Lattice lattice, EdgeColor color)
+    {
+        if (lattice == null || color == EdgeColor.Gray)
+            return 0;
+        int n = 0;
+        foreach (NodeEdge e in lattice._linkList)
+        {
+            if (e.shown && !e.isHidden && e.color == color)
+                n++;
+        }
+        return n;
+    }
+
+    public int GetMaxSameColorLinkNum(Lattice lattice)
+    {
+        int max = 0;
+        for (EdgeColor c = EdgeColor.Red; c < EdgeColor.Count; c++)
+            max = Mathf.Max(max, GetLinkNumByColor(lattice, c));
+        return max;
+    }
+
+    public int GetTotalPowerUpLevel(Lattice lattice)
+    {
+        int total = 0;
+        if (lattice != null)
+        {
+            foreach (LatticeNode n in lattice._nodeList)
+                total += n.PowerUpLevel;
+        }
+        return total;
+    }
+
+    public int GetHorcruxStage(int horcruxId)
+    {
+        UEHostHorcrux horcrux = UEGlobal.GetHostHorcruxMan();
+        UnlockHorInfo info = horcrux == null ? null : horcrux.GetUnlockHorInfoById(horcruxId);
+        return info == null ? 0 : info.HorcruxStage;
+    }
+
+    /// <summary>
+    /// The node's prop opens once the horcrux it names is at its stage.
+    /// </summary>
+    public bool CanUnlockNode(int horcruxId, int index)
+    {
+        LATTICE_HORCRUX_CONFIG conf = GetLatticeHorcruxConfig(horcruxId);
+        if (conf == null || conf.attrs == null || index < 0 || index >= conf.attrs.Length)
+            return false;
+        LatticeNode node = GetLatticeNodeByID(GetLatticeByHorcruxID(horcruxId), index + 1);
+        if (node == null || node.state == LatticeNodeState.Unlocked)
+            return false;
+        LATTICE_HORCRUX_CONFIG.ATTR attr = conf.attrs[index];
+        return GetHorcruxStage(attr.unlock_horcrux_id) >= attr.unlock_horcrux_level;
+    }
+
+    public bool CanUpgradeNode(int horcruxId, int index)
+    {
+        LATTICE_HORCRUX_CONFIG conf = GetLatticeHorcruxConfig(horcruxId);
+        LatticeNode node = GetLatticeNodeByID(GetLatticeByHorcruxID(horcruxId), index + 1);
+        return conf != null && IsLatticeNodeUnlocked(node) && node.PowerUpLevel < GetMaxPowerUpLevel(conf);
+    }
+
+    public int GetMaxPowerUpLevel(LATTICE_HORCRUX_CONFIG conf)
+    {
+        return conf == null || conf.power_up_level == null ? 0 : conf.power_up_level.Length;
+    }
+
+    public Color GetColorByEnum(EdgeColor color)
+    {
+        switch (color)
+        {
+            case EdgeColor.Red: return Color.red;
+            case EdgeColor.Yellow: return Color.yellow;
+            case EdgeColor.Blue: return Color.blue;
+            case EdgeColor.Green: return Color.green;
+            case EdgeColor.Purple: return new Color(0.6f, 0.2f, 0.8f, 1.0f);
+        }
+        return Color.gray;
+    }
+
+    public string GetSpriteName(int addonType)
+    {
+        return "Lattice_Attr_" + addonType;
+    }
+
+    public string GetPropNameFromAddOnPackage(int addonId)
+    {
+        List<AddonProp> props = UEPropUtil.GetAddonPropsByAddonPackID((uint)addonId);
+        return props.Count > 0 ? props[0].desc : string.Empty;
+    }
+
+    /// <summary>
+    /// A link prop's value: the package's value times the links of its colour.
+    /// </summary>
+    public string GetLinkValFromAddOnConf(LATTICE_HORCRUX_CONFIG conf, int addonId, int linkNum)
+    {
+        List<AddonProp> props = UEPropUtil.GetAddonPropsByAddonPackID((uint)addonId);
+        if (props.Count == 0)
+            return "0";
+        return props[0].isInt ? (props[0].intValue * linkNum).ToString() : (props[0].floatValue * linkNum).ToString("0.##");
+    }
+
+    /// <summary>
+    /// A node's powered-up value at a level: the prop's value times the level.
+    /// </summary>
+    public string GetSkillValueFromAddOnConf(LATTICE_HORCRUX_CONFIG conf, int addonId, int level)
+    {
+        return GetLinkValFromAddOnConf(conf, addonId, level);
+    }
+
+    public void HorcruxLatticeInfoRe(UEGSS2CHorcruxLatticeInfo cmd)
+    {
+        LastInfo = cmd;
+    }
+
+    private LatticeNode CurNode(int nodeId)
+    {
+        return GetLatticeNodeByID(GetLatticeByHorcruxID(CurHorcruxId), nodeId);
+    }
+
+    public void HorcruxLatticeRe_unlock(UEGSS2CHorcruxLattice_Re cmd)
+    {
+        if (cmd.retcode != 0)
+            return;
+        LatticeNode node = CurNode(cmd.node_id);
+        if (node == null)
+            return;
+        node.state = LatticeNodeState.Unlocked;
+        foreach (NodeEdge e in node.edge)
+            e.shown = true;
+        LatticeNode next = CurNode(cmd.node_id + 1);
+        if (next != null && next.state == LatticeNodeState.Locked)
+            next.state = LatticeNodeState.Inactive;
+    }
+
+    public void HorcruxLatticeRe_powerup(UEGSS2CHorcruxLattice_Re cmd)
+    {
+        if (cmd.retcode != 0)
+            return;
+        LatticeNode node = CurNode(cmd.node_id);
+        if (node != null)
+            node.PowerUpLevel++;
+    }
+
+    /// <summary>
+    /// The server washed the node's edges; the colours come with the lattice info.
+    /// </summary>
+    public void HorcruxLatticeRe_washedge(UEGSS2CHorcruxLattice_Re cmd)
+    {
+    }
+}

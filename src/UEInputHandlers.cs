@@ -1,0 +1,54 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns the touches on the scene into the game's messages: a drag turns the camera, a pinch
+/// zooms it and a tap goes to the host (who picks or walks there).
+/// </summary>
+public class UEInputHandlers
+{
+    /// <summary>
+    /// While set (in the newbie area) the host is not to move.
+    /// </summary>
+    public bool NeverMove { get; set; }
+
+    public void Register()
+    {
+        EasyTouch.On_Drag += OnDrag;
+        EasyTouch.On_Pinch += OnPinch;
+        EasyTouch.On_SimpleTap += OnSimpleTap;
+    }
+
+    public void UnRegister()
+    {
+        EasyTouch.On_Drag -= OnDrag;
+        EasyTouch.On_Pinch -= OnPinch;
+        EasyTouch.On_SimpleTap -= OnSimpleTap;
+    }
+
+    private static UEGameRun GetGameRun()
+    {
+        return UEGlobal.GetGameRun();
+    }
+
+    private void OnDrag(Gesture gesture)
+    {
+        UEGameRun run = GetGameRun();
+        if (run != null)
+            run.PostMessage(UEMsgType.MSG_CAM_ROTATE, 0, (int)gesture.deltaPosition.x, (int)gesture.deltaPosition.y);
+    }
+
+    private void OnPinch(Gesture gesture)
+    {
+        UEGameRun run = GetGameRun();
+        if (run != null)
+            run.PostMessage(UEMsgType.MSG_CAM_ZOOMING, 0, (int)gesture.deltaPinch);
+    }
+
+    // The tap's position goes as 16.16 fixed point.
+    private void OnSimpleTap(Gesture gesture)
+    {
+        UEGameRun run = GetGameRun();
+        if (run != null)
+            run.PostMessage(UEMsgType.MSG_HST_TAP, 0, (int)(gesture.position.x * 65536), (int)(gesture.position.y * 65536));
+    }
+}

@@ -1,0 +1,6 @@
+namespace UEMatterDef
+{
+    public enum MATTER_ACTION
+    {
+    }
+}

@@ -1,0 +1,20 @@
+/// <summary>
+/// Watching another's PK: whether the host is watching one now, and whom.
+/// </summary>
+public class UEPKWatchMan
+{
+    public bool PKWatchOn;
+    public long WatchedRoleID;
+
+    public void StartWatch(long roleId)
+    {
+        WatchedRoleID = roleId;
+        PKWatchOn = true;
+    }
+
+    public void StopWatch()
+    {
+        WatchedRoleID = 0;
+        PKWatchOn = false;
+    }
+}

@@ -1,0 +1,9 @@
+namespace UEPlayerDef
+{
+    public enum MOUNT_MODE
+    {
+        MOUNT_NONE = 0,
+        MOUNT_RIDE,
+        MOUNT_STAND,
+    }
+}

@@ -1,0 +1,6 @@
+namespace UEPlayerDef
+{
+    public enum MOVE_MODE
+    {
+    }
+}

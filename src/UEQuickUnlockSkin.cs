@@ -1,0 +1,32 @@
+/// <summary>
+/// Prompt for a skin the host can unlock now. The payload is the skin's id (a boxed uint).
+/// </summary>
+public class UEQuickUnlockSkin : UEQuickActionBase
+{
+    public uint skinId;
+
+    public UEQuickUnlockSkin(UEQuickActionMan quickActionMan) : base(UEQuickActionMan.ActionType.UNLOCK_SKIN, quickActionMan)
+    {
+    }
+
+    public override void SetData(object data)
+    {
+        skinId = (uint)data;
+    }
+
+    public override uint GetID()
+    {
+        return skinId;
+    }
+
+    public override bool CanShow()
+    {
+        UEHostUserSkin skin = UEGlobal.GetUserSkin();
+        return skin != null && !skin.IsSkinUnlock(skinId);
+    }
+
+    public override void DoAction()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgSkinMain>(false);
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// The red point of EquipSoulInlay. Which buttons it marks and on what condition no code here says, so it
+/// marks none and never shows.
+/// </summary>
+public class UERedPointEquipSoulInlay : UERedPointBase
+{
+}

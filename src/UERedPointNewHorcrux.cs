@@ -1,0 +1,7 @@
+/// <summary>
+/// The red point of Horcrux, shown or hidden as UERedPointMan.ShowNewRedPoint is told. Which buttons
+/// it marks no code here says, so it marks none.
+/// </summary>
+public class UERedPointNewHorcrux : UERedPointNewBase
+{
+}

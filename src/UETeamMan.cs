@@ -1,0 +1,150 @@
+using System.Collections.Generic;
+using LANRAREL.Rpcdata;
+
+/// <summary>
+/// The teams the host knows by id (his own and those of players about him), the members' live
+/// info, and the team requests waiting for his answer with the call serial to answer them by.
+/// </summary>
+public class UETeamMan
+{
+    public class PendingRequest
+    {
+        public object request;
+        public int sn;
+    }
+
+    private Dictionary<long, UETeam> mTeams = new Dictionary<long, UETeam>();
+    private Dictionary<long, TeamMemberInfo> mMemberInfos = new Dictionary<long, TeamMemberInfo>();
+
+    public List<PendingRequest> PendingRequests = new List<PendingRequest>();
+
+    /// <summary>
+    /// The team by id; with create a team not known yet is made.
+    /// </summary>
+    public UETeam GetTeam(long teamId, bool create)
+    {
+        UETeam team;
+        if (!mTeams.TryGetValue(teamId, out team) && create)
+        {
+            team = new UETeam(teamId);
+            mTeams[teamId] = team;
+        }
+        return team;
+    }
+
+    public UETeam GetTeamByPlayId(long roleid)
+    {
+        foreach (UETeam team in mTeams.Values)
+        {
+            if (team.IsContainMember(roleid))
+                return team;
+        }
+        return null;
+    }
+
+    public TeamMemberInfo GetMemberInfo(long roleid)
+    {
+        TeamMemberInfo info;
+        mMemberInfos.TryGetValue(roleid, out info);
+        return info;
+    }
+
+    /// <summary>
+    /// A player in sight who joined gets his team and its flag over his head.
+    /// </summary>
+    public void JoinMember(TeamMember member)
+    {
+        RefreshMember(member.roleid);
+    }
+
+    public void RefreshMember(long roleid)
+    {
+        UEPlayer player = UEGlobal.GetPlayer(roleid);
+        if (player != null)
+        {
+            player.Team = GetTeamByPlayId(roleid);
+            player.UpdateHeadTeamFlag();
+        }
+    }
+
+    public void RefreshMemberInfo(LANRAREL.TeamMemberInfoNotify notify)
+    {
+        for (int i = 0; i < notify.infos.Count; i++)
+        {
+            mMemberInfos[notify.infos[i].roleid] = notify.infos[i];
+        }
+    }
+
+    public void TeamOnOffLine(long roleid, int lineId)
+    {
+        foreach (UETeam team in mTeams.Values)
+        {
+            TeamMember member = team.GetMemberById(roleid);
+            if (member != null)
+                member.line_id = lineId;
+        }
+    }
+
+    /// <summary>
+    /// The host's team changed hands; the members' flags change with it.
+    /// </summary>
+    public void TeamAbdicate(long newLeaderId)
+    {
+        TeamInfoUpdata();
+    }
+
+    /// <summary>
+    /// Drops the teams left without members and points every player in sight at his team.
+    /// </summary>
+    public void TeamInfoUpdata()
+    {
+        List<long> empty = new List<long>();
+        foreach (KeyValuePair<long, UETeam> pair in mTeams)
+        {
+            if (pair.Value.memberList.Count == 0)
+                empty.Add(pair.Key);
+        }
+        for (int i = 0; i < empty.Count; i++)
+        {
+            mTeams.Remove(empty[i]);
+        }
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null)
+        {
+            host.Team = GetTeamByPlayId(host.CID);
+            host.UpdateHeadTeamFlag();
+        }
+        UEPlayerMan playerMan = UEGlobal.GetPlayerMan();
+        if (playerMan != null)
+        {
+            foreach (UEElsePlayer player in playerMan.GetPlayerDict().Values)
+            {
+                player.Team = GetTeamByPlayId(player.CID);
+                player.UpdateHeadTeamFlag();
+            }
+        }
+    }
+
+    public void TeamApply(TeamApplyRqstReq req, int sn)
+    {
+        AddPending(req, sn);
+    }
+
+    public void TeamInvited(TeamInviteRqstReq req, int sn)
+    {
+        AddPending(req, sn);
+    }
+
+    public void TeamRequireInvite(TeamInviteNotifyReq req, int sn)
+    {
+        AddPending(req, sn);
+    }
+
+    private void AddPending(object req, int sn)
+    {
+        PendingRequest pending = new PendingRequest();
+        pending.request = req;
+        pending.sn = sn;
+        PendingRequests.Add(pending);
+    }
+}

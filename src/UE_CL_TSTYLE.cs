@@ -1,0 +1,10 @@
+/// <summary>
+/// What a task notify from the client asks (UEGSC2STaskNotify's type): finish a task, or reset
+/// the bounty tasks.
+/// </summary>
+public enum UE_CL_TSTYLE
+{
+    TS_FINISH = 0,
+    TS_RESET,
+    TS_WIPEOUT,
+}

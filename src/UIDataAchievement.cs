@@ -1,0 +1,4 @@
+public class UIDataAchievement : UIDataBase
+{
+    public string included_achievements;
+}

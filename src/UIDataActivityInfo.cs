@@ -1,0 +1,4 @@
+public class UIDataActivityInfo : UIDataBase
+{
+    public uint dungeonTeamID;
+}

@@ -1,0 +1,4 @@
+public class UIDataBase
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class UIDataBountyTask : UIDataBase
+{
+    public int taskID;
+}

@@ -1,0 +1,4 @@
+public class UIDataBountyTaskTarget : UIDataBase
+{
+    public string bgIcon;
+}

@@ -1,0 +1,5 @@
+public class UIDataCampBattleMapPoint : UIDataBase
+{
+    public int Index;
+    public int PointType;
+}

@@ -1,0 +1,4 @@
+public class UIDataChatSkin : UIDataBase
+{
+    public int tid;
+}

@@ -1,0 +1,4 @@
+public class UIDataConstantConf : UIDataBase
+{
+    public int campSceneId;
+}

@@ -1,0 +1,5 @@
+public class UIDataDailyTask : UIDataBase
+{
+    public int taskID;
+    public int task_type;
+}

@@ -1,0 +1,4 @@
+public class UIDataDailyTaskConf : UIDataBase
+{
+    public string idList;
+}

@@ -1,0 +1,5 @@
+public class UIDataDungeon : UIDataBase
+{
+    public int sp_id;
+    public int mp_id;
+}

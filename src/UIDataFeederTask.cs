@@ -1,0 +1,4 @@
+public class UIDataFeederTask : UIDataBase
+{
+    public int task_id;
+}

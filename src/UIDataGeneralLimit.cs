@@ -1,0 +1,6 @@
+public class UIDataGeneralLimit : UIDataBase
+{
+    public int limitLv;
+    public int limitTask;
+    public int limitAdventureLevel;
+}

@@ -1,0 +1,7 @@
+public class UIDataHorcrux : UIDataBase
+{
+    public uint tid;
+    public int displayType;
+    public string name;
+    public string desc;
+}

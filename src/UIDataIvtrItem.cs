@@ -1,0 +1,5 @@
+public class UIDataIvtrItem : UIDataBase
+{
+    public uint tid;
+    public string desc;
+}

@@ -1,0 +1,6 @@
+public class UIDataSaveDlg : UIDataBase
+{
+    public string dlgName;
+    public bool onBtnClose;
+    public int onLoadMaxLevel;
+}

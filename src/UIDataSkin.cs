@@ -1,0 +1,5 @@
+public class UIDataSkin : UIDataBase
+{
+    public uint tid;
+    public int level;
+}

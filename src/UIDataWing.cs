@@ -1,0 +1,6 @@
+public class UIDataWing : UIDataBase
+{
+    public uint tid;
+    public string name;
+    public int disPlayType;
+}

@@ -1,0 +1,13 @@
+public enum UI_ERROR_CODE
+{
+    ERRORCODE_SUCCESS = 0,
+    ERRORCODE_30 = 30,
+    ERRORCODE_26 = 26,
+    ERRORCODE_29 = 29,
+    ERRORCODE_14 = 14,
+    ERRORCODE_3 = 3,
+    ERRORCODE_1 = 1,
+    ERRORCODE_4 = 4,
+    ERRORCODE_5 = 5,
+    ERRORCODE_6 = 6,
+}

@@ -1,0 +1,4 @@
+public class UPGRADE_EQUIP_CONFIG : DATA_BASE
+{
+    public float[] all_upgrade_ratio;
+}

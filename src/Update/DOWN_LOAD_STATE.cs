@@ -1,0 +1,10 @@
+namespace Update
+{
+    public enum DOWN_LOAD_STATE
+    {
+        IDLE,
+        LOADING,
+        SUCCED,
+        ERROR,
+    }
+}

@@ -1,0 +1,7 @@
+namespace Update
+{
+    public enum UPDATE_LOADING_STATE
+    {
+        NONE,
+    }
+}

@@ -1,0 +1,7 @@
+public enum WING_STATE
+{
+    WING_STATE_LOCKED = 0,
+    WING_STATE_OK,
+    WING_STATE_UPGRADE,
+    WING_STATE_BREAK,
+}

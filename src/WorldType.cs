@@ -1,0 +1,4 @@
+public enum WorldType
+{
+    WORLD_TYPE_GAME = 0,
+}

@@ -1,0 +1,520 @@
+// Stands in for the game server's link: one client's connection, its login handshake and role list.
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Net.Sockets;
+using LANRAREL;
+using LANRAREL.Common;
+using LANRAREL.Common.Security;
+using LANRAREL.Rpcdata;
+
+public class GSLink
+{
+    // The client checks that the server's version is at most this.
+    private const int SERVER_VERSION = 220;
+    // A deleted role can be restored for this many seconds.
+    private const int DELETE_DELAY = 7 * 24 * 3600;
+
+    private readonly Socket mSocket;
+    private readonly GSStore mStore;
+    private readonly GSTemplates mTemplates;
+    private readonly object mSendLock = new object();
+    private readonly OctetsStream mIn = new OctetsStream();
+
+    private Security mISec;
+    private Security mOSec;
+    private MemoryStream mDeflated;
+    private DeflateStream mDeflater;
+
+    private Octets mChallenge;
+    private Octets mProof;
+    private GSAccount mAccount;
+    private GSRole mRole;
+    private GSWorld mWorld;
+    private bool mClosed;
+
+    public GSLink(Socket socket, GSStore store, GSTemplates templates)
+    {
+        mSocket = socket;
+        mStore = store;
+        mTemplates = templates;
+    }
+
+    public GSRole Role
+    {
+        get { return mRole; }
+    }
+
+    public GSStore Store
+    {
+        get { return mStore; }
+    }
+
+    public GSTemplates Templates
+    {
+        get { return mTemplates; }
+    }
+
+    public bool Closed
+    {
+        get { return mClosed; }
+    }
+
+    public void Run()
+    {
+        try
+        {
+            SendChallenge();
+            byte[] buf = new byte[65536];
+            while (!mClosed)
+            {
+                int n = mSocket.Receive(buf);
+                if (n <= 0)
+                {
+                    break;
+                }
+                Octets data = new Octets();
+                data.insert(0, buf, 0, n);
+                if (mISec != null)
+                {
+                    mISec.Update(data);
+                }
+                mIn.insert(mIn.size(), data);
+                Protocol p;
+                while (!mClosed && (p = Next()) != null)
+                {
+                    // A request the stand-in cannot read or answer is logged and dropped.
+                    try
+                    {
+                        lock (mStore.SyncRoot)
+                        {
+                            Handle(p);
+                        }
+                    }
+                    catch (Exception e) when (!(e is SocketException) && !(e is ObjectDisposedException))
+                    {
+                        Console.WriteLine("GameServer: " + p.GetType().Name + " failed: " + e.Message);
+                    }
+                }
+            }
+        }
+        catch (SocketException)
+        {
+        }
+        catch (ObjectDisposedException)
+        {
+        }
+        Close();
+    }
+
+    public void Close()
+    {
+        lock (mSendLock)
+        {
+            if (mClosed)
+            {
+                return;
+            }
+            mClosed = true;
+        }
+        if (mRole != null)
+        {
+            mStore.Save();
+        }
+        try
+        {
+            mSocket.Shutdown(SocketShutdown.Both);
+        }
+        catch (SocketException)
+        {
+        }
+        mSocket.Close();
+    }
+
+    // The next whole protocol in the input, or null while its bytes have not all come.
+    private Protocol Next()
+    {
+        while (true)
+        {
+            int type;
+            OctetsStream body = new OctetsStream();
+            mIn.Begin();
+            try
+            {
+                type = (int)mIn.uncompact_uint32();
+                mIn.unmarshal(body);
+                mIn.Commit();
+            }
+            catch (MarshalException)
+            {
+                mIn.Rollback();
+                return null;
+            }
+            Protocol p = Protocol.Create(type);
+            try
+            {
+                if (p != null)
+                {
+                    p.unmarshal(body);
+                    return p;
+                }
+            }
+            catch (MarshalException)
+            {
+            }
+            Console.WriteLine("GameServer: protocol " + type + " skipped");
+        }
+    }
+
+    public void Send(Protocol p)
+    {
+        lock (mSendLock)
+        {
+            if (mClosed)
+            {
+                return;
+            }
+            Octets frame = p.Encode();
+            byte[] bytes = new byte[frame.size()];
+            Buffer.BlockCopy(frame.array(), 0, bytes, 0, bytes.Length);
+            if (mDeflater != null)
+            {
+                mDeflater.Write(bytes, 0, bytes.Length);
+                mDeflater.Flush();
+                bytes = mDeflated.ToArray();
+                mDeflated.SetLength(0);
+            }
+            if (mOSec != null)
+            {
+                Octets o = new Octets(bytes);
+                mOSec.Update(o);
+                bytes = new byte[o.size()];
+                Buffer.BlockCopy(o.array(), 0, bytes, 0, bytes.Length);
+            }
+            mSocket.Send(bytes);
+        }
+    }
+
+    public void SendCmd(UEGSCmd cmd)
+    {
+        LineData data = new LineData();
+        data.command_data = cmd.Marshal();
+        Send(data);
+    }
+
+    private static int Now()
+    {
+        return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+    }
+
+    private static Octets RandomOctets(int size)
+    {
+        Octets o = new Octets();
+        new LANRAREL.Common.Security.Random().Update(o.resize(size));
+        return o;
+    }
+
+    private static Octets Hmac(Octets key, Octets msg)
+    {
+        HMAC_MD5Hash h = new HMAC_MD5Hash();
+        h.SetParameter(key);
+        h.Update(msg);
+        return h.Final(new Octets());
+    }
+
+    private static bool Same(Octets a, Octets b)
+    {
+        if (a == null || b == null || a.size() != b.size())
+        {
+            return false;
+        }
+        byte[] x = a.array();
+        byte[] y = b.array();
+        for (int i = 0; i < a.size(); i++)
+        {
+            if (x[i] != y[i])
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    private void SendChallenge()
+    {
+        Challenge c = new Challenge();
+        mChallenge = RandomOctets(16);
+        c.nonce = new Octets(mChallenge);
+        c.server_time = Now();
+        c.timezone_bias = 0;
+        c.version = SERVER_VERSION;
+        Send(c);
+    }
+
+    private void Handle(Protocol p)
+    {
+        int type = p.getProtocolType();
+        if (mAccount == null && type != Response.PROTOCOL_TYPE && type != KeepAlive.PROTOCOL_TYPE && type != PingCounter.PROTOCOL_TYPE)
+        {
+            return;
+        }
+        switch (type)
+        {
+            case Response.PROTOCOL_TYPE:
+                OnResponse((Response)p);
+                break;
+            case KeyExchange.PROTOCOL_TYPE:
+                OnKeyExchange((KeyExchange)p);
+                break;
+            case RoleList.PROTOCOL_TYPE:
+                OnRoleList((RoleList)p);
+                break;
+            case CreateRole.PROTOCOL_TYPE:
+                OnCreateRole((CreateRole)p);
+                break;
+            case DeleteRole.PROTOCOL_TYPE:
+                OnDeleteRole((DeleteRole)p);
+                break;
+            case UndoDeleteRole.PROTOCOL_TYPE:
+                OnUndoDeleteRole((UndoDeleteRole)p);
+                break;
+            case SelectRole.PROTOCOL_TYPE:
+                OnSelectRole((SelectRole)p);
+                break;
+            case EnterWorld.PROTOCOL_TYPE:
+                OnEnterWorld((EnterWorld)p);
+                break;
+            case KeepAlive.PROTOCOL_TYPE:
+                Send(p);
+                break;
+            case PingCounter.PROTOCOL_TYPE:
+                Send(p);
+                break;
+            case GetGameConfig.PROTOCOL_TYPE:
+                OnGetGameConfig((GetGameConfig)p);
+                break;
+            case SetGameConfig.PROTOCOL_TYPE:
+                // The client reads no answer to this (SetGameConfig_Re is not among the types it
+                // takes in the world), so the config is only kept.
+                if (mRole != null)
+                {
+                    SetGameConfig set = (SetGameConfig)p;
+                    mRole.game_config = new byte[set.game_config.size()];
+                    Buffer.BlockCopy(set.game_config.array(), 0, mRole.game_config, 0, mRole.game_config.Length);
+                    mStore.Save();
+                }
+                break;
+            case LineData.PROTOCOL_TYPE:
+                if (mWorld != null)
+                {
+                    mWorld.OnCommand(((LineData)p).command_data);
+                }
+                break;
+        }
+    }
+
+    // The proof is HMAC-MD5 keyed with MD5(name, password) over the challenge nonce.
+    private void OnResponse(Response p)
+    {
+        string name = p.accountname.ToString();
+        GSAccount account = mStore.FindAccount(name);
+        Octets proof = null;
+        if (account != null)
+        {
+            MD5Hash md5 = new MD5Hash();
+            md5.Update(new Octets(account.name));
+            md5.Update(new Octets(account.password));
+            proof = Hmac(md5.Final(new Octets()), mChallenge);
+        }
+        if (proof == null || !Same(proof, p.response))
+        {
+            ErrorInfo err = new ErrorInfo();
+            err.errcode = (int)NET_ERROR.ERR_INVALID_PASSWORD;
+            err.info = new Octets("wrong account name or password");
+            Send(err);
+            // The client closes the link when it has read the error; a link it leaves open is
+            // closed a little later.
+            mAccount = null;
+            System.Threading.Tasks.Task.Delay(5000).ContinueWith(t => Close());
+            return;
+        }
+        mAccount = account;
+        mProof = proof;
+        // A deleted role is gone once its time to be restored has passed.
+        if (mAccount.roles.RemoveAll(r => r.status == UELogin.RoleStatus.DELETING && r.delete_time <= Now()) > 0)
+        {
+            mStore.Save();
+        }
+
+        KeyExchange kx = new KeyExchange();
+        kx.nonce = RandomOctets(16);
+        // What the client sends from now on is enciphered with HMAC(proof, our nonce).
+        mISec = Security.Create("ARCFOURSECURITY");
+        mISec.SetParameter(Hmac(mProof, kx.nonce));
+        Send(kx);
+    }
+
+    // What we send from now on is deflated, then enciphered with HMAC(proof, the client's nonce).
+    private void OnKeyExchange(KeyExchange p)
+    {
+        if (mProof == null)
+        {
+            Close();
+            return;
+        }
+        lock (mSendLock)
+        {
+            mOSec = Security.Create("ARCFOURSECURITY");
+            mOSec.SetParameter(Hmac(mProof, p.nonce));
+            mDeflated = new MemoryStream();
+            mDeflater = new DeflateStream(mDeflated, CompressionLevel.Fastest, true);
+        }
+        OnlineAnnounce a = new OnlineAnnounce();
+        a.accountid = new Octets(mAccount.name);
+        a.uclient_sid = 0;
+        a.cluster_id = 1;
+        Send(a);
+    }
+
+    // Handle -1 asks for the first role; any other handle is the index of the role sent last.
+    private void OnRoleList(RoleList p)
+    {
+        RoleList_Re re = new RoleList_Re();
+        re.result = (int)NET_ERROR.ERR_SUCCESS;
+        re.accountid = new Octets(mAccount.name);
+        re.uclient_sid = p.uclient_sid;
+        int index = p.handle == -1 ? 0 : p.handle + 1;
+        if (mAccount != null && index < mAccount.roles.Count)
+        {
+            re.handle = index;
+            re.roleinfo = RoleInfo(mAccount.roles[index]);
+        }
+        else
+        {
+            re.handle = -1;
+            re.roleinfo = new NetRoleInfo();
+        }
+        Send(re);
+    }
+
+    private void OnCreateRole(CreateRole p)
+    {
+        GSRole role = mStore.NewRole(mAccount, p.roleinfo.gender, p.roleinfo.prof, Now());
+        mStore.Save();
+        CreateRole_Re re = new CreateRole_Re();
+        re.result = (int)NET_ERROR.ERR_SUCCESS;
+        re.roleid = role.id;
+        re.uclient_sid = p.uclient_sid;
+        re.roleinfo = RoleInfo(role);
+        Send(re);
+    }
+
+    private void OnDeleteRole(DeleteRole p)
+    {
+        GSRole role = mAccount.roles.Find(r => r.id == p.roleid);
+        DeleteRole_Re re = new DeleteRole_Re();
+        re.roleid = p.roleid;
+        re.uclient_sid = p.uclient_sid;
+        if (role == null)
+        {
+            re.result = (int)NET_ERROR.ERR_ROLE_FORBID;
+        }
+        else
+        {
+            role.status = UELogin.RoleStatus.DELETING;
+            role.delete_time = Now() + DELETE_DELAY;
+            mStore.Save();
+            re.result = (int)NET_ERROR.ERR_SUCCESS;
+            re.delete_time = role.delete_time;
+        }
+        Send(re);
+    }
+
+    private void OnUndoDeleteRole(UndoDeleteRole p)
+    {
+        GSRole role = mAccount.roles.Find(r => r.id == p.roleid);
+        UndoDeleteRole_Re re = new UndoDeleteRole_Re();
+        re.roleid = p.roleid;
+        re.uclient_sid = p.uclient_sid;
+        if (role == null || role.status != UELogin.RoleStatus.DELETING)
+        {
+            re.result = (int)NET_ERROR.ERR_ROLE_FORBID;
+        }
+        else
+        {
+            role.status = UELogin.RoleStatus.NORMAL;
+            role.delete_time = 0;
+            mStore.Save();
+            re.result = (int)NET_ERROR.ERR_SUCCESS;
+        }
+        Send(re);
+    }
+
+    private void OnSelectRole(SelectRole p)
+    {
+        GSRole role = mAccount == null ? null : mAccount.roles.Find(r => r.id == p.roleid);
+        SelectRole_Re re = new SelectRole_Re();
+        if (role == null || role.status != UELogin.RoleStatus.NORMAL)
+        {
+            re.result = (int)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        mRole = role;
+        re.result = (int)NET_ERROR.ERR_SUCCESS;
+        re.world_tid = role.world_tid;
+        re.x = role.x;
+        re.y = role.y;
+        re.z = role.z;
+        re.line_id = 1;
+        Send(re);
+    }
+
+    // The settings the client keeps on the server; none yet is an empty config.
+    private void OnGetGameConfig(GetGameConfig p)
+    {
+        GetGameConfig_Re re = new GetGameConfig_Re();
+        re.roleid = p.roleid;
+        re.uclient_sid = p.uclient_sid;
+        re.game_config = new OctetsStreamLE();
+        if (mRole == null || mRole.id != p.roleid)
+        {
+            re.result = (int)NET_ERROR.ERR_ROLE_FORBID;
+        }
+        else if (mRole.game_config != null)
+        {
+            re.game_config.insert(0, mRole.game_config, 0, mRole.game_config.Length);
+        }
+        Send(re);
+    }
+
+    private void OnEnterWorld(EnterWorld p)
+    {
+        if (mRole == null || mRole.id != p.roleid)
+        {
+            Close();
+            return;
+        }
+        mWorld = new GSWorld(this, mRole);
+        mWorld.SendSelfInfo();
+    }
+
+    private static NetRoleInfo RoleInfo(GSRole role)
+    {
+        NetRoleInfo info = new NetRoleInfo();
+        info.id = role.id;
+        info.name = new Octets(System.Text.Encoding.Unicode.GetBytes(role.name));
+        info.create_time = role.create_time;
+        info.rename_time = role.rename_time;
+        info.gender = role.gender;
+        info.prof = role.prof;
+        info.level = (byte)role.level;
+        info.status = role.status;
+        info.delete_time = role.delete_time;
+        info.world_tid = role.world_tid;
+        info.posx = role.x;
+        info.posy = role.y;
+        info.posz = role.z;
+        return info;
+    }
+}

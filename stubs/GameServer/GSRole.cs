@@ -1,0 +1,34 @@
+// Stands in for the game server: a role and the state the stand-in keeps for it.
+using System.Collections.Generic;
+
+public class GSRole
+{
+    public long id { get; set; }
+    public string name { get; set; }
+    public byte gender { get; set; }
+    public byte prof { get; set; }
+    public int level { get; set; }
+    public long exp { get; set; }
+    public long money { get; set; }
+    public int world_tid { get; set; }
+    public float x { get; set; }
+    public float y { get; set; }
+    public float z { get; set; }
+    public sbyte status { get; set; }
+    public int delete_time { get; set; }
+    public int create_time { get; set; }
+    // 0 while the first rename is still to come (the client then shows no name).
+    public ushort rename_time { get; set; }
+    public int pack_size { get; set; }
+    public List<GSItem> pack { get; set; } = new List<GSItem>();
+    public List<GSItem> equipment { get; set; } = new List<GSItem>();
+    public Dictionary<int, int> skills { get; set; } = new Dictionary<int, int>();
+    public List<uint> tasks { get; set; } = new List<uint>();
+    public List<uint> finished_tasks { get; set; } = new List<uint>();
+    public int wing { get; set; }
+    // The client's settings (GetGameConfig / SetGameConfig), as it sent them.
+    public byte[] game_config { get; set; }
+    public List<uint> horcruxes { get; set; } = new List<uint>();
+    // Counters of the growth systems, by name ("lattice.<horcrux>.<node>", "star.<lucky>" ...).
+    public Dictionary<string, int> vars { get; set; } = new Dictionary<string, int>();
+}

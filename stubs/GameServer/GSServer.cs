@@ -1,0 +1,80 @@
+// Stands in for the game server: listens on 127.0.0.1 and runs a GSLink for each client.
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using LANRAREL;
+
+public class GSServer
+{
+    private readonly GSStore mStore;
+    private readonly GSTemplates mTemplates;
+    private TcpListener mListener;
+    private Thread mThread;
+    private readonly List<GSLink> mLinks = new List<GSLink>();
+
+    public GSServer(string statePath)
+    {
+        ProtocolList.RegisterProtocols();
+        mStore = GSStore.Load(statePath);
+        mTemplates = GSTemplates.Load();
+    }
+
+    public GSStore Store
+    {
+        get { return mStore; }
+    }
+
+    // Port 0 takes a free port; the port listened on is returned.
+    public int Start(int port)
+    {
+        mListener = new TcpListener(IPAddress.Loopback, port);
+        mListener.Start();
+        mThread = new Thread(Accept);
+        mThread.IsBackground = true;
+        mThread.Start();
+        return ((IPEndPoint)mListener.LocalEndpoint).Port;
+    }
+
+    // Stops listening and closes the links that are still open.
+    public void Stop()
+    {
+        mListener.Stop();
+        lock (mLinks)
+        {
+            foreach (GSLink link in mLinks)
+            {
+                link.Close();
+            }
+            mLinks.Clear();
+        }
+        mStore.Save();
+    }
+
+    private void Accept()
+    {
+        try
+        {
+            while (true)
+            {
+                Socket socket = mListener.AcceptSocket();
+                GSLink link = new GSLink(socket, mStore, mTemplates);
+                lock (mLinks)
+                {
+                    mLinks.RemoveAll(l => l.Closed);
+                    mLinks.Add(link);
+                }
+                Thread t = new Thread(link.Run);
+                t.IsBackground = true;
+                t.Start();
+            }
+        }
+        catch (SocketException)
+        {
+        }
+        catch (ObjectDisposedException)
+        {
+        }
+    }
+}

@@ -1,0 +1,885 @@
+// Stands in for the game server's world: the commands of an entered role, answered from its state.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using LANRAREL;
+using LANRAREL.Common;
+using UnityEngine;
+
+public class GSWorld
+{
+    private static Dictionary<ushort, Type> sC2S;
+    private static Dictionary<Type, ushort> sS2C;
+    private static readonly object sLock = new object();
+
+    private const byte WT_NON_INS = 6;
+    private const long MONEY_CAPACITY = 2000000000L;
+    private const int EQUIP_SIZE = 16;
+    // UEHostHorcruxLattice's operations: 1 unlocks a node, 2 upgrades it, 3 washes an edge.
+    private const int LATTICE_UNLOCK = 1;
+    private const int LATTICE_UPGRADE = 2;
+    private const int LATTICE_WASH = 3;
+
+    private readonly GSLink mLink;
+    private readonly GSRole mRole;
+    private long mTarget;
+
+    public GSWorld(GSLink link, GSRole role)
+    {
+        mLink = link;
+        mRole = role;
+        BuildMaps();
+    }
+
+    // The client's commands by CMD_ID; the server's by the id CreateS2CCmd gives them for.
+    private static void BuildMaps()
+    {
+        lock (sLock)
+        {
+            if (sC2S != null)
+            {
+                return;
+            }
+            sC2S = new Dictionary<ushort, Type>();
+            foreach (Type t in typeof(UEGSCmd).Assembly.GetTypes())
+            {
+                FieldInfo f = t.GetField("CMD_ID", BindingFlags.Public | BindingFlags.Static);
+                if (t.IsSubclassOf(typeof(UEGSCmd)) && f != null)
+                {
+                    sC2S[(ushort)f.GetValue(null)] = t;
+                }
+            }
+            sS2C = new Dictionary<Type, ushort>();
+            for (int id = 0; id <= ushort.MaxValue; id++)
+            {
+                UEGSCmd cmd = UEGSCmd.CreateS2CCmd((ushort)id);
+                if (cmd != null && !sS2C.ContainsKey(cmd.GetType()) && cmd.GetType() != typeof(UEGSCmd))
+                {
+                    sS2C[cmd.GetType()] = (ushort)id;
+                }
+            }
+        }
+    }
+
+    public static T Make<T>() where T : UEGSCmd
+    {
+        BuildMaps();
+        return (T)UEGSCmd.CreateS2CCmd(sS2C[typeof(T)]);
+    }
+
+    public void OnCommand(OctetsStreamLE data)
+    {
+        data.position(0);
+        ushort id = data.unmarshal_ushort();
+        Type t;
+        if (!sC2S.TryGetValue(id, out t))
+        {
+            Console.WriteLine("GameServer: command " + id + " skipped");
+            return;
+        }
+        UEGSCmd cmd = (UEGSCmd)Activator.CreateInstance(t);
+        data.position(0);
+        cmd.UnMarshal(data);
+        Handle(cmd);
+    }
+
+    private void Send(UEGSCmd cmd)
+    {
+        mLink.SendCmd(cmd);
+    }
+
+    public void SendSelfInfo()
+    {
+        UEGSS2CSelfInfo info = Make<UEGSS2CSelfInfo>();
+        info.cid = mRole.id;
+        info.level = mRole.level;
+        info.prof = mRole.prof;
+        info.exp = mRole.exp;
+        info.pos = new Vector3(mRole.x, mRole.y, mRole.z);
+        info.infoState = new UEGSS2CSelfInfo.InfoState();
+        info.infoState.wingId = (uint)mRole.wing;
+        Send(info);
+
+        // The world's kind: the stand-in's worlds are no instances (WT_NON_INS, no dungeon
+        // template), and the client builds its main UI on this command.
+        UEGSS2CWorldStatus world = Make<UEGSS2CWorldStatus>();
+        world.worldType = WT_NON_INS;
+        Send(world);
+    }
+
+    private void Handle(UEGSCmd cmd)
+    {
+        if (cmd is UEGSC2SGetAllData)
+        {
+            SendAllData();
+        }
+        else if (cmd is UEGSC2SGetInventoryData)
+        {
+            SendPack(((UEGSC2SGetInventoryData)cmd).pack);
+        }
+        else if (cmd is UEGSC2SGetSacrificeData)
+        {
+            // The stand-in keeps no league, so there are no altars and no help given today.
+            Send(Make<UEGSS2CSacrifiteData>());
+        }
+        else if (cmd is UEGSC2SGetLeagueSkillItemInfo)
+        {
+            // Without a league there is no award to take (the client counts it as taken).
+            UEGSS2CGetLeagueSkillItemInfoRe re = Make<UEGSS2CGetLeagueSkillItemInfoRe>();
+            re.res = (int)GS_ERROR.ERR_FATAL_ERR;
+            Send(re);
+        }
+        else if (cmd is UEGSC2SPlayerMove)
+        {
+            UEGSC2SPlayerMove move = (UEGSC2SPlayerMove)cmd;
+            mRole.x = move.pos.x;
+            mRole.y = move.pos.y;
+            mRole.z = move.pos.z;
+        }
+        else if (cmd is UEGSC2SSelectTarget)
+        {
+            mTarget = ((UEGSC2SSelectTarget)cmd).id;
+            UEGSS2CSelectTarget re = Make<UEGSS2CSelectTarget>();
+            re.idTarget = mTarget;
+            Send(re);
+        }
+        else if (cmd is UEGSC2SUnselect)
+        {
+            mTarget = 0;
+            Send(Make<UEGSS2CUnselect>());
+        }
+        else if (cmd is UEGSC2SCastSkill)
+        {
+            CastSkill((UEGSC2SCastSkill)cmd);
+        }
+        else if (cmd is UEGSC2SLearnSkill)
+        {
+            LearnSkill(((UEGSC2SLearnSkill)cmd).skill_id);
+        }
+        else if (cmd is UEGSC2SBatchLearnSkill)
+        {
+            BatchLearnSkill();
+        }
+        else if (cmd is UEGSC2SSortInventory)
+        {
+            SortInventory((UEGSC2SSortInventory)cmd);
+        }
+        else if (cmd is UEGSC2SMoveMultiItem)
+        {
+            MoveMultiItem((UEGSC2SMoveMultiItem)cmd);
+        }
+        else if (cmd is UEGSC2SSwapItem)
+        {
+            SwapItem((UEGSC2SSwapItem)cmd);
+        }
+        else if (cmd is UEGSC2SReinforce)
+        {
+            Reinforce((UEGSC2SReinforce)cmd);
+        }
+        else if (cmd is UEGSC2SRecastEquip)
+        {
+            RecastEquip((UEGSC2SRecastEquip)cmd);
+        }
+        else if (cmd is UEGSC2SConfirmRecastEquip)
+        {
+            ConfirmRecastEquip((UEGSC2SConfirmRecastEquip)cmd);
+        }
+        else if (cmd is UEGSC2SGemInlay)
+        {
+            GemInlay((UEGSC2SGemInlay)cmd);
+        }
+        else if (cmd is UEGSC2SGemRemove)
+        {
+            GemRemove((UEGSC2SGemRemove)cmd);
+        }
+        else if (cmd is UEGSC2SWingSwitch)
+        {
+            // The role wears the wing; players who see him, he among them, are told.
+            mRole.wing = ((UEGSC2SWingSwitch)cmd).wing_id;
+            UEGSS2CPlayerWing re = Make<UEGSS2CPlayerWing>();
+            re.tid = mRole.id;
+            re.wingID = (uint)mRole.wing;
+            Send(re);
+        }
+        else if (cmd is UEGSC2SHorcruxUnlock)
+        {
+            uint horcrux = ((UEGSC2SHorcruxUnlock)cmd).horcrux_id;
+            if (!mRole.horcruxes.Contains(horcrux))
+            {
+                mRole.horcruxes.Add(horcrux);
+            }
+            UEGSS2CHorcruxUnlockRe re = Make<UEGSS2CHorcruxUnlockRe>();
+            re.horcruxId = (int)horcrux;
+            Send(re);
+        }
+        else if (cmd is UEGSC2SHorcruxLatticeUnlockNode)
+        {
+            UEGSC2SHorcruxLatticeUnlockNode op = (UEGSC2SHorcruxLatticeUnlockNode)cmd;
+            Lattice(LATTICE_UNLOCK, op.horcrux_id, op.node_id);
+        }
+        else if (cmd is UEGSC2SHorcruxLatticeUpgradeNode)
+        {
+            UEGSC2SHorcruxLatticeUpgradeNode op = (UEGSC2SHorcruxLatticeUpgradeNode)cmd;
+            Lattice(LATTICE_UPGRADE, op.horcrux_id, op.node_id);
+        }
+        else if (cmd is UEGSC2SHorcruxLatticeWashEdge)
+        {
+            UEGSC2SHorcruxLatticeWashEdge op = (UEGSC2SHorcruxLatticeWashEdge)cmd;
+            Lattice(LATTICE_WASH, op.horcrux_id, op.node_id);
+        }
+        else if (cmd is UEGSC2SAwakeStar)
+        {
+            int lucky = ((UEGSC2SAwakeStar)cmd).lucky_id;
+            UEGSS2CAwakeStar_Re re = Make<UEGSS2CAwakeStar_Re>();
+            re.luckyID = lucky;
+            re.star = Bump("star." + lucky);
+            Send(re);
+        }
+        else if (cmd is UEGSC2SGeneralGrowthOp)
+        {
+            GrowthOp((UEGSC2SGeneralGrowthOp)cmd);
+        }
+        else if (cmd is UEGSC2SFastShopping)
+        {
+            UEGSC2SFastShopping buy = (UEGSC2SFastShopping)cmd;
+            AddItem((int)buy.item_id, buy.count);
+            SendPack();
+            Send(UEGSCmd.CreateS2CCmd((ushort)GSCMD_Play_DEF.GS_CMD_FAST_SHOPPING_RE));
+        }
+        else if (cmd is UEGSC2SExchange)
+        {
+            Exchange((UEGSC2SExchange)cmd);
+        }
+        else if (cmd is UEGSC2SSendRedPacket)
+        {
+            SendRedPacket((UEGSC2SSendRedPacket)cmd);
+        }
+        else if (cmd is UEGSC2SReceiveRedPacket)
+        {
+            long packet = ((UEGSC2SReceiveRedPacket)cmd).packet_id;
+            int share = mLink.Store.TakeRedPacketShare(packet);
+            UEGSS2CReceiveRedPacket_Re re = Make<UEGSS2CReceiveRedPacket_Re>();
+            re.packet_id = packet;
+            re.retcode = share > 0 ? (int)GS_ERROR.ERR_SUCCESS : (int)GS_ERROR.ERR_REDPACKET_EXPIRE;
+            re.received_amout = share;
+            mRole.money += share;
+            Send(re);
+        }
+        else if (cmd is UEGSC2SLeaveInstance)
+        {
+            // Back to the first world, where the role starts.
+            mRole.world_tid = 1;
+            UEGSS2CInstanceLeaveTimeNotify re = Make<UEGSS2CInstanceLeaveTimeNotify>();
+            re.countdown_time = 0;
+            Send(re);
+        }
+        else if (cmd is UEGSC2SRessurect)
+        {
+            UEGSS2CPlayerRevive re = Make<UEGSS2CPlayerRevive>();
+            re.idPlayer = mRole.id;
+            re.sReviveType = ((UEGSC2SRessurect)cmd).type;
+            re.pos = new Vector3(mRole.x, mRole.y, mRole.z);
+            Send(re);
+        }
+        else if (cmd is UEGSC2STaskNotify)
+        {
+            TaskNotify((UEGSC2STaskNotify)cmd);
+        }
+        else
+        {
+            Console.WriteLine("GameServer: " + cmd.GetType().Name + " has no answer");
+        }
+        mLink.Store.Save();
+    }
+
+    private int Bump(string name)
+    {
+        int v;
+        mRole.vars.TryGetValue(name, out v);
+        mRole.vars[name] = v + 1;
+        return v + 1;
+    }
+
+    private List<GSItem> Pack(int location)
+    {
+        return location == (int)IVTR_TYPE.IVTR_EQUIPMENT ? mRole.equipment : mRole.pack;
+    }
+
+    private GSItem At(List<GSItem> pack, int slot)
+    {
+        return pack.Find(i => i.slot == slot);
+    }
+
+    private void AddItem(int tid, int count)
+    {
+        GSItem same = mRole.pack.Find(i => i.tid == tid);
+        if (same != null)
+        {
+            same.count += count;
+            return;
+        }
+        for (int slot = 0; slot < mRole.pack_size; slot++)
+        {
+            if (At(mRole.pack, slot) == null)
+            {
+                GSItem item = new GSItem();
+                item.slot = slot;
+                item.tid = tid;
+                item.count = count;
+                mRole.pack.Add(item);
+                return;
+            }
+        }
+    }
+
+    private int CountItem(int tid)
+    {
+        int count = 0;
+        foreach (GSItem item in mRole.pack)
+        {
+            if (item.tid == tid)
+            {
+                count += item.count;
+            }
+        }
+        return count;
+    }
+
+    // Takes count of tid from the pack's stacks; false, taking nothing, when the pack has fewer.
+    private bool TakeItem(int tid, int count = 1)
+    {
+        if (CountItem(tid) < count)
+        {
+            return false;
+        }
+        foreach (GSItem item in mRole.pack.FindAll(i => i.tid == tid))
+        {
+            int take = Math.Min(count, item.count);
+            item.count -= take;
+            count -= take;
+            if (item.count == 0)
+            {
+                mRole.pack.Remove(item);
+            }
+        }
+        return true;
+    }
+
+    // The pack's items as UEInventory.ResetItems reads them: slot, tid, expire, count, state, and
+    // with the detail an equipment's dynamic data (UEIvtrEquipDynaData), other items none.
+    private byte[] Content(List<GSItem> items, bool detail)
+    {
+        OctetsStream os = new OctetsStream();
+        foreach (GSItem item in items)
+        {
+            os.marshal(item.slot);
+            os.marshal((uint)item.tid);
+            os.marshal(0u);
+            os.marshal(item.count);
+            os.marshal(0u);
+            if (detail)
+            {
+                os.marshal(mLink.Templates.IsEquipment(item.tid) ? EquipDetail(item) : new Octets());
+            }
+        }
+        return Bytes(os);
+    }
+
+    private static byte[] Bytes(Octets o)
+    {
+        byte[] b = new byte[o.size()];
+        Buffer.BlockCopy(o.array(), 0, b, 0, b.Length);
+        return b;
+    }
+
+    // Reinforce level and gems as kept; the rest as a new equipment has it.
+    private Octets EquipDetail(GSItem item)
+    {
+        OctetsStream os = new OctetsStream();
+        os.marshal(item.reinforce);
+        os.marshal(0);
+        os.marshal(0);
+        os.marshal(0);
+        os.marshal(0);
+        os.marshal(false);
+        for (int i = 0; i < 6; i++)
+        {
+            os.marshal(1.0f);
+        }
+        os.marshal(false);
+        os.marshal(0);
+        os.marshal(0);
+        int slots = mLink.Templates.GemSlots(item.tid);
+        os.marshal(slots);
+        os.marshal(slots);
+        for (int i = 0; i < slots; i++)
+        {
+            os.marshal(item.gems != null && i < item.gems.Length ? (uint)item.gems[i] : 0u);
+        }
+        // The advance (level 1, no train, no stars) and no soul.
+        os.marshal(1);
+        os.marshal(0u);
+        os.marshal(0);
+        os.marshal(0);
+        os.marshal(false);
+        return os;
+    }
+
+    private void SendPack()
+    {
+        SendPack((int)IVTR_TYPE.IVTR_NORMAL_PACK);
+    }
+
+    // A pack is always sent with its items' detail, so equipment keeps its reinforce and gems.
+    private void SendPack(int location)
+    {
+        UEGSS2CSelfInventoryDetailData data = Make<UEGSS2CSelfInventoryDetailData>();
+        data.location = location;
+        data.inv_size = location == (int)IVTR_TYPE.IVTR_EQUIPMENT ? EQUIP_SIZE : mRole.pack_size;
+        data.content = Content(Pack(location), true);
+        Send(data);
+    }
+
+    private void SendMoney()
+    {
+        UEGSS2CGetHostMoney money = Make<UEGSS2CGetHostMoney>();
+        money.amount = mRole.money;
+        money.capacity = MONEY_CAPACITY;
+        Send(money);
+    }
+
+    private void SendAllData()
+    {
+        SendPack((int)IVTR_TYPE.IVTR_NORMAL_PACK);
+        SendPack((int)IVTR_TYPE.IVTR_EQUIPMENT);
+        SendMoney();
+
+        UEGSS2CHostSkillData skills = Make<UEGSS2CHostSkillData>();
+        List<UEGSS2CHostSkillData.SkillData> list = new List<UEGSS2CHostSkillData.SkillData>();
+        foreach (KeyValuePair<int, int> s in mRole.skills)
+        {
+            UEGSS2CHostSkillData.SkillData d = new UEGSS2CHostSkillData.SkillData();
+            d.idSkill = s.Key;
+            d.level = s.Value;
+            list.Add(d);
+        }
+        skills.skillData = list.ToArray();
+        Send(skills);
+
+        UEGSS2CTaskList tasks = Make<UEGSS2CTaskList>();
+        tasks._taskList = new List<InfoTask>();
+        foreach (uint id in mRole.tasks)
+        {
+            InfoTask task = new InfoTask();
+            task.taskTID = id;
+            tasks._taskList.Add(task);
+        }
+        Send(tasks);
+
+        // The skin data is the last part of the host's data (On_GSCmd_Player_Skin_Data).
+        Send(Make<UEGSS2CPlayerSkinData>());
+    }
+
+    private void CastSkill(UEGSC2SCastSkill cast)
+    {
+        UEGSS2CObjPerformSkill re = Make<UEGSS2CObjPerformSkill>();
+        re.who = mRole.id;
+        re.target = cast.target;
+        re.skill = cast.skill_id;
+        int level;
+        mRole.skills.TryGetValue(cast.skill_id, out level);
+        re.level = level;
+        re.actParam = new float[0];
+        re.has_performpos = 1;
+        re.perform_pos = cast.pos;
+        Send(re);
+    }
+
+    // The packet's amount comes out of the sender's money.
+    private void SendRedPacket(UEGSC2SSendRedPacket op)
+    {
+        UEGSS2CSendRedPacket_Re re = Make<UEGSS2CSendRedPacket_Re>();
+        re.type = op.type;
+        if (op.count <= 0 || op.sum < op.count || mRole.money < op.sum)
+        {
+            re.retcode = (int)GS_ERROR.ERR_FATAL_ERR;
+        }
+        else
+        {
+            mRole.money -= op.sum;
+            mLink.Store.NewRedPacket(mRole.id, op.sum, op.count);
+            re.retcode = (int)GS_ERROR.ERR_SUCCESS;
+            re.send_amout = op.sum;
+        }
+        Send(re);
+    }
+
+    private void LearnSkill(int skill)
+    {
+        int level;
+        mRole.skills.TryGetValue(skill, out level);
+        mRole.skills[skill] = level + 1;
+        UEGSS2CHostLearnSkill re = Make<UEGSS2CHostLearnSkill>();
+        re.skill_id = (ushort)skill;
+        re.real_level = level + 1;
+        re.base_level = (byte)(level + 1);
+        Send(re);
+    }
+
+    // Every learned skill goes up one level.
+    private void BatchLearnSkill()
+    {
+        List<UEGSS2CBatchLearnSkillRe.LearnPair> pairs = new List<UEGSS2CBatchLearnSkillRe.LearnPair>();
+        foreach (int skill in new List<int>(mRole.skills.Keys))
+        {
+            mRole.skills[skill]++;
+            UEGSS2CBatchLearnSkillRe.LearnPair pair = new UEGSS2CBatchLearnSkillRe.LearnPair();
+            pair.skill_id = skill;
+            pair.base_level = mRole.skills[skill];
+            pairs.Add(pair);
+        }
+        UEGSS2CBatchLearnSkillRe re = Make<UEGSS2CBatchLearnSkillRe>();
+        re.learn_pair = pairs.ToArray();
+        Send(re);
+    }
+
+    private void SortInventory(UEGSC2SSortInventory sort)
+    {
+        List<GSItem> pack = Pack((int)sort.pack);
+        List<UEGSS2CSortInventory.Req> done = new List<UEGSS2CSortInventory.Req>();
+        // All moves read the slots as they were before sorting.
+        Dictionary<GSItem, int> to = new Dictionary<GSItem, int>();
+        foreach (UEC2SCmd.SortIvtrInfo move in sort.moves)
+        {
+            GSItem item = At(pack, move.src_index);
+            if (item != null)
+            {
+                to[item] = move.dst_index;
+                UEGSS2CSortInventory.Req req = new UEGSS2CSortInventory.Req();
+                req.srcIndex = move.src_index;
+                req.dstIndex = move.dst_index;
+                done.Add(req);
+            }
+        }
+        foreach (KeyValuePair<GSItem, int> kv in to)
+        {
+            kv.Key.slot = kv.Value;
+        }
+        UEGSS2CSortInventory re = Make<UEGSS2CSortInventory>();
+        re.where = (int)sort.pack;
+        re.req = done.ToArray();
+        Send(re);
+    }
+
+    // Moves an amount from one stack onto another stack of the same item.
+    private void MoveMultiItem(UEGSC2SMoveMultiItem merge)
+    {
+        List<GSItem> pack = Pack((int)merge.pack);
+        List<UEGSS2CMoveMultiItem.Req> done = new List<UEGSS2CMoveMultiItem.Req>();
+        foreach (UEC2SCmd.MoveItemInfo move in merge.moves)
+        {
+            GSItem src = At(pack, move.src_index);
+            GSItem dst = At(pack, move.dst_index);
+            if (src == null || dst == null || src.tid != dst.tid || move.amount > src.count)
+            {
+                continue;
+            }
+            dst.count += move.amount;
+            src.count -= move.amount;
+            if (src.count == 0)
+            {
+                pack.Remove(src);
+            }
+            UEGSS2CMoveMultiItem.Req req = new UEGSS2CMoveMultiItem.Req();
+            req.src_index = move.src_index;
+            req.dst_index = move.dst_index;
+            req.amount = move.amount;
+            done.Add(req);
+        }
+        UEGSS2CMoveMultiItem re = Make<UEGSS2CMoveMultiItem>();
+        re.where = (int)merge.pack;
+        re.req_ok_count = done.Count;
+        re.req = done.ToArray();
+        Send(re);
+    }
+
+    // Between the pack and the equipment this equips or takes off.
+    private void SwapItem(UEGSC2SSwapItem swap)
+    {
+        List<GSItem> src = Pack((int)swap.src_pack);
+        List<GSItem> dst = Pack((int)swap.dst_pack);
+        GSItem a = At(src, swap.src_slot);
+        GSItem b = At(dst, swap.dst_slot);
+        if (a != null)
+        {
+            src.Remove(a);
+            a.slot = swap.dst_slot;
+            dst.Add(a);
+        }
+        if (b != null)
+        {
+            dst.Remove(b);
+            b.slot = swap.src_slot;
+            src.Add(b);
+        }
+        UEGSS2CSwapItem re = Make<UEGSS2CSwapItem>();
+        re.location1 = (int)swap.src_pack;
+        re.index1 = swap.src_slot;
+        re.location2 = (int)swap.dst_pack;
+        re.index2 = swap.dst_slot;
+        Send(re);
+    }
+
+    // Reinforcing the worn equipment costs the material and money of its next level (the game's
+    // templates) and raises its level by one.
+    private void Reinforce(UEGSC2SReinforce op)
+    {
+        GSItem equip = At(mRole.equipment, op.slot);
+        int material, count, money;
+        UEGSS2CPlayerReinforceResult re = Make<UEGSS2CPlayerReinforceResult>();
+        re.item_index = op.slot;
+        if (equip == null || equip.tid != op.tid
+            || !mLink.Templates.ReinforceCost(equip.tid, equip.reinforce, out material, out count, out money)
+            || mRole.money < money || !TakeItem(material, count))
+        {
+            re.op_result = 1;
+        }
+        else
+        {
+            mRole.money -= money;
+            equip.reinforce++;
+            re.op_result = 0;
+            SendPack();
+            SendMoney();
+            SendPack((int)IVTR_TYPE.IVTR_EQUIPMENT);
+        }
+        Send(re);
+    }
+
+    // An exchange takes its money and items and gives its item; one the role cannot pay is refused.
+    private void Exchange(UEGSC2SExchange op)
+    {
+        int tid, count, money;
+        List<int[]> costs;
+        bool ok = mLink.Templates.Exchange(op.config_id, out tid, out count, out money, out costs) && mRole.money >= money;
+        foreach (int[] cost in costs)
+        {
+            ok = ok && CountItem(cost[0]) >= cost[1];
+        }
+        if (!ok)
+        {
+            UEGSS2CErrorMessage err = Make<UEGSS2CErrorMessage>();
+            err.message = (int)GS_ERROR.ERR_FATAL_ERR;
+            Send(err);
+            return;
+        }
+        mRole.money -= money;
+        foreach (int[] cost in costs)
+        {
+            TakeItem(cost[0], cost[1]);
+        }
+        AddItem(tid, count);
+        SendPack();
+        SendMoney();
+    }
+
+    // A recast waits for the player's confirm: true opens the client's confirm dialog.
+    private void RecastEquip(UEGSC2SRecastEquip op)
+    {
+        GSItem equip = At(Pack((int)op.pack), op.slot);
+        bool started = equip != null && equip.tid == (int)op.tid;
+        if (started)
+        {
+            mRole.vars[RecastKey((int)op.pack, op.slot)] = 1;
+        }
+        SendRecast((int)op.pack, op.slot, started);
+    }
+
+    // Accepting keeps the recast (the item counts one more); either way the recast ends.
+    private void ConfirmRecastEquip(UEGSC2SConfirmRecastEquip op)
+    {
+        GSItem equip = At(Pack((int)op.pack), op.slot);
+        if (mRole.vars.Remove(RecastKey((int)op.pack, op.slot)) && op.accept && equip != null)
+        {
+            equip.recast++;
+        }
+        SendRecast((int)op.pack, op.slot, false);
+    }
+
+    private static string RecastKey(int pack, int slot)
+    {
+        return "recast." + pack + "." + slot;
+    }
+
+    private void SendRecast(int pack, int slot, bool started)
+    {
+        UEGSS2CCastingEquipRe re = Make<UEGSS2CCastingEquipRe>();
+        re.recastRe = started;
+        re.inventoryIndex = pack;
+        re.slot = slot;
+        Send(re);
+    }
+
+    // A gem goes from its pack slot into a slot of the equipment.
+    private void GemInlay(UEGSC2SGemInlay op)
+    {
+        GSItem equip = At(Pack((int)op.pack), op.equip_index);
+        GSItem gem = At(mRole.pack, op.gem_index);
+        UEGSS2CGemInlayResult re = Make<UEGSS2CGemInlayResult>();
+        re.index = op.equip_index;
+        re.gem_Index = op.gem_index;
+        re.slot = op.slot_index;
+        int slots = equip == null ? 0 : mLink.Templates.GemSlots(equip.tid);
+        if (equip == null || gem == null || op.slot_index < 0 || op.slot_index >= slots
+            || (equip.gems != null && op.slot_index < equip.gems.Length && equip.gems[op.slot_index] != 0))
+        {
+            re.result = 1;
+        }
+        else
+        {
+            if (equip.gems == null || equip.gems.Length < slots)
+            {
+                int[] gems = new int[slots];
+                if (equip.gems != null)
+                {
+                    Array.Copy(equip.gems, gems, equip.gems.Length);
+                }
+                equip.gems = gems;
+            }
+            equip.gems[op.slot_index] = gem.tid;
+            TakeItem(gem.tid);
+            re.result = 0;
+            SendPack();
+            if (op.pack != IVTR_TYPE.IVTR_NORMAL_PACK)
+            {
+                SendPack((int)op.pack);
+            }
+        }
+        Send(re);
+    }
+
+    private void GemRemove(UEGSC2SGemRemove op)
+    {
+        GSItem equip = At(Pack((int)op.pack), op.equip_index);
+        UEGSS2CGemRemoveResult re = Make<UEGSS2CGemRemoveResult>();
+        re.index = op.equip_index;
+        re.slot = op.slot_index;
+        if (equip == null || equip.gems == null || op.slot_index >= equip.gems.Length || equip.gems[op.slot_index] == 0)
+        {
+            re.result = 1;
+        }
+        else
+        {
+            int tid = equip.gems[op.slot_index];
+            equip.gems[op.slot_index] = 0;
+            AddItem(tid, 1);
+            re.result = 0;
+            re.packSlot = mRole.pack.Find(i => i.tid == tid).slot;
+            SendPack();
+            if (op.pack != IVTR_TYPE.IVTR_NORMAL_PACK)
+            {
+                SendPack((int)op.pack);
+            }
+        }
+        Send(re);
+    }
+
+    // A node of an unlocked horcrux is unlocked once; then it can be upgraded and its edge washed.
+    private void Lattice(int opType, int horcrux, int node)
+    {
+        string key = "lattice." + horcrux + "." + node;
+        int level;
+        mRole.vars.TryGetValue(key, out level);
+        bool ok;
+        if (opType == LATTICE_UNLOCK)
+        {
+            ok = level == 0 && mRole.horcruxes.Contains((uint)horcrux);
+        }
+        else
+        {
+            ok = level > 0;
+        }
+        if (ok)
+        {
+            Bump(opType == LATTICE_WASH ? key + ".wash" : key);
+        }
+        UEGSS2CHorcruxLattice_Re re = Make<UEGSS2CHorcruxLattice_Re>();
+        re.retcode = ok ? (int)GS_ERROR.ERR_SUCCESS : (int)GS_ERROR.ERR_FATAL_ERR;
+        re.op_type = opType;
+        re.node_id = node;
+        Send(re);
+    }
+
+    // A cultivation is unlocked at level 1; upgrades and breaks raise an unlocked one by a level.
+    private void GrowthOp(UEGSC2SGeneralGrowthOp op)
+    {
+        string key = "growth." + op.storage_id + "." + op.cultivate_id;
+        int level;
+        mRole.vars.TryGetValue(key, out level);
+        bool ok = op.op == UECommonCultivateDef.OpType.UNLOCK ? level == 0 : level > 0;
+        if (ok)
+        {
+            level = Bump(key);
+        }
+        UEGSS2CGeneralGrowthOpRe re = Make<UEGSS2CGeneralGrowthOpRe>();
+        re.op_type = (int)op.op;
+        re.lib_id = op.storage_id;
+        re.pack_id = op.cultivate_id;
+        re.level = level;
+        // 0 is success (DlgCommonCultivate.BreakRe).
+        re.upgrade_suc = ok ? 0 : 1;
+        Send(re);
+    }
+
+    // A task the role holds is completed or given up as the notice asks; a manual notice for a task
+    // it does not hold takes the task (UEHostTask asks for a task it may accept with it).
+    private void TaskNotify(UEGSC2STaskNotify op)
+    {
+        UEGSS2CTaskVARData re = Make<UEGSS2CTaskVARData>();
+        re.taskBase = new UEGSS2CTaskVARData.TaskBase();
+        re.taskBase.id = op.task_id;
+        bool held = mRole.tasks.Contains(op.task_id);
+        switch ((UETaskDef.ClientNotification)op.type)
+        {
+            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_MANUALLY_DELV:
+                if (!held)
+                {
+                    if (op.task_id == 0 || mRole.finished_tasks.Contains(op.task_id))
+                    {
+                        re.taskBase.reason = UETaskDef.ServerNotification.TASK_SVR_NOTIFY_ERROR_CODE;
+                        re.notifyTaskError = new UEGSS2CTaskVARData.NotifyTaskError();
+                        re.notifyTaskError.errCode = 1;
+                        break;
+                    }
+                    mRole.tasks.Add(op.task_id);
+                    re.taskBase.reason = UETaskDef.ServerNotification.TASK_SVR_NOTIFY_NEW;
+                    re.notifyNewTask = new UEGSS2CTaskVARData.NotifyNewTask();
+                    re.notifyNewTask.curTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+                    break;
+                }
+                goto case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_GET_AWARD;
+            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_GET_AWARD:
+            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_CHECK_FINISH:
+            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_AUTO_DELV:
+                if (!held)
+                {
+                    return;
+                }
+                mRole.tasks.Remove(op.task_id);
+                mRole.finished_tasks.Add(op.task_id);
+                re.taskBase.reason = UETaskDef.ServerNotification.TASK_SVR_NOTIFY_COMPLETE;
+                break;
+            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_CHECK_GIVEUP:
+                if (!held)
+                {
+                    return;
+                }
+                mRole.tasks.Remove(op.task_id);
+                re.taskBase.reason = UETaskDef.ServerNotification.TASK_SVR_NOTIFY_GIVE_UP;
+                break;
+            default:
+                return;
+        }
+        Send(re);
+    }
+}

@@ -1,0 +1,32 @@
+// Stand-in for the EasyTouch touch library: its events and pick handler; the stand-in reads no touches, so no event fires.
+using UnityEngine;
+
+public class EasyTouch
+{
+    public delegate void TouchHandler(Gesture gesture);
+    public delegate GameObject GetCustomPickGameObject(Vector2 position);
+
+    public static event TouchHandler On_TouchDown;
+    public static event TouchHandler On_SimpleTap;
+    public static event TouchHandler On_Drag;
+    public static event TouchHandler On_Pinch;
+    public static event TouchHandler On_JoystickTouchStart;
+    public static event TouchHandler On_JoystickTouchDown;
+    public static event TouchHandler On_JoystickTouchUp;
+    public static event TouchHandler On_JoystickSimpleTap;
+    public static event TouchHandler On_JoystickDoubleTap;
+
+    private static GetCustomPickGameObject mPickHandler = null;
+
+    public static void SetCustomPickHandler(GetCustomPickGameObject handler)
+    {
+        mPickHandler = handler;
+    }
+
+    /// <summary>
+    /// Forgets the finger's touch, so it starts a new gesture next time it is down.
+    /// </summary>
+    public static void ResetTouch(int fingerIndex)
+    {
+    }
+}
