@@ -8,16 +8,6 @@ using UnityEngine;
 public class UEObjectUtil
 {
     /// <summary>
-    /// The same with the sub-objects' action parameters.
-    /// </summary>
-    public static bool EntityPlayQueueAction(BelraVex.UEActorEntity entity, UEngine.UEActionParam param, bool queue = false)
-    {
-        if (entity == null || param == null)
-            return false;
-        return EntityPlayQueueAction(entity, param.ToEngine(), queue);
-    }
-
-    /// <summary>
     /// Plays the action on entity at once, or after what it plays when queued.
     /// </summary>
     public static bool EntityPlayQueueAction(BelraVex.UEActorEntity entity, BelraVex.UEActionParam param, bool queue = false)

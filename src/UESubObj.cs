@@ -1028,7 +1028,7 @@ public class UESubObj : UEObject
         if(mModelEntity == null)
             return;
 
-		UEngine.UEActionParam actionParam	= new UEngine.UEActionParam(actname);
+		BelraVex.UEActionParam actionParam	= new BelraVex.UEActionParam(actname);
 		actionParam.playTime                = time;
 		actionParam.restart                 = restart;
 		actionParam.targetentityid          = att == null ? 0 : att.GetTargetID();

@@ -16,8 +16,8 @@ public class GSLink
     private const int DELETE_DELAY = 7 * 24 * 3600;
 
     private readonly Socket mSocket;
+    private readonly GSServer mServer;
     private readonly GSStore mStore;
-    private readonly GSTemplates mTemplates;
     private readonly object mSendLock = new object();
     private readonly OctetsStream mIn = new OctetsStream();
 
@@ -33,11 +33,16 @@ public class GSLink
     private GSWorld mWorld;
     private bool mClosed;
 
-    public GSLink(Socket socket, GSStore store, GSTemplates templates)
+    public GSLink(Socket socket, GSServer server)
     {
         mSocket = socket;
-        mStore = store;
-        mTemplates = templates;
+        mServer = server;
+        mStore = server.Store;
+    }
+
+    public GSServer Server
+    {
+        get { return mServer; }
     }
 
     public GSRole Role
@@ -52,7 +57,13 @@ public class GSLink
 
     public GSTemplates Templates
     {
-        get { return mTemplates; }
+        get { return mServer.Templates; }
+    }
+
+    // Entered the world: the client takes world messages from here on.
+    public bool InWorld
+    {
+        get { return mWorld != null; }
     }
 
     public bool Closed
@@ -290,6 +301,9 @@ public class GSLink
             case PingCounter.PROTOCOL_TYPE:
                 Send(p);
                 break;
+            case QueryRedPacketBrief.PROTOCOL_TYPE:
+                OnQueryRedPacketBrief((QueryRedPacketBrief)p);
+                break;
             case GetGameConfig.PROTOCOL_TYPE:
                 OnGetGameConfig((GetGameConfig)p);
                 break;
@@ -467,6 +481,22 @@ public class GSLink
         re.y = role.y;
         re.z = role.z;
         re.line_id = 1;
+        Send(re);
+    }
+
+    // The guild red packets still to take (the client keeps every one listed here as a guild's).
+    private void OnQueryRedPacketBrief(QueryRedPacketBrief p)
+    {
+        QueryRedPacketBrief_Re re = new QueryRedPacketBrief_Re();
+        re.roleid = p.roleid;
+        re.redpacket_list = new RpcDataVector<RedPacketBrief>();
+        foreach (GSRedPacket packet in mStore.red_packets)
+        {
+            if (packet.type == (byte)RedPacketType.League)
+            {
+                re.redpacket_list.Add(packet.Brief());
+            }
+        }
         Send(re);
     }
 

@@ -1,8 +1,25 @@
 // Stands in for the game server: a red packet sent by a role and what is left in it.
+using LANRAREL.Rpcdata;
+
 public class GSRedPacket
 {
     public long id { get; set; }
     public long sender { get; set; }
+    public string sender_name { get; set; }
+    // RedPacketType: 0 the world's, 1 a guild's.
+    public byte type { get; set; }
+    public int total_amount { get; set; }
     public int amount_left { get; set; }
     public int count_left { get; set; }
+
+    // The packet as the client lists it.
+    public RedPacketBrief Brief()
+    {
+        RedPacketBrief brief = new RedPacketBrief();
+        brief.id = (uint)id;
+        brief.sender_id = sender;
+        brief.sender_name = UEDataUtil.MarshalString(sender_name);
+        brief.total_amount = total_amount;
+        return brief;
+    }
 }

@@ -26,6 +26,25 @@ public class GSServer
         get { return mStore; }
     }
 
+    public GSTemplates Templates
+    {
+        get { return mTemplates; }
+    }
+
+    // Sends to every role in the world, as the server tells all players of a world red packet.
+    public void Broadcast(Protocol p)
+    {
+        List<GSLink> links;
+        lock (mLinks)
+        {
+            links = mLinks.FindAll(l => !l.Closed && l.InWorld);
+        }
+        foreach (GSLink link in links)
+        {
+            link.Send(p);
+        }
+    }
+
     // Port 0 takes a free port; the port listened on is returned.
     public int Start(int port)
     {
@@ -59,7 +78,7 @@ public class GSServer
             while (true)
             {
                 Socket socket = mListener.AcceptSocket();
-                GSLink link = new GSLink(socket, mStore, mTemplates);
+                GSLink link = new GSLink(socket, this);
                 lock (mLinks)
                 {
                     mLinks.RemoveAll(l => l.Closed);

@@ -2,6 +2,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
+using System.Text.Json.Serialization;
 
 public class GSStore
 {
@@ -14,6 +15,7 @@ public class GSStore
     private readonly object mLock = new object();
 
     // Held while a command changes the state, so that a save never reads it half changed.
+    [JsonIgnore]
     public object SyncRoot
     {
         get { return mLock; }
@@ -44,13 +46,16 @@ public class GSStore
         }
     }
 
-    public GSRedPacket NewRedPacket(long sender, int amount, int count)
+    public GSRedPacket NewRedPacket(GSRole sender, byte type, int amount, int count)
     {
         lock (mLock)
         {
             GSRedPacket packet = new GSRedPacket();
             packet.id = next_red_packet_id++;
-            packet.sender = sender;
+            packet.sender = sender.id;
+            packet.sender_name = sender.name;
+            packet.type = type;
+            packet.total_amount = amount;
             packet.amount_left = amount;
             packet.count_left = count;
             red_packets.Add(packet);

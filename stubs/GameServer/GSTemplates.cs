@@ -7,6 +7,8 @@ using System.Xml;
 public class GSTemplates
 {
     private const string DATA_FILE = "Resources/Data/elements.xml";
+    // The id that the client reads the reinforce caps under (UEDataUtil.ENHANCE_LEVEL_LIMIT_CONFIG_ID).
+    private static readonly string ENHANCE_LEVEL_LIMIT_CONFIG_ID = UEDataUtil.ENHANCE_LEVEL_LIMIT_CONFIG_ID.ToString();
 
     private readonly Dictionary<string, XmlElement> mTemplates = new Dictionary<string, XmlElement>();
 
@@ -74,16 +76,28 @@ public class GSTemplates
         return Attr(Find("EQUIPMENT_ESSENCE", equipTid.ToString()), "gem_slot_num");
     }
 
-    // What reinforcing an equipment from this level costs; false when it cannot go higher.
-    public bool ReinforceCost(int equipTid, int level, out int materialTid, out int count, out int money)
+    // What reinforcing an equipment from this level costs; false when it cannot go higher: the
+    // level after it has no step of its own, or the role's level caps it (ENHANCE_LEVEL_LIMIT_CONFIG,
+    // by role level, as the client reads it).
+    public bool ReinforceCost(int equipTid, int level, int roleLevel, out int materialTid, out int count, out int money)
     {
         materialTid = count = money = 0;
         XmlElement equip = Find("EQUIPMENT_ESSENCE", equipTid.ToString());
         XmlElement ratio = equip == null ? null : Find("ENHANCE_RATIO_CONFIG", equip.GetAttribute("id_enhance_data_conf"));
         XmlNodeList steps = ratio == null ? null : ratio.GetElementsByTagName("data_conf");
-        if (steps == null || level < 0 || level >= steps.Count)
+        if (steps == null || level < 0 || level + 1 >= steps.Count)
         {
             return false;
+        }
+        XmlElement limit = Find("ENHANCE_LEVEL_LIMIT_CONFIG", ENHANCE_LEVEL_LIMIT_CONFIG_ID);
+        if (limit != null)
+        {
+            string[] caps = limit.GetAttribute("level_limit").Split(',');
+            int cap;
+            if (roleLevel < 0 || roleLevel >= caps.Length || !int.TryParse(caps[roleLevel], out cap) || level >= cap)
+            {
+                return false;
+            }
         }
         XmlElement step = (XmlElement)steps[level];
         materialTid = Attr(step, "enhance_item_id1");

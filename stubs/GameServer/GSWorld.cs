@@ -264,6 +264,10 @@ public class GSWorld
             re.received_amout = share;
             mRole.money += share;
             Send(re);
+            if (share > 0)
+            {
+                SendMoney();
+            }
         }
         else if (cmd is UEGSC2SLeaveInstance)
         {
@@ -507,9 +511,17 @@ public class GSWorld
         else
         {
             mRole.money -= op.sum;
-            mLink.Store.NewRedPacket(mRole.id, op.sum, op.count);
+            GSRedPacket packet = mLink.Store.NewRedPacket(mRole, op.type, op.sum, op.count);
             re.retcode = (int)GS_ERROR.ERR_SUCCESS;
             re.send_amout = op.sum;
+            Send(re);
+            SendMoney();
+            // Everyone in the world hears of it on the channel of its kind (world 1, guild 4).
+            RefreshRedPacket notice = new RefreshRedPacket();
+            notice.channel = (byte)(op.type == (byte)RedPacketType.League ? 4 : 1);
+            notice.packet_brief = packet.Brief();
+            mLink.Server.Broadcast(notice);
+            return;
         }
         Send(re);
     }
@@ -559,6 +571,19 @@ public class GSWorld
                 req.srcIndex = move.src_index;
                 req.dstIndex = move.dst_index;
                 done.Add(req);
+            }
+        }
+        // A sort that would leave two items in one slot (the client sorted a layout that is no
+        // longer ours) is refused whole.
+        HashSet<int> taken = new HashSet<int>();
+        foreach (GSItem item in pack)
+        {
+            int slot;
+            if (!taken.Add(to.TryGetValue(item, out slot) ? slot : item.slot))
+            {
+                done.Clear();
+                to.Clear();
+                break;
             }
         }
         foreach (KeyValuePair<GSItem, int> kv in to)
@@ -639,7 +664,7 @@ public class GSWorld
         UEGSS2CPlayerReinforceResult re = Make<UEGSS2CPlayerReinforceResult>();
         re.item_index = op.slot;
         if (equip == null || equip.tid != op.tid
-            || !mLink.Templates.ReinforceCost(equip.tid, equip.reinforce, out material, out count, out money)
+            || !mLink.Templates.ReinforceCost(equip.tid, equip.reinforce, mRole.level, out material, out count, out money)
             || mRole.money < money || !TakeItem(material, count))
         {
             re.op_result = 1;
