@@ -117,25 +117,27 @@ public class UENetDef
         NUM_SLOTS = 8,
     }
 
-    // Bits of an object's state mask. The first commit sets some itself: dead 0 (UEElsePlayer,
+    // Bits of an object's state mask. The first commit sets or reads some itself: dead 0 (UEElsePlayer,
     // UEHostPlayer.Revive), invade 6, dart 14, league war 23, dying 32, floating 33, path move 39,
-    // league war score 60 (UEGSCmdPlayer), 28 and 31 (UENPCStateControlled).
+    // league war score 60 (UEGSCmdPlayer), 28 and 31 (UENPCStateControlled), stealth 3 (UENPC); and
+    // UEElsePlayer reads the server's info state with changed 1, horcrux 5, duel 8, attacker 10,
+    // defender 11, riding 13, following 14, multi-mount 15, wing 24, servant 38.
     public static class PROPERTY_STATES_MASK
     {
-        public const ulong STATE_PVP_ATTACKER = 1ul << 1;
-        public const ulong STATE_PVP_DEFENDER = 1ul << 2;
-        public const ulong STATE_CHANGED = 1ul << 3;
-        public const ulong STATE_SERVANT = 1ul << 4;
-        public const ulong STATE_FOLLOWING = 1ul << 5;
-        public const ulong STATE_WING = 1ul << 7;
-        public const ulong STATE_HORCRUX = 1ul << 8;
+        public const ulong STATE_PVP_ATTACKER = 1ul << 10;
+        public const ulong STATE_PVP_DEFENDER = 1ul << 11;
+        public const ulong STATE_CHANGED = 1ul << 1;
+        public const ulong STATE_SERVANT = 1ul << 38;
+        public const ulong STATE_FOLLOWING = 1ul << 14;
+        public const ulong STATE_WING = 1ul << 24;
+        public const ulong STATE_HORCRUX = 1ul << 5;
         public const ulong STATE_IDLE = 1ul << 9;
-        public const ulong STATE_SILENT = 1ul << 10;
-        public const ulong STATE_ROOT = 1ul << 11;
+        public const ulong STATE_SILENT = 1ul << 16;
+        public const ulong STATE_ROOT = 1ul << 17;
         public const ulong STATE_MELEE_DISABLED = 1ul << 12;
         public const ulong STATE_LEAGUE_WAR = 1ul << 23;
         public const ulong STATE_DEAD = 1ul << 0;
-        public const ulong STATE_CHAOS_WAR_GREEN = 1ul << 13;
+        public const ulong STATE_CHAOS_WAR_GREEN = 1ul << 18;
     }
 
     public static class MOVE_FLAG

@@ -113,7 +113,7 @@ public class UEWorld
         /// <summary> 获取地表碰撞对象 </summary>
         public UECollideHMap GetCollideHMap()
         {
-                if (mScene == null)
+                if (mScene == null || mScene.Terrain == null)
                     return null;
 
                 return mScene.Terrain.CollideHMap;

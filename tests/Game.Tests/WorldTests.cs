@@ -1,0 +1,216 @@
+using System;
+using System.IO;
+using LANRAREL.Common;
+using LANRAREL.Rpcdata;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The world and the host through the client's own code: the role enters the world on the
+    // game-server stand-in, and the server's commands go through the game's command handlers the
+    // way ProtocolHandler delivers them (marshalled, read back by id, handled).
+    [Collection("Network")]
+    public class WorldTests : IDisposable
+    {
+        private readonly string mState;
+        private readonly GSServer mServer;
+        private readonly PlayerLoop mLoop;
+
+        public WorldTests()
+        {
+            mState = Path.GetTempFileName();
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "accounts.json"), mState, true);
+            mServer = new GSServer(mState);
+            int port = mServer.Start(0);
+
+            mLoop = new PlayerLoop();
+            mLoop.Paced = false;
+            mLoop.Start();
+            mLoop.RunFrames(10);
+            UEServerInfo server = new UEServerInfo(new UEServerZoneInfo());
+            server.ServerName = "stand-in";
+            server.ServerAddress = "127.0.0.1";
+            server.SetPorts(port.ToString());
+            UEGlobal.GetServerListMan().SelectInfo = server;
+        }
+
+        public void Dispose()
+        {
+            mLoop.Execute("quit");
+            mServer.Stop();
+            File.Delete(mState);
+        }
+
+        private bool RunUntil(Func<bool> done, int maxFrames = 900)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++)
+            {
+                mLoop.RunFrames(1);
+                System.Threading.Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        // Logs in as test/test, creates a role and waits for the host and its pack.
+        private UEHostPlayer EnterWorld()
+        {
+            UESession session = UEGlobal.GetSession();
+            session.AccountName = "test";
+            session.Password = "test";
+            UEMainFrame.Get().Game.GameSession.Open();
+            Assert.True(RunUntil(() => UEGlobal.GetUIMan().GetDialog<DlgCreateRole>() != null));
+
+            CreateRoleInfo info = new CreateRoleInfo();
+            info.gender = 0;
+            info.prof = 1;
+            UEC2SDlv.CreateRole(info);
+
+            Assert.True(RunUntil(() => UEGlobal.GetHostPlayer() != null && UEGlobal.GetHostPlayer().CID != 0
+                && UEGlobal.GetHostPack(IVTR_TYPE.IVTR_NORMAL_PACK) != null
+                && UEGlobal.GetHostPack(IVTR_TYPE.IVTR_NORMAL_PACK).GetSize() > 0, 3000));
+            return UEGlobal.GetHostPlayer();
+        }
+
+        private GSRole Role()
+        {
+            return mServer.Store.FindAccount("test").roles[0];
+        }
+
+        // As ProtocolHandler does with a server command: its bytes read back into the command
+        // its id names, then handled.
+        private static int Deliver(UEGSCmd cmd)
+        {
+            OctetsStreamLE os = cmd.Marshal();
+            os.position(0);
+            UEGSCmd read = UEGSCmd.CreateS2CCmd(cmd.idCmd);
+            read.UnMarshal(os);
+            return new UEGSCmdHandler().ProcessCmd(read);
+        }
+
+        [Fact]
+        public void HostAndNpcAreFoundById()
+        {
+            UEHostPlayer host = EnterWorld();
+            Assert.Equal(Role().id, host.CID);
+            Assert.Same(host, UEGlobal.GetPlayer(host.CID));
+            Assert.Same(host, UEGlobal.GetObject(host.CID));
+
+            long nid = (1L << 56) | 7;
+            UEGSS2CNPCEnterWorld enter = GSWorld.Make<UEGSS2CNPCEnterWorld>();
+            enter.npcInfo = new InfoNPC();
+            enter.npcInfo.nid = nid;
+            enter.npcInfo.tid = 3001;
+            enter.npcInfo.pos = host.GetPos() + new Vector3(2, 0, 0);
+            enter.npcInfo.name = "wolf";
+            enter.npcInfo.strong_factor = 1.0f;
+            Deliver(enter);
+
+            UENPC npc = UEGlobal.GetNPC(nid);
+            Assert.NotNull(npc);
+            Assert.Equal(3001u, npc.TID);
+            Assert.Equal("wolf", npc.Name);
+            Assert.Same(npc, UEGlobal.GetObject(nid));
+            Assert.Null(UEGlobal.GetObject(nid + 1));
+        }
+
+        [Fact]
+        public void PackTakesItemsAndMergesAndSorts()
+        {
+            EnterWorld();
+            UEInventory pack = UEGlobal.GetHostPack(IVTR_TYPE.IVTR_NORMAL_PACK);
+
+            // A pickup goes to the first empty slot, a second one onto the same stack.
+            UEGSS2CPickupItem pick = GSWorld.Make<UEGSS2CPickupItem>();
+            pick.tid = 5001;
+            pick.amount = 5;
+            pick.index = 0;
+            pick.slot_amount = 5;
+            pick.where = (int)IVTR_TYPE.IVTR_NORMAL_PACK;
+            Deliver(pick);
+            pick.amount = 3;
+            pick.slot_amount = 8;
+            Deliver(pick);
+            Assert.Equal(5001u, pack.GetItem(0).Tid);
+            Assert.Equal(8, pack.GetItem(0).Count);
+
+            // The server's pack, split over slots, comes back with the host's data.
+            GSRole role = Role();
+            role.pack.Clear();
+            role.pack.Add(new GSItem { slot = 2, tid = 5002, count = 2 });
+            role.pack.Add(new GSItem { slot = 4, tid = 5001, count = 5 });
+            role.pack.Add(new GSItem { slot = 7, tid = 5001, count = 4 });
+            UEC2SCmd.CmdGetAllData(true, true, true);
+            Assert.True(RunUntil(() => pack.GetItem(7) != null && pack.GetItem(0) == null));
+            Assert.Equal(5002u, pack.GetItem(2).Tid);
+
+            // The merge asks for slot 7 onto slot 4; on the answer the pack sorts, which asks for
+            // 4 to 0 and 2 to 1.
+            Assert.True(UEGlobal.GetHostPackSet().MergeInventory(IVTR_TYPE.IVTR_NORMAL_PACK));
+            Assert.True(RunUntil(() => pack.GetItem(0) != null && pack.GetItem(1) != null));
+            Assert.Equal(5001u, pack.GetItem(0).Tid);
+            Assert.Equal(9, pack.GetItem(0).Count);
+            Assert.Equal(5002u, pack.GetItem(1).Tid);
+            Assert.Null(pack.GetItem(4));
+            Assert.Null(pack.GetItem(7));
+            Assert.Equal(0, role.pack.Find(i => i.tid == 5001).slot);
+            Assert.Equal(9, role.pack.Find(i => i.tid == 5001).count);
+        }
+
+        [Fact]
+        public void HostDeathAndReviveReachTheFsm()
+        {
+            UEHostPlayer host = EnterWorld();
+            Assert.True(RunUntil(() => host.FSM.curState != null));
+
+            UEGSS2CHostDied died = GSWorld.Make<UEGSS2CHostDied>();
+            died.idKiller = (1L << 56) | 9;
+            died.autoRevive = true;
+            Deliver(died);
+            Assert.True(host.IsDead());
+            Assert.IsType<UEHostStateDead>(host.FSM.curState);
+            Assert.Equal(STATE_ID.STATE_DEAD, host.FSM.curState.idState);
+
+            UEC2SCmd.UEGSC2SRessurect(0);
+            Assert.True(RunUntil(() => !host.IsDead()));
+            Assert.Equal(STATE_ID.STATE_STAND, host.FSM.curState.idState);
+        }
+
+        [Fact]
+        public void InvaderStateIsNotReadAsPathMove()
+        {
+            UEHostPlayer host = EnterWorld();
+            UEGSS2CPlayerInvaderState state = GSWorld.Make<UEGSS2CPlayerInvaderState>();
+            state.who = host.CID;
+            state.bState = true;
+            Deliver(state);
+            Assert.True(host.isInvader());
+            Assert.False(host.IsPathMoving());
+        }
+
+        [Fact]
+        public void SkillCooldownCountsDown()
+        {
+            EnterWorld();
+            int skill = 11;
+            UEGSS2CSetCoolDown set = GSWorld.Make<UEGSS2CSetCoolDown>();
+            set.idx = UEHostCoolTime.SKILL_CT_START + skill;
+            set.cdTime = 1000;
+            Deliver(set);
+
+            int max = 0;
+            Assert.Equal(1000, UESkill.GetCoolTime(skill, ref max));
+            Assert.Equal(1000, max);
+
+            UEGlobal.GetHostUser().Tick(400);
+            Assert.Equal(600, UESkill.GetCoolTime(skill, ref max));
+            Assert.Equal(0.6, (double)UESkill.GetCoolPercent(skill), 3);
+
+            UEGlobal.GetHostUser().Tick(400);
+            UEGlobal.GetHostUser().Tick(400);
+            Assert.Equal(0, UESkill.GetCoolTime(skill, ref max));
+            Assert.Equal(0.0f, UESkill.GetCoolPercent(skill));
+        }
+    }
+}
