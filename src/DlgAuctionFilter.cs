@@ -1,15 +1,75 @@
 using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The auction search: one cell a lot found, with its item, count, price and seller; a mark shows
+/// while the mail holds an auction mail for the buyer.
+/// </summary>
 public class DlgAuctionFilter : DlgPanel
 {
+    public DlgScrollView _auctionView;
+    public GameObject _mailMark;
+
+    private List<LANRAREL.Rpcdata.AuctionDetail> mDetails = new List<LANRAREL.Rpcdata.AuctionDetail>();
+
+    // The bought lot leaves the list with the search that follows; the choice is cleared.
     public void BuyOk()
     {
+        if (_auctionView != null)
+        {
+            _auctionView.SelectCell(-1, false);
+        }
+        CheckAuctionMail();
     }
 
     public void CheckAuctionMail()
     {
+        UEMailMan mailMan = UEGlobal.GetMailMan();
+        bool hasMail = false;
+        if (mailMan != null)
+        {
+            foreach (LANRAREL.Rpcdata.MailHeader header in mailMan.GetMailHeaders().Values)
+            {
+                hasMail |= header.sender == (long)UEPrtclAuction.MAIL_SENDER_TYPE.MAILBOX_AUCTION_BUYER;
+            }
+        }
+        if (_mailMark != null)
+        {
+            _mailMark.SetActive(hasMail);
+        }
     }
 
-    public void SetAuctionInfo(System.Collections.Generic.List<LANRAREL.Rpcdata.AuctionDetail> auctionInfoList)
+    public void SetAuctionInfo(List<LANRAREL.Rpcdata.AuctionDetail> auctionInfoList)
     {
+        mDetails = auctionInfoList ?? new List<LANRAREL.Rpcdata.AuctionDetail>();
+        if (_auctionView != null)
+        {
+            _auctionView.Init(mDetails.Count, OnAuctionCellCreate);
+        }
+    }
+
+    private void OnAuctionCellCreate(DlgGridCell cell, int index)
+    {
+        LANRAREL.Rpcdata.AuctionInfo info = mDetails[index].info;
+        UILabel name = cell.GetCellComponent<UILabel>(0);
+        UILabel count = cell.GetCellComponent<UILabel>(1);
+        UILabel price = cell.GetCellComponent<UILabel>(2);
+        UILabel seller = cell.GetCellComponent<UILabel>(3);
+        if (name != null)
+        {
+            name.text = UEDataUtil.GetItemName(info.item_id);
+        }
+        if (count != null)
+        {
+            count.text = info.count.ToString();
+        }
+        if (price != null)
+        {
+            price.text = info.price.ToString();
+        }
+        if (seller != null)
+        {
+            seller.text = UEDataUtil.UnmarshalString(info.role_name);
+        }
     }
 }

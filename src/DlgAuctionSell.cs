@@ -1,23 +1,90 @@
 using System.Collections.Generic;
+
+/// <summary>
+/// The host's auction stall: one cell a lot with its item, count, price and state (on sale, sold,
+/// taken off); the server's answers put a lot up, up again, off, or into the bag.
+/// </summary>
 public class DlgAuctionSell : DlgPanel
 {
+    public DlgScrollView _auctionView;
+
+    private List<UEAuctionMan.AuctionInfo> mInfos = new List<UEAuctionMan.AuctionInfo>();
+
+    // A lot on sale taken off comes back as a mail.
     public void AuctionClose(uint auction_id, ushort mail_id)
     {
+        UEAuctionMan.AuctionInfo info = mInfos.Find(a => a.state == UEAuctionMan.AUCTIONCELL_STATE.SELL && a.AuctionId == auction_id);
+        if (info != null)
+        {
+            info.state = UEAuctionMan.AUCTIONCELL_STATE.OFF;
+            info.MailId = mail_id;
+        }
+        UpdateView();
     }
 
     public void AuctionOpen(UEAuctionMan.AuctionInfo info)
     {
+        mInfos.Add(info);
+        UpdateView();
     }
 
     public void AuctionPutBag(ushort mail_id)
     {
+        mInfos.RemoveAll(a => a.state != UEAuctionMan.AUCTIONCELL_STATE.SELL && a.MailId == mail_id);
+        UpdateView();
     }
 
+    // The lot put up again replaces the mail it came from.
     public void AuctionReOpen(UEAuctionMan.AuctionInfo info)
     {
+        int index = mInfos.FindIndex(a => a.state != UEAuctionMan.AUCTIONCELL_STATE.SELL && a.MailId == info.MailId);
+        if (index >= 0)
+        {
+            mInfos[index] = info;
+        }
+        else
+        {
+            mInfos.Add(info);
+        }
+        UpdateView();
     }
 
-    public void SetAuctionInfo(System.Collections.Generic.List<UEAuctionMan.AuctionInfo> infolist)
+    public void SetAuctionInfo(List<UEAuctionMan.AuctionInfo> infolist)
     {
+        mInfos = infolist ?? new List<UEAuctionMan.AuctionInfo>();
+        UpdateView();
+    }
+
+    private void UpdateView()
+    {
+        if (_auctionView != null)
+        {
+            _auctionView.Init(mInfos.Count, OnAuctionCellCreate);
+        }
+    }
+
+    private void OnAuctionCellCreate(DlgGridCell cell, int index)
+    {
+        UEAuctionMan.AuctionInfo info = mInfos[index];
+        UILabel name = cell.GetCellComponent<UILabel>(0);
+        UILabel count = cell.GetCellComponent<UILabel>(1);
+        UILabel price = cell.GetCellComponent<UILabel>(2);
+        UILabel state = cell.GetCellComponent<UILabel>(3);
+        if (name != null)
+        {
+            name.text = UEDataUtil.GetItemName(info.ItemId);
+        }
+        if (count != null)
+        {
+            count.text = info.Count.ToString();
+        }
+        if (price != null)
+        {
+            price.text = info.Price.ToString();
+        }
+        if (state != null)
+        {
+            state.text = info.state.ToString();
+        }
     }
 }

@@ -1,5 +1,7 @@
 public class DlgCommonCultivate : DlgPanel
 {
+    public DlgCommonCultivateInfo _cultivateInfo;
+
     private UECommonCultivateDef.CultivateStorageType mStorageType;
     private int mFirstTab;
 
@@ -14,13 +16,34 @@ public class DlgCommonCultivate : DlgPanel
 
     public void BreakRe(bool upgrade_suc, long lib_id, long pack_id)
     {
+        if (_cultivateInfo != null)
+        {
+            _cultivateInfo.BreakRe(upgrade_suc);
+        }
+        ShowCultivate(lib_id, pack_id);
     }
 
     public void UnlockRe(long lib_id, long pack_id)
     {
+        ShowCultivate(lib_id, pack_id);
     }
 
     public void UpgradeRe(long lib_id, long pack_id, int train_index)
     {
+        if (_cultivateInfo != null)
+        {
+            _cultivateInfo.UpgradeRe((uint)lib_id, (uint)pack_id, train_index);
+        }
+    }
+
+    // Shows again the cultivate the answer is about, when it is of the storage shown.
+    private void ShowCultivate(long lib_id, long pack_id)
+    {
+        UECommonCultivateMan man = UEGlobal.GetCommonCultivateMan();
+        if (man == null || _cultivateInfo == null || UECommonCultivateMan.GetStorageType(lib_id) != mStorageType)
+        {
+            return;
+        }
+        _cultivateInfo.SetInfo(man.GetCultivateInfo(mStorageType, pack_id));
     }
 }

@@ -1,6 +1,52 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The daily tasks: one cell a task with its name and how far it is done.
+/// </summary>
 public class DlgDailyTask : DlgPanel
 {
+    public DlgScrollView _taskView;
+
+    private List<uint> mTaskIds = new List<uint>();
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        RefreshData(UETaskUIMan.TASK_DATELY_TYPE.Daily);
+    }
+
     public void RefreshData(UETaskUIMan.TASK_DATELY_TYPE daily)
     {
+        mTaskIds.Clear();
+        UEHostTask hostTask = UEGlobal.GetHostTaskMan();
+        List<UIDataDailyTask> tasks = hostTask != null ? hostTask.GetDailyTaskData() : null;
+        for (int i = 0; tasks != null && i < tasks.Count; i++)
+        {
+            if (daily == UETaskUIMan.TASK_DATELY_TYPE.ALL || tasks[i].task_type == (int)daily)
+            {
+                mTaskIds.Add((uint)tasks[i].taskID);
+            }
+        }
+        if (_taskView != null)
+        {
+            _taskView.Init(mTaskIds.Count, OnTaskCellCreate);
+        }
+    }
+
+    private void OnTaskCellCreate(DlgGridCell cell, int index)
+    {
+        UETaskMan taskMan = UEGlobal.GetTaskMan();
+        UEHostTask hostTask = UEGlobal.GetHostTaskMan();
+        UETaskDef.UETask taskTemp = taskMan != null ? taskMan.GetTaskTempByID(mTaskIds[index]) : null;
+        UILabel name = cell.GetCellComponent<UILabel>(0);
+        UILabel state = cell.GetCellComponent<UILabel>(1);
+        if (name != null)
+        {
+            name.text = taskTemp != null ? taskMan.GetTaskNameStringByID(taskTemp.taskName, taskTemp.taskId) : string.Empty;
+        }
+        if (state != null)
+        {
+            state.text = hostTask != null ? hostTask.GetTaskCompleteDes(mTaskIds[index]) : string.Empty;
+        }
     }
 }

@@ -1,6 +1,48 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The feeder tasks: one cell a task with its name and how far it is done.
+/// </summary>
 public class DlgFeederTask : DlgPanel
 {
+    public DlgScrollView _taskView;
+
+    private List<uint> mTaskIds = new List<uint>();
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        RefreshData();
+    }
+
     public void RefreshData()
     {
+        mTaskIds.Clear();
+        List<UIDataFeederTask> tasks = UIDataUtil.GetLstFeederTask();
+        for (int i = 0; tasks != null && i < tasks.Count; i++)
+        {
+            mTaskIds.Add((uint)tasks[i].task_id);
+        }
+        if (_taskView != null)
+        {
+            _taskView.Init(mTaskIds.Count, OnTaskCellCreate);
+        }
+    }
+
+    private void OnTaskCellCreate(DlgGridCell cell, int index)
+    {
+        UETaskMan taskMan = UEGlobal.GetTaskMan();
+        UEHostTask hostTask = UEGlobal.GetHostTaskMan();
+        UETaskDef.UETask taskTemp = taskMan != null ? taskMan.GetTaskTempByID(mTaskIds[index]) : null;
+        UILabel name = cell.GetCellComponent<UILabel>(0);
+        UILabel state = cell.GetCellComponent<UILabel>(1);
+        if (name != null)
+        {
+            name.text = taskTemp != null ? taskMan.GetTaskNameStringByID(taskTemp.taskName, taskTemp.taskId) : string.Empty;
+        }
+        if (state != null)
+        {
+            state.text = hostTask != null ? hostTask.GetTaskCompleteDes(mTaskIds[index]) : string.Empty;
+        }
     }
 }

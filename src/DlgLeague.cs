@@ -1,13 +1,22 @@
+using UnityEngine;
+
 /// <summary>
-/// The host's league: its name and its announcement, as the server last sent them.
+/// The host's league: its name, level and announcement, as the server last sent them.
 /// </summary>
 public class DlgLeague : DlgPanel
 {
     public UILabel _nameLabel;
     public UILabel _announceLabel;
+    public UILabel _levelLabel;
+    public GameObject _impeachMark;
 
+    // The mark shows while the chairman is being impeached.
     public void OnAccuseDataRe(LANRAREL.LeagueImpeachApply_Re p)
     {
+        if (_impeachMark != null)
+        {
+            _impeachMark.SetActive(p.impeached != 0);
+        }
     }
 
     public void SetAnnounce(string announce)
@@ -18,8 +27,20 @@ public class DlgLeague : DlgPanel
         }
     }
 
+    // The host league's name, level and announcement as the league man holds them.
     public void SetData()
     {
+        UELeague league = UEGlobal.GetHostLeague();
+        if (league == null)
+        {
+            return;
+        }
+        SetName(league.GetName());
+        SetAnnounce(league.Announce);
+        if (_levelLabel != null)
+        {
+            _levelLabel.text = league.GetLevel().ToString();
+        }
     }
 
     public void SetName(string name)

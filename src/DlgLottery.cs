@@ -1,3 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The lottery: for money and for cash, the free draws left, or the time until the next one.
+/// </summary>
 public class DlgLottery : DlgPanel
 {
     public enum SHOW_LOTTERY_TYPE
@@ -5,11 +10,40 @@ public class DlgLottery : DlgPanel
         LUCK,
     }
 
+    public GameObject _luckPage;
+    public UILabel _moneyFreeLabel;
+    public UILabel _cashFreeLabel;
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        UpdateView();
+    }
+
     public void ShowLotteryType(SHOW_LOTTERY_TYPE luck)
     {
+        if (_luckPage != null)
+        {
+            _luckPage.SetActive(luck == SHOW_LOTTERY_TYPE.LUCK);
+        }
+        UpdateView();
     }
 
     public void UpdateView()
     {
+        ShowFree(_moneyFreeLabel, UELottery.FUND_TYPE.MONEY);
+        ShowFree(_cashFreeLabel, UELottery.FUND_TYPE.CASH);
+    }
+
+    private void ShowFree(UILabel label, UELottery.FUND_TYPE type)
+    {
+        UELottery lottery = UEGlobal.GetLottery();
+        UELottery.LotteryFreeInfo info = lottery != null ? lottery.GetFreeInfo(type) : null;
+        if (label == null || info == null)
+        {
+            return;
+        }
+        int wait = info.CoolTime - UETimeUtil.GetTime();
+        label.text = info.LeftFreeNum > 0 && wait > 0 ? UIUtility.TimeToString(wait) : info.LeftFreeNum.ToString();
     }
 }

@@ -11,11 +11,13 @@ public class DlgMainMenu : DlgPanel
     public DlgButton ButtonTitle;
     public UISlider _expBar;
     public UILabel _expLabel;
+    public UILabel _dailyTaskLabel;
 
     public override void OnShow()
     {
         base.OnShow();
         DisplayExp();
+        RefreshDailyTaskState();
     }
 
     // The experience needed for a level is in the player level experience config (385).
@@ -42,7 +44,16 @@ public class DlgMainMenu : DlgPanel
         }
     }
 
+    // The daily tasks done out of all, as the host task man counts them.
     public void RefreshDailyTaskState()
     {
+        UEHostTask hostTask = UEGlobal.GetHostTaskMan();
+        if (_dailyTaskLabel == null || hostTask == null)
+        {
+            return;
+        }
+        string result = string.Empty;
+        hostTask.GetDailyTaskCompleteResult(ref result, UETaskUIMan.TASK_DATELY_TYPE.Daily);
+        _dailyTaskLabel.text = result;
     }
 }

@@ -1,10 +1,81 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The host's mounts: one cell a mount, a lock on those not unlocked; the chosen one's name, level
+/// and active stage of its most.
+/// </summary>
 public class DlgMount : DlgPanel
 {
+    public DlgScrollView _mountView;
+    public UILabel _nameLabel;
+    public UILabel _levelLabel;
+    public UILabel _stageLabel;
+
+    private List<int> mMountIds = new List<int>();
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        UEHostMount hostMount = UEGlobal.GetHostMount();
+        mMountIds = hostMount != null ? hostMount.GetAllMountIDs() : new List<int>();
+        if (_mountView != null)
+        {
+            _mountView.Init(mMountIds.Count, OnMountCellCreate, OnMountCellSelect);
+        }
+        if (mMountIds.Count > 0)
+        {
+            Select((uint)mMountIds[0]);
+        }
+    }
+
     public void RefreshItemNum()
     {
     }
 
     public void Select(uint mountID)
     {
+        UEHostMount hostMount = UEGlobal.GetHostMount();
+        if (hostMount == null)
+        {
+            return;
+        }
+        int index = mMountIds.IndexOf((int)mountID);
+        if (_mountView != null && index >= 0)
+        {
+            _mountView.SelectCell(index, false);
+        }
+        UEHostMount.MountInfo.UnLockMount unlock = hostMount.GetUnlockMountInfo(mountID);
+        if (_nameLabel != null)
+        {
+            _nameLabel.text = hostMount.GetCellName((int)mountID);
+        }
+        if (_levelLabel != null)
+        {
+            _levelLabel.text = unlock == null ? string.Empty : UIUtility.GetLevelText(unlock.MountLevel);
+        }
+        if (_stageLabel != null)
+        {
+            _stageLabel.text = hostMount.GetMountActiveStage((int)mountID) + "/" + hostMount.GetMountMaxStage((int)mountID);
+        }
+    }
+
+    private void OnMountCellCreate(DlgGridCell cell, int index)
+    {
+        UEHostMount hostMount = UEGlobal.GetHostMount();
+        UILabel name = cell.GetCellComponent<UILabel>(0);
+        UISprite locked = cell.GetCellComponent<UISprite>(1);
+        if (name != null)
+        {
+            name.text = hostMount.GetCellName(mMountIds[index]);
+        }
+        if (locked != null)
+        {
+            locked.gameObject.SetActive(hostMount.GetUnlockMountInfo(mMountIds[index]) == null);
+        }
+    }
+
+    private void OnMountCellSelect(DlgGridCell cell, int index)
+    {
+        Select((uint)mMountIds[index]);
     }
 }

@@ -1,22 +1,55 @@
 using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Training the host's wings: the wings on the left, the chosen one's stage, blessing and
+/// attributes, upgraded on the upgrade page until they are full, then broken through on the
+/// break page; the server's answers play their effects and tips.
+/// </summary>
 public class DlgWing : DlgPanel
 {
+    public DlgScrollView _wingView;
+    public UILabel _nameLabel;
+    public UILabel _stageLabel;
+    public UILabel _blessLabel;
+    public UILabel[] _attrLabels;
+    public UILabel _goldLabel;
+    public UILabel _limitLabel;
+    public GameObject _upgradeNode;
+    public GameObject _breakNode;
+    public DlgButton _switchButton;
+    public GameObject _cellEffect;
+    public GameObject _breakEffect;
+    public GameObject _flyEffect;
+    public GameObject[] _msgTips;
+
+    private WING_UI_TYPE mDisplayType = WING_UI_TYPE.All;
+
     public void BreakSet(UEHostWing.WingInfo.UnLock unlockInfo)
     {
+        mNowPage = (int)WING_STATE.WING_STATE_BREAK;
+        ShowWing(unlockInfo);
     }
 
     public List<WingCell> cellData = new List<WingCell>();
 
     public void EffectFly(int bless)
     {
+        PlayEffect(_flyEffect);
+        if (_blessLabel != null)
+        {
+            _blessLabel.text = bless.ToString();
+        }
     }
 
     public void FireBreakEffect()
     {
+        PlayEffect(_breakEffect);
     }
 
     public void FireCellTween()
     {
+        PlayEffect(_cellEffect);
     }
 
     public bool FireEffect;
@@ -47,13 +80,27 @@ public class DlgWing : DlgPanel
             cell.wingID = (int)wings[i].tid;
             cell.name = wings[i].name;
             cell.uiData = wings[i];
-            cell.state = WING_STATE.WING_STATE_LOCKED;
+            UEHostWing.WingInfo.UnLock unLock = GetHostWing() != null ? GetHostWing().GetUnlockInfo(cell.wingID) : null;
+            cell.state = unLock == null ? WING_STATE.WING_STATE_LOCKED : unLock.state;
             cellData.Add(cell);
         }
     }
 
     public void InitWingDisPlayType(WING_UI_TYPE wing)
     {
+        mDisplayType = wing;
+        for (int i = cellData.Count - 1; i >= 0; i--)
+        {
+            if (wing != WING_UI_TYPE.All && cellData[i].uiData != null && cellData[i].uiData.disPlayType != (int)wing)
+            {
+                cellData.RemoveAt(i);
+            }
+        }
+        UpdateLeftScroll();
+        if (cellData.Count > 0)
+        {
+            UIInit(cellData[GetFirstCanDo()].wingID);
+        }
     }
 
     public int mCurSelWingID;
@@ -62,45 +109,158 @@ public class DlgWing : DlgPanel
 
     public void OKSet(UEHostWing.WingInfo.UnLock unLock2, bool flag)
     {
+        UpdateLeftScroll();
+        if (unLock2 != null && (flag || unLock2.id == mCurSelWingID))
+        {
+            UIInit(unLock2.id);
+        }
     }
 
     public void RefreshGold()
     {
+        UEHostTreasure ht = UEGlobal.GetHostTreasure();
+        if (_goldLabel != null)
+        {
+            _goldLabel.text = ht == null ? "0" : ht.Money.ToString();
+        }
     }
 
     public void SetLimitActiveShow(int id)
     {
+        UEHostWing hostWing = GetHostWing();
+        if (_limitLabel != null && hostWing != null && id == mCurSelWingID)
+        {
+            _limitLabel.text = hostWing.GetActiveTimeStamp((uint)id).ToString();
+        }
     }
 
     public void ShowMsgTip(int arg0)
     {
+        for (int i = 0; _msgTips != null && i < _msgTips.Length; i++)
+        {
+            _msgTips[i].SetActive(i == arg0);
+        }
     }
 
     public void StopLoopEffect()
     {
+        if (_breakEffect != null)
+        {
+            _breakEffect.SetActive(false);
+        }
     }
 
     public void UIInit(int wingID)
     {
+        mCurSelWingID = wingID;
+        UEHostWing hostWing = GetHostWing();
+        UEHostWing.WingInfo.UnLock unLock = hostWing != null ? hostWing.GetUnlockInfo(wingID) : null;
+        mNowPage = unLock == null ? (int)WING_STATE.WING_STATE_LOCKED : (int)unLock.state;
+        if (_nameLabel != null)
+        {
+            UIDataWing uiData = hostWing != null ? hostWing.GetWingUIData(wingID) : null;
+            _nameLabel.text = uiData == null ? string.Empty : uiData.name;
+        }
+        ShowWing(unLock);
+        UpdateSwitchBtn(wingID);
+        RefreshGold();
     }
 
     public void UITweenPlay(int id, int arg1)
     {
+        if (id == mCurSelWingID)
+        {
+            PlayEffect(_cellEffect);
+        }
     }
 
     public void UpdateLeftScroll()
     {
+        if (_wingView != null)
+        {
+            _wingView.Init(cellData.Count, OnWingCellCreate, OnWingCellSelect);
+        }
     }
 
     public void UpdateSwitchBtn(int wingID)
     {
+        UEHostWing hostWing = GetHostWing();
+        if (_switchButton != null)
+        {
+            _switchButton.gameObject.SetActive(wingID == mCurSelWingID && hostWing != null && hostWing.CanCurWingBeCalled(wingID));
+        }
     }
 
     public void UpgradeBack(int num2)
     {
+        if (_attrLabels != null && num2 >= 0 && num2 < _attrLabels.Length)
+        {
+            PlayEffect(_attrLabels[num2].gameObject);
+        }
     }
 
     public void UpgradeSet(UEHostWing.WingInfo.UnLock index)
     {
+        mNowPage = (int)WING_STATE.WING_STATE_UPGRADE;
+        ShowWing(index);
+    }
+
+    private UEHostWing GetHostWing()
+    {
+        UEHostUser user = UEGlobal.GetHostUser();
+        return user == null ? null : user.HostWing;
+    }
+
+    private void ShowWing(UEHostWing.WingInfo.UnLock unLock)
+    {
+        if (_upgradeNode != null)
+        {
+            _upgradeNode.SetActive(mNowPage == (int)WING_STATE.WING_STATE_UPGRADE);
+        }
+        if (_breakNode != null)
+        {
+            _breakNode.SetActive(mNowPage == (int)WING_STATE.WING_STATE_BREAK);
+        }
+        if (_stageLabel != null)
+        {
+            _stageLabel.text = unLock == null ? string.Empty : unLock.stage.ToString();
+        }
+        if (_blessLabel != null)
+        {
+            _blessLabel.text = unLock == null ? string.Empty : unLock.bless.ToString();
+        }
+        for (int i = 0; _attrLabels != null && i < _attrLabels.Length; i++)
+        {
+            bool has = unLock != null && unLock.attrValue != null && i < unLock.attrValue.Length;
+            _attrLabels[i].text = has ? unLock.attrValue[i].ToString() : string.Empty;
+        }
+    }
+
+    private void PlayEffect(GameObject effect)
+    {
+        if (effect != null)
+        {
+            effect.SetActive(false);
+            effect.SetActive(true);
+        }
+    }
+
+    private void OnWingCellCreate(DlgGridCell cell, int index)
+    {
+        UILabel name = cell.GetCellComponent<UILabel>(0);
+        UISprite locked = cell.GetCellComponent<UISprite>(1);
+        if (name != null)
+        {
+            name.text = cellData[index].name;
+        }
+        if (locked != null)
+        {
+            locked.gameObject.SetActive(cellData[index].state == WING_STATE.WING_STATE_LOCKED);
+        }
+    }
+
+    private void OnWingCellSelect(DlgGridCell cell, int index)
+    {
+        UIInit(cellData[index].wingID);
     }
 }

@@ -1,12 +1,43 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Quenching the host's wings: the wings that can be quenched on the left, the chosen one's name
+/// and filled quench points; a quench result waits, shown, until the server confirms it, and
+/// while it waits the page may not be left.
+/// </summary>
 public class DlgWingRefinement : DlgPanel
 {
+    public DlgScrollView _wingView;
+    public UILabel _nameLabel;
+    public UILabel _pointLabel;
+    public UILabel _resultLabel;
+    public GameObject _saveTip;
+
+    private List<WingCell> mCellData = new List<WingCell>();
+    private WING_UI_TYPE mDisplayType = WING_UI_TYPE.All;
+    private int mCurSelWingID;
+    private UEGSS2CWingQuenchRe mUnconfirmed;
+
     public bool CheckNeedToSave(NextOperationAfterGiveUpSaveResult switchTab, int arg1, int arg2)
     {
-        return false;
+        bool needToSave = mUnconfirmed != null;
+        if (_saveTip != null)
+        {
+            _saveTip.SetActive(needToSave);
+        }
+        return needToSave;
     }
 
+    // arg1: the first wing is chosen; the caller chooses one itself otherwise.
     public void InitWingDisPlayType(WING_UI_TYPE wing, bool arg1)
     {
+        mDisplayType = wing;
+        UpdateLeftScroll();
+        if (arg1 && mCellData.Count > 0)
+        {
+            SelectWing(mCellData[0].wingID);
+        }
     }
 
     public enum NextOperationAfterGiveUpSaveResult
@@ -16,17 +47,86 @@ public class DlgWingRefinement : DlgPanel
 
     public void OnWingQuenchReCmd(UEGSS2CWingQuenchRe cmd)
     {
+        mUnconfirmed = cmd;
+        UEHostWing hostWing = GetHostWing();
+        if (hostWing != null)
+        {
+            hostWing.SetNeedToConfirmResult(cmd);
+        }
+        if (_resultLabel != null)
+        {
+            _resultLabel.text = cmd.type + " +" + cmd.value;
+        }
     }
 
     public void OnWingQuenchResultConfirmCmd(UEGSS2CWingQuenchResultConfirmRe cmd)
     {
+        mUnconfirmed = null;
+        if (_resultLabel != null)
+        {
+            _resultLabel.text = string.Empty;
+        }
+        if (_saveTip != null)
+        {
+            _saveTip.SetActive(false);
+        }
+        SelectWing(cmd.wing_tid);
     }
 
     public void SelectWing(int curSelWingID)
     {
+        mCurSelWingID = curSelWingID;
+        UEHostWing hostWing = GetHostWing();
+        UIDataWing uiData = hostWing != null ? hostWing.GetWingUIData(curSelWingID) : null;
+        UEHostWing.WingInfo.UnLock unLock = hostWing != null ? hostWing.GetUnlockInfo(curSelWingID) : null;
+        if (_nameLabel != null)
+        {
+            _nameLabel.text = uiData == null ? string.Empty : uiData.name;
+        }
+        if (_pointLabel != null)
+        {
+            _pointLabel.text = unLock == null ? "0" : unLock.quench_point_conut.ToString();
+        }
+        int index = mCellData.FindIndex(c => c.wingID == curSelWingID);
+        if (_wingView != null && index >= 0)
+        {
+            _wingView.SelectCell(index, false);
+        }
     }
 
     public void UpdateLeftScroll()
     {
+        UEHostWing hostWing = GetHostWing();
+        mCellData = hostWing != null ? hostWing.GetAllCanQuenchingCellData() : new List<WingCell>();
+        if (mDisplayType != WING_UI_TYPE.All)
+        {
+            mCellData.RemoveAll(c => hostWing.GetWingUIType(c.wingID) != mDisplayType);
+        }
+        if (_wingView != null)
+        {
+            _wingView.Init(mCellData.Count, OnWingCellCreate, OnWingCellSelect);
+        }
+    }
+
+    private UEHostWing GetHostWing()
+    {
+        UEHostUser user = UEGlobal.GetHostUser();
+        return user == null ? null : user.HostWing;
+    }
+
+    private void OnWingCellCreate(DlgGridCell cell, int index)
+    {
+        UEHostWing hostWing = GetHostWing();
+        UIDataWing uiData = hostWing != null ? hostWing.GetWingUIData(mCellData[index].wingID) : null;
+        UILabel name = cell.GetCellComponent<UILabel>(0);
+        if (name != null)
+        {
+            name.text = uiData == null ? string.Empty : uiData.name;
+        }
+    }
+
+    private void OnWingCellSelect(DlgGridCell cell, int index)
+    {
+        SelectWing(mCellData[index].wingID);
     }
 }
