@@ -1,6 +1,36 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The roles the host bound for the return welfare: one cell each with the role's name.
+/// </summary>
 public class DlgWelfareReturnBind : DlgPanel
 {
+    public DlgScrollView _roleView;
+
+    private List<LANRAREL.Rpcdata.RoleBindDetail> mRoles;
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        RefreshBindInfo();
+    }
+
     public void RefreshBindInfo()
     {
+        UEWelfareMan welfareMan = UEGlobal.GetWelfareMan();
+        mRoles = welfareMan != null ? welfareMan.RoleBindInfo : null;
+        if (_roleView != null)
+        {
+            _roleView.Init(mRoles == null ? 0 : mRoles.Count, OnRoleCellCreate);
+        }
+    }
+
+    private void OnRoleCellCreate(DlgGridCell cell, int index)
+    {
+        UILabel name = cell.GetCellComponent<UILabel>(0);
+        if (name != null)
+        {
+            name.text = UEDataUtil.UnmarshalString(mRoles[index].name);
+        }
     }
 }
