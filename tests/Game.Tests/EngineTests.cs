@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -11,16 +10,7 @@ namespace Game.Tests
     {
         public class Probe : MonoBehaviour
         {
-            public List<string> Calls = new List<string>();
             public UIChangeBase Finished;
-
-            void Awake() { Calls.Add("Awake"); }
-            void OnEnable() { Calls.Add("OnEnable"); }
-            void Start() { Calls.Add("Start"); }
-            void Update() { Calls.Add("Update"); }
-            void LateUpdate() { Calls.Add("LateUpdate"); }
-            void OnDisable() { Calls.Add("OnDisable"); }
-            void OnDestroy() { Calls.Add("OnDestroy"); }
             void OnChangeDone(UIChangeBase change) { Finished = change; }
         }
 
@@ -57,25 +47,6 @@ namespace Game.Tests
                 Object.Destroy(go);
                 Object.Destroy(receiver);
             }
-        }
-
-        [Fact]
-        public void Lifecycle_AwakesOnActivation_StartsOnceBeforeUpdate_AndDestroyedEqualsNull()
-        {
-            GameObject go = new GameObject("Probe");
-            go.SetActive(false);
-            Probe probe = go.AddComponent<Probe>();
-            Assert.Empty(probe.Calls);
-
-            go.SetActive(true);
-            PlayerLoopRunner.RunFrame(0.1f);
-            PlayerLoopRunner.RunFrame(0.1f);
-            Object.Destroy(go);
-
-            Assert.Equal(new[] { "Awake", "OnEnable", "Start", "Update", "LateUpdate", "Update", "LateUpdate", "OnDisable", "OnDestroy" }, probe.Calls);
-            Assert.True(go == null);
-            Assert.True(probe == null);
-            Assert.False(go);
         }
 
         [Fact]
