@@ -134,11 +134,32 @@ public class UEMilitaryTitleMan
         return false;
     }
 
-    // What raising the title or unlocking or upgrading a medal costs is in no table this client
-    // has, so none of them is offered.
+    // What raising the title or unlocking a slot costs is in no table this client has, so neither
+    // is offered.
     public bool CheckCanUpgrade() { return false; }
     public bool HaveCanUnlockSlot() { return false; }
-    public bool HaveCanUpgradeMedal() { return false; }
+
+    /// <summary>
+    /// A medal in a slot of a reached stage is below its max level and the host has the merit
+    /// points its upgrade config asks for the next level.
+    /// </summary>
+    public bool HaveCanUpgradeMedal()
+    {
+        int meritorious = UEGlobal.GetHostMeritorious();
+        for (int big = 0; big <= BigLevel; big++)
+        {
+            for (int s = 0; s < MEDAL_SLOT_NUM; s++)
+            {
+                UEIvtrMedal medal = GetSlotMedal(big, s);
+                if (medal == null || !medal.CanUpgrade())
+                    continue;
+                int need = medal.GetCurrentUpgradeMeritorious();
+                if (need > 0 && meritorious >= need)
+                    return true;
+            }
+        }
+        return false;
+    }
 
     public string GetIconName(int bigLevel, int smallLevel)
     {
