@@ -5,8 +5,13 @@ public class DlgBattleResult : DlgPanel
 {
     public UILabel _expLabel;
 
+    // The transform dungeon's result carries no experience: none is shown.
     public void InitPlayerTransform()
     {
+        if (_expLabel != null)
+        {
+            _expLabel.text = string.Empty;
+        }
     }
 
     public void Init(UEGSS2CBattleResult result)

@@ -26,6 +26,11 @@ public class DlgChargeMain : DlgPanel
         _gridViewTab.UpdateView(-1);
     }
 
+    public DlgGridCell GetTabCell(ChargeTab tab)
+    {
+        return _gridViewTab != null ? _gridViewTab.GetCell((int)tab) : null;
+    }
+
     // activity: the welfare activity the caller shows next; the tab opens whichever it is.
     public void ClickTab(ChargeTab tab, UEWelfareBase activity)
     {

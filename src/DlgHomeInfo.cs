@@ -1,17 +1,25 @@
 /// <summary>
-/// The host's home: its announcement, its upkeep (money paid, money next time, time), and who may
-/// visit it (couple, friends, league, team, strangers).
+/// The host's home: the house (world and number) and its livability, its announcement, its upkeep
+/// (money paid, money next time, time), and who may visit it (couple, friends, league, team,
+/// strangers).
 /// </summary>
 public class DlgHomeInfo : DlgPanel
 {
+    public UILabel _houseLabel;
+    public UILabel _livabilityLabel;
     public UILabel _announceLabel;
     public UILabel _maintainMoneyLabel;
     public UILabel _nextMaintainMoneyLabel;
     public UILabel _maintainTimeLabel;
     public DlgCheckBox[] _accessChecks;
 
+    // The money is in the upkeep pool: the upkeep shown is asked for again.
     public void OnMainTainChangeMoneyRe(UEGSS2CHomeMainTainChangeMoneyRe maintanChangeMoney)
     {
+        if (maintanChangeMoney != null && maintanChangeMoney.result)
+        {
+            UEC2SDlv.RequestMainTainInfo();
+        }
     }
 
     public void OnMainTainInfoUpdate(LANRAREL.HomeMaintainQuery_Re rpc)
@@ -33,8 +41,14 @@ public class DlgHomeInfo : DlgPanel
         }
     }
 
+    // The announcement is saved: the one shown is asked for again.
     public void OnUpdateMsgReceive(LANRAREL.HomeAnnouncementUpdate_Re rpc)
     {
+        if (rpc != null && rpc.retcode == 0)
+        {
+            long hostId = UEGlobal.GetHostPlayerID();
+            UEC2SDlv.QueryHomeBoard(hostId, hostId);
+        }
     }
 
     public void OnVisitSettingMsgReceive(LANRAREL.HomeAccessUpdate_Re rpc)
@@ -52,6 +66,14 @@ public class DlgHomeInfo : DlgPanel
 
     public void UpdateHostHomeInfo()
     {
+        UEHomeLandMan homeMan = UEGlobal.GetHomelandMan();
+        UEHomeLandMan.HostHouseInfo house = homeMan == null ? null : homeMan.GetHostHomeInfo();
+        if (house == null)
+        {
+            return;
+        }
+        SetText(_houseLabel, house.world_id + "-" + house.house_id);
+        SetText(_livabilityLabel, homeMan.GetHostHomeLivable().ToString());
     }
 
     private void SetText(UILabel label, string text)

@@ -1,6 +1,56 @@
+using LANRAREL.Rpcdata;
+
+/// <summary>
+/// The host's marriage: the husband's and the wife's names, their intimacy, and while a divorce
+/// is under way a mark with who asked for it and the time left until it is done.
+/// </summary>
 public class DlgMarriageInfo : DlgPanel
 {
+    public UILabel _husbandLabel;
+    public UILabel _wifeLabel;
+    public UILabel _intimacyLabel;
+    public UISprite _divorceMark;
+    public UILabel _divorceSponsorLabel;
+    public UILabel _divorceTimeLabel;
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        RefreshMarryState();
+    }
+
     public void RefreshMarryState()
     {
+        UEHostMarry hostMarry = UEGlobal.GetHostMerry();
+        CoupleMember couple = hostMarry != null ? hostMarry.CoupleInfo : null;
+        if (couple == null)
+        {
+            return;
+        }
+        if (_husbandLabel != null)
+        {
+            _husbandLabel.text = UEDataUtil.UnmarshalString(couple.husband_name);
+        }
+        if (_wifeLabel != null)
+        {
+            _wifeLabel.text = UEDataUtil.UnmarshalString(couple.wife_name);
+        }
+        if (_intimacyLabel != null)
+        {
+            _intimacyLabel.text = couple.intimacy.ToString();
+        }
+        bool divorcing = couple.marry_status == (sbyte)UEPlayerDef.MARRIAGE_STATE.INDIVORCE;
+        if (_divorceMark != null)
+        {
+            _divorceMark.gameObject.SetActive(divorcing);
+        }
+        if (_divorceSponsorLabel != null)
+        {
+            _divorceSponsorLabel.text = divorcing ? UEGlobal.GetPlayerName(couple.divorce_sponser, false) : string.Empty;
+        }
+        if (_divorceTimeLabel != null)
+        {
+            _divorceTimeLabel.text = divorcing ? UIUtility.TimeToString((int)(couple.divorce_timeout - UEGlobal.GetGame().GetServGMTTime())) : string.Empty;
+        }
     }
 }

@@ -1,6 +1,46 @@
+using LANRAREL.Rpcdata;
+
+/// <summary>
+/// The host's engagement: the wedding chosen, and while the engagement is being removed a mark
+/// with who asked for it and the time left until it is removed.
+/// </summary>
 public class DlgMarriageInfoEngagedWedding : DlgPanel
 {
+    public UILabel _weddingLabel;
+    public UISprite _removeMark;
+    public UILabel _removeSponsorLabel;
+    public UILabel _removeTimeLabel;
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        Refresh();
+    }
+
     public void Refresh()
     {
+        UEHostMarry hostMarry = UEGlobal.GetHostMerry();
+        CoupleMember couple = hostMarry != null ? hostMarry.CoupleInfo : null;
+        if (couple == null)
+        {
+            return;
+        }
+        if (_weddingLabel != null)
+        {
+            _weddingLabel.text = couple.wedding_index.ToString();
+        }
+        bool removing = couple.marry_status == (sbyte)UEPlayerDef.MARRIAGE_STATE.REMOVE_ENGAGED;
+        if (_removeMark != null)
+        {
+            _removeMark.gameObject.SetActive(removing);
+        }
+        if (_removeSponsorLabel != null)
+        {
+            _removeSponsorLabel.text = removing ? UEGlobal.GetPlayerName(couple.remove_eng_sponser, false) : string.Empty;
+        }
+        if (_removeTimeLabel != null)
+        {
+            _removeTimeLabel.text = removing ? UIUtility.TimeToString((int)(couple.remove_eng_timeout - UEGlobal.GetGame().GetServGMTTime())) : string.Empty;
+        }
     }
 }

@@ -1,8 +1,9 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The host's mounts: one cell a mount, a lock on those not unlocked; the chosen one's name, level
-/// and active stage of its most.
+/// The host's mounts: one cell a mount, a lock on those not unlocked; the chosen one's name, level,
+/// active stage of its most, and how many of the item that unlocks it the host holds of those it
+/// needs.
 /// </summary>
 public class DlgMount : DlgPanel
 {
@@ -10,8 +11,10 @@ public class DlgMount : DlgPanel
     public UILabel _nameLabel;
     public UILabel _levelLabel;
     public UILabel _stageLabel;
+    public UILabel _itemNumLabel;
 
     private List<int> mMountIds = new List<int>();
+    private uint mSelectMountID;
 
     public override void OnShow()
     {
@@ -30,6 +33,20 @@ public class DlgMount : DlgPanel
 
     public void RefreshItemNum()
     {
+        if (_itemNumLabel == null)
+        {
+            return;
+        }
+        MOUNT_CONFIG conf = UEDataUtil.GetMountConfig(mSelectMountID);
+        MOUNT_CONFIG.UNLOCK_REQ_ITEM req = conf == null || conf.unlock_req_item == null || conf.unlock_req_item.Length == 0 ? null : conf.unlock_req_item[0];
+        if (req == null || req.unlock_req_item_tid == 0)
+        {
+            _itemNumLabel.text = string.Empty;
+            return;
+        }
+        UEHostPackSet packSet = UEGlobal.GetHostPackSet();
+        int held = packSet == null ? 0 : packSet.GetItemNum(req.unlock_req_item_tid);
+        _itemNumLabel.text = held + "/" + req.unlock_req_item_num;
     }
 
     public void Select(uint mountID)
@@ -39,6 +56,7 @@ public class DlgMount : DlgPanel
         {
             return;
         }
+        mSelectMountID = mountID;
         int index = mMountIds.IndexOf((int)mountID);
         if (_mountView != null && index >= 0)
         {
@@ -57,6 +75,7 @@ public class DlgMount : DlgPanel
         {
             _stageLabel.text = hostMount.GetMountActiveStage((int)mountID) + "/" + hostMount.GetMountMaxStage((int)mountID);
         }
+        RefreshItemNum();
     }
 
     private void OnMountCellCreate(DlgGridCell cell, int index)

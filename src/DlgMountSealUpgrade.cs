@@ -1,3 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Upgrading a mount seal's slot: the server's answer plays the success or the failure effect.
+/// </summary>
 public class DlgMountSealUpgrade : DlgPanel
 {
     public enum SlotUpgradeResult
@@ -6,7 +11,21 @@ public class DlgMountSealUpgrade : DlgPanel
         SUCCESS,
     }
 
+    public GameObject _successEffect;
+    public GameObject _failEffect;
+
     public void OnSlotUpgradeMsg(SlotUpgradeResult res, UEGSS2CMountEquipSlotCultivateRe cmd)
     {
+        PlayEffect(_successEffect, res == SlotUpgradeResult.SUCCESS);
+        PlayEffect(_failEffect, res == SlotUpgradeResult.FAILED);
+    }
+
+    private void PlayEffect(GameObject effect, bool play)
+    {
+        if (effect != null)
+        {
+            effect.SetActive(false);
+            effect.SetActive(play);
+        }
     }
 }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The host's skins: one cell a skin his profession and level allow, with its name and a lock
-/// while it is not unlocked.
+/// while it is not unlocked; the chosen one's detail.
 /// </summary>
 public class DlgSkin : DlgPanel
 {
@@ -32,7 +32,17 @@ public class DlgSkin : DlgPanel
         mSkins = skins ?? new List<UIDataSkin>();
         if (_skinView != null)
         {
-            _skinView.Init(mSkins.Count, OnSkinCellCreate);
+            _skinView.Init(mSkins.Count, OnSkinCellCreate, OnSkinCellSelect);
+        }
+    }
+
+    private void OnSkinCellSelect(DlgGridCell cell, int index)
+    {
+        DlgSkinDetail detail = GetDialog<DlgSkinDetail>();
+        if (detail != null)
+        {
+            detail.SkinId = mSkins[index].tid;
+            detail.Refresh();
         }
     }
 

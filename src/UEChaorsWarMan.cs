@@ -59,6 +59,11 @@ public class UEChaorsWarMan
         mTodayCommonAward[warTid] = count;
     }
 
+    public ICollection<uint> GetTodayCommonAwardWars()
+    {
+        return mTodayCommonAward.Keys;
+    }
+
     public int GetTodayCommonAward(uint warTid)
     {
         int count;

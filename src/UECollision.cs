@@ -181,11 +181,16 @@ public class UECollision
     }
 
     /// <summary>
-    /// The world's buildings are not in the height map, so a brush never stops the box.
+    /// Sweeps the box against the brushes of the current world: the pieces of furniture of a home
+    /// house (the buildings are not in the height map). Fraction, HitFlags and ClipPlane tell the
+    /// nearest brush met.
     /// </summary>
     public static bool AABBCollideWithBrush(BelraVex.BrushTraceInfo info)
     {
-        return false;
+        UEWorld world = UEGlobal.GetCurWorld();
+        if (world == null || info == null)
+            return false;
+        return world.BrushTrace(info);
     }
 
     /// <summary>

@@ -35,6 +35,12 @@ public class UECommonCultivateMan
         return info;
     }
 
+    public IEnumerable<UECultivateInfo> GetCultivateInfos(UECommonCultivateDef.CultivateStorageType type)
+    {
+        Dictionary<long, UECultivateInfo> storage;
+        return mStorages.TryGetValue(GetCommonCultivateStorageId(type), out storage) ? storage.Values : (IEnumerable<UECultivateInfo>)new UECultivateInfo[0];
+    }
+
     public void OnReceiveServerInfo(long storageId, long cultivateId, int level, int blessing, int train)
     {
         UECultivateInfo info = GetCultivateInfo(GetStorageType(storageId), cultivateId);

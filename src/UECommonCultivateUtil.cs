@@ -11,4 +11,20 @@ public static class UECommonCultivateUtil
         UECultivateInfo info = man.GetCultivateInfo(type, id);
         return info.Unlocked && info.CheckUpgrade();
     }
+
+    /// <summary>
+    /// Some cultivation of the storage that the host has unlocked can take its next step now.
+    /// </summary>
+    public static bool HaveCultivateCanShowRed(UECommonCultivateDef.CultivateStorageType type)
+    {
+        UECommonCultivateMan man = UEGlobal.GetCommonCultivateMan();
+        if (man == null)
+            return false;
+        foreach (UECultivateInfo info in man.GetCultivateInfos(type))
+        {
+            if (info.Unlocked && info.CheckUpgrade())
+                return true;
+        }
+        return false;
+    }
 }

@@ -191,8 +191,14 @@ public class UECultivateInfo
     public float GetScale() { return 1.0f; }
     public float GetYOffSet() { return 0.0f; }
 
-    // Buying the stage's item from the shop is open; upgrading on its own is not.
+    // Buying the stage's item from the shop is open. Upgrading on its own is open while the
+    // cultivation is upgrading, and buying for it while the stage's item has a shop price.
     public bool IsOpenUpgradeItemBuy() { return true; }
-    public bool IsOpenAutoUpgrade() { return false; }
-    public bool IsOpenAutoUpgradeItemBuy() { return false; }
+    public bool IsOpenAutoUpgrade() { return StateType == CultivateState.Upgrade; }
+
+    public bool IsOpenAutoUpgradeItemBuy()
+    {
+        uint itemId = GetUpgradeNeedItemId();
+        return IsOpenAutoUpgrade() && IsOpenUpgradeItemBuy() && itemId != 0 && UEGlobal.GetItemPrice((int)itemId) > 0;
+    }
 }

@@ -191,6 +191,13 @@ public class UEDungeon
         return layer <= passed;
     }
 
+    public int GetTowerLayer(DUNGEON_TOWER_MODE mode)
+    {
+        int passed;
+        mTowerLayers.TryGetValue(mode, out passed);
+        return passed;
+    }
+
     public void SetTowerLayer(DUNGEON_TOWER_MODE mode, int layer)
     {
         mTowerLayers[mode] = layer;

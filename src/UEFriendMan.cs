@@ -49,6 +49,11 @@ public class UEFriendMan
         return mFriends.Count;
     }
 
+    public List<FRIEND> GetFriendList()
+    {
+        return new List<FRIEND>(mFriends.Values);
+    }
+
     /// <summary>
     /// Friends from another platform are those whose provider is named.
     /// </summary>
@@ -152,6 +157,11 @@ public class UEFriendMan
     {
         if (info != null)
             mBlackList[info.roleid] = info;
+    }
+
+    public List<EnemyInfo> GetEnemyList()
+    {
+        return new List<EnemyInfo>(mEnemies.Values);
     }
 
     public void ResetEnemyList(RpcDataVector<EnemyInfo> enemies)

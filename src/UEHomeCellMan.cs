@@ -124,10 +124,33 @@ public class UEHomeCellMan
     }
 
     /// <summary>
-    /// Messages while decorating: none is taken here, the furniture manager sees them.
+    /// Messages while decorating, the touch on screen in params 1 and 2: a tap selects the piece
+    /// it hits, a move drags the selected piece over the floor's cells, and its end takes the
+    /// cells where it now stands.
     /// </summary>
     public bool ProcessMessage(UEMsg msg)
     {
+        Vector2 point = new Vector2(BelraVex.UEMathUtil.Fix16ToFloat(msg.param1), BelraVex.UEMathUtil.Fix16ToFloat(msg.param2));
+        switch (msg.id)
+        {
+            case UEMsgType.MSG_HOME_FURNITURE_SELECT:
+                {
+                    UEHomeFurnitureObjBase furniture = PickFurniture(point);
+                    if (furniture == null)
+                        return false;
+                    SelectFurnitureInDecorate(furniture.MID);
+                    return true;
+                }
+            case UEMsgType.MSG_HOME_FURNITURE_MOVE_STAR:
+                return CurrentSelectInDecorate >= 0;
+            case UEMsgType.MSG_HOME_FURNITURE_MOVING:
+                return MoveCurrentSelectFurniture(point);
+            case UEMsgType.MSG_HOME_FURNITURE_MOVE_END:
+                if (CurrentSelectInDecorate < 0)
+                    return false;
+                ResetCurrentSelectFurnitureCellPos();
+                return true;
+        }
         return false;
     }
 
@@ -136,6 +159,51 @@ public class UEHomeCellMan
     /// </summary>
     public static GameObject PickCurSelectedFurniture(Vector2 position)
     {
-        return null;
+        UEHomeCellMan cellMan = UEGlobal.GetHomeCellMan();
+        if (cellMan == null || cellMan.CurrentSelectInDecorate < 0)
+            return null;
+        UEHomeFurnitureObjBase furniture = PickFurniture(position);
+        if (furniture == null || furniture.MID != cellMan.CurrentSelectInDecorate)
+            return null;
+        BelraVex.UEActorEntity entity = furniture.GetActiveEntity();
+        return entity == null ? null : entity.GameObject;
+    }
+
+    // The nearest piece of furniture under the screen point, by the camera's ray.
+    private static UEHomeFurnitureObjBase PickFurniture(Vector2 position)
+    {
+        UEWorld world = UEGlobal.GetCurWorld();
+        UEHomeFurnitureMan man = UEGlobal.GetFurnitureMan();
+        if (world == null || man == null || BelraVex.BelraVexRoot.Root == null || BelraVex.BelraVexRoot.UECamera == null || BelraVex.BelraVexRoot.UECamera.Camera == null)
+            return null;
+        BelraVex.UERayTrace trace = new BelraVex.UERayTrace();
+        trace.ray = BelraVex.BelraVexRoot.UECamera.Camera.ScreenPointToRay(position);
+        trace.traceDist = UEDefines.RAY_TRACE_DIST;
+        if (!world.RayTrace(trace, RAYTRACE_PURPOSE.TRACE_HOMELAND_BUILD)
+            || trace.traceRt.hitEntity != (uint)UEDefines.COLLISION_RESULT.ER_HOME_FURNITURE)
+            return null;
+        return man.GetFurnitureObj((int)trace.traceRt.objectID);
+    }
+
+    // The selected piece goes to the cell of the floor under the screen point.
+    private bool MoveCurrentSelectFurniture(Vector2 position)
+    {
+        UEHomeFurnitureMan man = UEGlobal.GetFurnitureMan();
+        UEHomeFurnitureObjBase furniture = man == null || CurrentSelectInDecorate < 0 ? null : man.GetFurnitureObj(CurrentSelectInDecorate);
+        if (furniture == null || BelraVex.BelraVexRoot.Root == null || BelraVex.BelraVexRoot.UECamera == null || BelraVex.BelraVexRoot.UECamera.Camera == null)
+            return false;
+        Ray ray = BelraVex.BelraVexRoot.UECamera.Camera.ScreenPointToRay(position);
+        if (Mathf.Abs(ray.direction.y) < BelraVex.UEMathUtil.FLOAT_EPSILON)
+            return false;
+        float dist = (FloorHeight - ray.origin.y) / ray.direction.y;
+        if (dist < 0)
+            return false;
+        Vector3 hit = ray.origin + ray.direction * dist;
+        int x = CellOf(hit.x), z = CellOf(hit.z);
+        furniture.SetPos(new Vector3(x * CELL_SIZE, FloorHeight, z * CELL_SIZE));
+        UEHomeFurnitureNormal normal = furniture as UEHomeFurnitureNormal;
+        if (normal != null)
+            normal.SetCellXZ(x, z);
+        return true;
     }
 }

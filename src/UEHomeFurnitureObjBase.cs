@@ -92,9 +92,51 @@ public class UEHomeFurnitureObjBase : UEObject
         UEObjectUtil.EntityPlayQueueAction(mEntity, param, queue);
     }
 
+    /// <summary>
+    /// The ray hits the box of the furniture's model; the nearest hit so far names this piece.
+    /// </summary>
+    public override bool RayTrace(BelraVex.UERayTrace traceInfo)
+    {
+        if (mEntity == null || mEntity.ResStatus != BelraVex.ResStatus.OK)
+            return false;
+
+        float dist;
+        if (mEntity.IntersectRay(traceInfo, out dist) && dist < traceInfo.traceRt.hitDist)
+        {
+            traceInfo.traceRt.objectID = MID;
+            traceInfo.traceRt.hitEntity = (uint)UEDefines.COLLISION_RESULT.ER_HOME_FURNITURE;
+            traceInfo.traceRt.hitDist = dist;
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The box swept along Delta stops at the box of the furniture's model, when that is nearer
+    /// than what stopped it before; the face it met is the clip plane.
+    /// </summary>
     public virtual bool BrushTrace(BelraVex.BrushTraceInfo info)
     {
-        return false;
+        if (info == null || mEntity == null || mEntity.ResStatus != BelraVex.ResStatus.OK)
+            return false;
+
+        BelraVex.AABB aabb = mEntity.GetAABBInWorld();
+        Vector3 hitPos;
+        float frac;
+        Vector3 normal;
+        if (!BelraVex.UECollisionUtil.RayToAABB3(info.Start, info.Delta, aabb.Mins - info.Extents, aabb.Maxs + info.Extents, out hitPos, out frac, out normal)
+            || frac >= info.Fraction)
+            return false;
+
+        info.Fraction = frac;
+        if (normal.sqrMagnitude > 0)
+        {
+            info.HitFlags |= (uint)BelraVex.CollisionInfoEngine.CLIP_PLANE_TYPE.BRUSH_CLIP_PLANE;
+            info.ClipPlane = new BelraVex.BrushTraceInfo.UEClipPlane();
+            info.ClipPlane.Normal = normal;
+            info.ClipPlane.Point = hitPos - Vector3.Scale(normal, info.Extents);
+        }
+        return true;
     }
 
     public void DebugRender(bool show)

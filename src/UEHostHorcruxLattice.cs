@@ -71,6 +71,13 @@ public class UEHostHorcruxLattice
     public Lattice GetLatticeByHorcruxID(int horcruxId)
     {
         CurHorcruxId = horcruxId;
+        return FindLattice(horcruxId);
+    }
+
+    // The lattice of a horcrux, built on first use; unlike GetLatticeByHorcruxID it leaves the
+    // current horcrux as it is, so the checks of the red points and cells do not move it.
+    private Lattice FindLattice(int horcruxId)
+    {
         Lattice lattice;
         if (mLattices.TryGetValue(horcruxId, out lattice))
             return lattice;
@@ -87,7 +94,9 @@ public class UEHostHorcruxLattice
             for (int e = 0; e < EDGE_NUM; e++)
             {
                 NodeEdge edge = new NodeEdge();
-                edge.id = n * EDGE_NUM + e;
+                // Edge ids count from 1, four a node: the dialog finds edge e of node id N at
+                // (N - 1) * 4 + e + 1.
+                edge.id = n * EDGE_NUM + e + 1;
                 node.edge[e] = edge;
                 lattice._linkList.Add(edge);
             }
@@ -167,26 +176,42 @@ public class UEHostHorcruxLattice
         return info == null ? 0 : info.HorcruxStage;
     }
 
+    private static bool HaveItem(int itemId, int num)
+    {
+        UEHostPackSet packSet = UEGlobal.GetHostPackSet();
+        return num <= 0 || (packSet != null && packSet.GetItemNum((uint)itemId, true) >= num);
+    }
+
     /// <summary>
-    /// The node's prop opens once the horcrux it names is at its stage.
+    /// An open node that is not unlocked yet, whose horcrux is at its stage, while the host holds
+    /// its unlock items (as the lattice dialog asks before it sends the unlock).
     /// </summary>
     public bool CanUnlockNode(int horcruxId, int index)
     {
         LATTICE_HORCRUX_CONFIG conf = GetLatticeHorcruxConfig(horcruxId);
         if (conf == null || conf.attrs == null || index < 0 || index >= conf.attrs.Length)
             return false;
-        LatticeNode node = GetLatticeNodeByID(GetLatticeByHorcruxID(horcruxId), index + 1);
+        LatticeNode node = GetLatticeNodeByID(FindLattice(horcruxId), index + 1);
         if (node == null || node.state == LatticeNodeState.Unlocked)
             return false;
         LATTICE_HORCRUX_CONFIG.ATTR attr = conf.attrs[index];
-        return GetHorcruxStage(attr.unlock_horcrux_id) >= attr.unlock_horcrux_level;
+        return attr.attr_isOpen && GetHorcruxStage(attr.unlock_horcrux_id) >= attr.unlock_horcrux_level
+            && HaveItem(attr.unlock_item_id, attr.unlock_item_num);
     }
 
+    /// <summary>
+    /// An unlocked node below the top level, while the host holds the items of its next power-up.
+    /// </summary>
     public bool CanUpgradeNode(int horcruxId, int index)
     {
         LATTICE_HORCRUX_CONFIG conf = GetLatticeHorcruxConfig(horcruxId);
-        LatticeNode node = GetLatticeNodeByID(GetLatticeByHorcruxID(horcruxId), index + 1);
-        return conf != null && IsLatticeNodeUnlocked(node) && node.PowerUpLevel < GetMaxPowerUpLevel(conf);
+        LatticeNode node = GetLatticeNodeByID(FindLattice(horcruxId), index + 1);
+        if (conf == null || !IsLatticeNodeUnlocked(node) || node.PowerUpLevel >= GetMaxPowerUpLevel(conf))
+            return false;
+        int level = node.PowerUpLevel;
+        if (conf.power_up_item_id == null || conf.power_up_item_num == null || level >= conf.power_up_item_id.Length || level >= conf.power_up_item_num.Length)
+            return true;
+        return HaveItem(conf.power_up_item_id[level], conf.power_up_item_num[level]);
     }
 
     public int GetMaxPowerUpLevel(LATTICE_HORCRUX_CONFIG conf)
@@ -244,7 +269,7 @@ public class UEHostHorcruxLattice
 
     private LatticeNode CurNode(int nodeId)
     {
-        return GetLatticeNodeByID(GetLatticeByHorcruxID(CurHorcruxId), nodeId);
+        return GetLatticeNodeByID(FindLattice(CurHorcruxId), nodeId);
     }
 
     public void HorcruxLatticeRe_unlock(UEGSS2CHorcruxLattice_Re cmd)
@@ -272,7 +297,8 @@ public class UEHostHorcruxLattice
     }
 
     /// <summary>
-    /// The server washed the node's edges; the colours come with the lattice info.
+    /// The server washed the node's edges. Neither this answer nor the lattice info carries the
+    /// new colours, so the lattice keeps the ones it has.
     /// </summary>
     public void HorcruxLatticeRe_washedge(UEGSS2CHorcruxLattice_Re cmd)
     {

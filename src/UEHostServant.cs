@@ -94,6 +94,14 @@ public class UEHostServant
         return item;
     }
 
+    /// <summary>
+    /// The servants that the host's data has named so far.
+    /// </summary>
+    public List<ServantItem> GetAllServants()
+    {
+        return new List<ServantItem>(mItems.Values);
+    }
+
     public void SetServantStarNum(long tid, int starNum)
     {
         ServantItem item = GetServantItem(tid);

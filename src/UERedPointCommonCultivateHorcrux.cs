@@ -1,7 +1,27 @@
+using System.Collections.Generic;
+
 /// <summary>
-/// The red point of CommonCultivateHorcrux. Which buttons it marks and on what condition no code here says, so it
-/// marks none and never shows.
+/// A cultivation of the horcruxes (storage HORCRUX) can take its next step. It marks the main menu
+/// button.
 /// </summary>
 public class UERedPointCommonCultivateHorcrux : UERedPointBase
 {
+    public override bool CanShow()
+    {
+        List<UIDataRedPointLevel> uiDataList = UIDataUtil.GetLstRedPointLevel();
+        if (uiDataList != null && uiDataList.Count > 0 && UEGlobal.IsLimited(uiDataList[0].horcrux_limit))
+        {
+            return false;
+        }
+        return UECommonCultivateUtil.HaveCultivateCanShowRed(UECommonCultivateDef.CultivateStorageType.HORCRUX);
+    }
+
+    protected override void SetRedPointBtns()
+    {
+        DlgMain dlgMain = UEGlobal.GetUIMan().GetDialog<DlgMain>();
+        if (dlgMain != null)
+        {
+            AddBtn(dlgMain._openMainButtons);
+        }
+    }
 }

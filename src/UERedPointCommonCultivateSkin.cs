@@ -1,7 +1,26 @@
 /// <summary>
-/// The red point of CommonCultivateSkin. Which buttons it marks and on what condition no code here says, so it
-/// marks none and never shows.
+/// A cultivation of the skins can take its next step. It marks the main menu button and the skin
+/// window's skin tab.
 /// </summary>
 public class UERedPointCommonCultivateSkin : UERedPointBase
 {
+    public override bool CanShow()
+    {
+        return UECommonCultivateUtil.HaveCultivateCanShowRed(UECommonCultivateDef.CultivateStorageType.SKIN);
+    }
+
+    protected override void SetRedPointBtns()
+    {
+        DlgMain dlgMain = UEGlobal.GetUIMan().GetDialog<DlgMain>();
+        if (dlgMain != null)
+        {
+            AddBtn(dlgMain._openMainButtons);
+        }
+
+        DlgSkinMain dlgSkin = UEGlobal.GetUIMan().GetDialog<DlgSkinMain>();
+        if (dlgSkin != null && dlgSkin._gridViewTab != null)
+        {
+            AddBtn(dlgSkin._gridViewTab.GetCell(DlgSkinMain.SKIN_TAB));
+        }
+    }
 }

@@ -1,7 +1,27 @@
+using System.Collections.Generic;
+
 /// <summary>
-/// The red point of CommonCultivateWing2. Which buttons it marks and on what condition no code here says, so it
-/// marks none and never shows.
+/// A cultivation of the wings (storage WING2) can take its next step. It marks the main menu
+/// button; the wing window marks its own tabs.
 /// </summary>
 public class UERedPointCommonCultivateWing2 : UERedPointBase
 {
+    public override bool CanShow()
+    {
+        List<UIDataRedPointLevel> uiDataList = UIDataUtil.GetLstRedPointLevel();
+        if (uiDataList != null && uiDataList.Count > 0 && UEGlobal.IsLimited(uiDataList[0].wing_limit))
+        {
+            return false;
+        }
+        return UECommonCultivateUtil.HaveCultivateCanShowRed(UECommonCultivateDef.CultivateStorageType.WING2);
+    }
+
+    protected override void SetRedPointBtns()
+    {
+        DlgMain dlgMain = UEGlobal.GetUIMan().GetDialog<DlgMain>();
+        if (dlgMain != null)
+        {
+            AddBtn(dlgMain._openMainButtons);
+        }
+    }
 }

@@ -1,7 +1,15 @@
 /// <summary>
-/// The red point of Horcrux. Which buttons it marks and on what condition no code here says, so it
-/// marks none and never shows.
+/// The red point of Horcrux. It marks the main menu button; on what condition no code here says
+/// (the horcrux templates hold no costs), so it never shows.
 /// </summary>
 public class UERedPointHorcrux : UERedPointBase
 {
+    protected override void SetRedPointBtns()
+    {
+        DlgMain dlgMain = UEGlobal.GetUIMan().GetDialog<DlgMain>();
+        if (dlgMain != null)
+        {
+            AddBtn(dlgMain._openMainButtons);
+        }
+    }
 }

@@ -1,7 +1,21 @@
 /// <summary>
-/// The red point of LeagueActivity. Which buttons it marks and on what condition no code here says, so it
-/// marks none and never shows.
+/// The red point of the league activities. It marks the league buttons; on what condition no code
+/// here says, so it never shows.
 /// </summary>
 public class UERedPointLeagueActivity : UERedPointBase
 {
+    protected override void SetRedPointBtns()
+    {
+        DlgMain dlgMain = UEGlobal.GetUIMan().GetDialog<DlgMain>();
+        if (dlgMain != null)
+        {
+            AddBtn(dlgMain._openMainButtons);
+        }
+
+        DlgMainMenu dlgMainMenu = UEGlobal.GetUIMan().GetDialog<DlgMainMenu>();
+        if (dlgMainMenu != null)
+        {
+            AddBtn(dlgMainMenu.ButtonLeague);
+        }
+    }
 }

@@ -1,7 +1,15 @@
 /// <summary>
-/// The red point of Horcrux, shown or hidden as UERedPointMan.ShowNewRedPoint is told. Which buttons
-/// it marks no code here says, so it marks none.
+/// The horcruxes opened with the host's level, shown as UERedPointMan.ShowNewRedPoint is told. It
+/// marks the main menu button.
 /// </summary>
 public class UERedPointNewHorcrux : UERedPointNewBase
 {
+    protected override void SetRedPointBtns()
+    {
+        DlgMain dlgMain = UEGlobal.GetUIMan().GetDialog<DlgMain>();
+        if (dlgMain != null)
+        {
+            AddBtn(dlgMain._openMainButtons);
+        }
+    }
 }

@@ -1,7 +1,15 @@
 /// <summary>
-/// The red point of RandomShop, shown or hidden as UERedPointMan.ShowNewRedPoint is told. Which buttons
-/// it marks no code here says, so it marks none.
+/// The random shop, shown as UERedPointMan.ShowNewRedPoint is told. It marks the exchange window's
+/// random tab.
 /// </summary>
 public class UERedPointNewRandomShop : UERedPointNewBase
 {
+    protected override void SetRedPointBtns()
+    {
+        DlgExchangeMain dlgExchange = UEGlobal.GetUIMan().GetDialog<DlgExchangeMain>();
+        if (dlgExchange != null)
+        {
+            AddBtn(dlgExchange.GetCell(DlgExchangeMain.ExchangeTab.EXCHANGE_RANDOM));
+        }
+    }
 }

@@ -1,7 +1,9 @@
 //================================
 // 功能类：解锁时装
 //
-// 条件：有可解锁的时装；标记的按钮这里的代码没有说，所以不标记按钮
+// UI上所在的位置：主界面菜单按钮，皮肤界面皮肤页签
+//
+// 条件：有可解锁的时装
 //
 //================================
 // UERedPointUnlockFashion
@@ -18,5 +20,14 @@ public class UERedPointUnlockFashion : UERedPointBase {
     }
 
     protected override void SetRedPointBtns() {
+        DlgMain dlgMain = UEGlobal.GetUIMan().GetDialog<DlgMain>();
+        if (dlgMain != null) {
+            AddBtn(dlgMain._openMainButtons);
+        }
+
+        DlgSkinMain dlgSkin = UEGlobal.GetUIMan().GetDialog<DlgSkinMain>();
+        if (dlgSkin != null && dlgSkin._gridViewTab != null) {
+            AddBtn(dlgSkin._gridViewTab.GetCell(DlgSkinMain.SKIN_TAB));
+        }
     }
 }

@@ -1,8 +1,9 @@
 //================================
 // 功能类：VIP礼包
 //
-// 条件：已达到的VIP等级（从1起）有礼包未领取，VipGiftReceived每个VIP等级一位；
-// 标记的按钮这里的代码没有说，所以不标记按钮
+// UI上所在的位置：充值界面VIP页签
+//
+// 条件：已达到的VIP等级（从1起）有礼包未领取，VipGiftReceived每个VIP等级一位
 //
 //================================
 // UERedPointVipGift
@@ -30,5 +31,9 @@ public class UERedPointVipGift : UERedPointBase {
     }
 
     protected override void SetRedPointBtns() {
+        DlgChargeMain dlgCharge = UEGlobal.GetUIMan().GetDialog<DlgChargeMain>();
+        if (dlgCharge != null) {
+            AddBtn(dlgCharge.GetTabCell(DlgChargeMain.ChargeTab.VIP));
+        }
     }
 }

@@ -182,6 +182,12 @@ public class UETeamPlatformBaseMan
         return GetRegisterInfo(tid) != null;
     }
 
+    // The host's sign-ups in this platform's queue.
+    public List<RegisterInfo> GetRegisterInfoList()
+    {
+        return RegisterInfoList;
+    }
+
     // The kills the server reports in the platform's instance, in the order they came.
     public List<UEGSCmd> KillInfos = new List<UEGSCmd>();
 

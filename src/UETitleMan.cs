@@ -68,6 +68,11 @@ public class UETitleMan
         return info;
     }
 
+    public ICollection<UETitleInfo> GetTitles()
+    {
+        return mTitles.Values;
+    }
+
     public void setCurTitle(int id)
     {
         CurTitle = id;

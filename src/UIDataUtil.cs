@@ -20,6 +20,7 @@ public static class UIDataUtil
         return list;
     }
 
+    public static List<UIDataAchievement> GetLstAchievement() { return GetList<UIDataAchievement>(UIDataType.Achievement); }
     public static List<UIDataAdventure> GetLstAdventure() { return GetList<UIDataAdventure>(UIDataType.Adventure); }
     public static List<UIDataAutoReBornForbid> GetLstAutoReborn() { return GetList<UIDataAutoReBornForbid>(UIDataType.AutoReBornForbid); }
     public static List<UIDataBountyTask> GetLstBountyTask() { return GetList<UIDataBountyTask>(UIDataType.BountyTask); }
