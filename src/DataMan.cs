@@ -203,6 +203,19 @@ public class DataMan
         return data;
     }
 
+    public List<DATA_BASE> GetDataByType(uint idSpace, DATA_TYPE type)
+    {
+        List<DATA_BASE> list = new List<DATA_BASE>();
+        foreach (KeyValuePair<uint, DATA_TYPE> pair in mTypes[idSpace])
+        {
+            if (pair.Value == type)
+            {
+                list.Add(mTemplates[idSpace][pair.Key]);
+            }
+        }
+        return list;
+    }
+
     public DATA_TYPE GetDataType(uint id, uint idSpace)
     {
         DATA_TYPE type;

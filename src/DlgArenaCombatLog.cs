@@ -19,6 +19,7 @@ public class DlgArenaCombatLog : DlgPanel
         if (_logView != null)
         {
             _logView.Init(pProtocol.events == null ? 0 : pProtocol.events.Count, OnLogCellCreate);
+            _logView.UpdateView();
         }
     }
 

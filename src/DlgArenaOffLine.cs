@@ -22,6 +22,7 @@ public class DlgArenaOffLine : DlgPanel
         if (_playerView != null)
         {
             _playerView.Init(pProtocol.items == null ? 0 : pProtocol.items.Count, OnPlayerCellCreate);
+            _playerView.UpdateView();
         }
     }
 

@@ -45,6 +45,7 @@ public class DlgAuctionFilter : DlgPanel
         if (_auctionView != null)
         {
             _auctionView.Init(mDetails.Count, OnAuctionCellCreate);
+            _auctionView.UpdateView();
         }
     }
 

@@ -60,6 +60,7 @@ public class DlgAuctionSell : DlgPanel
         if (_auctionView != null)
         {
             _auctionView.Init(mInfos.Count, OnAuctionCellCreate);
+            _auctionView.UpdateView();
         }
     }
 

@@ -23,6 +23,7 @@ public class DlgAwakeInfo : DlgChild
         if (_awakeView != null)
         {
             _awakeView.Init(mInfos.Count, OnAwakeCellCreate);
+            _awakeView.UpdateView();
         }
     }
 

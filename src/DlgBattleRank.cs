@@ -14,6 +14,7 @@ public class DlgBattleRank : DlgPanel
         if (_rankView != null)
         {
             _rankView.Init(mInfos.Length, OnRankCellCreate);
+            _rankView.UpdateView();
         }
     }
 

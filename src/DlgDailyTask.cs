@@ -30,6 +30,7 @@ public class DlgDailyTask : DlgPanel
         if (_taskView != null)
         {
             _taskView.Init(mTaskIds.Count, OnTaskCellCreate);
+            _taskView.UpdateView();
         }
     }
 

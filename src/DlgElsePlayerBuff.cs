@@ -19,6 +19,7 @@ public class DlgElsePlayerBuff : DlgChild
         if (_buffView != null)
         {
             _buffView.Init(mBuffs.Count, OnBuffCellCreate);
+            _buffView.UpdateView();
         }
     }
 

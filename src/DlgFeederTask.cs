@@ -26,6 +26,7 @@ public class DlgFeederTask : DlgPanel
         if (_taskView != null)
         {
             _taskView.Init(mTaskIds.Count, OnTaskCellCreate);
+            _taskView.UpdateView();
         }
     }
 

@@ -25,6 +25,7 @@ public class DlgFlash : DlgPanel
         if (_scrollView != null)
         {
             _scrollView.Init(mSettings.Count, UpdateScrollViewCell);
+            _scrollView.UpdateView();
         }
         RefreshUI();
     }

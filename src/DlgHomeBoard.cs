@@ -13,6 +13,7 @@ public class DlgHomeBoard : DlgPanel
         if (_messageView != null)
         {
             _messageView.Init(rpc == null || rpc.message_vector == null ? 0 : rpc.message_vector.Count, OnMessageCellCreate);
+            _messageView.UpdateView();
         }
     }
 

@@ -14,6 +14,7 @@ public class DlgHomeVisitmain : DlgPanel
         if (_houseView != null)
         {
             _houseView.Init(rpc == null || rpc.house_item_vector == null ? 0 : rpc.house_item_vector.Count, OnHouseCellCreate);
+            _houseView.UpdateView();
         }
     }
 

@@ -59,6 +59,7 @@ public class DlgHorcrux : DlgPanel
         if (_horcruxView != null)
         {
             _horcruxView.Init(mHorcruxes.Count, OnHorcruxCellCreate, OnHorcruxCellSelect);
+            _horcruxView.UpdateView();
         }
     }
 

@@ -20,6 +20,7 @@ public class DlgHostPlayerBuff : DlgChild
         if (_buffView != null)
         {
             _buffView.Init(mBuffs.Count, OnBuffCellCreate);
+            _buffView.UpdateView();
         }
     }
 

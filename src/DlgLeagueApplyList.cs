@@ -59,6 +59,7 @@ public class DlgLeagueApplyList : DlgPanel
         if (_applyView != null)
         {
             _applyView.Init(mApplies.Count, OnApplyCellCreate);
+            _applyView.UpdateView();
             _applyView.SelectCell(-1, false);
         }
         if (_pageLabel != null)

@@ -40,6 +40,7 @@ public class DlgLeagueJoin : DlgPanel
         if (_leagueView != null)
         {
             _leagueView.Init(leagues == null ? 0 : leagues.Count, OnLeagueCellCreate);
+            _leagueView.UpdateView();
             _leagueView.SelectCell(-1, false);
         }
         if (_pageLabel != null)

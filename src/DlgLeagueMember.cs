@@ -70,6 +70,7 @@ public class DlgLeagueMember : DlgPanel
         if (_memberView != null)
         {
             _memberView.Init(mMembers.Count, OnMemberCellCreate);
+            _memberView.UpdateView();
         }
         if (_pageLabel != null)
         {

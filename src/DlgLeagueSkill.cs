@@ -47,6 +47,7 @@ public class DlgLeagueSkill : DlgPanel
         if (_skillView != null)
         {
             _skillView.Init(mSkillIds.Count, OnSkillCellCreate);
+            _skillView.UpdateView();
         }
         if (arg0 && GetLeagueWelfareBtn != null)
         {

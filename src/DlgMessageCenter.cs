@@ -23,6 +23,7 @@ public class DlgMessageCenter : DlgPanel
         if (_messageView != null)
         {
             _messageView.Init(count, OnMessageCellCreate, OnMessageCellSelect);
+            _messageView.UpdateView();
         }
     }
 

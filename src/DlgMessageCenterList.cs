@@ -27,6 +27,7 @@ public class DlgMessageCenterList : DlgPanel
         if (_inviteView != null)
         {
             _inviteView.Init(man == null ? 0 : man.InvitePropertyList.Count, OnInviteCellCreate);
+            _inviteView.UpdateView();
         }
     }
 

@@ -24,6 +24,7 @@ public class DlgMount : DlgPanel
         if (_mountView != null)
         {
             _mountView.Init(mMountIds.Count, OnMountCellCreate, OnMountCellSelect);
+            _mountView.UpdateView();
         }
         if (mMountIds.Count > 0)
         {

@@ -33,6 +33,7 @@ public class DlgRedPacketReceiver : DlgChild
         if (_receiverView != null)
         {
             _receiverView.Init(mReceivedInfo.mReceiverList.Count, OnReceiverCellCreate);
+            _receiverView.UpdateView();
         }
     }
 

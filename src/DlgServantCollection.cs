@@ -24,6 +24,7 @@ public class DlgServantCollection : DlgPanel
         if (_summonView != null)
         {
             _summonView.Init(hostServant == null ? 0 : hostServant.GetCurSummonNum(), OnSummonCellCreate);
+            _summonView.UpdateView();
         }
     }
 
@@ -35,6 +36,7 @@ public class DlgServantCollection : DlgPanel
         if (_servantView != null)
         {
             _servantView.Init(mServants.Count, OnServantCellCreate);
+            _servantView.UpdateView();
         }
     }
 

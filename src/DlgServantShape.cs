@@ -41,6 +41,7 @@ public class DlgServantShape : DlgPanel
         if (_shapeView != null)
         {
             _shapeView.Init(mShapes.Count, OnShapeCellCreate);
+            _shapeView.UpdateView();
         }
     }
 

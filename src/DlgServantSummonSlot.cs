@@ -17,6 +17,7 @@ public class DlgServantSummonSlot : DlgPanel
         if (_slotView != null)
         {
             _slotView.Init(hostServant == null ? 0 : hostServant.SummonLocationNum, OnSlotCellCreate);
+            _slotView.UpdateView();
         }
     }
 

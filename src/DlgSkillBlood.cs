@@ -46,6 +46,7 @@ public class DlgSkillBlood : DlgPanel
         if (_skillView != null)
         {
             _skillView.Init(mSkillIds.Count, OnSkillCellCreate);
+            _skillView.UpdateView();
         }
         if (_spareLabel != null)
         {

@@ -45,6 +45,7 @@ public class DlgSkillPassive : DlgPanel
         if (_skillView != null)
         {
             _skillView.Init(mSkillIds.Count, OnSkillCellCreate);
+            _skillView.UpdateView();
         }
     }
 

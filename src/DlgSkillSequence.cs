@@ -24,6 +24,7 @@ public class DlgSkillSequence : DlgChild
         if (_skillView != null)
         {
             _skillView.Init(mSkillIds.Count, OnSkillCellCreate);
+            _skillView.UpdateView();
             _skillView.SelectCell(mSkillIds.IndexOf(skill), false);
         }
     }

@@ -32,6 +32,7 @@ public class DlgSkinDetail : DlgChild
         if (_equipView != null)
         {
             _equipView.Init(mEquipIds.Length, OnEquipCellCreate);
+            _equipView.UpdateView();
         }
     }
 

@@ -52,6 +52,7 @@ public class DlgTeamMatch : DlgPanel
         if (_memberView != null)
         {
             _memberView.Init(mMembers.Count, OnMemberCellCreate);
+            _memberView.UpdateView();
         }
     }
 

@@ -32,6 +32,7 @@ public class DlgVIPGift : DlgPanel
         if (_giftView != null)
         {
             _giftView.Init(UIDataUtil.GetLstVip().Count, OnGiftCellCreate);
+            _giftView.UpdateView();
         }
     }
 

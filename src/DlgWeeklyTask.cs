@@ -33,6 +33,7 @@ public class DlgWeeklyTask : DlgPanel
         if (_taskView != null)
         {
             _taskView.Init(mTaskIds.Count, OnTaskCellCreate);
+            _taskView.UpdateView();
         }
     }
 

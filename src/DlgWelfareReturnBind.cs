@@ -22,6 +22,7 @@ public class DlgWelfareReturnBind : DlgPanel
         if (_roleView != null)
         {
             _roleView.Init(mRoles == null ? 0 : mRoles.Count, OnRoleCellCreate);
+            _roleView.UpdateView();
         }
     }
 

@@ -179,6 +179,7 @@ public class DlgWing : DlgPanel
         if (_wingView != null)
         {
             _wingView.Init(cellData.Count, OnWingCellCreate, OnWingCellSelect);
+            _wingView.UpdateView();
         }
     }
 

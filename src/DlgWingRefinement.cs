@@ -105,6 +105,7 @@ public class DlgWingRefinement : DlgPanel
         if (_wingView != null)
         {
             _wingView.Init(mCellData.Count, OnWingCellCreate, OnWingCellSelect);
+            _wingView.UpdateView();
         }
     }
 

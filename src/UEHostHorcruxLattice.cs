@@ -61,11 +61,19 @@ public class UEHostHorcruxLattice
     public int CurHorcruxId { get; private set; }
     public UEGSS2CHorcruxLatticeInfo LastInfo { get; private set; }
 
+    // A horcrux's lattice is the lattice config whose nodes that horcrux unlocks.
     public LATTICE_HORCRUX_CONFIG GetLatticeHorcruxConfig(int horcruxId)
     {
         DataMan dataMan = UEGlobal.GetDataMan();
-        DATA_TYPE type;
-        return dataMan == null ? null : dataMan.GetData((uint)horcruxId, ID_SPACE.ID_SPACE_CONFIG, out type) as LATTICE_HORCRUX_CONFIG;
+        if (dataMan == null)
+            return null;
+        foreach (DATA_BASE data in dataMan.GetDataByType(ID_SPACE.ID_SPACE_CONFIG, DATA_TYPE.DT_LATTICE_HORCRUX_CONFIG))
+        {
+            LATTICE_HORCRUX_CONFIG conf = data as LATTICE_HORCRUX_CONFIG;
+            if (conf != null && conf.attrs != null && System.Array.Exists(conf.attrs, a => a.unlock_horcrux_id == horcruxId))
+                return conf;
+        }
+        return null;
     }
 
     public Lattice GetLatticeByHorcruxID(int horcruxId)
