@@ -50,24 +50,6 @@ public class DlgAdventureAchieve : DlgPanel
 
     private void OnAchieveCellCreate(DlgGridCell cell, int index)
     {
-        uint id = mAchieveIds[index];
-        UETaskMan taskMan = UEGlobal.GetTaskMan();
-        UEHostTask hostTask = UEGlobal.GetHostTaskMan();
-        UETaskDef.UETask taskTemp = taskMan != null ? taskMan.GetTaskTempByID(id) : null;
-        UILabel name = cell.GetCellComponent<UILabel>(0);
-        UILabel state = cell.GetCellComponent<UILabel>(1);
-        UISprite award = cell.GetCellComponent<UISprite>(2);
-        if (name != null)
-        {
-            name.text = taskTemp != null ? taskMan.GetTaskNameStringByID(taskTemp.taskName, taskTemp.taskId) : string.Empty;
-        }
-        if (state != null)
-        {
-            state.text = hostTask != null ? hostTask.GetTaskCompleteDes(id) : string.Empty;
-        }
-        if (award != null)
-        {
-            award.gameObject.SetActive(hostTask != null && hostTask.CanGetTaskAward(id));
-        }
+        UIUtility.SetTaskCell(cell, mAchieveIds[index]);
     }
 }

@@ -34,15 +34,7 @@ public class DlgArena3V3Match : DlgPanel
     private bool IsReady(long roleid)
     {
         UEArenaMan man = UEGlobal.GetArenaMan();
-        LANRAREL.PlatformTeamInviteStatusNotify status = man != null ? man.LastMemberStatus : null;
-        for (int i = 0; status != null && status.accept_list != null && i < status.accept_list.Count; i++)
-        {
-            if (status.accept_list[i].roleid == roleid)
-            {
-                return true;
-            }
-        }
-        return false;
+        return man != null && man.HasAccepted(roleid);
     }
 
     private void OnMemberCellCreate(DlgGridCell cell, int index)

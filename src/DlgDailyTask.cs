@@ -36,18 +36,6 @@ public class DlgDailyTask : DlgPanel
 
     private void OnTaskCellCreate(DlgGridCell cell, int index)
     {
-        UETaskMan taskMan = UEGlobal.GetTaskMan();
-        UEHostTask hostTask = UEGlobal.GetHostTaskMan();
-        UETaskDef.UETask taskTemp = taskMan != null ? taskMan.GetTaskTempByID(mTaskIds[index]) : null;
-        UILabel name = cell.GetCellComponent<UILabel>(0);
-        UILabel state = cell.GetCellComponent<UILabel>(1);
-        if (name != null)
-        {
-            name.text = taskTemp != null ? taskMan.GetTaskNameStringByID(taskTemp.taskName, taskTemp.taskId) : string.Empty;
-        }
-        if (state != null)
-        {
-            state.text = hostTask != null ? hostTask.GetTaskCompleteDes(mTaskIds[index]) : string.Empty;
-        }
+        UIUtility.SetTaskCell(cell, mTaskIds[index]);
     }
 }

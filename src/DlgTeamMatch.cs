@@ -59,15 +59,7 @@ public class DlgTeamMatch : DlgPanel
     private bool HasAccepted(long roleid)
     {
         UETeamDungeonMan man = UEGlobal.GetTeamDungeonMan();
-        LANRAREL.PlatformTeamInviteStatusNotify status = man != null ? man.LastMemberStatus : null;
-        for (int i = 0; status != null && status.accept_list != null && i < status.accept_list.Count; i++)
-        {
-            if (status.accept_list[i].roleid == roleid)
-            {
-                return true;
-            }
-        }
-        return false;
+        return man != null && man.HasAccepted(roleid);
     }
 
     private void OnMemberCellCreate(DlgGridCell cell, int index)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using BelraVex;
 
 /// <summary>
 /// Weapon preview: the model that the weapon's template names for the host's gender (its right
@@ -11,9 +10,6 @@ public class DlgWeaponPreivew : Dlg3DViewPort
     public GameObject Parent;
     public UILabel _effectLabel;
 
-    private uint mWeaponID;
-    private UEActorEntity mEntity;
-
     public void RefreshUIByWeapon(uint weaponID, int effectLv)
     {
         UEHostPlayer host = UEGlobal.GetHostPlayer();
@@ -24,17 +20,8 @@ public class DlgWeaponPreivew : Dlg3DViewPort
             _effectLabel.text = enhance == null ? string.Empty : enhance.uiShowName;
         }
 
-        if (mEntity != null && mWeaponID == weaponID)
-        {
-            mEntity.Visible = true;
-            PlaceModel();
-            return;
-        }
-        mWeaponID = weaponID;
-        ReleaseModel();
-
         EQUIPMENT_ESSENCE conf = UEDataUtil.GetEquipEssence(weaponID);
-        if (conf == null || UEGlobal.GetDataMan() == null || BelraVexRoot.Scene == null)
+        if (mModel.ShowAgain(weaponID, Parent, 1.0f, 0) || conf == null || UEGlobal.GetDataMan() == null)
         {
             return;
         }
@@ -44,66 +31,6 @@ public class DlgWeaponPreivew : Dlg3DViewPort
         {
             path = UEGlobal.GetDataMan().GetPathByID(female ? conf.file_model_female_l : conf.file_model_male_l);
         }
-        if (string.IsNullOrEmpty(path))
-        {
-            return;
-        }
-        mEntity = BelraVexRoot.Scene.AddActor(path);
-        mEntity.OnLoadResource = OnModelLoaded;
-        mEntity.Load();
-    }
-
-    private void OnModelLoaded(UEEntityMessageParam param)
-    {
-        if (param.LoadType == UEMODEL_TYPE.ENTITY && param.IsAllLoaded)
-        {
-            PlaceModel();
-        }
-    }
-
-    private void PlaceModel()
-    {
-        if (mEntity == null)
-        {
-            return;
-        }
-        if (Parent != null)
-        {
-            mEntity.Parent = Parent.transform;
-        }
-        mEntity.LocalPosition = Vector3.zero;
-    }
-
-    private void ReleaseModel()
-    {
-        if (mEntity != null && BelraVexRoot.Scene != null)
-        {
-            BelraVexRoot.Scene.DelEntity(mEntity);
-        }
-        mEntity = null;
-    }
-
-    public override void OnShow()
-    {
-        base.OnShow();
-        if (mEntity != null)
-        {
-            mEntity.Visible = true;
-        }
-    }
-
-    public override void OnHide()
-    {
-        if (mEntity != null)
-        {
-            mEntity.Visible = false;
-        }
-        base.OnHide();
-    }
-
-    public override void Close()
-    {
-        base.Close();
-        ReleaseModel();
+        mModel.Load(path);
     }
 }

@@ -6,6 +6,11 @@ using System.Collections.Generic;
 /// </summary>
 public class UERedPointCommonCultivateHorcrux : UERedPointBase
 {
+    protected virtual UECommonCultivateDef.CultivateStorageType Storage
+    {
+        get { return UECommonCultivateDef.CultivateStorageType.HORCRUX; }
+    }
+
     public override bool CanShow()
     {
         List<UIDataRedPointLevel> uiDataList = UIDataUtil.GetLstRedPointLevel();
@@ -13,7 +18,7 @@ public class UERedPointCommonCultivateHorcrux : UERedPointBase
         {
             return false;
         }
-        return UECommonCultivateUtil.HaveCultivateCanShowRed(UECommonCultivateDef.CultivateStorageType.HORCRUX);
+        return UECommonCultivateUtil.HaveCultivateCanShowRed(Storage);
     }
 
     protected override void SetRedPointBtns()

@@ -1,27 +1,11 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// A cultivation of the horcruxes (storage HORCRUX1) can take its next step. It marks the main menu
 /// button.
 /// </summary>
-public class UERedPointCommonCultivateHorcrux1 : UERedPointBase
+public class UERedPointCommonCultivateHorcrux1 : UERedPointCommonCultivateHorcrux
 {
-    public override bool CanShow()
+    protected override UECommonCultivateDef.CultivateStorageType Storage
     {
-        List<UIDataRedPointLevel> uiDataList = UIDataUtil.GetLstRedPointLevel();
-        if (uiDataList != null && uiDataList.Count > 0 && UEGlobal.IsLimited(uiDataList[0].horcrux_limit))
-        {
-            return false;
-        }
-        return UECommonCultivateUtil.HaveCultivateCanShowRed(UECommonCultivateDef.CultivateStorageType.HORCRUX1);
-    }
-
-    protected override void SetRedPointBtns()
-    {
-        DlgMain dlgMain = UEGlobal.GetUIMan().GetDialog<DlgMain>();
-        if (dlgMain != null)
-        {
-            AddBtn(dlgMain._openMainButtons);
-        }
+        get { return UECommonCultivateDef.CultivateStorageType.HORCRUX1; }
     }
 }

@@ -6,6 +6,11 @@ using System.Collections.Generic;
 /// </summary>
 public class UERedPointCommonCultivateMount : UERedPointBase
 {
+    protected virtual UECommonCultivateDef.CultivateStorageType Storage
+    {
+        get { return UECommonCultivateDef.CultivateStorageType.MOUNT; }
+    }
+
     public override bool CanShow()
     {
         List<UIDataRedPointLevel> uiDataList = UIDataUtil.GetLstRedPointLevel();
@@ -13,7 +18,7 @@ public class UERedPointCommonCultivateMount : UERedPointBase
         {
             return false;
         }
-        return UECommonCultivateUtil.HaveCultivateCanShowRed(UECommonCultivateDef.CultivateStorageType.MOUNT);
+        return UECommonCultivateUtil.HaveCultivateCanShowRed(Storage);
     }
 
     protected override void SetRedPointBtns()

@@ -6,6 +6,11 @@ using System.Collections.Generic;
 /// </summary>
 public class UERedPointCommonCultivateWing : UERedPointBase
 {
+    protected virtual UECommonCultivateDef.CultivateStorageType Storage
+    {
+        get { return UECommonCultivateDef.CultivateStorageType.WING; }
+    }
+
     public override bool CanShow()
     {
         List<UIDataRedPointLevel> uiDataList = UIDataUtil.GetLstRedPointLevel();
@@ -13,7 +18,7 @@ public class UERedPointCommonCultivateWing : UERedPointBase
         {
             return false;
         }
-        return UECommonCultivateUtil.HaveCultivateCanShowRed(UECommonCultivateDef.CultivateStorageType.WING);
+        return UECommonCultivateUtil.HaveCultivateCanShowRed(Storage);
     }
 
     protected override void SetRedPointBtns()

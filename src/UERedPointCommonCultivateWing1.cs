@@ -1,27 +1,11 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// A cultivation of the wings (storage WING1) can take its next step. It marks the main menu
 /// button; the wing window marks its own tabs.
 /// </summary>
-public class UERedPointCommonCultivateWing1 : UERedPointBase
+public class UERedPointCommonCultivateWing1 : UERedPointCommonCultivateWing
 {
-    public override bool CanShow()
+    protected override UECommonCultivateDef.CultivateStorageType Storage
     {
-        List<UIDataRedPointLevel> uiDataList = UIDataUtil.GetLstRedPointLevel();
-        if (uiDataList != null && uiDataList.Count > 0 && UEGlobal.IsLimited(uiDataList[0].wing_limit))
-        {
-            return false;
-        }
-        return UECommonCultivateUtil.HaveCultivateCanShowRed(UECommonCultivateDef.CultivateStorageType.WING1);
-    }
-
-    protected override void SetRedPointBtns()
-    {
-        DlgMain dlgMain = UEGlobal.GetUIMan().GetDialog<DlgMain>();
-        if (dlgMain != null)
-        {
-            AddBtn(dlgMain._openMainButtons);
-        }
+        get { return UECommonCultivateDef.CultivateStorageType.WING1; }
     }
 }

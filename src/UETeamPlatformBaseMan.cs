@@ -60,6 +60,17 @@ public class UETeamPlatformBaseMan
     public PlatformTeamInvite MatchOkInfo { get; protected set; }
     public PlatformTeamInviteStatusNotify LastMemberStatus { get; protected set; }
 
+    // Whether a member has accepted the match found, by the last status the server sent.
+    public bool HasAccepted(long roleid)
+    {
+        for (int i = 0; LastMemberStatus != null && LastMemberStatus.accept_list != null && i < LastMemberStatus.accept_list.Count; i++)
+        {
+            if (LastMemberStatus.accept_list[i].roleid == roleid)
+                return true;
+        }
+        return false;
+    }
+
     public static UETeamPlatformBaseMan GetTeamPlatformManByType(PlatformType type)
     {
         UETeamPlatformBaseMan man;

@@ -94,6 +94,30 @@ public class UIUtility
         }
     }
 
+    // A task's cell: its name, how far the host is with it and, where the cell has one, a mark
+    // while its award can be taken.
+    public static void SetTaskCell(DlgGridCell cell, uint id)
+    {
+        UETaskMan taskMan = UEGlobal.GetTaskMan();
+        UEHostTask hostTask = UEGlobal.GetHostTaskMan();
+        UETaskDef.UETask taskTemp = taskMan != null ? taskMan.GetTaskTempByID(id) : null;
+        UILabel name = cell.GetCellComponent<UILabel>(0);
+        UILabel state = cell.GetCellComponent<UILabel>(1);
+        UISprite award = cell.GetCellComponent<UISprite>(2);
+        if (name != null)
+        {
+            name.text = taskTemp != null ? taskMan.GetTaskNameStringByID(taskTemp.taskName, taskTemp.taskId) : string.Empty;
+        }
+        if (state != null)
+        {
+            state.text = hostTask != null ? hostTask.GetTaskCompleteDes(id) : string.Empty;
+        }
+        if (award != null)
+        {
+            award.gameObject.SetActive(hostTask != null && hostTask.CanGetTaskAward(id));
+        }
+    }
+
     public static void ShowIvtrItemHover(uint tid, DlgEquipHover.From from)
     {
         ShowIvtrItemHover(UEIvtrItem.CreateItem(tid, 0, 1), from, EQUIPMENT_SLOT.INVALID);
