@@ -75,6 +75,14 @@ public class DlgButton : DlgObject
         for (RedPointType t = RedPointType.Red; t <= RedPointType.TimeLimit; t++)
         {
             Transform point = transform.Find(RED_POINT_NAME + t);
+            if (point == null && show && t == type)
+            {
+                // A view that holds no sprite for the point gets a blank one.
+                GameObject obj = new GameObject(RED_POINT_NAME + t);
+                obj.transform.SetParent(transform, false);
+                obj.AddComponent<UISprite>();
+                point = obj.transform;
+            }
             if (point != null)
             {
                 point.gameObject.SetActive(show && t == type);

@@ -1,4 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using LANRAREL;
+using LANRAREL.IO;
+using LANRAREL.Rpcdata;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -109,6 +114,158 @@ namespace Game.Tests
             {
                 UIManager.ReleaseInstance();
             }
+        }
+
+        // The host in the world on the game-server stand-in, as WorldTests enters it; disposing
+        // quits the player and stops the server.
+        private sealed class World : IDisposable
+        {
+            public readonly GSServer Server;
+            public readonly PlayerLoop Loop;
+            private readonly string mState;
+
+            public World()
+            {
+                mState = Path.GetTempFileName();
+                File.Copy(Path.Combine(AppContext.BaseDirectory, "accounts.json"), mState, true);
+                Server = new GSServer(mState);
+                int port = Server.Start(0);
+                Loop = new PlayerLoop();
+                Loop.Paced = false;
+                Loop.Start();
+                Loop.RunFrames(10);
+                UEServerInfo server = new UEServerInfo(new UEServerZoneInfo());
+                server.ServerAddress = "127.0.0.1";
+                server.SetPorts(port.ToString());
+                UEGlobal.GetServerListMan().SelectInfo = server;
+
+                UEGlobal.GetSession().AccountName = "test";
+                UEGlobal.GetSession().Password = "test";
+                UEMainFrame.Get().Game.GameSession.Open();
+                Assert.True(RunUntil(() => UEGlobal.GetUIMan().GetDialog<DlgCreateRole>() != null));
+                CreateRoleInfo info = new CreateRoleInfo();
+                info.prof = 1;
+                UEC2SDlv.CreateRole(info);
+                Assert.True(RunUntil(() => UEGlobal.GetFriendMan() != null && UEGlobal.GetHostPlayerID() != 0, 3000));
+            }
+
+            public bool RunUntil(Func<bool> done, int maxFrames = 900)
+            {
+                for (int i = 0; i < maxFrames && !done(); i++)
+                {
+                    Loop.RunFrames(1);
+                    System.Threading.Thread.Sleep(2);
+                }
+                return done();
+            }
+
+            public void Dispose()
+            {
+                Loop.Execute("quit");
+                Server.Stop();
+                File.Delete(mState);
+            }
+        }
+
+        private static string CellLabel(DlgGridCell cell, int slot)
+        {
+            return cell.GetCellComponent<UILabel>(slot).text;
+        }
+
+        [Fact]
+        public void FriendList_FollowsTheServersAddAndDeleteReplies()
+        {
+            using World world = new World();
+            DlgChatFriend dlg = UIManager.Instance.OpenDialog<DlgChatFriend>();
+            Assert.Empty(dlg._friendView.GetCellList());
+
+            void Add(long roleid, string name, byte level)
+            {
+                AddFriend_Re add = new AddFriend_Re();
+                add.friendinfo.roleid = roleid;
+                add.friendinfo.name = UEDataUtil.MarshalString(name);
+                add.friendinfo.level = level;
+                add.friendinfo.blonline = 1;
+                world.Server.Broadcast(add);
+            }
+            Add(1001, "Ann", 12);
+            Add(1002, "Bob", 30);
+            Assert.True(world.RunUntil(() => dlg._friendView.GetCellList().Count == 2));
+            DlgGridCell ann = dlg._friendView.GetCellList()[0];
+            Assert.Equal("Ann", CellLabel(ann, 0));
+            Assert.Equal("12", CellLabel(ann, 1));
+            Assert.True(ann.GetCellComponent<UISprite>(2).gameObject.activeSelf);
+
+            // Deleting Ann refills the cells: the one left shows Bob.
+            DelFriend_Re del = new DelFriend_Re();
+            del.dst_roleid = 1001;
+            world.Server.Broadcast(del);
+            Assert.True(world.RunUntil(() => dlg._friendView.GetCellList().Count == 1));
+            Assert.Equal("Bob", CellLabel(dlg._friendView.GetCellList()[0], 0));
+            Assert.Equal("30", CellLabel(dlg._friendView.GetCellList()[0], 1));
+        }
+
+        // The engagement notify is an RPC request; the stand-in cannot mark what it sends as a
+        // request, so it is handed to the session as the network thread hands a decoded one.
+        private static Rpc EngagedNotify(World world)
+        {
+            Rpc notify = (Rpc)Protocol.Create((int)ProtocolType.GETENGAGEDREQ);
+            ((GetEngagedNotifyReq)notify.GetArgument()).requestor = UEGlobal.GetHostPlayerID() + 1;
+            ((GetEngagedNotifyReq)notify.GetArgument()).target = UEGlobal.GetHostPlayerID();
+            ((GetEngagedNotifyRes)notify.GetResult()).retcode = -1;
+            UEGlobal.GetSession().AddNewProtocol(notify);
+            world.Loop.RunFrames(1);
+            return notify;
+        }
+
+        [Fact]
+        public void MarryEngaged_YesAndNoAnswerTheNotifyShown()
+        {
+            using World world = new World();
+            Rpc first = EngagedNotify(world);
+            DlgMarryEngaged dlg = UIManager.Instance.GetDialog<DlgMarryEngaged>();
+            Assert.True(dlg._yesButton.IsShow());
+            Assert.True(dlg._noButton.IsShow());
+            Assert.False(dlg._waitingMark.gameObject.activeSelf);
+
+            // A second proposal while the dialog is open is the one shown and answered.
+            Rpc second = EngagedNotify(world);
+            UICamera.Click(dlg._yesButton.gameObject);
+            Assert.Equal(0, ((GetEngagedNotifyRes)second.GetResult()).retcode);
+            Assert.Equal(-1, ((GetEngagedNotifyRes)first.GetResult()).retcode);
+            Assert.Null(UIManager.Instance.GetDialog<DlgMarryEngaged>());
+
+            Rpc third = EngagedNotify(world);
+            UICamera.Click(UIManager.Instance.GetDialog<DlgMarryEngaged>()._noButton.gameObject);
+            Assert.Equal(1, ((GetEngagedNotifyRes)third.GetResult()).retcode);
+            Assert.Null(UIManager.Instance.GetDialog<DlgMarryEngaged>());
+        }
+
+        [Fact]
+        public void Dungeon_CellsFoundByEitherIdAndWipeoutShowsTheSums()
+        {
+            using World world = new World();
+            DlgDungeon dlg = UIManager.Instance.OpenDialog<DlgDungeon>();
+            List<DlgGridCell> cells = dlg._dungeonView.GetCellList();
+            Assert.Single(cells);
+            Assert.Equal("Dragon Lair (Hard)", CellLabel(cells[0], 0));
+            Assert.Same(cells[0], dlg.GetDungeonCell(7001));
+            Assert.Same(cells[0], dlg.GetDungeonCell(7002));
+            Assert.Null(dlg.GetDungeonCell(999));
+
+            UICamera.Click(cells[0].gameObject);
+            UEGSS2CInstanceWipeoutRe wipeout = GSWorld.Make<UEGSS2CInstanceWipeoutRe>();
+            wipeout.wipeout_tid = 7001;
+            wipeout.result = new UEGSS2CInstanceWipeoutRe.Result();
+            wipeout.result.battle_exp = 100;
+            wipeout.result.evaluate_exp = 20;
+            wipeout.result.battle_money = 50;
+            wipeout.result.evaluate_money = 7;
+            LineData data = new LineData();
+            data.command_data = wipeout.Marshal();
+            world.Server.Broadcast(data);
+            Assert.True(world.RunUntil(() => CellLabel(cells[0], 2) == "120"));
+            Assert.Equal("57", CellLabel(cells[0], 3));
         }
     }
 }
