@@ -154,14 +154,36 @@ public class UECollision
     }
 
     /// <summary>
-    /// Follows the ray up to dist; the first point under the ground is the hit.
+    /// Follows the ray up to dist; the first point under the ground is the ground's hit.
     /// </summary>
     public static bool RayTrace(Vector3 origin, Vector3 dir, float dist, out BelraVex.UETraceRt rt, uint mask = 0xffffffff)
     {
         rt = new BelraVex.UETraceRt();
-        if (GetHMap() == null || dir.sqrMagnitude < 1e-6f)
+        if (dir.sqrMagnitude < 1e-6f)
             return false;
         dir = dir.normalized;
+        bool hit = (mask & HIT_GROUND) != 0 && RayTraceGround(origin, dir, dist, rt);
+
+        // In front of the ground: the players and NPCs for the full mask, the furniture where the
+        // mask names it; the nearest hit is kept.
+        UEWorld world = UEGlobal.GetCurWorld();
+        if (world == null)
+            return hit;
+        BelraVex.UERayTrace trace = new BelraVex.UERayTrace();
+        trace.ray = new Ray(origin, dir);
+        trace.traceDist = dist;
+        trace.traceRt = rt;
+        if (mask == 0xffffffff)
+            hit |= world.RayTrace(trace, RAYTRACE_PURPOSE.PICK_OBJECT);
+        if ((mask & (uint)UEDefines.COLLISION_RESULT.ER_HOME_FURNITURE) != 0)
+            hit |= world.RayTrace(trace, RAYTRACE_PURPOSE.TRACE_HOMELAND_BUILD);
+        return hit;
+    }
+
+    private static bool RayTraceGround(Vector3 origin, Vector3 dir, float dist, BelraVex.UETraceRt rt)
+    {
+        if (GetHMap() == null)
+            return false;
         for (float d = 0; d <= dist; d += RAY_STEP)
         {
             Vector3 p = origin + dir * d;

@@ -21,6 +21,6 @@ public class UEDefines
     public enum COLLISION_RESULT
     {
         ER_NAV_MESH = 1,
-        ER_HOME_FURNITURE = 4,
+        ER_HOME_FURNITURE = 8,
     }
 }

@@ -8,11 +8,11 @@ namespace BelraVex
     public class UETraceRt
     {
         /// <summary>
-        /// Kinds of things a trace hits (players are 3).
+        /// Kinds of things a trace hits, as the host's tap reads them (the ground is 1 or 2, players 3).
         /// </summary>
         public class UEHitEntity
         {
-            public const uint NPC = 2;
+            public const uint NPC = 4;
         }
 
         public float hitDist = float.MaxValue;
