@@ -2,7 +2,8 @@ using LANRAREL.Rpcdata;
 
 /// <summary>
 /// The player who recruited the host, filled by DlgGeneralizeCell with whether he is online; the
-/// cell is hidden while the host has none.
+/// cell is hidden while the host has none. Shown, it asks the server for the spread info, whose
+/// reply redraws it.
 /// </summary>
 public class DlgGeneralizeBind : DlgPanel
 {
@@ -12,6 +13,7 @@ public class DlgGeneralizeBind : DlgPanel
     {
         base.OnShow();
         UpdateUI();
+        UEC2SDlv.GetSpreadInfo();
     }
 
     public void UpdateUI()

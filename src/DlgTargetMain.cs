@@ -34,9 +34,13 @@ public class DlgTargetMain : DlgPanel
             target = npc.IsBoss() && _bossTarget != null ? _bossTarget : _normalTarget;
         }
 
-        if (mCurTarget != null && mCurTarget != target)
+        if (_normalTarget != null && _normalTarget != target)
         {
-            mCurTarget.Hide();
+            _normalTarget.Hide();
+        }
+        if (_bossTarget != null && _bossTarget != target)
+        {
+            _bossTarget.Hide();
         }
 
         mCurTarget = target;

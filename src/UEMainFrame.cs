@@ -208,6 +208,7 @@ public class UEMainFrame : MonoBehaviour
             return;
 
         uiMan.OpenDialog<DlgMain>(false);
+        uiMan.OpenDialog<DlgTargetMain>(false);
         uiMan.OpenDialog<DlgJoystick>(false);
     }
 

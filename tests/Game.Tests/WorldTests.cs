@@ -116,6 +116,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SelectedNpcShowsInTheTargetFrame()
+        {
+            UEHostPlayer host = EnterWorld();
+            long nid = (1L << 56) | 8;
+            UEGSS2CNPCEnterWorld enter = GSWorld.Make<UEGSS2CNPCEnterWorld>();
+            enter.npcInfo = new InfoNPC();
+            enter.npcInfo.nid = nid;
+            enter.npcInfo.tid = 8001;
+            enter.npcInfo.pos = host.GetPos() + new Vector3(2, 0, 0);
+            enter.npcInfo.name = "wolf";
+            enter.npcInfo.strong_factor = 1.0f;
+            Deliver(enter);
+
+            DlgTargetMain frames = UEGlobal.GetUIMan().GetDialog<DlgTargetMain>();
+            Assert.True(host.UCSelectTarget(nid));
+            Assert.True(RunUntil(() => frames._normalTarget.IsShow() && frames._normalTarget._nameLabel.text == UEGlobal.GetNPC(nid).GetShowName()));
+            Assert.False(frames._bossTarget.IsShow());
+
+            host.UNSelectTarget();
+            Assert.True(RunUntil(() => !frames._normalTarget.IsShow()));
+        }
+
+        [Fact]
         public void PackTakesItemsAndMergesAndSorts()
         {
             EnterWorld();
