@@ -1,18 +1,48 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// A 3V3 arena match found: one cell a member with his name, level and a mark once he is ready.
+/// A 3V3 arena match found: one cell a member with his name, level and a mark once he is ready;
+/// the accept button agrees to enter, the back button refuses.
 /// </summary>
 public class DlgArena3V3Match : DlgPanel
 {
     public DlgScrollView _memberView;
+    public DlgButton _acceptButton;
 
     private List<LANRAREL.Rpcdata.PlatformMemberInfo> mMembers = new List<LANRAREL.Rpcdata.PlatformMemberInfo>();
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_acceptButton != null)
+        {
+            _acceptButton.SetOnClickCallback(OnAcceptClick);
+        }
+    }
 
     public override void OnShow()
     {
         base.OnShow();
         UpdataReadyInfo();
+    }
+
+    private void OnAcceptClick()
+    {
+        UEArenaMan man = UEGlobal.GetArenaMan();
+        if (man != null)
+        {
+            man.AnswerMatch(true);
+        }
+    }
+
+    protected override void BackButtonOnClick()
+    {
+        UEArenaMan man = UEGlobal.GetArenaMan();
+        if (man != null)
+        {
+            man.AnswerMatch(false);
+        }
+        base.BackButtonOnClick();
     }
 
     public void UpdataReadyInfo()

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// A team matched for a dungeon: the dungeon, one cell a member with his name, level and a mark
-/// once he has accepted; the accept button goes once the host has accepted.
+/// once he has accepted; the accept button agrees to enter and goes once the host has accepted,
+/// the back button refuses.
 /// </summary>
 public class DlgTeamMatch : DlgPanel
 {
@@ -12,10 +13,38 @@ public class DlgTeamMatch : DlgPanel
 
     private List<LANRAREL.Rpcdata.PlatformMemberInfo> mMembers = new List<LANRAREL.Rpcdata.PlatformMemberInfo>();
 
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_acceptButton != null)
+        {
+            _acceptButton.SetOnClickCallback(OnAcceptClick);
+        }
+    }
+
     public override void OnShow()
     {
         base.OnShow();
         RefreshDungeonInfo();
+    }
+
+    private void OnAcceptClick()
+    {
+        UETeamDungeonMan man = UEGlobal.GetTeamDungeonMan();
+        if (man != null)
+        {
+            man.AnswerMatch(true);
+        }
+    }
+
+    protected override void BackButtonOnClick()
+    {
+        UETeamDungeonMan man = UEGlobal.GetTeamDungeonMan();
+        if (man != null)
+        {
+            man.AnswerMatch(false);
+        }
+        base.BackButtonOnClick();
     }
 
     public void RefreshBtnState()

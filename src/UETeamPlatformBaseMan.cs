@@ -60,6 +60,13 @@ public class UETeamPlatformBaseMan
     public PlatformTeamInvite MatchOkInfo { get; protected set; }
     public PlatformTeamInviteStatusNotify LastMemberStatus { get; protected set; }
 
+    // The host's answer to the match found: agree to enter, or refuse.
+    public void AnswerMatch(bool agree)
+    {
+        if (MatchOkInfo != null)
+            UEC2SDlv.TeamPlatformEnter(agree, (uint)MatchOkInfo.tid, MatchOkInfo.wait_team_id, Platform, MatchOkInfo.pool_id);
+    }
+
     // Whether a member has accepted the match found, by the last status the server sent.
     public bool HasAccepted(long roleid)
     {
