@@ -241,6 +241,46 @@ namespace Game.Tests
             Assert.Null(UIManager.Instance.GetDialog<DlgMarryEngaged>());
         }
 
+        private static PlatformMemberInfo Member(long roleid, string name)
+        {
+            PlatformMemberInfo member = new PlatformMemberInfo();
+            member.roleid = roleid;
+            member.name = new LANRAREL.Common.Octets(System.Text.Encoding.Unicode.GetBytes(name));
+            return member;
+        }
+
+        [Fact]
+        public void ArenaMatch_MarksWhoAcceptedAndBackClosesIt()
+        {
+            using World world = new World();
+            Assert.True(world.RunUntil(() => UIManager.Instance.GetDialog<DlgMain>() != null));
+            long host = UEGlobal.GetHostPlayerID();
+            PlatformTeamInvite invite = new PlatformTeamInvite();
+            invite.platform_type = (int)UETeamPlatformBaseMan.PlatformType.ARENA_INSTANCE;
+            invite.tid = 7001;
+            invite.member_list.Add(Member(host, "Host"));
+            invite.member_list.Add(Member(host + 1, "Ann"));
+            world.Server.Broadcast(invite);
+            Assert.True(world.RunUntil(() => UIManager.Instance.GetDialog<DlgArena3V3Match>() != null));
+            DlgArena3V3Match dlg = UIManager.Instance.GetDialog<DlgArena3V3Match>();
+            List<DlgGridCell> cells = dlg._memberView.GetCellList();
+            Assert.Equal("Ann", CellLabel(cells[1], 0));
+            Assert.True(dlg._acceptButton.gameObject.activeSelf);
+
+            // The host has accepted, Ann not yet.
+            PlatformTeamInviteStatusNotify status = new PlatformTeamInviteStatusNotify();
+            status.platform_type = invite.platform_type;
+            status.tid = invite.tid;
+            status.accept_list.Add(Member(host, "Host"));
+            world.Server.Broadcast(status);
+            Assert.True(world.RunUntil(() => cells[0].GetCellComponent<UISprite>(2).gameObject.activeSelf));
+            Assert.False(cells[1].GetCellComponent<UISprite>(2).gameObject.activeSelf);
+            Assert.False(dlg._acceptButton.gameObject.activeSelf);
+
+            UICamera.Click(UEMonoTools.GetComponentInChildrenByName<DlgButton>(dlg.gameObject, DlgPanel.BACK_BUTTON_NAME, true).gameObject);
+            Assert.Null(UIManager.Instance.GetDialog<DlgArena3V3Match>());
+        }
+
         [Fact]
         public void Dungeon_CellsFoundByEitherIdAndWipeoutShowsTheSums()
         {
