@@ -56,14 +56,19 @@ public class UEHostHorcruxLattice
     }
 
     private readonly Dictionary<int, Lattice> mLattices = new Dictionary<int, Lattice>();
+    private readonly Dictionary<int, LATTICE_HORCRUX_CONFIG> mConfigs = new Dictionary<int, LATTICE_HORCRUX_CONFIG>();
 
     // The horcrux whose lattice was opened last; the server's answers are for it.
     public int CurHorcruxId { get; private set; }
     public UEGSS2CHorcruxLatticeInfo LastInfo { get; private set; }
 
-    // A horcrux's lattice is the lattice config whose nodes that horcrux unlocks.
+    // A horcrux's lattice is the lattice config whose nodes that horcrux unlocks; it is looked up
+    // once a horcrux, since the red points and cells ask for it each tick.
     public LATTICE_HORCRUX_CONFIG GetLatticeHorcruxConfig(int horcruxId)
     {
+        LATTICE_HORCRUX_CONFIG found;
+        if (mConfigs.TryGetValue(horcruxId, out found))
+            return found;
         DataMan dataMan = UEGlobal.GetDataMan();
         if (dataMan == null)
             return null;
@@ -71,9 +76,13 @@ public class UEHostHorcruxLattice
         {
             LATTICE_HORCRUX_CONFIG conf = data as LATTICE_HORCRUX_CONFIG;
             if (conf != null && conf.attrs != null && System.Array.Exists(conf.attrs, a => a.unlock_horcrux_id == horcruxId))
-                return conf;
+            {
+                found = conf;
+                break;
+            }
         }
-        return null;
+        mConfigs[horcruxId] = found;
+        return found;
     }
 
     public Lattice GetLatticeByHorcruxID(int horcruxId)
