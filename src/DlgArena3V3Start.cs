@@ -1,41 +1,11 @@
-using UnityEngine;
-
 /// <summary>
 /// The start of a 3V3 arena fight: the count down in whole seconds, then it closes.
 /// </summary>
-public class DlgArena3V3Start : DlgPanel
+public class DlgArena3V3Start : DlgCountDownPanel
 {
-    public UILabel _countDownLabel;
-
-    private float mLeftTime = 0f;
-
     // info: the state of the fight's start that the server sent.
     public void UpdataInfo(int info, int count_down)
     {
-        mLeftTime = Mathf.Max(0, count_down);
-        ShowTime();
-    }
-
-    protected override void Tick()
-    {
-        base.Tick();
-
-        if (mLeftTime > 0f)
-        {
-            mLeftTime -= Time.deltaTime;
-            ShowTime();
-            if (mLeftTime <= 0f)
-            {
-                Close();
-            }
-        }
-    }
-
-    private void ShowTime()
-    {
-        if (_countDownLabel != null)
-        {
-            _countDownLabel.text = Mathf.CeilToInt(Mathf.Max(0f, mLeftTime)).ToString();
-        }
+        StartCountDown(count_down);
     }
 }

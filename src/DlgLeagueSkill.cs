@@ -1,18 +1,10 @@
-using System.Collections.Generic;
-using UnityEngine;
-
 /// <summary>
 /// The host's league skills, one cell a skill with its name and level; the skill just learnt is
 /// selected and the upgrade effect plays. The welfare button is grey while no league award waits.
 /// </summary>
-public class DlgLeagueSkill : DlgPanel
+public class DlgLeagueSkill : DlgSkillLevelList
 {
     public DlgButton GetLeagueWelfareBtn;
-    public DlgScrollView _skillView;
-    public GameObject _upgradeEffect;
-
-    private List<int> mSkillIds = new List<int>();
-    private Dictionary<int, int> mSkillMap;
 
     public override void OnShow()
     {
@@ -20,53 +12,14 @@ public class DlgLeagueSkill : DlgPanel
         UpdateShow(true);
     }
 
-    public void PlayUpgradeEffect(ushort skill_id)
-    {
-        int index = mSkillIds.IndexOf(skill_id);
-        if (_skillView != null && index >= 0)
-        {
-            _skillView.SelectAndScrollToCell(index);
-        }
-        if (_upgradeEffect != null)
-        {
-            _upgradeEffect.SetActive(false);
-            _upgradeEffect.SetActive(true);
-        }
-    }
-
     // arg0: the league award may have changed too.
     public void UpdateShow(bool arg0)
     {
         UESkillLeagueMan man = UEGlobal.GetSkillLeagueMan();
-        mSkillMap = man == null ? null : man.GetSkillMap();
-        mSkillIds.Clear();
-        if (mSkillMap != null)
-        {
-            mSkillIds.AddRange(mSkillMap.Keys);
-        }
-        if (_skillView != null)
-        {
-            _skillView.Init(mSkillIds.Count, OnSkillCellCreate);
-            _skillView.UpdateView();
-        }
+        ShowSkills(man);
         if (arg0 && GetLeagueWelfareBtn != null)
         {
             GetLeagueWelfareBtn.SetGray(man == null || !man.CanGetLeagueAward());
-        }
-    }
-
-    private void OnSkillCellCreate(DlgGridCell cell, int index)
-    {
-        int skillId = mSkillIds[index];
-        UILabel name = cell.GetCellComponent<UILabel>(0);
-        UILabel level = cell.GetCellComponent<UILabel>(1);
-        if (name != null)
-        {
-            name.text = UESkill.GetSkillName((uint)skillId);
-        }
-        if (level != null)
-        {
-            level.text = UIUtility.GetLevelText(mSkillMap[skillId]);
         }
     }
 }

@@ -1,66 +1,17 @@
-using System.Collections.Generic;
-using UnityEngine;
-
 /// <summary>
 /// The host's passive skills, one cell a skill with its name and level; the skill just learnt is
 /// selected and the upgrade effect plays.
 /// </summary>
-public class DlgSkillPassive : DlgPanel
+public class DlgSkillPassive : DlgSkillLevelList
 {
-    public DlgScrollView _skillView;
-    public GameObject _upgradeEffect;
-
-    private List<int> mSkillIds = new List<int>();
-    private Dictionary<int, int> mSkillMap;
-
     public override void OnShow()
     {
         base.OnShow();
         UpdateShow();
     }
 
-    public void PlayUpgradeEffect(ushort skill_id)
-    {
-        int index = mSkillIds.IndexOf(skill_id);
-        if (_skillView != null && index >= 0)
-        {
-            _skillView.SelectAndScrollToCell(index);
-        }
-        if (_upgradeEffect != null)
-        {
-            _upgradeEffect.SetActive(false);
-            _upgradeEffect.SetActive(true);
-        }
-    }
-
     public void UpdateShow()
     {
-        UEPassiveSkillMan man = UEGlobal.GetPassiveSkillMan();
-        mSkillMap = man == null ? null : man.GetSkillMap();
-        mSkillIds.Clear();
-        if (mSkillMap != null)
-        {
-            mSkillIds.AddRange(mSkillMap.Keys);
-        }
-        if (_skillView != null)
-        {
-            _skillView.Init(mSkillIds.Count, OnSkillCellCreate);
-            _skillView.UpdateView();
-        }
-    }
-
-    private void OnSkillCellCreate(DlgGridCell cell, int index)
-    {
-        int skillId = mSkillIds[index];
-        UILabel name = cell.GetCellComponent<UILabel>(0);
-        UILabel level = cell.GetCellComponent<UILabel>(1);
-        if (name != null)
-        {
-            name.text = UESkill.GetSkillName((uint)skillId);
-        }
-        if (level != null)
-        {
-            level.text = UIUtility.GetLevelText(mSkillMap[skillId]);
-        }
+        ShowSkills(UEGlobal.GetPassiveSkillMan());
     }
 }

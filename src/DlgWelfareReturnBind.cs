@@ -1,14 +1,8 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// The roles the host bound for the return welfare: one cell each with the role's name.
 /// </summary>
-public class DlgWelfareReturnBind : DlgPanel
+public class DlgWelfareReturnBind : DlgWelfareReturnRoles
 {
-    public DlgScrollView _roleView;
-
-    private List<LANRAREL.Rpcdata.RoleBindDetail> mRoles;
-
     public override void OnShow()
     {
         base.OnShow();
@@ -18,20 +12,6 @@ public class DlgWelfareReturnBind : DlgPanel
     public void RefreshBindInfo()
     {
         UEWelfareMan welfareMan = UEGlobal.GetWelfareMan();
-        mRoles = welfareMan != null ? welfareMan.RoleBindInfo : null;
-        if (_roleView != null)
-        {
-            _roleView.Init(mRoles == null ? 0 : mRoles.Count, OnRoleCellCreate);
-            _roleView.UpdateView();
-        }
-    }
-
-    private void OnRoleCellCreate(DlgGridCell cell, int index)
-    {
-        UILabel name = cell.GetCellComponent<UILabel>(0);
-        if (name != null)
-        {
-            name.text = UEDataUtil.UnmarshalString(mRoles[index].name);
-        }
+        ShowRoles(welfareMan != null ? welfareMan.RoleBindInfo : null);
     }
 }

@@ -14,6 +14,10 @@ public class UERedPointDailyTask : UERedPointBase {
 
     }
 
+    protected virtual UETaskUIMan.TASK_DATELY_TYPE TaskType {
+        get { return UETaskUIMan.TASK_DATELY_TYPE.Daily; }
+    }
+
     public override bool CanShow() {
         List<UIDataRedPointLevel> uiDataList = UIDataUtil.GetLstRedPointLevel();
         if ((uiDataList != null) && (uiDataList.Count > 0) && UEGlobal.GetHostPlayer() != null) {
@@ -34,7 +38,7 @@ public class UERedPointDailyTask : UERedPointBase {
 
         foreach (UIDataBase value in dataDic.Values) {
             UIDataDailyTask data = value as UIDataDailyTask;
-            if (data != null && data.task_type == (int)UETaskUIMan.TASK_DATELY_TYPE.Daily &&
+            if (data != null && data.task_type == (int)TaskType &&
                 hostTask.CanGetTaskAward((uint)data.taskID)) {
                 return true;
             }

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 //================================
 // 功能类：每周任务
 //
@@ -8,41 +6,9 @@ using System.Collections.Generic;
 //================================
 // UERedPointWeeklyTask
 //================================
-public class UERedPointWeeklyTask : UERedPointBase {
+public class UERedPointWeeklyTask : UERedPointDailyTask {
 
-    public UERedPointWeeklyTask() {
-
-    }
-
-    public override bool CanShow() {
-        List<UIDataRedPointLevel> uiDataList = UIDataUtil.GetLstRedPointLevel();
-        if ((uiDataList != null) && (uiDataList.Count > 0) && UEGlobal.GetHostPlayer() != null) {
-            if (UEGlobal.IsLimited(uiDataList[0].task_limit)) {
-                return false;
-            }
-        }
-
-        UEHostTask hostTask = UEGlobal.GetHostTaskMan();
-        if (hostTask == null || UEGlobal.GetUIDataMan() == null) {
-            return false;
-        }
-
-        Dictionary<int, UIDataBase> dataDic = UEGlobal.GetUIDataMan().GetDataDic(UIDataType.DailyTask);
-        if (dataDic == null) {
-            return false;
-        }
-
-        foreach (UIDataBase value in dataDic.Values) {
-            UIDataDailyTask data = value as UIDataDailyTask;
-            if (data != null && data.task_type == (int)UETaskUIMan.TASK_DATELY_TYPE.Weekly &&
-                hostTask.CanGetTaskAward((uint)data.taskID)) {
-                return true;
-            }
-        }
-
-        return false;
-    }
-
-    protected override void SetRedPointBtns() {
+    protected override UETaskUIMan.TASK_DATELY_TYPE TaskType {
+        get { return UETaskUIMan.TASK_DATELY_TYPE.Weekly; }
     }
 }
