@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// A dialog that counts down in whole seconds and closes at zero.
+/// A dialog that counts down in whole seconds and, at zero, closes.
 /// </summary>
 public abstract class DlgCountDownPanel : DlgPanel
 {
@@ -25,9 +25,14 @@ public abstract class DlgCountDownPanel : DlgPanel
             ShowTime();
             if (mLeftTime <= 0f)
             {
-                Close();
+                OnCountDownEnd();
             }
         }
+    }
+
+    protected virtual void OnCountDownEnd()
+    {
+        Close();
     }
 
     private void ShowTime()

@@ -1,36 +1,11 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// The host's buffs that have an icon: one cell a buff with its icon and level.
 /// </summary>
-public class DlgHostPlayerBuff : DlgChild
+public class DlgHostPlayerBuff : DlgBuffList
 {
-    public DlgScrollView _buffView;
-
-    private List<BuffInfo> mBuffs = new List<BuffInfo>();
-
     public void RefreshBuffUI()
     {
         UEHostPlayer host = UEGlobal.GetHostPlayer();
-        mBuffs.Clear();
-        if (host != null && host.LstBuffInfo != null)
-        {
-            mBuffs.AddRange(host.LstBuffInfo.FindAll(b => b != null && b.CanBuffDisplay()));
-        }
-        if (_buffView != null)
-        {
-            _buffView.Init(mBuffs.Count, OnBuffCellCreate);
-            _buffView.UpdateView();
-        }
-    }
-
-    private void OnBuffCellCreate(DlgGridCell cell, int index)
-    {
-        UEUITools.SetSpriteName(cell.GetCellComponent<UISprite>(0), UIUtility.GetIconName((uint)mBuffs[index].icon_id));
-        UILabel level = cell.GetCellComponent<UILabel>(1);
-        if (level != null)
-        {
-            level.text = mBuffs[index].level.ToString();
-        }
+        ShowBuffs(host != null ? host.LstBuffInfo : null);
     }
 }

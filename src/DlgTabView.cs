@@ -1,7 +1,7 @@
 /// <summary>
 /// A row of tabs made from the first tab of its view: one a name, or count of them.
 /// </summary>
-public class DlgTabView : DlgGridViewBase
+public class DlgTabView : DlgGridView
 {
     public void Init(string[] names, DelegateCellEvent onSelect)
     {
@@ -15,25 +15,5 @@ public class DlgTabView : DlgGridViewBase
             }
         }, onSelect);
         MakeCells(transform, count);
-    }
-
-    public void Init(int count, DelegateCellEvent onCreate)
-    {
-        Init(count, onCreate, null);
-    }
-
-    public void Init(int count, DelegateCellEvent onCreate, DelegateCellEvent onSelect)
-    {
-        SetCallbacks(onCreate, onSelect);
-        MakeCells(transform, count);
-    }
-
-    public override void Reposition()
-    {
-        DlgGridBase grid = GetComponent<DlgGridBase>();
-        if (grid != null)
-        {
-            grid.Reposition();
-        }
     }
 }
