@@ -8,7 +8,7 @@ using LANRAREL.Common;
 using LANRAREL.Common.Security;
 using LANRAREL.Rpcdata;
 
-public class GSLink
+public partial class GSLink
 {
     // The client checks that the server's version is at most this.
     private const int SERVER_VERSION = 220;

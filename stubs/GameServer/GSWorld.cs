@@ -6,7 +6,7 @@ using LANRAREL;
 using LANRAREL.Common;
 using UnityEngine;
 
-public class GSWorld
+public partial class GSWorld
 {
     private static Dictionary<ushort, Type> sC2S;
     private static Dictionary<Type, ushort> sS2C;

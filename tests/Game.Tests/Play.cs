@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    // Drives the player program as a user does: from the start, through the login behind the server
+    // lock, into the world, then by click and type on the dialogs' own objects.
+    internal static class Play
+    {
+        public static bool RunUntil(PlayerLoop loop, Func<bool> done, int maxFrames = 300)
+        {
+            // Unpaced frames; the short wait gives the network threads their time.
+            for (int i = 0; i < maxFrames && !done(); i++)
+            {
+                loop.RunFrames(1);
+                System.Threading.Thread.Sleep(2);
+            }
+            return done();
+        }
+
+        public static bool IsShown<T>() where T : DlgPanel
+        {
+            T dlg = UIManager.Instance == null ? null : UIManager.Instance.GetDialog<T>();
+            return dlg != null && dlg.IsShow();
+        }
+
+        public static string PathOf(Component comp)
+        {
+            string path = comp.transform.name;
+            for (Transform t = comp.transform.parent; t != null; t = t.parent)
+            {
+                path = t.name + "/" + path;
+            }
+            return path;
+        }
+
+        // Clicks the object as a tap does; the player answers nothing when the object is there.
+        public static void Click(PlayerLoop loop, Component comp)
+        {
+            Assert.Equal(string.Empty, loop.Execute("click " + PathOf(comp)));
+        }
+
+        public static void Type(PlayerLoop loop, Component comp, string text)
+        {
+            Assert.Equal(string.Empty, loop.Execute("type " + PathOf(comp) + " " + text));
+        }
+
+        // Starts the player and logs in to the stand-in, as far as the role list.
+        public static PlayerLoop Login(GSServer server, string account = "test", string password = "test")
+        {
+            int port = server.Start(0);
+            PlayerLoop loop = new PlayerLoop();
+            loop.Paced = false;
+            loop.Start();
+            Assert.True(RunUntil(loop, IsShown<DlgLogin>));
+
+            // Behind the server lock the test chooses the stand-in itself.
+            UEServerInfo info = new UEServerInfo(new UEServerZoneInfo());
+            info.ServerName = "stand-in";
+            info.ServerAddress = "127.0.0.1";
+            info.SetPorts(port.ToString());
+            UEGlobal.GetServerListMan().SelectInfo = info;
+            UIManager.Instance.CloseDialog<DlgServerSelect>();
+
+            DlgLogin login = UIManager.Instance.GetDialog<DlgLogin>();
+            Type(loop, login._account, account);
+            Type(loop, login._password, password);
+            Click(loop, login._loginButton);
+            return loop;
+        }
+
+        // From the start through the login dialog, the stand-in's handshake and the role list into
+        // the world with the account's first role.
+        public static PlayerLoop EnterWorld(GSServer server)
+        {
+            PlayerLoop loop = Login(server);
+            Assert.True(RunUntil(loop, IsShown<DlgSelectRole>, 3000));
+            Click(loop, UIManager.Instance.GetDialog<DlgSelectRole>()._enterGame);
+            Assert.True(RunUntil(loop, IsShown<DlgMain>, 3000));
+            return loop;
+        }
+
+        // A stand-in on a copy of the shipped accounts, whose account "test" gets one role first.
+        public static void WithStandIn(Action<GSServer, GSRole> body)
+        {
+            string state = Path.GetTempFileName();
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "accounts.json"), state, true);
+            GSServer server = new GSServer(state);
+            GSRole role = server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, UETimeUtil.GetTime());
+            try
+            {
+                body(server, role);
+            }
+            finally
+            {
+                server.Stop();
+                File.Delete(state);
+            }
+        }
+
+        // Enters the world with the stand-in's role, runs the body, and quits the player.
+        public static void InWorld(Action<PlayerLoop, GSServer, GSRole> body)
+        {
+            WithStandIn((server, role) =>
+            {
+                PlayerLoop loop = EnterWorld(server);
+                try
+                {
+                    body(loop, server, role);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+    }
+}
