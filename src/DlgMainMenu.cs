@@ -13,6 +13,21 @@ public class DlgMainMenu : DlgPanel
     public UILabel _expLabel;
     public UILabel _dailyTaskLabel;
 
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (null != _equipButton)
+            _equipButton.SetOnClickCallback(EquipButtonOnClick);
+        if (null != _minionButton)
+            _minionButton.SetOnClickCallback(MinionButtonOnClick);
+        if (null != _welfareButton)
+            _welfareButton.SetOnClickCallback(WelfareButtonOnClick);
+        if (null != ButtonLeague)
+            ButtonLeague.SetOnClickCallback(LeagueButtonOnClick);
+        if (null != ButtonTitle)
+            ButtonTitle.SetOnClickCallback(TitleButtonOnClick);
+    }
+
     public override void OnShow()
     {
         base.OnShow();
@@ -20,7 +35,48 @@ public class DlgMainMenu : DlgPanel
         RefreshDailyTaskState();
     }
 
-    // The experience needed for a level is in the player level experience config (385).
+    void EquipButtonOnClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgEquipMain>(false);
+    }
+
+    void MinionButtonOnClick()
+    {
+        DlgMinionMain dlg = UEGlobal.GetUIMan().OpenDialog<DlgMinionMain>(false);
+        if (dlg != null && dlg._gridViewTab != null)
+        {
+            dlg._gridViewTab.SelectCell(DlgMinionMain.SERVANT_TAB, true);
+        }
+    }
+
+    void WelfareButtonOnClick()
+    {
+        DlgChargeMain dlg = UEGlobal.GetUIMan().OpenDialog<DlgChargeMain>(false);
+        if (dlg != null)
+        {
+            dlg.ClickTab(DlgChargeMain.ChargeTab.WELFARE, null);
+        }
+    }
+
+    // The host's league opens its window; without one, the league list is asked for (its answer opens DlgLeagueJoin).
+    void LeagueButtonOnClick()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null && host.GetLeague() != null)
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgLeagueMain>(false);
+        }
+        else
+        {
+            UEC2SDlv.GetLeaguesList(0);
+        }
+    }
+
+    void TitleButtonOnClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgTitleMain>(false);
+    }
+
     public void DisplayExp()
     {
         UEHostPlayer host = UEGlobal.GetHostPlayer();
@@ -31,7 +87,7 @@ public class DlgMainMenu : DlgPanel
         }
 
         DATA_TYPE type;
-        PLAYER_LEVELEXP_CONFIG levelExp = dataMan.GetData(385U, ID_SPACE.ID_SPACE_CONFIG, out type) as PLAYER_LEVELEXP_CONFIG;
+        PLAYER_LEVELEXP_CONFIG levelExp = dataMan.GetData(UEDataUtil.PLAYER_LEVELEXP_CONFIG_ID, ID_SPACE.ID_SPACE_CONFIG, out type) as PLAYER_LEVELEXP_CONFIG;
         long need = levelExp != null && host.Level >= 0 && host.Level < levelExp.player_levels.Length ? levelExp.player_levels[host.Level].need_exp : 0;
 
         if (_expBar != null)
