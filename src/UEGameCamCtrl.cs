@@ -55,6 +55,7 @@ public class UEGameCamCtrl : UECameraCtrl
     public void Set2DMode(bool is2D)
     {
         Is2DMode = is2D;
+        UEGlobal.GetGame().Config.GameSet.isGameCam2DMode = is2D;
         mDestPitch = is2D ? MODE_2D_PITCH : DEFAULT_PITCH;
     }
 

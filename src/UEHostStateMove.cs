@@ -1,4 +1,5 @@
 using UnityEngine;
+using BelraVex;
 
 /// <summary>
 /// Moving by trace or auto move. A transmit during the move holds it for a while, then it goes
@@ -7,6 +8,7 @@ using UnityEngine;
 public class UEHostStateMove : UEHostState
 {
     private UECounter mCntTransmit = new UECounter();
+    private int mPathIndex;
 
     public UEHostStateMove(UEHostFSM fsm) : base(fsm)
     {
@@ -22,20 +24,24 @@ public class UEHostStateMove : UEHostState
     public override void ResetState()
     {
         mCntTransmit.pause = true;
+        mPathIndex = 0;
         base.ResetState();
     }
 
     public override EVENT_RET OnEvent_Trace()
     {
         mHostFSM.TraceMove.Tracing = true;
-        return EVENT_RET.PROCESSED;
+        mHostFSM.AutoMove.Moving = false;
+        return EVENT_RET.HANDLED;
     }
 
     public override EVENT_RET OnEvent_AutoMove()
     {
         mHostFSM.AutoMove.Moving = true;
         mHostFSM.AutoMove.ResetCnt();
-        return EVENT_RET.PROCESSED;
+        mHostFSM.TraceMove.Tracing = false;
+        mPathIndex = 0;
+        return EVENT_RET.HANDLED;
     }
 
     public override void BeforeLeaveState(STATE_ID nextState, EVENT_ID evt)
@@ -43,6 +49,8 @@ public class UEHostStateMove : UEHostState
         base.BeforeLeaveState(nextState, evt);
         mHostFSM.AutoMove.Moving = false;
         mHostFSM.TraceMove.Tracing = false;
+        mHostFSM.PushInfo.JoystickPush = false;
+        mHostPlayer.MoveCtrl.UpdateMoveStamp(mHostPlayer.GetPos(), PushDir, false, true);
     }
 
     /// <summary>
@@ -65,10 +73,99 @@ public class UEHostStateMove : UEHostState
                 return true;
             mCntTransmit.pause = true;
         }
-        if (!mHostFSM.AutoMove.Moving && !mHostFSM.TraceMove.Tracing)
+        Vector2 stick = mHostPlayer.MoveInfo.JoystickDir;
+        mHostFSM.PushInfo.JoystickPush = stick != Vector2.zero;
+        Vector3 dest;
+        if (mHostFSM.PushInfo.JoystickPush)
         {
-            ChangeToStand(EVENT_ID.EVENT_STAND);
+            mHostFSM.AutoMove.Moving = false;
+            mHostFSM.TraceMove.Tracing = false;
+            Transform cam = BelraVex.BelraVexRoot.UECamera.Camera.transform;
+            Vector3 forward = cam.forward;
+            forward.y = 0;
+            Vector3 right = cam.right;
+            right.y = 0;
+            Vector3 dir = forward.normalized * stick.y + right.normalized * stick.x;
+            dest = mHostPlayer.GetPos() + dir.normalized * mHostPlayer.GetMoveSpeed();
         }
+        else if (!NextDest(out dest))
+        {
+            if (mHostFSM.curState == this)
+            {
+                ChangeToStand(EVENT_ID.EVENT_STAND);
+            }
+            return true;
+        }
+        WalkTo(dest, deltime);
         return true;
+    }
+
+    // Where the trace or the auto move goes next; false once it has arrived and run its instruction.
+    private bool NextDest(out Vector3 dest)
+    {
+        dest = mHostPlayer.GetPos();
+        UEHostInstr instr = mHostFSM.AfterMoveInstr;
+        if (mHostFSM.TraceMove.Tracing)
+        {
+            UEObject target = instr == null ? null : UEGlobal.GetObject(instr.idTarget);
+            if (target == null)
+            {
+                return false;
+            }
+            if (instr.CanTouchTarget(true))
+            {
+                ChangeToStand(EVENT_ID.EVENT_STAND);
+                instr.Excute();
+                return false;
+            }
+            dest = target.GetPos();
+            return true;
+        }
+        UEAutoMoveAgent agent = UEGlobal.GetAutoMoveAgent();
+        if (!mHostFSM.AutoMove.Moving || agent == null || !agent.GetNextPosInCurrentMap(ref mPathIndex, ref dest))
+        {
+            return false;
+        }
+        if (UEMathUtil.MagnitudeH(dest - mHostPlayer.GetPos()) > UEHostInstr.END_NAV_RADIUS)
+        {
+            return true;
+        }
+        if (!agent.IsMoveIndexIsLastInCurMap(mPathIndex))
+        {
+            mPathIndex++;
+            return agent.GetNextPosInCurrentMap(ref mPathIndex, ref dest);
+        }
+        if (!agent.IsMoveIndexIsLastOfTheMove(mPathIndex))
+        {
+            agent.RemoveGoalNode();
+            agent.ClearCurrentInstancePath();
+            mPathIndex = 0;
+            return agent.GetNextPosInCurrentMap(ref mPathIndex, ref dest);
+        }
+        agent.Reset();
+        ChangeToStand(EVENT_ID.EVENT_STAND);
+        if (instr != null && instr.CanTouchTarget())
+        {
+            instr.Excute();
+        }
+        return false;
+    }
+
+    // Walks toward dest on the ground for this tick, no farther than dest, and tells the server.
+    private void WalkTo(Vector3 dest, uint deltime)
+    {
+        Vector3 dir = dest - mHostPlayer.GetPos();
+        dir.y = 0;
+        float dist = dir.magnitude;
+        if (dist < UEMathUtil.FLOAT_EPSILON)
+        {
+            return;
+        }
+        dir /= dist;
+        float speed = Mathf.Min(mHostPlayer.GetMoveSpeed(), dist * 1000.0f / deltime);
+        mHostFSM.PushInfo.PushDir = dir;
+        mHostPlayer.SetDir(dir);
+        mHostPlayer.SetPos(mHostPlayer.MoveCtrl.GroundMove(dir, speed, deltime));
+        mHostPlayer.MoveCtrl.UpdateMoveStamp(mHostPlayer.GetPos(), dir, mHostFSM.PushInfo.JoystickPush, false);
     }
 }

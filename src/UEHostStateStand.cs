@@ -28,4 +28,16 @@ public class UEHostStateStand : UEHostState
     {
         return ChangeCurState(STATE_ID.STATE_MOVE, EVENT_ID.EVENT_HP_AUTOMOVE);
     }
+
+    // A push of the joystick starts the move state, which walks this same tick.
+    public override bool Tick(uint deltime)
+    {
+        if (!base.Tick(deltime))
+            return false;
+        if (mHostPlayer.MoveInfo.JoystickDir != UnityEngine.Vector2.zero && ChangeCurState(STATE_ID.STATE_MOVE, EVENT_ID.EVENT_UNKNOWN) == EVENT_RET.HANDLED)
+        {
+            return mHostFSM.curState.Tick(deltime);
+        }
+        return true;
+    }
 }

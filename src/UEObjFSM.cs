@@ -78,7 +78,7 @@ public class UEObjFSM
         {
             DispatchEvent(evt);
         }
-        return EVENT_RET.PROCESSED;
+        return EVENT_RET.HANDLED;
     }
 
     public EVENT_RET OnEvent(EVENT_ID evt)

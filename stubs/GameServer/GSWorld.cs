@@ -112,6 +112,7 @@ public partial class GSWorld
         if (cmd is UEGSC2SGetAllData)
         {
             SendAllData();
+            EnterSight();
         }
         else if (cmd is UEGSC2SGetInventoryData)
         {

@@ -9,8 +9,8 @@ namespace Player
 {
     /// <summary>
     /// The host's part of the game: the first scene holds one object, "MainFramework", with the
-    /// start component. Commands: click PATH, type PATH TEXT, frames N, dump, quit. A PATH is the
-    /// names of the objects from the root down, joined by '/'.
+    /// start component. Commands: click PATH, type PATH TEXT, tap X Y (a screen point), frames N,
+    /// dump, quit. A PATH is the names of the objects from the root down, joined by '/'.
     /// </summary>
     public class PlayerLoop
     {
@@ -72,6 +72,16 @@ namespace Player
                         if (!int.TryParse(rest, out count) || count < 0)
                             return "frames: not a count: " + rest;
                         RunFrames(count);
+                        return string.Empty;
+                    }
+                case "tap":
+                    {
+                        string[] xy = rest.Split(' ');
+                        float x, y;
+                        if (xy.Length != 2 || !float.TryParse(xy[0], out x) || !float.TryParse(xy[1], out y))
+                            return "tap: not a point: " + rest;
+                        EasyTouch.Tap(new Vector2(x, y));
+                        RunFrames(1);
                         return string.Empty;
                     }
                 case "dump":

@@ -1,4 +1,4 @@
-// Stand-in for the EasyTouch touch library: its events and pick handler; the stand-in reads no touches, so no event fires.
+// Stand-in for the EasyTouch touch library: its events and pick handler; the player's touch commands raise the events.
 using UnityEngine;
 
 public class EasyTouch
@@ -28,5 +28,16 @@ public class EasyTouch
     /// </summary>
     public static void ResetTouch(int fingerIndex)
     {
+    }
+
+    // A tap at the screen point.
+    public static void Tap(Vector2 position)
+    {
+        Gesture gesture = new Gesture();
+        gesture.position = position;
+        gesture.startPosition = position;
+        gesture.touchCount = 1;
+        if (On_SimpleTap != null)
+            On_SimpleTap(gesture);
     }
 }

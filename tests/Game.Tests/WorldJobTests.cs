@@ -1,0 +1,36 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    [Collection("Network")]
+    public class WorldJobTests
+    {
+        // The screen point where the ground point shows.
+        private static string ScreenOf(Vector3 ground)
+        {
+            Vector3 p = BelraVex.BelraVexRoot.UECamera.Camera.WorldToScreenPoint(ground);
+            return p.x + " " + p.y;
+        }
+
+        // In the 2D view a tap on the ground walks the host there on an auto path; the stand-in
+        // keeps where he stops.
+        [Fact]
+        public void TapOnTheGroundWalksTheHostThere()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._changeViewBtn);
+                loop.Execute("frames 30");
+                Vector3 dest = host.GetPos() + new Vector3(3, 0, 2);
+                dest.y = UECollision.VertRayTraceEnvHeight(dest);
+                Assert.Equal(string.Empty, loop.Execute("tap " + ScreenOf(dest)));
+                Assert.True(host.IsAutoMoving());
+                Assert.True(Play.RunUntil(loop, () => host.FSM.GetCurStateAs_Stand() != null));
+                Assert.True(BelraVex.UEMathUtil.MagnitudeH(host.GetPos() - dest) < 0.3f);
+                Assert.True(Play.RunUntil(loop, () => Mathf.Abs(role.x - host.GetPos().x) < 0.01f && Mathf.Abs(role.z - host.GetPos().z) < 0.01f));
+            });
+        }
+    }
+}
