@@ -38,8 +38,12 @@ public class GSTemplates
         return templates;
     }
 
+    // The game's Resources folder that the data file lies in; null without one.
+    public string ResourcesDir { get; private set; }
+
     private void Read(string path)
     {
+        ResourcesDir = Path.GetDirectoryName(Path.GetDirectoryName(Path.GetFullPath(path)));
         XmlDocument doc = new XmlDocument();
         doc.Load(path);
         foreach (XmlNode node in doc.DocumentElement.ChildNodes)

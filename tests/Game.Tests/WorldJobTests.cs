@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -30,6 +31,21 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => host.FSM.GetCurStateAs_Stand() != null));
                 Assert.True(BelraVex.UEMathUtil.MagnitudeH(host.GetPos() - dest) < 0.3f);
                 Assert.True(Play.RunUntil(loop, () => Mathf.Abs(role.x - host.GetPos().x) < 0.01f && Mathf.Abs(role.z - host.GetPos().z) < 0.01f));
+            });
+        }
+
+        // The stand-in places what the town's data names near the start: the elder, the wolf and
+        // the herb.
+        [Fact]
+        public void TheTownsNpcsMonstersAndMinesAreNearTheStart()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                UENPCMan npcs = UEGlobal.GetNPCMan();
+                Assert.True(Play.RunUntil(loop, () => npcs.FindNearestNPC(new List<uint> { 8001 }, true, true, false) != null));
+                Assert.IsType<UENPCServer>(npcs.FindNearestNPC(new List<uint> { 8101 }, false, true, true));
+                Assert.True(npcs.FindNearestNPC(new List<uint> { 8001 }, true, true, false).DistToHost < 10);
+                Assert.NotNull(UEGlobal.GetMatterMan().FindNearestMine(9001));
             });
         }
     }
