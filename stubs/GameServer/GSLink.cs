@@ -324,6 +324,9 @@ public partial class GSLink
                     mWorld.OnCommand(((LineData)p).command_data);
                 }
                 break;
+            default:
+                Console.WriteLine("GameServer: " + p.GetType().Name + " has no answer");
+                break;
         }
     }
 
