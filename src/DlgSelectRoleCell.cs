@@ -36,6 +36,18 @@ public class DlgSelectRoleCell : DlgGridCell
         }
     }
 
+    // An empty cell leads to the creation of a role.
+    protected override void OnClick()
+    {
+        if (RoleInfo == null && IsEnable())
+        {
+            UELogin.Get().SetLoginState(UELogin.LOGIN_STATE.LS_CREATE);
+            return;
+        }
+
+        base.OnClick();
+    }
+
     public string GetProfNameSprite(bool selected)
     {
         if (RoleInfo == null)

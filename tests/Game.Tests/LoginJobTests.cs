@@ -32,5 +32,63 @@ namespace Game.Tests
             string output = ConsoleOf(() => Play.InWorld((loop, server, role) => loop.RunFrames(10)));
             Assert.Matches(@"GameServer: \w+ has no answer", output);
         }
+
+        [Fact]
+        public void NewAccount_CreatesARoleThroughTheCreateDialog_AndEntersTheWorld()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                GSAccount account = new GSAccount();
+                account.name = "newcomer";
+                account.password = "newcomer";
+                server.Store.accounts.Add(account);
+                PlayerLoop loop = Play.Login(server, account.name, account.password);
+                try
+                {
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgCreateRole>, 3000));
+                    DlgCreateRole dlg = UIManager.Instance.GetDialog<DlgCreateRole>();
+                    Play.Click(loop, dlg._profButtons[1]);
+                    Play.Click(loop, dlg._genderButtons[1]);
+                    Play.Click(loop, dlg._createButton);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMain>, 3000));
+
+                    GSRole created = Assert.Single(account.roles);
+                    Assert.Equal(1, created.prof);
+                    Assert.Equal(1, created.gender);
+                    Assert.Equal(created.id, UEGlobal.GetHostPlayerID());
+                    Assert.Contains(created.name, loop.Execute("dump"));
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        [Fact]
+        public void RoleList_AnEmptyCellOpensTheCreateDialog_AndBackReturnsToTheList()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                PlayerLoop loop = Play.Login(server);
+                try
+                {
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSelectRole>, 3000));
+                    DlgSelectRole select = UIManager.Instance.GetDialog<DlgSelectRole>();
+                    Play.Click(loop, select._gridView.GetComponentsInChildren<DlgSelectRoleCell>()[1]);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgCreateRole>));
+                    Assert.False(Play.IsShown<DlgSelectRole>());
+
+                    Play.Click(loop, UEMonoTools.GetComponentInChildrenByName<DlgButton>(
+                        UIManager.Instance.GetDialog<DlgCreateRole>().gameObject, DlgPanel.BACK_BUTTON_NAME, true));
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSelectRole>));
+                    Assert.False(Play.IsShown<DlgCreateRole>());
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
     }
 }
