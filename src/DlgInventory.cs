@@ -1,7 +1,7 @@
 /// <summary>
 /// The bag: a tab a pack (equipment, servants, other items), the slots of the chosen pack and how
-/// many of them hold an item. A slot with an item shows its hover when chosen. The tab chosen last
-/// is kept in the game settings.
+/// many of them hold an item. A slot with an item shows its hover when chosen; arrange merges and
+/// sorts the chosen pack. The tab chosen last is kept in the game settings.
 /// </summary>
 public class DlgInventory : DlgPanel
 {
@@ -10,8 +10,10 @@ public class DlgInventory : DlgPanel
     public DlgSimpleTabView _tabView;
     public DlgScrollView _itemView;
     public UILabel _numLabel;
+    public DlgButton ArrangeBtn;
 
     private int mTabIndex = 0;
+    private int mStamp = -1;
 
     public override void OnInit()
     {
@@ -19,6 +21,23 @@ public class DlgInventory : DlgPanel
 
         _tabView.Init(OnTabSelect);
         _tabView.UpdateView(-1);
+        ArrangeBtn.SetOnClickCallback(ArrangeBtnOnClick);
+    }
+
+    // The slots follow the pack's changes.
+    private void Update()
+    {
+        UEInventory pack = UEGlobal.GetHostPack(TAB_PACKS[mTabIndex]);
+        if (pack != null && pack.ChangeStamp != mStamp)
+        {
+            mStamp = pack.ChangeStamp;
+            RefreshItemNum();
+        }
+    }
+
+    private void ArrangeBtnOnClick()
+    {
+        UEGlobal.GetHostPackSet().ArrangeInventory(TAB_PACKS[mTabIndex]);
     }
 
     public void UpdateShow()

@@ -31,4 +31,9 @@ public class GSRole
     public List<uint> horcruxes { get; set; } = new List<uint>();
     // Counters of the growth systems, by name ("lattice.<horcrux>.<node>", "star.<lucky>" ...).
     public Dictionary<string, int> vars { get; set; } = new Dictionary<string, int>();
+    // The carried equipment (IVTR_EQUIP_PACK) and the packs other than these, by their IVTR_TYPE.
+    public List<GSItem> equip_pack { get; set; } = new List<GSItem>();
+    public Dictionary<int, List<GSItem>> other_packs { get; set; } = new Dictionary<int, List<GSItem>>();
+    // When each cool time the stand-in keeps runs out (Unix ms), by the client's index.
+    public Dictionary<int, long> cool_ends { get; set; } = new Dictionary<int, long>();
 }

@@ -306,7 +306,25 @@ public partial class GSWorld
 
     private List<GSItem> Pack(int location)
     {
-        return location == (int)IVTR_TYPE.IVTR_EQUIPMENT ? mRole.equipment : mRole.pack;
+        if (location == (int)IVTR_TYPE.IVTR_EQUIPMENT)
+        {
+            return mRole.equipment;
+        }
+        if (location == (int)IVTR_TYPE.IVTR_EQUIP_PACK)
+        {
+            return mRole.equip_pack;
+        }
+        if (location == (int)IVTR_TYPE.IVTR_NORMAL_PACK)
+        {
+            return mRole.pack;
+        }
+        List<GSItem> pack;
+        if (!mRole.other_packs.TryGetValue(location, out pack))
+        {
+            pack = new List<GSItem>();
+            mRole.other_packs[location] = pack;
+        }
+        return pack;
     }
 
     private GSItem At(List<GSItem> pack, int slot)
@@ -456,7 +474,9 @@ public partial class GSWorld
     {
         SendPack((int)IVTR_TYPE.IVTR_NORMAL_PACK);
         SendPack((int)IVTR_TYPE.IVTR_EQUIPMENT);
+        SendPack((int)IVTR_TYPE.IVTR_EQUIP_PACK);
         SendMoney();
+        SendCoolTimes();
 
         UEGSS2CHostSkillData skills = Make<UEGSS2CHostSkillData>();
         List<UEGSS2CHostSkillData.SkillData> list = new List<UEGSS2CHostSkillData.SkillData>();
@@ -591,6 +611,10 @@ public partial class GSWorld
             kv.Key.slot = kv.Value;
         }
         UEGSS2CSortInventory re = Make<UEGSS2CSortInventory>();
+        if (done.Count > 0)
+        {
+            StartArrangeCool();
+        }
         re.where = (int)sort.pack;
         re.req = done.ToArray();
         Send(re);
@@ -622,6 +646,10 @@ public partial class GSWorld
             done.Add(req);
         }
         UEGSS2CMoveMultiItem re = Make<UEGSS2CMoveMultiItem>();
+        if (done.Count > 0)
+        {
+            StartArrangeCool();
+        }
         re.where = (int)merge.pack;
         re.req_ok_count = done.Count;
         re.req = done.ToArray();

@@ -1,0 +1,67 @@
+// Stands in for the game server's world: the bag, the equipment and their growth systems.
+using System;
+using System.Collections.Generic;
+using LANRAREL.Common;
+
+public partial class GSWorld
+{
+    // The cool times of arranging the bag (UEHostPackSet.IsArrangeCoolingdown reads both).
+    private static readonly int[] ARRANGE_COOLS = { 10, 11 };
+    private const int ARRANGE_COOL_MS = 3000;
+
+    private static long Now()
+    {
+        return DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+    }
+
+    private int CoolLeft(int idx)
+    {
+        long end;
+        return mRole.cool_ends.TryGetValue(idx, out end) ? (int)Math.Max(0, end - Now()) : 0;
+    }
+
+    // The cool times the role keeps, one that has run out at 0.
+    private void SendCoolTimes()
+    {
+        UEGSS2CCoolDownData data = Make<UEGSS2CCoolDownData>();
+        List<UEGSS2CCoolDownData.item> items = new List<UEGSS2CCoolDownData.item>();
+        HashSet<int> known = new HashSet<int>(mRole.cool_ends.Keys);
+        known.UnionWith(ARRANGE_COOLS);
+        foreach (int idx in known)
+        {
+            UEGSS2CCoolDownData.item item = new UEGSS2CCoolDownData.item();
+            item.idx = idx;
+            item.cdTime = CoolLeft(idx);
+            item.maxCDTime = item.cdTime;
+            items.Add(item);
+        }
+        data.itemList = items.ToArray();
+        data.count = items.Count;
+        Send(data);
+    }
+
+    private void StartArrangeCool()
+    {
+        foreach (int idx in ARRANGE_COOLS)
+        {
+            mRole.cool_ends[idx] = Now() + ARRANGE_COOL_MS;
+            UEGSS2CSetCoolDown cool = Make<UEGSS2CSetCoolDown>();
+            cool.idx = idx;
+            cool.cdTime = ARRANGE_COOL_MS;
+            Send(cool);
+        }
+    }
+
+    // One slot of a pack as it is now, as On_GSCmd_Self_Item_Info reads it (tid -1: empty).
+    private void SendItem(int location, int slot)
+    {
+        GSItem item = At(Pack(location), slot);
+        UEGSS2CSelfItemInfo info = Make<UEGSS2CSelfItemInfo>();
+        info.where = location;
+        info.index = slot;
+        info.tid = item == null ? -1 : item.tid;
+        info.count = item == null ? 0 : item.count;
+        info.content = item != null && mLink.Templates.IsEquipment(item.tid) ? Bytes(EquipDetail(item)) : new byte[0];
+        Send(info);
+    }
+}
