@@ -62,6 +62,8 @@ public class UEMainFrame : MonoBehaviour
         // The frame lives on through the loads of the instances' scenes.
         DontDestroyOnLoad(gameObject);
         ScreenScale = Screen.width > 0 ? (float)Screen.height / Screen.width : 1.0f;
+        if (UEPlatform.Platform.UseDebugSet)
+            gameObject.AddComponent<UEProfiler>();
         StartUp();
     }
 
@@ -133,6 +135,10 @@ public class UEMainFrame : MonoBehaviour
     void OnApplicationPause(bool paused)
     {
         AppPaused = paused;
+        // The phone shows the local notifications while the game is in the background.
+        UELocalNotify.Get().ClearAllNotifies();
+        if (paused)
+            UELocalNotify.Get().RegistLocalNotifies();
         if (paused || Game == null)
             return;
 

@@ -111,6 +111,11 @@ namespace UEPlatform
             mLstNotify.Add(info);
         }
 
+        public List<NotifyInfo> GetLocalNotifies()
+        {
+            return mLstNotify;
+        }
+
         public void CancelLocalNotify()
         {
             mLstNotify.Clear();

@@ -9,7 +9,7 @@ namespace Player
 {
     /// <summary>
     /// The host's part of the game: the first scene holds one object, "MainFramework", with the
-    /// start component. Commands: click PATH, type PATH TEXT, frames N, dump, quit. A PATH is the
+    /// start component. Commands: click PATH, type PATH TEXT, frames N, dump, pause, resume, quit. A PATH is the
     /// names of the objects from the root down, joined by '/'.
     /// </summary>
     public class PlayerLoop
@@ -76,6 +76,12 @@ namespace Player
                     }
                 case "dump":
                     return Dump();
+                case "pause":
+                case "resume":
+                    // As a phone does when the game goes to the background and comes back.
+                    PlayerLoopRunner.Pause(command == "pause");
+                    RunFrames(1);
+                    return string.Empty;
                 case "quit":
                     Quit = true;
                     PlayerLoopRunner.Quit();
@@ -125,7 +131,7 @@ namespace Player
 
         /// <summary>
         /// One line per active object under the UI root: its path, then the text of its label or
-        /// the value of its input.
+        /// the value of its input; then the labels that the last frame's OnGUI drew.
         /// </summary>
         public string Dump()
         {
@@ -136,6 +142,8 @@ namespace Player
                     continue;
                 DumpObject(root.transform, root.name, sb);
             }
+            foreach (string text in GUI.FrameLabels)
+                sb.Append("GUI  label=\"").Append(text).Append("\"\n");
             return sb.ToString();
         }
 

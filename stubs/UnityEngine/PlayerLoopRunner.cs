@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's player loop: RunFrame(delta) advances Time, then calls Start (once, before the first Update), Update, Invoke timers, coroutines, LateUpdate and end-of-frame coroutines on every active MonoBehaviour, then carries out the frame's Destroy calls.
+// Stand-in for the Unity engine's player loop: RunFrame(delta) advances Time, then calls Start (once, before the first Update), Update, Invoke timers, coroutines, LateUpdate, OnGUI and end-of-frame coroutines on every active MonoBehaviour, then carries out the frame's Destroy calls; Pause sends OnApplicationPause.
 using System;
 using System.Collections.Generic;
 
@@ -52,12 +52,33 @@ namespace UnityEngine
                         MessageSender.CallLifecycle(mb, "LateUpdate");
                     }
                 }
+                GUI.BeginFrame();
+                foreach (MonoBehaviour mb in LiveBehaviours(true))
+                {
+                    if (IsRunning(mb) && mb.m_Started)
+                    {
+                        MessageSender.CallLifecycle(mb, "OnGUI");
+                    }
+                }
                 RunCoroutines(true);
                 FlushDestroys();
             }
             finally
             {
                 InFrame = false;
+            }
+        }
+
+        // As the player does when the application goes to the background (true) and comes back (false).
+        public static void Pause(bool paused)
+        {
+            foreach (MonoBehaviour mb in LiveBehaviours(false))
+            {
+                System.Reflection.MethodInfo m = MessageSender.FindMethod(mb.GetType(), "OnApplicationPause", paused);
+                if (m != null)
+                {
+                    MessageSender.Call(mb, m, paused);
+                }
             }
         }
 
