@@ -479,6 +479,7 @@ public partial class GSWorld
             tasks._taskList.Add(task);
         }
         Send(tasks);
+        SendHostProps();
 
         // The skin data is the last part of the host's data (On_GSCmd_Player_Skin_Data).
         Send(Make<UEGSS2CPlayerSkinData>());

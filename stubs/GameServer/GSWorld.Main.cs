@@ -1,0 +1,46 @@
+// Stands in for the game server's world: the host's props, from his profession and level.
+public partial class GSWorld
+{
+    // The element arrays (damage, defence, mastery, resistance) have one entry an element; the
+    // regains two (hpGen[0] and hpGen[1] are the rows the props window reads).
+    private const int ELEMENT_COUNT = 5;
+    private const int GEN_COUNT = 2;
+
+    private void SendHostProps()
+    {
+        GSTemplates t = mLink.Templates;
+        int prof = mRole.prof;
+        int level = mRole.level;
+        UEGSS2COwnExtProp prop = Make<UEGSS2COwnExtProp>();
+        prop.maxHp = t.BaseProp(prof, level, "hp");
+        prop.maxMp = t.BaseProp(prof, level, "mp");
+        prop.dmgLow = t.BaseProp(prof, level, "dmg_low");
+        prop.dmgHigh = t.BaseProp(prof, level, "dmg_high");
+        prop.def = t.BaseProp(prof, level, "def");
+        prop.attack = t.BaseProp(prof, level, "attack");
+        prop.armor = t.BaseProp(prof, level, "armor");
+        prop.critRate = t.BaseProp(prof, level, "crit_rate");
+        prop.critDmgRatio = t.BaseProp(prof, level, "crit_dmg_percent") / 100f;
+        prop.strength = t.BaseProp(prof, level, "strength");
+        prop.agility = t.BaseProp(prof, level, "agility");
+        prop.intelligence = t.BaseProp(prof, level, "intelligence");
+        prop.constitution = t.BaseProp(prof, level, "constitution");
+        prop.runSpeed = t.BaseProp(prof, level, "run_speed");
+        prop.mountSpeed = t.BaseProp(prof, level, "mount_speed");
+        prop.propDmg = new int[ELEMENT_COUNT];
+        prop.propDef = new int[ELEMENT_COUNT];
+        prop.master = new int[ELEMENT_COUNT];
+        prop.resist = new int[ELEMENT_COUNT];
+        prop.hpGen = new int[] { t.BaseProp(prof, level, "hp_gen"), t.BaseProp(prof, level, "hp_gen_rest") };
+        prop.mpGen = new int[] { t.BaseProp(prof, level, "mp_gen"), t.BaseProp(prof, level, "mp_gen_rest") };
+        prop.xpGen = new int[GEN_COUNT];
+        Send(prop);
+
+        // The host comes in whole: his HP and MP at their most.
+        UEGSS2CSelfInfo0 info = Make<UEGSS2CSelfInfo0>();
+        info.level = level;
+        info.hp = info.maxHp = prop.maxHp;
+        info.mp = info.maxMp = prop.maxMp;
+        Send(info);
+    }
+}

@@ -1,0 +1,82 @@
+using Player;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The main screen's jobs, from DlgMain through the player loop against the stand-in.
+    [Collection("Network")]
+    public class MainScreenJobTests
+    {
+        static DlgMainMenu OpenMainMenu(PlayerLoop loop)
+        {
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMainMenu>));
+            return UIManager.Instance.GetDialog<DlgMainMenu>();
+        }
+
+        [Fact]
+        public void MainMenu_ButtonsOpenTheirWindows()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                DlgMainMenu menu = OpenMainMenu(loop);
+                Play.Click(loop, menu._equipButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipMain>));
+                Play.Click(loop, menu._minionButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMinionMain>));
+                Play.Click(loop, menu._welfareButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgChargeMain>));
+                Play.Click(loop, menu.ButtonTitle);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgTitleMain>));
+                Assert.Contains("UIRoot/DlgTitleMain", loop.Execute("dump"));
+            });
+        }
+
+        [Fact]
+        public void MainMenu_ExperienceReadsTheLevelsNeed()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.exp = 40;
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    DlgMainMenu menu = OpenMainMenu(loop);
+                    Assert.Equal("40/100", menu._expLabel.text);
+                    Assert.Contains("40/100", loop.Execute("dump"));
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        [Fact]
+        public void HostFrame_ShowsTheHpAndMpOfHisProfessionAndLevel()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                DlgHostPlayer frame = UIManager.Instance.GetDialog<DlgMain>().GetComponentInChildren<DlgHostPlayer>();
+                Assert.True(Play.RunUntil(loop, () => frame._hpLabel.text == "150/150"));
+                Assert.Equal("120/120", frame._mpLabel.text);
+                Assert.Contains("150/150", loop.Execute("dump"));
+            });
+        }
+
+        [Fact]
+        public void HostFrame_TapOpensHisProps()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().MaxHP > 0));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().GetComponentInChildren<DlgHostPlayer>());
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgPlayerProp>));
+                DlgPlayerProp prop = UIManager.Instance.GetDialog<DlgPlayerProp>();
+                Assert.Equal("150", prop._gridView.GetCellList()[0].transform.Find("Value1").GetComponent<UILabel>().text);
+                Assert.Equal("15-24", prop._gridView.GetCellList()[1].transform.Find("Value1").GetComponent<UILabel>().text);
+                Assert.Contains("15-24", loop.Execute("dump"));
+            });
+        }
+    }
+}
