@@ -75,7 +75,18 @@ namespace Game.Tests
                 DlgPlayerProp prop = UIManager.Instance.GetDialog<DlgPlayerProp>();
                 Assert.Equal("150", prop._gridView.GetCellList()[0].transform.Find("Value1").GetComponent<UILabel>().text);
                 Assert.Equal("15-24", prop._gridView.GetCellList()[1].transform.Find("Value1").GetComponent<UILabel>().text);
+                Assert.Equal("8/s", prop._gridView.GetCellList()[10].transform.Find("Value1").GetComponent<UILabel>().text);
                 Assert.Contains("15-24", loop.Execute("dump"));
+            });
+        }
+
+        [Fact]
+        public void MainScreen_AutoFightBelowItsLevelTellsSoInText()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._robotBtn);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Your level is too low for auto fight.")));
             });
         }
     }
