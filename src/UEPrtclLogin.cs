@@ -364,7 +364,7 @@ public class UEPrtclLogin
                 if (bReconnect)
                 {
                     //断线重连服务器，自动重连
-                    if (UEGame.ONLINE_TYPE.NORMAL_LOCAL != game.OnlineType)
+                    if (UEGame.ONLINE_TYPE.OFFLINE != game.OnlineType)
                     {
                         UEC2SDlv.SelectRole(game.reconnectInfo.roleId, 0, game.reconnectInfo.flag);
                     }

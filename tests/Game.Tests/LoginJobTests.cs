@@ -90,5 +90,23 @@ namespace Game.Tests
                 }
             });
         }
+
+        [Fact]
+        public void DroppedLink_ReconnectsIntoTheWorldWithTheSameRole()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                // The stand-in goes down and comes back on its port: the client's link drops.
+                int port = UEGlobal.GetServerListMan().SelectInfo.RadomPort();
+                server.Stop();
+                server.Start(port);
+                Assert.True(Play.RunUntil(loop, () => UEMainFrame.Get().ClientState == UEMainFrame.CLIENT_STATE.RECONNECT, 1000));
+
+                Assert.True(Play.RunUntil(loop, () => UEMainFrame.Get().ClientState == UEMainFrame.CLIENT_STATE.GAMEGAME
+                    && UEMainFrame.Get().StartGameSent && Play.IsShown<DlgMain>(), 3000));
+                Assert.Equal(role.id, UEGlobal.GetHostPlayerID());
+                Assert.Contains(role.name, loop.Execute("dump"));
+            });
+        }
     }
 }
