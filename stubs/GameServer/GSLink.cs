@@ -324,6 +324,12 @@ public partial class GSLink
                     mWorld.OnCommand(((LineData)p).command_data);
                 }
                 break;
+            case GetLineList.PROTOCOL_TYPE:
+                OnGetLineList((GetLineList)p);
+                break;
+            case ReLogin.PROTOCOL_TYPE:
+                OnReLogin((ReLogin)p);
+                break;
             default:
                 Console.WriteLine("GameServer: " + p.GetType().Name + " has no answer");
                 break;

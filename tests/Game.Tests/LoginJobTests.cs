@@ -108,5 +108,26 @@ namespace Game.Tests
                 Assert.Contains(role.name, loop.Execute("dump"));
             });
         }
+
+        [Fact]
+        public void MapFromTheMainDialog_ChoosingLine2PutsTheHostOnLine2()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+                Play.Click(loop, main._mapBtn);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMap>));
+                DlgMap map = UIManager.Instance.GetDialog<DlgMap>();
+                Assert.True(Play.RunUntil(loop, () => map._lineView.GetComponentsInChildren<DlgGridCell>().Length == 3));
+                Assert.Contains("Line 2", loop.Execute("dump"));
+
+                Play.Click(loop, map._lineView.GetComponentsInChildren<DlgGridCell>()[1]);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetServerListMan().CurLineID == 2 && UEMainFrame.Get().StartGameSent
+                    && Play.IsShown<DlgMain>(), 1000));
+                Assert.False(Play.IsShown<DlgMap>());
+                Assert.Equal("2", UIManager.Instance.GetDialog<DlgMain>()._line.text);
+                Assert.Equal(role.id, UEGlobal.GetHostPlayerID());
+            });
+        }
     }
 }

@@ -1,0 +1,45 @@
+// Stands in for the game server's link: the lines of the server and a role's change of line.
+using System.Text;
+using LANRAREL;
+using LANRAREL.Common;
+using LANRAREL.Rpcdata;
+
+public partial class GSLink
+{
+    // The stand-in's server runs this many lines, numbered from 1.
+    private const int LINE_COUNT = 3;
+
+    private void OnGetLineList(GetLineList p)
+    {
+        LineList list = new LineList();
+        for (int id = 1; id <= LINE_COUNT; id++)
+        {
+            LineInfo line = new LineInfo();
+            line.id = id;
+            line.name = new Octets(Encoding.Unicode.GetBytes("Line " + id));
+            list.linelist.Add(line);
+        }
+        Send(list);
+    }
+
+    // The role goes to the other line where it stands; the client then enters the world again.
+    private void OnReLogin(ReLogin p)
+    {
+        PlayerChangeLine_Re re = new PlayerChangeLine_Re();
+        re.roleid = p.roleid;
+        re.line_id = p.line_id;
+        if (mRole == null || mRole.id != p.roleid || p.line_id < 1 || p.line_id > LINE_COUNT)
+        {
+            re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
+        }
+        else
+        {
+            re.world_tid = mRole.world_tid;
+            re.world_pos.world_id = (uint)mRole.world_tid;
+            re.world_pos.x = mRole.x;
+            re.world_pos.y = mRole.y;
+            re.world_pos.z = mRole.z;
+        }
+        Send(re);
+    }
+}
