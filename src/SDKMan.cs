@@ -30,7 +30,7 @@ public class SDKMan : MonoBehaviour
         {
             GameObject obj = new GameObject("SDKMan");
             GameObject.DontDestroyOnLoad(obj);
-            mInstance = obj.AddComponent<SDKMan>();
+            mInstance = obj.AddComponent<PlatformSDK.SDKSouthEast>();
         }
 
         return mInstance;

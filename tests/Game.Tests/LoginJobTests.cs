@@ -162,5 +162,34 @@ namespace Game.Tests
                 loop.Execute("quit");
             }
         }
+
+        [Fact]
+        public void RegisterForm_AValidFormReachesTheSdk_WhoseRefusalIsShown()
+        {
+            PlayerLoop loop = new PlayerLoop();
+            loop.Paced = false;
+            loop.Start();
+            try
+            {
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLogin>));
+                UIManager.Instance.CloseDialog<DlgServerSelect>();
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgLogin>()._registerButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRegisterAccount>));
+                DlgRegisterAccount form = UIManager.Instance.GetDialog<DlgRegisterAccount>();
+                Play.Type(loop, form._iptAccount, "newcomer01");
+                Play.Type(loop, form._iptPassword1, "secret01");
+                Play.Type(loop, form._iptPassword2, "secret01");
+                Play.Type(loop, form._iptEmailAddr, "newcomer@example.org");
+                Play.Click(loop, form._btnRegister);
+                loop.RunFrames(5);
+
+                Assert.True(Play.IsShown<DlgRegisterAccount>());
+                Assert.Contains(UEGlobal.GetString("AU_ERROR_SYSTEM"), loop.Execute("dump"));
+            }
+            finally
+            {
+                loop.Execute("quit");
+            }
+        }
     }
 }
