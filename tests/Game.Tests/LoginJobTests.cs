@@ -9,28 +9,35 @@ namespace Game.Tests
     [Collection("Network")]
     public class LoginJobTests
     {
-        // Runs the body with the stand-in's console lines (they come from its link threads) kept.
-        private static string ConsoleOf(Action body)
+        [Fact]
+        public void LineListAcknowledged_TheStandInSaysItHasNoAnswer()
         {
+            // The stand-in's console lines come from its link threads; the synchronized writer
+            // locks itself while it writes.
             StringWriter output = new StringWriter();
+            TextWriter sync = TextWriter.Synchronized(output);
             TextWriter console = Console.Out;
-            Console.SetOut(TextWriter.Synchronized(output));
+            Console.SetOut(sync);
             try
             {
-                body();
+                // The client acknowledges the line list that the map asks for; the server answers
+                // that with nothing.
+                Play.InWorld((loop, server, role) =>
+                {
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._mapBtn);
+                    Assert.True(Play.RunUntil(loop, () =>
+                    {
+                        lock (sync)
+                        {
+                            return output.ToString().Contains("GameServer: LineList_Re has no answer");
+                        }
+                    }));
+                });
             }
             finally
             {
                 Console.SetOut(console);
             }
-            return output.ToString();
-        }
-
-        [Fact]
-        public void EnterWorld_TheStandInSaysWhichLinkRequestsHaveNoAnswer()
-        {
-            string output = ConsoleOf(() => Play.InWorld((loop, server, role) => loop.RunFrames(10)));
-            Assert.Matches(@"GameServer: \w+ has no answer", output);
         }
 
         [Fact]
