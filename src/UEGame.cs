@@ -16,7 +16,7 @@ public class UEGame
         CS_TO_CENTRALCS = 1, //服务器到中央服登陆
         CENTRALCS_TO_CS = 2, //中央服跳转
         DIRECT_TO_CENTRAILCS = 3, // 本地直接跳转到中央服
-        OFFLINE = 4, // no link to log in again through
+        OFFLINE = 4, // offline: a reconnect does not select the role again
     };
 
     public enum LOADING_TYPE
