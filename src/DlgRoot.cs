@@ -35,6 +35,9 @@ public class DlgRoot : MonoBehaviour
         msInstance = this;
         Camera2D = CreateCamera("Camera2D");
         Camera2DTop = CreateCamera("Camera2DTop");
+        // As NGUI's UI cameras: the screen's height spans 2 units.
+        Camera2D.orthographic = Camera2DTop.orthographic = true;
+        Camera2D.orthographicSize = Camera2DTop.orthographicSize = 1f;
         Camera3DViewport = CreateCamera("Camera3DViewport");
         Camera3DViewport.gameObject.SetActive(false);
         UICamera.currentCamera = Camera2D;

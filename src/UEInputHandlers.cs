@@ -16,6 +16,7 @@ public class UEInputHandlers
         EasyTouch.On_Drag += OnDrag;
         EasyTouch.On_Pinch += OnPinch;
         EasyTouch.On_SimpleTap += OnSimpleTap;
+        DlgJoystick.On_JoystickMove += OnJoystickMove;
     }
 
     public void UnRegister()
@@ -23,6 +24,7 @@ public class UEInputHandlers
         EasyTouch.On_Drag -= OnDrag;
         EasyTouch.On_Pinch -= OnPinch;
         EasyTouch.On_SimpleTap -= OnSimpleTap;
+        DlgJoystick.On_JoystickMove -= OnJoystickMove;
     }
 
     private static UEGameRun GetGameRun()
@@ -50,5 +52,14 @@ public class UEInputHandlers
         UEGameRun run = GetGameRun();
         if (run != null)
             run.PostMessage(UEMsgType.MSG_HST_TAP, 0, (int)(gesture.position.x * 65536), (int)(gesture.position.y * 65536));
+    }
+
+    // The stick's direction goes as 16.16 fixed point, as the keys push.
+    private void OnJoystickMove(DlgJoystickParam param)
+    {
+        UEGameRun run = GetGameRun();
+        Vector2 axis = param.joystickAxis.normalized;
+        if (run != null)
+            run.PostMessage(UEMsgType.MSG_HST_PUSHMOVE, 0, (int)(axis.x * 65536), (int)(axis.y * 65536));
     }
 }

@@ -9,8 +9,8 @@ namespace Player
 {
     /// <summary>
     /// The host's part of the game: the first scene holds one object, "MainFramework", with the
-    /// start component. Commands: click PATH, type PATH TEXT, tap X Y (a screen point), frames N,
-    /// dump, quit. A PATH is the names of the objects from the root down, joined by '/'.
+    /// start component. Commands: click PATH, type PATH TEXT, tap X Y (a screen point), drag X0 Y0
+    /// X1 Y1 N (a finger down at one point, held N frames at the other, up), frames N, dump, quit. A PATH is the names of the objects from the root down, joined by '/'.
     /// </summary>
     public class PlayerLoop
     {
@@ -81,6 +81,25 @@ namespace Player
                         if (xy.Length != 2 || !float.TryParse(xy[0], out x) || !float.TryParse(xy[1], out y))
                             return "tap: not a point: " + rest;
                         EasyTouch.Tap(new Vector2(x, y));
+                        RunFrames(1);
+                        return string.Empty;
+                    }
+                case "drag":
+                    {
+                        string[] args = rest.Split(' ');
+                        float[] v = new float[5];
+                        for (int i = 0; i < v.Length; i++)
+                        {
+                            if (args.Length != v.Length || !float.TryParse(args[i], out v[i]))
+                                return "drag: not X0 Y0 X1 Y1 N: " + rest;
+                        }
+                        EasyTouch.Press(new Vector2(v[0], v[1]));
+                        for (int i = 0; i < (int)v[4]; i++)
+                        {
+                            EasyTouch.Hold(new Vector2(v[2], v[3]));
+                            RunFrames(1);
+                        }
+                        EasyTouch.Release(new Vector2(v[2], v[3]));
                         RunFrames(1);
                         return string.Empty;
                     }

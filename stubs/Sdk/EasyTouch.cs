@@ -30,6 +30,32 @@ public class EasyTouch
     {
     }
 
+    // A finger that goes down at one screen point, is held at another for the frames that the
+    // caller runs between Hold calls, and goes up there; these are the joystick's touches.
+    public static void Press(Vector2 position)
+    {
+        Raise(On_JoystickTouchStart, position);
+    }
+
+    public static void Hold(Vector2 position)
+    {
+        Raise(On_JoystickTouchDown, position);
+    }
+
+    public static void Release(Vector2 position)
+    {
+        Raise(On_JoystickTouchUp, position);
+    }
+
+    private static void Raise(TouchHandler handler, Vector2 position)
+    {
+        Gesture gesture = new Gesture();
+        gesture.position = position;
+        gesture.touchCount = 1;
+        if (handler != null)
+            handler(gesture);
+    }
+
     // A tap at the screen point.
     public static void Tap(Vector2 position)
     {

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's prefab asset: reads a view, one object a line, two spaces of indent a level, "name: Component, Component"; builds a template tree outside the scene and binds each serialized field of each component to the descendant with the field's name (its component of the field's type, its GameObject or its Transform; an array or list gets, in order, the children of that descendant).
+// Stand-in for the Unity engine's prefab asset: reads a view, one object a line, two spaces of indent a level, "name: Component, Component" ("name @x,y,z: ..." at that local position); builds a template tree outside the scene and binds each serialized field of each component to the descendant with the field's name (its component of the field's type, its GameObject or its Transform; an array or list gets, in order, the children of that descendant).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,7 +26,20 @@ namespace UnityEngine
                 string content = line.Trim();
                 int colon = content.IndexOf(':');
                 string name = (colon < 0 ? content : content.Substring(0, colon)).Trim();
+                // "name @x,y,z" places the object at that local position.
+                Vector3 local = Vector3.zero;
+                int at = name.IndexOf(" @");
+                if (at >= 0)
+                {
+                    string[] xyz = name.Substring(at + 2).Split(',');
+                    for (int i = 0; i < xyz.Length && i < 3; i++)
+                    {
+                        local[i] = float.Parse(xyz[i], System.Globalization.CultureInfo.InvariantCulture);
+                    }
+                    name = name.Substring(0, at).Trim();
+                }
                 GameObject go = new GameObject(name, false);
+                go.transform.localPosition = local;
                 if (colon >= 0)
                 {
                     foreach (string typeName in content.Substring(colon + 1).Split(','))

@@ -34,6 +34,25 @@ namespace Game.Tests
             });
         }
 
+        // A finger on the joystick pushes the host while it is held; the stand-in keeps where he
+        // stops.
+        [Fact]
+        public void TheJoystickWalksTheHost()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                DlgJoystick stick = UIManager.Instance.GetDialog<DlgJoystick>();
+                Assert.True(Play.RunUntil(loop, () => stick.IsEnable() && host.IsResReady(BelraVex.UEMODEL_TYPE.ENTITY)));
+                Vector3 start = host.GetPos();
+                Vector3 center = DlgRoot.Instance.Camera2D.WorldToScreenPoint(stick._center.position);
+                Assert.Equal(string.Empty, loop.Execute("drag " + center.x + " " + center.y + " " + center.x + " " + (center.y + 60) + " 20"));
+                Assert.True(BelraVex.UEMathUtil.MagnitudeH(host.GetPos() - start) > 2);
+                Assert.NotNull(host.FSM.GetCurStateAs_Stand());
+                Assert.True(Play.RunUntil(loop, () => Mathf.Abs(role.x - host.GetPos().x) < 0.01f && Mathf.Abs(role.z - host.GetPos().z) < 0.01f));
+            });
+        }
+
         // The stand-in places what the town's data names near the start: the elder, the wolf and
         // the herb.
         [Fact]
