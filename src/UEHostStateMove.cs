@@ -80,12 +80,9 @@ public class UEHostStateMove : UEHostState
         {
             mHostFSM.AutoMove.Moving = false;
             mHostFSM.TraceMove.Tracing = false;
-            Transform cam = BelraVex.BelraVexRoot.UECamera.Camera.transform;
-            Vector3 forward = cam.forward;
-            forward.y = 0;
-            Vector3 right = cam.right;
-            right.y = 0;
-            Vector3 dir = forward.normalized * stick.y + right.normalized * stick.x;
+            // The stick pushes the way the camera looks, turned about the vertical only.
+            float yaw = BelraVex.BelraVexRoot.UECamera.Camera.transform.eulerAngles.y;
+            Vector3 dir = Quaternion.Euler(0, yaw, 0) * new Vector3(stick.x, 0, stick.y);
             dest = mHostPlayer.GetPos() + dir.normalized * mHostPlayer.GetMoveSpeed();
         }
         else if (!NextDest(out dest))

@@ -43,7 +43,7 @@ namespace Game.Tests
             {
                 UEHostPlayer host = UEGlobal.GetHostPlayer();
                 DlgJoystick stick = UIManager.Instance.GetDialog<DlgJoystick>();
-                Assert.True(Play.RunUntil(loop, () => stick.IsEnable() && host.IsResReady(BelraVex.UEMODEL_TYPE.ENTITY)));
+                Assert.True(Play.RunUntil(loop, () => stick.IsEnable() && host.GetMoveSpeed() > 0));
                 Vector3 start = host.GetPos();
                 Vector3 center = DlgRoot.Instance.Camera2D.WorldToScreenPoint(stick._center.position);
                 Assert.Equal(string.Empty, loop.Execute("drag " + center.x + " " + center.y + " " + center.x + " " + (center.y + 60) + " 20"));
