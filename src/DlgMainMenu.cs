@@ -12,6 +12,7 @@ public class DlgMainMenu : DlgPanel
     public UISlider _expBar;
     public UILabel _expLabel;
     public UILabel _dailyTaskLabel;
+    public DlgButton _skillButton;
 
     public override void OnShow()
     {
@@ -55,5 +56,16 @@ public class DlgMainMenu : DlgPanel
         string result = string.Empty;
         hostTask.GetDailyTaskCompleteResult(ref result, UETaskUIMan.TASK_DATELY_TYPE.Daily);
         _dailyTaskLabel.text = result;
+    }
+
+    public override void OnPostInit()
+    {
+        base.OnPostInit();
+        _skillButton.SetOnClickCallback(SkillButtonOnClick);
+    }
+
+    private void SkillButtonOnClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgSkillMain>();
     }
 }

@@ -1551,8 +1551,27 @@ public class UESkill
         }
 
         skill.mSkillEssence = ess;
+        skill.mSkillSeq = GetSkillSeq(skillMan.GetLearn(ess.learn_id));
         skill.mSkillID = id;
         return true;
+    }
+
+    // Level 1 is the unlock; each later level costs what its learn table gives for the level below.
+    protected static SkillSeq GetSkillSeq(SkillExpTypes.SKILL_LEARN learn)
+    {
+        SkillSeq seq = new SkillSeq();
+        if (learn == null)
+            return seq;
+        seq.learn_pre_level_sq[1] = learn.init_unlock_level;
+        seq.learn_pre_item_sq[1] = learn.init_unlock_tool_id;
+        seq.learn_exp_money_sq[1] = learn.init_unlock_money;
+        for (int level = 2; level < seq.learn_exp_money_sq.Length; level++)
+        {
+            seq.learn_pre_item_sq[level] = learn.upgradetool_num[level - 2] > 0 ? learn.upgrade_tool_id : 0;
+            seq.learn_exp_force_sq[level] = learn.upgradeContribute[level - 2];
+            seq.learn_exp_money_sq[level] = learn.upgradeMoney[level - 2];
+        }
+        return seq;
     }
 
     /// <summary>

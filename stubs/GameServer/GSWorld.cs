@@ -289,6 +289,10 @@ public partial class GSWorld
         {
             TaskNotify((UEGSC2STaskNotify)cmd);
         }
+        else if (cmd is UEGSC2SActivateRuneSkill)
+        {
+            ActivateRuneSkill((UEGSC2SActivateRuneSkill)cmd);
+        }
         else
         {
             Console.WriteLine("GameServer: " + cmd.GetType().Name + " has no answer");
@@ -523,35 +527,6 @@ public partial class GSWorld
             mLink.Server.Broadcast(notice);
             return;
         }
-        Send(re);
-    }
-
-    private void LearnSkill(int skill)
-    {
-        int level;
-        mRole.skills.TryGetValue(skill, out level);
-        mRole.skills[skill] = level + 1;
-        UEGSS2CHostLearnSkill re = Make<UEGSS2CHostLearnSkill>();
-        re.skill_id = (ushort)skill;
-        re.real_level = level + 1;
-        re.base_level = (byte)(level + 1);
-        Send(re);
-    }
-
-    // Every learned skill goes up one level.
-    private void BatchLearnSkill()
-    {
-        List<UEGSS2CBatchLearnSkillRe.LearnPair> pairs = new List<UEGSS2CBatchLearnSkillRe.LearnPair>();
-        foreach (int skill in new List<int>(mRole.skills.Keys))
-        {
-            mRole.skills[skill]++;
-            UEGSS2CBatchLearnSkillRe.LearnPair pair = new UEGSS2CBatchLearnSkillRe.LearnPair();
-            pair.skill_id = skill;
-            pair.base_level = mRole.skills[skill];
-            pairs.Add(pair);
-        }
-        UEGSS2CBatchLearnSkillRe re = Make<UEGSS2CBatchLearnSkillRe>();
-        re.learn_pair = pairs.ToArray();
         Send(re);
     }
 
