@@ -13,6 +13,7 @@ public class DlgMainMenu : DlgPanel
     public UILabel _expLabel;
     public UILabel _dailyTaskLabel;
     public DlgButton _skillButton;
+    public DlgButton _activityButton;
 
     public override void OnShow()
     {
@@ -62,6 +63,12 @@ public class DlgMainMenu : DlgPanel
     {
         base.OnPostInit();
         _skillButton.SetOnClickCallback(SkillButtonOnClick);
+        _activityButton.SetOnClickCallback(ActivityButtonOnClick);
+    }
+
+    private void ActivityButtonOnClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgActivityMain>();
     }
 
     private void SkillButtonOnClick()

@@ -31,4 +31,9 @@ public class GSRole
     public List<uint> horcruxes { get; set; } = new List<uint>();
     // Counters of the growth systems, by name ("lattice.<horcrux>.<node>", "star.<lucky>" ...).
     public Dictionary<string, int> vars { get; set; } = new Dictionary<string, int>();
+    // The diamonds and bound diamonds.
+    public long cash { get; set; }
+    public long bind_cash { get; set; }
+    // The held tasks' state, and the bounties' grade and target, held or finished.
+    public Dictionary<uint, GSTask> task_data { get; set; } = new Dictionary<uint, GSTask>();
 }

@@ -125,4 +125,10 @@ public class GSTemplates
         }
         return true;
     }
+
+    // A value of the special config that the client reads (UEDataUtil.SPECIAL_ID_CONFIG_ID).
+    public int Special(string name)
+    {
+        return Attr(Find("SPECIAL_ID_CONFIG", UEDataUtil.SPECIAL_ID_CONFIG_ID.ToString()), name);
+    }
 }

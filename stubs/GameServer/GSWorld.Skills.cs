@@ -23,14 +23,7 @@ public partial class GSWorld
             }
             sEssences = new Dictionary<uint, SkillExpTypes.SKILL_ESSENCE>();
             sLearns = new Dictionary<uint, SkillExpTypes.SKILL_LEARN>();
-            string path = null;
-            for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null && path == null; d = d.Parent)
-            {
-                if (File.Exists(Path.Combine(d.FullName, SKILL_FILE)))
-                {
-                    path = Path.Combine(d.FullName, SKILL_FILE);
-                }
-            }
+            string path = FindData(SKILL_FILE);
             if (path == null)
             {
                 return;
@@ -57,6 +50,19 @@ public partial class GSWorld
                 }
             }
         }
+    }
+
+    // A file of the game's data, in the first folder above the program that holds it.
+    private static string FindData(string file)
+    {
+        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+        {
+            if (File.Exists(Path.Combine(d.FullName, file)))
+            {
+                return Path.Combine(d.FullName, file);
+            }
+        }
+        return null;
     }
 
     private static SkillExpTypes.SKILL_DATA_BASE NewSkillRecord(SkillExpTypes.SDATA_TYPE type)

@@ -474,15 +474,8 @@ public partial class GSWorld
         skills.skillData = list.ToArray();
         Send(skills);
 
-        UEGSS2CTaskList tasks = Make<UEGSS2CTaskList>();
-        tasks._taskList = new List<InfoTask>();
-        foreach (uint id in mRole.tasks)
-        {
-            InfoTask task = new InfoTask();
-            task.taskTID = id;
-            tasks._taskList.Add(task);
-        }
-        Send(tasks);
+        SendCash();
+        SendTaskList();
 
         // The skin data is the last part of the host's data (On_GSCmd_Player_Skin_Data).
         Send(Make<UEGSS2CPlayerSkinData>());
@@ -828,58 +821,6 @@ public partial class GSWorld
         re.level = level;
         // 0 is success (DlgCommonCultivate.BreakRe).
         re.upgrade_suc = ok ? 0 : 1;
-        Send(re);
-    }
-
-    // A task the role holds is completed or given up as the notice asks; a manual notice for a task
-    // it does not hold takes the task (UEHostTask asks for a task it may accept with it).
-    private void TaskNotify(UEGSC2STaskNotify op)
-    {
-        UEGSS2CTaskVARData re = Make<UEGSS2CTaskVARData>();
-        re.taskBase = new UEGSS2CTaskVARData.TaskBase();
-        re.taskBase.id = op.task_id;
-        bool held = mRole.tasks.Contains(op.task_id);
-        switch ((UETaskDef.ClientNotification)op.type)
-        {
-            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_MANUALLY_DELV:
-                if (!held)
-                {
-                    if (op.task_id == 0 || mRole.finished_tasks.Contains(op.task_id))
-                    {
-                        re.taskBase.reason = UETaskDef.ServerNotification.TASK_SVR_NOTIFY_ERROR_CODE;
-                        re.notifyTaskError = new UEGSS2CTaskVARData.NotifyTaskError();
-                        re.notifyTaskError.errCode = 1;
-                        break;
-                    }
-                    mRole.tasks.Add(op.task_id);
-                    re.taskBase.reason = UETaskDef.ServerNotification.TASK_SVR_NOTIFY_NEW;
-                    re.notifyNewTask = new UEGSS2CTaskVARData.NotifyNewTask();
-                    re.notifyNewTask.curTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-                    break;
-                }
-                goto case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_GET_AWARD;
-            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_GET_AWARD:
-            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_CHECK_FINISH:
-            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_AUTO_DELV:
-                if (!held)
-                {
-                    return;
-                }
-                mRole.tasks.Remove(op.task_id);
-                mRole.finished_tasks.Add(op.task_id);
-                re.taskBase.reason = UETaskDef.ServerNotification.TASK_SVR_NOTIFY_COMPLETE;
-                break;
-            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_CHECK_GIVEUP:
-                if (!held)
-                {
-                    return;
-                }
-                mRole.tasks.Remove(op.task_id);
-                re.taskBase.reason = UETaskDef.ServerNotification.TASK_SVR_NOTIFY_GIVE_UP;
-                break;
-            default:
-                return;
-        }
         Send(re);
     }
 }

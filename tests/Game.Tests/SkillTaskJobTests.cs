@@ -96,5 +96,52 @@ namespace Game.Tests
                 Assert.False(dlg._activeRuneBtn.gameObject.activeSelf);
             });
         }
+
+        [Fact]
+        public void BountyList_ClaimsRefreshesAndWipesOut()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                // A bounty done and one to do (given at login); stones to refresh and wipe out.
+                role.tasks.Add(101);
+                role.task_data[101] = new GSTask { state = 3, quality = 5, target = 0 };
+                role.pack.Add(new GSItem { slot = 0, tid = 5001, count = 2 });
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>()._activityButton);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgBountyTask>));
+                    DlgBountyTask dlg = UIManager.Instance.GetDialog<DlgBountyTask>();
+                    DlgBountyTaskCell done = dlg._scrollView.GetCell(0).GetComponent<DlgBountyTaskCell>();
+                    DlgBountyTaskCell todo = dlg._scrollView.GetCell(1).GetComponent<DlgBountyTaskCell>();
+                    Assert.True(Shows(loop, done._qualityText, "S"));
+                    Assert.True(Shows(loop, done._targetName, "Wolf Pack"));
+                    Assert.True(Shows(loop, todo._qualityText, "D"));
+                    Assert.True(Shows(loop, dlg._requiredCount, "1/2"));
+
+                    Play.Click(loop, done._getRewardBtn);
+                    Assert.True(Play.RunUntil(loop, () => Shows(loop, dlg._unfinishedDes, "1 bounties done today.")));
+                    Assert.Equal(1, done._doneLabel.alpha);
+                    Assert.Equal(50, role.money);
+
+                    Play.Click(loop, dlg._refreshBtn);
+                    Assert.True(Play.RunUntil(loop, () => Shows(loop, todo._targetName, "Lone Wolf")));
+                    Assert.True(Shows(loop, todo._qualityText, "C"));
+                    Assert.True(Shows(loop, dlg._requiredCount, "1/1"));
+
+                    Play.Click(loop, todo.WipeoutItemBtn);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
+                    Assert.True(Play.RunUntil(loop, () => todo._doneLabel.alpha == 1));
+                    Assert.True(dlg._finishedDesObj.activeSelf);
+                    Assert.Equal(100, role.money);
+                    Assert.Empty(role.pack);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
     }
 }
