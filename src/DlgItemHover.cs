@@ -1,14 +1,27 @@
 /// <summary>
-/// The hover of an item that is not an equipment: its slot, name and description.
+/// The hover of an item that is not an equipment: its slot, name and description, and the use of
+/// an item that the host carries in his pack.
 /// </summary>
 public class DlgItemHover : DlgPanel
 {
     public DlgInventoryItem _item;
     public UILabel _nameLabel;
     public UILabel _descLabel;
+    public DlgButton _useButton;
 
-    public void Init(UEIvtrItem item)
+    private UEIvtrItem mItem;
+    private int mSlot = -1;
+
+    public void Init(UEIvtrItem item, int slot = -1)
     {
+        mItem = item;
+        mSlot = item != null && slot >= 0 && UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, slot) == item ? slot : -1;
+        if (_useButton != null)
+        {
+            _useButton.Show(mSlot >= 0);
+            _useButton.SetOnClickCallback(OnUseClick);
+        }
+
         if (_item != null)
         {
             _item.SetItem(item, -1);
@@ -22,6 +35,15 @@ public class DlgItemHover : DlgPanel
         if (_descLabel != null)
         {
             _descLabel.text = item != null ? UIUtility.ParseText(item.GetDesc()) : string.Empty;
+        }
+    }
+
+    private void OnUseClick()
+    {
+        if (mItem != null && mSlot >= 0 && mItem.CanUse(IVTR_TYPE.IVTR_NORMAL_PACK, mSlot))
+        {
+            mItem.Use(IVTR_TYPE.IVTR_NORMAL_PACK, mSlot);
+            Close();
         }
     }
 }

@@ -14,6 +14,7 @@ public class DlgMainMenu : DlgPanel
     public UILabel _dailyTaskLabel;
     public DlgButton _skillButton;
     public DlgButton _activityButton;
+    public DlgButton _taskButton;
 
     public override void OnShow()
     {
@@ -64,6 +65,12 @@ public class DlgMainMenu : DlgPanel
         base.OnPostInit();
         _skillButton.SetOnClickCallback(SkillButtonOnClick);
         _activityButton.SetOnClickCallback(ActivityButtonOnClick);
+        _taskButton.SetOnClickCallback(TaskButtonOnClick);
+    }
+
+    private void TaskButtonOnClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgTaskMain>();
     }
 
     private void ActivityButtonOnClick()

@@ -1299,6 +1299,12 @@ public class UEHostTask
         {
             dlg2.TaskRefresh(cmd.taskBase.id);
         }
+
+        DlgTaskMain dlg3 = UEGlobal.GetUIMan().GetDialog<DlgTaskMain>();
+        if (dlg3 != null)
+        {
+            dlg3.Refresh();
+        }
         
     }
 

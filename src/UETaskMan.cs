@@ -128,6 +128,11 @@ public class UETaskMan
         return mTasks.TryGetValue(id, out task) ? task : null;
     }
 
+    public ICollection<uint> GetTaskIDs()
+    {
+        return mTasks.Keys;
+    }
+
     public UETaskDef.UETask.TaskTarget GetTaskTargetTemp(uint taskID, int index)
     {
         UETaskDef.UETask task = GetTaskTempByID(taskID);

@@ -144,7 +144,7 @@ public class UIUtility
         DlgItemHover itemHover = UEGlobal.GetUIMan().OpenDialog<DlgItemHover>(false);
         if (itemHover != null)
         {
-            itemHover.Init(item);
+            itemHover.Init(item, equipPackSlot);
         }
     }
 

@@ -131,4 +131,10 @@ public class GSTemplates
     {
         return Attr(Find("SPECIAL_ID_CONFIG", UEDataUtil.SPECIAL_ID_CONFIG_ID.ToString()), name);
     }
+
+    // The task that a task item gives (its TASKDICE_ESSENCE's task_id), 0 for another item.
+    public uint TaskDiceTask(int tid)
+    {
+        return (uint)Attr(Find("TASKDICE_ESSENCE", tid.ToString()), "task_id");
+    }
 }

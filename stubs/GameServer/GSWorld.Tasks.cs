@@ -339,4 +339,23 @@ public partial class GSWorld
         SendTaskState(id);
         HandInTask(id);
     }
+
+    // A task item in the pack gives its task and is used up; one whose task the role may not take
+    // is kept.
+    private void UseTaskDiceItem(UEGSC2SUseTaskDiceItem op)
+    {
+        GSItem item = At(mRole.pack, op.slot);
+        uint task = item == null || item.tid != op.tid ? 0u : mLink.Templates.TaskDiceTask(op.tid);
+        UEGSS2CUseItemRe re = Make<UEGSS2CUseItemRe>();
+        if (task == 0 || TaskTemplate(task) == null || mRole.tasks.Contains(task) || mRole.finished_tasks.Contains(task))
+        {
+            re.result = (int)LANRAREL.GS_ERROR.ERR_FATAL_ERR;
+            Send(re);
+            return;
+        }
+        TakeItem(op.tid);
+        SendPack();
+        TakeTask(task);
+        Send(re);
+    }
 }

@@ -293,6 +293,10 @@ public partial class GSWorld
         {
             ActivateRuneSkill((UEGSC2SActivateRuneSkill)cmd);
         }
+        else if (cmd is UEGSC2SUseTaskDiceItem)
+        {
+            UseTaskDiceItem((UEGSC2SUseTaskDiceItem)cmd);
+        }
         else
         {
             Console.WriteLine("GameServer: " + cmd.GetType().Name + " has no answer");

@@ -109,6 +109,7 @@ namespace Game.Tests
                 PlayerLoop loop = Play.EnterWorld(server);
                 try
                 {
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 0) != null && UEGlobal.GetHostTaskMan().GetActiveTaskByID(102) != null));
                     Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
                     Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>()._activityButton);
                     Assert.True(Play.RunUntil(loop, Play.IsShown<DlgBountyTask>));
@@ -135,6 +136,36 @@ namespace Game.Tests
                     Assert.True(Play.RunUntil(loop, () => todo._doneLabel.alpha == 1));
                     Assert.True(dlg._finishedDesObj.activeSelf);
                     Assert.Equal(100, role.money);
+                    Assert.Empty(role.pack);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        [Fact]
+        public void TaskItem_UsedFromTheBag_GivesItsTask()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.pack.Add(new GSItem { slot = 0, tid = 5101, count = 1 });
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 0) != null));
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().BagBtn);
+                    DlgInventory bag = UIManager.Instance.GetDialog<DlgInventory>();
+                    Play.Click(loop, bag._tabView.GetCell(2));
+                    Play.Click(loop, bag._itemView.GetCell(0));
+                    DlgItemHover hover = UIManager.Instance.GetDialog<DlgItemHover>();
+                    Assert.True(Shows(loop, hover._nameLabel, "Wolf Hunt Notice"));
+                    Play.Click(loop, hover._useButton);
+
+                    Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "The task item gave you a task.")));
+                    Assert.NotNull(UEGlobal.GetHostTaskMan().GetActiveTaskByID(202));
+                    Assert.Contains(202u, role.tasks);
                     Assert.Empty(role.pack);
                 }
                 finally
