@@ -190,4 +190,20 @@ public partial class GSWorld
         re.skill_id = op.skill_id;
         Send(re);
     }
+
+    // The runes that the role's buttons cast, as each activation told them.
+    private void SendActiveRunes()
+    {
+        foreach (KeyValuePair<string, int> v in mRole.vars)
+        {
+            int button;
+            if (v.Key.StartsWith("rune.") && int.TryParse(v.Key.Substring(5), out button))
+            {
+                UEGSS2CActivateRuneSkillRe re = Make<UEGSS2CActivateRuneSkillRe>();
+                re.skill_type = button;
+                re.skill_id = v.Value;
+                Send(re);
+            }
+        }
+    }
 }

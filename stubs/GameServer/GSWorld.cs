@@ -477,6 +477,7 @@ public partial class GSWorld
         }
         skills.skillData = list.ToArray();
         Send(skills);
+        SendActiveRunes();
 
         SendCash();
         SendTaskList();
