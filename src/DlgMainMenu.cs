@@ -12,6 +12,9 @@ public class DlgMainMenu : DlgPanel
     public UISlider _expBar;
     public UILabel _expLabel;
     public UILabel _dailyTaskLabel;
+    public DlgButton _skillButton;
+    public DlgButton _activityButton;
+    public DlgButton _taskButton;
 
     public override void OnInit()
     {
@@ -111,5 +114,28 @@ public class DlgMainMenu : DlgPanel
         string result = string.Empty;
         hostTask.GetDailyTaskCompleteResult(ref result, UETaskUIMan.TASK_DATELY_TYPE.Daily);
         _dailyTaskLabel.text = result;
+    }
+
+    public override void OnPostInit()
+    {
+        base.OnPostInit();
+        _skillButton.SetOnClickCallback(SkillButtonOnClick);
+        _activityButton.SetOnClickCallback(ActivityButtonOnClick);
+        _taskButton.SetOnClickCallback(TaskButtonOnClick);
+    }
+
+    private void TaskButtonOnClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgTaskMain>();
+    }
+
+    private void ActivityButtonOnClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgActivityMain>();
+    }
+
+    private void SkillButtonOnClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgSkillMain>();
     }
 }

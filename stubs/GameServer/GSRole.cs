@@ -36,4 +36,9 @@ public class GSRole
     public Dictionary<int, List<GSItem>> other_packs { get; set; } = new Dictionary<int, List<GSItem>>();
     // When each cool time the stand-in keeps runs out (Unix ms), by the client's index.
     public Dictionary<int, long> cool_ends { get; set; } = new Dictionary<int, long>();
+    // The diamonds and bound diamonds.
+    public long cash { get; set; }
+    public long bind_cash { get; set; }
+    // The held tasks' state, and the bounties' grade and target, held or finished.
+    public Dictionary<uint, GSTask> task_data { get; set; } = new Dictionary<uint, GSTask>();
 }

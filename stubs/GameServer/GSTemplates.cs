@@ -129,4 +129,16 @@ public partial class GSTemplates
         }
         return true;
     }
+
+    // A value of the special config that the client reads (UEDataUtil.SPECIAL_ID_CONFIG_ID).
+    public int Special(string name)
+    {
+        return Attr(Find("SPECIAL_ID_CONFIG", UEDataUtil.SPECIAL_ID_CONFIG_ID.ToString()), name);
+    }
+
+    // The task that a task item gives (its TASKDICE_ESSENCE's task_id), 0 for another item.
+    public uint TaskDiceTask(int tid)
+    {
+        return (uint)Attr(Find("TASKDICE_ESSENCE", tid.ToString()), "task_id");
+    }
 }
