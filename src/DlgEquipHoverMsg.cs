@@ -108,6 +108,10 @@ public class DlgEquipHoverMsg : DlgChild
         {
             _inventoryItem.SetItem(mCurEquip);
         }
+        if (_name != null)
+        {
+            _name.text = mCurEquip.Name;
+        }
 
         if (_fightValue != null)
         {

@@ -1,7 +1,8 @@
 /// <summary>
 /// The bag: a tab a pack (equipment, servants, other items), the slots of the chosen pack and how
 /// many of them hold an item. A slot with an item shows its hover when chosen; arrange merges and
-/// sorts the chosen pack. The tab chosen last is kept in the game settings.
+/// sorts the chosen pack. The worn equipment shows beside it. The tab chosen last is kept in the game
+/// settings.
 /// </summary>
 public class DlgInventory : DlgPanel
 {
@@ -24,14 +25,27 @@ public class DlgInventory : DlgPanel
         ArrangeBtn.SetOnClickCallback(ArrangeBtnOnClick);
     }
 
+    // The equipment the host wears shows beside the bag.
+    public override void OnShow()
+    {
+        base.OnShow();
+        UEGlobal.GetUIMan().OpenDialog<DlgEquip>(false);
+    }
+
+    public override void Close()
+    {
+        base.Close();
+        UEGlobal.GetUIMan().CloseDialog<DlgEquip>();
+    }
+
     // The slots follow the pack's changes.
-    private void Update()
+    protected override void Tick()
     {
         UEInventory pack = UEGlobal.GetHostPack(TAB_PACKS[mTabIndex]);
         if (pack != null && pack.ChangeStamp != mStamp)
         {
             mStamp = pack.ChangeStamp;
-            RefreshItemNum();
+            UpdateShow();
         }
     }
 
