@@ -232,9 +232,14 @@ public class UIManager
         return msLastHitButton;
     }
 
-    // One effect of a name at a time: adding it again replaces the one shown.
+    // One effect of a name at a time: adding it again replaces the one shown. An effect that its
+    // view names none of shows nothing.
     public void AddEffect(string name, Transform parent, DelegateAddEffect callback = null, object param = null, int depth = -1)
     {
+        if (string.IsNullOrEmpty(name))
+        {
+            return;
+        }
         ReleaseEffect(name);
 
         UIEffect effect = new UIEffect(name, parent, callback, param, depth);

@@ -7,4 +7,10 @@ public class GSItem
     public int reinforce { get; set; }
     public int recast { get; set; }
     public int[] gems { get; set; }
+    // The special addon package and the six prop ratios (null: all 1); a recast waiting for its
+    // confirm keeps its rolled ones apart (recast_addon 0: none waits).
+    public int addon { get; set; }
+    public float[] ratio { get; set; }
+    public int recast_addon { get; set; }
+    public float[] recast_ratio { get; set; }
 }

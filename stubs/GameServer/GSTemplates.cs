@@ -125,4 +125,43 @@ public class GSTemplates
         }
         return true;
     }
+
+    // What recasting an equipment costs: money and the items (pairs of tid and count), either its
+    // materials or, with use_light, its replacing item; false when it cannot be recast.
+    public bool RecastCost(int equipTid, bool useLight, out int money, out int[] costs)
+    {
+        XmlElement equip = Find("EQUIPMENT_ESSENCE", equipTid.ToString());
+        XmlElement conf = equip == null ? null : Find("CASTING_EQUIP_CONFIG", equip.GetAttribute("casting_tmpl_id"));
+        money = Attr(conf, "needMoney");
+        List<int> list = new List<int>();
+        if (useLight)
+        {
+            list.Add(Attr(conf, "replace_id"));
+            list.Add(Attr(conf, "replace_num"));
+        }
+        else if (conf != null)
+        {
+            foreach (XmlElement m in conf.GetElementsByTagName("materials"))
+            {
+                list.Add(Attr(m, "itemId"));
+                list.Add(Attr(m, "itemNum"));
+            }
+        }
+        costs = list.ToArray();
+        return conf != null;
+    }
+
+    // The ids of the templates of a kind.
+    public List<int> Ids(string kind)
+    {
+        List<int> ids = new List<int>();
+        foreach (KeyValuePair<string, XmlElement> t in mTemplates)
+        {
+            if (t.Key.StartsWith(kind + ":"))
+            {
+                ids.Add(Attr(t.Value, "id"));
+            }
+        }
+        return ids;
+    }
 }

@@ -64,4 +64,70 @@ public partial class GSWorld
         info.content = item != null && mLink.Templates.IsEquipment(item.tid) ? Bytes(EquipDetail(item)) : new byte[0];
         Send(info);
     }
+
+    // The first pack that holds tid, as UEHostPackSet.GetItemNum counts it; else the normal pack.
+    private int PackOf(int tid)
+    {
+        for (int location = (int)IVTR_TYPE.IVTR_NORMAL_PACK; location < (int)IVTR_TYPE.IVTRTYPE_PACK; location++)
+        {
+            if (Pack(location).Exists(i => i.tid == tid))
+            {
+                return location;
+            }
+        }
+        return (int)IVTR_TYPE.IVTR_NORMAL_PACK;
+    }
+
+    private int Have(int tid)
+    {
+        int have = 0;
+        foreach (GSItem item in Pack(PackOf(tid)).FindAll(i => i.tid == tid))
+        {
+            have += item.count;
+        }
+        return have;
+    }
+
+    // Takes money and the items (pairs of tid and count, each from the pack that holds it),
+    // telling the client of each slot and of the money; false, taking nothing, when the role lacks
+    // any of them.
+    private bool Pay(long money, params int[] costs)
+    {
+        bool enough = mRole.money >= money;
+        for (int c = 0; c + 1 < costs.Length; c += 2)
+        {
+            enough = enough && (costs[c + 1] <= 0 || Have(costs[c]) >= costs[c + 1]);
+        }
+        if (!enough)
+        {
+            return false;
+        }
+        for (int c = 0; c + 1 < costs.Length; c += 2)
+        {
+            int location = PackOf(costs[c]);
+            int count = costs[c + 1];
+            List<GSItem> pack = Pack(location);
+            foreach (GSItem item in pack.FindAll(i => i.tid == costs[c]))
+            {
+                int take = Math.Min(count, item.count);
+                if (take == 0)
+                {
+                    break;
+                }
+                item.count -= take;
+                count -= take;
+                if (item.count == 0)
+                {
+                    pack.Remove(item);
+                }
+                SendItem(location, item.slot);
+            }
+        }
+        if (money > 0)
+        {
+            mRole.money -= money;
+            SendMoney();
+        }
+        return true;
+    }
 }

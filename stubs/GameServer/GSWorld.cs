@@ -414,21 +414,26 @@ public partial class GSWorld
         return b;
     }
 
-    // Reinforce level and gems as kept; the rest as a new equipment has it.
+    // Reinforce level, addon, ratios, a waiting recast and gems as kept; the rest as a new
+    // equipment has it.
     private Octets EquipDetail(GSItem item)
     {
         OctetsStream os = new OctetsStream();
         os.marshal(item.reinforce);
         os.marshal(0);
         os.marshal(0);
-        os.marshal(0);
-        os.marshal(0);
+        os.marshal(item.addon);
+        os.marshal(item.recast_addon);
         os.marshal(false);
         for (int i = 0; i < 6; i++)
         {
-            os.marshal(1.0f);
+            os.marshal(item.ratio != null ? item.ratio[i] : 1.0f);
         }
-        os.marshal(false);
+        os.marshal(item.recast_ratio != null);
+        for (int i = 0; item.recast_ratio != null && i < 6; i++)
+        {
+            os.marshal(item.recast_ratio[i]);
+        }
         os.marshal(0);
         os.marshal(0);
         int slots = mLink.Templates.GemSlots(item.tid);
@@ -693,18 +698,15 @@ public partial class GSWorld
         re.item_index = op.slot;
         if (equip == null || equip.tid != op.tid
             || !mLink.Templates.ReinforceCost(equip.tid, equip.reinforce, mRole.level, out material, out count, out money)
-            || mRole.money < money || !TakeItem(material, count))
+            || !Pay(money, material, count))
         {
             re.op_result = 1;
         }
         else
         {
-            mRole.money -= money;
             equip.reinforce++;
             re.op_result = 0;
-            SendPack();
-            SendMoney();
-            SendPack((int)IVTR_TYPE.IVTR_EQUIPMENT);
+            SendItem((int)IVTR_TYPE.IVTR_EQUIPMENT, op.slot);
         }
         Send(re);
     }
@@ -736,32 +738,48 @@ public partial class GSWorld
         SendMoney();
     }
 
-    // A recast waits for the player's confirm: true opens the client's confirm dialog.
+    // A recast takes its money and items (the game's templates) and rolls a new addon and new
+    // ratios, which wait for the player's confirm: true opens the client's confirm dialog.
     private void RecastEquip(UEGSC2SRecastEquip op)
     {
         GSItem equip = At(Pack((int)op.pack), op.slot);
-        bool started = equip != null && equip.tid == (int)op.tid;
+        int money;
+        int[] costs;
+        bool started = equip != null && equip.tid == (int)op.tid
+            && mLink.Templates.RecastCost(equip.tid, op.use_light, out money, out costs) && Pay(money, costs);
         if (started)
         {
-            mRole.vars[RecastKey((int)op.pack, op.slot)] = 1;
+            System.Random random = new System.Random();
+            List<int> addons = mLink.Templates.Ids("ADDON_PACKAGE_CONFIG");
+            equip.recast_addon = addons.Count > 0 ? addons[random.Next(addons.Count)] : 0;
+            equip.recast_ratio = new float[6];
+            for (int i = 0; i < equip.recast_ratio.Length; i++)
+            {
+                equip.recast_ratio[i] = (float)random.NextDouble();
+            }
+            SendItem((int)op.pack, op.slot);
         }
         SendRecast((int)op.pack, op.slot, started);
     }
 
-    // Accepting keeps the recast (the item counts one more); either way the recast ends.
+    // Accepting keeps the rolled addon and ratios (the item counts one more recast); either way
+    // the recast ends.
     private void ConfirmRecastEquip(UEGSC2SConfirmRecastEquip op)
     {
         GSItem equip = At(Pack((int)op.pack), op.slot);
-        if (mRole.vars.Remove(RecastKey((int)op.pack, op.slot)) && op.accept && equip != null)
+        if (equip != null && equip.recast_ratio != null)
         {
-            equip.recast++;
+            if (op.accept)
+            {
+                equip.addon = equip.recast_addon;
+                equip.ratio = equip.recast_ratio;
+                equip.recast++;
+            }
+            equip.recast_addon = 0;
+            equip.recast_ratio = null;
+            SendItem((int)op.pack, op.slot);
         }
         SendRecast((int)op.pack, op.slot, false);
-    }
-
-    private static string RecastKey(int pack, int slot)
-    {
-        return "recast." + pack + "." + slot;
     }
 
     private void SendRecast(int pack, int slot, bool started)

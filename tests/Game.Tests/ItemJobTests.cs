@@ -17,6 +17,8 @@ namespace Game.Tests
                 PlayerLoop loop = Play.EnterWorld(server);
                 try
                 {
+                    // The role's packs, money and cool times come just after the main screen.
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCoolTimeMan() != null && UEGlobal.GetCoolTimeMan().GetCoolTime(10) != null, 3000));
                     body(loop, server, role);
                 }
                 finally
