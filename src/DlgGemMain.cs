@@ -54,10 +54,10 @@ public class DlgGemMain : DlgPanel {
     }
 
     public override void Close() {
-        base.Close();
         for(int i = 0; i < mChilds.Length; ++i) {
             if(mChilds[i] != null) mChilds[i].Close();
         }
+        base.Close();
     }
 
     public void ShowChild(GEM_CHILD type) {

@@ -164,4 +164,16 @@ public class GSTemplates
         }
         return ids;
     }
+
+    // A gem's kind.
+    public int GemType(int gemTid)
+    {
+        return Attr(Find("GEM_ESSENCE", gemTid.ToString()), "gem_type");
+    }
+
+    // A value of the special config (UEDataUtil.SPECIAL_ID_CONFIG_ID), as the client reads it.
+    public int Special(string name)
+    {
+        return Attr(Find("SPECIAL_ID_CONFIG", UEDataUtil.SPECIAL_ID_CONFIG_ID.ToString()), name);
+    }
 }

@@ -791,7 +791,8 @@ public partial class GSWorld
         Send(re);
     }
 
-    // A gem goes from its pack slot into a slot of the equipment.
+    // A gem goes from its pack slot into a free slot of the equipment, for the inlay money; an
+    // equipment takes one gem of a kind.
     private void GemInlay(UEGSC2SGemInlay op)
     {
         GSItem equip = At(Pack((int)op.pack), op.equip_index);
@@ -801,56 +802,51 @@ public partial class GSWorld
         re.gem_Index = op.gem_index;
         re.slot = op.slot_index;
         int slots = equip == null ? 0 : mLink.Templates.GemSlots(equip.tid);
-        if (equip == null || gem == null || op.slot_index < 0 || op.slot_index >= slots
-            || (equip.gems != null && op.slot_index < equip.gems.Length && equip.gems[op.slot_index] != 0))
+        if (equip != null && (equip.gems == null || equip.gems.Length < slots))
         {
-            re.result = 1;
+            int[] gems = new int[slots];
+            if (equip.gems != null)
+            {
+                Array.Copy(equip.gems, gems, equip.gems.Length);
+            }
+            equip.gems = gems;
+        }
+        if (equip == null || gem == null || op.slot_index < 0 || op.slot_index >= slots || equip.gems[op.slot_index] != 0
+            || Array.Exists(equip.gems, g => g != 0 && mLink.Templates.GemType(g) == mLink.Templates.GemType(gem.tid))
+            || !Pay(mLink.Templates.Special("gem_inlay_money"), gem.tid, 1))
+        {
+            re.result = (int)GS_ERROR.ERR_FATAL_ERR;
         }
         else
         {
-            if (equip.gems == null || equip.gems.Length < slots)
-            {
-                int[] gems = new int[slots];
-                if (equip.gems != null)
-                {
-                    Array.Copy(equip.gems, gems, equip.gems.Length);
-                }
-                equip.gems = gems;
-            }
             equip.gems[op.slot_index] = gem.tid;
-            TakeItem(gem.tid);
-            re.result = 0;
-            SendPack();
-            if (op.pack != IVTR_TYPE.IVTR_NORMAL_PACK)
-            {
-                SendPack((int)op.pack);
-            }
+            SendItem((int)op.pack, op.equip_index);
+            re.result = (int)GS_ERROR.ERR_SUCCESS;
         }
         Send(re);
     }
 
+    // A gem comes out of the equipment into the pack, for the removal money.
     private void GemRemove(UEGSC2SGemRemove op)
     {
         GSItem equip = At(Pack((int)op.pack), op.equip_index);
         UEGSS2CGemRemoveResult re = Make<UEGSS2CGemRemoveResult>();
         re.index = op.equip_index;
         re.slot = op.slot_index;
-        if (equip == null || equip.gems == null || op.slot_index >= equip.gems.Length || equip.gems[op.slot_index] == 0)
+        if (equip == null || equip.gems == null || op.slot_index >= equip.gems.Length || equip.gems[op.slot_index] == 0
+            || !Pay(mLink.Templates.Special("gem_unlay_money")))
         {
-            re.result = 1;
+            re.result = (int)GS_ERROR.ERR_FATAL_ERR;
         }
         else
         {
             int tid = equip.gems[op.slot_index];
             equip.gems[op.slot_index] = 0;
             AddItem(tid, 1);
-            re.result = 0;
+            re.result = (int)GS_ERROR.ERR_SUCCESS;
             re.packSlot = mRole.pack.Find(i => i.tid == tid).slot;
-            SendPack();
-            if (op.pack != IVTR_TYPE.IVTR_NORMAL_PACK)
-            {
-                SendPack((int)op.pack);
-            }
+            SendItem((int)IVTR_TYPE.IVTR_NORMAL_PACK, re.packSlot);
+            SendItem((int)op.pack, op.equip_index);
         }
         Send(re);
     }
