@@ -1,5 +1,5 @@
 /// <summary>
-/// The equipment window: a tab a work (reinforce, gems, equipment souls), each opening its own
+/// The equipment window: a tab a work (reinforce, gems, equipment souls, wings), each opening its own
 /// dialog and closing the others', as the exchange window does.
 /// </summary>
 public class DlgEquipMain : DlgPanel
@@ -9,9 +9,10 @@ public class DlgEquipMain : DlgPanel
         reinfore,
         gem,
         equipSoul,
+        wing,
     }
 
-    public const int TAB_COUNT = 3;
+    public const int TAB_COUNT = 4;
 
     public DlgTabView _gridViewTab;
 
@@ -58,6 +59,10 @@ public class DlgEquipMain : DlgPanel
         else if (index == (int)ChildPanelEnum.equipSoul)
         {
             mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgEquipSoul>(false);
+        }
+        else if (index == (int)ChildPanelEnum.wing)
+        {
+            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgWingMain>(false);
         }
     }
 

@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Training the host's wings: the wings on the left, the chosen one's stage, blessing and
 /// attributes, upgraded on the upgrade page until they are full, then broken through on the
-/// break page; the server's answers play their effects and tips.
+/// break page; the server's answers play their effects and tips. A trained wing is worn with the
+/// switch button.
 /// </summary>
 public class DlgWing : DlgPanel
 {
@@ -24,6 +25,18 @@ public class DlgWing : DlgPanel
     public GameObject[] _msgTips;
 
     private WING_UI_TYPE mDisplayType = WING_UI_TYPE.All;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        _switchButton.SetOnClickCallback(SwitchButtonOnClick);
+    }
+
+    // The chosen wing is worn.
+    private void SwitchButtonOnClick()
+    {
+        GetHostWing().RequestWing(1, mCurSelWingID);
+    }
 
     public void BreakSet(UEHostWing.WingInfo.UnLock unlockInfo)
     {

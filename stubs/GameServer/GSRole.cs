@@ -36,4 +36,6 @@ public class GSRole
     public Dictionary<int, List<GSItem>> other_packs { get; set; } = new Dictionary<int, List<GSItem>>();
     // When each cool time the stand-in keeps runs out (Unix ms), by the client's index.
     public Dictionary<int, long> cool_ends { get; set; } = new Dictionary<int, long>();
+    // The wings the role has, by tid, at their stage (2: trained, it can be worn).
+    public Dictionary<int, int> wings { get; set; } = new Dictionary<int, int>();
 }

@@ -130,4 +130,44 @@ public partial class GSWorld
         }
         return true;
     }
+
+    // A wing is trained at stage 2 (UEHostWing: then it can be worn).
+    private const int WING_TRAINED = 2;
+    private const int WING_ATTRS = 10;
+
+    // The wings the role has, as UEHostWing.SetWingInfo reads them.
+    private void SendWingInfo()
+    {
+        UEGSS2CWingInfo info = Make<UEGSS2CWingInfo>();
+        info.wingID = mRole.wing;
+        info.go_ahead = 1;
+        List<UEGSS2CWingInfo.InfoInfo> list = new List<UEGSS2CWingInfo.InfoInfo>();
+        foreach (KeyValuePair<int, int> wing in mRole.wings)
+        {
+            UEGSS2CWingInfo.InfoInfo one = new UEGSS2CWingInfo.InfoInfo();
+            one.tid = wing.Key;
+            one.stage = wing.Value;
+            one.sub_level = new int[WING_ATTRS];
+            list.Add(one);
+        }
+        info.Info = list.ToArray();
+        info.num = list.Count;
+        Send(info);
+    }
+
+    // The role wears a trained wing he has (0 takes it off); players who see him, he among them,
+    // are told.
+    private void SwitchWing(int wingId)
+    {
+        int stage;
+        if (wingId != 0 && (!mRole.wings.TryGetValue(wingId, out stage) || stage < WING_TRAINED))
+        {
+            return;
+        }
+        mRole.wing = wingId;
+        UEGSS2CPlayerWing re = Make<UEGSS2CPlayerWing>();
+        re.tid = mRole.id;
+        re.wingID = (uint)mRole.wing;
+        Send(re);
+    }
 }

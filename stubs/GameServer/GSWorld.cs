@@ -194,12 +194,7 @@ public partial class GSWorld
         }
         else if (cmd is UEGSC2SWingSwitch)
         {
-            // The role wears the wing; players who see him, he among them, are told.
-            mRole.wing = ((UEGSC2SWingSwitch)cmd).wing_id;
-            UEGSS2CPlayerWing re = Make<UEGSS2CPlayerWing>();
-            re.tid = mRole.id;
-            re.wingID = (uint)mRole.wing;
-            Send(re);
+            SwitchWing(((UEGSC2SWingSwitch)cmd).wing_id);
         }
         else if (cmd is UEGSC2SHorcruxUnlock)
         {
@@ -482,6 +477,7 @@ public partial class GSWorld
         SendPack((int)IVTR_TYPE.IVTR_EQUIP_PACK);
         SendMoney();
         SendCoolTimes();
+        SendWingInfo();
 
         UEGSS2CHostSkillData skills = Make<UEGSS2CHostSkillData>();
         List<UEGSS2CHostSkillData.SkillData> list = new List<UEGSS2CHostSkillData.SkillData>();
