@@ -1,6 +1,6 @@
 /// <summary>
-/// The equipment window: a tab a work (reinforce, gems, equipment souls, wings), each opening its own
-/// dialog and closing the others', as the exchange window does.
+/// The equipment window: a tab a work (reinforce, gems, equipment souls, wings, horcruxes), each opening its
+/// own dialog and closing the others', as the exchange window does.
 /// </summary>
 public class DlgEquipMain : DlgPanel
 {
@@ -10,9 +10,10 @@ public class DlgEquipMain : DlgPanel
         gem,
         equipSoul,
         wing,
+        horcrux,
     }
 
-    public const int TAB_COUNT = 4;
+    public const int TAB_COUNT = 5;
 
     public DlgTabView _gridViewTab;
 
@@ -63,6 +64,10 @@ public class DlgEquipMain : DlgPanel
         else if (index == (int)ChildPanelEnum.wing)
         {
             mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgWingMain>(false);
+        }
+        else if (index == (int)ChildPanelEnum.horcrux)
+        {
+            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgHorcruxMain>(false);
         }
     }
 

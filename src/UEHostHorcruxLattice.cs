@@ -302,6 +302,15 @@ public class UEHostHorcruxLattice
         LatticeNode next = CurNode(cmd.node_id + 1);
         if (next != null && next.state == LatticeNodeState.Locked)
             next.state = LatticeNodeState.Inactive;
+        RefreshDialog();
+    }
+
+    // The open lattice dialog shows the lattice as it is now.
+    private static void RefreshDialog()
+    {
+        DlgHorcruxLattice dlg = UEGlobal.GetUIMan().GetDialog<DlgHorcruxLattice>();
+        if (dlg != null)
+            dlg.RefreshUI();
     }
 
     public void HorcruxLatticeRe_powerup(UEGSS2CHorcruxLattice_Re cmd)
@@ -311,6 +320,7 @@ public class UEHostHorcruxLattice
         LatticeNode node = CurNode(cmd.node_id);
         if (node != null)
             node.PowerUpLevel++;
+        RefreshDialog();
     }
 
     /// <summary>

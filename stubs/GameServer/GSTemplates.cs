@@ -176,4 +176,65 @@ public class GSTemplates
     {
         return Attr(Find("SPECIAL_ID_CONFIG", UEDataUtil.SPECIAL_ID_CONFIG_ID.ToString()), name);
     }
+
+    // A lattice node as the stand-in's rules read it.
+    public class LatticeNode
+    {
+        public int horcrux;
+        public int horcruxLevel;
+        public int unlockItem;
+        public int unlockNum;
+        public int[] powerUpItems;
+        public int[] powerUpNums;
+        public float[] powerUpRates;
+        public int washItem;
+        public int washNum;
+        public int lockItem;
+        public int lockOneNum;
+        public int lockTwoNum;
+    }
+
+    // Node node (from 1) of the lattice whose nodes the horcrux unlocks; null when none.
+    public LatticeNode FindLatticeNode(int horcrux, int node)
+    {
+        foreach (KeyValuePair<string, XmlElement> t in mTemplates)
+        {
+            if (!t.Key.StartsWith("LATTICE_HORCRUX_CONFIG:"))
+            {
+                continue;
+            }
+            XmlNodeList attrs = t.Value.GetElementsByTagName("attrs");
+            bool mine = false;
+            foreach (XmlElement a in attrs)
+            {
+                mine = mine || Attr(a, "unlock_horcrux_id") == horcrux;
+            }
+            if (!mine || node < 1 || node > attrs.Count)
+            {
+                continue;
+            }
+            XmlElement attr = (XmlElement)attrs[node - 1];
+            LatticeNode n = new LatticeNode();
+            n.horcrux = Attr(attr, "unlock_horcrux_id");
+            n.horcruxLevel = Attr(attr, "unlock_horcrux_level");
+            n.unlockItem = Attr(attr, "unlock_item_id");
+            n.unlockNum = Attr(attr, "unlock_item_num");
+            n.powerUpItems = Array.ConvertAll(List(t.Value, "power_up_item_id"), int.Parse);
+            n.powerUpNums = Array.ConvertAll(List(t.Value, "power_up_item_num"), int.Parse);
+            n.powerUpRates = Array.ConvertAll(List(t.Value, "power_up_success_rate"), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
+            n.washItem = Attr(t.Value, "wash_edge_item_id");
+            n.washNum = Attr(t.Value, "wash_edge_cost_num");
+            n.lockItem = Attr(t.Value, "lock_edge_item_id");
+            n.lockOneNum = Attr(t.Value, "lock_one_edge_cost_num");
+            n.lockTwoNum = Attr(t.Value, "lock_two_edge_cost_num");
+            return n;
+        }
+        return null;
+    }
+
+    private static string[] List(XmlElement elem, string name)
+    {
+        string v = elem.GetAttribute(name);
+        return v.Length == 0 ? new string[0] : v.Split(',');
+    }
 }

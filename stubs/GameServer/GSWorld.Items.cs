@@ -170,4 +170,33 @@ public partial class GSWorld
         re.wingID = (uint)mRole.wing;
         Send(re);
     }
+
+    // An unlocked horcrux starts at level 1.
+    private int HorcruxLevel(int horcrux)
+    {
+        return mRole.horcruxes.Contains((uint)horcrux) ? 1 + Count("horcrux." + horcrux) : 0;
+    }
+
+    private int Count(string name)
+    {
+        int v;
+        mRole.vars.TryGetValue(name, out v);
+        return v;
+    }
+
+    // The horcruxes the role has, at their levels.
+    private void SendHorcruxInfo()
+    {
+        UEGSS2CHorcruxInfo info = Make<UEGSS2CHorcruxInfo>();
+        List<UEGSS2CHorcruxInfo.Attr> attrs = new List<UEGSS2CHorcruxInfo.Attr>();
+        foreach (uint horcrux in mRole.horcruxes)
+        {
+            UEGSS2CHorcruxInfo.Attr attr = new UEGSS2CHorcruxInfo.Attr();
+            attr.HorcruxID = (int)horcrux;
+            attr.HorcruxLevel = HorcruxLevel((int)horcrux);
+            attrs.Add(attr);
+        }
+        info.attrs = attrs.ToArray();
+        Send(info);
+    }
 }

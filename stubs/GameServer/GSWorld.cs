@@ -203,6 +203,8 @@ public partial class GSWorld
             {
                 mRole.horcruxes.Add(horcrux);
             }
+            // The horcrux's level comes first, so the unlock shows it.
+            SendHorcruxInfo();
             UEGSS2CHorcruxUnlockRe re = Make<UEGSS2CHorcruxUnlockRe>();
             re.horcruxId = (int)horcrux;
             Send(re);
@@ -220,7 +222,7 @@ public partial class GSWorld
         else if (cmd is UEGSC2SHorcruxLatticeWashEdge)
         {
             UEGSC2SHorcruxLatticeWashEdge op = (UEGSC2SHorcruxLatticeWashEdge)cmd;
-            Lattice(LATTICE_WASH, op.horcrux_id, op.node_id);
+            Lattice(LATTICE_WASH, op.horcrux_id, op.node_id, (op.locked_edge_0_id >= 0 ? 1 : 0) + (op.locked_edge_1_id >= 0 ? 1 : 0));
         }
         else if (cmd is UEGSC2SAwakeStar)
         {
@@ -478,6 +480,7 @@ public partial class GSWorld
         SendMoney();
         SendCoolTimes();
         SendWingInfo();
+        SendHorcruxInfo();
 
         UEGSS2CHostSkillData skills = Make<UEGSS2CHostSkillData>();
         List<UEGSS2CHostSkillData.SkillData> list = new List<UEGSS2CHostSkillData.SkillData>();
@@ -847,20 +850,31 @@ public partial class GSWorld
         Send(re);
     }
 
-    // A node of an unlocked horcrux is unlocked once; then it can be upgraded and its edge washed.
-    private void Lattice(int opType, int horcrux, int node)
+    // A node is unlocked once, when its horcrux is unlocked at the level the lattice template asks
+    // and the role pays its unlock items; then it is powered up level by level (each level's items,
+    // at its success rate) and its edges are washed (the wash items and those of the locked edges).
+    private void Lattice(int opType, int horcrux, int node, int lockedEdges = 0)
     {
         string key = "lattice." + horcrux + "." + node;
         int level;
         mRole.vars.TryGetValue(key, out level);
-        bool ok;
-        if (opType == LATTICE_UNLOCK)
+        GSTemplates.LatticeNode conf = mLink.Templates.FindLatticeNode(horcrux, node);
+        bool ok = conf != null;
+        if (ok && opType == LATTICE_UNLOCK)
         {
-            ok = level == 0 && mRole.horcruxes.Contains((uint)horcrux);
+            ok = level == 0 && mRole.horcruxes.Contains((uint)conf.horcrux) && HorcruxLevel(conf.horcrux) >= conf.horcruxLevel
+                && Pay(0, conf.unlockItem, conf.unlockNum);
         }
-        else
+        else if (ok && opType == LATTICE_UPGRADE)
         {
-            ok = level > 0;
+            ok = level > 0 && level <= conf.powerUpItems.Length && Pay(0, conf.powerUpItems[level - 1], conf.powerUpNums[level - 1]);
+            ok = ok && new System.Random().NextDouble() < conf.powerUpRates[level - 1];
+        }
+        else if (ok)
+        {
+            int lockCost = lockedEdges >= 2 ? conf.lockTwoNum : lockedEdges == 1 ? conf.lockOneNum : 0;
+            ok = level > 0 && Have(conf.washItem) >= (conf.washItem == conf.lockItem ? conf.washNum + lockCost : conf.washNum)
+                && Pay(0, conf.washItem, conf.washNum, conf.lockItem, lockCost);
         }
         if (ok)
         {

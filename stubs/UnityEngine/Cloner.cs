@@ -150,7 +150,25 @@ namespace UnityEngine
                 }
                 return list;
             }
+            if (IsSerializableClass(type))
+            {
+                // Copied by value, as the engine serializes it, its references remapped.
+                object copy = sMemberwiseClone.Invoke(value, null);
+                foreach (FieldInfo f in SerializedFields(type))
+                {
+                    f.SetValue(copy, Remap(f.GetValue(value), map));
+                }
+                return copy;
+            }
             return value;
+        }
+
+        // A class of the game's own marked [Serializable], whose elements a view binds.
+        internal static bool IsSerializableClass(Type type)
+        {
+            return type.IsClass && !type.IsArray && type.IsDefined(typeof(SerializableAttribute), false)
+                && !typeof(Object).IsAssignableFrom(type) && type.Assembly != typeof(object).Assembly
+                && type.Assembly != typeof(Cloner).Assembly && type.GetConstructor(Type.EmptyTypes) != null;
         }
 
         private static readonly MethodInfo sMemberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's prefab asset: reads a view, one object a line, two spaces of indent a level, "name: Component, Component"; builds a template tree outside the scene and binds each serialized field of each component to the descendant with the field's name (its component of the field's type, its GameObject or its Transform; an array or list gets, in order, the children of that descendant).
+// Stand-in for the Unity engine's prefab asset: reads a view, one object a line, two spaces of indent a level, "name: Component, Component"; builds a template tree outside the scene and binds each serialized field of each component to the descendant with the field's name (its component of the field's type, its GameObject or its Transform; an array or list gets, in order, the children of that descendant; an array of a serializable class gets one element a child, its fields bound within that child).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -221,6 +221,26 @@ namespace UnityEngine
 
         private static List<object> Items(Type element, Transform target)
         {
+            if (Cloner.IsSerializableClass(element))
+            {
+                // A serializable class's element a child: its fields bind to that child's descendants.
+                List<object> made = new List<object>();
+                foreach (Transform child in target.ChildrenArray())
+                {
+                    object item = Activator.CreateInstance(element);
+                    foreach (FieldInfo f in Cloner.SerializedFields(element))
+                    {
+                        Transform field = FindDescendant(child, f.Name);
+                        object bound = field == null ? null : BindValue(f.FieldType, field);
+                        if (bound != null)
+                        {
+                            f.SetValue(item, bound);
+                        }
+                    }
+                    made.Add(item);
+                }
+                return made;
+            }
             if (element != typeof(GameObject) && !typeof(Component).IsAssignableFrom(element) && !element.IsInterface)
             {
                 return null;
