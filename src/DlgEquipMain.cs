@@ -1,6 +1,6 @@
 /// <summary>
-/// The equipment window: a tab a work (reinforce, gems, equipment souls), each opening its own
-/// dialog and closing the others', as the exchange window does.
+/// The equipment window: a tab a work (reinforce, gems, equipment souls, wings, horcruxes), each opening its
+/// own dialog and closing the others', as the exchange window does.
 /// </summary>
 public class DlgEquipMain : DlgPanel
 {
@@ -9,9 +9,11 @@ public class DlgEquipMain : DlgPanel
         reinfore,
         gem,
         equipSoul,
+        wing,
+        horcrux,
     }
 
-    public const int TAB_COUNT = 3;
+    public const int TAB_COUNT = 5;
 
     public DlgTabView _gridViewTab;
 
@@ -58,6 +60,14 @@ public class DlgEquipMain : DlgPanel
         else if (index == (int)ChildPanelEnum.equipSoul)
         {
             mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgEquipSoul>(false);
+        }
+        else if (index == (int)ChildPanelEnum.wing)
+        {
+            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgWingMain>(false);
+        }
+        else if (index == (int)ChildPanelEnum.horcrux)
+        {
+            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgHorcruxMain>(false);
         }
     }
 

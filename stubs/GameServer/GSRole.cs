@@ -41,4 +41,6 @@ public class GSRole
     public long bind_cash { get; set; }
     // The held tasks' state, and the bounties' grade and target, held or finished.
     public Dictionary<uint, GSTask> task_data { get; set; } = new Dictionary<uint, GSTask>();
+    // The wings the role has, by tid, at their stage (2: trained, it can be worn).
+    public Dictionary<int, int> wings { get; set; } = new Dictionary<int, int>();
 }

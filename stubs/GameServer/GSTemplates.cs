@@ -130,7 +130,52 @@ public partial class GSTemplates
         return true;
     }
 
-    // A value of the special config that the client reads (UEDataUtil.SPECIAL_ID_CONFIG_ID).
+    // What recasting an equipment costs: money and the items (pairs of tid and count), either its
+    // materials or, with use_light, its replacing item; false when it cannot be recast.
+    public bool RecastCost(int equipTid, bool useLight, out int money, out int[] costs)
+    {
+        XmlElement equip = Find("EQUIPMENT_ESSENCE", equipTid.ToString());
+        XmlElement conf = equip == null ? null : Find("CASTING_EQUIP_CONFIG", equip.GetAttribute("casting_tmpl_id"));
+        money = Attr(conf, "needMoney");
+        List<int> list = new List<int>();
+        if (useLight)
+        {
+            list.Add(Attr(conf, "replace_id"));
+            list.Add(Attr(conf, "replace_num"));
+        }
+        else if (conf != null)
+        {
+            foreach (XmlElement m in conf.GetElementsByTagName("materials"))
+            {
+                list.Add(Attr(m, "itemId"));
+                list.Add(Attr(m, "itemNum"));
+            }
+        }
+        costs = list.ToArray();
+        return conf != null;
+    }
+
+    // The ids of the templates of a kind.
+    public List<int> Ids(string kind)
+    {
+        List<int> ids = new List<int>();
+        foreach (KeyValuePair<string, XmlElement> t in mTemplates)
+        {
+            if (t.Key.StartsWith(kind + ":"))
+            {
+                ids.Add(Attr(t.Value, "id"));
+            }
+        }
+        return ids;
+    }
+
+    // A gem's kind.
+    public int GemType(int gemTid)
+    {
+        return Attr(Find("GEM_ESSENCE", gemTid.ToString()), "gem_type");
+    }
+
+    // A value of the special config (UEDataUtil.SPECIAL_ID_CONFIG_ID), as the client reads it.
     public int Special(string name)
     {
         return Attr(Find("SPECIAL_ID_CONFIG", UEDataUtil.SPECIAL_ID_CONFIG_ID.ToString()), name);
@@ -140,5 +185,66 @@ public partial class GSTemplates
     public uint TaskDiceTask(int tid)
     {
         return (uint)Attr(Find("TASKDICE_ESSENCE", tid.ToString()), "task_id");
+    }
+
+    // A lattice node as the stand-in's rules read it.
+    public class LatticeNode
+    {
+        public int horcrux;
+        public int horcruxLevel;
+        public int unlockItem;
+        public int unlockNum;
+        public int[] powerUpItems;
+        public int[] powerUpNums;
+        public float[] powerUpRates;
+        public int washItem;
+        public int washNum;
+        public int lockItem;
+        public int lockOneNum;
+        public int lockTwoNum;
+    }
+
+    // Node node (from 1) of the lattice whose nodes the horcrux unlocks; null when none.
+    public LatticeNode FindLatticeNode(int horcrux, int node)
+    {
+        foreach (KeyValuePair<string, XmlElement> t in mTemplates)
+        {
+            if (!t.Key.StartsWith("LATTICE_HORCRUX_CONFIG:"))
+            {
+                continue;
+            }
+            XmlNodeList attrs = t.Value.GetElementsByTagName("attrs");
+            bool mine = false;
+            foreach (XmlElement a in attrs)
+            {
+                mine = mine || Attr(a, "unlock_horcrux_id") == horcrux;
+            }
+            if (!mine || node < 1 || node > attrs.Count)
+            {
+                continue;
+            }
+            XmlElement attr = (XmlElement)attrs[node - 1];
+            LatticeNode n = new LatticeNode();
+            n.horcrux = Attr(attr, "unlock_horcrux_id");
+            n.horcruxLevel = Attr(attr, "unlock_horcrux_level");
+            n.unlockItem = Attr(attr, "unlock_item_id");
+            n.unlockNum = Attr(attr, "unlock_item_num");
+            n.powerUpItems = Array.ConvertAll(List(t.Value, "power_up_item_id"), int.Parse);
+            n.powerUpNums = Array.ConvertAll(List(t.Value, "power_up_item_num"), int.Parse);
+            n.powerUpRates = Array.ConvertAll(List(t.Value, "power_up_success_rate"), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
+            n.washItem = Attr(t.Value, "wash_edge_item_id");
+            n.washNum = Attr(t.Value, "wash_edge_cost_num");
+            n.lockItem = Attr(t.Value, "lock_edge_item_id");
+            n.lockOneNum = Attr(t.Value, "lock_one_edge_cost_num");
+            n.lockTwoNum = Attr(t.Value, "lock_two_edge_cost_num");
+            return n;
+        }
+        return null;
+    }
+
+    private static string[] List(XmlElement elem, string name)
+    {
+        string v = elem.GetAttribute(name);
+        return v.Length == 0 ? new string[0] : v.Split(',');
     }
 }

@@ -64,4 +64,139 @@ public partial class GSWorld
         info.content = item != null && mLink.Templates.IsEquipment(item.tid) ? Bytes(EquipDetail(item)) : new byte[0];
         Send(info);
     }
+
+    // The first pack that holds tid, as UEHostPackSet.GetItemNum counts it; else the normal pack.
+    private int PackOf(int tid)
+    {
+        for (int location = (int)IVTR_TYPE.IVTR_NORMAL_PACK; location < (int)IVTR_TYPE.IVTRTYPE_PACK; location++)
+        {
+            if (Pack(location).Exists(i => i.tid == tid))
+            {
+                return location;
+            }
+        }
+        return (int)IVTR_TYPE.IVTR_NORMAL_PACK;
+    }
+
+    private int Have(int tid)
+    {
+        int have = 0;
+        foreach (GSItem item in Pack(PackOf(tid)).FindAll(i => i.tid == tid))
+        {
+            have += item.count;
+        }
+        return have;
+    }
+
+    // Takes money and the items (pairs of tid and count, each from the pack that holds it),
+    // telling the client of each slot and of the money; false, taking nothing, when the role lacks
+    // any of them.
+    private bool Pay(long money, params int[] costs)
+    {
+        bool enough = mRole.money >= money;
+        for (int c = 0; c + 1 < costs.Length; c += 2)
+        {
+            enough = enough && (costs[c + 1] <= 0 || Have(costs[c]) >= costs[c + 1]);
+        }
+        if (!enough)
+        {
+            return false;
+        }
+        for (int c = 0; c + 1 < costs.Length; c += 2)
+        {
+            int location = PackOf(costs[c]);
+            int count = costs[c + 1];
+            List<GSItem> pack = Pack(location);
+            foreach (GSItem item in pack.FindAll(i => i.tid == costs[c]))
+            {
+                int take = Math.Min(count, item.count);
+                if (take == 0)
+                {
+                    break;
+                }
+                item.count -= take;
+                count -= take;
+                if (item.count == 0)
+                {
+                    pack.Remove(item);
+                }
+                SendItem(location, item.slot);
+            }
+        }
+        if (money > 0)
+        {
+            mRole.money -= money;
+            SendMoney();
+        }
+        return true;
+    }
+
+    // A wing is trained at stage 2 (UEHostWing: then it can be worn).
+    private const int WING_TRAINED = 2;
+    private const int WING_ATTRS = 10;
+
+    // The wings the role has, as UEHostWing.SetWingInfo reads them.
+    private void SendWingInfo()
+    {
+        UEGSS2CWingInfo info = Make<UEGSS2CWingInfo>();
+        info.wingID = mRole.wing;
+        info.go_ahead = 1;
+        List<UEGSS2CWingInfo.InfoInfo> list = new List<UEGSS2CWingInfo.InfoInfo>();
+        foreach (KeyValuePair<int, int> wing in mRole.wings)
+        {
+            UEGSS2CWingInfo.InfoInfo one = new UEGSS2CWingInfo.InfoInfo();
+            one.tid = wing.Key;
+            one.stage = wing.Value;
+            one.sub_level = new int[WING_ATTRS];
+            list.Add(one);
+        }
+        info.Info = list.ToArray();
+        info.num = list.Count;
+        Send(info);
+    }
+
+    // The role wears a trained wing he has (0 takes it off); players who see him, he among them,
+    // are told.
+    private void SwitchWing(int wingId)
+    {
+        int stage;
+        if (wingId != 0 && (!mRole.wings.TryGetValue(wingId, out stage) || stage < WING_TRAINED))
+        {
+            return;
+        }
+        mRole.wing = wingId;
+        UEGSS2CPlayerWing re = Make<UEGSS2CPlayerWing>();
+        re.tid = mRole.id;
+        re.wingID = (uint)mRole.wing;
+        Send(re);
+    }
+
+    // An unlocked horcrux starts at level 1.
+    private int HorcruxLevel(int horcrux)
+    {
+        return mRole.horcruxes.Contains((uint)horcrux) ? 1 + Count("horcrux." + horcrux) : 0;
+    }
+
+    private int Count(string name)
+    {
+        int v;
+        mRole.vars.TryGetValue(name, out v);
+        return v;
+    }
+
+    // The horcruxes the role has, at their levels.
+    private void SendHorcruxInfo()
+    {
+        UEGSS2CHorcruxInfo info = Make<UEGSS2CHorcruxInfo>();
+        List<UEGSS2CHorcruxInfo.Attr> attrs = new List<UEGSS2CHorcruxInfo.Attr>();
+        foreach (uint horcrux in mRole.horcruxes)
+        {
+            UEGSS2CHorcruxInfo.Attr attr = new UEGSS2CHorcruxInfo.Attr();
+            attr.HorcruxID = (int)horcrux;
+            attr.HorcruxLevel = HorcruxLevel((int)horcrux);
+            attrs.Add(attr);
+        }
+        info.attrs = attrs.ToArray();
+        Send(info);
+    }
 }

@@ -195,12 +195,7 @@ public partial class GSWorld
         }
         else if (cmd is UEGSC2SWingSwitch)
         {
-            // The role wears the wing; players who see him, he among them, are told.
-            mRole.wing = ((UEGSC2SWingSwitch)cmd).wing_id;
-            UEGSS2CPlayerWing re = Make<UEGSS2CPlayerWing>();
-            re.tid = mRole.id;
-            re.wingID = (uint)mRole.wing;
-            Send(re);
+            SwitchWing(((UEGSC2SWingSwitch)cmd).wing_id);
         }
         else if (cmd is UEGSC2SHorcruxUnlock)
         {
@@ -209,6 +204,8 @@ public partial class GSWorld
             {
                 mRole.horcruxes.Add(horcrux);
             }
+            // The horcrux's level comes first, so the unlock shows it.
+            SendHorcruxInfo();
             UEGSS2CHorcruxUnlockRe re = Make<UEGSS2CHorcruxUnlockRe>();
             re.horcruxId = (int)horcrux;
             Send(re);
@@ -226,7 +223,7 @@ public partial class GSWorld
         else if (cmd is UEGSC2SHorcruxLatticeWashEdge)
         {
             UEGSC2SHorcruxLatticeWashEdge op = (UEGSC2SHorcruxLatticeWashEdge)cmd;
-            Lattice(LATTICE_WASH, op.horcrux_id, op.node_id);
+            Lattice(LATTICE_WASH, op.horcrux_id, op.node_id, (op.locked_edge_0_id >= 0 ? 1 : 0) + (op.locked_edge_1_id >= 0 ? 1 : 0));
         }
         else if (cmd is UEGSC2SAwakeStar)
         {
@@ -423,21 +420,26 @@ public partial class GSWorld
         return b;
     }
 
-    // Reinforce level and gems as kept; the rest as a new equipment has it.
+    // Reinforce level, addon, ratios, a waiting recast and gems as kept; the rest as a new
+    // equipment has it.
     private Octets EquipDetail(GSItem item)
     {
         OctetsStream os = new OctetsStream();
         os.marshal(item.reinforce);
         os.marshal(0);
         os.marshal(0);
-        os.marshal(0);
-        os.marshal(0);
+        os.marshal(item.addon);
+        os.marshal(item.recast_addon);
         os.marshal(false);
         for (int i = 0; i < 6; i++)
         {
-            os.marshal(1.0f);
+            os.marshal(item.ratio != null ? item.ratio[i] : 1.0f);
         }
-        os.marshal(false);
+        os.marshal(item.recast_ratio != null);
+        for (int i = 0; item.recast_ratio != null && i < 6; i++)
+        {
+            os.marshal(item.recast_ratio[i]);
+        }
         os.marshal(0);
         os.marshal(0);
         int slots = mLink.Templates.GemSlots(item.tid);
@@ -486,6 +488,8 @@ public partial class GSWorld
         SendPack((int)IVTR_TYPE.IVTR_EQUIP_PACK);
         SendMoney();
         SendCoolTimes();
+        SendWingInfo();
+        SendHorcruxInfo();
 
         UEGSS2CHostSkillData skills = Make<UEGSS2CHostSkillData>();
         List<UEGSS2CHostSkillData.SkillData> list = new List<UEGSS2CHostSkillData.SkillData>();
@@ -668,18 +672,15 @@ public partial class GSWorld
         re.item_index = op.slot;
         if (equip == null || equip.tid != op.tid
             || !mLink.Templates.ReinforceCost(equip.tid, equip.reinforce, mRole.level, out material, out count, out money)
-            || mRole.money < money || !TakeItem(material, count))
+            || !Pay(money, material, count))
         {
             re.op_result = 1;
         }
         else
         {
-            mRole.money -= money;
             equip.reinforce++;
             re.op_result = 0;
-            SendPack();
-            SendMoney();
-            SendPack((int)IVTR_TYPE.IVTR_EQUIPMENT);
+            SendItem((int)IVTR_TYPE.IVTR_EQUIPMENT, op.slot);
         }
         Send(re);
     }
@@ -711,32 +712,48 @@ public partial class GSWorld
         SendMoney();
     }
 
-    // A recast waits for the player's confirm: true opens the client's confirm dialog.
+    // A recast takes its money and items (the game's templates) and rolls a new addon and new
+    // ratios, which wait for the player's confirm: true opens the client's confirm dialog.
     private void RecastEquip(UEGSC2SRecastEquip op)
     {
         GSItem equip = At(Pack((int)op.pack), op.slot);
-        bool started = equip != null && equip.tid == (int)op.tid;
+        int money;
+        int[] costs;
+        bool started = equip != null && equip.tid == (int)op.tid
+            && mLink.Templates.RecastCost(equip.tid, op.use_light, out money, out costs) && Pay(money, costs);
         if (started)
         {
-            mRole.vars[RecastKey((int)op.pack, op.slot)] = 1;
+            System.Random random = new System.Random();
+            List<int> addons = mLink.Templates.Ids("ADDON_PACKAGE_CONFIG");
+            equip.recast_addon = addons.Count > 0 ? addons[random.Next(addons.Count)] : 0;
+            equip.recast_ratio = new float[6];
+            for (int i = 0; i < equip.recast_ratio.Length; i++)
+            {
+                equip.recast_ratio[i] = (float)random.NextDouble();
+            }
+            SendItem((int)op.pack, op.slot);
         }
         SendRecast((int)op.pack, op.slot, started);
     }
 
-    // Accepting keeps the recast (the item counts one more); either way the recast ends.
+    // Accepting keeps the rolled addon and ratios (the item counts one more recast); either way
+    // the recast ends.
     private void ConfirmRecastEquip(UEGSC2SConfirmRecastEquip op)
     {
         GSItem equip = At(Pack((int)op.pack), op.slot);
-        if (mRole.vars.Remove(RecastKey((int)op.pack, op.slot)) && op.accept && equip != null)
+        if (equip != null && equip.recast_ratio != null)
         {
-            equip.recast++;
+            if (op.accept)
+            {
+                equip.addon = equip.recast_addon;
+                equip.ratio = equip.recast_ratio;
+                equip.recast++;
+            }
+            equip.recast_addon = 0;
+            equip.recast_ratio = null;
+            SendItem((int)op.pack, op.slot);
         }
         SendRecast((int)op.pack, op.slot, false);
-    }
-
-    private static string RecastKey(int pack, int slot)
-    {
-        return "recast." + pack + "." + slot;
     }
 
     private void SendRecast(int pack, int slot, bool started)
@@ -748,7 +765,8 @@ public partial class GSWorld
         Send(re);
     }
 
-    // A gem goes from its pack slot into a slot of the equipment.
+    // A gem goes from its pack slot into a free slot of the equipment, for the inlay money; an
+    // equipment takes one gem of a kind.
     private void GemInlay(UEGSC2SGemInlay op)
     {
         GSItem equip = At(Pack((int)op.pack), op.equip_index);
@@ -758,74 +776,80 @@ public partial class GSWorld
         re.gem_Index = op.gem_index;
         re.slot = op.slot_index;
         int slots = equip == null ? 0 : mLink.Templates.GemSlots(equip.tid);
-        if (equip == null || gem == null || op.slot_index < 0 || op.slot_index >= slots
-            || (equip.gems != null && op.slot_index < equip.gems.Length && equip.gems[op.slot_index] != 0))
+        if (equip != null && (equip.gems == null || equip.gems.Length < slots))
         {
-            re.result = 1;
+            int[] gems = new int[slots];
+            if (equip.gems != null)
+            {
+                Array.Copy(equip.gems, gems, equip.gems.Length);
+            }
+            equip.gems = gems;
+        }
+        if (equip == null || gem == null || op.slot_index < 0 || op.slot_index >= slots || equip.gems[op.slot_index] != 0
+            || Array.Exists(equip.gems, g => g != 0 && mLink.Templates.GemType(g) == mLink.Templates.GemType(gem.tid))
+            || !Pay(mLink.Templates.Special("gem_inlay_money"), gem.tid, 1))
+        {
+            re.result = (int)GS_ERROR.ERR_FATAL_ERR;
         }
         else
         {
-            if (equip.gems == null || equip.gems.Length < slots)
-            {
-                int[] gems = new int[slots];
-                if (equip.gems != null)
-                {
-                    Array.Copy(equip.gems, gems, equip.gems.Length);
-                }
-                equip.gems = gems;
-            }
             equip.gems[op.slot_index] = gem.tid;
-            TakeItem(gem.tid);
-            re.result = 0;
-            SendPack();
-            if (op.pack != IVTR_TYPE.IVTR_NORMAL_PACK)
-            {
-                SendPack((int)op.pack);
-            }
+            SendItem((int)op.pack, op.equip_index);
+            re.result = (int)GS_ERROR.ERR_SUCCESS;
         }
         Send(re);
     }
 
+    // A gem comes out of the equipment into the pack, for the removal money.
     private void GemRemove(UEGSC2SGemRemove op)
     {
         GSItem equip = At(Pack((int)op.pack), op.equip_index);
         UEGSS2CGemRemoveResult re = Make<UEGSS2CGemRemoveResult>();
         re.index = op.equip_index;
         re.slot = op.slot_index;
-        if (equip == null || equip.gems == null || op.slot_index >= equip.gems.Length || equip.gems[op.slot_index] == 0)
+        if (equip == null || equip.gems == null || op.slot_index >= equip.gems.Length || equip.gems[op.slot_index] == 0
+            || !Pay(mLink.Templates.Special("gem_unlay_money")))
         {
-            re.result = 1;
+            re.result = (int)GS_ERROR.ERR_FATAL_ERR;
         }
         else
         {
             int tid = equip.gems[op.slot_index];
             equip.gems[op.slot_index] = 0;
             AddItem(tid, 1);
-            re.result = 0;
+            re.result = (int)GS_ERROR.ERR_SUCCESS;
             re.packSlot = mRole.pack.Find(i => i.tid == tid).slot;
-            SendPack();
-            if (op.pack != IVTR_TYPE.IVTR_NORMAL_PACK)
-            {
-                SendPack((int)op.pack);
-            }
+            SendItem((int)IVTR_TYPE.IVTR_NORMAL_PACK, re.packSlot);
+            SendItem((int)op.pack, op.equip_index);
         }
         Send(re);
     }
 
-    // A node of an unlocked horcrux is unlocked once; then it can be upgraded and its edge washed.
-    private void Lattice(int opType, int horcrux, int node)
+    // A node is unlocked once, when its horcrux is unlocked at the level the lattice template asks
+    // and the role pays its unlock items; then it is powered up level by level (each level's items,
+    // at its success rate) and its edges are washed (the wash items and those of the locked edges).
+    private void Lattice(int opType, int horcrux, int node, int lockedEdges = 0)
     {
         string key = "lattice." + horcrux + "." + node;
         int level;
         mRole.vars.TryGetValue(key, out level);
-        bool ok;
-        if (opType == LATTICE_UNLOCK)
+        GSTemplates.LatticeNode conf = mLink.Templates.FindLatticeNode(horcrux, node);
+        bool ok = conf != null;
+        if (ok && opType == LATTICE_UNLOCK)
         {
-            ok = level == 0 && mRole.horcruxes.Contains((uint)horcrux);
+            ok = level == 0 && mRole.horcruxes.Contains((uint)conf.horcrux) && HorcruxLevel(conf.horcrux) >= conf.horcruxLevel
+                && Pay(0, conf.unlockItem, conf.unlockNum);
         }
-        else
+        else if (ok && opType == LATTICE_UPGRADE)
         {
-            ok = level > 0;
+            ok = level > 0 && level <= conf.powerUpItems.Length && Pay(0, conf.powerUpItems[level - 1], conf.powerUpNums[level - 1]);
+            ok = ok && new System.Random().NextDouble() < conf.powerUpRates[level - 1];
+        }
+        else if (ok)
+        {
+            int lockCost = lockedEdges >= 2 ? conf.lockTwoNum : lockedEdges == 1 ? conf.lockOneNum : 0;
+            ok = level > 0 && Have(conf.washItem) >= (conf.washItem == conf.lockItem ? conf.washNum + lockCost : conf.washNum)
+                && Pay(0, conf.washItem, conf.washNum, conf.lockItem, lockCost);
         }
         if (ok)
         {
