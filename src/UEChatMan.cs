@@ -81,6 +81,16 @@ public class UEChatMan
         chat.ChatSkin_ID = chatSkinID;
         chat.isNewMsg = isNew;
         chat.isFromSelf = idPlayer == UEGlobal.GetHostPlayerID();
+        // A voice link gets the voice item its cell plays; it is fetched on its first click.
+        string url = UEEditItemBase.GetUrl(msg);
+        if (UEEditItemBase.UnserializeItemType(url) == UEEditItemType.Voice)
+        {
+            string[] fields = UEEditItemBase.UnserializeFields(url);
+            chat.voiceItem = new VoiceItem(chat);
+            chat.voiceItem.url = fields[0];
+            uint.TryParse(fields.Length > 1 ? fields[1] : "0", out chat.voiceItem.duration);
+            chat.voiceItem.state = VoiceItem.VoiceState.NEW_MSG;
+        }
         List<ChatMsg> lst = GetChannelMsgs(channel);
         lst.Add(chat);
         if (lst.Count > MAX_CHANNEL_MSG)

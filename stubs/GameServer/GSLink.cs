@@ -324,6 +324,12 @@ public partial class GSLink
                     mWorld.OnCommand(((LineData)p).command_data);
                 }
                 break;
+            case PublicChat.PROTOCOL_TYPE:
+                OnPublicChat((PublicChat)p);
+                break;
+            case PrivateChat.PROTOCOL_TYPE:
+                OnPrivateChat((PrivateChat)p);
+                break;
         }
     }
 
