@@ -2,13 +2,31 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The host's friends: one cell each with the friend's name, level, whether he is online and his
-/// unread messages.
+/// unread messages. A friend is added by name; the one chosen is removed or black-listed; the black
+/// list and the foes open from here.
 /// </summary>
 public class DlgChatFriend : DlgPanel
 {
     public DlgScrollView _friendView;
+    public UIInput _nameInput;
+    public DlgButton AddBtn;
+    public DlgButton DelBtn;
+    public DlgButton BlackBtn;
+    public DlgButton BlackListBtn;
+    public DlgButton FoeBtn;
 
     private List<UEFriendMan.FRIEND> mFriends;
+    private long mChosen;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        AddBtn.SetOnClickCallback(() => UEC2SDlv.AddFriend(_nameInput.value));
+        DelBtn.SetOnClickCallback(() => UEC2SDlv.DeleteFriend(mChosen));
+        BlackBtn.SetOnClickCallback(() => UEC2SDlv.AddToBlackList(mChosen));
+        BlackListBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgChatBlack>(false));
+        FoeBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgChatFoe>(false));
+    }
 
     public override void OnShow()
     {
@@ -22,9 +40,14 @@ public class DlgChatFriend : DlgPanel
         mFriends = friendMan != null ? friendMan.GetFriendList() : null;
         if (_friendView != null)
         {
-            _friendView.Init(mFriends == null ? 0 : mFriends.Count, OnFriendCellCreate);
+            _friendView.Init(mFriends == null ? 0 : mFriends.Count, OnFriendCellCreate, OnFriendCellSelect);
             _friendView.UpdateView();
         }
+    }
+
+    private void OnFriendCellSelect(DlgGridCell cell, int index)
+    {
+        mChosen = mFriends[index].roleid;
     }
 
     private void OnFriendCellCreate(DlgGridCell cell, int index)

@@ -153,6 +153,11 @@ public class UEFriendMan
         }
     }
 
+    public List<BlackInfo> GetBlackList()
+    {
+        return new List<BlackInfo>(mBlackList.Values);
+    }
+
     public void AddToBlackList(BlackInfo info)
     {
         if (info != null)

@@ -1,7 +1,9 @@
-// Stands in for the game server's social part: chat relayed between the players in the world.
+// Stands in for the game server's social part: chat relayed between the players in the world,
+// each role's friends, black list and foes.
 using System.Collections.Generic;
 using LANRAREL;
 using LANRAREL.Common;
+using LANRAREL.Rpcdata;
 
 public partial class GSLink
 {
@@ -84,5 +86,155 @@ public partial class GSLink
             }
         }
         return null;
+    }
+
+    private FriendInfo Friend(GSRole role)
+    {
+        FriendInfo info = new FriendInfo();
+        info.roleid = role.id;
+        info.name = UEDataUtil.MarshalString(role.name);
+        info.level = (byte)role.level;
+        info.prof = role.prof;
+        info.gender = role.gender;
+        info.world_tid = role.world_tid;
+        info.line_id = 1;
+        info.blonline = (sbyte)(mServer.FindLink(role.id) != null ? 1 : 0);
+        info.bltwoway = (sbyte)(role.friends.Contains(mRole.id) ? 1 : 0);
+        return info;
+    }
+
+    private void OnGetMailAndFriend(GetMailAndFriend p)
+    {
+        GetMailAndFriend_Re re = new GetMailAndFriend_Re();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.roleid = mRole.id;
+        re.friend_ver = p.friend_ver + 1;
+        re.black_count = mRole.black_list.Count;
+        foreach (long id in mRole.friends)
+        {
+            GSRole friend = FindRole(mStore, id, null);
+            if (friend != null)
+            {
+                re.friends.Add(Friend(friend));
+            }
+        }
+        Send(re);
+    }
+
+    // By name from the chat window (dst_roleid -1), else by id.
+    private void OnAddFriend(AddFriend p)
+    {
+        GSRole friend = FindRole(mStore, p.dst_roleid, p.dst_roleid > 0 ? null : UEDataUtil.UnmarshalString(p.name));
+        AddFriend_Re re = new AddFriend_Re();
+        re.src_roleid = mRole.id;
+        if (friend == null || friend.id == mRole.id)
+        {
+            re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
+            re.friendinfo = new FriendInfo();
+            Send(re);
+            return;
+        }
+        if (!mRole.friends.Contains(friend.id))
+        {
+            mRole.friends.Add(friend.id);
+        }
+        mRole.black_list.Remove(friend.id);
+        mStore.Save();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.friendinfo = Friend(friend);
+        Send(re);
+    }
+
+    private void OnDelFriend(DelFriend p)
+    {
+        mRole.friends.Remove(p.dst_roleid);
+        mStore.Save();
+        DelFriend_Re re = new DelFriend_Re();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.src_roleid = mRole.id;
+        re.dst_roleid = p.dst_roleid;
+        Send(re);
+    }
+
+    private BlackInfo Black(GSRole role)
+    {
+        BlackInfo info = new BlackInfo();
+        info.roleid = role.id;
+        info.name = UEDataUtil.MarshalString(role.name);
+        info.level = (byte)role.level;
+        info.prof = role.prof;
+        info.gender = role.gender;
+        info.blonline = (sbyte)(mServer.FindLink(role.id) != null ? 1 : 0);
+        return info;
+    }
+
+    // A black-listed role is no friend any more.
+    private void OnAddToBlackList(AddToBlackList p)
+    {
+        GSRole black = FindRole(mStore, p.dst_roleid, null);
+        if (black == null)
+        {
+            return;
+        }
+        if (!mRole.black_list.Contains(black.id))
+        {
+            mRole.black_list.Add(black.id);
+        }
+        mRole.friends.Remove(black.id);
+        mStore.Save();
+        AddToBlackList_Re re = new AddToBlackList_Re();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.blackinfo = Black(black);
+        Send(re);
+    }
+
+    private void OnDelFromBlackList(DelFromBlackList p)
+    {
+        mRole.black_list.Remove(p.dst_roleid);
+        mStore.Save();
+        DelFromBlackList_Re re = new DelFromBlackList_Re();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        Send(re);
+    }
+
+    private void OnGetBlackList()
+    {
+        GetBlackList_Re re = new GetBlackList_Re();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.value = new RpcDataVector<BlackInfo>();
+        foreach (long id in mRole.black_list)
+        {
+            GSRole black = FindRole(mStore, id, null);
+            if (black != null)
+            {
+                re.value.Add(Black(black));
+            }
+        }
+        Send(re);
+    }
+
+    private void OnGetEnemyList()
+    {
+        GetEnemyList_Re re = new GetEnemyList_Re();
+        re.retcode = 0;
+        re.value = new RpcDataVector<EnemyInfo>();
+        foreach (long id in mRole.foes)
+        {
+            GSRole foe = FindRole(mStore, id, null);
+            if (foe != null)
+            {
+                EnemyInfo info = new EnemyInfo();
+                info.roleid = foe.id;
+                info.name = UEDataUtil.MarshalString(foe.name);
+                info.level = (byte)foe.level;
+                info.prof = foe.prof;
+                info.gender = foe.gender;
+                info.blonline = (sbyte)(mServer.FindLink(foe.id) != null ? 1 : 0);
+                info.world_tid = foe.world_tid;
+                info.line_id = 1;
+                re.value.Add(info);
+            }
+        }
+        Send(re);
     }
 }

@@ -330,6 +330,27 @@ public partial class GSLink
             case PrivateChat.PROTOCOL_TYPE:
                 OnPrivateChat((PrivateChat)p);
                 break;
+            case GetMailAndFriend.PROTOCOL_TYPE:
+                OnGetMailAndFriend((GetMailAndFriend)p);
+                break;
+            case AddFriend.PROTOCOL_TYPE:
+                OnAddFriend((AddFriend)p);
+                break;
+            case DelFriend.PROTOCOL_TYPE:
+                OnDelFriend((DelFriend)p);
+                break;
+            case AddToBlackList.PROTOCOL_TYPE:
+                OnAddToBlackList((AddToBlackList)p);
+                break;
+            case DelFromBlackList.PROTOCOL_TYPE:
+                OnDelFromBlackList((DelFromBlackList)p);
+                break;
+            case GetBlackList.PROTOCOL_TYPE:
+                OnGetBlackList();
+                break;
+            case GetEnemyList.PROTOCOL_TYPE:
+                OnGetEnemyList();
+                break;
         }
     }
 

@@ -31,4 +31,8 @@ public class GSRole
     public List<uint> horcruxes { get; set; } = new List<uint>();
     // Counters of the growth systems, by name ("lattice.<horcrux>.<node>", "star.<lucky>" ...).
     public Dictionary<string, int> vars { get; set; } = new Dictionary<string, int>();
+    // The roles he befriended, black-listed, and who killed him.
+    public List<long> friends { get; set; } = new List<long>();
+    public List<long> black_list { get; set; } = new List<long>();
+    public List<long> foes { get; set; } = new List<long>();
 }

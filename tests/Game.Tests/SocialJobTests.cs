@@ -1,3 +1,4 @@
+using System;
 using Player;
 using Xunit;
 
@@ -12,11 +13,29 @@ namespace Game.Tests
             return Play.RunUntil(loop, () => loop.Execute("dump").Contains(text), frames);
         }
 
-        private static GSRole Second(GSServer server)
+        private static GSRole Second(GSServer server, string name = "Second")
         {
             GSRole role = server.Store.NewRole(server.Store.FindAccount("test"), 1, 2, UETimeUtil.GetTime());
-            role.name = "Second";
+            role.name = name;
             return role;
+        }
+
+        // Enters the world once the stand-in's state is set up for the role.
+        private static void InWorld(Action<GSServer, GSRole> setup, Action<PlayerLoop, GSServer, GSRole> body)
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                setup(server, role);
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    body(loop, server, role);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
         }
 
         [Fact]
@@ -42,6 +61,48 @@ namespace Game.Tests
                 Assert.Equal("said", GSConsole.Execute(server, "say " + other.name + " hi there"));
                 Assert.True(Shows(loop, "Second: hi there"));
                 Assert.Contains("Second: hi there", UIManager.Instance.GetDialog<DlgChatOutputMini>()._lines.text);
+            });
+        }
+
+        [Fact]
+        public void Friends_AddByNameRemoveBlackListAndUnBlackList_AndFoesShow()
+        {
+            InWorld((server, role) => role.foes.Add(Second(server, "Third").id), (loop, server, role) =>
+            {
+                GSRole other = Second(server);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                DlgChatFriend friends = UIManager.Instance.GetDialog<DlgChatFriend>();
+                Assert.True(Play.IsShown<DlgChatFriend>());
+                Play.Type(loop, friends._nameInput, "Second");
+                Play.Click(loop, friends.AddBtn);
+                Assert.True(Play.RunUntil(loop, () => friends._friendView.GetCellCount() == 1));
+                Assert.True(Shows(loop, "label=\"Second\""));
+                Assert.Contains(other.id, role.friends);
+
+                Play.Click(loop, friends._friendView.GetCell(0));
+                Play.Click(loop, friends.DelBtn);
+                Assert.True(Play.RunUntil(loop, () => friends._friendView.GetCellCount() == 0));
+                Assert.Empty(role.friends);
+
+                Play.Click(loop, friends.AddBtn);
+                Assert.True(Play.RunUntil(loop, () => friends._friendView.GetCellCount() == 1));
+                Play.Click(loop, friends._friendView.GetCell(0));
+                Play.Click(loop, friends.BlackBtn);
+                Assert.True(Play.RunUntil(loop, () => friends._friendView.GetCellCount() == 0));
+                Play.Click(loop, friends.BlackListBtn);
+                DlgChatBlack black = UIManager.Instance.GetDialog<DlgChatBlack>();
+                Assert.True(Play.RunUntil(loop, () => black.IsShow() && black._blackView.GetCellCount() == 1));
+                Assert.Equal(new long[] { other.id }, role.black_list);
+
+                Play.Click(loop, black._blackView.GetCell(0));
+                Play.Click(loop, black.RemoveBtn);
+                Assert.True(Play.RunUntil(loop, () => black._blackView.GetCellCount() == 0));
+                Assert.Empty(role.black_list);
+
+                Play.Click(loop, black.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Play.Click(loop, friends.FoeBtn);
+                Assert.True(Play.IsShown<DlgChatFoe>());
+                Assert.True(Shows(loop, "label=\"Third\""));
             });
         }
     }
