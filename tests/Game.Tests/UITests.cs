@@ -177,6 +177,8 @@ namespace Game.Tests
         {
             using World world = new World();
             DlgChatFriend dlg = UIManager.Instance.OpenDialog<DlgChatFriend>();
+            // The stand-in's answer to the list asked for on entering comes first.
+            Assert.True(world.RunUntil(() => UEGlobal.GetFriendMan().FriendDataVersion > 0));
             Assert.Empty(dlg._friendView.GetCellList());
 
             void Add(long roleid, string name, byte level)
