@@ -4,7 +4,7 @@ using LANRAREL.Rpcdata;
 /// <summary>
 /// The host's mail: asks the server for the list when shown, lists the mails newest first (title,
 /// sender, unread mark) and asks for a mail's content when it is chosen. The list is drawn again
-/// when the number of mails changes.
+/// when the number of mails changes. A mail chosen is read in the mail window.
 /// </summary>
 public class DlgChatMail : DlgPanel
 {
@@ -93,5 +93,11 @@ public class DlgChatMail : DlgPanel
         protocol.uclient_sid = 0;
         protocol.mail_id = mHeaders[index].id;
         session.SendNetData(protocol);
+
+        DlgSystemMail dlg = UEGlobal.GetUIMan().OpenDialog<DlgSystemMail>(false);
+        if (dlg != null)
+        {
+            dlg.SetMail(protocol.mail_id);
+        }
     }
 }

@@ -73,4 +73,16 @@ public class UEMailMan
         protocol.uclient_sid = 0;
         session.SendNetData(protocol);
     }
+
+    public void RequestMailAttach(ushort id)
+    {
+        UESession session = UEGlobal.GetSession();
+        if (session == null)
+            return;
+        LANRAREL.GetMailAttach protocol = new LANRAREL.GetMailAttach();
+        protocol.roleid = session.CharacterID;
+        protocol.uclient_sid = 0;
+        protocol.mail_id = id;
+        session.SendNetData(protocol);
+    }
 }

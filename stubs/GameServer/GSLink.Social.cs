@@ -1,5 +1,5 @@
 // Stands in for the game server's social part: chat relayed between the players in the world,
-// each role's friends, black list and foes.
+// each role's friends, black list, foes and mails.
 using System.Collections.Generic;
 using LANRAREL;
 using LANRAREL.Common;
@@ -7,6 +7,10 @@ using LANRAREL.Rpcdata;
 
 public partial class GSLink
 {
+    // The welcome mail's gift: enhance stones.
+    private const int WELCOME_GIFT_TID = 5001;
+    private const int WELCOME_GIFT_COUNT = 5;
+
     // The roles who hear a channel: the sender's team or league, else everyone in the world.
     private static List<GSLink> Hearers(GSServer server, GSRole from, byte channel)
     {
@@ -110,6 +114,7 @@ public partial class GSLink
         re.roleid = mRole.id;
         re.friend_ver = p.friend_ver + 1;
         re.black_count = mRole.black_list.Count;
+        re.unread_mail_count = Mails().FindAll(m => !m.read).Count;
         foreach (long id in mRole.friends)
         {
             GSRole friend = FindRole(mStore, id, null);
@@ -235,6 +240,94 @@ public partial class GSLink
                 re.value.Add(info);
             }
         }
+        Send(re);
+    }
+
+    // A new role's box holds the welcome mail, with a gift attached.
+    private List<GSMail> Mails()
+    {
+        if (mRole.next_mail_id == 0)
+        {
+            GSMail welcome = new GSMail();
+            welcome.id = ++mRole.next_mail_id;
+            welcome.sender_name = "System";
+            welcome.title = "Welcome";
+            welcome.context = "Welcome to the world! A gift for your first steps is attached.";
+            welcome.send_time = Now();
+            welcome.attach_tid = WELCOME_GIFT_TID;
+            welcome.attach_count = WELCOME_GIFT_COUNT;
+            mRole.mails.Add(welcome);
+            mStore.Save();
+        }
+        return mRole.mails;
+    }
+
+    private void OnGetMailList()
+    {
+        GetMailList_Re re = new GetMailList_Re();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.roleid = mRole.id;
+        foreach (GSMail mail in Mails())
+        {
+            re.mail_list.Add(mail.Header(mRole.id));
+        }
+        Send(re);
+    }
+
+    private void OnGetMail(GetMail p)
+    {
+        GSMail mail = Mails().Find(m => m.id == p.mail_id);
+        GetMail_Re re = new GetMail_Re();
+        re.roleid = mRole.id;
+        if (mail == null)
+        {
+            re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        mail.read = true;
+        mStore.Save();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.mail = mail.Full(mRole.id);
+        Send(re);
+    }
+
+    // The attachment goes into the pack, which the client is sent again.
+    private bool TakeAttach(GSMail mail)
+    {
+        if (mail == null || mail.attach_tid == 0 || mWorld == null)
+        {
+            return false;
+        }
+        mWorld.GiveItem(mail.attach_tid, mail.attach_count);
+        mail.attach_tid = 0;
+        mail.attach_count = 0;
+        return true;
+    }
+
+    private void OnGetMailAttach(GetMailAttach p)
+    {
+        GetMailAttach_Re re = new GetMailAttach_Re();
+        re.mail_id = p.mail_id;
+        re.new_receiver = mRole.id;
+        re.retcode = TakeAttach(Mails().Find(m => m.id == p.mail_id)) ? (int)NET_ERROR.ERR_SUCCESS : (int)NET_ERROR.ERR_ROLE_FORBID;
+        mStore.Save();
+        Send(re);
+    }
+
+    // The mails whose attachments are taken are gone, as the client takes them off its list.
+    private void OnGetAllMailAttach()
+    {
+        GetAllMailAttach_Re re = new GetAllMailAttach_Re();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.roleid = mRole.id;
+        foreach (GSMail mail in Mails().FindAll(m => m.attach_tid != 0))
+        {
+            TakeAttach(mail);
+            mRole.mails.Remove(mail);
+            re.mail_ids.Add(mail.id);
+        }
+        mStore.Save();
         Send(re);
     }
 }

@@ -351,6 +351,18 @@ public partial class GSLink
             case GetEnemyList.PROTOCOL_TYPE:
                 OnGetEnemyList();
                 break;
+            case GetMailList.PROTOCOL_TYPE:
+                OnGetMailList();
+                break;
+            case GetMail.PROTOCOL_TYPE:
+                OnGetMail((GetMail)p);
+                break;
+            case GetMailAttach.PROTOCOL_TYPE:
+                OnGetMailAttach((GetMailAttach)p);
+                break;
+            case GetAllMailAttach.PROTOCOL_TYPE:
+                OnGetAllMailAttach();
+                break;
         }
     }
 

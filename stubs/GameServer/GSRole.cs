@@ -35,4 +35,7 @@ public class GSRole
     public List<long> friends { get; set; } = new List<long>();
     public List<long> black_list { get; set; } = new List<long>();
     public List<long> foes { get; set; } = new List<long>();
+    // His mails; the first mail id is given to the welcome mail.
+    public List<GSMail> mails { get; set; } = new List<GSMail>();
+    public ushort next_mail_id { get; set; }
 }

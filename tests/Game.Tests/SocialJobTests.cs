@@ -105,5 +105,26 @@ namespace Game.Tests
                 Assert.True(Shows(loop, "label=\"Third\""));
             });
         }
+
+        [Fact]
+        public void Mail_TheWelcomeMailIsReadAndItsAttachmentTakenIntoThePack()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().MailBtn);
+                DlgChatMail mails = UIManager.Instance.GetDialog<DlgChatMail>();
+                Assert.True(Play.RunUntil(loop, () => mails.IsShow() && mails._mailView.GetCellCount() == 1));
+                Play.Click(loop, mails._mailView.GetCell(0));
+                Assert.True(Play.IsShown<DlgSystemMail>());
+                Assert.True(Shows(loop, "A gift for your first steps is attached."));
+                Assert.True(Shows(loop, "label=\"Enhance Stone\""));
+
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgSystemMail>().GetAttachBtn);
+                Assert.True(Shows(loop, "The attachment is in your pack."));
+                Assert.False(Play.IsShown<DlgSystemMail>());
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPackSet().GetPack(IVTR_TYPE.IVTR_NORMAL_PACK).GetItemTotalNum(5001) == 5));
+                Assert.Equal(0, role.mails[0].attach_tid);
+            });
+        }
     }
 }
