@@ -26,6 +26,7 @@ public class DlgMain : DlgPanel
     public DlgButton MountBtn;
     public UISprite MountBtnCover;
     public DlgButton TeamMatchBtn;
+    public DlgButton TeamBtn;
     public DlgButton SkipStoryBtn;
     public DlgButton FriendBtn;
     public DlgButton MailBtn;
@@ -114,6 +115,8 @@ public class DlgMain : DlgPanel
 
         if (null != TeamMatchBtn)
             TeamMatchBtn.SetOnClickCallback(TeamMatchOnClick);
+        if (null != TeamBtn)
+            TeamBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgTeamMate>(false));
 
         if (MountBtnCover != null)
             MountBtnCover.gameObject.SetActive(false);

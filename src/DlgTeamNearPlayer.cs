@@ -1,3 +1,50 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The players in the host's sight, one cell each with name and level; the one chosen is invited
+/// to the host's team.
+/// </summary>
 public class DlgTeamNearPlayer : DlgPanel
 {
+    public DlgScrollView _playerView;
+    public DlgButton InviteBtn;
+
+    private List<UEElsePlayer> mPlayers = new List<UEElsePlayer>();
+    private long mChosen;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        InviteBtn.SetOnClickCallback(() => UEC2SDlv.TeamInvite(mChosen));
+    }
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        UpdateView();
+    }
+
+    protected override void Tick()
+    {
+        base.Tick();
+        UEPlayerMan playerMan = UEGlobal.GetPlayerMan();
+        if (playerMan != null && playerMan.GetPlayerDict().Count != mPlayers.Count)
+        {
+            UpdateView();
+        }
+    }
+
+    public void UpdateView()
+    {
+        UEPlayerMan playerMan = UEGlobal.GetPlayerMan();
+        mPlayers = playerMan == null ? new List<UEElsePlayer>() : new List<UEElsePlayer>(playerMan.GetPlayerDict().Values);
+        _playerView.Init(mPlayers.Count, OnPlayerCellCreate, (cell, index) => mChosen = mPlayers[index].CID);
+        _playerView.UpdateView();
+    }
+
+    private void OnPlayerCellCreate(DlgGridCell cell, int index)
+    {
+        cell.GetCellComponent<UILabel>(0).text = mPlayers[index].Name;
+        cell.GetCellComponent<UILabel>(1).text = mPlayers[index].Level.ToString();
+    }
 }

@@ -1,5 +1,5 @@
 // Stands in for the game server's social part: chat relayed between the players in the world,
-// each role's friends, black list, foes and mails.
+// each role's friends, black list, foes and mails, the roles in sight and the teams.
 using System.Collections.Generic;
 using LANRAREL;
 using LANRAREL.Common;
@@ -10,12 +10,24 @@ public partial class GSLink
     // The welcome mail's gift: enhance stones.
     private const int WELCOME_GIFT_TID = 5001;
     private const int WELCOME_GIFT_COUNT = 5;
+    // The invite a client is asked to answer (LANRAREL.IO.TeamInviteRqst).
+    private const int TEAM_INVITE_RQST = 606;
+    // The team's answer when the invitee refused.
+    private const int TEAM_REFUSED = 102;
+
+    // Who invited this role to his team, while the answer is awaited.
+    private long mInviter;
 
     // The roles who hear a channel: the sender's team or league, else everyone in the world.
     private static List<GSLink> Hearers(GSServer server, GSRole from, byte channel)
     {
         List<long> roles = new List<long>();
-        if (channel == (byte)UENetDef.ChatChannel.TEAM || channel == (byte)UENetDef.ChatChannel.LEAGUE)
+        GSTeam team = server.Store.teams.Find(t => t.members.Contains(from.id));
+        if (channel == (byte)UENetDef.ChatChannel.TEAM)
+        {
+            roles.AddRange(team == null ? new List<long> { from.id } : team.members);
+        }
+        else if (channel == (byte)UENetDef.ChatChannel.LEAGUE)
         {
             roles.Add(from.id);
         }
@@ -329,5 +341,159 @@ public partial class GSLink
         }
         mStore.Save();
         Send(re);
+    }
+
+    // The roles in the same world see each other: each is told of the other entering.
+    private void EnterSight()
+    {
+        foreach (GSLink link in Hearers(mServer, mRole, (byte)UENetDef.ChatChannel.WORLD))
+        {
+            if (link != this && link.Role.world_tid == mRole.world_tid)
+            {
+                link.SendCmd(PlayerEnter(mRole));
+                SendCmd(PlayerEnter(link.Role));
+            }
+        }
+    }
+
+    private static UEGSS2CPlayerEnterWorld PlayerEnter(GSRole role)
+    {
+        UEGSS2CPlayerEnterWorld enter = GSWorld.Make<UEGSS2CPlayerEnterWorld>();
+        enter.playerInfo = new InfoPlayer();
+        enter.playerInfo.cid = role.id;
+        enter.playerInfo.level = role.level;
+        enter.playerInfo.profession = role.prof;
+        enter.playerInfo.pos = new UnityEngine.Vector3(role.x, role.y, role.z);
+        return enter;
+    }
+
+    private TeamMember Member(GSRole role)
+    {
+        TeamMember member = new TeamMember();
+        member.roleid = role.id;
+        member.name = UEDataUtil.MarshalString(role.name);
+        member.gender = role.gender;
+        member.prof = role.prof;
+        member.level = (byte)role.level;
+        member.line_id = 1;
+        return member;
+    }
+
+    // Every member in the world is told the team's list.
+    private void SendTeamList(GSTeam team)
+    {
+        TeamListNotify list = new TeamListNotify();
+        list.team_id = team.id;
+        list.leader_id = team.leader;
+        foreach (long id in team.members)
+        {
+            list.members.Add(Member(FindRole(mStore, id, null)));
+        }
+        foreach (long id in team.members)
+        {
+            GSLink link = mServer.FindLink(id);
+            if (link != null)
+            {
+                link.Send(list);
+            }
+        }
+    }
+
+    // The invitee, in the world and in no team, is asked; the inviter hears when he refuses.
+    private void OnTeamInvite(TeamInvite p)
+    {
+        GSLink invitee = mServer.FindLink(p.invitee_id);
+        bool inTeam = mStore.teams.Exists(t => t.members.Contains(p.invitee_id));
+        if (invitee == null || inTeam || p.invitee_id == mRole.id)
+        {
+            TeamInvite_Re re = new TeamInvite_Re();
+            re.retcode = invitee == null ? (int)NET_ERROR.ERR_PLATFORM_TEAM_ROLE_OFFLINE : (int)NET_ERROR.ERR_ROLE_FORBID;
+            re.invitee_id = p.invitee_id;
+            Send(re);
+            return;
+        }
+        TeamInviteRqstReq req = new TeamInviteRqstReq();
+        req.inviter_id = mRole.id;
+        req.name = UEDataUtil.MarshalString(mRole.name);
+        req.prof = mRole.prof;
+        req.level = (byte)mRole.level;
+        req.line_id = 1;
+        invitee.mInviter = mRole.id;
+        invitee.Send(new GSRpc(TEAM_INVITE_RQST, GSRpc.REQUEST | (uint)mRole.id, req));
+    }
+
+    // Accepted, the invitee joins the inviter's team (made now when he has none).
+    private void OnTeamInviteAnswer(TeamInviteRqstRes res)
+    {
+        GSLink inviter = mInviter == 0 ? null : mServer.FindLink(mInviter);
+        long inviterId = mInviter;
+        mInviter = 0;
+        if (inviter == null)
+        {
+            return;
+        }
+        TeamInvite_Re re = new TeamInvite_Re();
+        re.invitee_id = mRole.id;
+        re.retcode = res.retcode == 0 ? 0 : TEAM_REFUSED;
+        inviter.Send(re);
+        if (res.retcode != 0)
+        {
+            return;
+        }
+        GSTeam team = mStore.teams.Find(t => t.members.Contains(inviterId));
+        if (team == null)
+        {
+            team = new GSTeam();
+            team.id = mStore.next_team_id++;
+            team.leader = inviterId;
+            team.members.Add(inviterId);
+            mStore.teams.Add(team);
+        }
+        team.members.Add(mRole.id);
+        mStore.Save();
+        SendTeamList(team);
+    }
+
+    // The members, the leaver among them, are told; a team left with one member is dismissed.
+    private void OnTeamLeave(TeamLeave p)
+    {
+        GSTeam team = mStore.teams.Find(t => t.id == p.team_id && t.members.Contains(p.dest_role_id));
+        if (team == null)
+        {
+            return;
+        }
+        List<long> told = new List<long>(team.members);
+        team.members.Remove(p.dest_role_id);
+        if (team.leader == p.dest_role_id && team.members.Count > 0)
+        {
+            team.leader = team.members[0];
+        }
+        TeamLeave_Re re = new TeamLeave_Re();
+        re.team_id = team.id;
+        re.leaver_id = p.dest_role_id;
+        re.new_leader_id = team.leader;
+        re.reason = p.reason;
+        SendTo(told, re);
+        if (team.members.Count < 2)
+        {
+            mStore.teams.Remove(team);
+            TeamLeave_Re dismiss = new TeamLeave_Re();
+            dismiss.team_id = team.id;
+            dismiss.reason = (int)TEAM_LEAVE_REASON.TEAM_LEAVE_REASON_DISMISS;
+            SendTo(team.members, dismiss);
+        }
+        mStore.Save();
+    }
+
+    private void SendTo(List<long> roles, Protocol p)
+    {
+        foreach (long id in roles)
+        {
+            GSLink link = mServer.FindLink(id);
+            if (link != null)
+            {
+                link.Send(p);
+            }
+        }
     }
 }

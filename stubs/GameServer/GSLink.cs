@@ -167,6 +167,11 @@ public partial class GSLink
                 if (p != null)
                 {
                     p.unmarshal(body);
+                    // A call's answer carries its result after the call id.
+                    if (p is LANRAREL.IO.Rpc && body.remain() > 0)
+                    {
+                        body.unmarshal(((LANRAREL.IO.Rpc)p).GetResult());
+                    }
                     return p;
                 }
             }
@@ -362,6 +367,15 @@ public partial class GSLink
                 break;
             case GetAllMailAttach.PROTOCOL_TYPE:
                 OnGetAllMailAttach();
+                break;
+            case TeamInvite.PROTOCOL_TYPE:
+                OnTeamInvite((TeamInvite)p);
+                break;
+            case TEAM_INVITE_RQST:
+                OnTeamInviteAnswer((TeamInviteRqstRes)((LANRAREL.IO.Rpc)p).GetResult());
+                break;
+            case TeamLeave.PROTOCOL_TYPE:
+                OnTeamLeave((TeamLeave)p);
                 break;
         }
     }
@@ -566,6 +580,7 @@ public partial class GSLink
         }
         mWorld = new GSWorld(this, mRole);
         mWorld.SendSelfInfo();
+        EnterSight();
     }
 
     private static NetRoleInfo RoleInfo(GSRole role)

@@ -10,6 +10,8 @@ public class GSStore
     public long next_role_id { get; set; } = 1001;
     public List<GSRedPacket> red_packets { get; set; } = new List<GSRedPacket>();
     public long next_red_packet_id { get; set; } = 1;
+    public List<GSTeam> teams { get; set; } = new List<GSTeam>();
+    public long next_team_id { get; set; } = 1;
 
     private string mPath;
     private readonly object mLock = new object();

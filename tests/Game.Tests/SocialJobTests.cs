@@ -1,4 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using LANRAREL;
+using LANRAREL.Common;
+using LANRAREL.Common.Security;
+using LANRAREL.IO;
 using Player;
 using Xunit;
 
@@ -8,6 +15,134 @@ namespace Game.Tests
     [Collection("Network")]
     public class SocialJobTests
     {
+        // The second player: a client of the stand-in that speaks the game's protocol with the
+        // project's classes as the player's network layer does, logs in and enters the world.
+        private sealed class Bot : IDisposable
+        {
+            private readonly Socket mSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
+            private readonly OctetsStream mIn = new OctetsStream();
+            private Security mOSec;
+            private Security mISec;
+
+            public readonly List<Protocol> Received = new List<Protocol>();
+
+            public Bot(int port, GSRole role)
+            {
+                mSocket.Connect(IPAddress.Loopback, port);
+                mSocket.ReceiveTimeout = 100;
+                Challenge challenge = Wait<Challenge>(c => true);
+                MD5Hash md5 = new MD5Hash();
+                md5.Update(new Octets("test"));
+                md5.Update(new Octets("test"));
+                Octets proof = Hmac(md5.Final(new Octets()), challenge.nonce);
+                Response response = new Response();
+                response.accountname = new Octets("test");
+                response.response = proof;
+                Send(response);
+                KeyExchange theirs = Wait<KeyExchange>(k => true);
+                mOSec = Security.Create("ARCFOURSECURITY");
+                mOSec.SetParameter(Hmac(proof, theirs.nonce));
+                KeyExchange mine = new KeyExchange();
+                mine.nonce = new Octets();
+                new LANRAREL.Common.Security.Random().Update(mine.nonce.resize(16));
+                Send(mine);
+                mISec = Security.Create("DECOMPRESSARCFOURSECURITY");
+                mISec.SetParameter(Hmac(proof, mine.nonce));
+                Wait<OnlineAnnounce>(o => true);
+                SelectRole select = new SelectRole();
+                select.roleid = role.id;
+                Send(select);
+                Wait<SelectRole_Re>(r => true);
+                EnterWorld enter = new EnterWorld();
+                enter.roleid = role.id;
+                Send(enter);
+            }
+
+            private static Octets Hmac(Octets key, Octets msg)
+            {
+                HMAC_MD5Hash h = new HMAC_MD5Hash();
+                h.SetParameter(key);
+                h.Update(msg);
+                return h.Final(new Octets());
+            }
+
+            public void Send(Protocol p)
+            {
+                Octets frame = p.Encode();
+                if (mOSec != null)
+                {
+                    mOSec.Update(frame);
+                }
+                mSocket.Send(frame.array(), frame.size(), SocketFlags.None);
+            }
+
+            // The first protocol of the kind received that matches, waited for a few seconds.
+            public T Wait<T>(Func<T, bool> match) where T : Protocol
+            {
+                DateTime end = DateTime.Now.AddSeconds(5);
+                while (DateTime.Now < end)
+                {
+                    T found = (T)Received.Find(p => p is T && match((T)p));
+                    if (found != null)
+                    {
+                        Received.Remove(found);
+                        return found;
+                    }
+                    Read();
+                }
+                return null;
+            }
+
+            private void Read()
+            {
+                byte[] buf = new byte[65536];
+                int n;
+                try
+                {
+                    n = mSocket.Receive(buf);
+                }
+                catch (SocketException)
+                {
+                    return;
+                }
+                Octets data = new Octets();
+                data.insert(0, buf, 0, n);
+                if (mISec != null)
+                {
+                    mISec.Update(data);
+                }
+                mIn.insert(mIn.size(), data);
+                while (true)
+                {
+                    OctetsStream body = new OctetsStream();
+                    mIn.Begin();
+                    int type;
+                    try
+                    {
+                        type = (int)mIn.uncompact_uint32();
+                        mIn.unmarshal(body);
+                        mIn.Commit();
+                    }
+                    catch (MarshalException)
+                    {
+                        mIn.Rollback();
+                        return;
+                    }
+                    Protocol p = Protocol.Create(type);
+                    if (p != null)
+                    {
+                        p.unmarshal(body);
+                        Received.Add(p);
+                    }
+                }
+            }
+
+            public void Dispose()
+            {
+                mSocket.Close();
+            }
+        }
+
         private static bool Shows(PlayerLoop loop, string text, int frames = 1000)
         {
             return Play.RunUntil(loop, () => loop.Execute("dump").Contains(text), frames);
@@ -124,6 +259,37 @@ namespace Game.Tests
                 Assert.False(Play.IsShown<DlgSystemMail>());
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPackSet().GetPack(IVTR_TYPE.IVTR_NORMAL_PACK).GetItemTotalNum(5001) == 5));
                 Assert.Equal(0, role.mails[0].attach_tid);
+            });
+        }
+
+        [Fact]
+        public void Team_TheHostInvitesAPlayerNearbyWhoAcceptsThenLeaves()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                GSRole other = Second(server);
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().TeamBtn);
+                DlgTeamMate team = UIManager.Instance.GetDialog<DlgTeamMate>();
+                Assert.True(team.IsShow());
+                Play.Click(loop, team.InviteBtn);
+                DlgTeamNearPlayer near = UIManager.Instance.GetDialog<DlgTeamNearPlayer>();
+                Assert.True(Play.RunUntil(loop, () => near._playerView.GetCellCount() == 1));
+                Play.Click(loop, near._playerView.GetCell(0));
+                Play.Click(loop, near.InviteBtn);
+
+                // The other player accepts the invite the stand-in brings him.
+                Rpc invite = bot.Wait<Rpc>(r => r.getProtocolType() == 606);
+                Assert.Equal(role.id, ((LANRAREL.Rpcdata.TeamInviteRqstReq)invite.GetArgument()).inviter_id);
+                bot.Send(new GSRpc(606, 1, new LANRAREL.Rpcdata.TeamInviteRqstRes()));
+                Assert.True(Play.RunUntil(loop, () => team._memberView.GetCellCount() == 2));
+                Assert.True(Shows(loop, "label=\"Second\""));
+                Assert.NotNull(bot.Wait<TeamListNotify>(l => l.members.Count == 2));
+
+                Play.Click(loop, team.LeaveBtn);
+                Assert.True(Play.RunUntil(loop, () => team._memberView.GetCellCount() == 0));
+                Assert.NotNull(bot.Wait<TeamLeave_Re>(l => l.leaver_id == role.id));
+                Assert.Empty(server.Store.teams);
             });
         }
     }
