@@ -51,7 +51,7 @@ public partial class GSLink
     }
 
     // A line said by a role on a channel goes to those who hear it, the sender among them.
-    public static void Relay(GSServer server, GSRole from, byte channel, Octets msg, Octets data)
+    private static void Relay(GSServer server, GSRole from, byte channel, Octets msg, Octets data)
     {
         WorldChat chat = new WorldChat();
         chat.channel = channel;
@@ -91,7 +91,7 @@ public partial class GSLink
     }
 
     // A role by his id or, when a name is given, by his name.
-    public static GSRole FindRole(GSStore store, long id, string name)
+    private static GSRole FindRole(GSStore store, long id, string name)
     {
         foreach (GSAccount account in store.accounts)
         {

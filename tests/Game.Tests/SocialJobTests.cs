@@ -174,11 +174,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Chat_ALineTypedShowsOnTheSenderAndOneSaidByTheOtherRole()
+        public void Chat_ALineTypedByOnePlayerShowsOnBoth()
         {
             Play.InWorld((loop, server, role) =>
             {
-                GSRole other = Second(server);
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), Second(server));
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.CHAT_TAB));
                 Assert.True(Play.IsShown<DlgChatNormal>());
@@ -192,8 +192,13 @@ namespace Game.Tests
                     Play.Click(loop, input.SendBtn);
                 }
                 Assert.True(Shows(loop, role.name + ": hello all"));
+                WorldChat heard = bot.Wait<WorldChat>(c => c.roleid == role.id);
+                Assert.Equal("hello all", UEDataUtil.UnmarshalString(heard.msg));
 
-                Assert.Equal("said", GSConsole.Execute(server, "say " + other.name + " hi there"));
+                PublicChat said = new PublicChat();
+                said.channel = (byte)UENetDef.ChatChannel.WORLD;
+                said.msg = UEDataUtil.MarshalString("hi there");
+                bot.Send(said);
                 Assert.True(Shows(loop, "Second: hi there"));
                 Assert.Contains("Second: hi there", UIManager.Instance.GetDialog<DlgChatOutputMini>()._lines.text);
             });
