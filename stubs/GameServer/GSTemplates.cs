@@ -125,4 +125,10 @@ public class GSTemplates
         }
         return true;
     }
+
+    // A dungeon's difficulty (DYNAMIC_INSTANCE_CONFIG), 0 when it is not known.
+    public int DungeonDifficulty(int tid)
+    {
+        return Attr(Find("DYNAMIC_INSTANCE_CONFIG", tid.ToString()), "difficulty");
+    }
 }

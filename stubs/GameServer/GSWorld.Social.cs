@@ -1,4 +1,9 @@
-// Stands in for the game server's world: what the social part gives a role in the world.
+// Stands in for the game server's world: what the social part gives a role in the world, and a
+// dungeon's reset.
+using System.Collections.Generic;
+using LANRAREL;
+using LANRAREL.Common;
+
 public partial class GSWorld
 {
     // An item given to the role (a mail's attachment) goes into his pack, and he is told.
@@ -6,5 +11,35 @@ public partial class GSWorld
     {
         AddItem(tid, count);
         SendPack();
+    }
+
+    // A dungeon's entries are given again for the price of this reset (UEDungeon.GetResetPrice);
+    // the role's team, or he alone, is told.
+    private void ResetInstanceTimes(uint tid)
+    {
+        int grade = mLink.Templates.DungeonDifficulty((int)tid);
+        long cost = UEDungeon.RESET_PRICE_STEP * (grade + 1) * (mRole.vars.ContainsKey("reset." + tid) ? mRole.vars["reset." + tid] + 1 : 1);
+        if (mRole.money < cost)
+        {
+            return;
+        }
+        mRole.money -= cost;
+        Bump("reset." + tid);
+        SendMoney();
+        TeamNotifyResetInstanceTimes notify = new TeamNotifyResetInstanceTimes();
+        notify.roleid = mRole.id;
+        notify.tids = new IntVector();
+        notify.tids.Add((int)tid);
+        notify.cost = (int)cost;
+        GSTeam team = mLink.Store.teams.Find(t => t.members.Contains(mRole.id));
+        notify.team_id = team == null ? 0 : team.id;
+        foreach (long id in team == null ? new List<long> { mRole.id } : team.members)
+        {
+            GSLink link = mLink.Server.FindLink(id);
+            if (link != null)
+            {
+                link.Send(notify);
+            }
+        }
     }
 }

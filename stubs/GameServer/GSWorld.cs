@@ -289,6 +289,10 @@ public partial class GSWorld
         {
             TaskNotify((UEGSC2STaskNotify)cmd);
         }
+        else if (cmd is UEGSC2SResetInstanceTimes)
+        {
+            ResetInstanceTimes(((UEGSC2SResetInstanceTimes)cmd).instance_id);
+        }
         else
         {
             Console.WriteLine("GameServer: " + cmd.GetType().Name + " has no answer");
