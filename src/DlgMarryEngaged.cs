@@ -31,11 +31,14 @@ public class DlgMarryEngaged : DlgPanel
         }
     }
 
+    // The partner's name comes with the couple's info, which is kept before this is called.
     public void EngageSuccess(long spouseId)
     {
-        if (_nameLabel != null)
+        UEHostMarry hostMarry = UEGlobal.GetHostMerry();
+        if (_nameLabel != null && hostMarry != null && hostMarry.CoupleInfo != null)
         {
-            _nameLabel.text = UEGlobal.GetPlayerName(spouseId, false);
+            LANRAREL.Rpcdata.CoupleMember couple = hostMarry.CoupleInfo;
+            _nameLabel.text = (spouseId == couple.husband ? couple.husband_name : couple.wife_name).getString("UNICODE");
         }
         ShowState(false, false, true);
     }

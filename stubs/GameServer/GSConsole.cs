@@ -1,5 +1,6 @@
 // Stands in for the game server's operator console: the lines typed on its standard input that
-// begin what the client has no request for.
+// begin what the client has no request for: `engage ROLE ROLE` proposes an engagement from the
+// first role to the second, `marry ROLE ROLE` the wedding of an engaged couple.
 using System;
 
 public static class GSConsole
@@ -16,6 +17,13 @@ public static class GSConsole
         {
             switch (words[0])
             {
+                case "engage":
+                case "marry":
+                    if (words.Length != 3)
+                    {
+                        return words[0] + " ROLE ROLE";
+                    }
+                    return GSLink.Propose(server, words[1], words[2], words[0] == "marry");
             }
         }
         return "unknown line: " + words[0];

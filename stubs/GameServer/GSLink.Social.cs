@@ -1,5 +1,5 @@
 // Stands in for the game server's social part: chat relayed between the players in the world,
-// each role's friends, black list, foes and mails, the roles in sight and the teams.
+// each role's friends, black list, foes and mails, the roles in sight, the teams and the couples.
 using System.Collections.Generic;
 using LANRAREL;
 using LANRAREL.Common;
@@ -15,8 +15,19 @@ public partial class GSLink
     // The team's answer when the invitee refused.
     private const int TEAM_REFUSED = 102;
 
+    // The proposals a client is asked to answer (LANRAREL.IO.GetEngagedNotify, GetMarriedNotify).
+    private const int ENGAGED_NOTIFY = 872;
+    private const int MARRIED_NOTIFY = 884;
+    // UEPrtclMarry's COUPLE_HANDLE: why the couple's info is sent.
+    private const int COUPLE_ENGAGE = 1;
+    private const int COUPLE_REMOVE_ENGAGEMENT = 2;
+    private const int COUPLE_MARRY = 7;
+    private const int COUPLE_DIVORCE = 10;
+
     // Who invited this role to his team, while the answer is awaited.
     private long mInviter;
+    // Who proposed to this role, while the answer is awaited.
+    private long mProposer;
 
     // The roles who hear a channel: the sender's team or league, else everyone in the world.
     private static List<GSLink> Hearers(GSServer server, GSRole from, byte channel)
@@ -493,6 +504,141 @@ public partial class GSLink
             if (link != null)
             {
                 link.Send(p);
+            }
+        }
+    }
+
+    // The stand-in's console begins a proposal: engaging (the two are single) or marrying (they
+    // are engaged to each other); the target's client is asked.
+    public static string Propose(GSServer server, string requestorName, string targetName, bool marry)
+    {
+        GSRole requestor = FindRole(server.Store, -1, requestorName);
+        GSRole target = FindRole(server.Store, -1, targetName);
+        GSLink link = target == null ? null : server.FindLink(target.id);
+        if (requestor == null || link == null || requestor == target)
+        {
+            return "no such pair in the world";
+        }
+        GSCouple couple = CoupleOf(server.Store, requestor.id);
+        bool fits = marry
+            ? couple != null && couple == CoupleOf(server.Store, target.id) && couple.status == (sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT
+            : couple == null && CoupleOf(server.Store, target.id) == null;
+        if (!fits)
+        {
+            return marry ? "not engaged to each other" : "not both single";
+        }
+        link.mProposer = requestor.id;
+        if (marry)
+        {
+            LANRAREL.Rpcdata.GetMarriedNotifyReq req = new LANRAREL.Rpcdata.GetMarriedNotifyReq();
+            req.requestor = requestor.id;
+            req.target = target.id;
+            link.Send(new GSRpc(MARRIED_NOTIFY, GSRpc.REQUEST | (uint)requestor.id, req));
+        }
+        else
+        {
+            LANRAREL.Rpcdata.GetEngagedNotifyReq req = new LANRAREL.Rpcdata.GetEngagedNotifyReq();
+            req.requestor = requestor.id;
+            req.target = target.id;
+            link.Send(new GSRpc(ENGAGED_NOTIFY, GSRpc.REQUEST | (uint)requestor.id, req));
+        }
+        return "asked " + target.name;
+    }
+
+    private static GSCouple CoupleOf(GSStore store, long roleid)
+    {
+        return store.couples.Find(c => c.husband == roleid || c.wife == roleid);
+    }
+
+    // A yes (0) engages the two, or marries the engaged.
+    private void OnProposalAnswer(int type, MarshalData result)
+    {
+        GSRole proposer = mProposer == 0 ? null : FindRole(mStore, mProposer, null);
+        mProposer = 0;
+        int answer = type == ENGAGED_NOTIFY ? ((LANRAREL.Rpcdata.GetEngagedNotifyRes)result).retcode : ((LANRAREL.Rpcdata.GetMarriedNotifyRes)result).retcode;
+        if (proposer == null || answer != 0)
+        {
+            return;
+        }
+        GSCouple couple = CoupleOf(mStore, mRole.id);
+        if (type == ENGAGED_NOTIFY && couple == null)
+        {
+            couple = new GSCouple();
+            couple.id = mStore.next_couple_id++;
+            bool proposerIsMan = proposer.gender == 0 || mRole.gender != 0;
+            couple.husband = proposerIsMan ? proposer.id : mRole.id;
+            couple.wife = proposerIsMan ? mRole.id : proposer.id;
+            couple.status = (sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT;
+            mStore.couples.Add(couple);
+            SendCouple(couple, COUPLE_ENGAGE);
+        }
+        else if (type == MARRIED_NOTIFY && couple != null)
+        {
+            couple.status = (sbyte)UEPlayerDef.MARRIAGE_STATE.WUSHUANG;
+            SendCouple(couple, COUPLE_MARRY);
+        }
+        mStore.Save();
+    }
+
+    // The engagement is removed or the marriage ended; both are told, the couple is no more.
+    private void OnCoupleEnd(int flag, bool divorce)
+    {
+        GSCouple couple = CoupleOf(mStore, mRole.id);
+        bool fits = couple != null && (couple.status == (sbyte)UEPlayerDef.MARRIAGE_STATE.WUSHUANG) == divorce;
+        if (fits)
+        {
+            mStore.couples.Remove(couple);
+            couple.status = (sbyte)UEPlayerDef.MARRIAGE_STATE.SINGLE;
+            couple.remove_eng_sponsor = divorce ? 0 : mRole.id;
+            couple.divorce_sponsor = divorce ? mRole.id : 0;
+            SendCouple(couple, divorce ? COUPLE_DIVORCE : COUPLE_REMOVE_ENGAGEMENT);
+            mStore.Save();
+        }
+        int retcode = fits ? (int)NET_ERROR.ERR_SUCCESS : (int)NET_ERROR.ERR_ROLE_FORBID;
+        if (divorce)
+        {
+            Divorce_Re re = new Divorce_Re();
+            re.retcode = retcode;
+            re.roleid = mRole.id;
+            Send(re);
+        }
+        else
+        {
+            RemoveEngagement_Re re = new RemoveEngagement_Re();
+            re.retcode = retcode;
+            re.roleid = mRole.id;
+            Send(re);
+        }
+    }
+
+    private void SendCouple(GSCouple couple, int handle)
+    {
+        GSRole husband = FindRole(mStore, couple.husband, null);
+        GSRole wife = FindRole(mStore, couple.wife, null);
+        SyncCoupleInfoToClient sync = new SyncCoupleInfoToClient();
+        sync.handle = handle;
+        sync.member = new CoupleMember();
+        sync.member.marry_id = couple.id;
+        sync.member.husband = husband.id;
+        sync.member.wife = wife.id;
+        sync.member.marry_status = couple.status;
+        sync.member.husband_level = (byte)husband.level;
+        sync.member.wife_level = (byte)wife.level;
+        sync.member.husband_prof = husband.prof;
+        sync.member.wife_prof = wife.prof;
+        sync.member.husband_name = UEDataUtil.MarshalString(husband.name);
+        sync.member.wife_name = UEDataUtil.MarshalString(wife.name);
+        sync.member.husband_gender = husband.gender;
+        sync.member.wife_gender = wife.gender;
+        sync.member.remove_eng_sponser = couple.remove_eng_sponsor;
+        sync.member.divorce_sponser = couple.divorce_sponsor;
+        foreach (long id in new long[] { husband.id, wife.id })
+        {
+            sync.roleid = id;
+            GSLink link = mServer.FindLink(id);
+            if (link != null)
+            {
+                link.Send(sync);
             }
         }
     }

@@ -377,6 +377,16 @@ public partial class GSLink
             case TeamLeave.PROTOCOL_TYPE:
                 OnTeamLeave((TeamLeave)p);
                 break;
+            case ENGAGED_NOTIFY:
+            case MARRIED_NOTIFY:
+                OnProposalAnswer(type, ((LANRAREL.IO.Rpc)p).GetResult());
+                break;
+            case RemoveEngagement.PROTOCOL_TYPE:
+                OnCoupleEnd(((RemoveEngagement)p).flag, false);
+                break;
+            case Divorce.PROTOCOL_TYPE:
+                OnCoupleEnd(((Divorce)p).flag, true);
+                break;
         }
     }
 

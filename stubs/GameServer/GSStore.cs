@@ -12,6 +12,8 @@ public class GSStore
     public long next_red_packet_id { get; set; } = 1;
     public List<GSTeam> teams { get; set; } = new List<GSTeam>();
     public long next_team_id { get; set; } = 1;
+    public List<GSCouple> couples { get; set; } = new List<GSCouple>();
+    public long next_couple_id { get; set; } = 1;
 
     private string mPath;
     private readonly object mLock = new object();

@@ -56,6 +56,8 @@ namespace Game.Tests
                 EnterWorld enter = new EnterWorld();
                 enter.roleid = role.id;
                 Send(enter);
+                // In the world once his own info comes.
+                Wait<LineData>(l => true);
             }
 
             private static Octets Hmac(Octets key, Octets msg)
@@ -295,6 +297,29 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => team._memberView.GetCellCount() == 0));
                 Assert.NotNull(bot.Wait<TeamLeave_Re>(l => l.leaver_id == role.id));
                 Assert.Empty(server.Store.teams);
+            });
+        }
+
+        [Fact]
+        public void Marriage_AnEngagementBegunOnTheConsoleIsAnsweredAndTheCoupleShowsOnBoth()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                GSRole other = Second(server);
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                Assert.Equal("asked " + role.name, GSConsole.Execute(server, "engage Second " + role.name));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarryEngaged>));
+                DlgMarryEngaged engaged = UIManager.Instance.GetDialog<DlgMarryEngaged>();
+                Play.Click(loop, engaged._yesButton);
+
+                // The answer closes the dialog; the couple's info opens it again with the partner.
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgMarryEngaged>()
+                    && UIManager.Instance.GetDialog<DlgMarryEngaged>()._successMark.gameObject.activeSelf));
+                Assert.True(Shows(loop, "label=\"Second\""));
+                Assert.Equal(other.id, UEGlobal.GetHostPlayer().SpouseId);
+                SyncCoupleInfoToClient couple = bot.Wait<SyncCoupleInfoToClient>(c => c.roleid == other.id);
+                Assert.Equal(role.id, couple.member.husband);
+                Assert.Equal((sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT, couple.member.marry_status);
             });
         }
     }
