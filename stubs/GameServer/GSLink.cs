@@ -167,6 +167,11 @@ public partial class GSLink
                 if (p != null)
                 {
                     p.unmarshal(body);
+                    // A call's answer carries its result after the call id.
+                    if (p is LANRAREL.IO.Rpc && body.remain() > 0)
+                    {
+                        body.unmarshal(((LANRAREL.IO.Rpc)p).GetResult());
+                    }
                     return p;
                 }
             }
@@ -323,6 +328,64 @@ public partial class GSLink
                 {
                     mWorld.OnCommand(((LineData)p).command_data);
                 }
+                break;
+            case PublicChat.PROTOCOL_TYPE:
+                OnPublicChat((PublicChat)p);
+                break;
+            case PrivateChat.PROTOCOL_TYPE:
+                OnPrivateChat((PrivateChat)p);
+                break;
+            case GetMailAndFriend.PROTOCOL_TYPE:
+                OnGetMailAndFriend((GetMailAndFriend)p);
+                break;
+            case AddFriend.PROTOCOL_TYPE:
+                OnAddFriend((AddFriend)p);
+                break;
+            case DelFriend.PROTOCOL_TYPE:
+                OnDelFriend((DelFriend)p);
+                break;
+            case AddToBlackList.PROTOCOL_TYPE:
+                OnAddToBlackList((AddToBlackList)p);
+                break;
+            case DelFromBlackList.PROTOCOL_TYPE:
+                OnDelFromBlackList((DelFromBlackList)p);
+                break;
+            case GetBlackList.PROTOCOL_TYPE:
+                OnGetBlackList();
+                break;
+            case GetEnemyList.PROTOCOL_TYPE:
+                OnGetEnemyList();
+                break;
+            case GetMailList.PROTOCOL_TYPE:
+                OnGetMailList();
+                break;
+            case GetMail.PROTOCOL_TYPE:
+                OnGetMail((GetMail)p);
+                break;
+            case GetMailAttach.PROTOCOL_TYPE:
+                OnGetMailAttach((GetMailAttach)p);
+                break;
+            case GetAllMailAttach.PROTOCOL_TYPE:
+                OnGetAllMailAttach();
+                break;
+            case TeamInvite.PROTOCOL_TYPE:
+                OnTeamInvite((TeamInvite)p);
+                break;
+            case TEAM_INVITE_RQST:
+                OnTeamInviteAnswer((TeamInviteRqstRes)((LANRAREL.IO.Rpc)p).GetResult());
+                break;
+            case TeamLeave.PROTOCOL_TYPE:
+                OnTeamLeave((TeamLeave)p);
+                break;
+            case ENGAGED_NOTIFY:
+            case MARRIED_NOTIFY:
+                OnProposalAnswer(type, ((LANRAREL.IO.Rpc)p).GetResult());
+                break;
+            case RemoveEngagement.PROTOCOL_TYPE:
+                OnCoupleEnd(((RemoveEngagement)p).flag, false);
+                break;
+            case Divorce.PROTOCOL_TYPE:
+                OnCoupleEnd(((Divorce)p).flag, true);
                 break;
             case GetLineList.PROTOCOL_TYPE:
                 OnGetLineList((GetLineList)p);
@@ -536,6 +599,7 @@ public partial class GSLink
         }
         mWorld = new GSWorld(this, mRole);
         mWorld.SendSelfInfo();
+        EnterSight();
     }
 
     private static NetRoleInfo RoleInfo(GSRole role)

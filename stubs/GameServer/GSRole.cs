@@ -43,4 +43,11 @@ public class GSRole
     public Dictionary<uint, GSTask> task_data { get; set; } = new Dictionary<uint, GSTask>();
     // The wings the role has, by tid, at their stage (2: trained, it can be worn).
     public Dictionary<int, int> wings { get; set; } = new Dictionary<int, int>();
+    // The roles he befriended, black-listed, and who killed him.
+    public List<long> friends { get; set; } = new List<long>();
+    public List<long> black_list { get; set; } = new List<long>();
+    public List<long> foes { get; set; } = new List<long>();
+    // His mails; the first mail id is given to the welcome mail.
+    public List<GSMail> mails { get; set; } = new List<GSMail>();
+    public ushort next_mail_id { get; set; }
 }

@@ -247,4 +247,10 @@ public partial class GSTemplates
         string v = elem.GetAttribute(name);
         return v.Length == 0 ? new string[0] : v.Split(',');
     }
+
+    // A dungeon's difficulty (DYNAMIC_INSTANCE_CONFIG), 0 when it is not known.
+    public int DungeonDifficulty(int tid)
+    {
+        return Attr(Find("DYNAMIC_INSTANCE_CONFIG", tid.ToString()), "difficulty");
+    }
 }

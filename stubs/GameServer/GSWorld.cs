@@ -295,6 +295,10 @@ public partial class GSWorld
         {
             UseTaskDiceItem((UEGSC2SUseTaskDiceItem)cmd);
         }
+        else if (cmd is UEGSC2SResetInstanceTimes)
+        {
+            ResetInstanceTimes(((UEGSC2SResetInstanceTimes)cmd).instance_id);
+        }
         else
         {
             Console.WriteLine("GameServer: " + cmd.GetType().Name + " has no answer");
