@@ -9,8 +9,29 @@ public class DlgDungeon : DlgPanel
     public UILabel _vitalLabel;
     public DlgScrollView _dungeonView;
     public UISprite _registerFlag;
+    public DlgButton _registerButton;
 
     private List<UIDataDungeon> mDungeons = new List<UIDataDungeon>();
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_registerButton != null)
+        {
+            _registerButton.SetOnClickCallback(OnRegisterClick);
+        }
+    }
+
+    // The selected dungeon's team dungeon is signed up for on the team platform.
+    private void OnRegisterClick()
+    {
+        DlgDungeonCell cell = GetCurrentSelectCell();
+        UETeamDungeonMan man = UEGlobal.GetTeamDungeonMan();
+        if (cell != null && cell.Data != null && man != null)
+        {
+            man.DoRegister((uint)cell.Data.mp_id);
+        }
+    }
 
     public override void OnShow()
     {

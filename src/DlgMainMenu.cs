@@ -12,6 +12,7 @@ public class DlgMainMenu : DlgPanel
     public UISlider _expBar;
     public UILabel _expLabel;
     public UILabel _dailyTaskLabel;
+    public DlgButton _dungeonButton;
 
     public override void OnShow()
     {
@@ -55,5 +56,19 @@ public class DlgMainMenu : DlgPanel
         string result = string.Empty;
         hostTask.GetDailyTaskCompleteResult(ref result, UETaskUIMan.TASK_DATELY_TYPE.Daily);
         _dailyTaskLabel.text = result;
+    }
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        SetOpen<DlgDungeon>(_dungeonButton);
+    }
+
+    private void SetOpen<T>(DlgButton button) where T : DlgPanel
+    {
+        if (button != null)
+        {
+            button.SetOnClickCallback(delegate { UEGlobal.GetUIMan().OpenDialog<T>(false); });
+        }
     }
 }

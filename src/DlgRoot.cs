@@ -33,6 +33,8 @@ public class DlgRoot : MonoBehaviour
     void Awake()
     {
         msInstance = this;
+        // The dialogs outlive a jump to another instance's scene.
+        DontDestroyOnLoad(gameObject);
         Camera2D = CreateCamera("Camera2D");
         Camera2DTop = CreateCamera("Camera2DTop");
         Camera3DViewport = CreateCamera("Camera3DViewport");

@@ -324,6 +324,15 @@ public partial class GSLink
                     mWorld.OnCommand(((LineData)p).command_data);
                 }
                 break;
+            case PlatformRegister.PROTOCOL_TYPE:
+                OnPlatformRegister((PlatformRegister)p);
+                break;
+            case PlatformCancel.PROTOCOL_TYPE:
+                OnPlatformCancel((PlatformCancel)p);
+                break;
+            case PlatformTeamInvite_Re.PROTOCOL_TYPE:
+                OnPlatformTeamInviteRe((PlatformTeamInvite_Re)p);
+                break;
         }
     }
 

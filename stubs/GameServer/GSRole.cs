@@ -31,4 +31,9 @@ public class GSRole
     public List<uint> horcruxes { get; set; } = new List<uint>();
     // Counters of the growth systems, by name ("lattice.<horcrux>.<node>", "star.<lucky>" ...).
     public Dictionary<string, int> vars { get; set; } = new Dictionary<string, int>();
+    // The team platform's sign-up waiting for its answer, the dungeon the role is in, and where it
+    // entered from.
+    public int platform_tid { get; set; }
+    public int dungeon_tid { get; set; }
+    public float[] return_pos { get; set; }
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 
-public class GSTemplates
+public partial class GSTemplates
 {
     private const string DATA_FILE = "Resources/Data/elements.xml";
     // The id that the client reads the reinforce caps under (UEDataUtil.ENHANCE_LEVEL_LIMIT_CONFIG_ID).

@@ -271,11 +271,7 @@ public partial class GSWorld
         }
         else if (cmd is UEGSC2SLeaveInstance)
         {
-            // Back to the first world, where the role starts.
-            mRole.world_tid = 1;
-            UEGSS2CInstanceLeaveTimeNotify re = Make<UEGSS2CInstanceLeaveTimeNotify>();
-            re.countdown_time = 0;
-            Send(re);
+            LeaveInstance();
         }
         else if (cmd is UEGSC2SRessurect)
         {

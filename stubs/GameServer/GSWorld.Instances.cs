@@ -1,0 +1,64 @@
+// Stands in for the game server's world: dungeons and arenas entered and left.
+using UnityEngine;
+
+public partial class GSWorld
+{
+    private const byte WT_DUNGEON = 2;
+    // The first world, where a role starts and comes back to.
+    private const int HOME_WORLD = 1;
+
+    // The instance a platform's sign-up for tid enters, 0 when it has none.
+    public int PlatformInstance(int platform, int tid)
+    {
+        return mLink.Templates.InstanceOf(tid);
+    }
+
+    // The role goes into the dungeon's instance where it starts; it comes back where it left.
+    public void EnterInstance(int tid, int instance)
+    {
+        if (mRole.dungeon_tid == 0)
+        {
+            mRole.return_pos = new float[] { mRole.x, mRole.y, mRole.z };
+        }
+        mRole.dungeon_tid = tid;
+        mRole.world_tid = instance;
+        UEGSS2CInstanceCreateResult created = Make<UEGSS2CInstanceCreateResult>();
+        created.who = mRole.id;
+        created.tid = (uint)tid;
+        Send(created);
+        Goto(instance, Vector3.zero);
+        UEGSS2CWorldStatus world = Make<UEGSS2CWorldStatus>();
+        world.worldType = WT_DUNGEON;
+        world.param1 = tid;
+        Send(world);
+    }
+
+    private void LeaveInstance()
+    {
+        UEGSS2CInstanceLeaveTimeNotify leave = Make<UEGSS2CInstanceLeaveTimeNotify>();
+        leave.countdown_time = 0;
+        Send(leave);
+        if (mRole.dungeon_tid == 0)
+        {
+            return;
+        }
+        mRole.dungeon_tid = 0;
+        mRole.world_tid = HOME_WORLD;
+        float[] pos = mRole.return_pos ?? new float[3];
+        Goto(HOME_WORLD, new Vector3(pos[0], pos[1], pos[2]));
+        UEGSS2CWorldStatus world = Make<UEGSS2CWorldStatus>();
+        world.worldType = WT_NON_INS;
+        Send(world);
+    }
+
+    private void Goto(int instance, Vector3 pos)
+    {
+        mRole.x = pos.x;
+        mRole.y = pos.y;
+        mRole.z = pos.z;
+        UEGSS2CNotifyHostPos go = Make<UEGSS2CNotifyHostPos>();
+        go.inst_id = instance;
+        go.pos = pos;
+        Send(go);
+    }
+}

@@ -1,0 +1,55 @@
+using System.Linq;
+using Player;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The instance jobs (dungeons, arena, camp, rankings, servants, mounts, duel, hug), each from the
+    // main screen through the player loop and the stand-in.
+    [Collection("Network")]
+    public class InstanceJobTests
+    {
+        private static T Menu<T>(PlayerLoop loop, System.Func<DlgMainMenu, DlgButton> button) where T : DlgPanel
+        {
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMainMenu>));
+            Play.Click(loop, button(UIManager.Instance.GetDialog<DlgMainMenu>()));
+            Assert.True(Play.RunUntil(loop, Play.IsShown<T>));
+            return UIManager.Instance.GetDialog<T>();
+        }
+
+        private static void Ok(PlayerLoop loop)
+        {
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMsgBox>));
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
+        }
+
+        [Fact]
+        public void Dungeon_SignedUpEnteredAndLeft()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                DlgDungeon dungeon = Menu<DlgDungeon>(loop, m => m._dungeonButton);
+                Assert.Contains("Dragon Lair (Hard)", loop.Execute("dump"));
+                Play.Click(loop, dungeon._dungeonView.GetCellList()[0]);
+                Play.Click(loop, dungeon._registerButton);
+
+                // One role is a match: the match button on the main screen opens it, and accepting enters.
+                DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetTeamDungeonMan().MatchOkInfo != null && main.TeamMatchBtn.IsShow()));
+                Play.Click(loop, main.TeamMatchBtn);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgTeamMatch>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgTeamMatch>()._acceptButton);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstanceID == 2
+                    && UIManager.Instance.GetDialog<DlgInstanceTime>() != null && UIManager.Instance.GetDialog<DlgInstanceTime>().gameObject.activeInHierarchy, 3000));
+                Assert.Equal(2, role.world_tid);
+
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgInstanceTime>()._exitInstanceBtn);
+                Ok(loop);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstanceID == 1
+                    && !UIManager.Instance.GetDialog<DlgInstanceTime>().gameObject.activeInHierarchy, 3000));
+                Assert.Equal(1, role.world_tid);
+            });
+        }
+    }
+}
