@@ -11,12 +11,32 @@ public class DlgArena3V3 : DlgPanel
     public UILabel _weekWinLabel;
     public UILabel _weekFailLabel;
     public UILabel _resetTimesLabel;
+    public DlgButton _registerButton;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_registerButton != null)
+        {
+            _registerButton.SetOnClickCallback(OnRegisterClick);
+        }
+    }
 
     public override void OnShow()
     {
         base.OnShow();
         RefreshRegisterState();
         UpdateArenaInfo();
+        UEC2SDlv.GetArenaInfo();
+    }
+
+    private void OnRegisterClick()
+    {
+        UEArenaMan man = UEGlobal.GetArenaMan();
+        if (man != null)
+        {
+            man.DoRegister(UEArenaMan.ARENA3V3_INSTANCEID);
+        }
     }
 
     public void RefreshRegisterState()

@@ -13,6 +13,7 @@ public class DlgMainMenu : DlgPanel
     public UILabel _expLabel;
     public UILabel _dailyTaskLabel;
     public DlgButton _dungeonButton;
+    public DlgButton _arenaButton;
 
     public override void OnShow()
     {
@@ -62,6 +63,7 @@ public class DlgMainMenu : DlgPanel
     {
         base.OnInit();
         SetOpen<DlgDungeon>(_dungeonButton);
+        SetOpen<DlgArenaMain>(_arenaButton);
     }
 
     private void SetOpen<T>(DlgButton button) where T : DlgPanel

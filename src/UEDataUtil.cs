@@ -24,7 +24,7 @@ public static class UEDataUtil
     public const uint WIPEOUT_WEEK_TASK_CONFIG_ID = 16;
     public const uint ENHANCE_LEVEL_LIMIT_CONFIG_ID = 1105;
     public const uint LATTICE_COLOR_CONFIG_ID = 4201;
-    public const uint LATTICE_GENERAL_CONFIG_ID = 4301;
+    public const uint LATTICE_GENERAL_CONFIG_ID = 4302;
     // The class config of profession p has the id CHARACTER_CLASS_CONFIG_ID + p.
     public const uint CHARACTER_CLASS_CONFIG_ID = 100;
 

@@ -87,4 +87,21 @@ public partial class GSLink
         member.gender = role.gender;
         return member;
     }
+
+    // The role's arena record, and its rank among all roles by arena wins.
+    private void OnGetArenaInfo(GetArenaInfo p)
+    {
+        GetArenaInfo_Re re = new GetArenaInfo_Re();
+        re.roleid = mRole.id;
+        re.arena_rank = 1;
+        foreach (GSAccount account in mStore.accounts)
+        {
+            re.arena_rank += account.roles.FindAll(r => r.arena_win > mRole.arena_win).Count;
+        }
+        re.arena_day_win = mRole.arena_win;
+        re.arena_day_total = mRole.arena_total;
+        re.arena_week_win = mRole.arena_win;
+        re.arena_week_total = mRole.arena_total;
+        Send(re);
+    }
 }

@@ -333,6 +333,9 @@ public partial class GSLink
             case PlatformTeamInvite_Re.PROTOCOL_TYPE:
                 OnPlatformTeamInviteRe((PlatformTeamInvite_Re)p);
                 break;
+            case GetArenaInfo.PROTOCOL_TYPE:
+                OnGetArenaInfo((GetArenaInfo)p);
+                break;
         }
     }
 

@@ -36,4 +36,7 @@ public class GSRole
     public int platform_tid { get; set; }
     public int dungeon_tid { get; set; }
     public float[] return_pos { get; set; }
+    // The arena battles won and fought.
+    public int arena_win { get; set; }
+    public int arena_total { get; set; }
 }

@@ -51,5 +51,27 @@ namespace Game.Tests
                 Assert.Equal(1, role.world_tid);
             });
         }
+
+        [Fact]
+        public void Arena_MatchAcceptedAndEntered()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                // A role with more wins ranks above the host.
+                server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, 0).arena_win = 3;
+                DlgArenaMain arena = Menu<DlgArenaMain>(loop, m => m._arenaButton);
+                Play.Click(loop, arena._arena3V3Button);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArena3V3>() && UIManager.Instance.GetDialog<DlgArena3V3>()._rankLabel.text == "2"));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3>()._registerButton);
+
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3Match>));
+                Assert.Contains(role.name, loop.Execute("dump"));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3Match>()._acceptButton);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstanceID == 3
+                    && UEPlayerUtil.GetHostDungeonType() == UEDungeon.DUNGEON_TYPE.ARENA3V3, 3000));
+                Assert.False(Play.IsShown<DlgArenaMain>());
+                Assert.Equal(TeamPlatform_STATE.UnRegister, UEGlobal.GetArenaMan().GetArenaState());
+            });
+        }
     }
 }
