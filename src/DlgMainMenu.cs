@@ -14,6 +14,7 @@ public class DlgMainMenu : DlgPanel
     public UILabel _dailyTaskLabel;
     public DlgButton _dungeonButton;
     public DlgButton _arenaButton;
+    public DlgButton _mountButton;
 
     public override void OnShow()
     {
@@ -64,6 +65,7 @@ public class DlgMainMenu : DlgPanel
         base.OnInit();
         SetOpen<DlgDungeon>(_dungeonButton);
         SetOpen<DlgArenaMain>(_arenaButton);
+        SetOpen<DlgMount>(_mountButton);
     }
 
     private void SetOpen<T>(DlgButton button) where T : DlgPanel

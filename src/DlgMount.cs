@@ -12,9 +12,29 @@ public class DlgMount : DlgPanel
     public UILabel _levelLabel;
     public UILabel _stageLabel;
     public UILabel _itemNumLabel;
+    public DlgButton _rideButton;
 
     private List<int> mMountIds = new List<int>();
     private uint mSelectMountID;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_rideButton != null)
+        {
+            _rideButton.SetOnClickCallback(OnRideClick);
+        }
+    }
+
+    // The chosen mount, when unlocked, is ridden.
+    private void OnRideClick()
+    {
+        UEHostMount hostMount = UEGlobal.GetHostMount();
+        if (hostMount != null && hostMount.GetUnlockMountInfo(mSelectMountID) != null)
+        {
+            hostMount.RequestMount(1, (int)mSelectMountID);
+        }
+    }
 
     public override void OnShow()
     {

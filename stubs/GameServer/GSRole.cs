@@ -39,4 +39,7 @@ public class GSRole
     // The arena battles won and fought.
     public int arena_win { get; set; }
     public int arena_total { get; set; }
+    // The mounts unlocked and the one ridden.
+    public List<int> mounts { get; set; } = new List<int>();
+    public int riding { get; set; }
 }

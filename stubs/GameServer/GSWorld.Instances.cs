@@ -61,4 +61,42 @@ public partial class GSWorld
         go.pos = pos;
         Send(go);
     }
+
+    // What the client is told of the role's instance parts with the rest of its data.
+    private void SendInstancesData()
+    {
+        SendMounts();
+    }
+
+    // The role's mounts, the one it calls out first.
+    private void SendMounts()
+    {
+        UEGSS2CMountInfo info = Make<UEGSS2CMountInfo>();
+        info.mounts = mRole.mounts.ConvertAll(tid =>
+        {
+            UEGSS2CMountInfo.Mount m = new UEGSS2CMountInfo.Mount();
+            m.tid = tid;
+            m.level = 1;
+            m.stars = new int[0];
+            m.equips = new int[0];
+            return m;
+        }).ToArray();
+        info.switch_tid = mRole.mounts.Count > 0 ? mRole.mounts[0] : 0;
+        Send(info);
+    }
+
+    // A mount the role has is ridden; getting off leaves the one ridden.
+    private void MountRide(UEGSC2SMountRide op)
+    {
+        if (op.ride == 1 && !mRole.mounts.Contains(op.mount_id))
+        {
+            return;
+        }
+        mRole.riding = op.ride == 1 ? op.mount_id : 0;
+        UEGSS2CMountRide re = Make<UEGSS2CMountRide>();
+        re.tid = mRole.id;
+        re.type = op.ride == 1 ? 1 : 0;
+        re.mountID = mRole.riding;
+        Send(re);
+    }
 }

@@ -112,6 +112,7 @@ public partial class GSWorld
         if (cmd is UEGSC2SGetAllData)
         {
             SendAllData();
+            SendInstancesData();
         }
         else if (cmd is UEGSC2SGetInventoryData)
         {
@@ -284,6 +285,10 @@ public partial class GSWorld
         else if (cmd is UEGSC2STaskNotify)
         {
             TaskNotify((UEGSC2STaskNotify)cmd);
+        }
+        else if (cmd is UEGSC2SMountRide)
+        {
+            MountRide((UEGSC2SMountRide)cmd);
         }
         else
         {

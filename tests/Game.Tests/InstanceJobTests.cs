@@ -18,6 +18,24 @@ namespace Game.Tests
             return UIManager.Instance.GetDialog<T>();
         }
 
+        // As Play.InWorld, with the role set up before the login.
+        private static void InWorld(System.Action<GSRole> setup, System.Action<PlayerLoop, GSServer, GSRole> body)
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                setup(role);
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    body(loop, server, role);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
         private static void Ok(PlayerLoop loop)
         {
             Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMsgBox>));
@@ -71,6 +89,26 @@ namespace Game.Tests
                     && UEPlayerUtil.GetHostDungeonType() == UEDungeon.DUNGEON_TYPE.ARENA3V3, 3000));
                 Assert.False(Play.IsShown<DlgArenaMain>());
                 Assert.Equal(TeamPlatform_STATE.UnRegister, UEGlobal.GetArenaMan().GetArenaState());
+            });
+        }
+
+        [Fact]
+        public void Mount_RiddenAndLeft()
+        {
+            InWorld(role => role.mounts.Add(9001), (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostMount().GetUnlockMountInfo(9001) != null));
+                DlgMount mount = Menu<DlgMount>(loop, m => m._mountButton);
+                Assert.Contains("Brown Horse", loop.Execute("dump"));
+                Play.Click(loop, mount._rideButton);
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                Assert.True(Play.RunUntil(loop, () => host.MountID == 9001));
+                Assert.Equal(9001, role.riding);
+
+                // The main screen's mount button gets off.
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().MountBtn);
+                Assert.True(Play.RunUntil(loop, () => host.MountID == 0));
+                Assert.Equal(0, role.riding);
             });
         }
     }
