@@ -15,6 +15,7 @@ public class DlgMainMenu : DlgPanel
     public DlgButton _dungeonButton;
     public DlgButton _arenaButton;
     public DlgButton _mountButton;
+    public DlgButton _rankButton;
 
     public override void OnShow()
     {
@@ -66,6 +67,7 @@ public class DlgMainMenu : DlgPanel
         SetOpen<DlgDungeon>(_dungeonButton);
         SetOpen<DlgArenaMain>(_arenaButton);
         SetOpen<DlgMount>(_mountButton);
+        SetOpen<DlgRanksMain>(_rankButton);
     }
 
     private void SetOpen<T>(DlgButton button) where T : DlgPanel

@@ -12,8 +12,21 @@ public class DlgMinionMain : DlgPanel
     {
         base.OnPostInit();
 
-        _gridViewTab.Init(null, null);
+        _gridViewTab.Init(null, OnTabSelect);
         _gridViewTab.UpdateView(0);
+    }
+
+    // The servant tab opens the servants' collection, the mount tab the mounts.
+    private void OnTabSelect(DlgGridCell cell, int index)
+    {
+        if (index == SERVANT_TAB)
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgServantCollection>(false);
+        }
+        else if (index == MOUNT_TAB)
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgMount>(false);
+        }
     }
 
     public DlgGridCell GetServantTab()

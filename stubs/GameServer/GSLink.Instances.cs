@@ -104,4 +104,37 @@ public partial class GSLink
         re.arena_week_total = mRole.arena_total;
         Send(re);
     }
+
+    // A page of a ranking: the roles kept, by arena wins for the arena's rankings, else by level and
+    // experience.
+    private void OnGetIntimeTop(GetIntimeTop p)
+    {
+        const int PAGE_SIZE = 20;
+        bool arena = p.tid == DlgRankPlayerArena.RANK_ID || p.tid == DlgRank3V3.RANK_ID;
+        System.Collections.Generic.List<GSRole> roles = new System.Collections.Generic.List<GSRole>();
+        foreach (GSAccount account in mStore.accounts)
+        {
+            roles.AddRange(account.roles.FindAll(r => r.status == UELogin.RoleStatus.NORMAL));
+        }
+        roles.Sort((a, b) => arena ? b.arena_win.CompareTo(a.arena_win)
+            : (a.level != b.level ? b.level.CompareTo(a.level) : b.exp.CompareTo(a.exp)));
+        GetIntimeTop_Re re = new GetIntimeTop_Re();
+        re.tid = p.tid;
+        re.pageid = p.pageid;
+        re.maxsize = roles.Count;
+        re.selfrank = roles.IndexOf(mRole) + 1;
+        re.items = new RpcDataVector<TopItem>();
+        for (int i = p.pageid * PAGE_SIZE; i >= 0 && i < roles.Count && i < (p.pageid + 1) * PAGE_SIZE; i++)
+        {
+            TopItem item = new TopItem();
+            item.roleid = roles[i].id;
+            item.name = new Octets(System.Text.Encoding.Unicode.GetBytes(roles[i].name));
+            item.prof = roles[i].prof;
+            item.gender = roles[i].gender;
+            item.value = arena ? roles[i].arena_win : roles[i].level;
+            item.value2 = roles[i].exp;
+            re.items.Add(item);
+        }
+        Send(re);
+    }
 }

@@ -259,6 +259,7 @@ public partial class GSLink
         c.server_time = Now();
         c.timezone_bias = 0;
         c.version = SERVER_VERSION;
+        c.func_mask = 1L << (int)UEFunctionSwtich.FUNC_TYPE.FUNC_GRAB_RANKLIST;
         Send(c);
     }
 
@@ -335,6 +336,9 @@ public partial class GSLink
                 break;
             case GetArenaInfo.PROTOCOL_TYPE:
                 OnGetArenaInfo((GetArenaInfo)p);
+                break;
+            case GetIntimeTop.PROTOCOL_TYPE:
+                OnGetIntimeTop((GetIntimeTop)p);
                 break;
         }
     }
@@ -426,6 +430,7 @@ public partial class GSLink
     private void OnCreateRole(CreateRole p)
     {
         GSRole role = mStore.NewRole(mAccount, p.roleinfo.gender, p.roleinfo.prof, Now());
+        role.servants.Add(GSWorld.FIRST_SERVANT);
         mStore.Save();
         CreateRole_Re re = new CreateRole_Re();
         re.result = (int)NET_ERROR.ERR_SUCCESS;

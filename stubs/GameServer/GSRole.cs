@@ -42,4 +42,8 @@ public class GSRole
     // The mounts unlocked and the one ridden.
     public List<int> mounts { get; set; } = new List<int>();
     public int riding { get; set; }
+    // The servants (a role created by its player has one).
+    public List<int> servants { get; set; } = new List<int>();
+    // The summon places open (none at first).
+    public int summon_places { get; set; }
 }

@@ -1,4 +1,5 @@
 // Stands in for the game server's world: dungeons and arenas entered and left.
+using System;
 using UnityEngine;
 
 public partial class GSWorld
@@ -6,6 +7,8 @@ public partial class GSWorld
     private const byte WT_DUNGEON = 2;
     // The first world, where a role starts and comes back to.
     private const int HOME_WORLD = 1;
+    // The servant a role created by its player has.
+    public const int FIRST_SERVANT = 9101;
 
     // The instance a platform's sign-up for tid enters, 0 when it has none.
     public int PlatformInstance(int platform, int tid)
@@ -66,6 +69,34 @@ public partial class GSWorld
     private void SendInstancesData()
     {
         SendMounts();
+        SendServants();
+    }
+
+    // The role's servants at level 1, the first of them standing in the summon places open.
+    private void SendServants()
+    {
+        UEGSS2CServantData data = Make<UEGSS2CServantData>();
+        data.summon_location_num = mRole.summon_places;
+        data.servant_count = mRole.servants.Count;
+        data.servant = mRole.servants.ConvertAll(tid =>
+        {
+            InfoServant s = new InfoServant();
+            s.tid = (uint)tid;
+            s.level = 1;
+            s.skill_point = new InfoServant.SkillPoint[0];
+            s.servant_equips = new int[UEHostServant.EQUIP_SLOT_NUM];
+            return s;
+        }).ToArray();
+        data.active_shape = new long[0];
+        data.summon_count = Math.Min(mRole.summon_places, mRole.servants.Count);
+        data.summon_info = mRole.servants.GetRange(0, data.summon_count).ConvertAll(tid =>
+        {
+            UEGSS2CServantData.SummonInfo summon = new UEGSS2CServantData.SummonInfo();
+            summon.tid = tid;
+            summon.location = mRole.servants.IndexOf(tid);
+            return summon;
+        }).ToArray();
+        Send(data);
     }
 
     // The role's mounts, the one it calls out first.

@@ -111,5 +111,33 @@ namespace Game.Tests
                 Assert.Equal(0, role.riding);
             });
         }
+
+        [Fact]
+        public void Rankings_EachWindowShowsTheRolesInItsOrder()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                GSRole higher = server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, 0);
+                higher.level = 5;
+                role.arena_win = 2;
+                DlgRanksMain ranks = Menu<DlgRanksMain>(loop, m => m._rankButton);
+                Assert.Equal(19, ranks._rankButtons.Length);
+                foreach (DlgButton button in ranks._rankButtons)
+                {
+                    Play.Click(loop, button);
+                    DlgRankingBase shown = null;
+                    Assert.True(Play.RunUntil(loop, () =>
+                    {
+                        shown = UIManager.Instance.GetDialog(button.name.Replace("Rank", "DlgRank")) as DlgRankingBase;
+                        return shown != null && shown._scrollView.GetCellList().Count(c => c.gameObject.activeSelf) == 2;
+                    }), button.name);
+                    // The arena's rankings put the host first, the others the higher level.
+                    string first = shown._scrollView.GetCell(0).GetCellComponent<UILabel>(1).text;
+                    Assert.Equal(shown is DlgRankPlayerArena || shown is DlgRank3V3 ? role.name : higher.name, first);
+                    Assert.Contains(first, loop.Execute("dump"));
+                    Play.Click(loop, shown.transform.Find("BackButton").GetComponent<DlgButton>());
+                }
+            });
+        }
     }
 }
