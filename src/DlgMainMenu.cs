@@ -16,6 +16,7 @@ public class DlgMainMenu : DlgPanel
     public DlgButton _arenaButton;
     public DlgButton _mountButton;
     public DlgButton _rankButton;
+    public DlgButton _campButton;
 
     public override void OnShow()
     {
@@ -68,6 +69,7 @@ public class DlgMainMenu : DlgPanel
         SetOpen<DlgArenaMain>(_arenaButton);
         SetOpen<DlgMount>(_mountButton);
         SetOpen<DlgRanksMain>(_rankButton);
+        SetOpen<DlgCampBattleInfo>(_campButton);
     }
 
     private void SetOpen<T>(DlgButton button) where T : DlgPanel

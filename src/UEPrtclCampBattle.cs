@@ -113,6 +113,11 @@ public class UEPrtclCampBattle {
 	private static int On_Protocol_GetCampRoleRankRe( LANRAREL.Protocol protocol )
 	{
 		LANRAREL.GetCampRoleRank_Re re=protocol as LANRAREL.GetCampRoleRank_Re;
+		DlgCampInfo dlgInfo = UEGlobal.GetUIMan().GetDialog<DlgCampInfo>();
+		if (dlgInfo != null)
+		{
+			dlgInfo.SetRoleRank(re);
+		}
 		return 0;
 	}
     #endregion

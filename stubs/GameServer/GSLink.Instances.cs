@@ -137,4 +137,95 @@ public partial class GSLink
         }
         Send(re);
     }
+
+    private const byte CAMP_A = 1;
+    private const byte CAMP_B = 2;
+
+    private System.Collections.Generic.List<GSRole> AllRoles()
+    {
+        System.Collections.Generic.List<GSRole> roles = new System.Collections.Generic.List<GSRole>();
+        foreach (GSAccount account in mStore.accounts)
+        {
+            roles.AddRange(account.roles.FindAll(r => r.status == UELogin.RoleStatus.NORMAL));
+        }
+        return roles;
+    }
+
+    // A camp's boom (and score) is how many roles joined it.
+    private CampScore Camp(byte camp)
+    {
+        CampScore score = new CampScore();
+        score.camp_id = camp;
+        score.boom = (uint)AllRoles().FindAll(r => r.camp == camp).Count;
+        score.camp_score = score.boom;
+        return score;
+    }
+
+    private void OnGetAllCampInfo(GetAllCampInfo p)
+    {
+        GetAllCampInfo_Re re = new GetAllCampInfo_Re();
+        re.roleid = mRole.id;
+        re.camp_boom_infos = new RpcDataVector<CampBoomInfo>();
+        foreach (byte camp in new byte[] { CAMP_A, CAMP_B })
+        {
+            CampBoomInfo boom = new CampBoomInfo();
+            boom.camp_id = camp;
+            boom.boom = Camp(camp).boom;
+            re.camp_boom_infos.Add(boom);
+        }
+        Send(re);
+    }
+
+    // A role without a camp joins one; the joined camp comes first, then the camps' info.
+    private void OnJoinCamp(JoinCamp p)
+    {
+        JoinCamp_Re re = new JoinCamp_Re();
+        re.roleid = mRole.id;
+        re.camp_scores = new RpcDataVector<CampScore>();
+        re.rewards = new CampRewards();
+        if (mRole.camp != 0 || (p.camp_id != CAMP_A && p.camp_id != CAMP_B))
+        {
+            re.retcode = (uint)NET_ERROR.ERR_PLATFORM_FAIL_MAX;
+            Send(re);
+            return;
+        }
+        mRole.camp = p.camp_id;
+        mStore.Save();
+        re.camp_scores.Add(Camp(p.camp_id));
+        Send(re);
+        GetCampInfo_Re info = new GetCampInfo_Re();
+        info.roleid = mRole.id;
+        info.camp_scores = new RpcDataVector<CampScore>();
+        info.camp_scores.Add(Camp(CAMP_A));
+        info.camp_scores.Add(Camp(CAMP_B));
+        info.Camp_rewards = new CampRewards();
+        info.end_week = Now() + 7 * 24 * 3600;
+        Send(info);
+    }
+
+    // The roles of the camps, those of the role's camp first.
+    private void OnGetCampRoleRank(GetCampRoleRank p)
+    {
+        GetCampRoleRank_Re re = new GetCampRoleRank_Re();
+        re.roleid = mRole.id;
+        re.role_ranks = new RpcDataVector<CampRoleRank>();
+        re.my_rank = new CampMyRank();
+        System.Collections.Generic.List<GSRole> roles = AllRoles().FindAll(r => r.camp != 0);
+        roles.Sort((a, b) => (b.camp == mRole.camp).CompareTo(a.camp == mRole.camp));
+        for (int i = 0; i < roles.Count; i++)
+        {
+            CampRoleRank rank = new CampRoleRank();
+            rank.rank = (byte)(i + 1);
+            rank.camp_id = roles[i].camp;
+            rank.prof = roles[i].prof;
+            rank.gender = roles[i].gender;
+            rank.name = new Octets(System.Text.Encoding.Unicode.GetBytes(roles[i].name));
+            re.role_ranks.Add(rank);
+            if (roles[i] == mRole)
+            {
+                re.my_rank.rank = rank.rank;
+            }
+        }
+        Send(re);
+    }
 }

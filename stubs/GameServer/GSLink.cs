@@ -340,6 +340,15 @@ public partial class GSLink
             case GetIntimeTop.PROTOCOL_TYPE:
                 OnGetIntimeTop((GetIntimeTop)p);
                 break;
+            case GetAllCampInfo.PROTOCOL_TYPE:
+                OnGetAllCampInfo((GetAllCampInfo)p);
+                break;
+            case JoinCamp.PROTOCOL_TYPE:
+                OnJoinCamp((JoinCamp)p);
+                break;
+            case GetCampRoleRank.PROTOCOL_TYPE:
+                OnGetCampRoleRank((GetCampRoleRank)p);
+                break;
         }
     }
 

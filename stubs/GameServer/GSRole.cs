@@ -46,4 +46,6 @@ public class GSRole
     public List<int> servants { get; set; } = new List<int>();
     // The summon places open (none at first).
     public int summon_places { get; set; }
+    // The camp joined (0 none).
+    public byte camp { get; set; }
 }

@@ -139,5 +139,27 @@ namespace Game.Tests
                 }
             });
         }
+
+        [Fact]
+        public void Camp_JoinedAndItsContributionsShown()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, 0).camp = 2;
+                DlgCampBattleInfo battle = Menu<DlgCampBattleInfo>(loop, m => m._campButton);
+                Play.Click(loop, battle._campButton);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgJoinTheCamp>() && UIManager.Instance.GetDialog<DlgJoinTheCamp>()._secondBoomLabel.text == "1"));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgJoinTheCamp>()._joinFirstButton);
+
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTheCamp>() && UIManager.Instance.GetDialog<DlgTheCamp>()._campScoreA.text == "1"));
+                Assert.False(Play.IsShown<DlgJoinTheCamp>());
+                Assert.Equal(UECampBattleMan.CAMP_ENUM.CAMP_A, UECampBattleMan.GetHostPlayerCamp());
+                Assert.Equal(1, role.camp);
+
+                Play.Click(loop, battle._infoButton);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgCampInfo>() && UIManager.Instance.GetDialog<DlgCampInfo>()._myRankLabel.text == "1"));
+                Assert.Contains(role.name, loop.Execute("dump"));
+            });
+        }
     }
 }
