@@ -228,4 +228,16 @@ public partial class GSLink
         }
         Send(re);
     }
+
+    // The role is asked for a duel or a hug by another.
+    public void AskedBy(string kind, GSRole asker)
+    {
+        lock (mStore.SyncRoot)
+        {
+            if (mWorld != null)
+            {
+                mWorld.AskedBy(kind, asker);
+            }
+        }
+    }
 }

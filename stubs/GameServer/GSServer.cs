@@ -45,6 +45,15 @@ public class GSServer
         }
     }
 
+    // The link of a role in the world; null while he is not in it.
+    public GSLink FindLink(long roleid)
+    {
+        lock (mLinks)
+        {
+            return mLinks.Find(l => !l.Closed && l.InWorld && l.Role.id == roleid);
+        }
+    }
+
     // Port 0 takes a free port; the port listened on is returned.
     public int Start(int port)
     {

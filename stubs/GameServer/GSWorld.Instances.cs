@@ -130,4 +130,128 @@ public partial class GSWorld
         re.mountID = mRole.riding;
         Send(re);
     }
+
+    public const string DUEL = "duel";
+    public const string HUG = "hug";
+    // A duel's count-down before it starts, in seconds.
+    private const int DUEL_DELAY = 3;
+
+    // Who asked the role for a duel or a hug, and who hugs it.
+    private GSRole mDuelAsker;
+    private GSRole mHugAsker;
+    private GSRole mHugger;
+
+    // A line of the console: `duel ASKER ASKED` or `hug ASKER ASKED` begins what the first role
+    // asked of the second, who must be in the world.
+    public static string Execute(GSServer server, string line)
+    {
+        string[] words = line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length != 3 || (words[0] != DUEL && words[0] != HUG))
+        {
+            return "unknown line: " + line;
+        }
+        GSRole asker = null;
+        GSRole asked = null;
+        lock (server.Store.SyncRoot)
+        {
+            foreach (GSAccount account in server.Store.accounts)
+            {
+                asker = asker ?? account.roles.Find(r => r.name == words[1]);
+                asked = asked ?? account.roles.Find(r => r.name == words[2]);
+            }
+        }
+        GSLink link = asked == null ? null : server.FindLink(asked.id);
+        if (asker == null || link == null || asker == asked)
+        {
+            return words[0] + ": no such roles in the world";
+        }
+        link.AskedBy(words[0], asker);
+        return words[0] + ": " + asker.name + " asks " + asked.name;
+    }
+
+    // The asker comes into the role's sight, and the role is asked.
+    public void AskedBy(string kind, GSRole asker)
+    {
+        UEGSS2CPlayerInfo info = Make<UEGSS2CPlayerInfo>();
+        info.info = new InfoPlayer();
+        info.info.cid = asker.id;
+        info.info.level = asker.level;
+        info.info.profession = asker.prof;
+        info.info.pos = new Vector3(mRole.x + 1, mRole.y, mRole.z);
+        Send(info);
+        if (kind == DUEL)
+        {
+            mDuelAsker = asker;
+            UEGSS2CDuelRecvRequest ask = Make<UEGSS2CDuelRecvRequest>();
+            ask.player_id = asker.id;
+            Send(ask);
+        }
+        else
+        {
+            mHugAsker = asker;
+            UEGSS2CPlayerBindInvite ask = Make<UEGSS2CPlayerBindInvite>();
+            ask.inviter = asker.id;
+            Send(ask);
+        }
+    }
+
+    // An accepted duel counts down, starts and ends at once: the higher level wins, the same
+    // level is a draw.
+    private void DuelReply(UEGSC2SDuelReply op)
+    {
+        GSRole asker = mDuelAsker;
+        if (asker == null || asker.id != op.who)
+        {
+            return;
+        }
+        mDuelAsker = null;
+        if (!op.agree)
+        {
+            return;
+        }
+        UEGSS2CDuelPrepare prepare = Make<UEGSS2CDuelPrepare>();
+        prepare.player_id = asker.id;
+        prepare.delay = DUEL_DELAY;
+        Send(prepare);
+        UEGSS2CDuelStart start = Make<UEGSS2CDuelStart>();
+        start.player_id = asker.id;
+        Send(start);
+        UEGSS2CDuelResult result = Make<UEGSS2CDuelResult>();
+        result.result = asker.level == mRole.level ? 0 : 1;
+        result.player_id_1 = asker.level > mRole.level ? asker.id : mRole.id;
+        result.player_id_2 = asker.level > mRole.level ? mRole.id : asker.id;
+        Send(result);
+    }
+
+    // An accepted hug binds the asker (who carries) and the role; a refused one tells no more.
+    private void BindInviteRe(UEGSC2SBindPlayerInviteRe op)
+    {
+        GSRole asker = mHugAsker;
+        if (asker == null || asker.id != op.who)
+        {
+            return;
+        }
+        mHugAsker = null;
+        if (!op.agree)
+        {
+            return;
+        }
+        mHugger = asker;
+        UEGSS2CPlayerBindStart start = Make<UEGSS2CPlayerBindStart>();
+        start.mover = asker.id;
+        start.follower = mRole.id;
+        Send(start);
+    }
+
+    private void BindCancel()
+    {
+        if (mHugger == null)
+        {
+            return;
+        }
+        mHugger = null;
+        UEGSS2CPlayerBindStop stop = Make<UEGSS2CPlayerBindStop>();
+        stop.who = mRole.id;
+        Send(stop);
+    }
 }

@@ -290,6 +290,18 @@ public partial class GSWorld
         {
             MountRide((UEGSC2SMountRide)cmd);
         }
+        else if (cmd is UEGSC2SDuelReply)
+        {
+            DuelReply((UEGSC2SDuelReply)cmd);
+        }
+        else if (cmd is UEGSC2SBindPlayerInviteRe)
+        {
+            BindInviteRe((UEGSC2SBindPlayerInviteRe)cmd);
+        }
+        else if (cmd is UEGSC2SBindPlayerCancel)
+        {
+            BindCancel();
+        }
         else
         {
             Console.WriteLine("GameServer: " + cmd.GetType().Name + " has no answer");

@@ -1,7 +1,8 @@
 // Stands in for the game server: `GameServer [port] [state file]`; the port may also come from
 // the GAMESERVER_PORT setting (environment), else 29000; the state file defaults to accounts.json
 // beside the program; the game's templates come from Resources/Data/elements.xml above it (or the
-// GAMESERVER_DATA setting).
+// GAMESERVER_DATA setting). Its input takes the lines `duel ROLE ROLE` and `hug ROLE ROLE` (the
+// first role asks the second) until `quit`.
 using System;
 using System.IO;
 
@@ -27,6 +28,7 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
+            Console.WriteLine(GSWorld.Execute(server, line));
         }
         if (line == null)
         {
