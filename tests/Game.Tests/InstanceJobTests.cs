@@ -137,6 +137,13 @@ namespace Game.Tests
                     Assert.Contains(first, loop.Execute("dump"));
                     Play.Click(loop, shown.transform.Find("BackButton").GetComponent<DlgButton>());
                 }
+
+                // The arena's own rankings open from the arena.
+                Play.Click(loop, ranks.transform.Find("BackButton").GetComponent<DlgButton>());
+                Play.Click(loop, Menu<DlgArenaMain>(loop, m => m._arenaButton)._rankingsButton);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArenaRankings>()
+                    && UIManager.Instance.GetDialog<DlgArenaRankings>()._scrollView.GetCellList().Count(c => c.gameObject.activeSelf
+                        && c.GetCellComponent<UILabel>(1).text == role.name && c.GetCellComponent<UILabel>(0).text == "1") == 1));
             });
         }
 
