@@ -1,5 +1,6 @@
 // Stands in for the game server's link: the team platform (dungeon and arena sign-ups, the match
-// found and its answer).
+// found and its answer), the arena's record, the rankings, the camps, and a duel or hug asked of the
+// role.
 using LANRAREL;
 using LANRAREL.Common;
 using LANRAREL.Rpcdata;
@@ -15,7 +16,7 @@ public partial class GSLink
         re.tid = p.tid;
         re.random_register = p.random_register;
         re.member_list = new RpcDataVector<PlatformMemberInfo>();
-        bool known = mWorld != null && mWorld.PlatformInstance(p.platform_type, p.tid) > 0;
+        bool known = Templates.InstanceOf(p.tid) > 0;
         re.retcode = known ? (int)NET_ERROR.ERR_SUCCESS : (int)NET_ERROR.ERR_PLATFORM_FAIL_MAX;
         Send(re);
         if (!known)
@@ -63,7 +64,7 @@ public partial class GSLink
         status.wait_list = new RpcDataVector<PlatformMemberInfo>();
         Send(status);
         SendPlatformCancel(p.platform_type, p.tid, (int)NET_ERROR.ERR_SUCCESS);
-        mWorld.EnterInstance(p.tid, mWorld.PlatformInstance(p.platform_type, p.tid));
+        mWorld.EnterInstance(p.tid, Templates.InstanceOf(p.tid));
     }
 
     private void SendPlatformCancel(int platform, int tid, int retcode)

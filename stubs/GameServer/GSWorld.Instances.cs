@@ -1,4 +1,5 @@
-// Stands in for the game server's world: dungeons and arenas entered and left.
+// Stands in for the game server's world: dungeons and arenas entered and left, the role's mounts and
+// servants, and duels and hugs.
 using System;
 using UnityEngine;
 
@@ -9,12 +10,6 @@ public partial class GSWorld
     private const int HOME_WORLD = 1;
     // The servant a role created by its player has.
     public const int FIRST_SERVANT = 9101;
-
-    // The instance a platform's sign-up for tid enters, 0 when it has none.
-    public int PlatformInstance(int platform, int tid)
-    {
-        return mLink.Templates.InstanceOf(tid);
-    }
 
     // The role goes into the dungeon's instance where it starts; it comes back where it left.
     public void EnterInstance(int tid, int instance)
