@@ -168,5 +168,44 @@ namespace Game.Tests
                 Assert.Contains(role.name, loop.Execute("dump"));
             });
         }
+
+        [Fact]
+        public void Hug_AcceptedAndReleased()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                GSRole other = server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, 0);
+                Assert.StartsWith("hug:", GSWorld.Execute(server, "hug " + other.name + " " + role.name));
+                Ok(loop);
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                Assert.True(Play.RunUntil(loop, () => host.BindMode == UEPlayerDef.BIND_MODE.BIND_HUGGED && host.BindBuddyID == other.id));
+
+                DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+                Assert.True(Play.RunUntil(loop, () => main.ReleaseHug.gameObject.activeInHierarchy));
+                Play.Click(loop, main.ReleaseHug);
+                Ok(loop);
+                Assert.True(Play.RunUntil(loop, () => host.BindMode == UEPlayerDef.BIND_MODE.NONE));
+            });
+        }
+
+        [Fact]
+        public void Duel_AnsweredAndEndedWithItsResult()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                GSRole other = server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, 0);
+                other.level = 3;
+                Assert.StartsWith("duel:", GSWorld.Execute(server, "duel " + other.name + " " + role.name));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgInviteMessage>, 1000));
+                DlgInviteMessage invite = UIManager.Instance.GetDialog<DlgInviteMessage>();
+                Assert.Contains(other.name, invite._textLabel.text);
+                Play.Click(loop, invite._agreeButton);
+
+                // The higher level wins: the host lost.
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgDuelResult>));
+                DlgDuelResult result = UIManager.Instance.GetDialog<DlgDuelResult>();
+                Assert.True(result._lose.activeSelf && !result._win.activeSelf && !result._draw.activeSelf);
+            });
+        }
     }
 }
