@@ -1,6 +1,7 @@
 /// <summary>
 /// The main menu: the buttons to the equipment, servants, welfare, league and title windows (their
-/// red points are set by the red point man), and the host's experience in his level.
+/// red points are set by the red point man) and to the other windows, and the host's experience in
+/// his level.
 /// </summary>
 public class DlgMainMenu : DlgPanel
 {
@@ -15,6 +16,11 @@ public class DlgMainMenu : DlgPanel
     public DlgButton _skillButton;
     public DlgButton _activityButton;
     public DlgButton _taskButton;
+    public DlgButton _dungeonButton;
+    public DlgButton _arenaButton;
+    public DlgButton _mountButton;
+    public DlgButton _rankButton;
+    public DlgButton _campButton;
 
     public override void OnInit()
     {
@@ -29,6 +35,14 @@ public class DlgMainMenu : DlgPanel
             ButtonLeague.SetOnClickCallback(LeagueButtonOnClick);
         if (null != ButtonTitle)
             ButtonTitle.SetOnClickCallback(TitleButtonOnClick);
+        SetOpen<DlgSkillMain>(_skillButton);
+        SetOpen<DlgActivityMain>(_activityButton);
+        SetOpen<DlgTaskMain>(_taskButton);
+        SetOpen<DlgDungeon>(_dungeonButton);
+        SetOpen<DlgArenaMain>(_arenaButton);
+        SetOpen<DlgMount>(_mountButton);
+        SetOpen<DlgRanksMain>(_rankButton);
+        SetOpen<DlgCampBattleInfo>(_campButton);
     }
 
     public override void OnShow()
@@ -116,26 +130,11 @@ public class DlgMainMenu : DlgPanel
         _dailyTaskLabel.text = result;
     }
 
-    public override void OnPostInit()
+    private void SetOpen<T>(DlgButton button) where T : DlgPanel
     {
-        base.OnPostInit();
-        _skillButton.SetOnClickCallback(SkillButtonOnClick);
-        _activityButton.SetOnClickCallback(ActivityButtonOnClick);
-        _taskButton.SetOnClickCallback(TaskButtonOnClick);
-    }
-
-    private void TaskButtonOnClick()
-    {
-        UEGlobal.GetUIMan().OpenDialog<DlgTaskMain>();
-    }
-
-    private void ActivityButtonOnClick()
-    {
-        UEGlobal.GetUIMan().OpenDialog<DlgActivityMain>();
-    }
-
-    private void SkillButtonOnClick()
-    {
-        UEGlobal.GetUIMan().OpenDialog<DlgSkillMain>();
+        if (button != null)
+        {
+            button.SetOnClickCallback(delegate { UEGlobal.GetUIMan().OpenDialog<T>(false); });
+        }
     }
 }

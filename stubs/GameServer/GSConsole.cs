@@ -1,6 +1,7 @@
 // Stands in for the game server's operator console: the lines typed on its standard input that
 // begin what the client has no request for: `engage ROLE ROLE` proposes an engagement from the
-// first role to the second, `marry ROLE ROLE` the wedding of an engaged couple.
+// first role to the second, `marry ROLE ROLE` the wedding of an engaged couple, `duel ROLE ROLE` and
+// `hug ROLE ROLE` the first role's asking the second.
 using System;
 
 public static class GSConsole
@@ -24,6 +25,9 @@ public static class GSConsole
                         return words[0] + " ROLE ROLE";
                     }
                     return GSLink.Propose(server, words[1], words[2], words[0] == "marry");
+                case "duel":
+                case "hug":
+                    return GSWorld.Execute(server, line);
             }
         }
         return "unknown line: " + words[0];

@@ -264,6 +264,7 @@ public partial class GSLink
         c.server_time = Now();
         c.timezone_bias = 0;
         c.version = SERVER_VERSION;
+        c.func_mask = 1L << (int)UEFunctionSwtich.FUNC_TYPE.FUNC_GRAB_RANKLIST;
         Send(c);
     }
 
@@ -328,6 +329,30 @@ public partial class GSLink
                 {
                     mWorld.OnCommand(((LineData)p).command_data);
                 }
+                break;
+            case PlatformRegister.PROTOCOL_TYPE:
+                OnPlatformRegister((PlatformRegister)p);
+                break;
+            case PlatformCancel.PROTOCOL_TYPE:
+                OnPlatformCancel((PlatformCancel)p);
+                break;
+            case PlatformTeamInvite_Re.PROTOCOL_TYPE:
+                OnPlatformTeamInviteRe((PlatformTeamInvite_Re)p);
+                break;
+            case GetArenaInfo.PROTOCOL_TYPE:
+                OnGetArenaInfo((GetArenaInfo)p);
+                break;
+            case GetIntimeTop.PROTOCOL_TYPE:
+                OnGetIntimeTop((GetIntimeTop)p);
+                break;
+            case GetAllCampInfo.PROTOCOL_TYPE:
+                OnGetAllCampInfo((GetAllCampInfo)p);
+                break;
+            case JoinCamp.PROTOCOL_TYPE:
+                OnJoinCamp((JoinCamp)p);
+                break;
+            case GetCampRoleRank.PROTOCOL_TYPE:
+                OnGetCampRoleRank((GetCampRoleRank)p);
                 break;
             case PublicChat.PROTOCOL_TYPE:
                 OnPublicChat((PublicChat)p);
@@ -486,6 +511,7 @@ public partial class GSLink
     private void OnCreateRole(CreateRole p)
     {
         GSRole role = mStore.NewRole(mAccount, p.roleinfo.gender, p.roleinfo.prof, Now());
+        role.servants.Add(GSWorld.FIRST_SERVANT);
         mStore.Save();
         CreateRole_Re re = new CreateRole_Re();
         re.result = (int)NET_ERROR.ERR_SUCCESS;

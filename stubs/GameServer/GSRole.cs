@@ -50,4 +50,21 @@ public class GSRole
     // His mails; the first mail id is given to the welcome mail.
     public List<GSMail> mails { get; set; } = new List<GSMail>();
     public ushort next_mail_id { get; set; }
+    // The team platform's sign-up waiting for its answer, the dungeon the role is in, and where it
+    // entered from.
+    public int platform_tid { get; set; }
+    public int dungeon_tid { get; set; }
+    public float[] return_pos { get; set; }
+    // The arena battles won and fought.
+    public int arena_win { get; set; }
+    public int arena_total { get; set; }
+    // The mounts unlocked and the one ridden.
+    public List<int> mounts { get; set; } = new List<int>();
+    public int riding { get; set; }
+    // The servants (a role created by its player has one).
+    public List<int> servants { get; set; } = new List<int>();
+    // The summon places open (none at first).
+    public int summon_places { get; set; }
+    // The camp joined (0 none).
+    public byte camp { get; set; }
 }

@@ -113,6 +113,7 @@ public partial class GSWorld
         {
             SendAllData();
             EnterSight();
+            SendInstancesData();
         }
         else if (cmd is UEGSC2SGetInventoryData)
         {
@@ -269,11 +270,7 @@ public partial class GSWorld
         }
         else if (cmd is UEGSC2SLeaveInstance)
         {
-            // Back to the first world, where the role starts.
-            mRole.world_tid = 1;
-            UEGSS2CInstanceLeaveTimeNotify re = Make<UEGSS2CInstanceLeaveTimeNotify>();
-            re.countdown_time = 0;
-            Send(re);
+            LeaveInstance();
         }
         else if (cmd is UEGSC2SRessurect)
         {
@@ -298,6 +295,22 @@ public partial class GSWorld
         else if (cmd is UEGSC2SResetInstanceTimes)
         {
             ResetInstanceTimes(((UEGSC2SResetInstanceTimes)cmd).instance_id);
+        }
+        else if (cmd is UEGSC2SMountRide)
+        {
+            MountRide((UEGSC2SMountRide)cmd);
+        }
+        else if (cmd is UEGSC2SDuelReply)
+        {
+            DuelReply((UEGSC2SDuelReply)cmd);
+        }
+        else if (cmd is UEGSC2SBindPlayerInviteRe)
+        {
+            BindInviteRe((UEGSC2SBindPlayerInviteRe)cmd);
+        }
+        else if (cmd is UEGSC2SBindPlayerCancel)
+        {
+            BindCancel();
         }
         else
         {

@@ -1,0 +1,260 @@
+// Stands in for the game server's world: dungeons and arenas entered and left, the role's mounts and
+// servants, and duels and hugs.
+using System;
+using UnityEngine;
+
+public partial class GSWorld
+{
+    private const byte WT_DUNGEON = 2;
+    // The first world, where a role starts and comes back to.
+    private const int HOME_WORLD = 1;
+    // The servant a role created by its player has.
+    public const int FIRST_SERVANT = 9101;
+
+    // The role goes into the dungeon's instance where it starts; it comes back where it left.
+    public void EnterInstance(int tid, int instance)
+    {
+        if (mRole.dungeon_tid == 0)
+        {
+            mRole.return_pos = new float[] { mRole.x, mRole.y, mRole.z };
+        }
+        mRole.dungeon_tid = tid;
+        mRole.world_tid = instance;
+        UEGSS2CInstanceCreateResult created = Make<UEGSS2CInstanceCreateResult>();
+        created.who = mRole.id;
+        created.tid = (uint)tid;
+        Send(created);
+        Goto(instance, Vector3.zero);
+        UEGSS2CWorldStatus world = Make<UEGSS2CWorldStatus>();
+        world.worldType = WT_DUNGEON;
+        world.param1 = tid;
+        Send(world);
+    }
+
+    private void LeaveInstance()
+    {
+        UEGSS2CInstanceLeaveTimeNotify leave = Make<UEGSS2CInstanceLeaveTimeNotify>();
+        leave.countdown_time = 0;
+        Send(leave);
+        if (mRole.dungeon_tid == 0)
+        {
+            return;
+        }
+        mRole.dungeon_tid = 0;
+        mRole.world_tid = HOME_WORLD;
+        float[] pos = mRole.return_pos ?? new float[3];
+        Goto(HOME_WORLD, new Vector3(pos[0], pos[1], pos[2]));
+        UEGSS2CWorldStatus world = Make<UEGSS2CWorldStatus>();
+        world.worldType = WT_NON_INS;
+        Send(world);
+    }
+
+    private void Goto(int instance, Vector3 pos)
+    {
+        mRole.x = pos.x;
+        mRole.y = pos.y;
+        mRole.z = pos.z;
+        UEGSS2CNotifyHostPos go = Make<UEGSS2CNotifyHostPos>();
+        go.inst_id = instance;
+        go.pos = pos;
+        Send(go);
+    }
+
+    // What the client is told of the role's instance parts with the rest of its data.
+    private void SendInstancesData()
+    {
+        SendMounts();
+        SendServants();
+    }
+
+    // The role's servants at level 1, the first of them standing in the summon places open.
+    private void SendServants()
+    {
+        UEGSS2CServantData data = Make<UEGSS2CServantData>();
+        data.summon_location_num = mRole.summon_places;
+        data.servant_count = mRole.servants.Count;
+        data.servant = mRole.servants.ConvertAll(tid =>
+        {
+            InfoServant s = new InfoServant();
+            s.tid = (uint)tid;
+            s.level = 1;
+            s.skill_point = new InfoServant.SkillPoint[0];
+            s.servant_equips = new int[UEHostServant.EQUIP_SLOT_NUM];
+            return s;
+        }).ToArray();
+        data.active_shape = new long[0];
+        data.summon_count = Math.Min(mRole.summon_places, mRole.servants.Count);
+        data.summon_info = mRole.servants.GetRange(0, data.summon_count).ConvertAll(tid =>
+        {
+            UEGSS2CServantData.SummonInfo summon = new UEGSS2CServantData.SummonInfo();
+            summon.tid = tid;
+            summon.location = mRole.servants.IndexOf(tid);
+            return summon;
+        }).ToArray();
+        Send(data);
+    }
+
+    // The role's mounts, the one it calls out first.
+    private void SendMounts()
+    {
+        UEGSS2CMountInfo info = Make<UEGSS2CMountInfo>();
+        info.mounts = mRole.mounts.ConvertAll(tid =>
+        {
+            UEGSS2CMountInfo.Mount m = new UEGSS2CMountInfo.Mount();
+            m.tid = tid;
+            m.level = 1;
+            m.stars = new int[0];
+            m.equips = new int[0];
+            return m;
+        }).ToArray();
+        info.switch_tid = mRole.mounts.Count > 0 ? mRole.mounts[0] : 0;
+        Send(info);
+    }
+
+    // A mount the role has is ridden; getting off leaves the one ridden.
+    private void MountRide(UEGSC2SMountRide op)
+    {
+        if (op.ride == 1 && !mRole.mounts.Contains(op.mount_id))
+        {
+            return;
+        }
+        mRole.riding = op.ride == 1 ? op.mount_id : 0;
+        UEGSS2CMountRide re = Make<UEGSS2CMountRide>();
+        re.tid = mRole.id;
+        re.type = op.ride == 1 ? 1 : 0;
+        re.mountID = mRole.riding;
+        Send(re);
+    }
+
+    public const string DUEL = "duel";
+    public const string HUG = "hug";
+    // A duel's count-down before it starts, in seconds.
+    private const int DUEL_DELAY = 3;
+
+    // Who asked the role for a duel or a hug, and who hugs it.
+    private GSRole mDuelAsker;
+    private GSRole mHugAsker;
+    private GSRole mHugger;
+
+    // A line of the console: `duel ASKER ASKED` or `hug ASKER ASKED` begins what the first role
+    // asked of the second, who must be in the world.
+    public static string Execute(GSServer server, string line)
+    {
+        string[] words = line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length != 3 || (words[0] != DUEL && words[0] != HUG))
+        {
+            return "unknown line: " + line;
+        }
+        GSRole asker = null;
+        GSRole asked = null;
+        lock (server.Store.SyncRoot)
+        {
+            foreach (GSAccount account in server.Store.accounts)
+            {
+                asker = asker ?? account.roles.Find(r => r.name == words[1]);
+                asked = asked ?? account.roles.Find(r => r.name == words[2]);
+            }
+        }
+        GSLink link = asked == null ? null : server.FindLink(asked.id);
+        if (asker == null || link == null || asker == asked)
+        {
+            return words[0] + ": no such roles in the world";
+        }
+        link.AskedBy(words[0], asker);
+        return words[0] + ": " + asker.name + " asks " + asked.name;
+    }
+
+    // The asker comes into the role's sight with his name, and the role is asked.
+    public void AskedBy(string kind, GSRole asker)
+    {
+        UEGSS2CPlayerInfo info = Make<UEGSS2CPlayerInfo>();
+        info.info = new InfoPlayer();
+        info.info.cid = asker.id;
+        info.info.level = asker.level;
+        info.info.profession = asker.prof;
+        info.info.pos = new Vector3(mRole.x + 1, mRole.y, mRole.z);
+        Send(info);
+        LANRAREL.GetPlayerBaseInfo_Re baseInfo = new LANRAREL.GetPlayerBaseInfo_Re();
+        baseInfo.roleid = mRole.id;
+        baseInfo.player = new LANRAREL.Rpcdata.ElsePlayerBaseInfo();
+        baseInfo.player.id = asker.id;
+        baseInfo.player.name = new LANRAREL.Common.Octets(System.Text.Encoding.Unicode.GetBytes(asker.name));
+        baseInfo.player.gender = asker.gender;
+        baseInfo.player.prof = asker.prof;
+        mLink.Send(baseInfo);
+        if (kind == DUEL)
+        {
+            mDuelAsker = asker;
+            UEGSS2CDuelRecvRequest ask = Make<UEGSS2CDuelRecvRequest>();
+            ask.player_id = asker.id;
+            Send(ask);
+        }
+        else
+        {
+            mHugAsker = asker;
+            UEGSS2CPlayerBindInvite ask = Make<UEGSS2CPlayerBindInvite>();
+            ask.inviter = asker.id;
+            Send(ask);
+        }
+    }
+
+    // An accepted duel counts down, starts and ends at once: the higher level wins, the same
+    // level is a draw.
+    private void DuelReply(UEGSC2SDuelReply op)
+    {
+        GSRole asker = mDuelAsker;
+        if (asker == null || asker.id != op.who)
+        {
+            return;
+        }
+        mDuelAsker = null;
+        if (!op.agree)
+        {
+            return;
+        }
+        UEGSS2CDuelPrepare prepare = Make<UEGSS2CDuelPrepare>();
+        prepare.player_id = asker.id;
+        prepare.delay = DUEL_DELAY;
+        Send(prepare);
+        UEGSS2CDuelStart start = Make<UEGSS2CDuelStart>();
+        start.player_id = asker.id;
+        Send(start);
+        UEGSS2CDuelResult result = Make<UEGSS2CDuelResult>();
+        result.result = asker.level == mRole.level ? 0 : 1;
+        result.player_id_1 = asker.level > mRole.level ? asker.id : mRole.id;
+        result.player_id_2 = asker.level > mRole.level ? mRole.id : asker.id;
+        Send(result);
+    }
+
+    // An accepted hug binds the asker (who carries) and the role; a refused one tells no more.
+    private void BindInviteRe(UEGSC2SBindPlayerInviteRe op)
+    {
+        GSRole asker = mHugAsker;
+        if (asker == null || asker.id != op.who)
+        {
+            return;
+        }
+        mHugAsker = null;
+        if (!op.agree)
+        {
+            return;
+        }
+        mHugger = asker;
+        UEGSS2CPlayerBindStart start = Make<UEGSS2CPlayerBindStart>();
+        start.mover = asker.id;
+        start.follower = mRole.id;
+        Send(start);
+    }
+
+    private void BindCancel()
+    {
+        if (mHugger == null)
+        {
+            return;
+        }
+        mHugger = null;
+        UEGSS2CPlayerBindStop stop = Make<UEGSS2CPlayerBindStop>();
+        stop.who = mRole.id;
+        Send(stop);
+    }
+}

@@ -1,0 +1,211 @@
+using System.Linq;
+using Player;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The instance jobs (dungeons, arena, camp, rankings, servants, mounts, duel, hug), each from the
+    // main screen through the player loop and the stand-in.
+    [Collection("Network")]
+    public class InstanceJobTests
+    {
+        private static T Menu<T>(PlayerLoop loop, System.Func<DlgMainMenu, DlgButton> button) where T : DlgPanel
+        {
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMainMenu>));
+            Play.Click(loop, button(UIManager.Instance.GetDialog<DlgMainMenu>()));
+            Assert.True(Play.RunUntil(loop, Play.IsShown<T>));
+            return UIManager.Instance.GetDialog<T>();
+        }
+
+        // As Play.InWorld, with the role set up before the login.
+        private static void InWorld(System.Action<GSRole> setup, System.Action<PlayerLoop, GSServer, GSRole> body)
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                setup(role);
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    body(loop, server, role);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        private static void Ok(PlayerLoop loop)
+        {
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMsgBox>));
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
+        }
+
+        [Fact]
+        public void Dungeon_SignedUpEnteredAndLeft()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                DlgDungeon dungeon = Menu<DlgDungeon>(loop, m => m._dungeonButton);
+                Assert.Contains("Dragon Lair (Hard)", loop.Execute("dump"));
+                Play.Click(loop, dungeon._dungeonView.GetCellList()[0]);
+                Play.Click(loop, dungeon._registerButton);
+
+                // One role is a match: the match button on the main screen opens it, and accepting enters.
+                DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetTeamDungeonMan().MatchOkInfo != null && main.TeamMatchBtn.IsShow()));
+                Play.Click(loop, main.TeamMatchBtn);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgTeamMatch>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgTeamMatch>()._acceptButton);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstanceID == 2
+                    && UIManager.Instance.GetDialog<DlgInstanceTime>() != null && UIManager.Instance.GetDialog<DlgInstanceTime>().gameObject.activeInHierarchy, 3000));
+                Assert.Equal(2, role.world_tid);
+
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgInstanceTime>()._exitInstanceBtn);
+                Ok(loop);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstanceID == 1
+                    && !UIManager.Instance.GetDialog<DlgInstanceTime>().gameObject.activeInHierarchy, 3000));
+                Assert.Equal(1, role.world_tid);
+            });
+        }
+
+        [Fact]
+        public void Arena_MatchAcceptedAndEntered()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                // A role with more wins ranks above the host.
+                server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, 0).arena_win = 3;
+                DlgArenaMain arena = Menu<DlgArenaMain>(loop, m => m._arenaButton);
+                Play.Click(loop, arena._arena3V3Button);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArena3V3>() && UIManager.Instance.GetDialog<DlgArena3V3>()._rankLabel.text == "2"));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3>()._registerButton);
+
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3Match>));
+                Assert.Contains(role.name, loop.Execute("dump"));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3Match>()._acceptButton);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstanceID == 3
+                    && UEPlayerUtil.GetHostDungeonType() == UEDungeon.DUNGEON_TYPE.ARENA3V3, 3000));
+                Assert.False(Play.IsShown<DlgArenaMain>());
+                Assert.Equal(TeamPlatform_STATE.UnRegister, UEGlobal.GetArenaMan().GetArenaState());
+            });
+        }
+
+        [Fact]
+        public void Mount_RiddenAndLeft()
+        {
+            InWorld(role => role.mounts.Add(9001), (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostMount().GetUnlockMountInfo(9001) != null));
+                DlgMount mount = Menu<DlgMount>(loop, m => m._mountButton);
+                Assert.Contains("Brown Horse", loop.Execute("dump"));
+                Play.Click(loop, mount._rideButton);
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                Assert.True(Play.RunUntil(loop, () => host.MountID == 9001));
+                Assert.Equal(9001, role.riding);
+
+                // The main screen's mount button gets off.
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().MountBtn);
+                Assert.True(Play.RunUntil(loop, () => host.MountID == 0));
+                Assert.Equal(0, role.riding);
+            });
+        }
+
+        [Fact]
+        public void Rankings_EachWindowShowsTheRolesInItsOrder()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                GSRole higher = server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, 0);
+                higher.level = 5;
+                role.arena_win = 2;
+                DlgRanksMain ranks = Menu<DlgRanksMain>(loop, m => m._rankButton);
+                Assert.Equal(19, ranks._rankButtons.Length);
+                foreach (DlgButton button in ranks._rankButtons)
+                {
+                    Play.Click(loop, button);
+                    DlgRankingBase shown = null;
+                    Assert.True(Play.RunUntil(loop, () =>
+                    {
+                        shown = UIManager.Instance.GetDialog(button.name.Replace("Rank", "DlgRank")) as DlgRankingBase;
+                        return shown != null && shown._scrollView.GetCellList().Count(c => c.gameObject.activeSelf) == 2;
+                    }), button.name);
+                    // The arena's rankings put the host first, the others the higher level.
+                    string first = shown._scrollView.GetCell(0).GetCellComponent<UILabel>(1).text;
+                    Assert.Equal(shown is DlgRankPlayerArena || shown is DlgRank3V3 ? role.name : higher.name, first);
+                    Assert.Contains(first, loop.Execute("dump"));
+                    Play.Click(loop, shown.transform.Find("BackButton").GetComponent<DlgButton>());
+                }
+
+                // The arena's own rankings open from the arena.
+                Play.Click(loop, ranks.transform.Find("BackButton").GetComponent<DlgButton>());
+                Play.Click(loop, Menu<DlgArenaMain>(loop, m => m._arenaButton)._rankingsButton);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArenaRankings>()
+                    && UIManager.Instance.GetDialog<DlgArenaRankings>()._scrollView.GetCellList().Count(c => c.gameObject.activeSelf
+                        && c.GetCellComponent<UILabel>(1).text == role.name && c.GetCellComponent<UILabel>(0).text == "1") == 1));
+            });
+        }
+
+        [Fact]
+        public void Camp_JoinedAndItsContributionsShown()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, 0).camp = 2;
+                DlgCampBattleInfo battle = Menu<DlgCampBattleInfo>(loop, m => m._campButton);
+                Play.Click(loop, battle._campButton);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgJoinTheCamp>() && UIManager.Instance.GetDialog<DlgJoinTheCamp>()._secondBoomLabel.text == "1"));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgJoinTheCamp>()._joinFirstButton);
+
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTheCamp>() && UIManager.Instance.GetDialog<DlgTheCamp>()._campScoreA.text == "1"));
+                Assert.False(Play.IsShown<DlgJoinTheCamp>());
+                Assert.Equal(UECampBattleMan.CAMP_ENUM.CAMP_A, UECampBattleMan.GetHostPlayerCamp());
+                Assert.Equal(1, role.camp);
+
+                Play.Click(loop, battle._infoButton);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgCampInfo>() && UIManager.Instance.GetDialog<DlgCampInfo>()._myRankLabel.text == "1"));
+                Assert.Contains(role.name, loop.Execute("dump"));
+            });
+        }
+
+        [Fact]
+        public void Hug_AcceptedAndReleased()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                GSRole other = server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, 0);
+                Assert.StartsWith("hug:", GSWorld.Execute(server, "hug " + other.name + " " + role.name));
+                Ok(loop);
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                Assert.True(Play.RunUntil(loop, () => host.BindMode == UEPlayerDef.BIND_MODE.BIND_HUGGED && host.BindBuddyID == other.id));
+
+                DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+                Assert.True(Play.RunUntil(loop, () => main.ReleaseHug.gameObject.activeInHierarchy));
+                Play.Click(loop, main.ReleaseHug);
+                Ok(loop);
+                Assert.True(Play.RunUntil(loop, () => host.BindMode == UEPlayerDef.BIND_MODE.NONE));
+            });
+        }
+
+        [Fact]
+        public void Duel_AnsweredAndEndedWithItsResult()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                GSRole other = server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, 0);
+                other.level = 3;
+                Assert.StartsWith("duel:", GSWorld.Execute(server, "duel " + other.name + " " + role.name));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgInviteMessage>, 1000));
+                DlgInviteMessage invite = UIManager.Instance.GetDialog<DlgInviteMessage>();
+                Assert.Contains(other.name, invite._textLabel.text);
+                Play.Click(loop, invite._agreeButton);
+
+                // The higher level wins: the host lost.
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgDuelResult>));
+                DlgDuelResult result = UIManager.Instance.GetDialog<DlgDuelResult>();
+                Assert.True(result._lose.activeSelf && !result._win.activeSelf && !result._draw.activeSelf);
+            });
+        }
+    }
+}
