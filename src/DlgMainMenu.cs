@@ -12,6 +12,13 @@ public class DlgMainMenu : DlgPanel
     public UISlider _expBar;
     public UILabel _expLabel;
     public UILabel _dailyTaskLabel;
+    public DlgButton _exchangeButton;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        _exchangeButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgExchangeMain>(false); });
+    }
 
     public override void OnShow()
     {

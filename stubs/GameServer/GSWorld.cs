@@ -706,6 +706,7 @@ public partial class GSWorld
         AddItem(tid, count);
         SendPack();
         SendMoney();
+        SendExchangeCount(op.config_id);
     }
 
     // A recast waits for the player's confirm: true opens the client's confirm dialog.

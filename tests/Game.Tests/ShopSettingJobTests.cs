@@ -9,6 +9,58 @@ namespace Game.Tests
     [Collection("Network")]
     public class ShopSettingJobTests
     {
+        // A touch on a button: pressed, then let go.
+        private static void Press(PlayerLoop loop, Component comp)
+        {
+            comp.gameObject.SendMessage("OnPress", true);
+            loop.RunFrames(1);
+            comp.gameObject.SendMessage("OnPress", false);
+            loop.RunFrames(1);
+        }
+
+        // From the main screen into the main menu.
+        private static DlgMainMenu OpenMainMenu(PlayerLoop loop)
+        {
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
+            Assert.True(Play.IsShown<DlgMainMenu>());
+            return UIManager.Instance.GetDialog<DlgMainMenu>();
+        }
+
+        [Fact]
+        public void ExchangeShop_ExchangesForGold_AndRefusesWhatTheRoleCannotPay()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.money = 500;
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostTreasure().Money == 500));
+                    Play.Click(loop, OpenMainMenu(loop)._exchangeButton);
+                    Assert.True(Play.IsShown<DlgExchange>());
+                    DlgExchangeItem[] goods = UIManager.Instance.GetDialog<DlgExchange>().GetComponentsInChildren<DlgExchangeItem>();
+                    Assert.Equal(2, goods.Length);
+
+                    Play.Click(loop, goods[0].ExchangeBtn);
+                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Left today: 9")));
+                    Assert.Equal(400, role.money);
+                    Assert.Contains(role.pack, i => i.tid == 5001 && i.count == 1);
+                    Assert.Contains("label=\"1/5\"", loop.Execute("dump"));
+
+                    // Five stones are needed for the second; the button tells why not.
+                    Assert.False(goods[1].ExchangeBtn.IsShow());
+                    Play.Click(loop, goods[1].UnExchangeBtn);
+                    Assert.Contains("Not enough items to exchange.", loop.Execute("dump"));
+                    loop.RunFrames(10);
+                    Assert.DoesNotContain(role.pack, i => i.tid == 5002);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
         [Fact]
         public void Pause_RegistersTheLocalNotifications_AndResumeTakesThemBack()
         {
