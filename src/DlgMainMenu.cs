@@ -13,11 +13,13 @@ public class DlgMainMenu : DlgPanel
     public UILabel _expLabel;
     public UILabel _dailyTaskLabel;
     public DlgButton _exchangeButton;
+    public DlgButton _settingButton;
 
     public override void OnInit()
     {
         base.OnInit();
         _exchangeButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgExchangeMain>(false); });
+        _settingButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgGameSettingMain>(false); });
     }
 
     public override void OnShow()

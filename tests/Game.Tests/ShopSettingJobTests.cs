@@ -62,6 +62,64 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Settings_QualityAndLanguageChange_AndAreKeptAcrossARestart()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    Play.Click(loop, OpenMainMenu(loop)._settingButton);
+                    DlgGameSetting setting = UIManager.Instance.GetDialog<DlgGameSetting>();
+                    Play.Click(loop, setting._levelView.GetCell(0));
+                    Assert.Equal(0, PlayerPrefs.GetInt("GeneralLevel"));
+                    Assert.Equal(2, setting._languageView.GetCellCount());
+                    Play.Click(loop, setting._languageView.GetCell(1));
+                    Assert.Contains("The language changes at the next start.", loop.Execute("dump"));
+
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgGameSettingMain>()._gridViewTab.GetCell(1));
+                    Assert.Contains("label=\"Players shown: 10\"", loop.Execute("dump"));
+                    loop.Execute("quit");
+                    server.Stop();
+
+                    // The next start reads the chosen language's tables and the kept quality.
+                    loop = Play.EnterWorld(server);
+                    Assert.Equal("zhcn", PlayerPrefs.GetString("LanguageSelect"));
+                    Assert.Equal(LANGUAGE.zhcn, UELanguage.Get().GetCurLanguage());
+                    Assert.Equal(0, UEGlobal.GetConfig().SysSet.GeneralLevel);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                    UELanguage.Get().SetCurLanguage(LANGUAGE.def);
+                    PlayerPrefs.DeleteKey("GeneralLevel");
+                    PlayerPrefs.Save();
+                }
+            });
+        }
+
+        [Fact]
+        public void DebugConsole_ShowsTheFpsProfilerPanel_InTheDump()
+        {
+            UEPlatform.Platform.UseDebugSet = true;
+            try
+            {
+                Play.InWorld((loop, server, role) =>
+                {
+                    Play.Click(loop, OpenMainMenu(loop)._settingButton);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgGameSetting>()._consoleButton);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgConsole>));
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgConsole>()._profilerButtons[(int)ProfilerType.FPS]);
+                    Assert.Contains("GUI  label=\"FPS:", loop.Execute("dump"));
+                });
+            }
+            finally
+            {
+                UEPlatform.Platform.UseDebugSet = false;
+            }
+        }
+
+        [Fact]
         public void Pause_RegistersTheLocalNotifications_AndResumeTakesThemBack()
         {
             Play.InWorld((loop, server, role) =>
