@@ -14,12 +14,14 @@ public class DlgMainMenu : DlgPanel
     public UILabel _dailyTaskLabel;
     public DlgButton _exchangeButton;
     public DlgButton _settingButton;
+    public DlgButton _redPacketButton;
 
     public override void OnInit()
     {
         base.OnInit();
         _exchangeButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgExchangeMain>(false); });
         _settingButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgGameSettingMain>(false); });
+        _redPacketButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgRedPacketMain>(false); });
     }
 
     public override void OnShow()

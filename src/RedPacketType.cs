@@ -1,5 +1,5 @@
 public enum RedPacketType
 {
-    World = 0,
-    League,
+    World = 16,
+    League = 32,
 }

@@ -221,6 +221,40 @@ public class UERedPacketWorldLink : UEEditItemBase
     {
         mShowText = UEGlobal.GetString("RedPacket_Link");
     }
+
+    /// <summary>
+    /// A click on a red packet link: the packet is selected in its list, which grabs it, or once
+    /// grabbed asks for who received it.
+    /// </summary>
+    public static void OnLinkClick(string url)
+    {
+        UERedPacketWorldLink link = CreateItem(UnserializeItemType(url)) as UERedPacketWorldLink;
+        string[] fields = UnserializeFields(url);
+        if (link != null && fields.Length > 0 && uint.TryParse(fields[0], out link.PacketID))
+        {
+            SelectPacket(link.OpenList(), link.PacketID);
+        }
+    }
+
+    protected virtual DlgScrollView OpenList()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgRedPacketMain>(false).ClickTab(DlgRedPacketMain.RedPacketTab.WORLD);
+        DlgRedPacketWorld world = UEGlobal.GetUIMan().GetDialog<DlgRedPacketWorld>();
+        return world == null ? null : world.RedPacketDisplayView;
+    }
+
+    private static void SelectPacket(DlgScrollView view, uint id)
+    {
+        for (int i = 0; view != null && i < view.GetCellCount(); i++)
+        {
+            DlgRedPacketDisplayCell cell = view.GetCell(i) as DlgRedPacketDisplayCell;
+            if (cell != null && cell.mInfo != null && cell.mInfo.mRedPacketID == id)
+            {
+                view.SelectCell(i, true);
+                return;
+            }
+        }
+    }
 }
 
 /// <summary>
@@ -238,5 +272,10 @@ public class UERedPacketLeagueLink : UERedPacketWorldLink
         link.PacketID = packetId;
         link.CreateContent();
         return link;
+    }
+
+    protected override DlgScrollView OpenList()
+    {
+        return UEGlobal.GetUIMan().OpenDialog<DlgRedPacketLeague>(false).RedPacketDisplayView;
     }
 }

@@ -324,6 +324,9 @@ public partial class GSLink
                     mWorld.OnCommand(((LineData)p).command_data);
                 }
                 break;
+            case QueryRedPacketDetail.PROTOCOL_TYPE:
+                OnQueryRedPacketDetail((QueryRedPacketDetail)p);
+                break;
         }
     }
 
@@ -492,7 +495,7 @@ public partial class GSLink
         re.redpacket_list = new RpcDataVector<RedPacketBrief>();
         foreach (GSRedPacket packet in mStore.red_packets)
         {
-            if (packet.type == (byte)RedPacketType.League)
+            if (packet.type == (byte)RedPacketType.League && packet.count_left > 0)
             {
                 re.redpacket_list.Add(packet.Brief());
             }

@@ -58,29 +58,36 @@ public class GSStore
             packet.total_amount = amount;
             packet.amount_left = amount;
             packet.count_left = count;
+            packet.total_count = count;
             red_packets.Add(packet);
             return packet;
         }
     }
 
-    // The next share of a packet: what is left divided by the shares left; 0 when it is empty.
-    public int TakeRedPacketShare(long id)
+    // The next share of a packet for the role: what is left divided by the shares left; 0 when it
+    // is empty or the role took its share already. An emptied packet is kept for its record.
+    public int TakeRedPacketShare(long id, GSRole role)
     {
         lock (mLock)
         {
             GSRedPacket packet = red_packets.Find(p => p.id == id);
-            if (packet == null || packet.count_left <= 0)
+            if (packet == null || packet.count_left <= 0 || packet.receivers.Exists(r => r.roleid == role.id))
             {
                 return 0;
             }
             int share = packet.amount_left / packet.count_left;
             packet.amount_left -= share;
             packet.count_left--;
-            if (packet.count_left == 0)
-            {
-                red_packets.Remove(packet);
-            }
+            packet.receivers.Add(new GSRedPacketShare { roleid = role.id, name = role.name, amount = share });
             return share;
+        }
+    }
+
+    public GSRedPacket FindRedPacket(long id)
+    {
+        lock (mLock)
+        {
+            return red_packets.Find(p => p.id == id);
         }
     }
 

@@ -257,7 +257,7 @@ public partial class GSWorld
         else if (cmd is UEGSC2SReceiveRedPacket)
         {
             long packet = ((UEGSC2SReceiveRedPacket)cmd).packet_id;
-            int share = mLink.Store.TakeRedPacketShare(packet);
+            int share = mLink.Store.TakeRedPacketShare(packet, mRole);
             UEGSS2CReceiveRedPacket_Re re = Make<UEGSS2CReceiveRedPacket_Re>();
             re.packet_id = packet;
             re.retcode = share > 0 ? (int)GS_ERROR.ERR_SUCCESS : (int)GS_ERROR.ERR_REDPACKET_EXPIRE;

@@ -120,6 +120,49 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RedPacket_SentFromItsDialog_IsGrabbed_AndItsReceiversShow()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.money = 1000;
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    Play.Click(loop, OpenMainMenu(loop)._redPacketButton);
+                    DlgRedPacketMain main = UIManager.Instance.GetDialog<DlgRedPacketMain>();
+                    Play.Click(loop, main._gridViewTab.GetCell((int)DlgRedPacketMain.RedPacketTab.SEND));
+                    Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/AddAwardSumBtn"));
+                    Assert.Contains("CostLabel  label=\"200\"", loop.Execute("dump"));
+                    Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/SendButton"));
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRedPacketSendSuccess>));
+                    DlgRedPacketSendSuccess success = UIManager.Instance.GetDialog<DlgRedPacketSendSuccess>();
+                    Assert.Equal("x200", success.sendAmoutLable.text);
+                    Assert.True(success.worldPacketLabel.gameObject.activeSelf);
+                    Assert.False(success.leaguePacketLabel.gameObject.activeSelf);
+                    Assert.Equal(800, role.money);
+                    Play.Click(loop, success.sureBtn);
+
+                    // The world hears of it; the packet's list grabs a share, then shows who took it.
+                    Play.Click(loop, main._gridViewTab.GetCell((int)DlgRedPacketMain.RedPacketTab.WORLD));
+                    string packet = "UIRoot/DlgRedPacketWorld/RedPacketDisplayView/_uiGridBase/RedPacket";
+                    Assert.True(Play.RunUntil(loop, () => loop.Find(packet) != null));
+                    Assert.Equal(string.Empty, loop.Execute("click " + packet));
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRedPacketGrab>));
+                    Assert.Equal("40", UIManager.Instance.GetDialog<DlgRedPacketGrab>()._amountLabel.text);
+                    Assert.Equal(840, role.money);
+                    Assert.Equal(string.Empty, loop.Execute("click " + packet));
+                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_countLabel  label=\"1/5\"")));
+                    Assert.Contains("Receiver/_cellComponents/Name  label=\"" + role.name + "\"", loop.Execute("dump"));
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        [Fact]
         public void Pause_RegistersTheLocalNotifications_AndResumeTakesThemBack()
         {
             Play.InWorld((loop, server, role) =>
