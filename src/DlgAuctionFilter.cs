@@ -3,14 +3,49 @@ using UnityEngine;
 
 /// <summary>
 /// The auction search: one cell a lot found, with its item, count, price and seller; a mark shows
-/// while the mail holds an auction mail for the buyer.
+/// while the mail holds an auction mail for the buyer. Shown, it asks the last search again (all
+/// lots the first time); the chosen lot is bought with the buy button.
 /// </summary>
 public class DlgAuctionFilter : DlgPanel
 {
     public DlgScrollView _auctionView;
     public GameObject _mailMark;
+    public DlgButton _buyButton;
+    public DlgButton _searchButton;
 
     private List<LANRAREL.Rpcdata.AuctionDetail> mDetails = new List<LANRAREL.Rpcdata.AuctionDetail>();
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        _buyButton.SetOnClickCallback(OnBuyClick);
+        _searchButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgAuctionSearch>(false); });
+    }
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        UEAuctionMan auctionMan = UEGlobal.GetAuctionMan();
+        if (auctionMan == null)
+        {
+            return;
+        }
+        if (auctionMan.LastSearch == null)
+        {
+            auctionMan.LastSearch = new LANRAREL.AuctionListWithFilters();
+            auctionMan.LastSearch.roleid = UEGlobal.GetHostPlayerID();
+        }
+        auctionMan.AuctionSearch();
+    }
+
+    private void OnBuyClick()
+    {
+        DlgGridCell cell = _auctionView.GetSelectedCell();
+        if (cell != null && _auctionView.CurSelectlIndex < mDetails.Count)
+        {
+            UEC2SDlv.AuctionBid(mDetails[_auctionView.CurSelectlIndex].info.auction_id);
+        }
+    }
 
     // The bought lot leaves the list with the search that follows; the choice is cleared.
     public void BuyOk()
@@ -44,7 +79,7 @@ public class DlgAuctionFilter : DlgPanel
         mDetails = auctionInfoList ?? new List<LANRAREL.Rpcdata.AuctionDetail>();
         if (_auctionView != null)
         {
-            _auctionView.Init(mDetails.Count, OnAuctionCellCreate);
+            _auctionView.Init(mDetails.Count, OnAuctionCellCreate, null);
             _auctionView.UpdateView();
         }
     }

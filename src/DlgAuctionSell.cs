@@ -2,13 +2,29 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The host's auction stall: one cell a lot with its item, count, price and state (on sale, sold,
-/// taken off); the server's answers put a lot up, up again, off, or into the bag.
+/// taken off); the server's answers put a lot up, up again, off, or into the bag. Shown, it asks
+/// the server for the stall.
 /// </summary>
 public class DlgAuctionSell : DlgPanel
 {
     public DlgScrollView _auctionView;
 
     private List<UEAuctionMan.AuctionInfo> mInfos = new List<UEAuctionMan.AuctionInfo>();
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        UEC2SDlv.AuctionOpenSelfShop();
+    }
+
+    // The item of the pack slot is to be put up: its price is set next.
+    public void SellItem(int packSlot)
+    {
+        if (packSlot >= 0)
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgAuctionSellSetting>(false).SetItem(packSlot);
+        }
+    }
 
     // A lot on sale taken off comes back as a mail.
     public void AuctionClose(uint auction_id, ushort mail_id)

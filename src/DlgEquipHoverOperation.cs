@@ -152,7 +152,7 @@ public class DlgEquipHoverOperation : DlgChild
     private void OnAuctionClick()
     {
         CloseHover();
-        UEGlobal.GetUIMan().OpenDialog<DlgAuctionSell>(false);
+        UEGlobal.GetUIMan().OpenDialog<DlgAuctionSell>(false).SellItem(mEquipPackSlot);
     }
 
     private void CloseHover()

@@ -15,6 +15,7 @@ public class DlgMainMenu : DlgPanel
     public DlgButton _exchangeButton;
     public DlgButton _settingButton;
     public DlgButton _redPacketButton;
+    public DlgButton _auctionButton;
 
     public override void OnInit()
     {
@@ -22,6 +23,7 @@ public class DlgMainMenu : DlgPanel
         _exchangeButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgExchangeMain>(false); });
         _settingButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgGameSettingMain>(false); });
         _redPacketButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgRedPacketMain>(false); });
+        _auctionButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgAuctionMain>(false); });
     }
 
     public override void OnShow()

@@ -1330,6 +1330,27 @@ public class UEC2SDlv
         _SendDlvProtocol(filters);
     }
 
+    // Puts count of the item at the pack position up for auction at the price.
+    public static void AuctionOpen(uint itemId, int location, uint pos, uint count, uint price)
+    {
+        AuctionOpen protocol = new AuctionOpen();
+        protocol.roleid = UEGlobal.GetHostPlayerID();
+        protocol.info.item_id = itemId;
+        protocol.info.item_location = location;
+        protocol.info.item_pos = pos;
+        protocol.info.count = count;
+        protocol.info.price = price;
+        _SendDlvProtocol(protocol);
+    }
+
+    public static void AuctionBid(uint auctionId)
+    {
+        AuctionBid protocol = new AuctionBid();
+        protocol.roleid = UEGlobal.GetHostPlayerID();
+        protocol.auction_id = auctionId;
+        _SendDlvProtocol(protocol);
+    }
+
     //客户端获取主要拍卖信息
     public static void AuctionGetInfoById(long auctionid)
     {

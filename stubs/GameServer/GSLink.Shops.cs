@@ -1,4 +1,4 @@
-// Stands in for the game server's link: the shops' answers (a red packet's record).
+// Stands in for the game server's link: the shops' answers (a red packet's record, the auction).
 using LANRAREL;
 using LANRAREL.Rpcdata;
 
@@ -31,6 +31,95 @@ public partial class GSLink
                 re.packet_detail.luckiest_receiver = info;
             }
         }
+        Send(re);
+    }
+
+    private static AuctionDetail Detail(GSLot lot)
+    {
+        AuctionDetail detail = new AuctionDetail();
+        detail.info.auction_id = lot.id;
+        detail.info.roleid = lot.seller;
+        detail.info.role_name = UEDataUtil.MarshalString(lot.seller_name);
+        detail.info.item_id = (uint)lot.tid;
+        detail.info.count = (uint)lot.count;
+        detail.info.price = lot.price;
+        detail.item.id = lot.tid;
+        detail.item.total_count = lot.count;
+        return detail;
+    }
+
+    // The role's stall: its lots on sale.
+    private void OnAuctionOpenSelfShop(AuctionOpenSelfShop p)
+    {
+        AuctionOpenSelfShop_Re re = new AuctionOpenSelfShop_Re();
+        re.roleid = p.roleid;
+        lock (mStore.SyncRoot)
+        {
+            foreach (GSLot lot in mStore.lots)
+            {
+                if (lot.seller == mRole.id)
+                {
+                    re.auction_details.Add(Detail(lot));
+                }
+            }
+        }
+        Send(re);
+    }
+
+    // The lots whose item's name holds the text asked for, one page of all.
+    private void OnAuctionListWithFilters(AuctionListWithFilters p)
+    {
+        string name = UEDataUtil.UnmarshalString(p.filter_namesubstr);
+        AuctionListWithFilters_Re re = new AuctionListWithFilters_Re();
+        re.roleid = p.roleid;
+        lock (mStore.SyncRoot)
+        {
+            foreach (GSLot lot in mStore.lots)
+            {
+                if (string.IsNullOrEmpty(name) || Templates.ItemName(lot.tid).Contains(name))
+                {
+                    re.auction_details.Add(Detail(lot));
+                }
+            }
+        }
+        re.total = re.auction_details.Count > 0 ? 1u : 0u;
+        Send(re);
+    }
+
+    // The item leaves the pack for a new lot at the price asked.
+    private void OnAuctionOpen(AuctionOpen p)
+    {
+        AuctionOpen_Re re = new AuctionOpen_Re();
+        re.roleid = p.roleid;
+        if (p.info.price == 0 || !mWorld.TakePackSlot((int)p.info.item_pos, (int)p.info.item_id, (int)p.info.count))
+        {
+            re.retcode = 1;
+            Send(re);
+            return;
+        }
+        re.auction_detail = Detail(mStore.NewLot(mRole, (int)p.info.item_id, (int)p.info.count, p.info.price));
+        Send(re);
+    }
+
+    // The buyer pays the price to the seller and gets the item.
+    private void OnAuctionBid(AuctionBid p)
+    {
+        AuctionBid_Re re = new AuctionBid_Re();
+        re.roleid = p.roleid;
+        GSLot lot = mStore.TakeLot(p.auction_id, mRole);
+        if (lot == null)
+        {
+            re.retcode = 1;
+            Send(re);
+            return;
+        }
+        GSRole seller = mStore.FindRole(lot.seller);
+        if (seller != null)
+        {
+            seller.money += lot.price;
+        }
+        mWorld.Buy(lot.tid, lot.count, lot.price);
+        re.info = Detail(lot).info;
         Send(re);
     }
 }

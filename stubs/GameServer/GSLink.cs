@@ -327,6 +327,18 @@ public partial class GSLink
             case QueryRedPacketDetail.PROTOCOL_TYPE:
                 OnQueryRedPacketDetail((QueryRedPacketDetail)p);
                 break;
+            case AuctionOpenSelfShop.PROTOCOL_TYPE:
+                OnAuctionOpenSelfShop((AuctionOpenSelfShop)p);
+                break;
+            case AuctionListWithFilters.PROTOCOL_TYPE:
+                OnAuctionListWithFilters((AuctionListWithFilters)p);
+                break;
+            case AuctionOpen.PROTOCOL_TYPE:
+                OnAuctionOpen((AuctionOpen)p);
+                break;
+            case AuctionBid.PROTOCOL_TYPE:
+                OnAuctionBid((AuctionBid)p);
+                break;
         }
     }
 

@@ -10,6 +10,8 @@ public class GSStore
     public long next_role_id { get; set; } = 1001;
     public List<GSRedPacket> red_packets { get; set; } = new List<GSRedPacket>();
     public long next_red_packet_id { get; set; } = 1;
+    public List<GSLot> lots { get; set; } = new List<GSLot>();
+    public uint next_lot_id { get; set; } = 1;
 
     private string mPath;
     private readonly object mLock = new object();
@@ -88,6 +90,47 @@ public class GSStore
         lock (mLock)
         {
             return red_packets.Find(p => p.id == id);
+        }
+    }
+
+    public GSLot NewLot(GSRole seller, int tid, int count, uint price)
+    {
+        lock (mLock)
+        {
+            GSLot lot = new GSLot { id = next_lot_id++, seller = seller.id, seller_name = seller.name, tid = tid, count = count, price = price };
+            lots.Add(lot);
+            return lot;
+        }
+    }
+
+    // The lot leaves the auction for the buyer; null when it is gone or the buyer's own.
+    public GSLot TakeLot(uint id, GSRole buyer)
+    {
+        lock (mLock)
+        {
+            GSLot lot = lots.Find(l => l.id == id);
+            if (lot == null || lot.seller == buyer.id || buyer.money < lot.price)
+            {
+                return null;
+            }
+            lots.Remove(lot);
+            return lot;
+        }
+    }
+
+    public GSRole FindRole(long id)
+    {
+        lock (mLock)
+        {
+            foreach (GSAccount account in accounts)
+            {
+                GSRole role = account.roles.Find(r => r.id == id);
+                if (role != null)
+                {
+                    return role;
+                }
+            }
+            return null;
         }
     }
 

@@ -125,4 +125,17 @@ public class GSTemplates
         }
         return true;
     }
+
+    // An item's name, from its essence template; empty for no item.
+    public string ItemName(int tid)
+    {
+        foreach (KeyValuePair<string, XmlElement> t in mTemplates)
+        {
+            if (t.Key.EndsWith("_ESSENCE:" + tid))
+            {
+                return t.Value.GetAttribute("name");
+            }
+        }
+        return string.Empty;
+    }
 }

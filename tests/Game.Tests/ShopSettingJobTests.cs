@@ -163,6 +163,43 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Auction_SellsFromTheBag_FindsByName_AndBuysAnothersLot()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.money = 1000;
+                role.pack.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
+                GSRole seller = server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, UETimeUtil.GetTime());
+                server.Store.NewLot(seller, 5002, 3, 300);
+                server.Store.NewLot(seller, 1001, 1, 500);
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    // Find and buy: the auction window searches by name, the stone's lot is bought.
+                    Play.Click(loop, OpenMainMenu(loop)._auctionButton);
+                    DlgAuctionFilter filter = UIManager.Instance.GetDialog<DlgAuctionFilter>();
+                    Assert.True(Play.RunUntil(loop, () => filter._auctionView.GetCellCount() == 2));
+                    Play.Click(loop, filter._searchButton);
+                    DlgAuctionSearch search = UIManager.Instance.GetDialog<DlgAuctionSearch>();
+                    Play.Type(loop, search._nameInput, "Stone");
+                    Play.Click(loop, search._searchButton);
+                    Assert.True(Play.RunUntil(loop, () => filter._auctionView.GetCellCount() == 1));
+                    Assert.Contains("Seller  label=\"" + seller.name + "\"", loop.Execute("dump"));
+                    Play.Click(loop, filter._auctionView.GetCell(0));
+                    Play.Click(loop, filter._buyButton);
+                    Assert.True(Play.RunUntil(loop, () => filter._auctionView.GetCellCount() == 0));
+                    Assert.Equal(700, role.money);
+                    Assert.Equal(300, seller.money);
+                    Assert.Contains(role.pack, i => i.tid == 5002 && i.count == 3);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        [Fact]
         public void Pause_RegistersTheLocalNotifications_AndResumeTakesThemBack()
         {
             Play.InWorld((loop, server, role) =>
