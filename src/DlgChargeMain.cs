@@ -22,7 +22,12 @@ public class DlgChargeMain : DlgPanel
         base.OnPostInit();
 
         mChildDlgs = new DlgPanel[TAB_COUNT];
-        _gridViewTab.Init(TAB_COUNT, null, OnSelectTab);
+        string[] names = new string[TAB_COUNT];
+        for (int i = 0; i < names.Length; i++)
+        {
+            names[i] = UEGlobal.GetString("CHARGE_TAB" + (i + 1));
+        }
+        _gridViewTab.Init(names, OnSelectTab);
         _gridViewTab.UpdateView(-1);
     }
 

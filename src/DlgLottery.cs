@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The lottery: for money and for cash, the free draws left, or the time until the next one.
+/// The lottery: for money and for cash, the free draws left, or the time until the next one; the
+/// draw button draws with money.
 /// </summary>
 public class DlgLottery : DlgPanel
 {
@@ -13,6 +14,13 @@ public class DlgLottery : DlgPanel
     public GameObject _luckPage;
     public UILabel _moneyFreeLabel;
     public UILabel _cashFreeLabel;
+    public DlgButton _drawButton;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        _drawButton.SetOnClickCallback(delegate () { UEC2SCmd.LuckyDraw(UELottery.FUND_TYPE.MONEY); });
+    }
 
     public override void OnShow()
     {

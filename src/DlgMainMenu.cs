@@ -24,6 +24,7 @@ public class DlgMainMenu : DlgPanel
         _settingButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgGameSettingMain>(false); });
         _redPacketButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgRedPacketMain>(false); });
         _auctionButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgAuctionMain>(false); });
+        _welfareButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgChargeMain>(false).ClickTab(DlgChargeMain.ChargeTab.WELFARE, null); });
     }
 
     public override void OnShow()

@@ -1,19 +1,22 @@
 /// <summary>
-/// The welfare window: its tabs (sign-in, ...), placed in its view, and the activity chosen to show.
+/// The welfare window: its tabs (sign-in, lucky draw), placed in its view, each opening its own
+/// dialog and closing the other's; and the activity chosen to show.
 /// </summary>
 public class DlgWelfare : DlgPanel
 {
     public const int SIGN_IN_TAB = 0;
+    public const int LOTTERY_TAB = 1;
 
     public DlgSimpleTabView _gridViewTab;
 
     private int mActivityID = 0;
+    private DlgPanel mChildDlg;
 
     public override void OnPostInit()
     {
         base.OnPostInit();
 
-        _gridViewTab.Init(null, null);
+        _gridViewTab.Init(OnCreateTab, OnSelectTab);
         _gridViewTab.UpdateView(SIGN_IN_TAB);
     }
 
@@ -25,5 +28,41 @@ public class DlgWelfare : DlgPanel
     public void SelectActivity(int activityID)
     {
         mActivityID = activityID;
+    }
+
+    private void OnCreateTab(DlgGridCell cell, int index)
+    {
+        DlgTabCell tab = cell as DlgTabCell;
+        if (tab != null)
+        {
+            tab.Init(UEGlobal.GetString("WELFARE_TAB" + (index + 1)));
+        }
+    }
+
+    private void OnSelectTab(DlgGridCell cell, int index)
+    {
+        if (mChildDlg != null)
+        {
+            mChildDlg.Close();
+            mChildDlg = null;
+        }
+        if (index == SIGN_IN_TAB)
+        {
+            mChildDlg = UEGlobal.GetUIMan().OpenDialog<DlgWelfareSignIn>(false);
+        }
+        else if (index == LOTTERY_TAB)
+        {
+            mChildDlg = UEGlobal.GetUIMan().OpenDialog<DlgLottery>(false);
+        }
+    }
+
+    public override void Close()
+    {
+        base.Close();
+        if (mChildDlg != null)
+        {
+            mChildDlg.Close();
+            mChildDlg = null;
+        }
     }
 }

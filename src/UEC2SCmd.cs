@@ -371,6 +371,21 @@ public class UEC2SCmd
         mCmdCache.Send(cmd);
     }
 
+    // Takes the award of a welfare activity that is due (today's sign-in ...).
+    public static void GetActivityAward(long tid)
+    {
+        UEGSC2SGetActivityAward cmd = new UEGSC2SGetActivityAward();
+        cmd.tid = tid;
+        mCmdCache.Send(cmd);
+    }
+
+    public static void LuckyDraw(UELottery.FUND_TYPE type)
+    {
+        UEGSC2SLuckyDraw cmd = new UEGSC2SLuckyDraw();
+        cmd.fund_type = (int)type;
+        mCmdCache.Send(cmd);
+    }
+
     public static void ReceiveRedPacket(long packet_id)
     {
         UEGSC2SReceiveRedPacket cmd = new UEGSC2SReceiveRedPacket();

@@ -1,5 +1,5 @@
-// Stands in for the game server: the shops' and settings' answers (exchange counts, the auction's
-// items and money).
+// Stands in for the game server: the shops' and welfare's answers (exchange counts, the auction's
+// items and money, the sign-in, the lucky draw and the VIP level, kept in the role's vars).
 public partial class GSWorld
 {
     // The exchanges done of a config, as the client shows the times left.
@@ -39,5 +39,98 @@ public partial class GSWorld
         AddItem(tid, count);
         SendPack();
         SendMoney();
+    }
+
+    // The sign-in award's money for the day signed in.
+    private const int SIGN_IN_MONEY = 100;
+    // What a lucky draw gives, and what a draw costs once the day's free draw is used.
+    private const int DRAW_ITEM = 5001;
+    private const int DRAW_MONEY = 100;
+
+    private int Var(string name)
+    {
+        int v;
+        mRole.vars.TryGetValue(name, out v);
+        return v;
+    }
+
+    // The welfare state the client asks for with the rest of its data.
+    private void SendWelfareData()
+    {
+        SendSignIn();
+        SendLuckyDraw();
+        UEGSS2CVIPInfo vip = Make<UEGSS2CVIPInfo>();
+        vip.viplevel = (byte)Var("vip.level");
+        vip.cash_add = Var("vip.cash");
+        vip.vip_gift_received = Var("vip.gift");
+        Send(vip);
+    }
+
+    // The sign-in activity: the days signed in, each one's award taken, and when the last was.
+    private void SendSignIn()
+    {
+        UEGSS2CActivityAwardInfo award = Make<UEGSS2CActivityAwardInfo>();
+        UEGSS2CActivityAwardInfo.Info info = new UEGSS2CActivityAwardInfo.Info();
+        info.tid = UEWelfareMan.ACC_SIGN_IN_ID;
+        info.award_qualification = 1;
+        info.award_idx = Var("signin.days");
+        info.award_mask = (1 << info.award_idx) - 1;
+        info.last_award_time = Var("signin.last");
+        award.info = new UEGSS2CActivityAwardInfo.Info[] { info };
+        award.number_infos = new UEGSS2CActivityAwardInfo.NumberInfo[0];
+        Send(award);
+    }
+
+    // One free draw a day with each fund.
+    private void SendLuckyDraw()
+    {
+        UEGSS2CLuckyDrawData data = Make<UEGSS2CLuckyDrawData>();
+        data.freeDatas = new UEGSS2CLuckyDrawData.FreeData[(int)UELottery.FUND_TYPE.COUNT];
+        for (int i = 0; i < data.freeDatas.Length; i++)
+        {
+            int last = Var("draw.last." + i);
+            data.freeDatas[i] = new UEGSS2CLuckyDrawData.FreeData();
+            data.freeDatas[i].free_draw_times = last > 0 && UETimeUtil.InSameDay(last, UETimeUtil.GetTime()) ? 0 : 1;
+        }
+        Send(data);
+    }
+
+    // Today's sign-in gives its money once a day.
+    private void GetActivityAward(UEGSC2SGetActivityAward op)
+    {
+        int last = Var("signin.last");
+        if (op.tid == UEWelfareMan.ACC_SIGN_IN_ID && !(last > 0 && UETimeUtil.InSameDay(last, UETimeUtil.GetTime())))
+        {
+            mRole.vars["signin.days"] = Var("signin.days") + 1;
+            mRole.vars["signin.last"] = UETimeUtil.GetTime();
+            mRole.money += SIGN_IN_MONEY;
+            SendMoney();
+        }
+        SendSignIn();
+    }
+
+    // The day's free draw, else one paid with money, gives the draw's item.
+    private void LuckyDraw(UEGSC2SLuckyDraw op)
+    {
+        string key = "draw.last." + op.fund_type;
+        int last = Var(key);
+        bool free = !(last > 0 && UETimeUtil.InSameDay(last, UETimeUtil.GetTime()));
+        if (op.fund_type != (int)UELottery.FUND_TYPE.MONEY || (!free && mRole.money < DRAW_MONEY))
+        {
+            return;
+        }
+        if (free)
+        {
+            mRole.vars[key] = UETimeUtil.GetTime();
+        }
+        else
+        {
+            mRole.money -= DRAW_MONEY;
+            SendMoney();
+        }
+        AddItem(DRAW_ITEM, 1);
+        SendPack();
+        Send(Make<UEGSS2CLuckyDrawResult>());
+        SendLuckyDraw();
     }
 }

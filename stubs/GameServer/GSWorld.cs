@@ -112,6 +112,7 @@ public partial class GSWorld
         if (cmd is UEGSC2SGetAllData)
         {
             SendAllData();
+            SendWelfareData();
         }
         else if (cmd is UEGSC2SGetInventoryData)
         {
@@ -288,6 +289,14 @@ public partial class GSWorld
         else if (cmd is UEGSC2STaskNotify)
         {
             TaskNotify((UEGSC2STaskNotify)cmd);
+        }
+        else if (cmd is UEGSC2SGetActivityAward)
+        {
+            GetActivityAward((UEGSC2SGetActivityAward)cmd);
+        }
+        else if (cmd is UEGSC2SLuckyDraw)
+        {
+            LuckyDraw((UEGSC2SLuckyDraw)cmd);
         }
         else
         {

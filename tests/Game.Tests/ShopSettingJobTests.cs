@@ -200,6 +200,65 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Welfare_TakesTodaysSignInAward_AndDrawsTheFreeLuckyDraw()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.vars["signin.days"] = 2;
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    Play.Click(loop, OpenMainMenu(loop)._welfareButton);
+                    DlgWelfareSignIn signIn = UIManager.Instance.GetDialog<DlgWelfareSignIn>();
+                    Assert.True(Play.RunUntil(loop, () => signIn._signInButton.IsShow()));
+                    Assert.Contains("label=\"Signed in 2 days\"", loop.Execute("dump"));
+                    Play.Click(loop, signIn._signInButton);
+                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("label=\"Signed in 3 days\"")));
+                    Assert.False(signIn._signInButton.IsShow());
+                    Assert.Equal(100, role.money);
+
+                    DlgWelfare welfare = UIManager.Instance.GetDialog<DlgWelfare>();
+                    Play.Click(loop, welfare._gridViewTab.GetCell(DlgWelfare.LOTTERY_TAB));
+                    DlgLottery lottery = UIManager.Instance.GetDialog<DlgLottery>();
+                    Assert.Equal("1", lottery._moneyFreeLabel.text);
+                    Play.Click(loop, lottery._drawButton);
+                    Assert.True(Play.RunUntil(loop, () => lottery._moneyFreeLabel.text == "0"));
+                    Assert.Contains(role.pack, i => i.tid == 5001);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        [Fact]
+        public void ChargeWindow_VipTab_ShowsTheRolesVipLevelAndGifts()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.vars["vip.level"] = 3;
+                role.vars["vip.gift"] = 1;
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    Play.Click(loop, OpenMainMenu(loop)._welfareButton);
+                    DlgChargeMain charge = UIManager.Instance.GetDialog<DlgChargeMain>();
+                    Play.Click(loop, charge._gridViewTab.GetCell((int)DlgChargeMain.ChargeTab.VIP));
+                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_vipLevelLabel  label=\"VIP 3\"")));
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgChargeVIP>()._giftButton);
+                    DlgVIPGift gift = UIManager.Instance.GetDialog<DlgVIPGift>();
+                    Assert.Equal("3", gift._vipLevelLabel.text);
+                    Assert.Equal(4, gift._giftView.GetCellCount());
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        [Fact]
         public void Pause_RegistersTheLocalNotifications_AndResumeTakesThemBack()
         {
             Play.InWorld((loop, server, role) =>
