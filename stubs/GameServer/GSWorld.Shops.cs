@@ -81,7 +81,7 @@ public partial class GSWorld
         Send(award);
     }
 
-    // One free draw a day with each fund.
+    // One free draw a day with money and with cash; the mounts' draw gives none here.
     private void SendLuckyDraw()
     {
         UEGSS2CLuckyDrawData data = Make<UEGSS2CLuckyDrawData>();
@@ -90,7 +90,7 @@ public partial class GSWorld
         {
             int last = Var("draw.last." + i);
             data.freeDatas[i] = new UEGSS2CLuckyDrawData.FreeData();
-            data.freeDatas[i].free_draw_times = last > 0 && UETimeUtil.InSameDay(last, UETimeUtil.GetTime()) ? 0 : 1;
+            data.freeDatas[i].free_draw_times = i == (int)UELottery.FUND_TYPE.MOUNT || last > 0 && UETimeUtil.InSameDay(last, UETimeUtil.GetTime()) ? 0 : 1;
         }
         Send(data);
     }
