@@ -21,6 +21,10 @@ public class DlgMainMenu : DlgPanel
     public DlgButton _mountButton;
     public DlgButton _rankButton;
     public DlgButton _campButton;
+    public DlgButton _exchangeButton;
+    public DlgButton _settingButton;
+    public DlgButton _redPacketButton;
+    public DlgButton _auctionButton;
 
     public override void OnInit()
     {
@@ -43,6 +47,10 @@ public class DlgMainMenu : DlgPanel
         SetOpen<DlgMount>(_mountButton);
         SetOpen<DlgRanksMain>(_rankButton);
         SetOpen<DlgCampBattleInfo>(_campButton);
+        SetOpen<DlgExchangeMain>(_exchangeButton);
+        SetOpen<DlgGameSettingMain>(_settingButton);
+        SetOpen<DlgRedPacketMain>(_redPacketButton);
+        SetOpen<DlgAuctionMain>(_auctionButton);
     }
 
     public override void OnShow()

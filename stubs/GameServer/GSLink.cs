@@ -330,6 +330,21 @@ public partial class GSLink
                     mWorld.OnCommand(((LineData)p).command_data);
                 }
                 break;
+            case QueryRedPacketDetail.PROTOCOL_TYPE:
+                OnQueryRedPacketDetail((QueryRedPacketDetail)p);
+                break;
+            case AuctionOpenSelfShop.PROTOCOL_TYPE:
+                OnAuctionOpenSelfShop((AuctionOpenSelfShop)p);
+                break;
+            case AuctionListWithFilters.PROTOCOL_TYPE:
+                OnAuctionListWithFilters((AuctionListWithFilters)p);
+                break;
+            case AuctionOpen.PROTOCOL_TYPE:
+                OnAuctionOpen((AuctionOpen)p);
+                break;
+            case AuctionBid.PROTOCOL_TYPE:
+                OnAuctionBid((AuctionBid)p);
+                break;
             case PlatformRegister.PROTOCOL_TYPE:
                 OnPlatformRegister((PlatformRegister)p);
                 break;
@@ -590,7 +605,7 @@ public partial class GSLink
         re.redpacket_list = new RpcDataVector<RedPacketBrief>();
         foreach (GSRedPacket packet in mStore.red_packets)
         {
-            if (packet.type == (byte)RedPacketType.League)
+            if (packet.type == (byte)RedPacketType.League && packet.count_left > 0)
             {
                 re.redpacket_list.Add(packet.Brief());
             }

@@ -14,6 +14,8 @@ public class GSStore
     public long next_team_id { get; set; } = 1;
     public List<GSCouple> couples { get; set; } = new List<GSCouple>();
     public long next_couple_id { get; set; } = 1;
+    public List<GSLot> lots { get; set; } = new List<GSLot>();
+    public uint next_lot_id { get; set; } = 1;
 
     private string mPath;
     private readonly object mLock = new object();
@@ -62,29 +64,77 @@ public class GSStore
             packet.total_amount = amount;
             packet.amount_left = amount;
             packet.count_left = count;
+            packet.total_count = count;
             red_packets.Add(packet);
             return packet;
         }
     }
 
-    // The next share of a packet: what is left divided by the shares left; 0 when it is empty.
-    public int TakeRedPacketShare(long id)
+    // The next share of a packet for the role: what is left divided by the shares left; 0 when it
+    // is empty or the role took its share already. An emptied packet is kept for its record.
+    public int TakeRedPacketShare(long id, GSRole role)
     {
         lock (mLock)
         {
             GSRedPacket packet = red_packets.Find(p => p.id == id);
-            if (packet == null || packet.count_left <= 0)
+            if (packet == null || packet.count_left <= 0 || packet.receivers.Exists(r => r.roleid == role.id))
             {
                 return 0;
             }
             int share = packet.amount_left / packet.count_left;
             packet.amount_left -= share;
             packet.count_left--;
-            if (packet.count_left == 0)
-            {
-                red_packets.Remove(packet);
-            }
+            packet.receivers.Add(new GSRedPacketShare { roleid = role.id, name = role.name, amount = share });
             return share;
+        }
+    }
+
+    public GSRedPacket FindRedPacket(long id)
+    {
+        lock (mLock)
+        {
+            return red_packets.Find(p => p.id == id);
+        }
+    }
+
+    public GSLot NewLot(GSRole seller, int tid, int count, uint price)
+    {
+        lock (mLock)
+        {
+            GSLot lot = new GSLot { id = next_lot_id++, seller = seller.id, seller_name = seller.name, tid = tid, count = count, price = price };
+            lots.Add(lot);
+            return lot;
+        }
+    }
+
+    // The lot leaves the auction for the buyer; null when it is gone or the buyer's own.
+    public GSLot TakeLot(uint id, GSRole buyer)
+    {
+        lock (mLock)
+        {
+            GSLot lot = lots.Find(l => l.id == id);
+            if (lot == null || lot.seller == buyer.id || buyer.money < lot.price)
+            {
+                return null;
+            }
+            lots.Remove(lot);
+            return lot;
+        }
+    }
+
+    public GSRole FindRole(long id)
+    {
+        lock (mLock)
+        {
+            foreach (GSAccount account in accounts)
+            {
+                GSRole role = account.roles.Find(r => r.id == id);
+                if (role != null)
+                {
+                    return role;
+                }
+            }
+            return null;
         }
     }
 

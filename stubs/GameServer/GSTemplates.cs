@@ -253,4 +253,17 @@ public partial class GSTemplates
     {
         return Attr(Find("DYNAMIC_INSTANCE_CONFIG", tid.ToString()), "difficulty");
     }
+
+    // An item's name, from its essence template; empty for no item.
+    public string ItemName(int tid)
+    {
+        foreach (KeyValuePair<string, XmlElement> t in mTemplates)
+        {
+            if (t.Key.EndsWith("_ESSENCE:" + tid))
+            {
+                return t.Value.GetAttribute("name");
+            }
+        }
+        return string.Empty;
+    }
 }

@@ -114,6 +114,7 @@ public partial class GSWorld
             SendAllData();
             EnterSight();
             SendInstancesData();
+            SendWelfareData();
         }
         else if (cmd is UEGSC2SGetInventoryData)
         {
@@ -256,7 +257,7 @@ public partial class GSWorld
         else if (cmd is UEGSC2SReceiveRedPacket)
         {
             long packet = ((UEGSC2SReceiveRedPacket)cmd).packet_id;
-            int share = mLink.Store.TakeRedPacketShare(packet);
+            int share = mLink.Store.TakeRedPacketShare(packet, mRole);
             UEGSS2CReceiveRedPacket_Re re = Make<UEGSS2CReceiveRedPacket_Re>();
             re.packet_id = packet;
             re.retcode = share > 0 ? (int)GS_ERROR.ERR_SUCCESS : (int)GS_ERROR.ERR_REDPACKET_EXPIRE;
@@ -311,6 +312,14 @@ public partial class GSWorld
         else if (cmd is UEGSC2SBindPlayerCancel)
         {
             BindCancel();
+        }
+        else if (cmd is UEGSC2SGetActivityAward)
+        {
+            GetActivityAward((UEGSC2SGetActivityAward)cmd);
+        }
+        else if (cmd is UEGSC2SLuckyDraw)
+        {
+            LuckyDraw((UEGSC2SLuckyDraw)cmd);
         }
         else
         {
@@ -727,6 +736,7 @@ public partial class GSWorld
         AddItem(tid, count);
         SendPack();
         SendMoney();
+        SendExchangeCount(op.config_id);
     }
 
     // A recast takes its money and items (the game's templates) and rolls a new addon and new
