@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Keys for playing on a desktop: the arrow keys push the host like the joystick, space jumps.
+/// Keys for playing on a desktop: the arrow keys push the host like the joystick, space jumps, tab
+/// selects the next target.
 /// </summary>
 public class UEKeybordInput
 {
@@ -26,6 +27,10 @@ public class UEKeybordInput
         if (Input.GetKeyDown(KeyCode.Space))
         {
             run.PostMessage(UEMsgType.MSG_HST_JUMP, 0);
+        }
+        if (Input.GetKeyDown(KeyCode.Tab))
+        {
+            run.PostMessage(UEMsgType.MSG_HST_AUTOSELECT, 0);
         }
     }
 }

@@ -22,6 +22,9 @@ public class UENPCMan : UEManager
     /// <summary>
     /// born tells that the NPC was just born in sight; infoChange re-inits an NPC already here.
     /// </summary>
+    // The templates name no model of their own, so each NPC wears the placeholder.
+    private const string NPC_MODEL = "Model&NPC&npc&npc.mod";
+
     public UENPC NPCEnter(InfoNPC info, bool born, bool infoChange)
     {
         UENPC npc;
@@ -40,6 +43,7 @@ public class UENPCMan : UEManager
             return null;
         }
         mNPCs[info.nid] = npc;
+        npc.LoadNPCModel(NPC_MODEL);
         return npc;
     }
 

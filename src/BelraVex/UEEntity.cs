@@ -96,9 +96,10 @@ namespace BelraVex
             set
             {
                 mParent = value;
+                // The entity keeps its local place, so it stands where its parent object stands.
                 if (transform != null)
                 {
-                    transform.parent = value;
+                    transform.SetParent(value, false);
                 }
             }
         }
@@ -416,9 +417,11 @@ namespace BelraVex
                 mAABB.AddVertex(renderers[i].bounds.min - Position);
                 mAABB.AddVertex(renderers[i].bounds.max - Position);
             }
+            // A placeholder without renderers stands as big as a character.
             if (renderers.Count == 0)
             {
-                mAABB.AddVertex(Vector3.zero);
+                mAABB.AddVertex(new Vector3(-0.4f, 0f, -0.4f));
+                mAABB.AddVertex(new Vector3(0.4f, 1.8f, 0.4f));
             }
             SetAABB();
         }

@@ -12,6 +12,10 @@ public partial class GSWorld
     private const float RUN_SPEED = 5f;
     private const float MOUNT_SPEED = 8f;
     private const int ID_KIND_SHIFT = 56;
+    // The camps as bits: roles are of the first, monsters of the second (their enemies by
+    // ENEMY_FACTION_CONFIG); service NPCs of none.
+    private const uint PLAYER_FACTION = 1;
+    private const uint MONSTER_FACTION = 2;
 
     // An NPC, monster or mine that the stand-in placed.
     private class GSSpawn
@@ -56,6 +60,7 @@ public partial class GSWorld
             n.pos = s.pos;
             n.name = string.Empty;
             n.strong_factor = 1.0f;
+            n.faction = s.monster ? MONSTER_FACTION : 0;
             npcs.Add(n);
         }
         UEGSS2CNPCInfoList npcList = Make<UEGSS2CNPCInfoList>();

@@ -95,6 +95,7 @@ public partial class GSWorld
         info.level = mRole.level;
         info.prof = mRole.prof;
         info.exp = mRole.exp;
+        info.faction = PLAYER_FACTION;
         info.pos = new Vector3(mRole.x, mRole.y, mRole.z);
         info.infoState = new UEGSS2CSelfInfo.InfoState();
         info.infoState.wingId = (uint)mRole.wing;

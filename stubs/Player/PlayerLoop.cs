@@ -10,7 +10,8 @@ namespace Player
     /// <summary>
     /// The host's part of the game: the first scene holds one object, "MainFramework", with the
     /// start component. Commands: click PATH, type PATH TEXT, tap X Y (a screen point), drag X0 Y0
-    /// X1 Y1 N (a finger down at one point, held N frames at the other, up), frames N, dump, quit. A PATH is the names of the objects from the root down, joined by '/'.
+    /// X1 Y1 N (a finger down at one point, held N frames at the other, up), key NAME (a key pressed
+    /// for a frame), frames N, dump, quit. A PATH is the names of the objects from the root down, joined by '/'.
     /// </summary>
     public class PlayerLoop
     {
@@ -101,6 +102,16 @@ namespace Player
                         }
                         EasyTouch.Release(new Vector2(v[2], v[3]));
                         RunFrames(1);
+                        return string.Empty;
+                    }
+                case "key":
+                    {
+                        KeyCode key;
+                        if (!Enum.TryParse(rest, out key))
+                            return "key: no key " + rest;
+                        Input.SetKey(key, true);
+                        RunFrames(1);
+                        Input.SetKey(key, false);
                         return string.Empty;
                     }
                 case "dump":

@@ -4,6 +4,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         None = 0,
+        Tab = 9,
         Space = 32,
         UpArrow = 273,
         DownArrow = 274,

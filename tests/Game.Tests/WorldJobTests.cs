@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Player;
 using UnityEngine;
 using Xunit;
 
@@ -50,6 +51,35 @@ namespace Game.Tests
                 Assert.True(BelraVex.UEMathUtil.MagnitudeH(host.GetPos() - start) > 2);
                 Assert.NotNull(host.FSM.GetCurStateAs_Stand());
                 Assert.True(Play.RunUntil(loop, () => Mathf.Abs(role.x - host.GetPos().x) < 0.01f && Mathf.Abs(role.z - host.GetPos().z) < 0.01f));
+            });
+        }
+
+        // The wolf near the start, once the host's world has shown it.
+        private static UENPC Wolf(PlayerLoop loop)
+        {
+            UENPCMan npcs = UEGlobal.GetNPCMan();
+            List<uint> wolf = new List<uint> { 8001 };
+            Assert.True(Play.RunUntil(loop, () => npcs.FindNearestNPC(wolf, true, true, false) != null && npcs.FindNearestNPC(wolf, true, true, false).IsResReady(BelraVex.UEMODEL_TYPE.ENTITY)));
+            return npcs.FindNearestNPC(wolf, true, true, false);
+        }
+
+        // A tap on the wolf selects it, and so does the tab key; the target frame shows it.
+        [Fact]
+        public void TapAndTabSelectTheWolf()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                UENPC wolf = Wolf(loop);
+                DlgTargetMain frames = UIManager.Instance.GetDialog<DlgTargetMain>();
+                Assert.Equal(string.Empty, loop.Execute("tap " + ScreenOf(wolf.GetPos() + Vector3.up)));
+                Assert.True(Play.RunUntil(loop, () => host.GetSelTarget() == wolf.NID && frames._normalTarget.IsShow()));
+                Assert.Contains(wolf.GetShowName(), loop.Execute("dump"));
+
+                host.UNSelectTarget();
+                Assert.True(Play.RunUntil(loop, () => !frames._normalTarget.IsShow()));
+                Assert.Equal(string.Empty, loop.Execute("key Tab"));
+                Assert.True(Play.RunUntil(loop, () => host.GetSelTarget() == wolf.NID && frames._normalTarget.IsShow()));
             });
         }
 

@@ -101,7 +101,7 @@ namespace Game.Tests
             UEGSS2CNPCEnterWorld enter = GSWorld.Make<UEGSS2CNPCEnterWorld>();
             enter.npcInfo = new InfoNPC();
             enter.npcInfo.nid = nid;
-            enter.npcInfo.tid = 3001;
+            enter.npcInfo.tid = 8001;
             enter.npcInfo.pos = host.GetPos() + new Vector3(2, 0, 0);
             enter.npcInfo.name = "wolf";
             enter.npcInfo.strong_factor = 1.0f;
@@ -109,7 +109,7 @@ namespace Game.Tests
 
             UENPC npc = UEGlobal.GetNPC(nid);
             Assert.NotNull(npc);
-            Assert.Equal(3001u, npc.TID);
+            Assert.Equal(8001u, npc.TID);
             Assert.Equal("wolf", npc.Name);
             Assert.Same(npc, UEGlobal.GetObject(nid));
             Assert.Null(UEGlobal.GetObject(nid + 1));
