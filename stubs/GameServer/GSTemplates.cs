@@ -129,4 +129,10 @@ public class GSTemplates
         }
         return true;
     }
+
+    // A whole-number attribute of a template; 0 when it has none.
+    public int Value(string kind, uint id, string name)
+    {
+        return Attr(Find(kind, id.ToString()), name);
+    }
 }

@@ -1,6 +1,7 @@
 // Stands in for the game server's world around the role: the host's speed and the walk he is kept
-// at, and the NPCs, monsters and mines that his scene's data places.
+// at, the NPCs, monsters and mines that his scene's data places, and the fights with the monsters.
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using BelraVex;
@@ -24,7 +25,13 @@ public partial class GSWorld
         public uint tid;
         public Vector3 pos;
         public bool monster;
+        public int hp;
     }
+
+    // The skills' data as the client reads it (Data/skills.bytes, Data/skill_expressions.txt).
+    private static Dictionary<uint, SkillExpTypes.SKILL_ESSENCE> sEssences;
+    private static Dictionary<uint, SkillExpTypes.SKILL_PROCESS> sProcesses;
+    private static Dictionary<uint, double> sExpressions;
 
     private readonly Dictionary<long, GSSpawn> mSpawns = new Dictionary<long, GSSpawn>();
 
@@ -107,6 +114,7 @@ public partial class GSWorld
             s.tid = tid;
             s.pos = pos + new Vector3(i, 0, 0);
             s.monster = monster;
+            s.hp = mLink.Templates.Value("MONSTER_CONFIG", tid, "hp");
             mSpawns[s.id] = s;
         }
     }
@@ -159,5 +167,106 @@ public partial class GSWorld
         }
         fs.Close();
         return list;
+    }
+
+    // A cast puts the skill into the cooldown that its data gives; on a monster it does the damage
+    // of the skill's first process, and at 0 HP the monster dies and the host gets its experience.
+    private void Strike(UEGSC2SCastSkill cast)
+    {
+        LoadSkills();
+        SkillExpTypes.SKILL_ESSENCE ess;
+        if (!sEssences.TryGetValue((uint)cast.skill_id, out ess))
+        {
+            return;
+        }
+        UEGSS2CSetCoolDown cool = Make<UEGSS2CSetCoolDown>();
+        cool.idx = UEHostCoolTime.SKILL_CT_START + cast.skill_id;
+        cool.cdTime = (int)Expression(ess.exp_cooldown_time);
+        Send(cool);
+
+        GSSpawn s;
+        SkillExpTypes.SKILL_PROCESS proc;
+        if (!mSpawns.TryGetValue(cast.target, out s) || !s.monster || s.hp <= 0 || !sProcesses.TryGetValue(ess.process_id[0], out proc))
+        {
+            return;
+        }
+        int damage = (int)Expression(proc.exp_target_account_data[0]);
+        s.hp -= damage;
+        UEGSS2CObjBeAttacked hit = Make<UEGSS2CObjBeAttacked>();
+        hit.victim = s.id;
+        hit.attacker = mRole.id;
+        hit.damage = damage;
+        hit.skill = cast.skill_id;
+        hit.actAni = new float[0];
+        Send(hit);
+        if (s.hp > 0)
+        {
+            return;
+        }
+        UEGSS2CNPCDied died = Make<UEGSS2CNPCDied>();
+        died.idNPC = s.id;
+        died.idKiller = mRole.id;
+        Send(died);
+        int exp = mLink.Templates.Value("MONSTER_CONFIG", s.tid, "exp");
+        mRole.exp += exp;
+        UEGSS2CReceiveExp got = Make<UEGSS2CReceiveExp>();
+        got.exp = exp;
+        // A kill, a reason that the client does not single out.
+        got.reason = 1;
+        got.pos = s.pos;
+        Send(got);
+        UEGSS2CHostExp total = Make<UEGSS2CHostExp>();
+        total.exp = mRole.exp;
+        Send(total);
+    }
+
+    // An expression's value; the plain numbers of the shipped data, 0 for none.
+    private static double Expression(uint id)
+    {
+        double value;
+        return sExpressions.TryGetValue(id, out value) ? value : 0;
+    }
+
+    private void LoadSkills()
+    {
+        lock (sLock)
+        {
+            if (sEssences != null)
+            {
+                return;
+            }
+            sEssences = new Dictionary<uint, SkillExpTypes.SKILL_ESSENCE>();
+            sProcesses = new Dictionary<uint, SkillExpTypes.SKILL_PROCESS>();
+            sExpressions = new Dictionary<uint, double>();
+            string dir = mLink.Templates.ResourcesDir;
+            if (dir == null || !File.Exists(Path.Combine(dir, "Data", "skills.bytes")))
+            {
+                return;
+            }
+            BinaryReader br = new BinaryReader(new MemoryStream(File.ReadAllBytes(Path.Combine(dir, "Data", "skills.bytes"))));
+            br.ReadUInt32();
+            for (int n = br.ReadInt32(); n > 0; n--)
+            {
+                SkillExpTypes.SKILL_ESSENCE ess = new SkillExpTypes.SKILL_ESSENCE();
+                ess.ReadData(br);
+                sEssences[ess.id] = ess;
+            }
+            for (int n = br.ReadInt32(); n > 0; n--)
+            {
+                SkillExpTypes.SKILL_PROCESS proc = new SkillExpTypes.SKILL_PROCESS();
+                proc.ReadData(br);
+                sProcesses[proc.id] = proc;
+            }
+            foreach (string line in File.ReadAllLines(Path.Combine(dir, "Data", "skill_expressions.txt")))
+            {
+                string[] parts = line.Split('\t');
+                uint id;
+                double value;
+                if (parts.Length == 2 && uint.TryParse(parts[0], out id) && double.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                {
+                    sExpressions[id] = value;
+                }
+            }
+        }
     }
 }

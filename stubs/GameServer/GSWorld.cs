@@ -499,6 +499,7 @@ public partial class GSWorld
         re.has_performpos = 1;
         re.perform_pos = cast.pos;
         Send(re);
+        Strike(cast);
     }
 
     // The packet's amount comes out of the sender's money.

@@ -131,7 +131,8 @@ namespace Player
         }
 
         /// <summary>
-        /// Sends OnClick to the object, as a tap on it does, and runs a frame for it to take effect.
+        /// Presses, releases and clicks the object, as a tap on it does, and runs a frame for it to
+        /// take effect.
         /// </summary>
         public string Click(string path)
         {
@@ -139,7 +140,7 @@ namespace Player
             if (obj == null)
                 return "click: no active object " + path;
 
-            obj.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            UICamera.Click(obj);
             RunFrames(1);
             return string.Empty;
         }

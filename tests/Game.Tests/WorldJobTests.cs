@@ -83,6 +83,38 @@ namespace Game.Tests
             });
         }
 
+        // Fireball on the selected wolf: the host chases it to the skill's range, the skill goes into
+        // its cooldown, and the stand-in's damage kills the wolf for its experience.
+        [Fact]
+        public void FireballChasesAndKillsTheWolf()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.skills[2] = 1;
+                PlayerLoop loop = Play.EnterWorld(server);
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                UENPC wolf = Wolf(loop);
+                Assert.Equal(string.Empty, loop.Execute("key Tab"));
+                Assert.True(Play.RunUntil(loop, () => host.GetSelTarget() == wolf.NID && host.GetMoveSpeed() > 0));
+                DlgButtonSkill fireball = UIManager.Instance.GetDialog<DlgMainSkill>()._btns[1];
+                int max = 0;
+                Play.Click(loop, fireball);
+                Assert.True(Play.RunUntil(loop, () => UESkill.GetCoolTime(2, ref max) > 0));
+                Assert.Equal(1500, max);
+                Assert.InRange(BelraVex.UEMathUtil.MagnitudeH(wolf.GetPos() - host.GetPos()), 1, 4);
+                for (int i = 0; i < 5 && !wolf.IsDead(); i++)
+                {
+                    Play.RunUntil(loop, () => UESkill.GetCoolTime(2, ref max) == 0);
+                    Play.Click(loop, fireball);
+                    Play.RunUntil(loop, () => wolf.IsDead(), 60);
+                }
+                Assert.True(wolf.IsDead());
+                Assert.True(Play.RunUntil(loop, () => host.ExtProp.exp == 30));
+                Assert.Equal(30, role.exp);
+                loop.Execute("quit");
+            });
+        }
+
         // The stand-in places what the town's data names near the start: the elder, the wolf and
         // the herb.
         [Fact]
