@@ -1,5 +1,6 @@
 // Stands in for the game server's world around the role: the host's speed and the walk he is kept
-// at, the NPCs, monsters and mines that his scene's data places, and the fights with the monsters.
+// at, the NPCs, monsters and mines that his scene's data places, the fights with the monsters and the
+// gathering of the mines.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -268,5 +269,30 @@ public partial class GSWorld
                 }
             }
         }
+    }
+
+    // The host gathers the mine: the gathering starts and ends, the mine's item (MINE_CONFIG's
+    // item_id, the stand-in's own attribute) goes into the pack, and the mine is gone.
+    private void Gather(long mid)
+    {
+        GSSpawn s;
+        if (!mSpawns.TryGetValue(mid, out s) || !UENetDef.IsMatterID(mid))
+        {
+            return;
+        }
+        UEGSS2CPlayerGatherOpStart start = Make<UEGSS2CPlayerGatherOpStart>();
+        start.mid = mid;
+        start.pid = mRole.id;
+        start.use_time_in_sec = 1;
+        Send(start);
+        UEGSS2CPlayerGatherEnd end = Make<UEGSS2CPlayerGatherEnd>();
+        end.pid = mRole.id;
+        Send(end);
+        mSpawns.Remove(mid);
+        UEGSS2CObjectDisappear gone = Make<UEGSS2CObjectDisappear>();
+        gone.idObj = mid;
+        Send(gone);
+        AddItem(mLink.Templates.Value("MINE_CONFIG", s.tid, "item_id"), 1);
+        SendPack();
     }
 }

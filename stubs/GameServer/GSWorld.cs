@@ -291,6 +291,10 @@ public partial class GSWorld
         {
             TaskNotify((UEGSC2STaskNotify)cmd);
         }
+        else if (cmd is UEGSC2SGatherMatter)
+        {
+            Gather(((UEGSC2SGatherMatter)cmd).mid);
+        }
         else
         {
             Console.WriteLine("GameServer: " + cmd.GetType().Name + " has no answer");

@@ -115,6 +115,27 @@ namespace Game.Tests
             });
         }
 
+        // The host walks to the herb by a tap on the ground; near it he gathers it, and the stand-in
+        // puts the herb into his pack.
+        [Fact]
+        public void TheHerbIsGatheredIntoThePack()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                UEMatterMine herb = null;
+                Assert.True(Play.RunUntil(loop, () => (herb = UEGlobal.GetMatterMan().FindNearestMine(9001)) != null && UEGlobal.GetHostPlayer().GetMoveSpeed() > 0));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._changeViewBtn);
+                loop.Execute("frames 30");
+                Vector3 near = herb.GetPos() + new Vector3(0, 0, 1);
+                near.y = UECollision.VertRayTraceEnvHeight(near);
+                Assert.Equal(string.Empty, loop.Execute("tap " + ScreenOf(near)));
+                UEInventory pack = UEGlobal.GetHostPack(IVTR_TYPE.IVTR_NORMAL_PACK);
+                Assert.True(Play.RunUntil(loop, () => pack.GetItem(0) != null && pack.GetItem(0).Tid == 9101, 600));
+                Assert.Null(UEGlobal.GetMatterMan().FindNearestMine(9001));
+                Assert.Contains(role.pack, i => i.tid == 9101 && i.count == 1);
+            });
+        }
+
         // The stand-in places what the town's data names near the start: the elder, the wolf and
         // the herb.
         [Fact]
