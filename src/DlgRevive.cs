@@ -58,6 +58,7 @@ public class DlgRevive : DlgPanel
 
 		// 初始化为 不可见, 仅当前端时间计数完毕时激活时间
 		FreeBtn.SetEnable(false);
+		mCounter = new UECounter();
 
 		// Polls the host's dead state every 500 ms in Tick, separately from the revive countdown.
 		mStateCounter = new UECounter();

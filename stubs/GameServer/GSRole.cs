@@ -31,4 +31,6 @@ public class GSRole
     public List<uint> horcruxes { get; set; } = new List<uint>();
     // Counters of the growth systems, by name ("lattice.<horcrux>.<node>", "star.<lucky>" ...).
     public Dictionary<string, int> vars { get; set; } = new Dictionary<string, int>();
+    // The role's health, in the stand-in's world.
+    public int hp { get; set; } = GSWorld.ROLE_HP;
 }

@@ -130,9 +130,18 @@ public class GSTemplates
         return true;
     }
 
-    // A whole-number attribute of a template; 0 when it has none.
-    public int Value(string kind, uint id, string name)
+    // An attribute of a template, or of its first child of that name ("Child/attr"); 0 when it has
+    // none.
+    public double Value(string kind, uint id, string name)
     {
-        return Attr(Find(kind, id.ToString()), name);
+        XmlElement elem = Find(kind, id.ToString());
+        int slash = name.IndexOf('/');
+        if (elem != null && slash > 0)
+        {
+            elem = elem[name.Substring(0, slash)];
+            name = name.Substring(slash + 1);
+        }
+        double value;
+        return elem != null && double.TryParse(elem.GetAttribute(name), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : 0;
     }
 }

@@ -14,6 +14,13 @@ public partial class GSWorld
     private const float RUN_SPEED = 5f;
     private const float MOUNT_SPEED = 8f;
     private const int ID_KIND_SHIFT = 56;
+    // A role's full health, and the seconds before a dead role may revive for free.
+    public const int ROLE_HP = 100;
+    private const int REVIVE_DELAY = 2;
+    // The revive config's id (DlgRevive's ConfID); a free revive (type 1) gives back its free
+    // share of the health, a paid one (type 0) that of its first step for its item.
+    private const uint RESURRECT_CONFIG = 2583;
+    private const int FREE_REVIVE = 1;
     // The camps as bits: roles are of the first, monsters of the second (their enemies by
     // ENEMY_FACTION_CONFIG); service NPCs of none.
     private const uint PLAYER_FACTION = 1;
@@ -35,6 +42,7 @@ public partial class GSWorld
     private static Dictionary<uint, double> sExpressions;
 
     private readonly Dictionary<long, GSSpawn> mSpawns = new Dictionary<long, GSSpawn>();
+    private int mDeaths;
 
     // With the host's data, the world around him: his speed, and what his scene's data places.
     private void EnterSight()
@@ -115,7 +123,7 @@ public partial class GSWorld
             s.tid = tid;
             s.pos = pos + new Vector3(i, 0, 0);
             s.monster = monster;
-            s.hp = mLink.Templates.Value("MONSTER_CONFIG", tid, "hp");
+            s.hp = (int)mLink.Templates.Value("MONSTER_CONFIG", tid, "hp");
             mSpawns[s.id] = s;
         }
     }
@@ -202,13 +210,14 @@ public partial class GSWorld
         Send(hit);
         if (s.hp > 0)
         {
+            StrikeBack(s);
             return;
         }
         UEGSS2CNPCDied died = Make<UEGSS2CNPCDied>();
         died.idNPC = s.id;
         died.idKiller = mRole.id;
         Send(died);
-        int exp = mLink.Templates.Value("MONSTER_CONFIG", s.tid, "exp");
+        int exp = (int)mLink.Templates.Value("MONSTER_CONFIG", s.tid, "exp");
         mRole.exp += exp;
         UEGSS2CReceiveExp got = Make<UEGSS2CReceiveExp>();
         got.exp = exp;
@@ -219,6 +228,51 @@ public partial class GSWorld
         UEGSS2CHostExp total = Make<UEGSS2CHostExp>();
         total.exp = mRole.exp;
         Send(total);
+    }
+
+    // A monster that lives on hits back with its attack; the role dies at 0 HP and is told when
+    // he may revive.
+    private void StrikeBack(GSSpawn s)
+    {
+        int damage = (int)mLink.Templates.Value("MONSTER_CONFIG", s.tid, "attack");
+        if (mRole.hp <= 0 || damage <= 0)
+        {
+            return;
+        }
+        mRole.hp -= damage;
+        UEGSS2CObjBeAttacked hit = Make<UEGSS2CObjBeAttacked>();
+        hit.victim = mRole.id;
+        hit.attacker = s.id;
+        hit.damage = damage;
+        hit.actAni = new float[0];
+        Send(hit);
+        if (mRole.hp > 0)
+        {
+            return;
+        }
+        mDeaths++;
+        UEGSS2CHostDied died = Make<UEGSS2CHostDied>();
+        died.idKiller = s.id;
+        Send(died);
+        UEGSS2CHostResurrectInfo info = Make<UEGSS2CHostResurrectInfo>();
+        info.dead_count = mDeaths;
+        info.resurrect_delay = REVIVE_DELAY;
+        Send(info);
+    }
+
+    // The health a revive gives back; a paid one takes the item of the config's first step.
+    private int ReviveHp(int type)
+    {
+        if (type == FREE_REVIVE)
+        {
+            return (int)(ROLE_HP * mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "resurrect_free_hp_recover"));
+        }
+        int tid = (int)mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "ResurrectList/resurrect_item_tid");
+        if (TakeItem(tid, (int)mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "ResurrectList/resurrect_item_num")))
+        {
+            SendPack();
+        }
+        return (int)(ROLE_HP * mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "ResurrectList/resurrect_hp_recover"));
     }
 
     // An expression's value; the plain numbers of the shipped data, 0 for none.
@@ -292,7 +346,7 @@ public partial class GSWorld
         UEGSS2CObjectDisappear gone = Make<UEGSS2CObjectDisappear>();
         gone.idObj = mid;
         Send(gone);
-        AddItem(mLink.Templates.Value("MINE_CONFIG", s.tid, "item_id"), 1);
+        AddItem((int)mLink.Templates.Value("MINE_CONFIG", s.tid, "item_id"), 1);
         SendPack();
     }
 }

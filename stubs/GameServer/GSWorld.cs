@@ -284,6 +284,7 @@ public partial class GSWorld
             UEGSS2CPlayerRevive re = Make<UEGSS2CPlayerRevive>();
             re.idPlayer = mRole.id;
             re.sReviveType = ((UEGSC2SRessurect)cmd).type;
+            mRole.hp = ReviveHp(re.sReviveType);
             re.pos = new Vector3(mRole.x, mRole.y, mRole.z);
             Send(re);
         }

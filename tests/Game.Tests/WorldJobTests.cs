@@ -136,6 +136,55 @@ namespace Game.Tests
             });
         }
 
+        // Tab to the wolf if need be, then Fireball on it; the skill goes into its cooldown.
+        private static void CastOnTheWolf(PlayerLoop loop, UENPC wolf)
+        {
+            UEHostPlayer host = UEGlobal.GetHostPlayer();
+            int max = 0;
+            Assert.True(Play.RunUntil(loop, () => UESkill.GetCoolTime(2, ref max) == 0));
+            if (host.GetSelTarget() != wolf.NID)
+            {
+                Assert.Equal(string.Empty, loop.Execute("key Tab"));
+                Assert.True(Play.RunUntil(loop, () => host.GetSelTarget() == wolf.NID));
+            }
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMainSkill>()._btns[1]);
+            Assert.True(Play.RunUntil(loop, () => UESkill.GetCoolTime(2, ref max) > 0));
+        }
+
+        // Killed by the wolf's blows, the host revives for free once the wait is over, and, killed
+        // again, by paying; the revive dialog names the killer and closes.
+        [Fact]
+        public void KilledByTheWolfTheHostRevivesFreeAndByPaying()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.skills[2] = 1;
+                role.hp = 10;
+                role.pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
+                PlayerLoop loop = Play.EnterWorld(server);
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                UENPC wolf = Wolf(loop);
+                Assert.True(Play.RunUntil(loop, () => host.GetMoveSpeed() > 0));
+                CastOnTheWolf(loop, wolf);
+                Assert.True(Play.RunUntil(loop, () => host.IsDead() && Play.IsShown<DlgRevive>()));
+                DlgRevive revive = UIManager.Instance.GetDialog<DlgRevive>();
+                Assert.Contains("Killed by " + wolf.Name, loop.Execute("dump"));
+                Assert.False(revive.FreeBtn.IsEnable());
+                Assert.True(Play.RunUntil(loop, () => revive.FreeBtn.IsEnable()));
+                Play.Click(loop, revive.FreeBtn);
+                Assert.True(Play.RunUntil(loop, () => !host.IsDead() && !Play.IsShown<DlgRevive>()));
+                Assert.Equal(30, role.hp);
+
+                CastOnTheWolf(loop, wolf);
+                Assert.True(Play.RunUntil(loop, () => host.IsDead() && Play.IsShown<DlgRevive>()));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgRevive>().PayBtn);
+                Assert.True(Play.RunUntil(loop, () => !host.IsDead() && !Play.IsShown<DlgRevive>()));
+                Assert.Equal(100, role.hp);
+                Assert.DoesNotContain(role.pack, i => i.tid == 5001);
+                loop.Execute("quit");
+            });
+        }
+
         // The stand-in places what the town's data names near the start: the elder, the wolf and
         // the herb.
         [Fact]
