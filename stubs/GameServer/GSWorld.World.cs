@@ -1,6 +1,6 @@
 // Stands in for the game server's world around the role: the host's speed and the walk he is kept
-// at, the NPCs, monsters and mines that his scene's data places, the fights with the monsters and the
-// gathering of the mines.
+// at, the NPCs, monsters and mines that his scene's data places, the fights with the monsters, the
+// gathering of the mines and the cure of a dying friend.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -348,5 +348,20 @@ public partial class GSWorld
         Send(gone);
         AddItem((int)mLink.Templates.Value("MINE_CONFIG", s.tid, "item_id"), 1);
         SendPack();
+    }
+
+    // The host cures a dying friend: the cure starts and ends.
+    private void Cure(long dying)
+    {
+        UEGSS2CPlayerCureStart start = Make<UEGSS2CPlayerCureStart>();
+        start.idDoctor = mRole.id;
+        start.idDyingPlayer = dying;
+        start.use_time_in_sec = 1;
+        Send(start);
+        UEGSS2CPlayerCureStop stop = Make<UEGSS2CPlayerCureStop>();
+        stop.idDoctor = mRole.id;
+        stop.idDyingPlayer = dying;
+        stop.reason = (int)UENetDef.CURE_STOP_REASON.FINISH;
+        Send(stop);
     }
 }

@@ -296,6 +296,10 @@ public partial class GSWorld
         {
             Gather(((UEGSC2SGatherMatter)cmd).mid);
         }
+        else if (cmd is UEGSC2SCureFriendPlayer)
+        {
+            Cure(((UEGSC2SCureFriendPlayer)cmd).cid);
+        }
         else
         {
             Console.WriteLine("GameServer: " + cmd.GetType().Name + " has no answer");
