@@ -324,6 +324,12 @@ public partial class GSLink
                     mWorld.OnCommand(((LineData)p).command_data);
                 }
                 break;
+            case GetPlayerBaseInfo.PROTOCOL_TYPE:
+                OnGetPlayerBaseInfo((GetPlayerBaseInfo)p);
+                break;
+            case GetPlayerBriefInfo.PROTOCOL_TYPE:
+                OnGetPlayerBriefInfo((GetPlayerBriefInfo)p);
+                break;
         }
     }
 

@@ -1,0 +1,67 @@
+// Stands in for the game server's lookups of players by id: their base and brief info, from the
+// roles it keeps.
+using LANRAREL;
+using LANRAREL.Common;
+
+public partial class GSLink
+{
+    private GSRole FindRole(long id)
+    {
+        foreach (GSAccount account in mStore.accounts)
+        {
+            GSRole role = account.roles.Find(r => r.id == id);
+            if (role != null)
+            {
+                return role;
+            }
+        }
+        return null;
+    }
+
+    // Each role it keeps of the ids asked for, one answer each.
+    private void OnGetPlayerBaseInfo(GetPlayerBaseInfo p)
+    {
+        foreach (long id in p.playerlist)
+        {
+            GSRole role = FindRole(id);
+            if (role == null)
+            {
+                continue;
+            }
+            GetPlayerBaseInfo_Re re = new GetPlayerBaseInfo_Re();
+            re.roleid = p.roleid;
+            re.uclient_sid = p.uclient_sid;
+            re.player.id = role.id;
+            re.player.name = new Octets(System.Text.Encoding.Unicode.GetBytes(role.name));
+            re.player.rename_time = role.rename_time;
+            re.player.gender = role.gender;
+            re.player.prof = role.prof;
+            Send(re);
+        }
+    }
+
+    // The roles it keeps of the ids asked for, in one answer.
+    private void OnGetPlayerBriefInfo(GetPlayerBriefInfo p)
+    {
+        GetPlayerBriefInfo_Re re = new GetPlayerBriefInfo_Re();
+        re.roleid = p.roleid;
+        re.uclient_sid = p.uclient_sid;
+        re.reason = p.reason;
+        foreach (long id in p.playerlist)
+        {
+            GSRole role = FindRole(id);
+            if (role == null)
+            {
+                continue;
+            }
+            LANRAREL.Rpcdata.PlayerBriefInfo info = new LANRAREL.Rpcdata.PlayerBriefInfo();
+            info.roleid = role.id;
+            info.name = new Octets(System.Text.Encoding.Unicode.GetBytes(role.name));
+            info.gender = role.gender;
+            info.prof = role.prof;
+            info.level = (byte)role.level;
+            re.playerlist.Add(info);
+        }
+        Send(re);
+    }
+}
