@@ -67,4 +67,6 @@ public class GSRole
     public int summon_places { get; set; }
     // The camp joined (0 none).
     public byte camp { get; set; }
+    // The role's health, in the stand-in's world.
+    public int hp { get; set; } = GSWorld.ROLE_HP;
 }

@@ -266,4 +266,19 @@ public partial class GSTemplates
         }
         return string.Empty;
     }
+
+    // An attribute of a template, or of its first child of that name ("Child/attr"); 0 when it has
+    // none.
+    public double Value(string kind, uint id, string name)
+    {
+        XmlElement elem = Find(kind, id.ToString());
+        int slash = name.IndexOf('/');
+        if (elem != null && slash > 0)
+        {
+            elem = elem[name.Substring(0, slash)];
+            name = name.Substring(slash + 1);
+        }
+        double value;
+        return elem != null && double.TryParse(elem.GetAttribute(name), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : 0;
+    }
 }

@@ -2,6 +2,7 @@
 // one-key upgrade, and the rune a button casts.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using LANRAREL;
 
@@ -11,8 +12,11 @@ public partial class GSWorld
 
     private static Dictionary<uint, SkillExpTypes.SKILL_ESSENCE> sEssences;
     private static Dictionary<uint, SkillExpTypes.SKILL_LEARN> sLearns;
+    private static Dictionary<uint, SkillExpTypes.SKILL_PROCESS> sProcesses;
+    private static Dictionary<uint, double> sExpressions;
 
-    // The skill records of the game's own data file, found as the templates are.
+    // The skill records of the game's own data file and the values of its expressions
+    // (Data/skill_expressions.txt), found as the templates are.
     private static void LoadSkills()
     {
         lock (sLock)
@@ -23,6 +27,8 @@ public partial class GSWorld
             }
             sEssences = new Dictionary<uint, SkillExpTypes.SKILL_ESSENCE>();
             sLearns = new Dictionary<uint, SkillExpTypes.SKILL_LEARN>();
+            sProcesses = new Dictionary<uint, SkillExpTypes.SKILL_PROCESS>();
+            sExpressions = new Dictionary<uint, double>();
             string path = FindData(SKILL_FILE);
             if (path == null)
             {
@@ -46,7 +52,21 @@ public partial class GSWorld
                         {
                             sLearns[rec.id] = (SkillExpTypes.SKILL_LEARN)rec;
                         }
+                        else if (rec is SkillExpTypes.SKILL_PROCESS)
+                        {
+                            sProcesses[rec.id] = (SkillExpTypes.SKILL_PROCESS)rec;
+                        }
                     }
+                }
+            }
+            foreach (string line in File.ReadAllLines(Path.Combine(Path.GetDirectoryName(path), "skill_expressions.txt")))
+            {
+                string[] parts = line.Split('\t');
+                uint id;
+                double value;
+                if (parts.Length == 2 && uint.TryParse(parts[0], out id) && double.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                {
+                    sExpressions[id] = value;
                 }
             }
         }

@@ -1,5 +1,6 @@
 // Stands in for the game server's world around the role: the host's speed and the walk he is kept
-// at, and the NPCs, monsters and mines that his scene's data places.
+// at, the NPCs, monsters and mines that his scene's data places, the fights with the monsters, the
+// gathering of the mines and the cure of a dying friend.
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
@@ -12,6 +13,17 @@ public partial class GSWorld
     private const float RUN_SPEED = 5f;
     private const float MOUNT_SPEED = 8f;
     private const int ID_KIND_SHIFT = 56;
+    // A role's full health, and the seconds before a dead role may revive for free.
+    public const int ROLE_HP = 100;
+    private const int REVIVE_DELAY = 2;
+    // The revive config's id (DlgRevive's ConfID); a free revive (type 1) gives back its free
+    // share of the health, a paid one (type 0) that of its first step for its item.
+    private const uint RESURRECT_CONFIG = 2583;
+    private const int FREE_REVIVE = 1;
+    // The camps as bits: roles are of the first, monsters of the second (their enemies by
+    // ENEMY_FACTION_CONFIG); service NPCs of none.
+    private const uint PLAYER_FACTION = 1;
+    private const uint MONSTER_FACTION = 2;
 
     // An NPC, monster or mine that the stand-in placed.
     private class GSSpawn
@@ -20,9 +32,11 @@ public partial class GSWorld
         public uint tid;
         public Vector3 pos;
         public bool monster;
+        public int hp;
     }
 
     private readonly Dictionary<long, GSSpawn> mSpawns = new Dictionary<long, GSSpawn>();
+    private int mDeaths;
 
     // With the host's data, the world around him: his speed, and what his scene's data places.
     private void EnterSight()
@@ -56,6 +70,7 @@ public partial class GSWorld
             n.pos = s.pos;
             n.name = string.Empty;
             n.strong_factor = 1.0f;
+            n.faction = s.monster ? MONSTER_FACTION : 0;
             npcs.Add(n);
         }
         UEGSS2CNPCInfoList npcList = Make<UEGSS2CNPCInfoList>();
@@ -102,6 +117,7 @@ public partial class GSWorld
             s.tid = tid;
             s.pos = pos + new Vector3(i, 0, 0);
             s.monster = monster;
+            s.hp = (int)mLink.Templates.Value("MONSTER_CONFIG", tid, "hp");
             mSpawns[s.id] = s;
         }
     }
@@ -154,5 +170,149 @@ public partial class GSWorld
         }
         fs.Close();
         return list;
+    }
+
+    // A cast puts the skill into the cooldown that its data gives; on a monster it does the damage
+    // of the skill's first process, and at 0 HP the monster dies and the host gets its experience.
+    private void Strike(UEGSC2SCastSkill cast)
+    {
+        LoadSkills();
+        SkillExpTypes.SKILL_ESSENCE ess;
+        if (!sEssences.TryGetValue((uint)cast.skill_id, out ess))
+        {
+            return;
+        }
+        UEGSS2CSetCoolDown cool = Make<UEGSS2CSetCoolDown>();
+        cool.idx = UEHostCoolTime.SKILL_CT_START + cast.skill_id;
+        cool.cdTime = (int)Expression(ess.exp_cooldown_time);
+        Send(cool);
+
+        GSSpawn s;
+        SkillExpTypes.SKILL_PROCESS proc;
+        if (!mSpawns.TryGetValue(cast.target, out s) || !s.monster || s.hp <= 0 || !sProcesses.TryGetValue(ess.process_id[0], out proc))
+        {
+            return;
+        }
+        int damage = (int)Expression(proc.exp_target_account_data[0]);
+        s.hp -= damage;
+        UEGSS2CObjBeAttacked hit = Make<UEGSS2CObjBeAttacked>();
+        hit.victim = s.id;
+        hit.attacker = mRole.id;
+        hit.damage = damage;
+        hit.skill = cast.skill_id;
+        hit.actAni = new float[0];
+        Send(hit);
+        if (s.hp > 0)
+        {
+            StrikeBack(s);
+            return;
+        }
+        UEGSS2CNPCDied died = Make<UEGSS2CNPCDied>();
+        died.idNPC = s.id;
+        died.idKiller = mRole.id;
+        Send(died);
+        int exp = (int)mLink.Templates.Value("MONSTER_CONFIG", s.tid, "exp");
+        mRole.exp += exp;
+        UEGSS2CReceiveExp got = Make<UEGSS2CReceiveExp>();
+        got.exp = exp;
+        // A kill, a reason that the client does not single out.
+        got.reason = 1;
+        got.pos = s.pos;
+        Send(got);
+        UEGSS2CHostExp total = Make<UEGSS2CHostExp>();
+        total.exp = mRole.exp;
+        Send(total);
+    }
+
+    // A monster that lives on hits back with its attack; the role dies at 0 HP and is told when
+    // he may revive.
+    private void StrikeBack(GSSpawn s)
+    {
+        int damage = (int)mLink.Templates.Value("MONSTER_CONFIG", s.tid, "attack");
+        if (mRole.hp <= 0 || damage <= 0)
+        {
+            return;
+        }
+        mRole.hp -= damage;
+        UEGSS2CObjBeAttacked hit = Make<UEGSS2CObjBeAttacked>();
+        hit.victim = mRole.id;
+        hit.attacker = s.id;
+        hit.damage = damage;
+        hit.actAni = new float[0];
+        Send(hit);
+        if (mRole.hp > 0)
+        {
+            return;
+        }
+        mDeaths++;
+        UEGSS2CHostDied died = Make<UEGSS2CHostDied>();
+        died.idKiller = s.id;
+        Send(died);
+        UEGSS2CHostResurrectInfo info = Make<UEGSS2CHostResurrectInfo>();
+        info.dead_count = mDeaths;
+        info.resurrect_delay = REVIVE_DELAY;
+        Send(info);
+    }
+
+    // The health a revive gives back; a paid one takes the item of the config's first step.
+    private int ReviveHp(int type)
+    {
+        if (type == FREE_REVIVE)
+        {
+            return (int)(ROLE_HP * mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "resurrect_free_hp_recover"));
+        }
+        int tid = (int)mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "ResurrectList/resurrect_item_tid");
+        if (TakeItem(tid, (int)mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "ResurrectList/resurrect_item_num")))
+        {
+            SendPack();
+        }
+        return (int)(ROLE_HP * mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "ResurrectList/resurrect_hp_recover"));
+    }
+
+    // An expression's value; the plain numbers of the shipped data, 0 for none.
+    private static double Expression(uint id)
+    {
+        double value;
+        return sExpressions.TryGetValue(id, out value) ? value : 0;
+    }
+
+    // The host gathers the mine: the gathering starts and ends, the mine's item (MINE_CONFIG's
+    // item_id, the stand-in's own attribute) goes into the pack, and the mine is gone.
+    private void Gather(long mid)
+    {
+        GSSpawn s;
+        if (!mSpawns.TryGetValue(mid, out s) || !UENetDef.IsMatterID(mid))
+        {
+            return;
+        }
+        UEGSS2CPlayerGatherOpStart start = Make<UEGSS2CPlayerGatherOpStart>();
+        start.mid = mid;
+        start.pid = mRole.id;
+        start.use_time_in_sec = 1;
+        Send(start);
+        UEGSS2CPlayerGatherEnd end = Make<UEGSS2CPlayerGatherEnd>();
+        end.pid = mRole.id;
+        Send(end);
+        mSpawns.Remove(mid);
+        UEGSS2CObjectDisappear gone = Make<UEGSS2CObjectDisappear>();
+        gone.idObj = mid;
+        Send(gone);
+        AddItem((int)mLink.Templates.Value("MINE_CONFIG", s.tid, "item_id"), 1);
+        SendPack();
+    }
+
+    // The host cures a dying friend: the cure starts and ends.
+    private void Cure(long dying)
+    {
+        UEGSS2CPlayerCureStart start = Make<UEGSS2CPlayerCureStart>();
+        start.idDoctor = mRole.id;
+        start.idDyingPlayer = dying;
+        start.use_time_in_sec = 1;
+        Send(start);
+        UEGSS2CPlayerCureStop stop = Make<UEGSS2CPlayerCureStop>();
+        stop.idDoctor = mRole.id;
+        stop.idDyingPlayer = dying;
+        stop.reason = (int)UENetDef.CURE_STOP_REASON.FINISH;
+        Send(stop);
     }
 }

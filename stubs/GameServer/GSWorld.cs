@@ -95,6 +95,7 @@ public partial class GSWorld
         info.level = mRole.level;
         info.prof = mRole.prof;
         info.exp = mRole.exp;
+        info.faction = PLAYER_FACTION;
         info.pos = new Vector3(mRole.x, mRole.y, mRole.z);
         info.infoState = new UEGSS2CSelfInfo.InfoState();
         info.infoState.wingId = (uint)mRole.wing;
@@ -278,6 +279,7 @@ public partial class GSWorld
             UEGSS2CPlayerRevive re = Make<UEGSS2CPlayerRevive>();
             re.idPlayer = mRole.id;
             re.sReviveType = ((UEGSC2SRessurect)cmd).type;
+            mRole.hp = ReviveHp(re.sReviveType);
             re.pos = new Vector3(mRole.x, mRole.y, mRole.z);
             Send(re);
         }
@@ -320,6 +322,14 @@ public partial class GSWorld
         else if (cmd is UEGSC2SLuckyDraw)
         {
             LuckyDraw((UEGSC2SLuckyDraw)cmd);
+        }
+        else if (cmd is UEGSC2SGatherMatter)
+        {
+            Gather(((UEGSC2SGatherMatter)cmd).mid);
+        }
+        else if (cmd is UEGSC2SCureFriendPlayer)
+        {
+            Cure(((UEGSC2SCureFriendPlayer)cmd).cid);
         }
         else
         {
@@ -551,6 +561,7 @@ public partial class GSWorld
         re.has_performpos = 1;
         re.perform_pos = cast.pos;
         Send(re);
+        Strike(cast);
     }
 
     // The packet's amount comes out of the sender's money.

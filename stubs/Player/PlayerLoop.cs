@@ -10,8 +10,9 @@ namespace Player
     /// <summary>
     /// The host's part of the game: the first scene holds one object, "MainFramework", with the
     /// start component. Commands: click PATH, type PATH TEXT, tap X Y (a screen point), drag X0 Y0
-    /// X1 Y1 N (a finger down at one point, held N frames at the other, up), frames N, dump, pause,
-    /// resume, quit. A PATH is the names of the objects from the root down, joined by '/'.
+    /// X1 Y1 N (a finger down at one point, held N frames at the other, up), key NAME (a key pressed
+    /// for a frame), frames N, dump, pause, resume, quit. A PATH is the names of the objects from the
+    /// root down, joined by '/'.
     /// </summary>
     public class PlayerLoop
     {
@@ -104,6 +105,16 @@ namespace Player
                         RunFrames(1);
                         return string.Empty;
                     }
+                case "key":
+                    {
+                        KeyCode key;
+                        if (!Enum.TryParse(rest, out key))
+                            return "key: no key " + rest;
+                        Input.SetKey(key, true);
+                        RunFrames(1);
+                        Input.SetKey(key, false);
+                        return string.Empty;
+                    }
                 case "dump":
                     return Dump();
                 case "pause":
@@ -127,7 +138,8 @@ namespace Player
         }
 
         /// <summary>
-        /// Sends OnClick to the object, as a tap on it does, and runs a frame for it to take effect.
+        /// Presses, releases and clicks the object, as a tap on it does, and runs a frame for it to
+        /// take effect.
         /// </summary>
         public string Click(string path)
         {
@@ -135,7 +147,7 @@ namespace Player
             if (obj == null)
                 return "click: no active object " + path;
 
-            obj.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            UICamera.Click(obj);
             RunFrames(1);
             return string.Empty;
         }
