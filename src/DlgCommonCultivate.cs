@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 public class DlgCommonCultivate : DlgPanel
 {
     public DlgCommonCultivateInfo _cultivateInfo;
@@ -12,6 +14,15 @@ public class DlgCommonCultivate : DlgPanel
     {
         mStorageType = storageType;
         mFirstTab = firstTab;
+
+        // The cultivation shown is the first of the package templates.
+        DataMan dataMan = UEGlobal.GetDataMan();
+        UECommonCultivateMan man = UEGlobal.GetCommonCultivateMan();
+        List<DATA_BASE> packages = dataMan == null ? new List<DATA_BASE>() : dataMan.GetDataByType(ID_SPACE.ID_SPACE_CONFIG, DATA_TYPE.DT_COMMON_CULTIVATE_PACKAGE_CONFIG);
+        if (man != null && _cultivateInfo != null && packages.Count > 0)
+        {
+            _cultivateInfo.SetInfo(man.GetCultivateInfo(mStorageType, packages[0].id));
+        }
     }
 
     public void BreakRe(bool upgrade_suc, long lib_id, long pack_id)

@@ -10,7 +10,10 @@ public class GSTemplates
     // The id that the client reads the reinforce caps under (UEDataUtil.ENHANCE_LEVEL_LIMIT_CONFIG_ID).
     private static readonly string ENHANCE_LEVEL_LIMIT_CONFIG_ID = UEDataUtil.ENHANCE_LEVEL_LIMIT_CONFIG_ID.ToString();
 
+    private const string PRICE_FILE = "Config/ItemPriceConfig.xml";
+
     private readonly Dictionary<string, XmlElement> mTemplates = new Dictionary<string, XmlElement>();
+    private readonly Dictionary<int, int> mPrices = new Dictionary<int, int>();
 
     // The data file that the GAMESERVER_DATA setting names, else the one found above the program or
     // the working folder; none gives no templates.
@@ -40,6 +43,17 @@ public class GSTemplates
 
     private void Read(string path)
     {
+        // The client's item prices lie in its Config folder beside Data.
+        string prices = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(path)), PRICE_FILE);
+        if (File.Exists(prices))
+        {
+            XmlDocument priceDoc = new XmlDocument();
+            priceDoc.Load(prices);
+            foreach (XmlElement item in priceDoc.DocumentElement.GetElementsByTagName("Item"))
+            {
+                mPrices[Attr(item, "tid")] = Attr(item, "needCash");
+            }
+        }
         XmlDocument doc = new XmlDocument();
         doc.Load(path);
         foreach (XmlNode node in doc.DocumentElement.ChildNodes)
@@ -236,5 +250,29 @@ public class GSTemplates
     {
         string v = elem.GetAttribute(name);
         return v.Length == 0 ? new string[0] : v.Split(',');
+    }
+
+    // An item's quick-buy price a piece; 0 when it has none.
+    public int Price(int tid)
+    {
+        int price;
+        mPrices.TryGetValue(tid, out price);
+        return price;
+    }
+
+    public int CultivateMaxStage(int cultivateId)
+    {
+        return Attr(Find("COMMON_CULTIVATE_PACKAGE_CONFIG", cultivateId.ToString()), "max_stage");
+    }
+
+    // What upgrading a cultivation from a stage costs (its stage template: id times 100 plus the
+    // stage, as UECultivateInfo reads it); false when there is none.
+    public bool CultivateStage(int cultivateId, int stage, out int itemTid, out int itemNum, out int money)
+    {
+        XmlElement conf = Find("COMMON_CULTIVATE_STAGE_CONFIG", (cultivateId * 100 + stage).ToString());
+        itemTid = Attr(conf, "need_item_id");
+        itemNum = Attr(conf, "need_item_num");
+        money = Attr(conf, "cultivate_need_money");
+        return conf != null;
     }
 }

@@ -1,7 +1,7 @@
 // Stands in for the game server's world: the bag, the equipment and their growth systems.
 using System;
 using System.Collections.Generic;
-using LANRAREL.Common;
+using LANRAREL;
 
 public partial class GSWorld
 {
@@ -198,5 +198,22 @@ public partial class GSWorld
         }
         info.attrs = attrs.ToArray();
         Send(info);
+    }
+
+    // A quick buy costs the item's price (the client's item price config) a piece; one the role
+    // cannot pay, or of an item with no price, is refused.
+    private void FastShopping(UEGSC2SFastShopping buy)
+    {
+        int price = mLink.Templates.Price((int)buy.item_id);
+        if (price <= 0 || buy.count <= 0 || !Pay((long)price * buy.count))
+        {
+            UEGSS2CErrorMessage err = Make<UEGSS2CErrorMessage>();
+            err.message = (int)GS_ERROR.ERR_FATAL_ERR;
+            Send(err);
+            return;
+        }
+        AddItem((int)buy.item_id, buy.count);
+        SendItem((int)IVTR_TYPE.IVTR_NORMAL_PACK, mRole.pack.Find(i => i.tid == (int)buy.item_id).slot);
+        Send(UEGSCmd.CreateS2CCmd((ushort)GSCMD_Play_DEF.GS_CMD_FAST_SHOPPING_RE));
     }
 }

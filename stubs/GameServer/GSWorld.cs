@@ -238,10 +238,7 @@ public partial class GSWorld
         }
         else if (cmd is UEGSC2SFastShopping)
         {
-            UEGSC2SFastShopping buy = (UEGSC2SFastShopping)cmd;
-            AddItem((int)buy.item_id, buy.count);
-            SendPack();
-            Send(UEGSCmd.CreateS2CCmd((ushort)GSCMD_Play_DEF.GS_CMD_FAST_SHOPPING_RE));
+            FastShopping((UEGSC2SFastShopping)cmd);
         }
         else if (cmd is UEGSC2SExchange)
         {
@@ -887,13 +884,28 @@ public partial class GSWorld
         Send(re);
     }
 
-    // A cultivation is unlocked at level 1; upgrades and breaks raise an unlocked one by a level.
+    // A cultivation is unlocked at level 1; an upgrade raises an unlocked one below its top stage
+    // by a level for its stage's item and money (the game's templates); a break raises it as well.
     private void GrowthOp(UEGSC2SGeneralGrowthOp op)
     {
         string key = "growth." + op.storage_id + "." + op.cultivate_id;
         int level;
         mRole.vars.TryGetValue(key, out level);
-        bool ok = op.op == UECommonCultivateDef.OpType.UNLOCK ? level == 0 : level > 0;
+        bool ok;
+        if (op.op == UECommonCultivateDef.OpType.UNLOCK)
+        {
+            ok = level == 0;
+        }
+        else if (op.op == UECommonCultivateDef.OpType.UPGRADE)
+        {
+            int item, num, money;
+            ok = level > 0 && level < mLink.Templates.CultivateMaxStage(op.cultivate_id)
+                && mLink.Templates.CultivateStage(op.cultivate_id, level, out item, out num, out money) && Pay(money, item, num);
+        }
+        else
+        {
+            ok = level > 0;
+        }
         if (ok)
         {
             level = Bump(key);

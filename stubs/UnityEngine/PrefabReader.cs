@@ -124,7 +124,7 @@ namespace UnityEngine
                         continue;
                     }
                     object value = f.GetValue(c);
-                    if (value != null && !(value is Array && ((Array)value).Length == 0) && !(value is IList && !(value is Array) && ((IList)value).Count == 0))
+                    if (value != null && !IsEmptyArray(value) && !(value is IList && !(value is Array) && ((IList)value).Count == 0))
                     {
                         continue;
                     }
@@ -144,6 +144,24 @@ namespace UnityEngine
             {
                 Bind(child.gameObject);
             }
+        }
+
+        // No elements, or only empty slots (an array the class sizes is bound as an empty one is).
+        private static bool IsEmptyArray(object value)
+        {
+            Array array = value as Array;
+            if (array == null)
+            {
+                return false;
+            }
+            foreach (object item in array)
+            {
+                if (item != null)
+                {
+                    return false;
+                }
+            }
+            return true;
         }
 
         private static Transform FindDescendant(Transform from, string name)
