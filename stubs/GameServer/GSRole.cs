@@ -38,4 +38,6 @@ public class GSRole
     public Dictionary<int, long> cool_ends { get; set; } = new Dictionary<int, long>();
     // The wings the role has, by tid, at their stage (2: trained, it can be worn).
     public Dictionary<int, int> wings { get; set; } = new Dictionary<int, int>();
+    // The role's awakenings, by their lucky config, at their star (advance 1).
+    public Dictionary<int, int> awakes { get; set; } = new Dictionary<int, int>();
 }

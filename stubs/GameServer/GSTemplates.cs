@@ -275,4 +275,23 @@ public class GSTemplates
         money = Attr(conf, "cultivate_need_money");
         return conf != null;
     }
+
+    // The stars of a lucky config's first advance and what a star costs (pairs of tid and count);
+    // 0 stars when there is no such config.
+    public int AwakeStarCost(int lucky, out int[] costs)
+    {
+        XmlElement conf = Find("AWAKE_LUCKY_CONFIG", lucky.ToString());
+        XmlElement advance = conf == null ? null : conf.GetElementsByTagName("advances")[0] as XmlElement;
+        List<int> list = new List<int>();
+        if (advance != null)
+        {
+            foreach (XmlElement item in advance.GetElementsByTagName("starItems"))
+            {
+                list.Add(Attr(item, "id"));
+                list.Add(Attr(item, "count"));
+            }
+        }
+        costs = list.ToArray();
+        return Attr(advance, "star_num");
+    }
 }

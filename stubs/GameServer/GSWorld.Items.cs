@@ -216,4 +216,40 @@ public partial class GSWorld
         SendItem((int)IVTR_TYPE.IVTR_NORMAL_PACK, mRole.pack.Find(i => i.tid == (int)buy.item_id).slot);
         Send(UEGSCmd.CreateS2CCmd((ushort)GSCMD_Play_DEF.GS_CMD_FAST_SHOPPING_RE));
     }
+
+    // The role's awakenings, at advance 1.
+    private void SendAwakeInfo()
+    {
+        UEGSS2CAwakeInfo_Re info = Make<UEGSS2CAwakeInfo_Re>();
+        List<UEGSS2CAwakeInfo_Re.Info> infos = new List<UEGSS2CAwakeInfo_Re.Info>();
+        foreach (KeyValuePair<int, int> awake in mRole.awakes)
+        {
+            UEGSS2CAwakeInfo_Re.Info one = new UEGSS2CAwakeInfo_Re.Info();
+            one.lucky_id = awake.Key;
+            one.star = awake.Value;
+            one.advance = 1;
+            infos.Add(one);
+        }
+        info.infos = infos.ToArray();
+        info.size = infos.Count;
+        Send(info);
+    }
+
+    // An awakening the role has rises a star below its advance's top, for the advance's star items
+    // (the lucky config).
+    private void AwakeStar(int lucky)
+    {
+        int star;
+        int[] costs;
+        UEGSS2CAwakeStar_Re re = Make<UEGSS2CAwakeStar_Re>();
+        re.luckyID = lucky;
+        bool ok = mRole.awakes.TryGetValue(lucky, out star) && star < mLink.Templates.AwakeStarCost(lucky, out costs) && Pay(0, costs);
+        if (ok)
+        {
+            mRole.awakes[lucky] = ++star;
+        }
+        re.star = star;
+        re.retCode = ok ? (int)GS_ERROR.ERR_SUCCESS : (int)GS_ERROR.ERR_FATAL_ERR;
+        Send(re);
+    }
 }

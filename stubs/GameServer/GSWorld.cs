@@ -226,11 +226,7 @@ public partial class GSWorld
         }
         else if (cmd is UEGSC2SAwakeStar)
         {
-            int lucky = ((UEGSC2SAwakeStar)cmd).lucky_id;
-            UEGSS2CAwakeStar_Re re = Make<UEGSS2CAwakeStar_Re>();
-            re.luckyID = lucky;
-            re.star = Bump("star." + lucky);
-            Send(re);
+            AwakeStar(((UEGSC2SAwakeStar)cmd).lucky_id);
         }
         else if (cmd is UEGSC2SGeneralGrowthOp)
         {
@@ -478,6 +474,7 @@ public partial class GSWorld
         SendCoolTimes();
         SendWingInfo();
         SendHorcruxInfo();
+        SendAwakeInfo();
 
         UEGSS2CHostSkillData skills = Make<UEGSS2CHostSkillData>();
         List<UEGSS2CHostSkillData.SkillData> list = new List<UEGSS2CHostSkillData.SkillData>();
