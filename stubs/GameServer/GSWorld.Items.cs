@@ -252,4 +252,34 @@ public partial class GSWorld
         re.retCode = ok ? (int)GS_ERROR.ERR_SUCCESS : (int)GS_ERROR.ERR_FATAL_ERR;
         Send(re);
     }
+
+    // Another role's worn equipment (in slot order), props, looks and fight value, the parts that
+    // the client's observing waits for.
+    private void ObserveRole(long roleId)
+    {
+        GSRole other = null;
+        foreach (GSAccount account in mLink.Store.accounts)
+        {
+            other = other ?? account.roles.Find(r => r.id == roleId);
+        }
+        if (other == null)
+        {
+            return;
+        }
+        UEGSS2CPlayerEquipDetail detail = Make<UEGSS2CPlayerEquipDetail>();
+        detail.equipIteams = new UEGSS2CPlayerEquipDetail.EquipIteam[UEObserveMan.EQUIP_NUM];
+        for (int slot = 0; slot < detail.equipIteams.Length; slot++)
+        {
+            GSItem item = other.equipment.Find(i => i.slot == slot);
+            UEGSS2CPlayerEquipDetail.EquipIteam one = new UEGSS2CPlayerEquipDetail.EquipIteam();
+            one.tid = item == null ? 0u : (uint)item.tid;
+            one.content = item == null ? new byte[0] : Bytes(EquipDetail(item));
+            detail.equipIteams[slot] = one;
+        }
+        detail.equip_length = detail.equipIteams.Length;
+        Send(detail);
+        Send(Make<UEGSS2CPlayerExtProp>());
+        Send(Make<UEGSS2CPlayerInfoForObserve>());
+        Send(Make<UEGSS2CSendDetailFightValue>());
+    }
 }

@@ -279,6 +279,10 @@ public partial class GSWorld
         {
             TaskNotify((UEGSC2STaskNotify)cmd);
         }
+        else if (cmd is UEGSC2SPlayerEquipDetail)
+        {
+            ObserveRole(((UEGSC2SPlayerEquipDetail)cmd).roleid);
+        }
         else
         {
             Console.WriteLine("GameServer: " + cmd.GetType().Name + " has no answer");
