@@ -69,4 +69,6 @@ public class GSRole
     public byte camp { get; set; }
     // The role's health, in the stand-in's world.
     public int hp { get; set; } = GSWorld.ROLE_HP;
+    // The role's awakenings, by their lucky config, at their star (advance 1).
+    public Dictionary<int, int> awakes { get; set; } = new Dictionary<int, int>();
 }

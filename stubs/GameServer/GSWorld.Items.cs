@@ -1,7 +1,7 @@
 // Stands in for the game server's world: the bag, the equipment and their growth systems.
 using System;
 using System.Collections.Generic;
-using LANRAREL.Common;
+using LANRAREL;
 
 public partial class GSWorld
 {
@@ -198,5 +198,88 @@ public partial class GSWorld
         }
         info.attrs = attrs.ToArray();
         Send(info);
+    }
+
+    // A quick buy costs the item's price (the client's item price config) a piece; one the role
+    // cannot pay, or of an item with no price, is refused.
+    private void FastShopping(UEGSC2SFastShopping buy)
+    {
+        int price = mLink.Templates.Price((int)buy.item_id);
+        if (price <= 0 || buy.count <= 0 || !Pay((long)price * buy.count))
+        {
+            UEGSS2CErrorMessage err = Make<UEGSS2CErrorMessage>();
+            err.message = (int)GS_ERROR.ERR_FATAL_ERR;
+            Send(err);
+            return;
+        }
+        AddItem((int)buy.item_id, buy.count);
+        SendItem((int)IVTR_TYPE.IVTR_NORMAL_PACK, mRole.pack.Find(i => i.tid == (int)buy.item_id).slot);
+        Send(UEGSCmd.CreateS2CCmd((ushort)GSCMD_Play_DEF.GS_CMD_FAST_SHOPPING_RE));
+    }
+
+    // The role's awakenings, at advance 1.
+    private void SendAwakeInfo()
+    {
+        UEGSS2CAwakeInfo_Re info = Make<UEGSS2CAwakeInfo_Re>();
+        List<UEGSS2CAwakeInfo_Re.Info> infos = new List<UEGSS2CAwakeInfo_Re.Info>();
+        foreach (KeyValuePair<int, int> awake in mRole.awakes)
+        {
+            UEGSS2CAwakeInfo_Re.Info one = new UEGSS2CAwakeInfo_Re.Info();
+            one.lucky_id = awake.Key;
+            one.star = awake.Value;
+            one.advance = 1;
+            infos.Add(one);
+        }
+        info.infos = infos.ToArray();
+        info.size = infos.Count;
+        Send(info);
+    }
+
+    // An awakening the role has rises a star below its advance's top, for the advance's star items
+    // (the lucky config).
+    private void AwakeStar(int lucky)
+    {
+        int star;
+        int[] costs;
+        UEGSS2CAwakeStar_Re re = Make<UEGSS2CAwakeStar_Re>();
+        re.luckyID = lucky;
+        bool ok = mRole.awakes.TryGetValue(lucky, out star) && star < mLink.Templates.AwakeStarCost(lucky, out costs) && Pay(0, costs);
+        if (ok)
+        {
+            mRole.awakes[lucky] = ++star;
+        }
+        re.star = star;
+        re.retCode = ok ? (int)GS_ERROR.ERR_SUCCESS : (int)GS_ERROR.ERR_FATAL_ERR;
+        Send(re);
+    }
+
+    // Another role's worn equipment (in slot order), props, looks and fight value, the parts that
+    // the client's observing waits for.
+    private void ObserveRole(long roleId)
+    {
+        GSRole other = null;
+        foreach (GSAccount account in mLink.Store.accounts)
+        {
+            other = other ?? account.roles.Find(r => r.id == roleId);
+        }
+        if (other == null)
+        {
+            return;
+        }
+        UEGSS2CPlayerEquipDetail detail = Make<UEGSS2CPlayerEquipDetail>();
+        detail.equipIteams = new UEGSS2CPlayerEquipDetail.EquipIteam[UEObserveMan.EQUIP_NUM];
+        for (int slot = 0; slot < detail.equipIteams.Length; slot++)
+        {
+            GSItem item = other.equipment.Find(i => i.slot == slot);
+            UEGSS2CPlayerEquipDetail.EquipIteam one = new UEGSS2CPlayerEquipDetail.EquipIteam();
+            one.tid = item == null ? 0u : (uint)item.tid;
+            one.content = item == null ? new byte[0] : Bytes(EquipDetail(item));
+            detail.equipIteams[slot] = one;
+        }
+        detail.equip_length = detail.equipIteams.Length;
+        Send(detail);
+        Send(Make<UEGSS2CPlayerExtProp>());
+        Send(Make<UEGSS2CPlayerInfoForObserve>());
+        Send(Make<UEGSS2CSendDetailFightValue>());
     }
 }

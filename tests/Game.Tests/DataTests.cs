@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Xml;
 using BelraVex;
 using UnityEngine;
 using Xunit;
@@ -80,6 +82,26 @@ namespace Game.Tests
                 BelraVexRoot.DestroyRoot();
                 Resources.RootPath = root;
                 Directory.Delete(copy, true);
+            }
+        }
+
+        // DataMan keeps one template an id in each id space (essences, configs, talks): a shipped
+        // template whose id another of its space takes would never be found.
+        [Fact]
+        public void ShippedTemplates_EachIdStandsForOneTemplateOfItsSpace()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(Path.Combine(Resources.RootPath, "Data", "elements.xml"));
+            HashSet<string> seen = new HashSet<string>();
+            foreach (XmlNode node in doc.DocumentElement.ChildNodes)
+            {
+                XmlElement elem = node as XmlElement;
+                if (elem == null || elem.Name == "Path" || elem.Name.EndsWith("Text"))
+                {
+                    continue;
+                }
+                string space = elem.Name == "TALK_PROC" ? "talk" : (elem.Name.EndsWith("_ESSENCE") ? "essence" : "config");
+                Assert.True(seen.Add(space + ":" + elem.GetAttribute("id")), elem.Name + " " + elem.GetAttribute("id"));
             }
         }
 
