@@ -1,5 +1,6 @@
 /// <summary>
-/// The league window: its tabs (the league, its members, ...), placed in its view.
+/// The league window: its tabs (the league, its members, ...), placed in its view; the league tab
+/// shows the league.
 /// </summary>
 public class DlgLeagueMain : DlgPanel
 {
@@ -11,8 +12,26 @@ public class DlgLeagueMain : DlgPanel
     {
         base.OnPostInit();
 
-        _gridViewTab.Init(null, null);
+        _gridViewTab.Init(null, OnTabSelect);
         _gridViewTab.UpdateView(0);
+    }
+
+    public override void OnClose()
+    {
+        base.OnClose();
+        UEGlobal.GetUIMan().CloseDialog<DlgLeague>();
+    }
+
+    private void OnTabSelect(DlgGridCell cell, int index)
+    {
+        if (index == LEAGUE_TAB)
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgLeague>(false).SetData();
+        }
+        else
+        {
+            UEGlobal.GetUIMan().CloseDialog<DlgLeague>();
+        }
     }
 
     public DlgGridCell GetLeagueTab()

@@ -87,6 +87,20 @@ public class UELeagueMan
         UEC2SDlv.GetLeague();
     }
 
+    // A new league by the host, named; the cost is paid in money (cost type 0).
+    public void RequestCreateLeague(string name)
+    {
+        UESession session = UEGlobal.GetSession();
+        if (session == null || string.IsNullOrEmpty(name))
+            return;
+        LANRAREL.CreateLeague protocol = new LANRAREL.CreateLeague();
+        protocol.roleid = session.CharacterID;
+        protocol.uclient_sid = 0;
+        protocol.cost_type = 0;
+        protocol.league_name = UEDataUtil.MarshalString(name);
+        session.SendNetData(protocol);
+    }
+
     /// <summary>
     /// Asks for the brief info of another player's league not known yet.
     /// </summary>

@@ -1,5 +1,7 @@
 // Stands in for the game server's social part: chat relayed between the players in the world,
-// each role's friends, black list, foes and mails, the roles in sight, the teams and the couples.
+// each role's friends, black list, foes and mails, the roles in sight, the teams, the couples and the
+// leagues.
+using System;
 using System.Collections.Generic;
 using LANRAREL;
 using LANRAREL.Common;
@@ -14,6 +16,9 @@ public partial class GSLink
     private const int TEAM_INVITE_RQST = 606;
     // The team's answer when the invitee refused.
     private const int TEAM_REFUSED = 102;
+
+    // Leagues listed on a page.
+    private const int LEAGUE_PAGE_SIZE = 10;
 
     // The proposals a client is asked to answer (LANRAREL.IO.GetEngagedNotify, GetMarriedNotify).
     private const int ENGAGED_NOTIFY = 872;
@@ -40,7 +45,8 @@ public partial class GSLink
         }
         else if (channel == (byte)UENetDef.ChatChannel.LEAGUE)
         {
-            roles.Add(from.id);
+            GSLeague league = server.Store.leagues.Find(l => l.members.Contains(from.id));
+            roles.AddRange(league == null ? new List<long> { from.id } : league.members);
         }
         else
         {
@@ -641,5 +647,122 @@ public partial class GSLink
                 link.Send(sync);
             }
         }
+    }
+
+    private GSLeague LeagueOf(long roleid)
+    {
+        return mStore.leagues.Find(l => l.members.Contains(roleid));
+    }
+
+    // The league in full, the asking role's own member info first (the client takes it for his).
+    private LeagueInfo Info(GSLeague league)
+    {
+        LeagueInfo info = new LeagueInfo();
+        info.league_id = league.id;
+        info.league_name = UEDataUtil.MarshalString(league.name);
+        info.announce = UEDataUtil.MarshalString(league.announce);
+        info.level = (ushort)league.level;
+        info.create_time = league.create_time;
+        info.chairman_id = league.chairman;
+        List<long> members = new List<long>(league.members);
+        members.Remove(mRole.id);
+        members.Insert(0, mRole.id);
+        foreach (long id in members)
+        {
+            GSRole role = FindRole(mStore, id, null);
+            LeagueMemberInfo member = new LeagueMemberInfo();
+            member.roleid = role.id;
+            member.name = UEDataUtil.MarshalString(role.name);
+            member.gender = role.gender;
+            member.level = (ushort)role.level;
+            member.prof = role.prof;
+            member.caste = (byte)(id == league.chairman ? LEAGUE_CASTES.CASTE_CHAIRMAN : LEAGUE_CASTES.CASTE_RESERVE);
+            info.members.Add(member);
+        }
+        info.full_members_num = (byte)league.members.Count;
+        return info;
+    }
+
+    // A role in no league founds one under a name no league has.
+    private void OnCreateLeague(CreateLeague p)
+    {
+        string name = UEDataUtil.UnmarshalString(p.league_name);
+        CreateLeague_Re re = new CreateLeague_Re();
+        re.roleid = mRole.id;
+        if (string.IsNullOrEmpty(name) || LeagueOf(mRole.id) != null || mStore.leagues.Exists(l => l.name == name))
+        {
+            re.retcode = (uint)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        GSLeague league = new GSLeague();
+        league.id = mStore.next_league_id++;
+        league.name = name;
+        league.announce = string.Empty;
+        league.level = 1;
+        league.chairman = mRole.id;
+        league.create_time = Now();
+        league.members.Add(mRole.id);
+        mStore.leagues.Add(league);
+        mStore.Save();
+        re.retcode = (uint)NET_ERROR.ERR_SUCCESS;
+        re.league_info = Info(league);
+        Send(re);
+    }
+
+    // The role's league; none is league id 0, which the client takes silently.
+    private void SendLeague(uint retcode)
+    {
+        GSLeague league = LeagueOf(mRole.id);
+        LeagueGet_Re re = new LeagueGet_Re();
+        re.retcode = retcode;
+        re.roleid = mRole.id;
+        re.league_info = league == null ? new LeagueInfo() : Info(league);
+        Send(re);
+    }
+
+    private void OnGetLeagueList(GetLeagueBasicInfoList p)
+    {
+        GetLeagueBasicInfoList_Re re = new GetLeagueBasicInfoList_Re();
+        re.roleid = mRole.id;
+        re.page_total = (uint)Math.Max(1, (mStore.leagues.Count + LEAGUE_PAGE_SIZE - 1) / LEAGUE_PAGE_SIZE);
+        re.page_num = Math.Min(p.page_num, re.page_total - 1);
+        re.leagues = new RpcDataVector<LeagueBasicInfo>();
+        for (int i = (int)re.page_num * LEAGUE_PAGE_SIZE; i < mStore.leagues.Count && re.leagues.Count < LEAGUE_PAGE_SIZE; i++)
+        {
+            GSLeague league = mStore.leagues[i];
+            LeagueBasicInfo basic = new LeagueBasicInfo();
+            basic.league_id = league.id;
+            basic.league_name = UEDataUtil.MarshalString(league.name);
+            basic.chairman_name = UEDataUtil.MarshalString(FindRole(mStore, league.chairman, null).name);
+            basic.level = (ushort)league.level;
+            basic.member_num = (ushort)league.members.Count;
+            re.leagues.Add(basic);
+        }
+        Send(re);
+    }
+
+    // The leagues take whoever applies (their auto-join is on): he joins at once and is sent it.
+    private void OnApplyJoinLeague(ApplyJoinLeague p)
+    {
+        GSLeague league = mStore.leagues.Find(l => l.id == p.league_id);
+        ApplyJoinLeague_Re re = new ApplyJoinLeague_Re();
+        re.roleid = mRole.id;
+        re.league_id = p.league_id;
+        if (league == null || LeagueOf(mRole.id) != null)
+        {
+            re.retcode = (uint)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        league.members.Add(mRole.id);
+        mStore.Save();
+        re.retcode = (uint)NET_ERROR.ERR_SUCCESS;
+        Send(re);
+        JoinLeagueResult result = new JoinLeagueResult();
+        result.roleid = mRole.id;
+        result.bAgree = 1;
+        Send(result);
+        SendLeague(0);
     }
 }

@@ -387,6 +387,18 @@ public partial class GSLink
             case Divorce.PROTOCOL_TYPE:
                 OnCoupleEnd(((Divorce)p).flag, true);
                 break;
+            case CreateLeague.PROTOCOL_TYPE:
+                OnCreateLeague((CreateLeague)p);
+                break;
+            case LeagueGet.PROTOCOL_TYPE:
+                SendLeague(0);
+                break;
+            case GetLeagueBasicInfoList.PROTOCOL_TYPE:
+                OnGetLeagueList((GetLeagueBasicInfoList)p);
+                break;
+            case ApplyJoinLeague.PROTOCOL_TYPE:
+                OnApplyJoinLeague((ApplyJoinLeague)p);
+                break;
         }
     }
 

@@ -14,6 +14,8 @@ public class GSStore
     public long next_team_id { get; set; } = 1;
     public List<GSCouple> couples { get; set; } = new List<GSCouple>();
     public long next_couple_id { get; set; } = 1;
+    public List<GSLeague> leagues { get; set; } = new List<GSLeague>();
+    public long next_league_id { get; set; } = 1;
 
     private string mPath;
     private readonly object mLock = new object();

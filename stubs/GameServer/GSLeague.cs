@@ -1,0 +1,14 @@
+// Stands in for the game server's leagues: one league, its chairman and its members in the order
+// they joined.
+using System.Collections.Generic;
+
+public class GSLeague
+{
+    public long id { get; set; }
+    public string name { get; set; }
+    public string announce { get; set; }
+    public int level { get; set; }
+    public long chairman { get; set; }
+    public int create_time { get; set; }
+    public List<long> members { get; set; } = new List<long>();
+}
