@@ -11,4 +11,6 @@ public class GSLeague
     public long chairman { get; set; }
     public int create_time { get; set; }
     public List<long> members { get; set; } = new List<long>();
+    // The activities opened (by type), and where: "line,map".
+    public Dictionary<int, string> activities { get; set; } = new Dictionary<int, string>();
 }

@@ -765,4 +765,50 @@ public partial class GSLink
         Send(result);
         SendLeague(0);
     }
+
+    // The chairman opens a league activity on a line and map.
+    private void OnSetLeagueActivity(SetLeagueActivity p)
+    {
+        GSLeague league = LeagueOf(mRole.id);
+        SetLeagueActivity_Re re = new SetLeagueActivity_Re();
+        re.roleid = mRole.id;
+        re.activity_type = p.activity_type;
+        if (league == null || league.chairman != mRole.id)
+        {
+            re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        league.activities[p.activity_type] = p.line_id + "," + p.map_id;
+        mStore.Save();
+        Send(re);
+        OnGetLeagueActivity(p.activity_type);
+    }
+
+    // Whether the role's league has the activity open, and where.
+    private void OnGetLeagueActivity(byte type)
+    {
+        GSLeague league = LeagueOf(mRole.id);
+        string where = null;
+        GetLeagueActivity_Re re = new GetLeagueActivity_Re();
+        re.roleid = mRole.id;
+        re.activity_type = type;
+        if (league != null && league.activities.TryGetValue(type, out where))
+        {
+            string[] parts = where.Split(',');
+            re.open_state = 1;
+            re.line_id = uint.Parse(parts[0]);
+            re.map_id = uint.Parse(parts[1]);
+        }
+        Send(re);
+    }
+
+    // An activity's config: the stand-in keeps no schedule, so no time is left to it.
+    private void OnGetLeagueActivityCfg(uint type)
+    {
+        GetLeagueActivityCfg_Re re = new GetLeagueActivityCfg_Re();
+        re.roleid = mRole.id;
+        re.act_type = type;
+        Send(re);
+    }
 }

@@ -399,6 +399,15 @@ public partial class GSLink
             case ApplyJoinLeague.PROTOCOL_TYPE:
                 OnApplyJoinLeague((ApplyJoinLeague)p);
                 break;
+            case SetLeagueActivity.PROTOCOL_TYPE:
+                OnSetLeagueActivity((SetLeagueActivity)p);
+                break;
+            case GetLeagueActivity.PROTOCOL_TYPE:
+                OnGetLeagueActivity(((GetLeagueActivity)p).activity_type);
+                break;
+            case GetLeagueActivityCfg.PROTOCOL_TYPE:
+                OnGetLeagueActivityCfg(((GetLeagueActivityCfg)p).act_type);
+                break;
         }
     }
 
