@@ -1042,7 +1042,9 @@ public class UEGSCmdPlayer
     private static int On_GSCmd_Player_Cruise_End(UEGSCmd gsCmd)
     {
         UEGSS2CPlayerCruiseEnd recv = gsCmd as UEGSS2CPlayerCruiseEnd;
-
+        UEWeddingCarMan carMan = UEGlobal.GetWeddingCarMan();
+        if (carMan != null)
+            carMan.EndParade();
         return 0;
     }
 

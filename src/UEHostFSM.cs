@@ -131,6 +131,7 @@ public class UEHostFSM : UEObjFSM
             case STATE_ID.STATE_DEAD: return new UEHostStateDead(this);
             case STATE_ID.STATE_HUGGED: return new UEHostStateHugged(this);
             case STATE_ID.STATE_FURNITURE_INTERACTION: return new UEHostStateFunritureInteraction(this);
+            case STATE_ID.STATE_WEDDINGPARADE: return new UEHostStateWeddingParade(this);
         }
         return null;
     }

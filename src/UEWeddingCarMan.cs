@@ -1,5 +1,6 @@
 /// <summary>
-/// Keeps the wedding parade under way: who marries and when it started.
+/// Keeps the wedding parade under way: who marries and when it started; the host who marries rides
+/// in it until it ends.
 /// </summary>
 public class UEWeddingCarMan : UEManager
 {
@@ -18,6 +19,22 @@ public class UEWeddingCarMan : UEManager
         GroomId = groomId;
         StartTime = startTime;
         WeddingIndex = weddingIndex;
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null && host.FSM != null && (host.CID == brideId || host.CID == groomId) && !host.IsInParade())
+        {
+            host.FSM.ChangeCurState(STATE_ID.STATE_WEDDINGPARADE, EVENT_ID.EVENT_UNKNOWN);
+        }
+    }
+
+    public void EndParade()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null && host.IsInParade())
+        {
+            host.FSM.ChangeCurState(STATE_ID.STATE_STAND, EVENT_ID.EVENT_STAND);
+        }
+        BrideId = 0;
+        GroomId = 0;
     }
 
     public override bool OnLeaveWorld()

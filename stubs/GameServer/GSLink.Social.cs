@@ -17,6 +17,9 @@ public partial class GSLink
     // The team's answer when the invitee refused.
     private const int TEAM_REFUSED = 102;
 
+    // How long the wedding parade rides.
+    private const int PARADE_SECONDS = 60;
+
     // Leagues listed on a page.
     private const int LEAGUE_PAGE_SIZE = 10;
 
@@ -582,6 +585,7 @@ public partial class GSLink
         {
             couple.status = (sbyte)UEPlayerDef.MARRIAGE_STATE.WUSHUANG;
             SendCouple(couple, COUPLE_MARRY);
+            Parade(couple);
         }
         mStore.Save();
     }
@@ -810,5 +814,24 @@ public partial class GSLink
         re.roleid = mRole.id;
         re.act_type = type;
         Send(re);
+    }
+
+    // The newly wed ride through the world: everyone in it sees the parade start and, later, end.
+    private void Parade(GSCouple couple)
+    {
+        UEGSS2CPlayerCruiseStart start = GSWorld.Make<UEGSS2CPlayerCruiseStart>();
+        start.BrideId = couple.wife;
+        start.GroomId = couple.husband;
+        start.StartTime = Now();
+        mServer.Broadcast(Line(start));
+        GSServer server = mServer;
+        System.Threading.Tasks.Task.Delay(PARADE_SECONDS * 1000).ContinueWith(t => server.Broadcast(Line(GSWorld.Make<UEGSS2CPlayerCruiseEnd>())));
+    }
+
+    private static LineData Line(UEGSCmd cmd)
+    {
+        LineData data = new LineData();
+        data.command_data = cmd.Marshal();
+        return data;
     }
 }

@@ -301,7 +301,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Marriage_AnEngagementBegunOnTheConsoleIsAnsweredAndTheCoupleShowsOnBoth()
+        public void Marriage_AnEngagementAndAWeddingBegunOnTheConsoleAreAnsweredAndTheCoupleShowsOnBoth()
         {
             Play.InWorld((loop, server, role) =>
             {
@@ -320,6 +320,13 @@ namespace Game.Tests
                 SyncCoupleInfoToClient couple = bot.Wait<SyncCoupleInfoToClient>(c => c.roleid == other.id);
                 Assert.Equal(role.id, couple.member.husband);
                 Assert.Equal((sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT, couple.member.marry_status);
+
+                // The wedding: answered yes, the couple rides in its parade.
+                Assert.Equal("asked " + role.name, GSConsole.Execute(server, "marry Second " + role.name));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarriageOpenReady>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageOpenReady>()._yesButton);
+                Assert.True(Shows(loop, "You are married."));
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().IsInParade()));
             });
         }
     }
