@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The chat window: the chosen channel's messages, newest last, and the input that sends to it.
-/// An item link in a line shows the item's hover.
+/// An item link in a line shows the item's hover; a voice line plays its voice when clicked.
 /// </summary>
 public class DlgChatNormal : DlgPanel
 {
@@ -83,6 +83,10 @@ public class DlgChatNormal : DlgPanel
             voice.gameObject.SetActive(chat.voiceItem != null);
             chat.uiCell = chat.voiceItem != null ? voice : null;
             voice.Init(chat.voiceItem);
+            if (chat.voiceItem != null)
+            {
+                voice.SetOnClickCallback(chat.voiceItem.HandleClickVoiceItem);
+            }
         }
     }
 

@@ -203,6 +203,15 @@ namespace Game.Tests
                 bot.Send(said);
                 Assert.True(Shows(loop, "Second: hi there"));
                 Assert.Contains("Second: hi there", UIManager.Instance.GetDialog<DlgChatOutputMini>()._lines.text);
+
+                // His voice message shows as a voice item with its length.
+                UELinkVoice voice = new UELinkVoice();
+                voice.filePath = "voice-1";
+                voice.duration = 3;
+                voice.CreateContent();
+                said.msg = UEDataUtil.MarshalString(voice.GetText());
+                bot.Send(said);
+                Assert.True(Shows(loop, "label=\"3\"\""));
             });
         }
 
