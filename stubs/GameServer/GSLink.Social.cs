@@ -29,6 +29,7 @@ public partial class GSLink
     // UEPrtclMarry's COUPLE_HANDLE: why the couple's info is sent.
     private const int COUPLE_ENGAGE = 1;
     private const int COUPLE_REMOVE_ENGAGEMENT = 2;
+    private const int COUPLE_LOGIN_ON = 6;
     private const int COUPLE_MARRY = 7;
     private const int COUPLE_DIVORCE = 10;
 
@@ -363,9 +364,24 @@ public partial class GSLink
         Send(re);
     }
 
-    // The roles in the same world see each other: each is told of the other entering.
-    private void EnterSight()
+    // A role entering the world is told his team, couple and league; the roles in the same world see each
+    // other, each told of the other entering.
+    private void Entered()
     {
+        GSTeam team = mStore.teams.Find(t => t.members.Contains(mRole.id));
+        if (team != null)
+        {
+            SendTeamList(team);
+        }
+        GSCouple couple = CoupleOf(mStore, mRole.id);
+        if (couple != null)
+        {
+            SendCouple(couple, COUPLE_LOGIN_ON);
+        }
+        if (LeagueOf(mRole.id) != null)
+        {
+            SendLeague(0);
+        }
         foreach (GSLink link in Hearers(mServer, mRole, (byte)UENetDef.ChatChannel.WORLD))
         {
             if (link != this && link.Role.world_tid == mRole.world_tid)

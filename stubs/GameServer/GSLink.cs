@@ -611,7 +611,7 @@ public partial class GSLink
         }
         mWorld = new GSWorld(this, mRole);
         mWorld.SendSelfInfo();
-        EnterSight();
+        Entered();
     }
 
     private static NetRoleInfo RoleInfo(GSRole role)
