@@ -1,5 +1,7 @@
 // Stands in for the game server's social part: chat relayed between the players in the world,
-// each role's friends, black list, foes and mails, the roles in sight, the teams and the couples.
+// each role's friends, black list, foes and mails, the roles in sight, the teams, the couples and the
+// leagues.
+using System;
 using System.Collections.Generic;
 using LANRAREL;
 using LANRAREL.Common;
@@ -15,12 +17,19 @@ public partial class GSLink
     // The team's answer when the invitee refused.
     private const int TEAM_REFUSED = 102;
 
+    // How long the wedding parade rides.
+    private const int PARADE_SECONDS = 60;
+
+    // Leagues listed on a page.
+    private const int LEAGUE_PAGE_SIZE = 10;
+
     // The proposals a client is asked to answer (LANRAREL.IO.GetEngagedNotify, GetMarriedNotify).
     private const int ENGAGED_NOTIFY = 872;
     private const int MARRIED_NOTIFY = 884;
     // UEPrtclMarry's COUPLE_HANDLE: why the couple's info is sent.
     private const int COUPLE_ENGAGE = 1;
     private const int COUPLE_REMOVE_ENGAGEMENT = 2;
+    private const int COUPLE_LOGIN_ON = 6;
     private const int COUPLE_MARRY = 7;
     private const int COUPLE_DIVORCE = 10;
 
@@ -40,7 +49,8 @@ public partial class GSLink
         }
         else if (channel == (byte)UENetDef.ChatChannel.LEAGUE)
         {
-            roles.Add(from.id);
+            GSLeague league = server.Store.leagues.Find(l => l.members.Contains(from.id));
+            roles.AddRange(league == null ? new List<long> { from.id } : league.members);
         }
         else
         {
@@ -354,9 +364,24 @@ public partial class GSLink
         Send(re);
     }
 
-    // The roles in the same world see each other: each is told of the other entering.
-    private void EnterSight()
+    // A role entering the world is told his team, couple and league; the roles in the same world see each
+    // other, each told of the other entering.
+    private void Entered()
     {
+        GSTeam team = mStore.teams.Find(t => t.members.Contains(mRole.id));
+        if (team != null)
+        {
+            SendTeamList(team);
+        }
+        GSCouple couple = CoupleOf(mStore, mRole.id);
+        if (couple != null)
+        {
+            SendCouple(couple, COUPLE_LOGIN_ON);
+        }
+        if (LeagueOf(mRole.id) != null)
+        {
+            SendLeague(0);
+        }
         foreach (GSLink link in Hearers(mServer, mRole, (byte)UENetDef.ChatChannel.WORLD))
         {
             if (link != this && link.Role.world_tid == mRole.world_tid)
@@ -576,6 +601,7 @@ public partial class GSLink
         {
             couple.status = (sbyte)UEPlayerDef.MARRIAGE_STATE.WUSHUANG;
             SendCouple(couple, COUPLE_MARRY);
+            Parade(couple);
         }
         mStore.Save();
     }
@@ -641,5 +667,187 @@ public partial class GSLink
                 link.Send(sync);
             }
         }
+    }
+
+    private GSLeague LeagueOf(long roleid)
+    {
+        return mStore.leagues.Find(l => l.members.Contains(roleid));
+    }
+
+    // The league in full, the asking role's own member info first (the client takes it for his).
+    private LeagueInfo Info(GSLeague league)
+    {
+        LeagueInfo info = new LeagueInfo();
+        info.league_id = league.id;
+        info.league_name = UEDataUtil.MarshalString(league.name);
+        info.announce = UEDataUtil.MarshalString(league.announce);
+        info.level = (ushort)league.level;
+        info.create_time = league.create_time;
+        info.chairman_id = league.chairman;
+        List<long> members = new List<long>(league.members);
+        members.Remove(mRole.id);
+        members.Insert(0, mRole.id);
+        foreach (long id in members)
+        {
+            GSRole role = FindRole(mStore, id, null);
+            LeagueMemberInfo member = new LeagueMemberInfo();
+            member.roleid = role.id;
+            member.name = UEDataUtil.MarshalString(role.name);
+            member.gender = role.gender;
+            member.level = (ushort)role.level;
+            member.prof = role.prof;
+            member.caste = (byte)(id == league.chairman ? LEAGUE_CASTES.CASTE_CHAIRMAN : LEAGUE_CASTES.CASTE_RESERVE);
+            info.members.Add(member);
+        }
+        info.full_members_num = (byte)league.members.Count;
+        return info;
+    }
+
+    // A role in no league founds one under a name no league has.
+    private void OnCreateLeague(CreateLeague p)
+    {
+        string name = UEDataUtil.UnmarshalString(p.league_name);
+        CreateLeague_Re re = new CreateLeague_Re();
+        re.roleid = mRole.id;
+        if (string.IsNullOrEmpty(name) || LeagueOf(mRole.id) != null || mStore.leagues.Exists(l => l.name == name))
+        {
+            re.retcode = (uint)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        GSLeague league = new GSLeague();
+        league.id = mStore.next_league_id++;
+        league.name = name;
+        league.announce = string.Empty;
+        league.level = 1;
+        league.chairman = mRole.id;
+        league.create_time = Now();
+        league.members.Add(mRole.id);
+        mStore.leagues.Add(league);
+        mStore.Save();
+        re.retcode = (uint)NET_ERROR.ERR_SUCCESS;
+        re.league_info = Info(league);
+        Send(re);
+    }
+
+    // The role's league; none is league id 0, which the client takes silently.
+    private void SendLeague(uint retcode)
+    {
+        GSLeague league = LeagueOf(mRole.id);
+        LeagueGet_Re re = new LeagueGet_Re();
+        re.retcode = retcode;
+        re.roleid = mRole.id;
+        re.league_info = league == null ? new LeagueInfo() : Info(league);
+        Send(re);
+    }
+
+    private void OnGetLeagueList(GetLeagueBasicInfoList p)
+    {
+        GetLeagueBasicInfoList_Re re = new GetLeagueBasicInfoList_Re();
+        re.roleid = mRole.id;
+        re.page_total = (uint)Math.Max(1, (mStore.leagues.Count + LEAGUE_PAGE_SIZE - 1) / LEAGUE_PAGE_SIZE);
+        re.page_num = Math.Min(p.page_num, re.page_total - 1);
+        re.leagues = new RpcDataVector<LeagueBasicInfo>();
+        for (int i = (int)re.page_num * LEAGUE_PAGE_SIZE; i < mStore.leagues.Count && re.leagues.Count < LEAGUE_PAGE_SIZE; i++)
+        {
+            GSLeague league = mStore.leagues[i];
+            LeagueBasicInfo basic = new LeagueBasicInfo();
+            basic.league_id = league.id;
+            basic.league_name = UEDataUtil.MarshalString(league.name);
+            basic.chairman_name = UEDataUtil.MarshalString(FindRole(mStore, league.chairman, null).name);
+            basic.level = (ushort)league.level;
+            basic.member_num = (ushort)league.members.Count;
+            re.leagues.Add(basic);
+        }
+        Send(re);
+    }
+
+    // The leagues take whoever applies (their auto-join is on): he joins at once and is sent it.
+    private void OnApplyJoinLeague(ApplyJoinLeague p)
+    {
+        GSLeague league = mStore.leagues.Find(l => l.id == p.league_id);
+        ApplyJoinLeague_Re re = new ApplyJoinLeague_Re();
+        re.roleid = mRole.id;
+        re.league_id = p.league_id;
+        if (league == null || LeagueOf(mRole.id) != null)
+        {
+            re.retcode = (uint)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        league.members.Add(mRole.id);
+        mStore.Save();
+        re.retcode = (uint)NET_ERROR.ERR_SUCCESS;
+        Send(re);
+        JoinLeagueResult result = new JoinLeagueResult();
+        result.roleid = mRole.id;
+        result.bAgree = 1;
+        Send(result);
+        SendLeague(0);
+    }
+
+    // The chairman opens a league activity on a line and map.
+    private void OnSetLeagueActivity(SetLeagueActivity p)
+    {
+        GSLeague league = LeagueOf(mRole.id);
+        SetLeagueActivity_Re re = new SetLeagueActivity_Re();
+        re.roleid = mRole.id;
+        re.activity_type = p.activity_type;
+        if (league == null || league.chairman != mRole.id)
+        {
+            re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        league.activities[p.activity_type] = p.line_id + "," + p.map_id;
+        mStore.Save();
+        Send(re);
+        OnGetLeagueActivity(p.activity_type);
+    }
+
+    // Whether the role's league has the activity open, and where.
+    private void OnGetLeagueActivity(byte type)
+    {
+        GSLeague league = LeagueOf(mRole.id);
+        string where = null;
+        GetLeagueActivity_Re re = new GetLeagueActivity_Re();
+        re.roleid = mRole.id;
+        re.activity_type = type;
+        if (league != null && league.activities.TryGetValue(type, out where))
+        {
+            string[] parts = where.Split(',');
+            re.open_state = 1;
+            re.line_id = uint.Parse(parts[0]);
+            re.map_id = uint.Parse(parts[1]);
+        }
+        Send(re);
+    }
+
+    // An activity's config: the stand-in keeps no schedule, so no time is left to it.
+    private void OnGetLeagueActivityCfg(uint type)
+    {
+        GetLeagueActivityCfg_Re re = new GetLeagueActivityCfg_Re();
+        re.roleid = mRole.id;
+        re.act_type = type;
+        Send(re);
+    }
+
+    // The newly wed ride through the world: everyone in it sees the parade start and, later, end.
+    private void Parade(GSCouple couple)
+    {
+        UEGSS2CPlayerCruiseStart start = GSWorld.Make<UEGSS2CPlayerCruiseStart>();
+        start.BrideId = couple.wife;
+        start.GroomId = couple.husband;
+        start.StartTime = Now();
+        mServer.Broadcast(Line(start));
+        GSServer server = mServer;
+        System.Threading.Tasks.Task.Delay(PARADE_SECONDS * 1000).ContinueWith(t => server.Broadcast(Line(GSWorld.Make<UEGSS2CPlayerCruiseEnd>())));
+    }
+
+    private static LineData Line(UEGSCmd cmd)
+    {
+        LineData data = new LineData();
+        data.command_data = cmd.Marshal();
+        return data;
     }
 }

@@ -433,6 +433,27 @@ public partial class GSLink
             case Divorce.PROTOCOL_TYPE:
                 OnCoupleEnd(((Divorce)p).flag, true);
                 break;
+            case CreateLeague.PROTOCOL_TYPE:
+                OnCreateLeague((CreateLeague)p);
+                break;
+            case LeagueGet.PROTOCOL_TYPE:
+                SendLeague(0);
+                break;
+            case GetLeagueBasicInfoList.PROTOCOL_TYPE:
+                OnGetLeagueList((GetLeagueBasicInfoList)p);
+                break;
+            case ApplyJoinLeague.PROTOCOL_TYPE:
+                OnApplyJoinLeague((ApplyJoinLeague)p);
+                break;
+            case SetLeagueActivity.PROTOCOL_TYPE:
+                OnSetLeagueActivity((SetLeagueActivity)p);
+                break;
+            case GetLeagueActivity.PROTOCOL_TYPE:
+                OnGetLeagueActivity(((GetLeagueActivity)p).activity_type);
+                break;
+            case GetLeagueActivityCfg.PROTOCOL_TYPE:
+                OnGetLeagueActivityCfg(((GetLeagueActivityCfg)p).act_type);
+                break;
             case GetLineList.PROTOCOL_TYPE:
                 OnGetLineList((GetLineList)p);
                 break;
@@ -646,7 +667,7 @@ public partial class GSLink
         }
         mWorld = new GSWorld(this, mRole);
         mWorld.SendSelfInfo();
-        EnterSight();
+        Entered();
     }
 
     private static NetRoleInfo RoleInfo(GSRole role)
