@@ -1,6 +1,7 @@
 /// <summary>
-/// The settings window: a tab for the game settings and one for the detail of the chosen level,
-/// each opening its own dialog and closing the other's, as the exchange window does.
+/// The settings window: a tab for the game settings, one for the detail of the chosen level and
+/// one for the notifications, each opening its own dialog and closing the others', as the exchange
+/// window does.
 /// </summary>
 public class DlgGameSettingMain : DlgPanel
 {
@@ -8,9 +9,10 @@ public class DlgGameSettingMain : DlgPanel
     {
         GAME,
         DETAIL,
+        PUSH,
     }
 
-    public const int TAB_COUNT = 2;
+    public const int TAB_COUNT = 3;
 
     public DlgTabView _gridViewTab;
 
@@ -48,6 +50,10 @@ public class DlgGameSettingMain : DlgPanel
         else if (index == (int)SettingTab.DETAIL)
         {
             mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgGameSettingDetail>(false);
+        }
+        else if (index == (int)SettingTab.PUSH)
+        {
+            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgPushSetting>(false);
         }
     }
 

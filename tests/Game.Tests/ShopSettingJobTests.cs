@@ -259,7 +259,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Pause_RegistersTheLocalNotifications_AndResumeTakesThemBack()
+        public void Pause_RegistersTheNotificationsThatTheSettingsList_AndResumeTakesThemBack()
         {
             Play.InWorld((loop, server, role) =>
             {
