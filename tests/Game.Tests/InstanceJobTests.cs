@@ -95,15 +95,15 @@ namespace Game.Tests
         [Fact]
         public void Mount_RiddenAndLeft()
         {
-            InWorld(role => role.mounts.Add(9001), (loop, server, role) =>
+            InWorld(role => role.mounts.Add(9301), (loop, server, role) =>
             {
-                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostMount().GetUnlockMountInfo(9001) != null));
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostMount().GetUnlockMountInfo(9301) != null));
                 DlgMount mount = Menu<DlgMount>(loop, m => m._mountButton);
                 Assert.Contains("Brown Horse", loop.Execute("dump"));
                 Play.Click(loop, mount._rideButton);
                 UEHostPlayer host = UEGlobal.GetHostPlayer();
-                Assert.True(Play.RunUntil(loop, () => host.MountID == 9001));
-                Assert.Equal(9001, role.riding);
+                Assert.True(Play.RunUntil(loop, () => host.MountID == 9301));
+                Assert.Equal(9301, role.riding);
 
                 // The main screen's mount button gets off.
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().MountBtn);
