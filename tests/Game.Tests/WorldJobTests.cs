@@ -123,16 +123,16 @@ namespace Game.Tests
             Play.InWorld((loop, server, role) =>
             {
                 UEMatterMine herb = null;
-                Assert.True(Play.RunUntil(loop, () => (herb = UEGlobal.GetMatterMan().FindNearestMine(9001)) != null && UEGlobal.GetHostPlayer().GetMoveSpeed() > 0));
+                Assert.True(Play.RunUntil(loop, () => (herb = UEGlobal.GetMatterMan().FindNearestMine(9501)) != null && UEGlobal.GetHostPlayer().GetMoveSpeed() > 0));
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._changeViewBtn);
                 loop.Execute("frames 30");
                 Vector3 near = herb.GetPos() + new Vector3(0, 0, 1);
                 near.y = UECollision.VertRayTraceEnvHeight(near);
                 Assert.Equal(string.Empty, loop.Execute("tap " + ScreenOf(near)));
                 UEInventory pack = UEGlobal.GetHostPack(IVTR_TYPE.IVTR_NORMAL_PACK);
-                Assert.True(Play.RunUntil(loop, () => pack.GetItem(0) != null && pack.GetItem(0).Tid == 9101, 600));
-                Assert.Null(UEGlobal.GetMatterMan().FindNearestMine(9001));
-                Assert.Contains(role.pack, i => i.tid == 9101 && i.count == 1);
+                Assert.True(Play.RunUntil(loop, () => pack.GetItem(0) != null && pack.GetItem(0).Tid == 9502, 600));
+                Assert.Null(UEGlobal.GetMatterMan().FindNearestMine(9501));
+                Assert.Contains(role.pack, i => i.tid == 9502 && i.count == 1);
             });
         }
 
@@ -196,7 +196,7 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => npcs.FindNearestNPC(new List<uint> { 8001 }, true, true, false) != null));
                 Assert.IsType<UENPCServer>(npcs.FindNearestNPC(new List<uint> { 8101 }, false, true, true));
                 Assert.True(npcs.FindNearestNPC(new List<uint> { 8001 }, true, true, false).DistToHost < 10);
-                Assert.NotNull(UEGlobal.GetMatterMan().FindNearestMine(9001));
+                Assert.NotNull(UEGlobal.GetMatterMan().FindNearestMine(9501));
             });
         }
     }
