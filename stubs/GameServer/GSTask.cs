@@ -5,4 +5,6 @@ public class GSTask
     public int state { get; set; }
     public uint quality { get; set; }
     public uint target { get; set; }
+    // The monsters killed for it.
+    public int kills { get; set; }
 }

@@ -218,6 +218,7 @@ public partial class GSWorld
             case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_AUTO_DELV:
                 if (held)
                 {
+                    CheckTaskGoals(op.task_id);
                     HandInTask(op.task_id);
                 }
                 return;
@@ -357,5 +358,52 @@ public partial class GSWorld
         SendPack();
         TakeTask(task);
         Send(re);
+    }
+
+    // A task (no bounty) whose targets are all met has succeeded, and the client is told: a hunt
+    // has its kills, and the role stands where the NPC to meet (a target's navigation NPC) does.
+    private void CheckTaskGoals(uint id)
+    {
+        UETaskDef.UETask task = TaskTemplate(id);
+        GSTask data = TaskData(id);
+        if (task == null || task.IsBounty() || (data.state & (int)UETaskDef.ActiveTask.StateFlag.TS_SUCCESS) != 0)
+        {
+            return;
+        }
+        foreach (UETaskDef.UETask.TaskTarget target in task.taskTargets)
+        {
+            if (target.navConfigTID > 0 ? !NearTarget(target) : (target.targetMonParam != null && data.kills < target.targetMonParam.targetMonNum))
+            {
+                return;
+            }
+        }
+        data.state |= (int)(UETaskDef.ActiveTask.StateFlag.TS_FINISHED | UETaskDef.ActiveTask.StateFlag.TS_SUCCESS);
+        SendTaskState(id);
+    }
+
+    // A monster of kind tid that the role killed counts for each held task that hunts it.
+    private void CountTaskKill(int tid)
+    {
+        foreach (uint id in mRole.tasks)
+        {
+            UETaskDef.UETask task = TaskTemplate(id);
+            foreach (UETaskDef.UETask.TaskTarget target in task == null || task.IsBounty() ? new List<UETaskDef.UETask.TaskTarget>() : task.taskTargets)
+            {
+                if (target.navConfigTID == 0 && target.targetMonParam != null && Array.IndexOf(target.targetMonParam.targetMonTIDs, (uint)tid) >= 0)
+                {
+                    TaskData(id).kills++;
+                    CheckTaskGoals(id);
+                    break;
+                }
+            }
+        }
+    }
+
+    // The role is within the target's navigation radius of its navigation point.
+    private bool NearTarget(UETaskDef.UETask.TaskTarget target)
+    {
+        float dx = mRole.x - target.navPos.pos.pos.x;
+        float dz = mRole.z - target.navPos.pos.pos.z;
+        return dx * dx + dz * dz <= target.navRadius * target.navRadius;
     }
 }

@@ -211,6 +211,7 @@ public partial class GSWorld
         died.idNPC = s.id;
         died.idKiller = mRole.id;
         Send(died);
+        CountTaskKill((int)s.tid);
         int exp = (int)mLink.Templates.Value("MONSTER_CONFIG", s.tid, "exp");
         mRole.exp += exp;
         UEGSS2CReceiveExp got = Make<UEGSS2CReceiveExp>();

@@ -1,4 +1,5 @@
 using Player;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -167,6 +168,55 @@ namespace Game.Tests
                     Assert.NotNull(UEGlobal.GetHostTaskMan().GetActiveTaskByID(202));
                     Assert.Contains(202u, role.tasks);
                     Assert.Empty(role.pack);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        private static DlgTaskMain OpenTasks(PlayerLoop loop)
+        {
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>()._taskButton);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgTaskMain>));
+            return UIManager.Instance.GetDialog<DlgTaskMain>();
+        }
+
+        [Fact]
+        public void Task_TakenTrackedToItsElderAndHandedIn()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    UEHostTask tasks = UEGlobal.GetHostTaskMan();
+                    Assert.True(Play.RunUntil(loop, () => tasks.GetTaskState(201) == UEHostTask.TaskState.NotSelf_Acceptable));
+                    DlgTaskMain dlg = OpenTasks(loop);
+                    DlgGridCell cell = dlg._taskView.GetCell(0);
+                    Assert.True(Shows(loop, cell.GetCellComponent<UILabel>("Name"), "Meet the Elder"));
+                    Assert.True(Shows(loop, cell.GetCellComponent<UILabel>("State"), "Can be taken"));
+                    Play.Click(loop, cell);
+                    Play.Click(loop, dlg._acceptButton);
+                    Assert.True(Play.RunUntil(loop, () => Shows(loop, cell.GetCellComponent<UILabel>("State"), "In progress")));
+                    Play.Click(loop, dlg.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+
+                    // The main task's cell on DlgMain leads the host to the elder.
+                    DlgMainTaskCell mainCell = (DlgMainTaskCell)UIManager.Instance.GetDialog<DlgMain>().GetDialog<DlgMainTask>()._taskListUI.GetCell(0);
+                    Assert.True(Play.RunUntil(loop, () => Shows(loop, mainCell._nameLabel, "Meet the Elder")));
+                    Play.Click(loop, mainCell);
+                    Vector3 elder = new Vector3(-4, 0, 4);
+                    Assert.True(Play.RunUntil(loop, () => Vector3.Distance(UEGlobal.GetHostPlayer().GetPos(), elder) < 2f && Vector3.Distance(new Vector3(role.x, 0, role.z), elder) < 2f, 3000));
+
+                    dlg = OpenTasks(loop);
+                    Play.Click(loop, dlg._taskView.GetCell(0));
+                    Play.Click(loop, dlg._deliverButton);
+                    Assert.True(Play.RunUntil(loop, () => tasks.IsTaskComplete(201)));
+                    Assert.Equal(0, dlg._taskView.GetCellCount());
+                    Assert.Equal(20, role.money);
+                    Assert.Contains(201u, role.finished_tasks);
                 }
                 finally
                 {
