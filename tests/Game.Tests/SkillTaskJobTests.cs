@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -217,6 +218,51 @@ namespace Game.Tests
                     Assert.Equal(0, dlg._taskView.GetCellCount());
                     Assert.Equal(20, role.money);
                     Assert.Contains(201u, role.finished_tasks);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        // A hunt traced from the task window: the host goes for the wolf, and its death counts.
+        [Fact]
+        public void HuntTask_TracedToTheWolf_CountsItsKillAndIsHandedIn()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.skills[2] = 1;
+                role.tasks.Add(202);
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    UEHostTask tasks = UEGlobal.GetHostTaskMan();
+                    List<uint> wolves = new List<uint> { 8001 };
+                    Assert.True(Play.RunUntil(loop, () => tasks.GetActiveTaskByID(202) != null && UEGlobal.GetNPCMan().FindNearestNPC(wolves, true, true, false) != null));
+                    UENPC wolf = UEGlobal.GetNPCMan().FindNearestNPC(wolves, true, true, false);
+                    DlgTaskMain dlg = OpenTasks(loop);
+                    Assert.True(Shows(loop, dlg._taskView.GetCell(0).GetCellComponent<UILabel>("Name"), "Wolf Hunt"));
+                    Play.Click(loop, dlg._taskView.GetCell(0));
+                    Play.Click(loop, dlg._traceButton);
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetSelTarget() == wolf.NID));
+
+                    DlgButtonSkill fireball = UIManager.Instance.GetDialog<DlgMainSkill>()._btns[1];
+                    int max = 0;
+                    for (int i = 0; i < 5 && !wolf.IsDead(); i++)
+                    {
+                        Play.RunUntil(loop, () => UESkill.GetCoolTime(2, ref max) == 0);
+                        Play.Click(loop, fireball);
+                        Play.RunUntil(loop, () => wolf.IsDead(), 60);
+                    }
+                    Assert.True(Play.RunUntil(loop, () => tasks.GetTaskState(202) == UEHostTask.TaskState.OnSelf_CanGetPrize));
+
+                    dlg = OpenTasks(loop);
+                    Assert.True(Shows(loop, dlg._taskView.GetCell(0).GetCellComponent<UILabel>("State"), "Done: hand it in"));
+                    Play.Click(loop, dlg._taskView.GetCell(0));
+                    Play.Click(loop, dlg._deliverButton);
+                    Assert.True(Play.RunUntil(loop, () => tasks.IsTaskComplete(202)));
+                    Assert.Equal(30, role.money);
                 }
                 finally
                 {
