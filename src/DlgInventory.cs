@@ -41,6 +41,7 @@ public class DlgInventory : DlgPanel
     // The slots follow the pack's changes.
     protected override void Tick()
     {
+        base.Tick();
         UEInventory pack = UEGlobal.GetHostPack(TAB_PACKS[mTabIndex]);
         if (pack != null && pack.ChangeStamp != mStamp)
         {

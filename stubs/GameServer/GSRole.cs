@@ -40,4 +40,6 @@ public class GSRole
     public Dictionary<int, int> wings { get; set; } = new Dictionary<int, int>();
     // The role's awakenings, by their lucky config, at their star (advance 1).
     public Dictionary<int, int> awakes { get; set; } = new Dictionary<int, int>();
+    // The roles this role recruited (its spread's followers).
+    public List<long> followers { get; set; } = new List<long>();
 }
