@@ -1,6 +1,7 @@
 /// <summary>
 /// The main menu: the buttons to the equipment, servants, welfare, league and title windows (their
-/// red points are set by the red point man), and the host's experience in his level.
+/// red points are set by the red point man) and to the other windows, and the host's experience in
+/// his level.
 /// </summary>
 public class DlgMainMenu : DlgPanel
 {
@@ -12,6 +13,45 @@ public class DlgMainMenu : DlgPanel
     public UISlider _expBar;
     public UILabel _expLabel;
     public UILabel _dailyTaskLabel;
+    public DlgButton _skillButton;
+    public DlgButton _activityButton;
+    public DlgButton _taskButton;
+    public DlgButton _dungeonButton;
+    public DlgButton _arenaButton;
+    public DlgButton _mountButton;
+    public DlgButton _rankButton;
+    public DlgButton _campButton;
+    public DlgButton _exchangeButton;
+    public DlgButton _settingButton;
+    public DlgButton _redPacketButton;
+    public DlgButton _auctionButton;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (null != _equipButton)
+            _equipButton.SetOnClickCallback(EquipButtonOnClick);
+        if (null != _minionButton)
+            _minionButton.SetOnClickCallback(MinionButtonOnClick);
+        if (null != _welfareButton)
+            _welfareButton.SetOnClickCallback(WelfareButtonOnClick);
+        if (null != ButtonLeague)
+            ButtonLeague.SetOnClickCallback(LeagueButtonOnClick);
+        if (null != ButtonTitle)
+            ButtonTitle.SetOnClickCallback(TitleButtonOnClick);
+        SetOpen<DlgSkillMain>(_skillButton);
+        SetOpen<DlgActivityMain>(_activityButton);
+        SetOpen<DlgTaskMain>(_taskButton);
+        SetOpen<DlgDungeon>(_dungeonButton);
+        SetOpen<DlgArenaMain>(_arenaButton);
+        SetOpen<DlgMount>(_mountButton);
+        SetOpen<DlgRanksMain>(_rankButton);
+        SetOpen<DlgCampBattleInfo>(_campButton);
+        SetOpen<DlgExchangeMain>(_exchangeButton);
+        SetOpen<DlgGameSettingMain>(_settingButton);
+        SetOpen<DlgRedPacketMain>(_redPacketButton);
+        SetOpen<DlgAuctionMain>(_auctionButton);
+    }
 
     public override void OnShow()
     {
@@ -20,7 +60,48 @@ public class DlgMainMenu : DlgPanel
         RefreshDailyTaskState();
     }
 
-    // The experience needed for a level is in the player level experience config (385).
+    void EquipButtonOnClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgEquipMain>(false);
+    }
+
+    void MinionButtonOnClick()
+    {
+        DlgMinionMain dlg = UEGlobal.GetUIMan().OpenDialog<DlgMinionMain>(false);
+        if (dlg != null && dlg._gridViewTab != null)
+        {
+            dlg._gridViewTab.SelectCell(DlgMinionMain.SERVANT_TAB, true);
+        }
+    }
+
+    void WelfareButtonOnClick()
+    {
+        DlgChargeMain dlg = UEGlobal.GetUIMan().OpenDialog<DlgChargeMain>(false);
+        if (dlg != null)
+        {
+            dlg.ClickTab(DlgChargeMain.ChargeTab.WELFARE, null);
+        }
+    }
+
+    // The host's league opens its window; without one, the league list is asked for (its answer opens DlgLeagueJoin).
+    void LeagueButtonOnClick()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        if (host != null && host.GetLeague() != null)
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgLeagueMain>(false);
+        }
+        else
+        {
+            UEC2SDlv.GetLeaguesList(0);
+        }
+    }
+
+    void TitleButtonOnClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgTitleMain>(false);
+    }
+
     public void DisplayExp()
     {
         UEHostPlayer host = UEGlobal.GetHostPlayer();
@@ -31,7 +112,7 @@ public class DlgMainMenu : DlgPanel
         }
 
         DATA_TYPE type;
-        PLAYER_LEVELEXP_CONFIG levelExp = dataMan.GetData(385U, ID_SPACE.ID_SPACE_CONFIG, out type) as PLAYER_LEVELEXP_CONFIG;
+        PLAYER_LEVELEXP_CONFIG levelExp = dataMan.GetData(UEDataUtil.PLAYER_LEVELEXP_CONFIG_ID, ID_SPACE.ID_SPACE_CONFIG, out type) as PLAYER_LEVELEXP_CONFIG;
         long need = levelExp != null && host.Level >= 0 && host.Level < levelExp.player_levels.Length ? levelExp.player_levels[host.Level].need_exp : 0;
 
         if (_expBar != null)
@@ -55,5 +136,13 @@ public class DlgMainMenu : DlgPanel
         string result = string.Empty;
         hostTask.GetDailyTaskCompleteResult(ref result, UETaskUIMan.TASK_DATELY_TYPE.Daily);
         _dailyTaskLabel.text = result;
+    }
+
+    private void SetOpen<T>(DlgButton button) where T : DlgPanel
+    {
+        if (button != null)
+        {
+            button.SetOnClickCallback(delegate { UEGlobal.GetUIMan().OpenDialog<T>(false); });
+        }
     }
 }

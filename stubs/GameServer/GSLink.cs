@@ -167,6 +167,11 @@ public partial class GSLink
                 if (p != null)
                 {
                     p.unmarshal(body);
+                    // A call's answer carries its result after the call id.
+                    if (p is LANRAREL.IO.Rpc && body.remain() > 0)
+                    {
+                        body.unmarshal(((LANRAREL.IO.Rpc)p).GetResult());
+                    }
                     return p;
                 }
             }
@@ -259,6 +264,7 @@ public partial class GSLink
         c.server_time = Now();
         c.timezone_bias = 0;
         c.version = SERVER_VERSION;
+        c.func_mask = 1L << (int)UEFunctionSwtich.FUNC_TYPE.FUNC_GRAB_RANKLIST;
         Send(c);
     }
 
@@ -323,6 +329,139 @@ public partial class GSLink
                 {
                     mWorld.OnCommand(((LineData)p).command_data);
                 }
+                break;
+            case GetPlayerBaseInfo.PROTOCOL_TYPE:
+                OnGetPlayerBaseInfo((GetPlayerBaseInfo)p);
+                break;
+            case GetPlayerBriefInfo.PROTOCOL_TYPE:
+                OnGetPlayerBriefInfo((GetPlayerBriefInfo)p);
+                break;
+            case QueryRedPacketDetail.PROTOCOL_TYPE:
+                OnQueryRedPacketDetail((QueryRedPacketDetail)p);
+                break;
+            case AuctionOpenSelfShop.PROTOCOL_TYPE:
+                OnAuctionOpenSelfShop((AuctionOpenSelfShop)p);
+                break;
+            case AuctionListWithFilters.PROTOCOL_TYPE:
+                OnAuctionListWithFilters((AuctionListWithFilters)p);
+                break;
+            case AuctionOpen.PROTOCOL_TYPE:
+                OnAuctionOpen((AuctionOpen)p);
+                break;
+            case AuctionBid.PROTOCOL_TYPE:
+                OnAuctionBid((AuctionBid)p);
+                break;
+            case PlatformRegister.PROTOCOL_TYPE:
+                OnPlatformRegister((PlatformRegister)p);
+                break;
+            case PlatformCancel.PROTOCOL_TYPE:
+                OnPlatformCancel((PlatformCancel)p);
+                break;
+            case PlatformTeamInvite_Re.PROTOCOL_TYPE:
+                OnPlatformTeamInviteRe((PlatformTeamInvite_Re)p);
+                break;
+            case GetArenaInfo.PROTOCOL_TYPE:
+                OnGetArenaInfo((GetArenaInfo)p);
+                break;
+            case GetIntimeTop.PROTOCOL_TYPE:
+                OnGetIntimeTop((GetIntimeTop)p);
+                break;
+            case GetAllCampInfo.PROTOCOL_TYPE:
+                OnGetAllCampInfo((GetAllCampInfo)p);
+                break;
+            case JoinCamp.PROTOCOL_TYPE:
+                OnJoinCamp((JoinCamp)p);
+                break;
+            case GetCampRoleRank.PROTOCOL_TYPE:
+                OnGetCampRoleRank((GetCampRoleRank)p);
+                break;
+            case PublicChat.PROTOCOL_TYPE:
+                OnPublicChat((PublicChat)p);
+                break;
+            case PrivateChat.PROTOCOL_TYPE:
+                OnPrivateChat((PrivateChat)p);
+                break;
+            case GetMailAndFriend.PROTOCOL_TYPE:
+                OnGetMailAndFriend((GetMailAndFriend)p);
+                break;
+            case AddFriend.PROTOCOL_TYPE:
+                OnAddFriend((AddFriend)p);
+                break;
+            case DelFriend.PROTOCOL_TYPE:
+                OnDelFriend((DelFriend)p);
+                break;
+            case AddToBlackList.PROTOCOL_TYPE:
+                OnAddToBlackList((AddToBlackList)p);
+                break;
+            case DelFromBlackList.PROTOCOL_TYPE:
+                OnDelFromBlackList((DelFromBlackList)p);
+                break;
+            case GetBlackList.PROTOCOL_TYPE:
+                OnGetBlackList();
+                break;
+            case GetEnemyList.PROTOCOL_TYPE:
+                OnGetEnemyList();
+                break;
+            case GetMailList.PROTOCOL_TYPE:
+                OnGetMailList();
+                break;
+            case GetMail.PROTOCOL_TYPE:
+                OnGetMail((GetMail)p);
+                break;
+            case GetMailAttach.PROTOCOL_TYPE:
+                OnGetMailAttach((GetMailAttach)p);
+                break;
+            case GetAllMailAttach.PROTOCOL_TYPE:
+                OnGetAllMailAttach();
+                break;
+            case TeamInvite.PROTOCOL_TYPE:
+                OnTeamInvite((TeamInvite)p);
+                break;
+            case TEAM_INVITE_RQST:
+                OnTeamInviteAnswer((TeamInviteRqstRes)((LANRAREL.IO.Rpc)p).GetResult());
+                break;
+            case TeamLeave.PROTOCOL_TYPE:
+                OnTeamLeave((TeamLeave)p);
+                break;
+            case ENGAGED_NOTIFY:
+            case MARRIED_NOTIFY:
+                OnProposalAnswer(type, ((LANRAREL.IO.Rpc)p).GetResult());
+                break;
+            case RemoveEngagement.PROTOCOL_TYPE:
+                OnCoupleEnd(((RemoveEngagement)p).flag, false);
+                break;
+            case Divorce.PROTOCOL_TYPE:
+                OnCoupleEnd(((Divorce)p).flag, true);
+                break;
+            case CreateLeague.PROTOCOL_TYPE:
+                OnCreateLeague((CreateLeague)p);
+                break;
+            case LeagueGet.PROTOCOL_TYPE:
+                SendLeague(0);
+                break;
+            case GetLeagueBasicInfoList.PROTOCOL_TYPE:
+                OnGetLeagueList((GetLeagueBasicInfoList)p);
+                break;
+            case ApplyJoinLeague.PROTOCOL_TYPE:
+                OnApplyJoinLeague((ApplyJoinLeague)p);
+                break;
+            case SetLeagueActivity.PROTOCOL_TYPE:
+                OnSetLeagueActivity((SetLeagueActivity)p);
+                break;
+            case GetLeagueActivity.PROTOCOL_TYPE:
+                OnGetLeagueActivity(((GetLeagueActivity)p).activity_type);
+                break;
+            case GetLeagueActivityCfg.PROTOCOL_TYPE:
+                OnGetLeagueActivityCfg(((GetLeagueActivityCfg)p).act_type);
+                break;
+            case GetLineList.PROTOCOL_TYPE:
+                OnGetLineList((GetLineList)p);
+                break;
+            case ReLogin.PROTOCOL_TYPE:
+                OnReLogin((ReLogin)p);
+                break;
+            default:
+                Console.WriteLine("GameServer: " + p.GetType().Name + " has no answer");
                 break;
         }
     }
@@ -414,6 +553,7 @@ public partial class GSLink
     private void OnCreateRole(CreateRole p)
     {
         GSRole role = mStore.NewRole(mAccount, p.roleinfo.gender, p.roleinfo.prof, Now());
+        role.servants.Add(GSWorld.FIRST_SERVANT);
         mStore.Save();
         CreateRole_Re re = new CreateRole_Re();
         re.result = (int)NET_ERROR.ERR_SUCCESS;
@@ -492,7 +632,7 @@ public partial class GSLink
         re.redpacket_list = new RpcDataVector<RedPacketBrief>();
         foreach (GSRedPacket packet in mStore.red_packets)
         {
-            if (packet.type == (byte)RedPacketType.League)
+            if (packet.type == (byte)RedPacketType.League && packet.count_left > 0)
             {
                 re.redpacket_list.Add(packet.Brief());
             }
@@ -527,6 +667,7 @@ public partial class GSLink
         }
         mWorld = new GSWorld(this, mRole);
         mWorld.SendSelfInfo();
+        Entered();
     }
 
     private static NetRoleInfo RoleInfo(GSRole role)

@@ -36,8 +36,39 @@ public class GSRole
     public Dictionary<int, List<GSItem>> other_packs { get; set; } = new Dictionary<int, List<GSItem>>();
     // When each cool time the stand-in keeps runs out (Unix ms), by the client's index.
     public Dictionary<int, long> cool_ends { get; set; } = new Dictionary<int, long>();
+    // The diamonds and bound diamonds.
+    public long cash { get; set; }
+    public long bind_cash { get; set; }
+    // The held tasks' state, and the bounties' grade and target, held or finished.
+    public Dictionary<uint, GSTask> task_data { get; set; } = new Dictionary<uint, GSTask>();
     // The wings the role has, by tid, at their stage (2: trained, it can be worn).
     public Dictionary<int, int> wings { get; set; } = new Dictionary<int, int>();
+    // The roles he befriended, black-listed, and who killed him.
+    public List<long> friends { get; set; } = new List<long>();
+    public List<long> black_list { get; set; } = new List<long>();
+    public List<long> foes { get; set; } = new List<long>();
+    // His mails; the first mail id is given to the welcome mail.
+    public List<GSMail> mails { get; set; } = new List<GSMail>();
+    public ushort next_mail_id { get; set; }
+    // The team platform's sign-up waiting for its answer, the dungeon the role is in, and where it
+    // entered from.
+    public int platform_tid { get; set; }
+    public int dungeon_tid { get; set; }
+    public float[] return_pos { get; set; }
+    // The arena battles won and fought.
+    public int arena_win { get; set; }
+    public int arena_total { get; set; }
+    // The mounts unlocked and the one ridden.
+    public List<int> mounts { get; set; } = new List<int>();
+    public int riding { get; set; }
+    // The servants (a role created by its player has one).
+    public List<int> servants { get; set; } = new List<int>();
+    // The summon places open (none at first).
+    public int summon_places { get; set; }
+    // The camp joined (0 none).
+    public byte camp { get; set; }
+    // The role's health, in the stand-in's world.
+    public int hp { get; set; } = GSWorld.ROLE_HP;
     // The role's awakenings, by their lucky config, at their star (advance 1).
     public Dictionary<int, int> awakes { get; set; } = new Dictionary<int, int>();
     // The roles this role recruited (its spread's followers).

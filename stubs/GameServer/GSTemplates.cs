@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 
-public class GSTemplates
+public partial class GSTemplates
 {
     private const string DATA_FILE = "Resources/Data/elements.xml";
     // The id that the client reads the reinforce caps under (UEDataUtil.ENHANCE_LEVEL_LIMIT_CONFIG_ID).
@@ -41,8 +41,12 @@ public class GSTemplates
         return templates;
     }
 
+    // The game's Resources folder that the data file lies in; null without one.
+    public string ResourcesDir { get; private set; }
+
     private void Read(string path)
     {
+        ResourcesDir = Path.GetDirectoryName(Path.GetDirectoryName(Path.GetFullPath(path)));
         // The client's item prices lie in its Config folder beside Data.
         string prices = Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(path)), PRICE_FILE);
         if (File.Exists(prices))
@@ -191,6 +195,12 @@ public class GSTemplates
         return Attr(Find("SPECIAL_ID_CONFIG", UEDataUtil.SPECIAL_ID_CONFIG_ID.ToString()), name);
     }
 
+    // The task that a task item gives (its TASKDICE_ESSENCE's task_id), 0 for another item.
+    public uint TaskDiceTask(int tid)
+    {
+        return (uint)Attr(Find("TASKDICE_ESSENCE", tid.ToString()), "task_id");
+    }
+
     // A lattice node as the stand-in's rules read it.
     public class LatticeNode
     {
@@ -250,6 +260,40 @@ public class GSTemplates
     {
         string v = elem.GetAttribute(name);
         return v.Length == 0 ? new string[0] : v.Split(',');
+    }
+
+    // A dungeon's difficulty (DYNAMIC_INSTANCE_CONFIG), 0 when it is not known.
+    public int DungeonDifficulty(int tid)
+    {
+        return Attr(Find("DYNAMIC_INSTANCE_CONFIG", tid.ToString()), "difficulty");
+    }
+
+    // An item's name, from its essence template; empty for no item.
+    public string ItemName(int tid)
+    {
+        foreach (KeyValuePair<string, XmlElement> t in mTemplates)
+        {
+            if (t.Key.EndsWith("_ESSENCE:" + tid))
+            {
+                return t.Value.GetAttribute("name");
+            }
+        }
+        return string.Empty;
+    }
+
+    // An attribute of a template, or of its first child of that name ("Child/attr"); 0 when it has
+    // none.
+    public double Value(string kind, uint id, string name)
+    {
+        XmlElement elem = Find(kind, id.ToString());
+        int slash = name.IndexOf('/');
+        if (elem != null && slash > 0)
+        {
+            elem = elem[name.Substring(0, slash)];
+            name = name.Substring(slash + 1);
+        }
+        double value;
+        return elem != null && double.TryParse(elem.GetAttribute(name), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : 0;
     }
 
     // An item's quick-buy price a piece; 0 when it has none.

@@ -95,6 +95,7 @@ public partial class GSWorld
         info.level = mRole.level;
         info.prof = mRole.prof;
         info.exp = mRole.exp;
+        info.faction = PLAYER_FACTION;
         info.pos = new Vector3(mRole.x, mRole.y, mRole.z);
         info.infoState = new UEGSS2CSelfInfo.InfoState();
         info.infoState.wingId = (uint)mRole.wing;
@@ -112,6 +113,9 @@ public partial class GSWorld
         if (cmd is UEGSC2SGetAllData)
         {
             SendAllData();
+            EnterSight();
+            SendInstancesData();
+            SendWelfareData();
         }
         else if (cmd is UEGSC2SGetInventoryData)
         {
@@ -247,7 +251,7 @@ public partial class GSWorld
         else if (cmd is UEGSC2SReceiveRedPacket)
         {
             long packet = ((UEGSC2SReceiveRedPacket)cmd).packet_id;
-            int share = mLink.Store.TakeRedPacketShare(packet);
+            int share = mLink.Store.TakeRedPacketShare(packet, mRole);
             UEGSS2CReceiveRedPacket_Re re = Make<UEGSS2CReceiveRedPacket_Re>();
             re.packet_id = packet;
             re.retcode = share > 0 ? (int)GS_ERROR.ERR_SUCCESS : (int)GS_ERROR.ERR_REDPACKET_EXPIRE;
@@ -261,23 +265,64 @@ public partial class GSWorld
         }
         else if (cmd is UEGSC2SLeaveInstance)
         {
-            // Back to the first world, where the role starts.
-            mRole.world_tid = 1;
-            UEGSS2CInstanceLeaveTimeNotify re = Make<UEGSS2CInstanceLeaveTimeNotify>();
-            re.countdown_time = 0;
-            Send(re);
+            LeaveInstance();
         }
         else if (cmd is UEGSC2SRessurect)
         {
             UEGSS2CPlayerRevive re = Make<UEGSS2CPlayerRevive>();
             re.idPlayer = mRole.id;
             re.sReviveType = ((UEGSC2SRessurect)cmd).type;
+            mRole.hp = ReviveHp(re.sReviveType);
             re.pos = new Vector3(mRole.x, mRole.y, mRole.z);
             Send(re);
         }
         else if (cmd is UEGSC2STaskNotify)
         {
             TaskNotify((UEGSC2STaskNotify)cmd);
+        }
+        else if (cmd is UEGSC2SActivateRuneSkill)
+        {
+            ActivateRuneSkill((UEGSC2SActivateRuneSkill)cmd);
+        }
+        else if (cmd is UEGSC2SUseTaskDiceItem)
+        {
+            UseTaskDiceItem((UEGSC2SUseTaskDiceItem)cmd);
+        }
+        else if (cmd is UEGSC2SResetInstanceTimes)
+        {
+            ResetInstanceTimes(((UEGSC2SResetInstanceTimes)cmd).instance_id);
+        }
+        else if (cmd is UEGSC2SMountRide)
+        {
+            MountRide((UEGSC2SMountRide)cmd);
+        }
+        else if (cmd is UEGSC2SDuelReply)
+        {
+            DuelReply((UEGSC2SDuelReply)cmd);
+        }
+        else if (cmd is UEGSC2SBindPlayerInviteRe)
+        {
+            BindInviteRe((UEGSC2SBindPlayerInviteRe)cmd);
+        }
+        else if (cmd is UEGSC2SBindPlayerCancel)
+        {
+            BindCancel();
+        }
+        else if (cmd is UEGSC2SGetActivityAward)
+        {
+            GetActivityAward((UEGSC2SGetActivityAward)cmd);
+        }
+        else if (cmd is UEGSC2SLuckyDraw)
+        {
+            LuckyDraw((UEGSC2SLuckyDraw)cmd);
+        }
+        else if (cmd is UEGSC2SGatherMatter)
+        {
+            Gather(((UEGSC2SGatherMatter)cmd).mid);
+        }
+        else if (cmd is UEGSC2SCureFriendPlayer)
+        {
+            Cure(((UEGSC2SCureFriendPlayer)cmd).cid);
         }
         else if (cmd is UEGSC2SPlayerEquipDetail)
         {
@@ -491,16 +536,11 @@ public partial class GSWorld
         }
         skills.skillData = list.ToArray();
         Send(skills);
+        SendActiveRunes();
 
-        UEGSS2CTaskList tasks = Make<UEGSS2CTaskList>();
-        tasks._taskList = new List<InfoTask>();
-        foreach (uint id in mRole.tasks)
-        {
-            InfoTask task = new InfoTask();
-            task.taskTID = id;
-            tasks._taskList.Add(task);
-        }
-        Send(tasks);
+        SendCash();
+        SendTaskList();
+        SendHostProps();
 
         // The skin data is the last part of the host's data (On_GSCmd_Player_Skin_Data).
         Send(Make<UEGSS2CPlayerSkinData>());
@@ -519,6 +559,7 @@ public partial class GSWorld
         re.has_performpos = 1;
         re.perform_pos = cast.pos;
         Send(re);
+        Strike(cast);
     }
 
     // The packet's amount comes out of the sender's money.
@@ -545,35 +586,6 @@ public partial class GSWorld
             mLink.Server.Broadcast(notice);
             return;
         }
-        Send(re);
-    }
-
-    private void LearnSkill(int skill)
-    {
-        int level;
-        mRole.skills.TryGetValue(skill, out level);
-        mRole.skills[skill] = level + 1;
-        UEGSS2CHostLearnSkill re = Make<UEGSS2CHostLearnSkill>();
-        re.skill_id = (ushort)skill;
-        re.real_level = level + 1;
-        re.base_level = (byte)(level + 1);
-        Send(re);
-    }
-
-    // Every learned skill goes up one level.
-    private void BatchLearnSkill()
-    {
-        List<UEGSS2CBatchLearnSkillRe.LearnPair> pairs = new List<UEGSS2CBatchLearnSkillRe.LearnPair>();
-        foreach (int skill in new List<int>(mRole.skills.Keys))
-        {
-            mRole.skills[skill]++;
-            UEGSS2CBatchLearnSkillRe.LearnPair pair = new UEGSS2CBatchLearnSkillRe.LearnPair();
-            pair.skill_id = skill;
-            pair.base_level = mRole.skills[skill];
-            pairs.Add(pair);
-        }
-        UEGSS2CBatchLearnSkillRe re = Make<UEGSS2CBatchLearnSkillRe>();
-        re.learn_pair = pairs.ToArray();
         Send(re);
     }
 
@@ -733,6 +745,7 @@ public partial class GSWorld
         AddItem(tid, count);
         SendPack();
         SendMoney();
+        SendExchangeCount(op.config_id);
     }
 
     // A recast takes its money and items (the game's templates) and rolls a new addon and new
@@ -918,58 +931,6 @@ public partial class GSWorld
         re.level = level;
         // 0 is success (DlgCommonCultivate.BreakRe).
         re.upgrade_suc = ok ? 0 : 1;
-        Send(re);
-    }
-
-    // A task the role holds is completed or given up as the notice asks; a manual notice for a task
-    // it does not hold takes the task (UEHostTask asks for a task it may accept with it).
-    private void TaskNotify(UEGSC2STaskNotify op)
-    {
-        UEGSS2CTaskVARData re = Make<UEGSS2CTaskVARData>();
-        re.taskBase = new UEGSS2CTaskVARData.TaskBase();
-        re.taskBase.id = op.task_id;
-        bool held = mRole.tasks.Contains(op.task_id);
-        switch ((UETaskDef.ClientNotification)op.type)
-        {
-            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_MANUALLY_DELV:
-                if (!held)
-                {
-                    if (op.task_id == 0 || mRole.finished_tasks.Contains(op.task_id))
-                    {
-                        re.taskBase.reason = UETaskDef.ServerNotification.TASK_SVR_NOTIFY_ERROR_CODE;
-                        re.notifyTaskError = new UEGSS2CTaskVARData.NotifyTaskError();
-                        re.notifyTaskError.errCode = 1;
-                        break;
-                    }
-                    mRole.tasks.Add(op.task_id);
-                    re.taskBase.reason = UETaskDef.ServerNotification.TASK_SVR_NOTIFY_NEW;
-                    re.notifyNewTask = new UEGSS2CTaskVARData.NotifyNewTask();
-                    re.notifyNewTask.curTime = (uint)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-                    break;
-                }
-                goto case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_GET_AWARD;
-            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_GET_AWARD:
-            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_CHECK_FINISH:
-            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_AUTO_DELV:
-                if (!held)
-                {
-                    return;
-                }
-                mRole.tasks.Remove(op.task_id);
-                mRole.finished_tasks.Add(op.task_id);
-                re.taskBase.reason = UETaskDef.ServerNotification.TASK_SVR_NOTIFY_COMPLETE;
-                break;
-            case UETaskDef.ClientNotification.TASK_CLT_NOTIFY_CHECK_GIVEUP:
-                if (!held)
-                {
-                    return;
-                }
-                mRole.tasks.Remove(op.task_id);
-                re.taskBase.reason = UETaskDef.ServerNotification.TASK_SVR_NOTIFY_GIVE_UP;
-                break;
-            default:
-                return;
-        }
         Send(re);
     }
 }

@@ -9,8 +9,10 @@ namespace Player
 {
     /// <summary>
     /// The host's part of the game: the first scene holds one object, "MainFramework", with the
-    /// start component. Commands: click PATH, type PATH TEXT, frames N, dump, quit. A PATH is the
-    /// names of the objects from the root down, joined by '/'.
+    /// start component. Commands: click PATH, type PATH TEXT, tap X Y (a screen point), drag X0 Y0
+    /// X1 Y1 N (a finger down at one point, held N frames at the other, up), key NAME (a key pressed
+    /// for a frame), frames N, dump, pause, resume, quit. A PATH is the names of the objects from the
+    /// root down, joined by '/'.
     /// </summary>
     public class PlayerLoop
     {
@@ -74,8 +76,53 @@ namespace Player
                         RunFrames(count);
                         return string.Empty;
                     }
+                case "tap":
+                    {
+                        string[] xy = rest.Split(' ');
+                        float x, y;
+                        if (xy.Length != 2 || !float.TryParse(xy[0], out x) || !float.TryParse(xy[1], out y))
+                            return "tap: not a point: " + rest;
+                        EasyTouch.Tap(new Vector2(x, y));
+                        RunFrames(1);
+                        return string.Empty;
+                    }
+                case "drag":
+                    {
+                        string[] args = rest.Split(' ');
+                        float[] v = new float[5];
+                        for (int i = 0; i < v.Length; i++)
+                        {
+                            if (args.Length != v.Length || !float.TryParse(args[i], out v[i]))
+                                return "drag: not X0 Y0 X1 Y1 N: " + rest;
+                        }
+                        EasyTouch.Press(new Vector2(v[0], v[1]));
+                        for (int i = 0; i < (int)v[4]; i++)
+                        {
+                            EasyTouch.Hold(new Vector2(v[2], v[3]));
+                            RunFrames(1);
+                        }
+                        EasyTouch.Release(new Vector2(v[2], v[3]));
+                        RunFrames(1);
+                        return string.Empty;
+                    }
+                case "key":
+                    {
+                        KeyCode key;
+                        if (!Enum.TryParse(rest, out key))
+                            return "key: no key " + rest;
+                        Input.SetKey(key, true);
+                        RunFrames(1);
+                        Input.SetKey(key, false);
+                        return string.Empty;
+                    }
                 case "dump":
                     return Dump();
+                case "pause":
+                case "resume":
+                    // As a phone does when the game goes to the background and comes back.
+                    PlayerLoopRunner.Pause(command == "pause");
+                    RunFrames(1);
+                    return string.Empty;
                 case "quit":
                     Quit = true;
                     PlayerLoopRunner.Quit();
@@ -91,7 +138,8 @@ namespace Player
         }
 
         /// <summary>
-        /// Sends OnClick to the object, as a tap on it does, and runs a frame for it to take effect.
+        /// Presses, releases and clicks the object, as a tap on it does, and runs a frame for it to
+        /// take effect.
         /// </summary>
         public string Click(string path)
         {
@@ -99,7 +147,7 @@ namespace Player
             if (obj == null)
                 return "click: no active object " + path;
 
-            obj.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            UICamera.Click(obj);
             RunFrames(1);
             return string.Empty;
         }
@@ -125,7 +173,7 @@ namespace Player
 
         /// <summary>
         /// One line per active object under the UI root: its path, then the text of its label or
-        /// the value of its input.
+        /// the value of its input; then the labels that the last frame's OnGUI drew.
         /// </summary>
         public string Dump()
         {
@@ -136,6 +184,8 @@ namespace Player
                     continue;
                 DumpObject(root.transform, root.name, sb);
             }
+            foreach (string text in GUI.FrameLabels)
+                sb.Append("GUI  label=\"").Append(text).Append("\"\n");
             return sb.ToString();
         }
 

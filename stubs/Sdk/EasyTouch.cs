@@ -1,4 +1,4 @@
-// Stand-in for the EasyTouch touch library: its events and pick handler; the stand-in reads no touches, so no event fires.
+// Stand-in for the EasyTouch touch library: its events and pick handler; the player's touch commands raise the events.
 using UnityEngine;
 
 public class EasyTouch
@@ -28,5 +28,42 @@ public class EasyTouch
     /// </summary>
     public static void ResetTouch(int fingerIndex)
     {
+    }
+
+    // A finger that goes down at one screen point, is held at another for the frames that the
+    // caller runs between Hold calls, and goes up there; these are the joystick's touches.
+    public static void Press(Vector2 position)
+    {
+        Raise(On_JoystickTouchStart, position);
+    }
+
+    public static void Hold(Vector2 position)
+    {
+        Raise(On_JoystickTouchDown, position);
+    }
+
+    public static void Release(Vector2 position)
+    {
+        Raise(On_JoystickTouchUp, position);
+    }
+
+    private static void Raise(TouchHandler handler, Vector2 position)
+    {
+        Gesture gesture = new Gesture();
+        gesture.position = position;
+        gesture.touchCount = 1;
+        if (handler != null)
+            handler(gesture);
+    }
+
+    // A tap at the screen point.
+    public static void Tap(Vector2 position)
+    {
+        Gesture gesture = new Gesture();
+        gesture.position = position;
+        gesture.startPosition = position;
+        gesture.touchCount = 1;
+        if (On_SimpleTap != null)
+            On_SimpleTap(gesture);
     }
 }

@@ -1,0 +1,244 @@
+// Stands in for the game server's link: the team platform (dungeon and arena sign-ups, the match
+// found and its answer), the arena's record, the rankings, the camps, and a duel or hug asked of the
+// role.
+using LANRAREL;
+using LANRAREL.Common;
+using LANRAREL.Rpcdata;
+
+public partial class GSLink
+{
+    // A sign-up is matched at once: one role is enough for a match.
+    private void OnPlatformRegister(PlatformRegister p)
+    {
+        PlatformRegister_Re re = new PlatformRegister_Re();
+        re.roleid = mRole.id;
+        re.platform_type = p.platform_type;
+        re.tid = p.tid;
+        re.random_register = p.random_register;
+        re.member_list = new RpcDataVector<PlatformMemberInfo>();
+        bool known = Templates.InstanceOf(p.tid) > 0;
+        re.retcode = known ? (int)NET_ERROR.ERR_SUCCESS : (int)NET_ERROR.ERR_PLATFORM_FAIL_MAX;
+        Send(re);
+        if (!known)
+        {
+            return;
+        }
+        mRole.platform_tid = p.tid;
+        PlatformTeamInvite invite = new PlatformTeamInvite();
+        invite.roleid = mRole.id;
+        invite.platform_type = p.platform_type;
+        invite.tid = p.tid;
+        invite.wait_team_id = mRole.id;
+        invite.timeout = 30;
+        invite.member_list = new RpcDataVector<PlatformMemberInfo>();
+        invite.member_list.Add(PlatformMember(mRole));
+        Send(invite);
+    }
+
+    private void OnPlatformCancel(PlatformCancel p)
+    {
+        mRole.platform_tid = 0;
+        SendPlatformCancel(p.platform_type, p.tid, (int)NET_ERROR.ERR_PLATFORM_CANCEL_PLAYER);
+    }
+
+    // Accepting the match enters the role into the instance, and the sign-up ends; refusing ends it.
+    private void OnPlatformTeamInviteRe(PlatformTeamInvite_Re p)
+    {
+        if (mWorld == null || mRole.platform_tid == 0 || mRole.platform_tid != p.tid)
+        {
+            return;
+        }
+        mRole.platform_tid = 0;
+        if (p.retcode != 0)
+        {
+            SendPlatformCancel(p.platform_type, p.tid, (int)NET_ERROR.ERR_PLATFORM_CANCEL_PLAYER);
+            return;
+        }
+        PlatformTeamInviteStatusNotify status = new PlatformTeamInviteStatusNotify();
+        status.roleid = mRole.id;
+        status.platform_type = p.platform_type;
+        status.tid = p.tid;
+        status.wait_team_id = p.wait_team_id;
+        status.accept_list = new RpcDataVector<PlatformMemberInfo>();
+        status.accept_list.Add(PlatformMember(mRole));
+        status.wait_list = new RpcDataVector<PlatformMemberInfo>();
+        Send(status);
+        SendPlatformCancel(p.platform_type, p.tid, (int)NET_ERROR.ERR_SUCCESS);
+        mWorld.EnterInstance(p.tid, Templates.InstanceOf(p.tid));
+    }
+
+    private void SendPlatformCancel(int platform, int tid, int retcode)
+    {
+        PlatformCancel_Re re = new PlatformCancel_Re();
+        re.retcode = retcode;
+        re.roleid = mRole.id;
+        re.platform_type = platform;
+        re.tid = tid;
+        Send(re);
+    }
+
+    private static PlatformMemberInfo PlatformMember(GSRole role)
+    {
+        PlatformMemberInfo member = new PlatformMemberInfo();
+        member.accountid = new Octets();
+        member.roleid = role.id;
+        member.name = new Octets(System.Text.Encoding.Unicode.GetBytes(role.name));
+        member.level = (byte)role.level;
+        member.prof = role.prof;
+        member.gender = role.gender;
+        return member;
+    }
+
+    // The role's arena record, and its rank among all roles by arena wins.
+    private void OnGetArenaInfo(GetArenaInfo p)
+    {
+        GetArenaInfo_Re re = new GetArenaInfo_Re();
+        re.roleid = mRole.id;
+        re.arena_rank = 1;
+        foreach (GSAccount account in mStore.accounts)
+        {
+            re.arena_rank += account.roles.FindAll(r => r.arena_win > mRole.arena_win).Count;
+        }
+        re.arena_day_win = mRole.arena_win;
+        re.arena_day_total = mRole.arena_total;
+        re.arena_week_win = mRole.arena_win;
+        re.arena_week_total = mRole.arena_total;
+        Send(re);
+    }
+
+    // A page of a ranking: the roles kept, by arena wins for the arena's rankings, else by level and
+    // experience.
+    private void OnGetIntimeTop(GetIntimeTop p)
+    {
+        const int PAGE_SIZE = 20;
+        bool arena = p.tid == DlgRankPlayerArena.RANK_ID || p.tid == DlgRank3V3.RANK_ID;
+        System.Collections.Generic.List<GSRole> roles = new System.Collections.Generic.List<GSRole>();
+        foreach (GSAccount account in mStore.accounts)
+        {
+            roles.AddRange(account.roles.FindAll(r => r.status == UELogin.RoleStatus.NORMAL));
+        }
+        roles.Sort((a, b) => arena ? b.arena_win.CompareTo(a.arena_win)
+            : (a.level != b.level ? b.level.CompareTo(a.level) : b.exp.CompareTo(a.exp)));
+        GetIntimeTop_Re re = new GetIntimeTop_Re();
+        re.tid = p.tid;
+        re.pageid = p.pageid;
+        re.maxsize = roles.Count;
+        re.selfrank = roles.IndexOf(mRole) + 1;
+        re.items = new RpcDataVector<TopItem>();
+        for (int i = p.pageid * PAGE_SIZE; i >= 0 && i < roles.Count && i < (p.pageid + 1) * PAGE_SIZE; i++)
+        {
+            TopItem item = new TopItem();
+            item.roleid = roles[i].id;
+            item.name = new Octets(System.Text.Encoding.Unicode.GetBytes(roles[i].name));
+            item.prof = roles[i].prof;
+            item.gender = roles[i].gender;
+            item.value = arena ? roles[i].arena_win : roles[i].level;
+            item.value2 = roles[i].exp;
+            re.items.Add(item);
+        }
+        Send(re);
+    }
+
+    private const byte CAMP_A = 1;
+    private const byte CAMP_B = 2;
+
+    private System.Collections.Generic.List<GSRole> AllRoles()
+    {
+        System.Collections.Generic.List<GSRole> roles = new System.Collections.Generic.List<GSRole>();
+        foreach (GSAccount account in mStore.accounts)
+        {
+            roles.AddRange(account.roles.FindAll(r => r.status == UELogin.RoleStatus.NORMAL));
+        }
+        return roles;
+    }
+
+    // A camp's boom (and score) is how many roles joined it.
+    private CampScore Camp(byte camp)
+    {
+        CampScore score = new CampScore();
+        score.camp_id = camp;
+        score.boom = (uint)AllRoles().FindAll(r => r.camp == camp).Count;
+        score.camp_score = score.boom;
+        return score;
+    }
+
+    private void OnGetAllCampInfo(GetAllCampInfo p)
+    {
+        GetAllCampInfo_Re re = new GetAllCampInfo_Re();
+        re.roleid = mRole.id;
+        re.camp_boom_infos = new RpcDataVector<CampBoomInfo>();
+        foreach (byte camp in new byte[] { CAMP_A, CAMP_B })
+        {
+            CampBoomInfo boom = new CampBoomInfo();
+            boom.camp_id = camp;
+            boom.boom = Camp(camp).boom;
+            re.camp_boom_infos.Add(boom);
+        }
+        Send(re);
+    }
+
+    // A role without a camp joins one; the joined camp comes first, then the camps' info.
+    private void OnJoinCamp(JoinCamp p)
+    {
+        JoinCamp_Re re = new JoinCamp_Re();
+        re.roleid = mRole.id;
+        re.camp_scores = new RpcDataVector<CampScore>();
+        re.rewards = new CampRewards();
+        if (mRole.camp != 0 || (p.camp_id != CAMP_A && p.camp_id != CAMP_B))
+        {
+            re.retcode = (uint)NET_ERROR.ERR_PLATFORM_FAIL_MAX;
+            Send(re);
+            return;
+        }
+        mRole.camp = p.camp_id;
+        mStore.Save();
+        re.camp_scores.Add(Camp(p.camp_id));
+        Send(re);
+        GetCampInfo_Re info = new GetCampInfo_Re();
+        info.roleid = mRole.id;
+        info.camp_scores = new RpcDataVector<CampScore>();
+        info.camp_scores.Add(Camp(CAMP_A));
+        info.camp_scores.Add(Camp(CAMP_B));
+        info.Camp_rewards = new CampRewards();
+        info.end_week = Now() + 7 * 24 * 3600;
+        Send(info);
+    }
+
+    // The roles of the camps, those of the role's camp first.
+    private void OnGetCampRoleRank(GetCampRoleRank p)
+    {
+        GetCampRoleRank_Re re = new GetCampRoleRank_Re();
+        re.roleid = mRole.id;
+        re.role_ranks = new RpcDataVector<CampRoleRank>();
+        re.my_rank = new CampMyRank();
+        System.Collections.Generic.List<GSRole> roles = AllRoles().FindAll(r => r.camp != 0);
+        roles.Sort((a, b) => (b.camp == mRole.camp).CompareTo(a.camp == mRole.camp));
+        for (int i = 0; i < roles.Count; i++)
+        {
+            CampRoleRank rank = new CampRoleRank();
+            rank.rank = (byte)(i + 1);
+            rank.camp_id = roles[i].camp;
+            rank.prof = roles[i].prof;
+            rank.gender = roles[i].gender;
+            rank.name = new Octets(System.Text.Encoding.Unicode.GetBytes(roles[i].name));
+            re.role_ranks.Add(rank);
+            if (roles[i] == mRole)
+            {
+                re.my_rank.rank = rank.rank;
+            }
+        }
+        Send(re);
+    }
+
+    // The role is asked for a duel or a hug by another.
+    public void AskedBy(string kind, GSRole asker)
+    {
+        lock (mStore.SyncRoot)
+        {
+            if (mWorld != null)
+            {
+                mWorld.AskedBy(kind, asker);
+            }
+        }
+    }
+}

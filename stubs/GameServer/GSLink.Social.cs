@@ -1,0 +1,853 @@
+// Stands in for the game server's social part: chat relayed between the players in the world,
+// each role's friends, black list, foes and mails, the roles in sight, the teams, the couples and the
+// leagues.
+using System;
+using System.Collections.Generic;
+using LANRAREL;
+using LANRAREL.Common;
+using LANRAREL.Rpcdata;
+
+public partial class GSLink
+{
+    // The welcome mail's gift: enhance stones.
+    private const int WELCOME_GIFT_TID = 5001;
+    private const int WELCOME_GIFT_COUNT = 5;
+    // The invite a client is asked to answer (LANRAREL.IO.TeamInviteRqst).
+    private const int TEAM_INVITE_RQST = 606;
+    // The team's answer when the invitee refused.
+    private const int TEAM_REFUSED = 102;
+
+    // How long the wedding parade rides.
+    private const int PARADE_SECONDS = 60;
+
+    // Leagues listed on a page.
+    private const int LEAGUE_PAGE_SIZE = 10;
+
+    // The proposals a client is asked to answer (LANRAREL.IO.GetEngagedNotify, GetMarriedNotify).
+    private const int ENGAGED_NOTIFY = 872;
+    private const int MARRIED_NOTIFY = 884;
+    // UEPrtclMarry's COUPLE_HANDLE: why the couple's info is sent.
+    private const int COUPLE_ENGAGE = 1;
+    private const int COUPLE_REMOVE_ENGAGEMENT = 2;
+    private const int COUPLE_LOGIN_ON = 6;
+    private const int COUPLE_MARRY = 7;
+    private const int COUPLE_DIVORCE = 10;
+
+    // Who invited this role to his team, while the answer is awaited.
+    private long mInviter;
+    // Who proposed to this role, while the answer is awaited.
+    private long mProposer;
+
+    // The roles who hear a channel: the sender's team or league, else everyone in the world.
+    private static List<GSLink> Hearers(GSServer server, GSRole from, byte channel)
+    {
+        List<long> roles = new List<long>();
+        GSTeam team = server.Store.teams.Find(t => t.members.Contains(from.id));
+        if (channel == (byte)UENetDef.ChatChannel.TEAM)
+        {
+            roles.AddRange(team == null ? new List<long> { from.id } : team.members);
+        }
+        else if (channel == (byte)UENetDef.ChatChannel.LEAGUE)
+        {
+            GSLeague league = server.Store.leagues.Find(l => l.members.Contains(from.id));
+            roles.AddRange(league == null ? new List<long> { from.id } : league.members);
+        }
+        else
+        {
+            foreach (GSAccount account in server.Store.accounts)
+            {
+                roles.AddRange(account.roles.ConvertAll(r => r.id));
+            }
+        }
+        List<GSLink> links = new List<GSLink>();
+        foreach (long id in roles)
+        {
+            GSLink link = server.FindLink(id);
+            if (link != null)
+            {
+                links.Add(link);
+            }
+        }
+        return links;
+    }
+
+    // A line said by a role on a channel goes to those who hear it, the sender among them.
+    private static void Relay(GSServer server, GSRole from, byte channel, Octets msg, Octets data)
+    {
+        WorldChat chat = new WorldChat();
+        chat.channel = channel;
+        chat.roleid = from.id;
+        chat.name = UEDataUtil.MarshalString(from.name);
+        chat.msg = msg;
+        chat.data = data;
+        foreach (GSLink link in Hearers(server, from, channel))
+        {
+            link.Send(chat);
+        }
+    }
+
+    private void OnPublicChat(PublicChat p)
+    {
+        PublicChat_Re re = new PublicChat_Re();
+        re.roleid = mRole.id;
+        re.channel = p.channel;
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        Send(re);
+        Relay(mServer, mRole, p.channel, p.msg, p.data);
+    }
+
+    // A private line goes to the named role, when he is in the world.
+    private void OnPrivateChat(PrivateChat p)
+    {
+        GSRole dst = FindRole(mStore, p.dst_roleid, UEDataUtil.UnmarshalString(p.dst_name));
+        GSLink link = dst == null ? null : mServer.FindLink(dst.id);
+        if (link == null)
+        {
+            return;
+        }
+        p.src_roleid = mRole.id;
+        p.src_name = UEDataUtil.MarshalString(mRole.name);
+        p.dst_roleid = dst.id;
+        link.Send(p);
+    }
+
+    // A role by his id or, when a name is given, by his name.
+    private static GSRole FindRole(GSStore store, long id, string name)
+    {
+        foreach (GSAccount account in store.accounts)
+        {
+            GSRole role = account.roles.Find(r => r.id == id || (!string.IsNullOrEmpty(name) && r.name == name));
+            if (role != null)
+            {
+                return role;
+            }
+        }
+        return null;
+    }
+
+    private FriendInfo Friend(GSRole role)
+    {
+        FriendInfo info = new FriendInfo();
+        info.roleid = role.id;
+        info.name = UEDataUtil.MarshalString(role.name);
+        info.level = (byte)role.level;
+        info.prof = role.prof;
+        info.gender = role.gender;
+        info.world_tid = role.world_tid;
+        info.line_id = 1;
+        info.blonline = (sbyte)(mServer.FindLink(role.id) != null ? 1 : 0);
+        info.bltwoway = (sbyte)(role.friends.Contains(mRole.id) ? 1 : 0);
+        return info;
+    }
+
+    private void OnGetMailAndFriend(GetMailAndFriend p)
+    {
+        GetMailAndFriend_Re re = new GetMailAndFriend_Re();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.roleid = mRole.id;
+        re.friend_ver = p.friend_ver + 1;
+        re.black_count = mRole.black_list.Count;
+        re.unread_mail_count = Mails().FindAll(m => !m.read).Count;
+        foreach (long id in mRole.friends)
+        {
+            GSRole friend = FindRole(mStore, id, null);
+            if (friend != null)
+            {
+                re.friends.Add(Friend(friend));
+            }
+        }
+        Send(re);
+    }
+
+    // By name from the chat window (dst_roleid -1), else by id.
+    private void OnAddFriend(AddFriend p)
+    {
+        GSRole friend = FindRole(mStore, p.dst_roleid, p.dst_roleid > 0 ? null : UEDataUtil.UnmarshalString(p.name));
+        AddFriend_Re re = new AddFriend_Re();
+        re.src_roleid = mRole.id;
+        if (friend == null || friend.id == mRole.id)
+        {
+            re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
+            re.friendinfo = new FriendInfo();
+            Send(re);
+            return;
+        }
+        if (!mRole.friends.Contains(friend.id))
+        {
+            mRole.friends.Add(friend.id);
+        }
+        mRole.black_list.Remove(friend.id);
+        mStore.Save();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.friendinfo = Friend(friend);
+        Send(re);
+    }
+
+    private void OnDelFriend(DelFriend p)
+    {
+        mRole.friends.Remove(p.dst_roleid);
+        mStore.Save();
+        DelFriend_Re re = new DelFriend_Re();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.src_roleid = mRole.id;
+        re.dst_roleid = p.dst_roleid;
+        Send(re);
+    }
+
+    private BlackInfo Black(GSRole role)
+    {
+        BlackInfo info = new BlackInfo();
+        info.roleid = role.id;
+        info.name = UEDataUtil.MarshalString(role.name);
+        info.level = (byte)role.level;
+        info.prof = role.prof;
+        info.gender = role.gender;
+        info.blonline = (sbyte)(mServer.FindLink(role.id) != null ? 1 : 0);
+        return info;
+    }
+
+    // A black-listed role is no friend any more.
+    private void OnAddToBlackList(AddToBlackList p)
+    {
+        GSRole black = FindRole(mStore, p.dst_roleid, null);
+        if (black == null)
+        {
+            return;
+        }
+        if (!mRole.black_list.Contains(black.id))
+        {
+            mRole.black_list.Add(black.id);
+        }
+        mRole.friends.Remove(black.id);
+        mStore.Save();
+        AddToBlackList_Re re = new AddToBlackList_Re();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.blackinfo = Black(black);
+        Send(re);
+    }
+
+    private void OnDelFromBlackList(DelFromBlackList p)
+    {
+        mRole.black_list.Remove(p.dst_roleid);
+        mStore.Save();
+        DelFromBlackList_Re re = new DelFromBlackList_Re();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        Send(re);
+    }
+
+    private void OnGetBlackList()
+    {
+        GetBlackList_Re re = new GetBlackList_Re();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.value = new RpcDataVector<BlackInfo>();
+        foreach (long id in mRole.black_list)
+        {
+            GSRole black = FindRole(mStore, id, null);
+            if (black != null)
+            {
+                re.value.Add(Black(black));
+            }
+        }
+        Send(re);
+    }
+
+    private void OnGetEnemyList()
+    {
+        GetEnemyList_Re re = new GetEnemyList_Re();
+        re.retcode = 0;
+        re.value = new RpcDataVector<EnemyInfo>();
+        foreach (long id in mRole.foes)
+        {
+            GSRole foe = FindRole(mStore, id, null);
+            if (foe != null)
+            {
+                EnemyInfo info = new EnemyInfo();
+                info.roleid = foe.id;
+                info.name = UEDataUtil.MarshalString(foe.name);
+                info.level = (byte)foe.level;
+                info.prof = foe.prof;
+                info.gender = foe.gender;
+                info.blonline = (sbyte)(mServer.FindLink(foe.id) != null ? 1 : 0);
+                info.world_tid = foe.world_tid;
+                info.line_id = 1;
+                re.value.Add(info);
+            }
+        }
+        Send(re);
+    }
+
+    // A new role's box holds the welcome mail, with a gift attached.
+    private List<GSMail> Mails()
+    {
+        if (mRole.next_mail_id == 0)
+        {
+            GSMail welcome = new GSMail();
+            welcome.id = ++mRole.next_mail_id;
+            welcome.sender_name = "System";
+            welcome.title = "Welcome";
+            welcome.context = "Welcome to the world! A gift for your first steps is attached.";
+            welcome.send_time = Now();
+            welcome.attach_tid = WELCOME_GIFT_TID;
+            welcome.attach_count = WELCOME_GIFT_COUNT;
+            mRole.mails.Add(welcome);
+            mStore.Save();
+        }
+        return mRole.mails;
+    }
+
+    private void OnGetMailList()
+    {
+        GetMailList_Re re = new GetMailList_Re();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.roleid = mRole.id;
+        foreach (GSMail mail in Mails())
+        {
+            re.mail_list.Add(mail.Header(mRole.id));
+        }
+        Send(re);
+    }
+
+    private void OnGetMail(GetMail p)
+    {
+        GSMail mail = Mails().Find(m => m.id == p.mail_id);
+        GetMail_Re re = new GetMail_Re();
+        re.roleid = mRole.id;
+        if (mail == null)
+        {
+            re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        mail.read = true;
+        mStore.Save();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.mail = mail.Full(mRole.id);
+        Send(re);
+    }
+
+    // The attachment goes into the pack, which the client is sent again.
+    private bool TakeAttach(GSMail mail)
+    {
+        if (mail == null || mail.attach_tid == 0 || mWorld == null)
+        {
+            return false;
+        }
+        mWorld.GiveItem(mail.attach_tid, mail.attach_count);
+        mail.attach_tid = 0;
+        mail.attach_count = 0;
+        return true;
+    }
+
+    private void OnGetMailAttach(GetMailAttach p)
+    {
+        GetMailAttach_Re re = new GetMailAttach_Re();
+        re.mail_id = p.mail_id;
+        re.new_receiver = mRole.id;
+        re.retcode = TakeAttach(Mails().Find(m => m.id == p.mail_id)) ? (int)NET_ERROR.ERR_SUCCESS : (int)NET_ERROR.ERR_ROLE_FORBID;
+        mStore.Save();
+        Send(re);
+    }
+
+    // The mails whose attachments are taken are gone, as the client takes them off its list.
+    private void OnGetAllMailAttach()
+    {
+        GetAllMailAttach_Re re = new GetAllMailAttach_Re();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        re.roleid = mRole.id;
+        foreach (GSMail mail in Mails().FindAll(m => m.attach_tid != 0))
+        {
+            TakeAttach(mail);
+            mRole.mails.Remove(mail);
+            re.mail_ids.Add(mail.id);
+        }
+        mStore.Save();
+        Send(re);
+    }
+
+    // A role entering the world is told his team, couple and league; the roles in the same world see each
+    // other, each told of the other entering.
+    private void Entered()
+    {
+        GSTeam team = mStore.teams.Find(t => t.members.Contains(mRole.id));
+        if (team != null)
+        {
+            SendTeamList(team);
+        }
+        GSCouple couple = CoupleOf(mStore, mRole.id);
+        if (couple != null)
+        {
+            SendCouple(couple, COUPLE_LOGIN_ON);
+        }
+        if (LeagueOf(mRole.id) != null)
+        {
+            SendLeague(0);
+        }
+        foreach (GSLink link in Hearers(mServer, mRole, (byte)UENetDef.ChatChannel.WORLD))
+        {
+            if (link != this && link.Role.world_tid == mRole.world_tid)
+            {
+                link.SendCmd(PlayerEnter(mRole));
+                SendCmd(PlayerEnter(link.Role));
+            }
+        }
+    }
+
+    private static UEGSS2CPlayerEnterWorld PlayerEnter(GSRole role)
+    {
+        UEGSS2CPlayerEnterWorld enter = GSWorld.Make<UEGSS2CPlayerEnterWorld>();
+        enter.playerInfo = new InfoPlayer();
+        enter.playerInfo.cid = role.id;
+        enter.playerInfo.level = role.level;
+        enter.playerInfo.profession = role.prof;
+        enter.playerInfo.pos = new UnityEngine.Vector3(role.x, role.y, role.z);
+        return enter;
+    }
+
+    private TeamMember Member(GSRole role)
+    {
+        TeamMember member = new TeamMember();
+        member.roleid = role.id;
+        member.name = UEDataUtil.MarshalString(role.name);
+        member.gender = role.gender;
+        member.prof = role.prof;
+        member.level = (byte)role.level;
+        member.line_id = 1;
+        return member;
+    }
+
+    // Every member in the world is told the team's list.
+    private void SendTeamList(GSTeam team)
+    {
+        TeamListNotify list = new TeamListNotify();
+        list.team_id = team.id;
+        list.leader_id = team.leader;
+        foreach (long id in team.members)
+        {
+            list.members.Add(Member(FindRole(mStore, id, null)));
+        }
+        foreach (long id in team.members)
+        {
+            GSLink link = mServer.FindLink(id);
+            if (link != null)
+            {
+                link.Send(list);
+            }
+        }
+    }
+
+    // The invitee, in the world and in no team, is asked; the inviter hears when he refuses.
+    private void OnTeamInvite(TeamInvite p)
+    {
+        GSLink invitee = mServer.FindLink(p.invitee_id);
+        bool inTeam = mStore.teams.Exists(t => t.members.Contains(p.invitee_id));
+        if (invitee == null || inTeam || p.invitee_id == mRole.id)
+        {
+            TeamInvite_Re re = new TeamInvite_Re();
+            re.retcode = invitee == null ? (int)NET_ERROR.ERR_PLATFORM_TEAM_ROLE_OFFLINE : (int)NET_ERROR.ERR_ROLE_FORBID;
+            re.invitee_id = p.invitee_id;
+            Send(re);
+            return;
+        }
+        TeamInviteRqstReq req = new TeamInviteRqstReq();
+        req.inviter_id = mRole.id;
+        req.name = UEDataUtil.MarshalString(mRole.name);
+        req.prof = mRole.prof;
+        req.level = (byte)mRole.level;
+        req.line_id = 1;
+        invitee.mInviter = mRole.id;
+        invitee.Send(new GSRpc(TEAM_INVITE_RQST, GSRpc.REQUEST | (uint)mRole.id, req));
+    }
+
+    // Accepted, the invitee joins the inviter's team (made now when he has none).
+    private void OnTeamInviteAnswer(TeamInviteRqstRes res)
+    {
+        GSLink inviter = mInviter == 0 ? null : mServer.FindLink(mInviter);
+        long inviterId = mInviter;
+        mInviter = 0;
+        if (inviter == null)
+        {
+            return;
+        }
+        TeamInvite_Re re = new TeamInvite_Re();
+        re.invitee_id = mRole.id;
+        re.retcode = res.retcode == 0 ? 0 : TEAM_REFUSED;
+        inviter.Send(re);
+        if (res.retcode != 0)
+        {
+            return;
+        }
+        GSTeam team = mStore.teams.Find(t => t.members.Contains(inviterId));
+        if (team == null)
+        {
+            team = new GSTeam();
+            team.id = mStore.next_team_id++;
+            team.leader = inviterId;
+            team.members.Add(inviterId);
+            mStore.teams.Add(team);
+        }
+        team.members.Add(mRole.id);
+        mStore.Save();
+        SendTeamList(team);
+    }
+
+    // The members, the leaver among them, are told; a team left with one member is dismissed.
+    private void OnTeamLeave(TeamLeave p)
+    {
+        GSTeam team = mStore.teams.Find(t => t.id == p.team_id && t.members.Contains(p.dest_role_id));
+        if (team == null)
+        {
+            return;
+        }
+        List<long> told = new List<long>(team.members);
+        team.members.Remove(p.dest_role_id);
+        if (team.leader == p.dest_role_id && team.members.Count > 0)
+        {
+            team.leader = team.members[0];
+        }
+        TeamLeave_Re re = new TeamLeave_Re();
+        re.team_id = team.id;
+        re.leaver_id = p.dest_role_id;
+        re.new_leader_id = team.leader;
+        re.reason = p.reason;
+        SendTo(told, re);
+        if (team.members.Count < 2)
+        {
+            mStore.teams.Remove(team);
+            TeamLeave_Re dismiss = new TeamLeave_Re();
+            dismiss.team_id = team.id;
+            dismiss.reason = (int)TEAM_LEAVE_REASON.TEAM_LEAVE_REASON_DISMISS;
+            SendTo(team.members, dismiss);
+        }
+        mStore.Save();
+    }
+
+    private void SendTo(List<long> roles, Protocol p)
+    {
+        foreach (long id in roles)
+        {
+            GSLink link = mServer.FindLink(id);
+            if (link != null)
+            {
+                link.Send(p);
+            }
+        }
+    }
+
+    // The stand-in's console begins a proposal: engaging (the two are single) or marrying (they
+    // are engaged to each other); the target's client is asked.
+    public static string Propose(GSServer server, string requestorName, string targetName, bool marry)
+    {
+        GSRole requestor = FindRole(server.Store, -1, requestorName);
+        GSRole target = FindRole(server.Store, -1, targetName);
+        GSLink link = target == null ? null : server.FindLink(target.id);
+        if (requestor == null || link == null || requestor == target)
+        {
+            return "no such pair in the world";
+        }
+        GSCouple couple = CoupleOf(server.Store, requestor.id);
+        bool fits = marry
+            ? couple != null && couple == CoupleOf(server.Store, target.id) && couple.status == (sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT
+            : couple == null && CoupleOf(server.Store, target.id) == null;
+        if (!fits)
+        {
+            return marry ? "not engaged to each other" : "not both single";
+        }
+        link.mProposer = requestor.id;
+        if (marry)
+        {
+            LANRAREL.Rpcdata.GetMarriedNotifyReq req = new LANRAREL.Rpcdata.GetMarriedNotifyReq();
+            req.requestor = requestor.id;
+            req.target = target.id;
+            link.Send(new GSRpc(MARRIED_NOTIFY, GSRpc.REQUEST | (uint)requestor.id, req));
+        }
+        else
+        {
+            LANRAREL.Rpcdata.GetEngagedNotifyReq req = new LANRAREL.Rpcdata.GetEngagedNotifyReq();
+            req.requestor = requestor.id;
+            req.target = target.id;
+            link.Send(new GSRpc(ENGAGED_NOTIFY, GSRpc.REQUEST | (uint)requestor.id, req));
+        }
+        return "asked " + target.name;
+    }
+
+    private static GSCouple CoupleOf(GSStore store, long roleid)
+    {
+        return store.couples.Find(c => c.husband == roleid || c.wife == roleid);
+    }
+
+    // A yes (0) engages the two, or marries the engaged.
+    private void OnProposalAnswer(int type, MarshalData result)
+    {
+        GSRole proposer = mProposer == 0 ? null : FindRole(mStore, mProposer, null);
+        mProposer = 0;
+        int answer = type == ENGAGED_NOTIFY ? ((LANRAREL.Rpcdata.GetEngagedNotifyRes)result).retcode : ((LANRAREL.Rpcdata.GetMarriedNotifyRes)result).retcode;
+        if (proposer == null || answer != 0)
+        {
+            return;
+        }
+        GSCouple couple = CoupleOf(mStore, mRole.id);
+        if (type == ENGAGED_NOTIFY && couple == null)
+        {
+            couple = new GSCouple();
+            couple.id = mStore.next_couple_id++;
+            bool proposerIsMan = proposer.gender == 0 || mRole.gender != 0;
+            couple.husband = proposerIsMan ? proposer.id : mRole.id;
+            couple.wife = proposerIsMan ? mRole.id : proposer.id;
+            couple.status = (sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT;
+            mStore.couples.Add(couple);
+            SendCouple(couple, COUPLE_ENGAGE);
+        }
+        else if (type == MARRIED_NOTIFY && couple != null)
+        {
+            couple.status = (sbyte)UEPlayerDef.MARRIAGE_STATE.WUSHUANG;
+            SendCouple(couple, COUPLE_MARRY);
+            Parade(couple);
+        }
+        mStore.Save();
+    }
+
+    // The engagement is removed or the marriage ended; both are told, the couple is no more.
+    private void OnCoupleEnd(int flag, bool divorce)
+    {
+        GSCouple couple = CoupleOf(mStore, mRole.id);
+        bool fits = couple != null && (couple.status == (sbyte)UEPlayerDef.MARRIAGE_STATE.WUSHUANG) == divorce;
+        if (fits)
+        {
+            mStore.couples.Remove(couple);
+            couple.status = (sbyte)UEPlayerDef.MARRIAGE_STATE.SINGLE;
+            couple.remove_eng_sponsor = divorce ? 0 : mRole.id;
+            couple.divorce_sponsor = divorce ? mRole.id : 0;
+            SendCouple(couple, divorce ? COUPLE_DIVORCE : COUPLE_REMOVE_ENGAGEMENT);
+            mStore.Save();
+        }
+        int retcode = fits ? (int)NET_ERROR.ERR_SUCCESS : (int)NET_ERROR.ERR_ROLE_FORBID;
+        if (divorce)
+        {
+            Divorce_Re re = new Divorce_Re();
+            re.retcode = retcode;
+            re.roleid = mRole.id;
+            Send(re);
+        }
+        else
+        {
+            RemoveEngagement_Re re = new RemoveEngagement_Re();
+            re.retcode = retcode;
+            re.roleid = mRole.id;
+            Send(re);
+        }
+    }
+
+    private void SendCouple(GSCouple couple, int handle)
+    {
+        GSRole husband = FindRole(mStore, couple.husband, null);
+        GSRole wife = FindRole(mStore, couple.wife, null);
+        SyncCoupleInfoToClient sync = new SyncCoupleInfoToClient();
+        sync.handle = handle;
+        sync.member = new CoupleMember();
+        sync.member.marry_id = couple.id;
+        sync.member.husband = husband.id;
+        sync.member.wife = wife.id;
+        sync.member.marry_status = couple.status;
+        sync.member.husband_level = (byte)husband.level;
+        sync.member.wife_level = (byte)wife.level;
+        sync.member.husband_prof = husband.prof;
+        sync.member.wife_prof = wife.prof;
+        sync.member.husband_name = UEDataUtil.MarshalString(husband.name);
+        sync.member.wife_name = UEDataUtil.MarshalString(wife.name);
+        sync.member.husband_gender = husband.gender;
+        sync.member.wife_gender = wife.gender;
+        sync.member.remove_eng_sponser = couple.remove_eng_sponsor;
+        sync.member.divorce_sponser = couple.divorce_sponsor;
+        foreach (long id in new long[] { husband.id, wife.id })
+        {
+            sync.roleid = id;
+            GSLink link = mServer.FindLink(id);
+            if (link != null)
+            {
+                link.Send(sync);
+            }
+        }
+    }
+
+    private GSLeague LeagueOf(long roleid)
+    {
+        return mStore.leagues.Find(l => l.members.Contains(roleid));
+    }
+
+    // The league in full, the asking role's own member info first (the client takes it for his).
+    private LeagueInfo Info(GSLeague league)
+    {
+        LeagueInfo info = new LeagueInfo();
+        info.league_id = league.id;
+        info.league_name = UEDataUtil.MarshalString(league.name);
+        info.announce = UEDataUtil.MarshalString(league.announce);
+        info.level = (ushort)league.level;
+        info.create_time = league.create_time;
+        info.chairman_id = league.chairman;
+        List<long> members = new List<long>(league.members);
+        members.Remove(mRole.id);
+        members.Insert(0, mRole.id);
+        foreach (long id in members)
+        {
+            GSRole role = FindRole(mStore, id, null);
+            LeagueMemberInfo member = new LeagueMemberInfo();
+            member.roleid = role.id;
+            member.name = UEDataUtil.MarshalString(role.name);
+            member.gender = role.gender;
+            member.level = (ushort)role.level;
+            member.prof = role.prof;
+            member.caste = (byte)(id == league.chairman ? LEAGUE_CASTES.CASTE_CHAIRMAN : LEAGUE_CASTES.CASTE_RESERVE);
+            info.members.Add(member);
+        }
+        info.full_members_num = (byte)league.members.Count;
+        return info;
+    }
+
+    // A role in no league founds one under a name no league has.
+    private void OnCreateLeague(CreateLeague p)
+    {
+        string name = UEDataUtil.UnmarshalString(p.league_name);
+        CreateLeague_Re re = new CreateLeague_Re();
+        re.roleid = mRole.id;
+        if (string.IsNullOrEmpty(name) || LeagueOf(mRole.id) != null || mStore.leagues.Exists(l => l.name == name))
+        {
+            re.retcode = (uint)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        GSLeague league = new GSLeague();
+        league.id = mStore.next_league_id++;
+        league.name = name;
+        league.announce = string.Empty;
+        league.level = 1;
+        league.chairman = mRole.id;
+        league.create_time = Now();
+        league.members.Add(mRole.id);
+        mStore.leagues.Add(league);
+        mStore.Save();
+        re.retcode = (uint)NET_ERROR.ERR_SUCCESS;
+        re.league_info = Info(league);
+        Send(re);
+    }
+
+    // The role's league; none is league id 0, which the client takes silently.
+    private void SendLeague(uint retcode)
+    {
+        GSLeague league = LeagueOf(mRole.id);
+        LeagueGet_Re re = new LeagueGet_Re();
+        re.retcode = retcode;
+        re.roleid = mRole.id;
+        re.league_info = league == null ? new LeagueInfo() : Info(league);
+        Send(re);
+    }
+
+    private void OnGetLeagueList(GetLeagueBasicInfoList p)
+    {
+        GetLeagueBasicInfoList_Re re = new GetLeagueBasicInfoList_Re();
+        re.roleid = mRole.id;
+        re.page_total = (uint)Math.Max(1, (mStore.leagues.Count + LEAGUE_PAGE_SIZE - 1) / LEAGUE_PAGE_SIZE);
+        re.page_num = Math.Min(p.page_num, re.page_total - 1);
+        re.leagues = new RpcDataVector<LeagueBasicInfo>();
+        for (int i = (int)re.page_num * LEAGUE_PAGE_SIZE; i < mStore.leagues.Count && re.leagues.Count < LEAGUE_PAGE_SIZE; i++)
+        {
+            GSLeague league = mStore.leagues[i];
+            LeagueBasicInfo basic = new LeagueBasicInfo();
+            basic.league_id = league.id;
+            basic.league_name = UEDataUtil.MarshalString(league.name);
+            basic.chairman_name = UEDataUtil.MarshalString(FindRole(mStore, league.chairman, null).name);
+            basic.level = (ushort)league.level;
+            basic.member_num = (ushort)league.members.Count;
+            re.leagues.Add(basic);
+        }
+        Send(re);
+    }
+
+    // The leagues take whoever applies (their auto-join is on): he joins at once and is sent it.
+    private void OnApplyJoinLeague(ApplyJoinLeague p)
+    {
+        GSLeague league = mStore.leagues.Find(l => l.id == p.league_id);
+        ApplyJoinLeague_Re re = new ApplyJoinLeague_Re();
+        re.roleid = mRole.id;
+        re.league_id = p.league_id;
+        if (league == null || LeagueOf(mRole.id) != null)
+        {
+            re.retcode = (uint)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        league.members.Add(mRole.id);
+        mStore.Save();
+        re.retcode = (uint)NET_ERROR.ERR_SUCCESS;
+        Send(re);
+        JoinLeagueResult result = new JoinLeagueResult();
+        result.roleid = mRole.id;
+        result.bAgree = 1;
+        Send(result);
+        SendLeague(0);
+    }
+
+    // The chairman opens a league activity on a line and map.
+    private void OnSetLeagueActivity(SetLeagueActivity p)
+    {
+        GSLeague league = LeagueOf(mRole.id);
+        SetLeagueActivity_Re re = new SetLeagueActivity_Re();
+        re.roleid = mRole.id;
+        re.activity_type = p.activity_type;
+        if (league == null || league.chairman != mRole.id)
+        {
+            re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        league.activities[p.activity_type] = p.line_id + "," + p.map_id;
+        mStore.Save();
+        Send(re);
+        OnGetLeagueActivity(p.activity_type);
+    }
+
+    // Whether the role's league has the activity open, and where.
+    private void OnGetLeagueActivity(byte type)
+    {
+        GSLeague league = LeagueOf(mRole.id);
+        string where = null;
+        GetLeagueActivity_Re re = new GetLeagueActivity_Re();
+        re.roleid = mRole.id;
+        re.activity_type = type;
+        if (league != null && league.activities.TryGetValue(type, out where))
+        {
+            string[] parts = where.Split(',');
+            re.open_state = 1;
+            re.line_id = uint.Parse(parts[0]);
+            re.map_id = uint.Parse(parts[1]);
+        }
+        Send(re);
+    }
+
+    // An activity's config: the stand-in keeps no schedule, so no time is left to it.
+    private void OnGetLeagueActivityCfg(uint type)
+    {
+        GetLeagueActivityCfg_Re re = new GetLeagueActivityCfg_Re();
+        re.roleid = mRole.id;
+        re.act_type = type;
+        Send(re);
+    }
+
+    // The newly wed ride through the world: everyone in it sees the parade start and, later, end.
+    private void Parade(GSCouple couple)
+    {
+        UEGSS2CPlayerCruiseStart start = GSWorld.Make<UEGSS2CPlayerCruiseStart>();
+        start.BrideId = couple.wife;
+        start.GroomId = couple.husband;
+        start.StartTime = Now();
+        mServer.Broadcast(Line(start));
+        GSServer server = mServer;
+        System.Threading.Tasks.Task.Delay(PARADE_SECONDS * 1000).ContinueWith(t => server.Broadcast(Line(GSWorld.Make<UEGSS2CPlayerCruiseEnd>())));
+    }
+
+    private static LineData Line(UEGSCmd cmd)
+    {
+        LineData data = new LineData();
+        data.command_data = cmd.Marshal();
+        return data;
+    }
+}

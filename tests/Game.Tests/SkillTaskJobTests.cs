@@ -1,0 +1,178 @@
+using Player;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The skill window, tasks and bounty tasks, each driven from DlgMain through the player loop.
+    [Collection("Network")]
+    public class SkillTaskJobTests
+    {
+        private static bool Shows(PlayerLoop loop, UnityEngine.Component comp, string text)
+        {
+            return loop.Execute("dump").Contains(Play.PathOf(comp) + "  label=\"" + text + "\"\n");
+        }
+
+        // DlgMain's menu, then the menu's skill button: the skill window on its active skills.
+        private static DlgSkillActive OpenSkills(PlayerLoop loop)
+        {
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>()._skillButton);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSkillActive>));
+            Assert.True(Play.IsShown<DlgSkillMain>());
+            return UIManager.Instance.GetDialog<DlgSkillActive>();
+        }
+
+        private static void WithSkills(long money, System.Action<PlayerLoop, GSRole, DlgSkillActive> body)
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.level = 5;
+                role.money = money;
+                role.skills[2] = 1;
+                role.skills[5] = 1;
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    // The host's skills come with his data, after the main dialog.
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostUserSkill().GetSkillLevel(2) == 1));
+                    body(loop, role, OpenSkills(loop));
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        [Fact]
+        public void SkillWindow_LearnsAndBatchLearnsForMoney()
+        {
+            WithSkills(1000, (loop, role, dlg) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => Shows(loop, dlg._upgradeCostMoney, "100")));
+                DlgSkillCell cell = (DlgSkillCell)dlg._gridViewSkill.GetCell(0);
+                Play.Click(loop, dlg._upgradeBtn);
+                Assert.True(Play.RunUntil(loop, () => Shows(loop, cell._levelLabel, "Lv.2")));
+                Assert.Equal(900, role.money);
+                Assert.Equal(2, role.skills[2]);
+
+                Play.Click(loop, dlg._onkeyUpgradeBtn);
+                DlgMsgBox box = UIManager.Instance.GetDialog<DlgMsgBox>();
+                Assert.Equal("Upgrading all skills costs 900 gold. Go on?", box._textLabel.text);
+                Play.Click(loop, box._okButton);
+                Assert.True(Play.RunUntil(loop, () => Shows(loop, cell._levelLabel, "Lv.5")));
+                Assert.Equal(0, role.money);
+                Assert.Equal(5, role.skills[2]);
+            });
+        }
+
+        [Fact]
+        public void SkillWindow_RefusesALearnWithoutMoney()
+        {
+            WithSkills(50, (loop, role, dlg) =>
+            {
+                Play.Click(loop, dlg._upgradeBtn);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "Not enough gold.")));
+                Play.RunUntil(loop, () => false, 20);
+                Assert.Equal(1, role.skills[2]);
+                Assert.Equal(50, role.money);
+            });
+        }
+
+        [Fact]
+        public void SkillWindow_ActivatesALearnedRune()
+        {
+            WithSkills(0, (loop, role, dlg) =>
+            {
+                Play.Click(loop, dlg._gridViewSkill.GetCell(1));
+                Assert.True(dlg._activeRuneBtn.gameObject.activeSelf);
+                Play.Click(loop, dlg._activeRuneBtn);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetSkillRuneMan().GetActiveRunePos(1) == 3));
+                Assert.Equal(5, role.vars["rune.1"]);
+
+                // The answer refreshes the cells; the rune, selected again, shows its mark.
+                Play.Click(loop, dlg._gridViewSkill.GetCell(1));
+                Assert.True(dlg.ActiveRuneMarkBtn.gameObject.activeSelf);
+                Assert.False(dlg._activeRuneBtn.gameObject.activeSelf);
+            });
+        }
+
+        [Fact]
+        public void BountyList_ClaimsRefreshesAndWipesOut()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                // A bounty done and one to do (given at login); stones to refresh and wipe out.
+                role.tasks.Add(101);
+                role.task_data[101] = new GSTask { state = 3, quality = 5, target = 0 };
+                role.pack.Add(new GSItem { slot = 0, tid = 5001, count = 2 });
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 0) != null && UEGlobal.GetHostTaskMan().GetActiveTaskByID(102) != null));
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>()._activityButton);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgBountyTask>));
+                    DlgBountyTask dlg = UIManager.Instance.GetDialog<DlgBountyTask>();
+                    DlgBountyTaskCell done = dlg._scrollView.GetCell(0).GetComponent<DlgBountyTaskCell>();
+                    DlgBountyTaskCell todo = dlg._scrollView.GetCell(1).GetComponent<DlgBountyTaskCell>();
+                    Assert.True(Shows(loop, done._qualityText, "S"));
+                    Assert.True(Shows(loop, done._targetName, "Wolf Pack"));
+                    Assert.True(Shows(loop, todo._qualityText, "D"));
+                    Assert.True(Shows(loop, dlg._requiredCount, "1/2"));
+
+                    Play.Click(loop, done._getRewardBtn);
+                    Assert.True(Play.RunUntil(loop, () => Shows(loop, dlg._unfinishedDes, "1 bounties done today.")));
+                    Assert.Equal(1, done._doneLabel.alpha);
+                    Assert.Equal(50, role.money);
+
+                    Play.Click(loop, dlg._refreshBtn);
+                    Assert.True(Play.RunUntil(loop, () => Shows(loop, todo._targetName, "Lone Wolf")));
+                    Assert.True(Shows(loop, todo._qualityText, "C"));
+                    Assert.True(Shows(loop, dlg._requiredCount, "1/1"));
+
+                    Play.Click(loop, todo.WipeoutItemBtn);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
+                    Assert.True(Play.RunUntil(loop, () => todo._doneLabel.alpha == 1));
+                    Assert.True(dlg._finishedDesObj.activeSelf);
+                    Assert.Equal(100, role.money);
+                    Assert.Empty(role.pack);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        [Fact]
+        public void TaskItem_UsedFromTheBag_GivesItsTask()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.pack.Add(new GSItem { slot = 0, tid = 5101, count = 1 });
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 0) != null));
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().BagBtn);
+                    DlgInventory bag = UIManager.Instance.GetDialog<DlgInventory>();
+                    Play.Click(loop, bag._tabView.GetCell(2));
+                    Play.Click(loop, bag._itemView.GetCell(0));
+                    DlgItemHover hover = UIManager.Instance.GetDialog<DlgItemHover>();
+                    Assert.True(Shows(loop, hover._nameLabel, "Wolf Hunt Notice"));
+                    Play.Click(loop, hover._useButton);
+
+                    Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "The task item gave you a task.")));
+                    Assert.NotNull(UEGlobal.GetHostTaskMan().GetActiveTaskByID(202));
+                    Assert.Contains(202u, role.tasks);
+                    Assert.Empty(role.pack);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+    }
+}

@@ -1,0 +1,342 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using LANRAREL;
+using LANRAREL.Common;
+using LANRAREL.Common.Security;
+using LANRAREL.IO;
+using Player;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The social jobs from the main dialog, on the stand-in, a second role's part played through it.
+    [Collection("Network")]
+    public class SocialJobTests
+    {
+        // The second player: a client of the stand-in that speaks the game's protocol with the
+        // project's classes as the player's network layer does, logs in and enters the world.
+        private sealed class Bot : IDisposable
+        {
+            private readonly Socket mSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
+            private readonly OctetsStream mIn = new OctetsStream();
+            private Security mOSec;
+            private Security mISec;
+
+            public readonly List<Protocol> Received = new List<Protocol>();
+
+            public Bot(int port, GSRole role)
+            {
+                mSocket.Connect(IPAddress.Loopback, port);
+                mSocket.ReceiveTimeout = 100;
+                Challenge challenge = Wait<Challenge>(c => true);
+                MD5Hash md5 = new MD5Hash();
+                md5.Update(new Octets("test"));
+                md5.Update(new Octets("test"));
+                Octets proof = Hmac(md5.Final(new Octets()), challenge.nonce);
+                Response response = new Response();
+                response.accountname = new Octets("test");
+                response.response = proof;
+                Send(response);
+                KeyExchange theirs = Wait<KeyExchange>(k => true);
+                mOSec = Security.Create("ARCFOURSECURITY");
+                mOSec.SetParameter(Hmac(proof, theirs.nonce));
+                KeyExchange mine = new KeyExchange();
+                mine.nonce = new Octets();
+                new LANRAREL.Common.Security.Random().Update(mine.nonce.resize(16));
+                Send(mine);
+                mISec = Security.Create("DECOMPRESSARCFOURSECURITY");
+                mISec.SetParameter(Hmac(proof, mine.nonce));
+                Wait<OnlineAnnounce>(o => true);
+                SelectRole select = new SelectRole();
+                select.roleid = role.id;
+                Send(select);
+                Wait<SelectRole_Re>(r => true);
+                EnterWorld enter = new EnterWorld();
+                enter.roleid = role.id;
+                Send(enter);
+                // In the world once his own info comes.
+                Wait<LineData>(l => true);
+            }
+
+            private static Octets Hmac(Octets key, Octets msg)
+            {
+                HMAC_MD5Hash h = new HMAC_MD5Hash();
+                h.SetParameter(key);
+                h.Update(msg);
+                return h.Final(new Octets());
+            }
+
+            public void Send(Protocol p)
+            {
+                Octets frame = p.Encode();
+                if (mOSec != null)
+                {
+                    mOSec.Update(frame);
+                }
+                mSocket.Send(frame.array(), frame.size(), SocketFlags.None);
+            }
+
+            // The first protocol of the kind received that matches, waited for a few seconds.
+            public T Wait<T>(Func<T, bool> match) where T : Protocol
+            {
+                DateTime end = DateTime.Now.AddSeconds(5);
+                while (DateTime.Now < end)
+                {
+                    T found = (T)Received.Find(p => p is T && match((T)p));
+                    if (found != null)
+                    {
+                        Received.Remove(found);
+                        return found;
+                    }
+                    Read();
+                }
+                return null;
+            }
+
+            private void Read()
+            {
+                byte[] buf = new byte[65536];
+                int n;
+                try
+                {
+                    n = mSocket.Receive(buf);
+                }
+                catch (SocketException)
+                {
+                    return;
+                }
+                Octets data = new Octets();
+                data.insert(0, buf, 0, n);
+                if (mISec != null)
+                {
+                    mISec.Update(data);
+                }
+                mIn.insert(mIn.size(), data);
+                while (true)
+                {
+                    OctetsStream body = new OctetsStream();
+                    mIn.Begin();
+                    int type;
+                    try
+                    {
+                        type = (int)mIn.uncompact_uint32();
+                        mIn.unmarshal(body);
+                        mIn.Commit();
+                    }
+                    catch (MarshalException)
+                    {
+                        mIn.Rollback();
+                        return;
+                    }
+                    Protocol p = Protocol.Create(type);
+                    if (p != null)
+                    {
+                        p.unmarshal(body);
+                        Received.Add(p);
+                    }
+                }
+            }
+
+            public void Dispose()
+            {
+                mSocket.Close();
+            }
+        }
+
+        private static bool Shows(PlayerLoop loop, string text, int frames = 1000)
+        {
+            return Play.RunUntil(loop, () => loop.Execute("dump").Contains(text), frames);
+        }
+
+        private static GSRole Second(GSServer server, string name = "Second")
+        {
+            GSRole role = server.Store.NewRole(server.Store.FindAccount("test"), 1, 2, UETimeUtil.GetTime());
+            role.name = name;
+            return role;
+        }
+
+        // Enters the world once the stand-in's state is set up for the role.
+        private static void InWorld(Action<GSServer, GSRole> setup, Action<PlayerLoop, GSServer, GSRole> body)
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                setup(server, role);
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    body(loop, server, role);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        [Fact]
+        public void Chat_ALineTypedByOnePlayerShowsOnBoth()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), Second(server));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.CHAT_TAB));
+                Assert.True(Play.IsShown<DlgChatNormal>());
+                DlgChatInput input = UIManager.Instance.GetDialog<DlgChatNormal>()._chatInput;
+                // The chat's cooldown begins when the host's data are all in; a line sent before it
+                // runs out is refused, and the user sends it again.
+                for (int i = 0; i < 3 && !Shows(loop, role.name + ": hello all", 10); i++)
+                {
+                    loop.Execute("frames 100");
+                    Play.Type(loop, input._input, "hello all");
+                    Play.Click(loop, input.SendBtn);
+                }
+                Assert.True(Shows(loop, role.name + ": hello all"));
+                WorldChat heard = bot.Wait<WorldChat>(c => c.roleid == role.id);
+                Assert.Equal("hello all", UEDataUtil.UnmarshalString(heard.msg));
+
+                PublicChat said = new PublicChat();
+                said.channel = (byte)UENetDef.ChatChannel.WORLD;
+                said.msg = UEDataUtil.MarshalString("hi there");
+                bot.Send(said);
+                Assert.True(Shows(loop, "Second: hi there"));
+                Assert.Contains("Second: hi there", UIManager.Instance.GetDialog<DlgChatOutputMini>()._lines.text);
+
+                // His voice message shows as a voice item with its length.
+                UELinkVoice voice = new UELinkVoice();
+                voice.filePath = "voice-1";
+                voice.duration = 3;
+                voice.CreateContent();
+                said.msg = UEDataUtil.MarshalString(voice.GetText());
+                bot.Send(said);
+                Assert.True(Shows(loop, "label=\"3\"\""));
+            });
+        }
+
+        [Fact]
+        public void Friends_AddByNameRemoveBlackListAndUnBlackList_AndFoesShow()
+        {
+            InWorld((server, role) => role.foes.Add(Second(server, "Third").id), (loop, server, role) =>
+            {
+                GSRole other = Second(server);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                DlgChatFriend friends = UIManager.Instance.GetDialog<DlgChatFriend>();
+                Assert.True(Play.IsShown<DlgChatFriend>());
+                Play.Type(loop, friends._nameInput, "Second");
+                Play.Click(loop, friends.AddBtn);
+                Assert.True(Play.RunUntil(loop, () => friends._friendView.GetCellCount() == 1));
+                Assert.True(Shows(loop, "label=\"Second\""));
+                Assert.Contains(other.id, role.friends);
+
+                Play.Click(loop, friends._friendView.GetCell(0));
+                Play.Click(loop, friends.DelBtn);
+                Assert.True(Play.RunUntil(loop, () => friends._friendView.GetCellCount() == 0));
+                Assert.Empty(role.friends);
+
+                Play.Click(loop, friends.AddBtn);
+                Assert.True(Play.RunUntil(loop, () => friends._friendView.GetCellCount() == 1));
+                Play.Click(loop, friends._friendView.GetCell(0));
+                Play.Click(loop, friends.BlackBtn);
+                Assert.True(Play.RunUntil(loop, () => friends._friendView.GetCellCount() == 0));
+                Play.Click(loop, friends.BlackListBtn);
+                DlgChatBlack black = UIManager.Instance.GetDialog<DlgChatBlack>();
+                Assert.True(Play.RunUntil(loop, () => black.IsShow() && black._blackView.GetCellCount() == 1));
+                Assert.Equal(new long[] { other.id }, role.black_list);
+
+                Play.Click(loop, black._blackView.GetCell(0));
+                Play.Click(loop, black.RemoveBtn);
+                Assert.True(Play.RunUntil(loop, () => black._blackView.GetCellCount() == 0));
+                Assert.Empty(role.black_list);
+
+                Play.Click(loop, black.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Play.Click(loop, friends.FoeBtn);
+                Assert.True(Play.IsShown<DlgChatFoe>());
+                Assert.True(Shows(loop, "label=\"Third\""));
+            });
+        }
+
+        [Fact]
+        public void Mail_TheWelcomeMailIsReadAndItsAttachmentTakenIntoThePack()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().MailBtn);
+                DlgChatMail mails = UIManager.Instance.GetDialog<DlgChatMail>();
+                Assert.True(Play.RunUntil(loop, () => mails.IsShow() && mails._mailView.GetCellCount() == 1));
+                Play.Click(loop, mails._mailView.GetCell(0));
+                Assert.True(Play.IsShown<DlgSystemMail>());
+                Assert.True(Shows(loop, "A gift for your first steps is attached."));
+                Assert.True(Shows(loop, "label=\"Enhance Stone\""));
+
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgSystemMail>().GetAttachBtn);
+                Assert.True(Shows(loop, "The attachment is in your pack."));
+                Assert.False(Play.IsShown<DlgSystemMail>());
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPackSet().GetPack(IVTR_TYPE.IVTR_NORMAL_PACK).GetItemTotalNum(5001) == 5));
+                Assert.Equal(0, role.mails[0].attach_tid);
+            });
+        }
+
+        [Fact]
+        public void Team_TheHostInvitesAPlayerNearbyWhoAcceptsThenLeaves()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                GSRole other = Second(server);
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().TeamBtn);
+                DlgTeamMate team = UIManager.Instance.GetDialog<DlgTeamMate>();
+                Assert.True(team.IsShow());
+                Play.Click(loop, team.InviteBtn);
+                DlgTeamNearPlayer near = UIManager.Instance.GetDialog<DlgTeamNearPlayer>();
+                Assert.True(Play.RunUntil(loop, () => near._playerView.GetCellCount() == 1));
+                Play.Click(loop, near._playerView.GetCell(0));
+                Play.Click(loop, near.InviteBtn);
+
+                // The other player accepts the invite the stand-in brings him.
+                Rpc invite = bot.Wait<Rpc>(r => r.getProtocolType() == 606);
+                Assert.Equal(role.id, ((LANRAREL.Rpcdata.TeamInviteRqstReq)invite.GetArgument()).inviter_id);
+                bot.Send(new GSRpc(606, 1, new LANRAREL.Rpcdata.TeamInviteRqstRes()));
+                Assert.True(Play.RunUntil(loop, () => team._memberView.GetCellCount() == 2));
+                Assert.True(Shows(loop, "label=\"Second\""));
+                Assert.NotNull(bot.Wait<TeamListNotify>(l => l.members.Count == 2));
+
+                Play.Click(loop, team.LeaveBtn);
+                Assert.True(Play.RunUntil(loop, () => team._memberView.GetCellCount() == 0));
+                Assert.NotNull(bot.Wait<TeamLeave_Re>(l => l.leaver_id == role.id));
+                Assert.Empty(server.Store.teams);
+            });
+        }
+
+        [Fact]
+        public void Marriage_AnEngagementAndAWeddingBegunOnTheConsoleAreAnsweredAndTheCoupleShowsOnBoth()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                GSRole other = Second(server);
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                Assert.Equal("asked " + role.name, GSConsole.Execute(server, "engage Second " + role.name));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarryEngaged>));
+                DlgMarryEngaged engaged = UIManager.Instance.GetDialog<DlgMarryEngaged>();
+                Play.Click(loop, engaged._yesButton);
+
+                // The answer closes the dialog; the couple's info opens it again with the partner.
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgMarryEngaged>()
+                    && UIManager.Instance.GetDialog<DlgMarryEngaged>()._successMark.gameObject.activeSelf));
+                Assert.True(Shows(loop, "label=\"Second\""));
+                Assert.Equal(other.id, UEGlobal.GetHostPlayer().SpouseId);
+                SyncCoupleInfoToClient couple = bot.Wait<SyncCoupleInfoToClient>(c => c.roleid == other.id);
+                Assert.Equal(role.id, couple.member.husband);
+                Assert.Equal((sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT, couple.member.marry_status);
+
+                // The wedding: answered yes, the couple rides in its parade.
+                Assert.Equal("asked " + role.name, GSConsole.Execute(server, "marry Second " + role.name));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarriageOpenReady>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageOpenReady>()._yesButton);
+                Assert.True(Shows(loop, "You are married."));
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().IsInParade()));
+            });
+        }
+    }
+}
