@@ -5,6 +5,7 @@ public class DlgMinionMain : DlgPanel
 {
     public const int SERVANT_TAB = 0;
     public const int MOUNT_TAB = 1;
+    public const int SHAPE_TAB = 2;
 
     public DlgSimpleTabView _gridViewTab;
 
@@ -16,7 +17,8 @@ public class DlgMinionMain : DlgPanel
         _gridViewTab.UpdateView(0);
     }
 
-    // The servant tab opens the servants' collection, the mount tab the mounts.
+    // The servant tab opens the servants' collection, the mount tab the mounts, the shape tab the
+    // servants' shapes and awakenings.
     private void OnTabSelect(DlgGridCell cell, int index)
     {
         if (index == SERVANT_TAB)
@@ -26,6 +28,10 @@ public class DlgMinionMain : DlgPanel
         else if (index == MOUNT_TAB)
         {
             UEGlobal.GetUIMan().OpenDialog<DlgMount>(false);
+        }
+        else if (index == SHAPE_TAB)
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgServantShape>(false);
         }
     }
 

@@ -8,6 +8,8 @@ public partial class GSWorld
     // The cool times of arranging the bag (UEHostPackSet.IsArrangeCoolingdown reads both).
     private static readonly int[] ARRANGE_COOLS = { 10, 11 };
     private const int ARRANGE_COOL_MS = 3000;
+    // The packs that the client counts an item over (UEHostPackSet's PACK_TYPE_COUNT).
+    private const int PACK_COUNT = 5;
 
     private static long Now()
     {
@@ -68,7 +70,7 @@ public partial class GSWorld
     // The first pack that holds tid, as UEHostPackSet.GetItemNum counts it; else the normal pack.
     private int PackOf(int tid)
     {
-        for (int location = (int)IVTR_TYPE.IVTR_NORMAL_PACK; location < (int)IVTR_TYPE.IVTRTYPE_PACK; location++)
+        for (int location = (int)IVTR_TYPE.IVTR_NORMAL_PACK; location < PACK_COUNT; location++)
         {
             if (Pack(location).Exists(i => i.tid == tid))
             {

@@ -28,7 +28,17 @@ namespace Game.Tests
             });
         }
 
-        private static T Dlg<T>() where T : DlgPanel
+        // The equipment window, from the main screen's menu.
+        private static DlgEquipMain OpenEquipMain(PlayerLoop loop)
+        {
+            Play.Click(loop, Dlg<DlgMain>()._openMainButtons);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMainMenu>));
+            Play.Click(loop, Dlg<DlgMainMenu>()._equipButton);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipMain>));
+            return Dlg<DlgEquipMain>();
+        }
+
+        private static T Dlg<T>() where T : DlgChild
         {
             return UIManager.Instance.GetDialog<T>();
         }
@@ -85,6 +95,212 @@ namespace Game.Tests
                 Play.Click(loop, worn.TakeOffBtn);
                 Assert.True(Play.RunUntil(loop, () => role.equipment.Count == 0 && role.equip_pack.Count == 1));
                 Assert.True(Play.RunUntil(loop, () => !loop.Execute("dump").Contains("DlgEquip/EquipView/Slot0/_iconSprite")));
+            });
+        }
+
+        [Fact]
+        public void Reinforce_RaisesTheWornSwordAndIsRefusedWithoutStones()
+        {
+            InWorld(role =>
+            {
+                role.money = 1000;
+                role.level = 5;
+                role.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
+                role.equip_pack.Add(new GSItem { slot = 3, tid = 5001, count = 1 });
+            }, (loop, server, role) =>
+            {
+                OpenEquipMain(loop);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipReinforce>));
+                DlgEquipReinforce reinforce = Dlg<DlgEquipReinforce>();
+                Assert.True(Play.RunUntil(loop, () => reinforce._equipGridView.GetCell(0).GetComponent<DlgInventoryItem>().IvtrItem != null));
+                Play.Click(loop, reinforce._equipGridView.GetCell(0));
+                Play.Click(loop, reinforce._reinforceBtn);
+                Assert.True(Play.RunUntil(loop, () => role.equipment[0].reinforce == 1));
+                Assert.Equal(900, role.money);
+                Assert.Empty(role.equip_pack);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_haveNumLabel  label=\"0\"")));
+
+                // The next level needs two stones: the button tells the player so and sends nothing.
+                Play.Click(loop, reinforce._reinforceBtn);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_notifyLabel  label=\"Not enough Enhance Stone.\"")));
+                Assert.Equal(1, role.equipment[0].reinforce);
+            });
+        }
+
+        [Fact]
+        public void Recast_TakesItsCostAndKeepsTheRolledAddonOnConfirm()
+        {
+            InWorld(role =>
+            {
+                role.money = 600;
+                role.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 2 });
+            }, (loop, server, role) =>
+            {
+                OpenEquipMain(loop);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipStrengthen>));
+                Play.Click(loop, Dlg<DlgEquipStrengthen>().TabView.GetCell((int)DlgEquipStrengthen.ChildPanelEnum.recast));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipRecast>));
+                DlgEquipRecast recast = Dlg<DlgEquipRecast>();
+                Assert.True(Play.RunUntil(loop, () => recast.EquipView.GetCell(0).GetComponent<DlgInventoryItem>().IvtrItem != null));
+                Play.Click(loop, recast.EquipView.GetCell(0));
+                Assert.Contains("MaterialView/Material/_cellComponents/Have  label=\"2\"", loop.Execute("dump"));
+                Play.Click(loop, recast.RecastBtn);
+
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipRecastConfirm>));
+                DlgEquipRecastConfirm confirm = Dlg<DlgEquipRecastConfirm>();
+                Assert.Equal(100, role.money);
+                Assert.Empty(role.equip_pack);
+                int rolled = role.equipment[0].recast_addon;
+                Assert.Contains(rolled == 201 ? "Raises attack" : "Raises defence", loop.Execute("dump"));
+                Play.Click(loop, confirm.ConfirmBtn);
+                Assert.True(Play.RunUntil(loop, () => !Play.IsShown<DlgEquipRecastConfirm>()));
+                Assert.Equal(rolled, role.equipment[0].addon);
+                Assert.Equal(1, role.equipment[0].recast);
+            });
+        }
+
+        [Fact]
+        public void Gem_InlaidAndRemovedAndASecondOfOneKindRefused()
+        {
+            InWorld(role =>
+            {
+                role.money = 1000;
+                role.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
+                role.pack.Add(new GSItem { slot = 0, tid = 2001, count = 2 });
+            }, (loop, server, role) =>
+            {
+                DlgEquipMain main = OpenEquipMain(loop);
+                Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.gem));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGemInlay>));
+                DlgGemInlay inlay = Dlg<DlgGemInlay>();
+                Play.Click(loop, inlay.EquipView.GetCell(0));
+                Play.Click(loop, inlay.GemSlotView.GetCell(0));
+                Play.Click(loop, inlay.GemView.GetCell(0));
+                // The unbound ruby asks to be bound first.
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMsgBox>));
+                Play.Click(loop, Dlg<DlgMsgBox>()._okButton);
+                Assert.True(Play.RunUntil(loop, () => role.equipment[0].gems != null && role.equipment[0].gems[0] == 2001));
+                Assert.Equal(900, role.money);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Equip0/_gemNumLabel  label=\"1/2\"")));
+
+                // The second ruby is refused: the equipment takes one gem of a kind.
+                Play.Click(loop, inlay.GemSlotView.GetCell(1));
+                Play.Click(loop, inlay.GemView.GetCell(0));
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_notifyLabel  label=\"" + UEGlobal.GetString("GEM_INLAY_ERRO_REPEAT") + "\"")));
+                Assert.Equal(0, role.equipment[0].gems[1]);
+
+                Play.Click(loop, inlay.GemSlotView.GetCell(0).GetComponent<DlgGemSlotItem>()._unlayButton);
+                Assert.True(Play.RunUntil(loop, () => role.equipment[0].gems[0] == 0));
+                Assert.Equal(850, role.money);
+                Assert.Equal(2, role.pack.Find(i => i.tid == 2001).count);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Equip0/_gemNumLabel  label=\"0/2\"")));
+            });
+        }
+
+        [Fact]
+        public void Wing_TheTrainedWingIsWornWithTheSwitchButton()
+        {
+            InWorld(role => role.wings[3001] = 2, (loop, server, role) =>
+            {
+                DlgEquipMain main = OpenEquipMain(loop);
+                Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.wing));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgWing>));
+                DlgWing wing = Dlg<DlgWing>();
+                Assert.True(Play.RunUntil(loop, () => wing._switchButton.gameObject.activeSelf));
+                Assert.Contains("Feather Wing", loop.Execute("dump"));
+                Play.Click(loop, wing._switchButton);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().WingID == 3001));
+                Assert.Equal(3001, role.wing);
+            });
+        }
+
+        [Fact]
+        public void Horcrux_UnlockedThenALatticeNodeUnlockedPoweredUpAndWashed()
+        {
+            InWorld(role => role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 3 }), (loop, server, role) =>
+            {
+                DlgEquipMain main = OpenEquipMain(loop);
+                Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.horcrux));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHorcrux>));
+                Play.Click(loop, Dlg<DlgHorcrux>()._lockChild.UnlockBtn);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("DlgHorcrux/_stageLabel  label=\"1\"")));
+                Assert.Contains(4001u, role.horcruxes);
+
+                Play.Click(loop, Dlg<DlgHorcruxMain>()._gridViewTab.GetCell(DlgHorcruxMain.LATTICE_TAB));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHorcruxLattice>));
+                DlgHorcruxLattice lattice = Dlg<DlgHorcruxLattice>();
+                Play.Click(loop, lattice.Nodes[0].response_button);
+                Play.Click(loop, lattice.UnlockBtn);
+                Assert.True(Play.RunUntil(loop, () => role.vars.ContainsKey("lattice.4001.1")));
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains(UEGlobal.GetString("HORCRUX_LATTICE_NODE_UNLOCK_SUCCESS"))));
+
+                // The first power-up costs one stone and always succeeds.
+                Assert.True(Play.RunUntil(loop, () => lattice.PowerUpBtn.gameObject.activeInHierarchy));
+                Play.Click(loop, lattice.PowerUpBtn);
+                Assert.True(Play.RunUntil(loop, () => role.vars["lattice.4001.1"] == 2));
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Node0/power_up_level_label  label=\"+1\"")));
+
+                Play.Click(loop, lattice.WashEdgeBtn);
+                Assert.True(Play.RunUntil(loop, () => role.vars.ContainsKey("lattice.4001.1.wash")));
+                Assert.Equal(1, role.equip_pack[0].count);
+            });
+        }
+
+        [Fact]
+        public void Cultivate_UnlockedQuickBoughtAndUpgradedToItsTop()
+        {
+            InWorld(role => role.money = 1000, (loop, server, role) =>
+            {
+                DlgEquipMain main = OpenEquipMain(loop);
+                Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.wing));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgWingMain>));
+                Play.Click(loop, Dlg<DlgWingMain>()._secondLevelView.GetCell((int)DlgWingMain.WingTab.WingCommonCultivate));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgCommonCultivate>));
+                DlgCommonCultivateLockChild locked = Dlg<DlgCommonCultivateLockChild>();
+                Play.Click(loop, locked.UnlockBtn);
+                Assert.True(Play.RunUntil(loop, () => role.vars.ContainsKey("growth.1.3301")));
+
+                // The stage's stone is missing: it is bought for its price, then the upgrade takes it.
+                DlgCommonCultivateUpgradeChild upgrade = Dlg<DlgCommonCultivateUpgradeChild>();
+                Assert.True(Play.RunUntil(loop, () => upgrade.BuyBtn.gameObject.activeInHierarchy));
+                Play.Click(loop, upgrade.BuyBtn);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGeneralItemBuy>));
+                Play.Click(loop, Dlg<DlgGeneralItemBuy>()._buyButton);
+                Assert.True(Play.RunUntil(loop, () => !Play.IsShown<DlgGeneralItemBuy>()));
+                Assert.Equal(990, role.money);
+
+                Play.Click(loop, upgrade.UpgradeBtn);
+                Assert.True(Play.RunUntil(loop, () => role.vars["growth.1.3301"] == 2));
+                Assert.Equal(890, role.money);
+                Assert.True(Play.RunUntil(loop, () => upgrade.MaxStageNode.activeInHierarchy && loop.Execute("dump").Contains("UpgradeNode/MaxStageNode")));
+            });
+        }
+
+        [Fact]
+        public void AwakeStar_RisesForItsStarItem()
+        {
+            InWorld(role =>
+            {
+                role.awakes[9401] = 0;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
+            }, (loop, server, role) =>
+            {
+                Play.Click(loop, Dlg<DlgMain>()._openMainButtons);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMainMenu>));
+                Play.Click(loop, Dlg<DlgMainMenu>()._minionButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMinionMain>));
+                Play.Click(loop, Dlg<DlgMinionMain>()._gridViewTab.GetCell(DlgMinionMain.SHAPE_TAB));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgServantShape>));
+                DlgAwakeInfo info = Dlg<DlgAwakeInfo>();
+                Assert.True(Play.RunUntil(loop, () => info._awakeView.GetCellCount() == 1));
+                Play.Click(loop, info._awakeView.GetCell(0));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgAwakeStar>));
+                Assert.Contains("GridView/Item/_cellComponents/Count  label=\"1/1\"", loop.Execute("dump"));
+                Play.Click(loop, Dlg<DlgAwakeStar>().StarUpBtn);
+                Assert.True(Play.RunUntil(loop, () => role.awakes[9401] == 1));
+                Assert.Empty(role.equip_pack);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("CurrentRatio  label=\"10%\"")));
             });
         }
     }
