@@ -25,6 +25,7 @@ public class DlgMainMenu : DlgPanel
     public DlgButton _settingButton;
     public DlgButton _redPacketButton;
     public DlgButton _auctionButton;
+    public DlgButton _generalizeButton;
 
     public override void OnInit()
     {
@@ -51,6 +52,7 @@ public class DlgMainMenu : DlgPanel
         SetOpen<DlgGameSettingMain>(_settingButton);
         SetOpen<DlgRedPacketMain>(_redPacketButton);
         SetOpen<DlgAuctionMain>(_auctionButton);
+        SetOpen<DlgGeneralizeMain>(_generalizeButton);
     }
 
     public override void OnShow()

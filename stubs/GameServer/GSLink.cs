@@ -460,6 +460,9 @@ public partial class GSLink
             case ReLogin.PROTOCOL_TYPE:
                 OnReLogin((ReLogin)p);
                 break;
+            case GetSpreadInfo.PROTOCOL_TYPE:
+                OnGetSpreadInfo((GetSpreadInfo)p);
+                break;
             default:
                 Console.WriteLine("GameServer: " + p.GetType().Name + " has no answer");
                 break;

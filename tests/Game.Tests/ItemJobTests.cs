@@ -11,9 +11,14 @@ namespace Game.Tests
         // Gives the role its things before the login, then enters the world as Play.InWorld does.
         private static void InWorld(Action<GSRole> give, Action<PlayerLoop, GSServer, GSRole> body)
         {
+            InWorld((server, role) => give(role), body);
+        }
+
+        private static void InWorld(Action<GSServer, GSRole> give, Action<PlayerLoop, GSServer, GSRole> body)
+        {
             Play.WithStandIn((server, role) =>
             {
-                give(role);
+                give(server, role);
                 PlayerLoop loop = Play.EnterWorld(server);
                 try
                 {
@@ -301,6 +306,38 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => role.awakes[9401] == 1));
                 Assert.Empty(role.equip_pack);
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("CurrentRatio  label=\"10%\"")));
+            });
+        }
+
+        [Fact]
+        public void Observe_ARecruitsEquipmentFromTheReferralWindow()
+        {
+            InWorld((server, role) =>
+            {
+                GSRole recruit = server.Store.NewRole(server.Store.FindAccount("test"), 0, 0, 0);
+                recruit.name = "Recruit";
+                recruit.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1, reinforce = 2 });
+                role.followers.Add(recruit.id);
+            }, (loop, server, role) =>
+            {
+                Play.Click(loop, Dlg<DlgMain>()._openMainButtons);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMainMenu>));
+                Play.Click(loop, Dlg<DlgMainMenu>()._generalizeButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGeneralizeMain>));
+                // The bind page asks for the recruits; the recruits page lists them.
+                DlgGeneralizeMain referral = Dlg<DlgGeneralizeMain>();
+                Play.Click(loop, referral.TabView.GetCell(1));
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetSpreadInfo().mInfo != null && UEGlobal.GetSpreadInfo().mInfo.followers.Count == 1));
+                Play.Click(loop, referral.TabView.GetCell(0));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGeneralize>));
+                DlgGeneralizeCell recruit = Dlg<DlgGeneralize>()._followerView.GetCell(0).GetComponent<DlgGeneralizeCell>();
+                Play.Click(loop, recruit.ObserveBtn);
+
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgObserveMain>));
+                string dump = loop.Execute("dump");
+                Assert.Contains("DlgObserveMain/_nameLabel  label=\"Recruit\"", dump);
+                Assert.Contains("DlgObserveMain/EquipView/Slot0/_iconSprite", dump);
+                Assert.Equal(2, ((UEIvtrEquip)UEObserveMan.Get()._ivtrItems[0]).EquipProp.reinforceLv);
             });
         }
     }

@@ -1,0 +1,35 @@
+// Stands in for the game server's link: the items area's requests on it (the spread a role recruited).
+using LANRAREL;
+using LANRAREL.Common;
+using LANRAREL.Rpcdata;
+
+public partial class GSLink
+{
+    // The role's recruits, as the referral window lists them, and which of them are in the world.
+    private void OnGetSpreadInfo(GetSpreadInfo p)
+    {
+        GetSpreadInfo_Re re = new GetSpreadInfo_Re();
+        foreach (GSAccount account in mStore.accounts)
+        {
+            foreach (GSRole role in account.roles)
+            {
+                if (mRole.followers.Contains(role.id))
+                {
+                    SpreadMember member = new SpreadMember();
+                    member.roleid = role.id;
+                    member.name = new Octets(System.Text.Encoding.Unicode.GetBytes(role.name));
+                    member.level = (byte)role.level;
+                    member.prof = role.prof;
+                    member.gender = role.gender;
+                    re.info.followers.Add(member);
+                    if (mServer.FindLink(role.id) != null)
+                    {
+                        re.online_members.Add(role.id);
+                    }
+                }
+            }
+        }
+        re.info.followers_capacity = (byte)re.info.followers.Count;
+        Send(re);
+    }
+}
