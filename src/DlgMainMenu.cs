@@ -83,7 +83,7 @@ public class DlgMainMenu : DlgPanel
         }
     }
 
-    // The host's league opens its window; without one, the league list is asked for (its answer opens DlgLeagueJoin).
+    // The host's league opens its window; without one, the window that joins or creates one.
     void LeagueButtonOnClick()
     {
         UEHostPlayer host = UEGlobal.GetHostPlayer();
@@ -93,7 +93,7 @@ public class DlgMainMenu : DlgPanel
         }
         else
         {
-            UEC2SDlv.GetLeaguesList(0);
+            UEGlobal.GetUIMan().OpenDialog<DlgLeagueJoinOrCreate>(false);
         }
     }
 

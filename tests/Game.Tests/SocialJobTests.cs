@@ -338,5 +338,60 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().IsInParade()));
             });
         }
+
+        private static DlgMainMenu OpenMainMenu(PlayerLoop loop)
+        {
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMainMenu>));
+            return UIManager.Instance.GetDialog<DlgMainMenu>();
+        }
+
+        [Fact]
+        public void League_TheCreateWindowFoundsALeagueThatTheLeagueWindowShows()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                Play.Click(loop, OpenMainMenu(loop).ButtonLeague);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueJoinOrCreate>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgLeagueJoinOrCreate>()._createButton);
+                DlgLeagueCreate create = UIManager.Instance.GetDialog<DlgLeagueCreate>();
+                Play.Type(loop, create._nameInput, "Lions");
+                Play.Click(loop, create._createButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeague>));
+                Assert.True(Shows(loop, "_nameLabel  label=\"Lions\""));
+                Assert.Equal(role.id, server.Store.leagues[0].chairman);
+            });
+        }
+
+        [Fact]
+        public void League_AnotherPlayersLeagueIsListedJoinedAndShown()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                GSRole other = Second(server);
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                LANRAREL.CreateLeague found = new LANRAREL.CreateLeague();
+                found.roleid = other.id;
+                found.league_name = UEDataUtil.MarshalString("Wolves");
+                bot.Send(found);
+                Assert.Equal(0u, bot.Wait<CreateLeague_Re>(r => true).retcode);
+
+                DlgMainMenu menu = OpenMainMenu(loop);
+                Play.Click(loop, menu.ButtonLeague);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueJoinOrCreate>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgLeagueJoinOrCreate>()._joinButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueJoin>));
+                DlgLeagueJoin join = UIManager.Instance.GetDialog<DlgLeagueJoin>();
+                Assert.True(Shows(loop, "label=\"Wolves\""));
+                Play.Click(loop, join._leagueView.GetCell(0));
+                Play.Click(loop, join._applyButton);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetLeague() != null));
+                Assert.Equal(new long[] { other.id, role.id }, server.Store.leagues[0].members);
+
+                Play.Click(loop, menu.ButtonLeague);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeague>));
+                Assert.True(Shows(loop, "_nameLabel  label=\"Wolves\""));
+            });
+        }
     }
 }
