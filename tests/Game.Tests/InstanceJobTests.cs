@@ -65,7 +65,7 @@ namespace Game.Tests
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgInstanceTime>()._exitInstanceBtn);
                 Ok(loop);
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstanceID == 1
-                    && !UIManager.Instance.GetDialog<DlgInstanceTime>().gameObject.activeInHierarchy, 3000));
+                    && Play.IsShown<DlgMain>() && !UIManager.Instance.GetDialog<DlgInstanceTime>().gameObject.activeInHierarchy, 3000));
                 Assert.Equal(1, role.world_tid);
             });
         }
@@ -95,20 +95,24 @@ namespace Game.Tests
         [Fact]
         public void Mount_RiddenAndLeft()
         {
-            InWorld(role => role.mounts.Add(9001), (loop, server, role) =>
+            InWorld(role => role.mounts.Add(1911), (loop, server, role) =>
             {
-                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostMount().GetUnlockMountInfo(9001) != null));
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostMount().GetUnlockMountInfo(1911) != null));
                 DlgMount mount = Menu<DlgMount>(loop, m => m._mountButton);
                 Assert.Contains("Brown Horse", loop.Execute("dump"));
-                Play.Click(loop, mount._rideButton);
                 UEHostPlayer host = UEGlobal.GetHostPlayer();
-                Assert.True(Play.RunUntil(loop, () => host.MountID == 9001));
-                Assert.Equal(9001, role.riding);
+                float onFoot = host.GetMoveSpeed();
+                Assert.True(onFoot > 0);
+                Play.Click(loop, mount._rideButton);
+                Assert.True(Play.RunUntil(loop, () => host.MountID == 1911));
+                Assert.Equal(1911, role.riding);
+                Assert.True(host.GetMoveSpeed() > onFoot);
 
                 // The main screen's mount button gets off.
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().MountBtn);
                 Assert.True(Play.RunUntil(loop, () => host.MountID == 0));
                 Assert.Equal(0, role.riding);
+                Assert.Equal(onFoot, host.GetMoveSpeed());
             });
         }
 
@@ -205,6 +209,23 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgDuelResult>));
                 DlgDuelResult result = UIManager.Instance.GetDialog<DlgDuelResult>();
                 Assert.True(result._lose.activeSelf && !result._win.activeSelf && !result._draw.activeSelf);
+            });
+        }
+
+        [Fact]
+        public void Servants_TheListShowsTheRolesServant()
+        {
+            InWorld(role => { role.servants.Add(GSWorld.FIRST_SERVANT); role.summon_places = 1; }, (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostServant().SummonLocationNum == 1));
+                Menu<DlgMinionMain>(loop, m => m._minionButton);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgServantCollection>()
+                    && UIManager.Instance.GetDialog<DlgServantCollection>()._summonView.GetCellList().Count(c => c.gameObject.activeSelf) == 1));
+                DlgServantCollection collection = UIManager.Instance.GetDialog<DlgServantCollection>();
+                DlgGridCell servant = collection._servantView.GetCell(0);
+                Assert.Equal("Fox Spirit", servant.GetCellComponent<UILabel>(0).text);
+                Assert.False(servant.GetCellComponent<UISprite>(3).gameObject.activeSelf);
+                Assert.Equal("Fox Spirit", collection._summonView.GetCell(0).GetCellComponent<UILabel>(0).text);
             });
         }
     }
