@@ -164,7 +164,7 @@ public partial class GSWorld
         return words[0] + ": " + asker.name + " asks " + asked.name;
     }
 
-    // The asker comes into the role's sight with his name, and the role is asked.
+    // The asker comes into the role's sight, and the role is asked.
     public void AskedBy(string kind, GSRole asker)
     {
         UEGSS2CPlayerInfo info = Make<UEGSS2CPlayerInfo>();
@@ -174,14 +174,6 @@ public partial class GSWorld
         info.info.profession = asker.prof;
         info.info.pos = new Vector3(mRole.x + 1, mRole.y, mRole.z);
         Send(info);
-        LANRAREL.GetPlayerBaseInfo_Re baseInfo = new LANRAREL.GetPlayerBaseInfo_Re();
-        baseInfo.roleid = mRole.id;
-        baseInfo.player = new LANRAREL.Rpcdata.ElsePlayerBaseInfo();
-        baseInfo.player.id = asker.id;
-        baseInfo.player.name = new LANRAREL.Common.Octets(System.Text.Encoding.Unicode.GetBytes(asker.name));
-        baseInfo.player.gender = asker.gender;
-        baseInfo.player.prof = asker.prof;
-        mLink.Send(baseInfo);
         if (kind == DUEL)
         {
             mDuelAsker = asker;
