@@ -179,7 +179,7 @@ namespace Game.Tests
             Play.InWorld((loop, server, role) =>
             {
                 GSRole other = server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, 0);
-                Assert.StartsWith("hug:", GSWorld.Execute(server, "hug " + other.name + " " + role.name));
+                Assert.StartsWith("hug:", GSConsole.Execute(server, "hug " + other.name + " " + role.name));
                 Ok(loop);
                 UEHostPlayer host = UEGlobal.GetHostPlayer();
                 Assert.True(Play.RunUntil(loop, () => host.BindMode == UEPlayerDef.BIND_MODE.BIND_HUGGED && host.BindBuddyID == other.id));
@@ -199,7 +199,7 @@ namespace Game.Tests
             {
                 GSRole other = server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, 0);
                 other.level = 3;
-                Assert.StartsWith("duel:", GSWorld.Execute(server, "duel " + other.name + " " + role.name));
+                Assert.StartsWith("duel:", GSConsole.Execute(server, "duel " + other.name + " " + role.name));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgInviteMessage>, 1000));
                 DlgInviteMessage invite = UIManager.Instance.GetDialog<DlgInviteMessage>();
                 Assert.Contains(other.name, invite._textLabel.text);
