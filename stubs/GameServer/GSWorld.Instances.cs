@@ -9,7 +9,7 @@ public partial class GSWorld
     // The first world, where a role starts and comes back to.
     private const int HOME_WORLD = 1;
     // The servant a role created by its player has.
-    public const int FIRST_SERVANT = 1921;
+    public const int FIRST_SERVANT = 9101;
 
     // The role goes into the dungeon's instance where it starts; it comes back where it left.
     public void EnterInstance(int tid, int instance)

@@ -95,17 +95,17 @@ namespace Game.Tests
         [Fact]
         public void Mount_RiddenAndLeft()
         {
-            InWorld(role => role.mounts.Add(1911), (loop, server, role) =>
+            InWorld(role => role.mounts.Add(9301), (loop, server, role) =>
             {
-                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostMount().GetUnlockMountInfo(1911) != null));
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostMount().GetUnlockMountInfo(9301) != null));
                 DlgMount mount = Menu<DlgMount>(loop, m => m._mountButton);
                 Assert.Contains("Brown Horse", loop.Execute("dump"));
                 UEHostPlayer host = UEGlobal.GetHostPlayer();
                 float onFoot = host.GetMoveSpeed();
                 Assert.True(onFoot > 0);
                 Play.Click(loop, mount._rideButton);
-                Assert.True(Play.RunUntil(loop, () => host.MountID == 1911));
-                Assert.Equal(1911, role.riding);
+                Assert.True(Play.RunUntil(loop, () => host.MountID == 9301));
+                Assert.Equal(9301, role.riding);
                 Assert.True(host.GetMoveSpeed() > onFoot);
 
                 // The main screen's mount button gets off.
