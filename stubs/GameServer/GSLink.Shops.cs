@@ -91,7 +91,7 @@ public partial class GSLink
     {
         AuctionOpen_Re re = new AuctionOpen_Re();
         re.roleid = p.roleid;
-        if (p.info.price == 0 || !mWorld.TakePackSlot((int)p.info.item_pos, (int)p.info.item_id, (int)p.info.count))
+        if (p.info.price == 0 || !mWorld.TakePackSlot(p.info.item_location, (int)p.info.item_pos, (int)p.info.item_id, (int)p.info.count))
         {
             re.retcode = 1;
             Send(re);

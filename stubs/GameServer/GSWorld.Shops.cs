@@ -1,5 +1,7 @@
 // Stands in for the game server: the shops' and welfare's answers (exchange counts, the auction's
 // items and money, the sign-in, the lucky draw and the VIP level, kept in the role's vars).
+using System.Collections.Generic;
+
 public partial class GSWorld
 {
     // The exchanges done of a config, as the client shows the times left.
@@ -15,10 +17,11 @@ public partial class GSWorld
         Send(cd);
     }
 
-    // The count of the item at the pack slot leaves the pack (for a lot).
-    public bool TakePackSlot(int slot, int tid, int count)
+    // The count of the item at the slot of the pack leaves the pack (for a lot).
+    public bool TakePackSlot(int location, int slot, int tid, int count)
     {
-        GSItem item = At(mRole.pack, slot);
+        List<GSItem> pack = Pack(location);
+        GSItem item = At(pack, slot);
         if (item == null || item.tid != tid || item.count < count || count <= 0)
         {
             return false;
@@ -26,9 +29,9 @@ public partial class GSWorld
         item.count -= count;
         if (item.count == 0)
         {
-            mRole.pack.Remove(item);
+            pack.Remove(item);
         }
-        SendPack();
+        SendPack(location);
         return true;
     }
 

@@ -168,13 +168,29 @@ namespace Game.Tests
             Play.WithStandIn((server, role) =>
             {
                 role.money = 1000;
-                role.pack.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
+                role.prof = 0;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
                 GSRole seller = server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, UETimeUtil.GetTime());
                 server.Store.NewLot(seller, 5002, 3, 300);
-                server.Store.NewLot(seller, 1001, 1, 500);
                 PlayerLoop loop = Play.EnterWorld(server);
                 try
                 {
+                    // Sell: the sword's hover in the bag puts it up at the price typed.
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().BagBtn);
+                    DlgInventory bag = UIManager.Instance.GetDialog<DlgInventory>();
+                    Play.Click(loop, bag._tabView.transform.Find("EquipTab"));
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 0) != null));
+                    Play.Click(loop, bag._itemView.GetCell(0));
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgEquipHoverOperation>()._auctionBtn);
+                    DlgAuctionSellSetting setting = UIManager.Instance.GetDialog<DlgAuctionSellSetting>();
+                    Assert.Equal("Iron Sword", setting._itemLabel.text);
+                    Play.Type(loop, setting._priceInput, "500");
+                    Play.Click(loop, setting._confirmButton);
+                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("State  label=\"SELL\"")));
+                    Assert.Contains("Price  label=\"500\"", loop.Execute("dump"));
+                    Assert.Empty(role.equip_pack);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgAuctionSell>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+
                     // Find and buy: the auction window searches by name, the stone's lot is bought.
                     Play.Click(loop, OpenMainMenu(loop)._auctionButton);
                     DlgAuctionFilter filter = UIManager.Instance.GetDialog<DlgAuctionFilter>();
