@@ -11,6 +11,7 @@ public class DlgChatInput : DlgChild
     {
         base.OnInit();
         SendBtn.SetOnClickCallback(SendBtnOnClick);
+        RedPacketBtn.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgRedPacketMain>(false); });
     }
 
     // The voice SDK manager records nothing, so there is no recording to stop.

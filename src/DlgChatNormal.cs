@@ -96,5 +96,9 @@ public class DlgChatNormal : DlgPanel
         {
             UIUtility.ShowIvtrItemHover(chat.item, DlgEquipHover.From.Other, EQUIPMENT_SLOT.INVALID);
         }
+        else if (UEEditItemBase.UnserializeItemType(url) == UEEditItemType.RedPacket_world_link || UEEditItemBase.UnserializeItemType(url) == UEEditItemType.RedPacket_league_link)
+        {
+            UERedPacketWorldLink.OnLinkClick(url);
+        }
     }
 }

@@ -120,7 +120,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RedPacket_SentFromItsDialog_IsGrabbed_AndItsReceiversShow()
+        public void RedPacket_SentFromTheChat_IsGrabbedFromItsLink_AndItsReceiversShow()
         {
             Play.WithStandIn((server, role) =>
             {
@@ -128,7 +128,10 @@ namespace Game.Tests
                 PlayerLoop loop = Play.EnterWorld(server);
                 try
                 {
-                    Play.Click(loop, OpenMainMenu(loop)._redPacketButton);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.CHAT_TAB));
+                    DlgChatNormal chat = UIManager.Instance.GetDialog<DlgChatNormal>();
+                    Play.Click(loop, chat._chatInput.RedPacketBtn);
                     DlgRedPacketMain main = UIManager.Instance.GetDialog<DlgRedPacketMain>();
                     Play.Click(loop, main._gridViewTab.GetCell((int)DlgRedPacketMain.RedPacketTab.SEND));
                     Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/AddAwardSumBtn"));
@@ -142,16 +145,16 @@ namespace Game.Tests
                     Assert.False(success.leaguePacketLabel.gameObject.activeSelf);
                     Assert.Equal(800, role.money);
                     Play.Click(loop, success.sureBtn);
+                    Play.Click(loop, main.transform.Find(DlgPanel.BACK_BUTTON_NAME));
 
-                    // The world hears of it; the packet's list grabs a share, then shows who took it.
-                    Play.Click(loop, main._gridViewTab.GetCell((int)DlgRedPacketMain.RedPacketTab.WORLD));
-                    string packet = "UIRoot/DlgRedPacketWorld/RedPacketDisplayView/_uiGridBase/RedPacket";
-                    Assert.True(Play.RunUntil(loop, () => loop.Find(packet) != null));
-                    Assert.Equal(string.Empty, loop.Execute("click " + packet));
+                    // The world hears of it in the chat; its link grabs a share, then shows who took it.
+                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Grab it[/url]")));
+                    LinkLabelClick link = chat._msgView.GetCell(chat._msgView.GetCellCount() - 1).GetCellComponent<LinkLabelClick>(0);
+                    Play.Click(loop, link);
                     Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRedPacketGrab>));
                     Assert.Equal("40", UIManager.Instance.GetDialog<DlgRedPacketGrab>()._amountLabel.text);
                     Assert.Equal(840, role.money);
-                    Assert.Equal(string.Empty, loop.Execute("click " + packet));
+                    Play.Click(loop, link);
                     Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_countLabel  label=\"1/5\"")));
                     Assert.Contains("Receiver/_cellComponents/Name  label=\"" + role.name + "\"", loop.Execute("dump"));
                 }
