@@ -9,15 +9,6 @@ namespace Game.Tests
     [Collection("Network")]
     public class ShopSettingJobTests
     {
-        // A touch on a button: pressed, then let go.
-        private static void Press(PlayerLoop loop, Component comp)
-        {
-            comp.gameObject.SendMessage("OnPress", true);
-            loop.RunFrames(1);
-            comp.gameObject.SendMessage("OnPress", false);
-            loop.RunFrames(1);
-        }
-
         // From the main screen into the main menu.
         private static DlgMainMenu OpenMainMenu(PlayerLoop loop)
         {
