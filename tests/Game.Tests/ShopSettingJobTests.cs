@@ -9,15 +9,6 @@ namespace Game.Tests
     [Collection("Network")]
     public class ShopSettingJobTests
     {
-        // A touch on a button: pressed, then let go.
-        private static void Press(PlayerLoop loop, Component comp)
-        {
-            comp.gameObject.SendMessage("OnPress", true);
-            loop.RunFrames(1);
-            comp.gameObject.SendMessage("OnPress", false);
-            loop.RunFrames(1);
-        }
-
         // From the main screen into the main menu.
         private static DlgMainMenu OpenMainMenu(PlayerLoop loop)
         {
@@ -120,7 +111,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RedPacket_SentFromItsDialog_IsGrabbed_AndItsReceiversShow()
+        public void RedPacket_SentFromTheChat_IsGrabbedFromItsLink_AndItsReceiversShow()
         {
             Play.WithStandIn((server, role) =>
             {
@@ -128,7 +119,10 @@ namespace Game.Tests
                 PlayerLoop loop = Play.EnterWorld(server);
                 try
                 {
-                    Play.Click(loop, OpenMainMenu(loop)._redPacketButton);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.CHAT_TAB));
+                    DlgChatNormal chat = UIManager.Instance.GetDialog<DlgChatNormal>();
+                    Play.Click(loop, chat._chatInput.RedPacketBtn);
                     DlgRedPacketMain main = UIManager.Instance.GetDialog<DlgRedPacketMain>();
                     Play.Click(loop, main._gridViewTab.GetCell((int)DlgRedPacketMain.RedPacketTab.SEND));
                     Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/AddAwardSumBtn"));
@@ -142,16 +136,16 @@ namespace Game.Tests
                     Assert.False(success.leaguePacketLabel.gameObject.activeSelf);
                     Assert.Equal(800, role.money);
                     Play.Click(loop, success.sureBtn);
+                    Play.Click(loop, main.transform.Find(DlgPanel.BACK_BUTTON_NAME));
 
-                    // The world hears of it; the packet's list grabs a share, then shows who took it.
-                    Play.Click(loop, main._gridViewTab.GetCell((int)DlgRedPacketMain.RedPacketTab.WORLD));
-                    string packet = "UIRoot/DlgRedPacketWorld/RedPacketDisplayView/_uiGridBase/RedPacket";
-                    Assert.True(Play.RunUntil(loop, () => loop.Find(packet) != null));
-                    Assert.Equal(string.Empty, loop.Execute("click " + packet));
+                    // The world hears of it in the chat; its link grabs a share, then shows who took it.
+                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Grab it[/url]")));
+                    LinkLabelClick link = chat._msgView.GetCell(chat._msgView.GetCellCount() - 1).GetCellComponent<LinkLabelClick>(0);
+                    Play.Click(loop, link);
                     Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRedPacketGrab>));
                     Assert.Equal("40", UIManager.Instance.GetDialog<DlgRedPacketGrab>()._amountLabel.text);
                     Assert.Equal(840, role.money);
-                    Assert.Equal(string.Empty, loop.Execute("click " + packet));
+                    Play.Click(loop, link);
                     Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_countLabel  label=\"1/5\"")));
                     Assert.Contains("Receiver/_cellComponents/Name  label=\"" + role.name + "\"", loop.Execute("dump"));
                 }
@@ -168,13 +162,29 @@ namespace Game.Tests
             Play.WithStandIn((server, role) =>
             {
                 role.money = 1000;
-                role.pack.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
+                role.prof = 0;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
                 GSRole seller = server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, UETimeUtil.GetTime());
                 server.Store.NewLot(seller, 5002, 3, 300);
-                server.Store.NewLot(seller, 1001, 1, 500);
                 PlayerLoop loop = Play.EnterWorld(server);
                 try
                 {
+                    // Sell: the sword's hover in the bag puts it up at the price typed.
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().BagBtn);
+                    DlgInventory bag = UIManager.Instance.GetDialog<DlgInventory>();
+                    Play.Click(loop, bag._tabView.transform.Find("EquipTab"));
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 0) != null));
+                    Play.Click(loop, bag._itemView.GetCell(0));
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgEquipHoverOperation>()._auctionBtn);
+                    DlgAuctionSellSetting setting = UIManager.Instance.GetDialog<DlgAuctionSellSetting>();
+                    Assert.Equal("Iron Sword", setting._itemLabel.text);
+                    Play.Type(loop, setting._priceInput, "500");
+                    Play.Click(loop, setting._confirmButton);
+                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("State  label=\"SELL\"")));
+                    Assert.Contains("Price  label=\"500\"", loop.Execute("dump"));
+                    Assert.Empty(role.equip_pack);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgAuctionSell>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+
                     // Find and buy: the auction window searches by name, the stone's lot is bought.
                     Play.Click(loop, OpenMainMenu(loop)._auctionButton);
                     DlgAuctionFilter filter = UIManager.Instance.GetDialog<DlgAuctionFilter>();
@@ -250,6 +260,28 @@ namespace Game.Tests
                     DlgVIPGift gift = UIManager.Instance.GetDialog<DlgVIPGift>();
                     Assert.Equal("3", gift._vipLevelLabel.text);
                     Assert.Equal(4, gift._giftView.GetCellCount());
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        [Fact]
+        public void FireballOnTheWolf_PreparesToFight_AndTheFightMusicPlays()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.skills[2] = 1;
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    UEHostPlayer host = UEGlobal.GetHostPlayer();
+                    Assert.True(Play.RunUntil(loop, () => loop.Execute("key Tab") == string.Empty && host.GetSelTarget() > 0 && host.GetMoveSpeed() > 0));
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMainSkill>()._btns[1]);
+                    Assert.True(Play.RunUntil(loop, () => host.PrepareFighting));
+                    Assert.Equal((int)MUSIC_DEF.FIGHTING, UEGlobal.GetGame().MusicMan.PlayingMusic.InstID);
                 }
                 finally
                 {
