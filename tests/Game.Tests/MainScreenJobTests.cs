@@ -26,6 +26,8 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMinionMain>));
                 Play.Click(loop, menu._welfareButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgChargeMain>));
+                Play.Click(loop, menu.ButtonLeague);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueJoinOrCreate>));
                 Play.Click(loop, menu.ButtonTitle);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgTitleMain>));
                 Assert.Contains("UIRoot/DlgTitleMain", loop.Execute("dump"));
