@@ -2,7 +2,7 @@
 /// The charge window: a tab for the welfare, one for charging and one for the VIP, each opening its
 /// own dialog and closing the others', as the exchange window does.
 /// </summary>
-public class DlgChargeMain : DlgPanel
+public class DlgChargeMain : DlgTabMain
 {
     public enum ChargeTab
     {
@@ -11,25 +11,11 @@ public class DlgChargeMain : DlgPanel
         VIP,
     }
 
-    public const int TAB_COUNT = 3;
+    protected override int TabCount { get { return 3; } }
 
-    public DlgTabView _gridViewTab;
+    protected override string TabNameKey { get { return "CHARGE_TAB"; } }
 
-    private DlgPanel[] mChildDlgs;
-
-    public override void OnPostInit()
-    {
-        base.OnPostInit();
-
-        mChildDlgs = new DlgPanel[TAB_COUNT];
-        string[] names = new string[TAB_COUNT];
-        for (int i = 0; i < names.Length; i++)
-        {
-            names[i] = UEGlobal.GetString("CHARGE_TAB" + (i + 1));
-        }
-        _gridViewTab.Init(names, OnSelectTab);
-        _gridViewTab.UpdateView(-1);
-    }
+    protected override int FirstTab { get { return -1; } }
 
     public DlgGridCell GetTabCell(ChargeTab tab)
     {
@@ -42,41 +28,17 @@ public class DlgChargeMain : DlgPanel
         _gridViewTab.SelectCell((int)tab, true);
     }
 
-    private void OnSelectTab(DlgGridCell item, int index)
+    protected override DlgPanel OpenTab(int index)
     {
-        for (int i = 0; i < TAB_COUNT; i++)
+        switch ((ChargeTab)index)
         {
-            if (i != index && mChildDlgs[i] != null)
-            {
-                mChildDlgs[i].Close();
-                mChildDlgs[i] = null;
-            }
+            case ChargeTab.WELFARE:
+                return UEGlobal.GetUIMan().OpenDialog<DlgWelfare>(false);
+            case ChargeTab.CHARGE:
+                return UEGlobal.GetUIMan().OpenDialog<DlgCharge>(false);
+            case ChargeTab.VIP:
+                return UEGlobal.GetUIMan().OpenDialog<DlgChargeVIP>(false);
         }
-
-        if (index == (int)ChargeTab.WELFARE)
-        {
-            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgWelfare>(false);
-        }
-        else if (index == (int)ChargeTab.CHARGE)
-        {
-            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgCharge>(false);
-        }
-        else if (index == (int)ChargeTab.VIP)
-        {
-            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgChargeVIP>(false);
-        }
-    }
-
-    public override void Close()
-    {
-        base.Close();
-
-        for (int i = 0; mChildDlgs != null && i < mChildDlgs.Length; i++)
-        {
-            if (mChildDlgs[i] != null)
-            {
-                mChildDlgs[i].Close();
-            }
-        }
+        return null;
     }
 }

@@ -2,7 +2,7 @@
 /// The equipment window: a tab a work (reinforce, gems, equipment souls, wings, horcruxes), each opening its
 /// own dialog and closing the others', as the exchange window does.
 /// </summary>
-public class DlgEquipMain : DlgPanel
+public class DlgEquipMain : DlgTabMain
 {
     public enum ChildPanelEnum
     {
@@ -13,20 +13,7 @@ public class DlgEquipMain : DlgPanel
         horcrux,
     }
 
-    public const int TAB_COUNT = 5;
-
-    public DlgTabView _gridViewTab;
-
-    private DlgPanel[] mChildDlgs;
-
-    public override void OnPostInit()
-    {
-        base.OnPostInit();
-
-        mChildDlgs = new DlgPanel[TAB_COUNT];
-        _gridViewTab.Init(TAB_COUNT, null, OnSelectTab);
-        _gridViewTab.UpdateView(0);
-    }
+    protected override int TabCount { get { return 5; } }
 
     public void OpenChild(ChildPanelEnum child)
     {
@@ -38,49 +25,21 @@ public class DlgEquipMain : DlgPanel
         return _gridViewTab != null ? _gridViewTab.GetCell((int)child) : null;
     }
 
-    private void OnSelectTab(DlgGridCell item, int index)
+    protected override DlgPanel OpenTab(int index)
     {
-        for (int i = 0; i < TAB_COUNT; i++)
+        switch ((ChildPanelEnum)index)
         {
-            if (i != index && mChildDlgs[i] != null)
-            {
-                mChildDlgs[i].Close();
-                mChildDlgs[i] = null;
-            }
+            case ChildPanelEnum.reinfore:
+                return UEGlobal.GetUIMan().OpenDialog<DlgEquipStrengthen>(false);
+            case ChildPanelEnum.gem:
+                return UEGlobal.GetUIMan().OpenDialog<DlgGemMain>(false);
+            case ChildPanelEnum.equipSoul:
+                return UEGlobal.GetUIMan().OpenDialog<DlgEquipSoul>(false);
+            case ChildPanelEnum.wing:
+                return UEGlobal.GetUIMan().OpenDialog<DlgWingMain>(false);
+            case ChildPanelEnum.horcrux:
+                return UEGlobal.GetUIMan().OpenDialog<DlgHorcruxMain>(false);
         }
-
-        if (index == (int)ChildPanelEnum.reinfore)
-        {
-            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgEquipStrengthen>(false);
-        }
-        else if (index == (int)ChildPanelEnum.gem)
-        {
-            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgGemMain>(false);
-        }
-        else if (index == (int)ChildPanelEnum.equipSoul)
-        {
-            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgEquipSoul>(false);
-        }
-        else if (index == (int)ChildPanelEnum.wing)
-        {
-            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgWingMain>(false);
-        }
-        else if (index == (int)ChildPanelEnum.horcrux)
-        {
-            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgHorcruxMain>(false);
-        }
-    }
-
-    public override void Close()
-    {
-        base.Close();
-
-        for (int i = 0; mChildDlgs != null && i < mChildDlgs.Length; i++)
-        {
-            if (mChildDlgs[i] != null)
-            {
-                mChildDlgs[i].Close();
-            }
-        }
+        return null;
     }
 }

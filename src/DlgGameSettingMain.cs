@@ -3,7 +3,7 @@
 /// one for the notifications, each opening its own dialog and closing the others', as the exchange
 /// window does.
 /// </summary>
-public class DlgGameSettingMain : DlgPanel
+public class DlgGameSettingMain : DlgTabMain
 {
     public enum SettingTab
     {
@@ -12,61 +12,21 @@ public class DlgGameSettingMain : DlgPanel
         PUSH,
     }
 
-    public const int TAB_COUNT = 3;
+    protected override int TabCount { get { return 3; } }
 
-    public DlgTabView _gridViewTab;
+    protected override string TabNameKey { get { return "SETTING_TAB"; } }
 
-    private DlgPanel[] mChildDlgs;
-
-    public override void OnPostInit()
+    protected override DlgPanel OpenTab(int index)
     {
-        base.OnPostInit();
-
-        string[] names = new string[TAB_COUNT];
-        for (int i = 0; i < names.Length; i++)
+        switch ((SettingTab)index)
         {
-            names[i] = UEGlobal.GetString("SETTING_TAB" + (i + 1));
+            case SettingTab.GAME:
+                return UEGlobal.GetUIMan().OpenDialog<DlgGameSetting>(false);
+            case SettingTab.DETAIL:
+                return UEGlobal.GetUIMan().OpenDialog<DlgGameSettingDetail>(false);
+            case SettingTab.PUSH:
+                return UEGlobal.GetUIMan().OpenDialog<DlgPushSetting>(false);
         }
-        mChildDlgs = new DlgPanel[TAB_COUNT];
-        _gridViewTab.Init(names, OnSelectTab);
-        _gridViewTab.UpdateView(0);
-    }
-
-    private void OnSelectTab(DlgGridCell item, int index)
-    {
-        for (int i = 0; i < TAB_COUNT; i++)
-        {
-            if (i != index && mChildDlgs[i] != null)
-            {
-                mChildDlgs[i].Close();
-                mChildDlgs[i] = null;
-            }
-        }
-
-        if (index == (int)SettingTab.GAME)
-        {
-            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgGameSetting>(false);
-        }
-        else if (index == (int)SettingTab.DETAIL)
-        {
-            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgGameSettingDetail>(false);
-        }
-        else if (index == (int)SettingTab.PUSH)
-        {
-            mChildDlgs[index] = UEGlobal.GetUIMan().OpenDialog<DlgPushSetting>(false);
-        }
-    }
-
-    public override void Close()
-    {
-        base.Close();
-
-        for (int i = 0; mChildDlgs != null && i < mChildDlgs.Length; i++)
-        {
-            if (mChildDlgs[i] != null)
-            {
-                mChildDlgs[i].Close();
-            }
-        }
+        return null;
     }
 }
