@@ -1,23 +1,9 @@
 /// <summary>
 /// The players by achievement.
 /// </summary>
-public class DlgRankAchievement : DlgRankingBase
+public class DlgRankAchievement : DlgTopRanking
 {
     public const int RANK_ID = 2014;
 
-    public override void OnShow()
-    {
-        base.OnShow();
-        Init(RANK_ID);
-    }
-
-    protected override void RequestPageData(int pageIndex)
-    {
-        UEC2SDlv.RequestRankList(UEGlobal.GetHostPlayerID(), REQUEST_ID, pageIndex);
-    }
-
-    protected override void OnCreateScrollCell(DlgGridCell item, int index)
-    {
-        ShowTopItem(item, index);
-    }
+    protected override int RankId { get { return RANK_ID; } }
 }

@@ -135,33 +135,6 @@ public class DlgRankingBase : DlgPanel
     }
 
     /// <summary>
-    /// A cell of the page shown: its entry's rank, name and value.
-    /// </summary>
-    protected void ShowTopItem(DlgGridCell item, int index)
-    {
-        GetIntimeTop_Re page;
-        if (!_data.TryGetValue(curIndex, out page) || page == null || index >= page.items.Count)
-        {
-            return;
-        }
-        UILabel rank = item.GetCellComponent<UILabel>(0);
-        UILabel name = item.GetCellComponent<UILabel>(1);
-        UILabel value = item.GetCellComponent<UILabel>(2);
-        if (rank != null)
-        {
-            rank.text = (curIndex * PAGE_CELL_COUNT + index + 1).ToString();
-        }
-        if (name != null)
-        {
-            name.text = UEDataUtil.UnmarshalString(page.items[index].name);
-        }
-        if (value != null)
-        {
-            value.text = page.items[index].value.ToString();
-        }
-    }
-
-    /// <summary>
     /// 重新刷新当前页面数据（显示关系不变）
     /// </summary>
     public void RequestCurPageData()
