@@ -1768,6 +1768,15 @@ public class UEC2SDlv
 		_SendDlvProtocol(protocol);
 	}
 
+	public static void RenameRole(long roleId, string name)
+	{
+		RenameRole protocol = new RenameRole();
+		protocol.roleid = roleId;
+		protocol.new_name = UEDataUtil.MarshalString(name);
+
+		_SendDlvProtocol(protocol);
+	}
+
     /**
 	 * 查询红包简要信息
 	 * just fo gold exchange for now

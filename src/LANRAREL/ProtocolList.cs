@@ -54,6 +54,7 @@ namespace LANRAREL
             Protocol.Register(GetPlayerIDByName.PROTOCOL_TYPE, new GetPlayerIDByName());
             Protocol.Register(GetPlayerIDByName_Re.PROTOCOL_TYPE, new GetPlayerIDByName_Re());
             Protocol.Register(PlayerChangeLine_Re.PROTOCOL_TYPE, new PlayerChangeLine_Re());
+            Protocol.Register(RenameRole.PROTOCOL_TYPE, new RenameRole());
             Protocol.Register(RenameRole_Re.PROTOCOL_TYPE, new RenameRole_Re());
             Protocol.Register(AnnounceForbidInfo.PROTOCOL_TYPE, new AnnounceForbidInfo());
             Protocol.Register(SendFlowers_Re.PROTOCOL_TYPE, new SendFlowers_Re());

@@ -463,6 +463,12 @@ public partial class GSLink
             case GetSpreadInfo.PROTOCOL_TYPE:
                 OnGetSpreadInfo((GetSpreadInfo)p);
                 break;
+            case GetRandomRoleName.PROTOCOL_TYPE:
+                OnGetRandomRoleName((GetRandomRoleName)p);
+                break;
+            case RenameRole.PROTOCOL_TYPE:
+                OnRenameRole((RenameRole)p);
+                break;
             default:
                 Console.WriteLine("GameServer: " + p.GetType().Name + " has no answer");
                 break;

@@ -116,6 +116,11 @@ public partial class GSWorld
     private void SendTaskList()
     {
         LoadTasks();
+        uint rename = RenameTask();
+        if (mRole.rename_time == 0 && rename > 0 && !mRole.tasks.Contains(rename))
+        {
+            mRole.tasks.Add(rename);
+        }
         foreach (UETaskDef.UETask task in sTasks.Values)
         {
             if (task.IsBounty() && !mRole.tasks.Contains(task.taskId) && !mRole.finished_tasks.Contains(task.taskId))
@@ -405,5 +410,31 @@ public partial class GSWorld
         float dx = mRole.x - target.navPos.pos.pos.x;
         float dz = mRole.z - target.navPos.pos.pos.z;
         return dx * dx + dz * dz <= target.navRadius * target.navRadius;
+    }
+
+    // The task a role holds until its first rename: the one whose target is a rename.
+    private static uint RenameTask()
+    {
+        LoadTasks();
+        foreach (UETaskDef.UETask task in sTasks.Values)
+        {
+            if (task.taskTargets.Exists(t => t.finishMethod == UETaskDef.EFinishMethod.enumTMRename))
+            {
+                return task.taskId;
+            }
+        }
+        return 0;
+    }
+
+    // The first rename finishes the rename task, which is handed in.
+    public void FinishRenameTask()
+    {
+        uint id = RenameTask();
+        if (mRole.tasks.Contains(id))
+        {
+            TaskData(id).state |= (int)(UETaskDef.ActiveTask.StateFlag.TS_FINISHED | UETaskDef.ActiveTask.StateFlag.TS_SUCCESS);
+            SendTaskState(id);
+            HandInTask(id);
+        }
     }
 }

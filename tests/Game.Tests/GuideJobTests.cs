@@ -38,5 +38,40 @@ namespace Game.Tests
                 }
             });
         }
+    
+        // A new role's rename task brings the rename dialog: a taken name is refused, a random
+        // name from the stand-in is drawn and taken.
+        [Fact]
+        public void FirstRename_TakesARandomNameAndRefusesATakenOne()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.rename_time = 0;
+                server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, 0).name = "Rowan1";
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHostRename>));
+                    DlgHostRename dlg = UIManager.Instance.GetDialog<DlgHostRename>();
+                    Play.Type(loop, dlg._nameInput, "Rowan1");
+                    Play.Click(loop, dlg._okButton);
+                    Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "This character may not enter the game now.")));
+                    Assert.True(Play.IsShown<DlgHostRename>());
+
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetGame().CacheRoleName != null && UEGlobal.GetGame().CacheRoleName.Count > 0));
+                    Play.Click(loop, dlg._randomButton);
+                    Assert.Contains(Play.PathOf(dlg._nameInput) + "  input=\"Rowan2\"", loop.Execute("dump"));
+                    Play.Click(loop, dlg._okButton);
+                    Assert.True(Play.RunUntil(loop, () => !Play.IsShown<DlgHostRename>()));
+                    Assert.Equal("Rowan2", UEGlobal.GetHostPlayer().Name);
+                    Assert.Equal("Rowan2", role.name);
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostTaskMan().IsTaskComplete(204)));
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
     }
 }

@@ -1,0 +1,51 @@
+// Stands in for the game server's link: the random names it suggests and a role's rename.
+using LANRAREL;
+using LANRAREL.Rpcdata;
+
+public partial class GSLink
+{
+    private static readonly string[] NAME_STEMS = { "Rowan", "Ember", "Wren", "Thorne", "Sable" };
+
+    // A name for each stem, numbered past the names that roles already bear.
+    private void OnGetRandomRoleName(GetRandomRoleName p)
+    {
+        GetRandomRoleName_Re re = new GetRandomRoleName_Re();
+        re.uclient_sid = p.uclient_sid;
+        foreach (string stem in NAME_STEMS)
+        {
+            int n = 1;
+            while (FindRole(mStore, 0, stem + n) != null)
+            {
+                n++;
+            }
+            RandomRoleName name = new RandomRoleName();
+            name.name = UEDataUtil.MarshalString(stem + n);
+            re.names.Add(name);
+        }
+        Send(re);
+    }
+
+    // An empty name, or one another role bears, is refused.
+    private void OnRenameRole(RenameRole p)
+    {
+        string name = UEDataUtil.UnmarshalString(p.new_name).Trim();
+        RenameRole_Re re = new RenameRole_Re();
+        re.roleid = p.roleid;
+        re.uclient_sid = p.uclient_sid;
+        if (mRole == null || mRole.id != p.roleid || name.Length == 0 || FindRole(mStore, 0, name) != null)
+        {
+            re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        mRole.name = name;
+        mRole.rename_time++;
+        mStore.Save();
+        re.new_name = UEDataUtil.MarshalString(name);
+        Send(re);
+        if (mWorld != null)
+        {
+            mWorld.FinishRenameTask();
+        }
+    }
+}
