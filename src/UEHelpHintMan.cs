@@ -24,6 +24,10 @@ public class UEHelpHintMan
     public void SetGuideSkill(int skillId)
     {
         mGuideSkill = skillId;
+        if (skillId > 0)
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgGuidNewSkillCtrl>();
+        }
     }
 
     public int GetGuideSkill()

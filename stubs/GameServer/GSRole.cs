@@ -73,4 +73,6 @@ public class GSRole
     public Dictionary<int, int> awakes { get; set; } = new Dictionary<int, int>();
     // The roles this role recruited (its spread's followers).
     public List<long> followers { get; set; } = new List<long>();
+    // The role's specialisation (its skills' branch); 0 before one is chosen.
+    public byte branch { get; set; }
 }

@@ -94,6 +94,7 @@ public partial class GSWorld
         info.cid = mRole.id;
         info.level = mRole.level;
         info.prof = mRole.prof;
+        info.branch = mRole.branch;
         info.exp = mRole.exp;
         info.faction = PLAYER_FACTION;
         info.pos = new Vector3(mRole.x, mRole.y, mRole.z);

@@ -73,5 +73,44 @@ namespace Game.Tests
                 }
             });
         }
+    
+        // A rune unlocked in the skill window brings the new skill guide, whose check button
+        // leads back to the skill window.
+        [Fact]
+        public void NewSkillGuide_LeadsToTheSkillWindow()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.level = 5;
+                role.money = 1000;
+                role.branch = 1;
+                role.skills[2] = 1;
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostUserSkill().GetSkillLevel(2) == 1));
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>()._skillButton);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSkillActive>));
+                    DlgSkillActive skills = UIManager.Instance.GetDialog<DlgSkillActive>();
+                    Play.Click(loop, skills._gridViewSkill.GetCell(1));
+                    Play.Click(loop, skills._unlockRuneBtn);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGuidNewSkillCtrl>));
+                    DlgGuidNewSkill guide = UIManager.Instance.GetDialog<DlgGuidNewSkillCtrl>().GetDialog<DlgGuidNewSkill>();
+                    Assert.True(Shows(loop, guide._skillName, "Fire Storm"));
+                    Assert.Equal(1, role.skills[5]);
+
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgSkillMain>().transform.Find(DlgPanel.BACK_BUTTON_NAME).GetComponent<DlgButton>());
+                    Assert.False(Play.IsShown<DlgSkillActive>());
+                    Play.Click(loop, guide._checkBtn);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSkillActive>));
+                    Assert.True(Play.IsShown<DlgSkillMain>());
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
     }
 }
