@@ -16,6 +16,8 @@ public partial class GSLink
     private const int TEAM_INVITE_RQST = 606;
     // The team's answer when the invitee refused.
     private const int TEAM_REFUSED = 102;
+    // The state bit of a team's member (UEElsePlayer reads it, and 1 << 17 for the leader).
+    private const ulong TEAM_MEMBER_STATE = 1ul << 16;
 
     // How long the wedding parade rides.
     private const int PARADE_SECONDS = 60;
@@ -392,7 +394,8 @@ public partial class GSLink
         }
     }
 
-    private static UEGSS2CPlayerEnterWorld PlayerEnter(GSRole role)
+    // A role at 0 HP lies dying; one in a team carries the member's bit.
+    private UEGSS2CPlayerEnterWorld PlayerEnter(GSRole role)
     {
         UEGSS2CPlayerEnterWorld enter = GSWorld.Make<UEGSS2CPlayerEnterWorld>();
         enter.playerInfo = new InfoPlayer();
@@ -400,6 +403,8 @@ public partial class GSLink
         enter.playerInfo.level = role.level;
         enter.playerInfo.profession = role.prof;
         enter.playerInfo.pos = new UnityEngine.Vector3(role.x, role.y, role.z);
+        enter.playerInfo.infoState.state = (role.hp <= 0 ? gp_object_state.G_STATE_DYING : 0)
+            | (mStore.teams.Exists(t => t.members.Contains(role.id)) ? TEAM_MEMBER_STATE : 0);
         return enter;
     }
 

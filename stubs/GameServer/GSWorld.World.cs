@@ -16,6 +16,8 @@ public partial class GSWorld
     // A role's full health, and the seconds before a dead role may revive for free.
     public const int ROLE_HP = 100;
     private const int REVIVE_DELAY = 2;
+    // How near the host cures a friend (the client's CURE_FRIEND_DIST).
+    private const float CURE_DIST = 3f;
     // The revive config's id (DlgRevive's ConfID); a free revive (type 1) gives back its free
     // share of the health, a paid one (type 0) that of its first step for its item.
     private const uint RESURRECT_CONFIG = 2583;
@@ -302,9 +304,17 @@ public partial class GSWorld
         SendPack();
     }
 
-    // The host cures a dying friend: the cure starts and ends.
+    // The host cures a dying friend of his team who stands near: the cure starts and ends, and the
+    // friend lives again at full health, his own client told.
     private void Cure(long dying)
     {
+        GSRole friend = mLink.Store.FindRole(dying);
+        GSTeam team = mLink.Store.teams.Find(t => t.members.Contains(mRole.id));
+        if (friend == null || friend.hp > 0 || team == null || !team.members.Contains(dying)
+            || (friend.x - mRole.x) * (friend.x - mRole.x) + (friend.z - mRole.z) * (friend.z - mRole.z) > CURE_DIST * CURE_DIST)
+        {
+            return;
+        }
         UEGSS2CPlayerCureStart start = Make<UEGSS2CPlayerCureStart>();
         start.idDoctor = mRole.id;
         start.idDyingPlayer = dying;
@@ -315,5 +325,15 @@ public partial class GSWorld
         stop.idDyingPlayer = dying;
         stop.reason = (int)UENetDef.CURE_STOP_REASON.FINISH;
         Send(stop);
+        friend.hp = ROLE_HP;
+        UEGSS2CPlayerRevive re = Make<UEGSS2CPlayerRevive>();
+        re.idPlayer = friend.id;
+        re.pos = new Vector3(friend.x, friend.y, friend.z);
+        Send(re);
+        GSLink link = mLink.Server.FindLink(friend.id);
+        if (link != null)
+        {
+            link.SendCmd(re);
+        }
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Reflection;
 using Player;
 using Xunit;
 
@@ -105,6 +107,41 @@ namespace Game.Tests
                     Play.Click(loop, guide._checkBtn);
                     Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSkillActive>));
                     Assert.True(Play.IsShown<DlgSkillMain>());
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+    
+        // The second player's client (Bot), wherever the suite keeps it.
+        private static IDisposable Teammate(GSRole role)
+        {
+            Type bot = typeof(GuideJobTests).Assembly.GetType("Game.Tests.Bot") ?? typeof(SocialJobTests).GetNestedType("Bot", BindingFlags.NonPublic);
+            return (IDisposable)Activator.CreateInstance(bot, UEGlobal.GetServerListMan().SelectInfo.RadomPort(), role);
+        }
+
+        // A teammate lying dying beside the host is cured by him and lives again.
+        [Fact]
+        public void Cure_RevivesADyingTeammateNearBy()
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                GSRole friend = server.Store.NewRole(server.Store.FindAccount("test"), 1, 2, UETimeUtil.GetTime());
+                friend.x = role.x + 1;
+                friend.z = role.z;
+                friend.hp = 0;
+                server.Store.teams.Add(new GSTeam { id = 1, leader = role.id, members = { role.id, friend.id } });
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    using (IDisposable bot = Teammate(friend))
+                    {
+                        Assert.True(Play.RunUntil(loop, () => UEGlobal.GetElsePlayer(friend.id) != null));
+                        Assert.True(UEGlobal.GetElsePlayer(friend.id).IsDying());
+                        Assert.True(Play.RunUntil(loop, () => friend.hp == GSWorld.ROLE_HP));
+                    }
                 }
                 finally
                 {
