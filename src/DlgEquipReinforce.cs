@@ -178,8 +178,22 @@ public class DlgEquipReinforce : DlgPanel
         this._buyBtn.SetOnClickCallback(new DlgButton.ButtonDelegate(this.BuyBtnClick));
         // Builds the slot cells through OnCreateItemCell before the first red-point check reads
         // them.
-        this._equipGridView.UpdateView(0);
+        this._equipGridView.UpdateView(this.GetFirstEquipIndex());
         this.CheckRedPoint();
+    }
+
+    // The first slot that holds an equipment, else the first slot.
+    private int GetFirstEquipIndex()
+    {
+        UEInventory hostEquipment = UEGlobal.GetHostEquipment();
+        for (int i = 0; (hostEquipment != null) && (i < this._equipGridView.GetCellCount()); i++)
+        {
+            if (hostEquipment.GetItem(i, false) != null)
+            {
+                return i;
+            }
+        }
+        return 0;
     }
 
     public override void OperateCall(string str)
