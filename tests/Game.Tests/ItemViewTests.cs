@@ -78,6 +78,19 @@ namespace Game.Tests
             });
         }
 
+        [Fact]
+        public void Reinforce_WithNothingWornShowsTheTipAndNoButtonToPress()
+        {
+            InWorld(role => role.equip_pack.Add(new GSItem { slot = 3, tid = 5001, count = 1 }), (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPack(IVTR_TYPE.IVTR_EQUIP_PACK).GetItemTotalNum(5001) == 1, 3000));
+                DlgEquipReinforce reinforce = OpenReinforce(loop);
+                Assert.True(Play.RunUntil(loop, () => !reinforce._centerInfo.activeSelf));
+                Assert.Contains("DlgEquipReinforce/_noEquipTip", loop.Execute("dump"));
+                Assert.StartsWith("click: no active object", loop.Execute("click " + Play.PathOf(reinforce._reinforceBtn)));
+            });
+        }
+
         private static DlgEquipReinforce OpenReinforce(PlayerLoop loop)
         {
             Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
