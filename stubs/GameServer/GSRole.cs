@@ -73,4 +73,7 @@ public class GSRole
     public Dictionary<int, int> awakes { get; set; } = new Dictionary<int, int>();
     // The roles this role recruited (its spread's followers).
     public List<long> followers { get; set; } = new List<long>();
+    // The house the role owns (its indoor config, 0 none) and the furniture in it.
+    public int house_tid { get; set; }
+    public List<GSFurniture> furniture { get; set; } = new List<GSFurniture>();
 }

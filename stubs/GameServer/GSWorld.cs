@@ -116,6 +116,7 @@ public partial class GSWorld
             EnterSight();
             SendInstancesData();
             SendWelfareData();
+            SendHouses();
         }
         else if (cmd is UEGSC2SGetInventoryData)
         {
@@ -327,6 +328,18 @@ public partial class GSWorld
         else if (cmd is UEGSC2SPlayerEquipDetail)
         {
             ObserveRole(((UEGSC2SPlayerEquipDetail)cmd).roleid);
+        }
+        else if (cmd is UEGSC2SEnterHome)
+        {
+            EnterHome(((UEGSC2SEnterHome)cmd).owner_id);
+        }
+        else if (cmd is UEGSC2SPutFurniture)
+        {
+            PutFurniture((UEGSC2SPutFurniture)cmd);
+        }
+        else if (cmd is UEGSC2SHomeInventoryQuery)
+        {
+            Send(Make<UEGSS2CHomeInvertoryQueryRe>());
         }
         else
         {

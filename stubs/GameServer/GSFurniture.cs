@@ -1,0 +1,11 @@
+// Stands in for the game server: one piece of furniture of a role's house, as the stand-in keeps it.
+public class GSFurniture
+{
+    public int index { get; set; }
+    public int tid { get; set; }
+    // 0 in the store, 1 put in the house at its cells, facing dir.
+    public int statu { get; set; }
+    public int dir { get; set; }
+    public int cellX { get; set; }
+    public int cellZ { get; set; }
+}

@@ -1,0 +1,95 @@
+// Stands in for the game server's homes: the houses at the homes' door, a role entering a house,
+// and the furniture of its own house put, moved, taken up and used.
+using System.Collections.Generic;
+using UnityEngine;
+
+public partial class GSWorld
+{
+    // The house instance, and where a role stands in it when it comes in.
+    public const int HOUSE_WORLD = 4;
+    private static readonly Vector3 HOUSE_DOOR = new Vector3(2, 0, 2);
+
+    // The houses that have an owner, as the homes' door lists them.
+    private void SendHouses()
+    {
+        List<UEGSS2CSyncHouseInfo.house_info> houses = new List<UEGSS2CSyncHouseInfo.house_info>();
+        foreach (GSAccount account in mLink.Store.accounts)
+        {
+            foreach (GSRole role in account.roles.FindAll(r => r.house_tid != 0))
+            {
+                UEGSS2CSyncHouseInfo.house_info house = new UEGSS2CSyncHouseInfo.house_info();
+                house.house_id = houses.Count + 1;
+                house.owner_id = role.id;
+                house.owner_name = role.name;
+                house.statu = 2;
+                houses.Add(house);
+            }
+        }
+        UEGSS2CSyncHouseInfo info = Make<UEGSS2CSyncHouseInfo>();
+        info.infos = houses.ToArray();
+        Send(info);
+    }
+
+    // The role goes into the owner's house, and is told what stands in it.
+    private void EnterHome(long ownerId)
+    {
+        GSRole owner = mLink.Store.FindRole(ownerId);
+        if (owner == null || owner.house_tid == 0)
+        {
+            return;
+        }
+        mRole.world_tid = HOUSE_WORLD;
+        Goto(HOUSE_WORLD, HOUSE_DOOR);
+        UEGSS2CSyncFurnitureInfo sync = Make<UEGSS2CSyncFurnitureInfo>();
+        sync.owner_id = owner.id;
+        sync.home_tid = (uint)owner.house_tid;
+        sync.gender = owner.gender;
+        sync.owner_name = owner.name;
+        sync.infos = owner.furniture.ConvertAll(f =>
+        {
+            UEGSS2CSyncFurnitureInfo.Furniture_Info_GS_AddPreViewInfo info = new UEGSS2CSyncFurnitureInfo.Furniture_Info_GS_AddPreViewInfo();
+            Fill(info, f);
+            return info;
+        }).ToArray();
+        sync.maids = new UEGSS2CSyncFurnitureInfo.Maid[0];
+        sync._active = new UEGSS2CSyncFurnitureInfo.Active();
+        Send(sync);
+    }
+
+    private static void Fill(UEGSS2CSyncFurnitureInfo.Furniture_Info_GS info, GSFurniture f)
+    {
+        info.index = f.index;
+        info.tid = f.tid;
+        info.statu = f.statu;
+        info.dir = f.dir;
+        info.cellX = f.cellX;
+        info.cellZ = f.cellZ;
+    }
+
+    // Pieces of the role's own furniture are put at their cells, or taken up into the store.
+    private void PutFurniture(UEGSC2SPutFurniture op)
+    {
+        List<UEGSS2CSyncFurnitureInfo.Furniture_Info_GS> done = new List<UEGSS2CSyncFurnitureInfo.Furniture_Info_GS>();
+        foreach (UEGSC2SPutFurniture.PutFurniture put in op.list ?? new List<UEGSC2SPutFurniture.PutFurniture>())
+        {
+            GSFurniture f = mRole.furniture.Find(x => x.index == put.index);
+            if (f == null)
+            {
+                continue;
+            }
+            f.statu = put.statu;
+            if (put.statu != 0)
+            {
+                f.cellX = put.cellX;
+                f.cellZ = put.cellZ;
+                f.dir = put.dir;
+            }
+            UEGSS2CSyncFurnitureInfo.Furniture_Info_GS info = new UEGSS2CSyncFurnitureInfo.Furniture_Info_GS();
+            Fill(info, f);
+            done.Add(info);
+        }
+        UEGSS2CPutFurnitureRe re = Make<UEGSS2CPutFurnitureRe>();
+        re.infos = done.ToArray();
+        Send(re);
+    }
+}
