@@ -554,6 +554,14 @@ public class UEC2SCmd
         mCmdCache.Send(cmd);
     }
 
+    public static void HomeInteraction(int furnitureIndex, int interactionIndex)
+    {
+        UEGSC2SHomeInteraction cmd = new UEGSC2SHomeInteraction();
+        cmd.furniture_index = furnitureIndex;
+        cmd.interaction_index = interactionIndex;
+        mCmdCache.Send(cmd);
+    }
+
     public static void HomeInteractionEnd()
     {
         UEGSC2SHomeInteractionEnd cmd = new UEGSC2SHomeInteractionEnd();
@@ -575,14 +583,14 @@ public class UEC2SCmd
         mCmdCache.Send(cmd);
     }
 
-    public static void PutFurniture(long index, int cellX, int cellZ, int dir, bool recycle, int tid)
+    public static void PutFurniture(long index, int cellX, int cellZ, int dir, bool put, int tid)
     {
         UEGSC2SPutFurniture.PutFurniture info = new UEGSC2SPutFurniture.PutFurniture();
         info.index = index;
         info.cellX = cellX;
         info.cellZ = cellZ;
         info.dir = dir;
-        info.statu = recycle ? 0 : 1;
+        info.statu = put ? 1 : 0;
         info.tid = tid;
         List<UEGSC2SPutFurniture.PutFurniture> list = new List<UEGSC2SPutFurniture.PutFurniture>();
         list.Add(info);

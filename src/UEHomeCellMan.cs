@@ -97,6 +97,10 @@ public class UEHomeCellMan
         if (CurrentSelectInDecorate == mid)
             CurrentSelectInDecorate = -1;
         UEHomeFurnitureMan man = UEGlobal.GetFurnitureMan();
+        UEHomeFurnitureObjBase f = man == null ? null : man.GetFurnitureObj(mid);
+        // A bought piece taken up goes back to the store, as the server is told.
+        if (notifyServer && f != null && f.isBuy)
+            UEC2SCmd.PutFurniture(mid, 0, 0, 0, false, (int)f.TID);
         if (man != null)
             man.DeleteFurnitureByIndex(mid);
     }
@@ -126,7 +130,7 @@ public class UEHomeCellMan
     /// <summary>
     /// Messages while decorating, the touch on screen in params 1 and 2: a tap selects the piece
     /// it hits, a move drags the selected piece over the floor's cells, and its end takes the
-    /// cells where it now stands.
+    /// cells where it now stands and tells the server.
     /// </summary>
     public bool ProcessMessage(UEMsg msg)
     {
@@ -149,6 +153,7 @@ public class UEHomeCellMan
                 if (CurrentSelectInDecorate < 0)
                     return false;
                 ResetCurrentSelectFurnitureCellPos();
+                NotifyMoved(CurrentSelectInDecorate);
                 return true;
         }
         return false;
@@ -183,6 +188,15 @@ public class UEHomeCellMan
             || trace.traceRt.hitEntity != (uint)UEDefines.COLLISION_RESULT.ER_HOME_FURNITURE)
             return null;
         return man.GetFurnitureObj((int)trace.traceRt.objectID);
+    }
+
+    // A bought piece moved is put at its new cell, as the server is told.
+    private void NotifyMoved(int mid)
+    {
+        UEHomeFurnitureMan man = UEGlobal.GetFurnitureMan();
+        UEHomeFurnitureNormal normal = man == null ? null : man.GetFurnitureObj(mid) as UEHomeFurnitureNormal;
+        if (normal != null && normal.isBuy)
+            UEC2SCmd.PutFurniture(mid, normal.CellX, normal.CellZ, normal.dirType, true, (int)normal.TID);
     }
 
     // The selected piece goes to the cell of the floor under the screen point.

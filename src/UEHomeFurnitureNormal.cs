@@ -27,16 +27,18 @@ public class UEHomeFurnitureNormal : UEHomeFurnitureObjBase
     {
         if (!base.Init(info))
             return false;
-        CellX = info.cellX;
-        CellZ = info.cellZ;
         dirType = info.dirType;
+        SetCellXZ(info.cellX, info.cellZ);
         return true;
     }
 
+    // The piece stands on the floor at its cell.
     public void SetCellXZ(int x, int z)
     {
         CellX = x;
         CellZ = z;
+        UEHomeCellMan cellMan = UEGlobal.GetHomeCellMan();
+        SetPos(new UnityEngine.Vector3(x * UEHomeCellMan.CELL_SIZE, cellMan == null ? 0 : cellMan.FloorHeight, z * UEHomeCellMan.CELL_SIZE));
     }
 
     public void PutFurniture(bool put)

@@ -44,7 +44,40 @@ public class UEHomeFurnitureObjBase : UEObject
         }
         type = (UEHomeFurnitureType)mFurnitureConfig.furniture_type;
         isBuy = !info.isLoadingInit ? isBuy : true;
+        InteractOperate.FurnitureId = MID;
+        // A piece with an interaction event has one point to use it at.
+        if (mFurnitureConfig.furniture_interact_event != (int)FURNITURE_CONFIG.InteractEvent.NONE)
+        {
+            UEInteractFurnitureActionOperate.FURNITTURE_HANG_POINT_INTERACT point = new UEInteractFurnitureActionOperate.FURNITTURE_HANG_POINT_INTERACT();
+            InteractOperate.AddFurnitureHang(point);
+        }
+        // The model (a blank one: the config names none) stands where the piece stands.
+        if (BelraVex.BelraVexRoot.Scene != null)
+        {
+            mEntity = BelraVex.BelraVexRoot.Scene.AddActor(string.Empty);
+            mEntity.Position = GetPos();
+            mEntity.Load();
+        }
         return true;
+    }
+
+    public override void SetPos(Vector3 pos)
+    {
+        base.SetPos(pos);
+        if (mEntity != null)
+        {
+            mEntity.Position = pos;
+        }
+    }
+
+    public override void Release()
+    {
+        if (mEntity != null && BelraVex.BelraVexRoot.Scene != null)
+        {
+            BelraVex.BelraVexRoot.Scene.DelEntity(mEntity);
+        }
+        mEntity = null;
+        base.Release();
     }
 
     public FurnitureInitInfo GetFurnitureInitInfo()
@@ -62,8 +95,18 @@ public class UEHomeFurnitureObjBase : UEObject
         return mFurnitureConfig != null && !isModelLoadErr;
     }
 
+    /// <summary>
+    /// A tap on the piece takes the host to it, to use it when he is there.
+    /// </summary>
     public virtual void OnClick()
     {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        UEWorld world = UEGlobal.GetCurWorld();
+        if (host == null || world == null || !InteractOperate.isEventActive)
+            return;
+        UEHostInstr instr = new UEHostInstr(UEHostInstr.INSTR_TYPE.INSTR_HOME_TRACE);
+        instr.idTarget = MID;
+        host.NavToPos(GetPos(), world.InstanceID, instr);
     }
 
     /// <summary>

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Turns the touches on the scene into the game's messages: a drag turns the camera, a pinch
-/// zooms it and a tap goes to the host (who picks or walks there).
+/// zooms it and a tap goes to the host (who picks or walks there), and in a house to its furniture.
 /// </summary>
 public class UEInputHandlers
 {
@@ -52,6 +52,9 @@ public class UEInputHandlers
         UEGameRun run = GetGameRun();
         if (run != null)
             run.PostMessage(UEMsgType.MSG_HST_TAP, 0, (int)(gesture.position.x * 65536), (int)(gesture.position.y * 65536));
+        // In a house the tap also goes to its furniture.
+        if (run != null && UEGlobal.GetHomelandMan() != null && UEGlobal.GetHomelandMan().IsInHomeInstance())
+            run.PostMessage(UEMsgType.MSG_HOME_FURNITURE_SELECT, 0, (int)(gesture.position.x * 65536), (int)(gesture.position.y * 65536));
     }
 
     // The stick's direction goes as 16.16 fixed point, as the keys push.

@@ -65,14 +65,16 @@ public class UEInteractFurnitureActionOperate
             if (point != null && point.isUsingPlayerId == 0)
             {
                 RequestedHangId = point.id;
+                UEC2SCmd.HomeInteraction(FurnitureId, point.id);
                 return true;
             }
         }
         return false;
     }
 
-    // The point the host last asked for.
+    // The point the host last asked for, of the furniture (its mid).
     public int RequestedHangId = -1;
+    public int FurnitureId;
 
     public FURNITURE_HANG GetFurnitureHang(int id)
     {

@@ -8,4 +8,10 @@ public class GSFurniture
     public int dir { get; set; }
     public int cellX { get; set; }
     public int cellZ { get; set; }
+
+    // The piece as the client is told of it.
+    public T Info<T>() where T : UEGSS2CSyncFurnitureInfo.Furniture_Info_GS, new()
+    {
+        return new T { index = index, tid = tid, statu = statu, dir = dir, cellX = cellX, cellZ = cellZ };
+    }
 }

@@ -45,25 +45,10 @@ public partial class GSWorld
         sync.home_tid = (uint)owner.house_tid;
         sync.gender = owner.gender;
         sync.owner_name = owner.name;
-        sync.infos = owner.furniture.ConvertAll(f =>
-        {
-            UEGSS2CSyncFurnitureInfo.Furniture_Info_GS_AddPreViewInfo info = new UEGSS2CSyncFurnitureInfo.Furniture_Info_GS_AddPreViewInfo();
-            Fill(info, f);
-            return info;
-        }).ToArray();
+        sync.infos = owner.furniture.ConvertAll(f => f.Info<UEGSS2CSyncFurnitureInfo.Furniture_Info_GS_AddPreViewInfo>()).ToArray();
         sync.maids = new UEGSS2CSyncFurnitureInfo.Maid[0];
         sync._active = new UEGSS2CSyncFurnitureInfo.Active();
         Send(sync);
-    }
-
-    private static void Fill(UEGSS2CSyncFurnitureInfo.Furniture_Info_GS info, GSFurniture f)
-    {
-        info.index = f.index;
-        info.tid = f.tid;
-        info.statu = f.statu;
-        info.dir = f.dir;
-        info.cellX = f.cellX;
-        info.cellZ = f.cellZ;
     }
 
     // Pieces of the role's own furniture are put at their cells, or taken up into the store.
@@ -84,12 +69,40 @@ public partial class GSWorld
                 f.cellZ = put.cellZ;
                 f.dir = put.dir;
             }
-            UEGSS2CSyncFurnitureInfo.Furniture_Info_GS info = new UEGSS2CSyncFurnitureInfo.Furniture_Info_GS();
-            Fill(info, f);
-            done.Add(info);
+            done.Add(f.Info<UEGSS2CSyncFurnitureInfo.Furniture_Info_GS>());
         }
         UEGSS2CPutFurnitureRe re = Make<UEGSS2CPutFurnitureRe>();
         re.infos = done.ToArray();
+        Send(re);
+    }
+
+    // The piece and point the role uses (-1: none).
+    private int mUsedFurniture = -1;
+    private int mUsedPoint = -1;
+
+    // The role uses a point of a piece put in the house it is in; leaving it frees the point.
+    private void HomeInteraction(UEGSC2SHomeInteraction op)
+    {
+        mUsedFurniture = op.furniture_index;
+        mUsedPoint = op.interaction_index;
+        UEGSS2CHomeInteractionRe re = Make<UEGSS2CHomeInteractionRe>();
+        re.furniture_index = mUsedFurniture;
+        re.interaction_index = mUsedPoint;
+        re.roleId = mRole.id;
+        Send(re);
+    }
+
+    private void HomeInteractionEnd()
+    {
+        if (mUsedFurniture < 0)
+        {
+            return;
+        }
+        UEGSS2CHomeInteractionEndRe re = Make<UEGSS2CHomeInteractionEndRe>();
+        re.furniture_index = mUsedFurniture;
+        re.interaction_index = mUsedPoint;
+        re.roleId = mRole.id;
+        mUsedFurniture = -1;
         Send(re);
     }
 }

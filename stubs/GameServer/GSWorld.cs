@@ -341,6 +341,14 @@ public partial class GSWorld
         {
             Send(Make<UEGSS2CHomeInvertoryQueryRe>());
         }
+        else if (cmd is UEGSC2SHomeInteraction)
+        {
+            HomeInteraction((UEGSC2SHomeInteraction)cmd);
+        }
+        else if (cmd is UEGSC2SHomeInteractionEnd)
+        {
+            HomeInteractionEnd();
+        }
         else
         {
             Console.WriteLine("GameServer: " + cmd.GetType().Name + " has no answer");

@@ -13,7 +13,7 @@ namespace Game.Tests
             Play.WithStandIn((server, role) =>
             {
                 role.house_tid = 9801;
-                role.furniture.Add(new GSFurniture { index = 1, tid = 9802, statu = 1, cellX = 4, cellZ = 4 });
+                role.furniture.Add(new GSFurniture { index = 1, tid = 9802, statu = 1, cellX = 10, cellZ = 10 });
                 role.x = 20;
                 role.z = 20;
                 PlayerLoop loop = Play.EnterWorld(server);
@@ -45,6 +45,25 @@ namespace Game.Tests
                 GoIn(loop, role);
                 Assert.True(UEGlobal.GetHomelandMan().IsInHomeInstance());
                 Assert.Single(UEGlobal.GetHomelandMan().Furnitures);
+            });
+        }
+    
+        [Fact]
+        public void Furniture_TappedAndUsed()
+        {
+            AtTheDoor((loop, server, role) =>
+            {
+                GoIn(loop, role);
+                UEHomeFurnitureObjBase chair = null;
+                Assert.True(Play.RunUntil(loop, () => (chair = UEGlobal.GetFurnitureMan().GetFurnitureObj(1)) != null && chair.GetActiveEntity() != null));
+                UnityEngine.Vector3 at = BelraVex.BelraVexRoot.UECamera.Camera.WorldToScreenPoint(chair.GetPos() + UnityEngine.Vector3.up);
+                loop.Execute("tap " + at.x + " " + at.y);
+
+                // The host walks to the chair and sits on it, as the stand-in answers.
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                Assert.True(Play.RunUntil(loop, () => host.FSM.GetCurStateAs_FunritureInteraction() != null
+                    && host.furnitureInteract.furnitureId == 1, 1200));
+                Assert.Equal(role.id, ((UEInteractFurnitureActionOperate.FURNITTURE_HANG_POINT_INTERACT)chair.InteractOperate.GetFurnitureHang(0)).isUsingPlayerId);
             });
         }
     }
