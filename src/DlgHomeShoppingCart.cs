@@ -2,13 +2,36 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The shopping cart of decorating: one cell for each piece of furniture previewed in the home
-/// and not yet bought, with its name and price; a piece composed plays its cell's tween.
+/// and not yet bought, with its name and price; its button buys them all. A piece composed plays
+/// its cell's tween.
 /// </summary>
 public class DlgHomeShoppingCart : DlgPanel
 {
     public DlgScrollView _furnitureView;
+    public DlgButton _buyButton;
 
     private List<int> mMids = new List<int>();
+
+    public override void OnInit()
+    {
+        base.OnInit();
+
+        if (_buyButton != null)
+        {
+            _buyButton.SetOnClickCallback(OnBuyButtonClick);
+        }
+    }
+
+    private void OnBuyButtonClick()
+    {
+        UEHomeFurnitureMan furnitureMan = UEGlobal.GetFurnitureMan();
+        List<int> previews;
+        List<UEGSC2SBuyFurniture.BuyInfo> list = furnitureMan == null ? null : furnitureMan.GetBuyAllCmdInfo(out previews);
+        if (list != null && list.Count > 0)
+        {
+            UEC2SCmd.BuyFurniture(list);
+        }
+    }
 
     public override void OnShow()
     {

@@ -562,6 +562,18 @@ public class UEC2SCmd
         mCmdCache.Send(cmd);
     }
 
+    public static void BeginDecoration()
+    {
+        mCmdCache.Send(new UEGSC2SHomeBeginDecoration());
+    }
+
+    public static void BuyFurniture(List<UEGSC2SBuyFurniture.BuyInfo> list)
+    {
+        UEGSC2SBuyFurniture cmd = new UEGSC2SBuyFurniture();
+        cmd.list = list;
+        mCmdCache.Send(cmd);
+    }
+
     public static void HomeInteractionEnd()
     {
         UEGSC2SHomeInteractionEnd cmd = new UEGSC2SHomeInteractionEnd();

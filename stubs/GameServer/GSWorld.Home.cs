@@ -1,6 +1,7 @@
 // Stands in for the game server's homes: the houses at the homes' door, a role entering a house,
 // and the furniture of its own house put, moved, taken up and used.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public partial class GSWorld
@@ -103,6 +104,39 @@ public partial class GSWorld
         re.interaction_index = mUsedPoint;
         re.roleId = mRole.id;
         mUsedFurniture = -1;
+        Send(re);
+    }
+
+    // The role decorates its own house.
+    private void BeginDecoration()
+    {
+        UEGSS2CHomeBeginDecorationRe re = Make<UEGSS2CHomeBeginDecorationRe>();
+        re.result = mRole.world_tid == HOUSE_WORLD && mRole.house_tid != 0 ? 0 : -1;
+        Send(re);
+    }
+
+    // The pieces are bought for their price, when the role has the money for all, and put where
+    // they were seen.
+    private void BuyFurniture(UEGSC2SBuyFurniture op)
+    {
+        List<UEGSC2SBuyFurniture.BuyInfo> list = op.list ?? new List<UEGSC2SBuyFurniture.BuyInfo>();
+        long cost = 0;
+        list.ForEach(b => cost += (long)mLink.Templates.Value("FURNITURE_CONFIG", (uint)b.tid, "price"));
+        if (mRole.house_tid == 0 || cost > mRole.money)
+        {
+            return;
+        }
+        mRole.money -= cost;
+        SendMoney();
+        UEGSS2CBuyFurnitureRe re = Make<UEGSS2CBuyFurnitureRe>();
+        re.infos = list.ConvertAll(b =>
+        {
+            GSFurniture f = new GSFurniture { index = mRole.furniture.Count == 0 ? 1 : mRole.furniture.Max(x => x.index) + 1, tid = b.tid, statu = b.statu, dir = b.dir, cellX = b.cellX, cellZ = b.cellZ };
+            mRole.furniture.Add(f);
+            UEGSS2CSyncFurnitureInfo.Furniture_Info_GS_AddPreViewInfo info = f.Info<UEGSS2CSyncFurnitureInfo.Furniture_Info_GS_AddPreViewInfo>();
+            info.previewId = b.previewId;
+            return info;
+        }).ToArray();
         Send(re);
     }
 }

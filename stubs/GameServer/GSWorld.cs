@@ -349,6 +349,14 @@ public partial class GSWorld
         {
             HomeInteractionEnd();
         }
+        else if (cmd is UEGSC2SHomeBeginDecoration)
+        {
+            BeginDecoration();
+        }
+        else if (cmd is UEGSC2SBuyFurniture)
+        {
+            BuyFurniture((UEGSC2SBuyFurniture)cmd);
+        }
         else
         {
             Console.WriteLine("GameServer: " + cmd.GetType().Name + " has no answer");

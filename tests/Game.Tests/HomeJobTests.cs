@@ -13,7 +13,8 @@ namespace Game.Tests
             Play.WithStandIn((server, role) =>
             {
                 role.house_tid = 9801;
-                role.furniture.Add(new GSFurniture { index = 1, tid = 9802, statu = 1, cellX = 10, cellZ = 10 });
+                role.furniture.Add(new GSFurniture { index = 1, tid = 9802, statu = 1, cellX = 4, cellZ = 12 });
+                role.money = 1000;
                 role.x = 20;
                 role.z = 20;
                 PlayerLoop loop = Play.EnterWorld(server);
@@ -26,6 +27,12 @@ namespace Game.Tests
                     loop.Execute("quit");
                 }
             });
+        }
+
+        private static void Tap(PlayerLoop loop, UEHomeFurnitureObjBase furniture)
+        {
+            UnityEngine.Vector3 at = BelraVex.BelraVexRoot.UECamera.Camera.WorldToScreenPoint(furniture.GetPos() + UnityEngine.Vector3.up);
+            loop.Execute("tap " + at.x + " " + at.y);
         }
 
         private static void GoIn(PlayerLoop loop, GSRole role)
@@ -56,14 +63,43 @@ namespace Game.Tests
                 GoIn(loop, role);
                 UEHomeFurnitureObjBase chair = null;
                 Assert.True(Play.RunUntil(loop, () => (chair = UEGlobal.GetFurnitureMan().GetFurnitureObj(1)) != null && chair.GetActiveEntity() != null));
-                UnityEngine.Vector3 at = BelraVex.BelraVexRoot.UECamera.Camera.WorldToScreenPoint(chair.GetPos() + UnityEngine.Vector3.up);
-                loop.Execute("tap " + at.x + " " + at.y);
+                Tap(loop, chair);
 
                 // The host walks to the chair and sits on it, as the stand-in answers.
                 UEHostPlayer host = UEGlobal.GetHostPlayer();
                 Assert.True(Play.RunUntil(loop, () => host.FSM.GetCurStateAs_FunritureInteraction() != null
                     && host.furnitureInteract.furnitureId == 1, 1200));
                 Assert.Equal(role.id, ((UEInteractFurnitureActionOperate.FURNITTURE_HANG_POINT_INTERACT)chair.InteractOperate.GetFurnitureHang(0)).isUsingPlayerId);
+            });
+        }
+    
+        [Fact]
+        public void Furniture_BoughtPutAndTakenUp()
+        {
+            AtTheDoor((loop, server, role) =>
+            {
+                GoIn(loop, role);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeDecorationPush>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeDecorationPush>()._decorateButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeDecoration>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeDecoration>()._shopButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeFurnitureShop>));
+                Assert.Contains("Oak Chair", loop.Execute("dump"));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeFurnitureShop>()._furnitureView.GetCellList()[0]);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeShoppingCart>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeShoppingCart>()._buyButton);
+
+                // The stand-in sells it for its price and puts it where it was seen.
+                UEHomeFurnitureObjBase bought = null;
+                Assert.True(Play.RunUntil(loop, () => (bought = UEGlobal.GetFurnitureMan().GetFurnitureObj(2)) != null && bought.isBuy));
+                Assert.Equal(900, role.money);
+                Assert.Equal(1, role.furniture[1].statu);
+
+                // Tapped, it is selected; taken back, it goes into the store.
+                Tap(loop, bought);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHomeCellMan().CurrentSelectInDecorate == 2));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeDecoration>()._takeBackButton);
+                Assert.True(Play.RunUntil(loop, () => role.furniture[1].statu == 0 && UEGlobal.GetFurnitureMan().GetFurnitureObj(2) == null));
             });
         }
     }
