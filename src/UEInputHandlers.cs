@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns the touches on the scene into the game's messages: a drag turns the camera, a pinch
-/// zooms it and a tap goes to the host (who picks or walks there), and in a house to its furniture.
+/// Turns the touches on the scene into the game's messages: a drag turns the camera (or, while
+/// decorating, moves the selected furniture), a pinch zooms it and a tap goes to the host (who
+/// picks or walks there), and in a house to its furniture.
 /// </summary>
 public class UEInputHandlers
 {
@@ -13,7 +14,9 @@ public class UEInputHandlers
 
     public void Register()
     {
+        EasyTouch.On_DragStart += OnDragStart;
         EasyTouch.On_Drag += OnDrag;
+        EasyTouch.On_DragEnd += OnDragEnd;
         EasyTouch.On_Pinch += OnPinch;
         EasyTouch.On_SimpleTap += OnSimpleTap;
         DlgJoystick.On_JoystickMove += OnJoystickMove;
@@ -21,7 +24,9 @@ public class UEInputHandlers
 
     public void UnRegister()
     {
+        EasyTouch.On_DragStart -= OnDragStart;
         EasyTouch.On_Drag -= OnDrag;
+        EasyTouch.On_DragEnd -= OnDragEnd;
         EasyTouch.On_Pinch -= OnPinch;
         EasyTouch.On_SimpleTap -= OnSimpleTap;
         DlgJoystick.On_JoystickMove -= OnJoystickMove;
@@ -32,9 +37,31 @@ public class UEInputHandlers
         return UEGlobal.GetGameRun();
     }
 
+    // While decorating a house a drag moves the selected furniture, the touch as 16.16 fixed point.
+    private static bool PostDecorating(int msg, Gesture gesture)
+    {
+        UEGameRun run = GetGameRun();
+        if (run == null || UEGlobal.GetCamCtrlMan() == null || UEGlobal.GetCamCtrlMan().GetCurCtrlAsHome() == null)
+            return false;
+        run.PostMessage(msg, 0, (int)(gesture.position.x * 65536), (int)(gesture.position.y * 65536));
+        return true;
+    }
+
+    private void OnDragStart(Gesture gesture)
+    {
+        PostDecorating(UEMsgType.MSG_HOME_FURNITURE_MOVE_STAR, gesture);
+    }
+
+    private void OnDragEnd(Gesture gesture)
+    {
+        PostDecorating(UEMsgType.MSG_HOME_FURNITURE_MOVE_END, gesture);
+    }
+
     private void OnDrag(Gesture gesture)
     {
         UEGameRun run = GetGameRun();
+        if (PostDecorating(UEMsgType.MSG_HOME_FURNITURE_MOVING, gesture))
+            return;
         if (run != null)
             run.PostMessage(UEMsgType.MSG_CAM_ROTATE, 0, (int)gesture.deltaPosition.x, (int)gesture.deltaPosition.y);
     }

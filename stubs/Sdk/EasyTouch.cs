@@ -8,7 +8,9 @@ public class EasyTouch
 
     public static event TouchHandler On_TouchDown;
     public static event TouchHandler On_SimpleTap;
+    public static event TouchHandler On_DragStart;
     public static event TouchHandler On_Drag;
+    public static event TouchHandler On_DragEnd;
     public static event TouchHandler On_Pinch;
     public static event TouchHandler On_JoystickTouchStart;
     public static event TouchHandler On_JoystickTouchDown;
@@ -31,20 +33,25 @@ public class EasyTouch
     }
 
     // A finger that goes down at one screen point, is held at another for the frames that the
-    // caller runs between Hold calls, and goes up there; these are the joystick's touches.
+    // caller runs between Hold calls, and goes up there; these are the joystick's touches, or a
+    // drag of the object that the custom pick handler picks where the finger goes down.
+    private static bool mDragging;
+
     public static void Press(Vector2 position)
     {
-        Raise(On_JoystickTouchStart, position);
+        mDragging = mPickHandler != null && mPickHandler(position) != null;
+        Raise(mDragging ? On_DragStart : On_JoystickTouchStart, position);
     }
 
     public static void Hold(Vector2 position)
     {
-        Raise(On_JoystickTouchDown, position);
+        Raise(mDragging ? On_Drag : On_JoystickTouchDown, position);
     }
 
     public static void Release(Vector2 position)
     {
-        Raise(On_JoystickTouchUp, position);
+        Raise(mDragging ? On_DragEnd : On_JoystickTouchUp, position);
+        mDragging = false;
     }
 
     private static void Raise(TouchHandler handler, Vector2 position)

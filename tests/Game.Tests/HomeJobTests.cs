@@ -95,9 +95,16 @@ namespace Game.Tests
                 Assert.Equal(900, role.money);
                 Assert.Equal(1, role.furniture[1].statu);
 
-                // Tapped, it is selected; taken back, it goes into the store.
+                // Tapped, it is selected; taken back at last, it goes into the store.
                 Tap(loop, bought);
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHomeCellMan().CurrentSelectInDecorate == 2));
+
+                // Dragged over the floor, it stands at the cell where it is let go.
+                UnityEngine.Camera cam = BelraVex.BelraVexRoot.UECamera.Camera;
+                UnityEngine.Vector3 from = cam.WorldToScreenPoint(bought.GetPos() + UnityEngine.Vector3.up);
+                UnityEngine.Vector3 to = cam.WorldToScreenPoint(new UnityEngine.Vector3(7.2f, 0, 5.2f));
+                loop.Execute("drag " + from.x + " " + from.y + " " + to.x + " " + to.y + " 3");
+                Assert.True(Play.RunUntil(loop, () => role.furniture[1].cellX == 14 && role.furniture[1].cellZ == 10));
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeDecoration>()._takeBackButton);
                 Assert.True(Play.RunUntil(loop, () => role.furniture[1].statu == 0 && UEGlobal.GetFurnitureMan().GetFurnitureObj(2) == null));
             });
