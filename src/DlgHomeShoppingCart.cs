@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The shopping cart of decorating: one cell for each piece of furniture previewed in the home
-/// and not yet bought, with its name and price; its button buys them all. A piece composed plays
+/// and not yet bought, with its name and price; its button buys them all and closes the cart. A piece composed plays
 /// its cell's tween.
 /// </summary>
 public class DlgHomeShoppingCart : DlgPanel
@@ -30,6 +30,7 @@ public class DlgHomeShoppingCart : DlgPanel
         if (list != null && list.Count > 0)
         {
             UEC2SCmd.BuyFurniture(list);
+            Close();
         }
     }
 

@@ -41,6 +41,9 @@ public partial class GSWorld
         }
         mRole.world_tid = HOUSE_WORLD;
         Goto(HOUSE_WORLD, HOUSE_DOOR);
+        UEGSS2CWorldStatus world = Make<UEGSS2CWorldStatus>();
+        world.worldType = WT_NON_INS;
+        Send(world);
         UEGSS2CSyncFurnitureInfo sync = Make<UEGSS2CSyncFurnitureInfo>();
         sync.owner_id = owner.id;
         sync.home_tid = (uint)owner.house_tid;

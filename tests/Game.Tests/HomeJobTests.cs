@@ -41,7 +41,7 @@ namespace Game.Tests
             Assert.Contains("My home", loop.Execute("dump"));
             Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeObjectMsgShare>()._houseView.GetCellList()[0]);
             Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstanceID == GSWorld.HOUSE_WORLD
-                && UEGlobal.GetHomelandMan().CurrentHouseOwnerId == role.id, 3000));
+                && UEGlobal.GetHomelandMan().CurrentHouseOwnerId == role.id && Play.IsShown<DlgMain>(), 3000));
         }
 
         [Fact]
