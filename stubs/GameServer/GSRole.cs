@@ -76,4 +76,6 @@ public class GSRole
     // The house the role owns (its indoor config, 0 none) and the furniture in it.
     public int house_tid { get; set; }
     public List<GSFurniture> furniture { get; set; } = new List<GSFurniture>();
+    // Whose house the role is in, while in one.
+    public long home_owner { get; set; }
 }

@@ -29,6 +29,11 @@ public partial class GSWorld
         UEGSS2CSyncHouseInfo info = Make<UEGSS2CSyncHouseInfo>();
         info.infos = houses.ToArray();
         Send(info);
+        // A role that comes back in a house is told again what stands in it.
+        if (mRole.world_tid == HOUSE_WORLD)
+        {
+            SendHouse(mLink.Store.FindRole(mRole.home_owner) ?? mRole);
+        }
     }
 
     // The role goes into the owner's house, and is told what stands in it.
@@ -40,10 +45,17 @@ public partial class GSWorld
             return;
         }
         mRole.world_tid = HOUSE_WORLD;
+        mRole.home_owner = owner.id;
         Goto(HOUSE_WORLD, HOUSE_DOOR);
         UEGSS2CWorldStatus world = Make<UEGSS2CWorldStatus>();
         world.worldType = WT_NON_INS;
         Send(world);
+        SendHouse(owner);
+    }
+
+    // What stands in the owner's house.
+    private void SendHouse(GSRole owner)
+    {
         UEGSS2CSyncFurnitureInfo sync = Make<UEGSS2CSyncFurnitureInfo>();
         sync.owner_id = owner.id;
         sync.home_tid = (uint)owner.house_tid;

@@ -52,6 +52,18 @@ namespace Game.Tests
                 GoIn(loop, role);
                 Assert.True(UEGlobal.GetHomelandMan().IsInHomeInstance());
                 Assert.Single(UEGlobal.GetHomelandMan().Furnitures);
+
+                // Back after a restart, the role is in its house with its furniture.
+                loop.Execute("quit");
+                PlayerLoop again = Play.EnterWorld(server);
+                try
+                {
+                    Assert.True(Play.RunUntil(again, () => UEGlobal.GetHomelandMan().IsInHomeInstance() && UEGlobal.GetFurnitureMan().GetFurnitureObj(1) != null));
+                }
+                finally
+                {
+                    again.Execute("quit");
+                }
             });
         }
     
