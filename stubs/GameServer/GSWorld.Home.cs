@@ -126,23 +126,24 @@ public partial class GSWorld
     private void BeginDecoration()
     {
         UEGSS2CHomeBeginDecorationRe re = Make<UEGSS2CHomeBeginDecorationRe>();
-        re.result = mRole.world_tid == HOUSE_WORLD && mRole.house_tid != 0 ? 0 : -1;
+        re.result = mRole.world_tid == HOUSE_WORLD && mRole.home_owner == mRole.id ? 0 : -1;
         Send(re);
     }
 
-    // The pieces are bought for their price, when the role has the money for all, and put where
-    // they were seen.
+    // The pieces are bought for their price and put where they were seen; the role that has not
+    // the money for all is refused.
     private void BuyFurniture(UEGSC2SBuyFurniture op)
     {
         List<UEGSC2SBuyFurniture.BuyInfo> list = op.list ?? new List<UEGSC2SBuyFurniture.BuyInfo>();
         long cost = 0;
         list.ForEach(b => cost += (long)mLink.Templates.Value("FURNITURE_CONFIG", (uint)b.tid, "price"));
-        if (mRole.house_tid == 0 || cost > mRole.money)
+        if (mRole.house_tid == 0 || !Pay(cost))
         {
+            UEGSS2CErrorMessage err = Make<UEGSS2CErrorMessage>();
+            err.message = (int)LANRAREL.GS_ERROR.ERR_FATAL_ERR;
+            Send(err);
             return;
         }
-        mRole.money -= cost;
-        SendMoney();
         UEGSS2CBuyFurnitureRe re = Make<UEGSS2CBuyFurnitureRe>();
         re.infos = list.ConvertAll(b =>
         {
