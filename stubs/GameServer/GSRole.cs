@@ -75,4 +75,9 @@ public class GSRole
     public List<long> followers { get; set; } = new List<long>();
     // The role's specialisation (its skills' branch); 0 before one is chosen.
     public byte branch { get; set; }
+    // The house the role owns (its indoor config, 0 none) and the furniture in it.
+    public int house_tid { get; set; }
+    public List<GSFurniture> furniture { get; set; } = new List<GSFurniture>();
+    // Whose house the role is in, while in one.
+    public long home_owner { get; set; }
 }

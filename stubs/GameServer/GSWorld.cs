@@ -117,6 +117,7 @@ public partial class GSWorld
             EnterSight();
             SendInstancesData();
             SendWelfareData();
+            SendHouses();
         }
         else if (cmd is UEGSC2SGetInventoryData)
         {
@@ -328,6 +329,34 @@ public partial class GSWorld
         else if (cmd is UEGSC2SPlayerEquipDetail)
         {
             ObserveRole(((UEGSC2SPlayerEquipDetail)cmd).roleid);
+        }
+        else if (cmd is UEGSC2SEnterHome)
+        {
+            EnterHome(((UEGSC2SEnterHome)cmd).owner_id);
+        }
+        else if (cmd is UEGSC2SPutFurniture)
+        {
+            PutFurniture((UEGSC2SPutFurniture)cmd);
+        }
+        else if (cmd is UEGSC2SHomeInventoryQuery)
+        {
+            Send(Make<UEGSS2CHomeInvertoryQueryRe>());
+        }
+        else if (cmd is UEGSC2SHomeInteraction)
+        {
+            HomeInteraction((UEGSC2SHomeInteraction)cmd);
+        }
+        else if (cmd is UEGSC2SHomeInteractionEnd)
+        {
+            HomeInteractionEnd();
+        }
+        else if (cmd is UEGSC2SHomeBeginDecoration)
+        {
+            BeginDecoration();
+        }
+        else if (cmd is UEGSC2SBuyFurniture)
+        {
+            BuyFurniture((UEGSC2SBuyFurniture)cmd);
         }
         else
         {

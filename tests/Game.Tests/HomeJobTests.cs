@@ -1,0 +1,125 @@
+using Player;
+using Xunit;
+
+namespace Game.Tests
+{
+    // The home jobs, from the town's homes' door through the player loop and the stand-in.
+    [Collection("Network")]
+    public class HomeJobTests
+    {
+        // The role owns a house with a chair in it and stands at the homes' door of the town.
+        private static void AtTheDoor(System.Action<PlayerLoop, GSServer, GSRole> body)
+        {
+            Play.WithStandIn((server, role) =>
+            {
+                role.house_tid = 9801;
+                role.furniture.Add(new GSFurniture { index = 1, tid = 9802, statu = 1, cellX = 4, cellZ = 12 });
+                role.money = 1000;
+                role.x = 20;
+                role.z = 20;
+                PlayerLoop loop = Play.EnterWorld(server);
+                try
+                {
+                    body(loop, server, role);
+                }
+                finally
+                {
+                    loop.Execute("quit");
+                }
+            });
+        }
+
+        private static void Tap(PlayerLoop loop, UEHomeFurnitureObjBase furniture)
+        {
+            UnityEngine.Vector3 at = BelraVex.BelraVexRoot.UECamera.Camera.WorldToScreenPoint(furniture.GetPos() + UnityEngine.Vector3.up);
+            loop.Execute("tap " + at.x + " " + at.y);
+        }
+
+        private static void GoIn(PlayerLoop loop, GSRole role)
+        {
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeObjectMsgShare>, 600));
+            Assert.Contains("My home", loop.Execute("dump"));
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeObjectMsgShare>()._houseView.GetCellList()[0]);
+            Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstanceID == GSWorld.HOUSE_WORLD
+                && UEGlobal.GetHomelandMan().CurrentHouseOwnerId == role.id && Play.IsShown<DlgMain>(), 3000));
+        }
+
+        [Fact]
+        public void Home_EnteredFromTheDoor()
+        {
+            AtTheDoor((loop, server, role) =>
+            {
+                GoIn(loop, role);
+                Assert.True(UEGlobal.GetHomelandMan().IsInHomeInstance());
+                Assert.Single(UEGlobal.GetHomelandMan().Furnitures);
+
+                // Back after a restart, the role is in its house with its furniture.
+                loop.Execute("quit");
+                PlayerLoop again = Play.EnterWorld(server);
+                try
+                {
+                    Assert.True(Play.RunUntil(again, () => UEGlobal.GetHomelandMan().IsInHomeInstance() && UEGlobal.GetFurnitureMan().GetFurnitureObj(1) != null));
+                }
+                finally
+                {
+                    again.Execute("quit");
+                }
+            });
+        }
+    
+        [Fact]
+        public void Furniture_TappedAndUsed()
+        {
+            AtTheDoor((loop, server, role) =>
+            {
+                GoIn(loop, role);
+                UEHomeFurnitureObjBase chair = null;
+                Assert.True(Play.RunUntil(loop, () => (chair = UEGlobal.GetFurnitureMan().GetFurnitureObj(1)) != null && chair.GetActiveEntity() != null));
+                Tap(loop, chair);
+
+                // The host walks to the chair and sits on it, as the stand-in answers.
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                Assert.True(Play.RunUntil(loop, () => host.FSM.GetCurStateAs_FunritureInteraction() != null
+                    && host.furnitureInteract.furnitureId == 1, 1200));
+                Assert.Equal(role.id, ((UEInteractFurnitureActionOperate.FURNITTURE_HANG_POINT_INTERACT)chair.InteractOperate.GetFurnitureHang(0)).isUsingPlayerId);
+            });
+        }
+    
+        [Fact]
+        public void Furniture_BoughtPutAndTakenUp()
+        {
+            AtTheDoor((loop, server, role) =>
+            {
+                GoIn(loop, role);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeDecorationPush>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeDecorationPush>()._decorateButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeDecoration>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeDecoration>()._shopButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeFurnitureShop>));
+                Assert.Contains("Oak Chair", loop.Execute("dump"));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeFurnitureShop>()._furnitureView.GetCellList()[0]);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeShoppingCart>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeShoppingCart>()._buyButton);
+
+                // The stand-in sells it for its price and puts it where it was seen.
+                UEHomeFurnitureObjBase bought = null;
+                Assert.True(Play.RunUntil(loop, () => (bought = UEGlobal.GetFurnitureMan().GetFurnitureObj(2)) != null && bought.isBuy));
+                Assert.Equal(900, role.money);
+                Assert.Equal(1, role.furniture[1].statu);
+
+                // Tapped, it is selected; taken back at last, it goes into the store.
+                Tap(loop, bought);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHomeCellMan().CurrentSelectInDecorate == 2));
+
+                // Dragged over the floor, it stands at the cell where it is let go.
+                UnityEngine.Camera cam = BelraVex.BelraVexRoot.UECamera.Camera;
+                UnityEngine.Vector3 from = cam.WorldToScreenPoint(bought.GetPos() + UnityEngine.Vector3.up);
+                UnityEngine.Vector3 to = cam.WorldToScreenPoint(new UnityEngine.Vector3(7.2f, 0, 5.2f));
+                loop.Execute("drag " + from.x + " " + from.y + " " + to.x + " " + to.y + " 3");
+                Assert.True(Play.RunUntil(loop, () => role.furniture[1].cellX == 14 && role.furniture[1].cellZ == 10));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeDecoration>()._takeBackButton);
+                Assert.True(Play.RunUntil(loop, () => role.furniture[1].statu == 0 && UEGlobal.GetFurnitureMan().GetFurnitureObj(2) == null));
+            });
+        }
+    }
+}
