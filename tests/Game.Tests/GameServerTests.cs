@@ -18,24 +18,9 @@ namespace Game.Tests
 
         public GameServerTests()
         {
-            mState = Path.GetTempFileName();
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "accounts.json"), mState, true);
+            mState = Play.CopyOfAccounts();
             mServer = new GSServer(mState);
-            int port = mServer.Start(0);
-
-            mLoop = new PlayerLoop();
-            mLoop.Paced = false;
-            mLoop.Start();
-            // The server list is read by the time the login dialog shows.
-            RunUntil(() => UIManager.Instance != null && UIManager.Instance.GetDialog<DlgLogin>() != null && UIManager.Instance.GetDialog<DlgLogin>().IsShow());
-            UEServerInfo server = new UEServerInfo(new UEServerZoneInfo());
-            server.ServerName = "stand-in";
-            server.ServerAddress = "127.0.0.1";
-            server.SetPorts(port.ToString());
-            UEGlobal.GetServerListMan().SelectInfo = server;
-            // With no server chosen before, the login dialog opened the server list over its login
-            // part; closing the list shows it again.
-            UIManager.Instance.CloseDialog<DlgServerSelect>();
+            mLoop = Play.BehindTheLock(mServer);
         }
 
         public void Dispose()
@@ -47,32 +32,16 @@ namespace Game.Tests
 
         private bool RunUntil(Func<bool> done, int maxFrames = 900)
         {
-            // Unpaced frames; the short wait gives the network threads their time.
-            for (int i = 0; i < maxFrames && !done(); i++)
-            {
-                mLoop.RunFrames(1);
-                System.Threading.Thread.Sleep(2);
-            }
-            return done();
-        }
-
-        private static string PathOf(UnityEngine.Component comp)
-        {
-            string path = comp.transform.name;
-            for (UnityEngine.Transform t = comp.transform.parent; t != null; t = t.parent)
-            {
-                path = t.name + "/" + path;
-            }
-            return path;
+            return Play.RunUntil(mLoop, done, maxFrames);
         }
 
         // Types the account and password into the login dialog and presses its login button.
         private void Login(string account, string password)
         {
             DlgLogin login = UIManager.Instance.GetDialog<DlgLogin>();
-            mLoop.Execute("type " + PathOf(login._account) + " " + account);
-            mLoop.Execute("type " + PathOf(login._password) + " " + password);
-            mLoop.Execute("click " + PathOf(login._loginButton));
+            mLoop.Execute("type " + Play.PathOf(login._account) + " " + account);
+            mLoop.Execute("type " + Play.PathOf(login._password) + " " + password);
+            mLoop.Execute("click " + Play.PathOf(login._loginButton));
         }
 
         [Fact]

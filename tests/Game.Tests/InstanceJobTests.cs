@@ -11,29 +11,9 @@ namespace Game.Tests
     {
         private static T Menu<T>(PlayerLoop loop, System.Func<DlgMainMenu, DlgButton> button) where T : DlgPanel
         {
-            Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
-            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMainMenu>));
-            Play.Click(loop, button(UIManager.Instance.GetDialog<DlgMainMenu>()));
+            Play.Click(loop, button(Play.OpenMainMenu(loop)));
             Assert.True(Play.RunUntil(loop, Play.IsShown<T>));
             return UIManager.Instance.GetDialog<T>();
-        }
-
-        // As Play.InWorld, with the role set up before the login.
-        private static void InWorld(System.Action<GSRole> setup, System.Action<PlayerLoop, GSServer, GSRole> body)
-        {
-            Play.WithStandIn((server, role) =>
-            {
-                setup(role);
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    body(loop, server, role);
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
-            });
         }
 
         private static void Ok(PlayerLoop loop)
@@ -76,7 +56,7 @@ namespace Game.Tests
             Play.InWorld((loop, server, role) =>
             {
                 // A role with more wins ranks above the host.
-                server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, 0).arena_win = 3;
+                Play.OtherRole(server).arena_win = 3;
                 DlgArenaMain arena = Menu<DlgArenaMain>(loop, m => m._arenaButton);
                 Play.Click(loop, arena._arena3V3Button);
                 Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArena3V3>() && UIManager.Instance.GetDialog<DlgArena3V3>()._rankLabel.text == "2"));
@@ -95,7 +75,7 @@ namespace Game.Tests
         [Fact]
         public void Mount_RiddenAndLeft()
         {
-            InWorld(role => role.mounts.Add(9301), (loop, server, role) =>
+            Play.InWorld((server, role) => role.mounts.Add(9301), (loop, server, role) =>
             {
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostMount().GetUnlockMountInfo(9301) != null));
                 DlgMount mount = Menu<DlgMount>(loop, m => m._mountButton);
@@ -121,7 +101,7 @@ namespace Game.Tests
         {
             Play.InWorld((loop, server, role) =>
             {
-                GSRole higher = server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, 0);
+                GSRole higher = Play.OtherRole(server);
                 higher.level = 5;
                 role.arena_win = 2;
                 DlgRanksMain ranks = Menu<DlgRanksMain>(loop, m => m._rankButton);
@@ -156,7 +136,7 @@ namespace Game.Tests
         {
             Play.InWorld((loop, server, role) =>
             {
-                server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, 0).camp = 2;
+                Play.OtherRole(server).camp = 2;
                 DlgCampBattleInfo battle = Menu<DlgCampBattleInfo>(loop, m => m._campButton);
                 Play.Click(loop, battle._campButton);
                 Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgJoinTheCamp>() && UIManager.Instance.GetDialog<DlgJoinTheCamp>()._secondBoomLabel.text == "1"));
@@ -178,7 +158,7 @@ namespace Game.Tests
         {
             Play.InWorld((loop, server, role) =>
             {
-                GSRole other = server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, 0);
+                GSRole other = Play.OtherRole(server);
                 Assert.StartsWith("hug:", GSConsole.Execute(server, "hug " + other.name + " " + role.name));
                 Ok(loop);
                 UEHostPlayer host = UEGlobal.GetHostPlayer();
@@ -197,7 +177,7 @@ namespace Game.Tests
         {
             Play.InWorld((loop, server, role) =>
             {
-                GSRole other = server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, 0);
+                GSRole other = Play.OtherRole(server);
                 other.level = 3;
                 Assert.StartsWith("duel:", GSConsole.Execute(server, "duel " + other.name + " " + role.name));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgInviteMessage>, 1000));
@@ -215,7 +195,7 @@ namespace Game.Tests
         [Fact]
         public void Servants_TheListShowsTheRolesServant()
         {
-            InWorld(role => { role.servants.Add(GSWorld.FIRST_SERVANT); role.summon_places = 1; }, (loop, server, role) =>
+            Play.InWorld((server, role) => { role.servants.Add(GSWorld.FIRST_SERVANT); role.summon_places = 1; }, (loop, server, role) =>
             {
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostServant().SummonLocationNum == 1));
                 Menu<DlgMinionMain>(loop, m => m._minionButton);

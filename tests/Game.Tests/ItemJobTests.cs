@@ -8,37 +8,20 @@ namespace Game.Tests
     [Collection("Network")]
     public class ItemJobTests
     {
-        // Gives the role its things before the login, then enters the world as Play.InWorld does.
-        private static void InWorld(Action<GSRole> give, Action<PlayerLoop, GSServer, GSRole> body)
-        {
-            InWorld((server, role) => give(role), body);
-        }
-
+        // As Play.InWorld; the role's packs, money and cool times come just after the main screen.
         private static void InWorld(Action<GSServer, GSRole> give, Action<PlayerLoop, GSServer, GSRole> body)
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld(give, (loop, server, role) =>
             {
-                give(server, role);
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    // The role's packs, money and cool times come just after the main screen.
-                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCoolTimeMan() != null && UEGlobal.GetCoolTimeMan().GetCoolTime(10) != null, 3000));
-                    body(loop, server, role);
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCoolTimeMan() != null && UEGlobal.GetCoolTimeMan().GetCoolTime(10) != null, 3000));
+                body(loop, server, role);
             });
         }
 
         // The equipment window, from the main screen's menu.
         private static DlgEquipMain OpenEquipMain(PlayerLoop loop)
         {
-            Play.Click(loop, Dlg<DlgMain>()._openMainButtons);
-            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMainMenu>));
-            Play.Click(loop, Dlg<DlgMainMenu>()._equipButton);
+            Play.Click(loop, Play.OpenMainMenu(loop)._equipButton);
             Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipMain>));
             return Dlg<DlgEquipMain>();
         }
@@ -51,7 +34,7 @@ namespace Game.Tests
         [Fact]
         public void Bag_ArrangeMergesTheStacksAndSortsThem()
         {
-            InWorld(role =>
+            InWorld((server, role) =>
             {
                 role.pack.Add(new GSItem { slot = 2, tid = 5002, count = 2 });
                 role.pack.Add(new GSItem { slot = 4, tid = 5001, count = 5 });
@@ -75,7 +58,7 @@ namespace Game.Tests
         public void Equip_WornFromTheBagAndTakenOffFromTheEquipmentBeside()
         {
             // The sword is for the first profession.
-            InWorld(role =>
+            InWorld((server, role) =>
             {
                 role.prof = 0;
                 role.equip_pack.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
@@ -106,7 +89,7 @@ namespace Game.Tests
         [Fact]
         public void Reinforce_RaisesTheWornSwordAndIsRefusedWithoutStones()
         {
-            InWorld(role =>
+            InWorld((server, role) =>
             {
                 role.money = 1000;
                 role.level = 5;
@@ -135,7 +118,7 @@ namespace Game.Tests
         [Fact]
         public void Recast_TakesItsCostAndKeepsTheRolledAddonOnConfirm()
         {
-            InWorld(role =>
+            InWorld((server, role) =>
             {
                 role.money = 600;
                 role.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
@@ -168,7 +151,7 @@ namespace Game.Tests
         [Fact]
         public void Gem_InlaidAndRemovedAndASecondOfOneKindRefused()
         {
-            InWorld(role =>
+            InWorld((server, role) =>
             {
                 role.money = 1000;
                 role.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
@@ -206,7 +189,7 @@ namespace Game.Tests
         [Fact]
         public void Wing_TheTrainedWingIsWornWithTheSwitchButton()
         {
-            InWorld(role => role.wings[3001] = 2, (loop, server, role) =>
+            InWorld((server, role) => role.wings[3001] = 2, (loop, server, role) =>
             {
                 DlgEquipMain main = OpenEquipMain(loop);
                 Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.wing));
@@ -223,7 +206,7 @@ namespace Game.Tests
         [Fact]
         public void Horcrux_UnlockedThenALatticeNodeUnlockedPoweredUpAndWashed()
         {
-            InWorld(role => role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 3 }), (loop, server, role) =>
+            InWorld((server, role) => role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 3 }), (loop, server, role) =>
             {
                 DlgEquipMain main = OpenEquipMain(loop);
                 Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.horcrux));
@@ -255,7 +238,7 @@ namespace Game.Tests
         [Fact]
         public void Cultivate_UnlockedQuickBoughtAndUpgradedToItsTop()
         {
-            InWorld(role => role.money = 1000, (loop, server, role) =>
+            InWorld((server, role) => role.money = 1000, (loop, server, role) =>
             {
                 DlgEquipMain main = OpenEquipMain(loop);
                 Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.wing));
@@ -285,15 +268,13 @@ namespace Game.Tests
         [Fact]
         public void AwakeStar_RisesForItsStarItem()
         {
-            InWorld(role =>
+            InWorld((server, role) =>
             {
                 role.awakes[9401] = 0;
                 role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
             }, (loop, server, role) =>
             {
-                Play.Click(loop, Dlg<DlgMain>()._openMainButtons);
-                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMainMenu>));
-                Play.Click(loop, Dlg<DlgMainMenu>()._minionButton);
+                Play.Click(loop, Play.OpenMainMenu(loop)._minionButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMinionMain>));
                 Play.Click(loop, Dlg<DlgMinionMain>()._gridViewTab.GetCell(DlgMinionMain.SHAPE_TAB));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgServantShape>));
@@ -320,9 +301,7 @@ namespace Game.Tests
                 role.followers.Add(recruit.id);
             }, (loop, server, role) =>
             {
-                Play.Click(loop, Dlg<DlgMain>()._openMainButtons);
-                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMainMenu>));
-                Play.Click(loop, Dlg<DlgMainMenu>()._generalizeButton);
+                Play.Click(loop, Play.OpenMainMenu(loop)._generalizeButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGeneralizeMain>));
                 // The bind page asks for the recruits; the recruits page lists them.
                 DlgGeneralizeMain referral = Dlg<DlgGeneralizeMain>();
@@ -345,7 +324,7 @@ namespace Game.Tests
         [Fact]
         public void Reinforce_WithoutTheMoneyIsRefusedAndTakesNoStone()
         {
-            InWorld(role =>
+            InWorld((server, role) =>
             {
                 role.level = 5;
                 role.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1 });

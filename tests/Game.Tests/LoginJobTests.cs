@@ -144,41 +144,35 @@ namespace Game.Tests
             SDKMan sdk = SDKMan.GetInstance();
             sdk.isSDKInitOver = true;
             sdk.isLineFirstLogin = true;
-            PlayerLoop loop = new PlayerLoop();
-            loop.Paced = false;
-            loop.Start();
             try
             {
-                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLogin>));
-                DlgLogin login = UIManager.Instance.GetDialog<DlgLogin>();
-                Play.Click(loop, login.LoginLineButton);
-                Play.Click(loop, login.LoginGoogleButton);
-                loop.RunFrames(5);
+                Play.AtLogin(loop =>
+                {
+                    DlgLogin login = UIManager.Instance.GetDialog<DlgLogin>();
+                    Play.Click(loop, login.LoginLineButton);
+                    Play.Click(loop, login.LoginGoogleButton);
+                    loop.RunFrames(5);
 
-                Assert.False(sdk.isLoginSuccess);
-                string dump = loop.Execute("dump");
-                Assert.Contains("DlgLogin/ForSouthEastNode/LoginLineButton", dump);
-                Assert.DoesNotContain("LoginGuestButton", dump);
-                Assert.DoesNotContain("ForRussiaNode", dump);
-                Assert.Contains("DlgLogin/afterSDKLoginNode", dump);
+                    Assert.False(sdk.isLoginSuccess);
+                    string dump = loop.Execute("dump");
+                    Assert.Contains("DlgLogin/ForSouthEastNode/LoginLineButton", dump);
+                    Assert.DoesNotContain("LoginGuestButton", dump);
+                    Assert.DoesNotContain("ForRussiaNode", dump);
+                    Assert.Contains("DlgLogin/afterSDKLoginNode", dump);
+                });
             }
             finally
             {
                 sdk.isSDKInitOver = false;
                 sdk.isLineFirstLogin = false;
-                loop.Execute("quit");
             }
         }
 
         [Fact]
         public void RegisterForm_AValidFormReachesTheSdk_WhoseRefusalIsShown()
         {
-            PlayerLoop loop = new PlayerLoop();
-            loop.Paced = false;
-            loop.Start();
-            try
+            Play.AtLogin(loop =>
             {
-                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLogin>));
                 UIManager.Instance.CloseDialog<DlgServerSelect>();
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgLogin>()._registerButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRegisterAccount>));
@@ -192,11 +186,7 @@ namespace Game.Tests
 
                 Assert.True(Play.IsShown<DlgRegisterAccount>());
                 Assert.Contains(UEGlobal.GetString("AU_ERROR_SYSTEM"), loop.Execute("dump"));
-            }
-            finally
-            {
-                loop.Execute("quit");
-            }
+            });
         }
     }
 }

@@ -1,4 +1,3 @@
-using Player;
 using Xunit;
 
 namespace Game.Tests
@@ -7,19 +6,12 @@ namespace Game.Tests
     [Collection("Network")]
     public class MainScreenJobTests
     {
-        static DlgMainMenu OpenMainMenu(PlayerLoop loop)
-        {
-            Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
-            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMainMenu>));
-            return UIManager.Instance.GetDialog<DlgMainMenu>();
-        }
-
         [Fact]
         public void MainMenu_ButtonsOpenTheirWindows()
         {
             Play.InWorld((loop, server, role) =>
             {
-                DlgMainMenu menu = OpenMainMenu(loop);
+                DlgMainMenu menu = Play.OpenMainMenu(loop);
                 Play.Click(loop, menu._equipButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipMain>));
                 Play.Click(loop, menu._minionButton);
@@ -37,20 +29,11 @@ namespace Game.Tests
         [Fact]
         public void MainMenu_ExperienceReadsTheLevelsNeed()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((server, role) => role.exp = 40, (loop, server, role) =>
             {
-                role.exp = 40;
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    DlgMainMenu menu = OpenMainMenu(loop);
-                    Assert.Equal("40/100", menu._expLabel.text);
-                    Assert.Contains("40/100", loop.Execute("dump"));
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+                DlgMainMenu menu = Play.OpenMainMenu(loop);
+                Assert.Equal("40/100", menu._expLabel.text);
+                Assert.Contains("40/100", loop.Execute("dump"));
             });
         }
 

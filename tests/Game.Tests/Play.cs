@@ -48,23 +48,49 @@ namespace Game.Tests
             Assert.Equal(string.Empty, loop.Execute("type " + PathOf(comp) + " " + text));
         }
 
-        // Starts the player and logs in to the stand-in, as far as the role list.
-        public static PlayerLoop Login(GSServer server, string account = "test", string password = "test")
+        // Starts the player as far as the login dialog.
+        public static PlayerLoop Start()
         {
-            int port = server.Start(0);
             PlayerLoop loop = new PlayerLoop();
             loop.Paced = false;
             loop.Start();
             Assert.True(RunUntil(loop, IsShown<DlgLogin>));
+            return loop;
+        }
 
-            // Behind the server lock the test chooses the stand-in itself.
+        // Starts the player at the login dialog, runs the body, and quits the player.
+        public static void AtLogin(Action<PlayerLoop> body)
+        {
+            PlayerLoop loop = Start();
+            try
+            {
+                body(loop);
+            }
+            finally
+            {
+                loop.Execute("quit");
+            }
+        }
+
+        // Starts the stand-in and the player; behind the server lock the test chooses the stand-in
+        // itself, and the login dialog shows again over the closed server list.
+        public static PlayerLoop BehindTheLock(GSServer server)
+        {
+            int port = server.Start(0);
+            PlayerLoop loop = Start();
             UEServerInfo info = new UEServerInfo(new UEServerZoneInfo());
             info.ServerName = "stand-in";
             info.ServerAddress = "127.0.0.1";
             info.SetPorts(port.ToString());
             UEGlobal.GetServerListMan().SelectInfo = info;
             UIManager.Instance.CloseDialog<DlgServerSelect>();
+            return loop;
+        }
 
+        // Starts the player and logs in to the stand-in, as far as the role list.
+        public static PlayerLoop Login(GSServer server, string account = "test", string password = "test")
+        {
+            PlayerLoop loop = BehindTheLock(server);
             DlgLogin login = UIManager.Instance.GetDialog<DlgLogin>();
             Type(loop, login._account, account);
             Type(loop, login._password, password);
@@ -83,11 +109,18 @@ namespace Game.Tests
             return loop;
         }
 
-        // A stand-in on a copy of the shipped accounts, whose account "test" gets one role first.
-        public static void WithStandIn(Action<GSServer, GSRole> body)
+        // A copy of the shipped accounts for a stand-in to keep; the caller deletes it.
+        public static string CopyOfAccounts()
         {
             string state = Path.GetTempFileName();
             File.Copy(Path.Combine(AppContext.BaseDirectory, "accounts.json"), state, true);
+            return state;
+        }
+
+        // A stand-in on a copy of the shipped accounts, whose account "test" gets one role first.
+        public static void WithStandIn(Action<GSServer, GSRole> body)
+        {
+            string state = CopyOfAccounts();
             GSServer server = new GSServer(state);
             GSRole role = server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, UETimeUtil.GetTime());
             try
@@ -104,8 +137,15 @@ namespace Game.Tests
         // Enters the world with the stand-in's role, runs the body, and quits the player.
         public static void InWorld(Action<PlayerLoop, GSServer, GSRole> body)
         {
+            InWorld((server, role) => { }, body);
+        }
+
+        // As InWorld, with the stand-in's state set up before the login (the role's things, other roles).
+        public static void InWorld(Action<GSServer, GSRole> setup, Action<PlayerLoop, GSServer, GSRole> body)
+        {
             WithStandIn((server, role) =>
             {
+                setup(server, role);
                 PlayerLoop loop = EnterWorld(server);
                 try
                 {
@@ -116,6 +156,20 @@ namespace Game.Tests
                     loop.Execute("quit");
                 }
             });
+        }
+
+        // Another role of the account "test", as a second player or for the stand-in's lists.
+        public static GSRole OtherRole(GSServer server)
+        {
+            return server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, UETimeUtil.GetTime());
+        }
+
+        // The main screen's menu, from its button on DlgMain.
+        public static DlgMainMenu OpenMainMenu(PlayerLoop loop)
+        {
+            Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
+            Assert.True(RunUntil(loop, IsShown<DlgMainMenu>));
+            return UIManager.Instance.GetDialog<DlgMainMenu>();
         }
     }
 }

@@ -9,46 +9,29 @@ namespace Game.Tests
     [Collection("Network")]
     public class ShopSettingJobTests
     {
-        // From the main screen into the main menu.
-        private static DlgMainMenu OpenMainMenu(PlayerLoop loop)
-        {
-            Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
-            Assert.True(Play.IsShown<DlgMainMenu>());
-            return UIManager.Instance.GetDialog<DlgMainMenu>();
-        }
-
         [Fact]
         public void ExchangeShop_ExchangesForGold_AndRefusesWhatTheRoleCannotPay()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((server, role) => role.money = 500, (loop, server, role) =>
             {
-                role.money = 500;
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostTreasure().Money == 500));
-                    Play.Click(loop, OpenMainMenu(loop)._exchangeButton);
-                    Assert.True(Play.IsShown<DlgExchange>());
-                    DlgExchangeItem[] goods = UIManager.Instance.GetDialog<DlgExchange>().GetComponentsInChildren<DlgExchangeItem>();
-                    Assert.Equal(2, goods.Length);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostTreasure().Money == 500));
+                Play.Click(loop, Play.OpenMainMenu(loop)._exchangeButton);
+                Assert.True(Play.IsShown<DlgExchange>());
+                DlgExchangeItem[] goods = UIManager.Instance.GetDialog<DlgExchange>().GetComponentsInChildren<DlgExchangeItem>();
+                Assert.Equal(2, goods.Length);
 
-                    Play.Click(loop, goods[0].ExchangeBtn);
-                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Left today: 9")));
-                    Assert.Equal(400, role.money);
-                    Assert.Contains(role.pack, i => i.tid == 5001 && i.count == 1);
-                    Assert.Contains("label=\"1/5\"", loop.Execute("dump"));
+                Play.Click(loop, goods[0].ExchangeBtn);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Left today: 9")));
+                Assert.Equal(400, role.money);
+                Assert.Contains(role.pack, i => i.tid == 5001 && i.count == 1);
+                Assert.Contains("label=\"1/5\"", loop.Execute("dump"));
 
-                    // Five stones are needed for the second; the button tells why not.
-                    Assert.False(goods[1].ExchangeBtn.IsShow());
-                    Play.Click(loop, goods[1].UnExchangeBtn);
-                    Assert.Contains("Not enough items to exchange.", loop.Execute("dump"));
-                    loop.RunFrames(10);
-                    Assert.DoesNotContain(role.pack, i => i.tid == 5002);
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+                // Five stones are needed for the second; the button tells why not.
+                Assert.False(goods[1].ExchangeBtn.IsShow());
+                Play.Click(loop, goods[1].UnExchangeBtn);
+                Assert.Contains("Not enough items to exchange.", loop.Execute("dump"));
+                loop.RunFrames(10);
+                Assert.DoesNotContain(role.pack, i => i.tid == 5002);
             });
         }
 
@@ -60,7 +43,7 @@ namespace Game.Tests
                 PlayerLoop loop = Play.EnterWorld(server);
                 try
                 {
-                    Play.Click(loop, OpenMainMenu(loop)._settingButton);
+                    Play.Click(loop, Play.OpenMainMenu(loop)._settingButton);
                     DlgGameSetting setting = UIManager.Instance.GetDialog<DlgGameSetting>();
                     Play.Click(loop, setting._levelView.GetCell(0));
                     Assert.Equal(0, PlayerPrefs.GetInt("GeneralLevel"));
@@ -97,7 +80,7 @@ namespace Game.Tests
             {
                 Play.InWorld((loop, server, role) =>
                 {
-                    Play.Click(loop, OpenMainMenu(loop)._settingButton);
+                    Play.Click(loop, Play.OpenMainMenu(loop)._settingButton);
                     Play.Click(loop, UIManager.Instance.GetDialog<DlgGameSetting>()._consoleButton);
                     Assert.True(Play.RunUntil(loop, Play.IsShown<DlgConsole>));
                     Play.Click(loop, UIManager.Instance.GetDialog<DlgConsole>()._profilerButtons[(int)ProfilerType.FPS]);
@@ -113,180 +96,142 @@ namespace Game.Tests
         [Fact]
         public void RedPacket_SentFromTheChat_IsGrabbedFromItsLink_AndItsReceiversShow()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((server, role) => role.money = 1000, (loop, server, role) =>
             {
-                role.money = 1000;
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.CHAT_TAB));
-                    DlgChatNormal chat = UIManager.Instance.GetDialog<DlgChatNormal>();
-                    Play.Click(loop, chat._chatInput.RedPacketBtn);
-                    DlgRedPacketMain main = UIManager.Instance.GetDialog<DlgRedPacketMain>();
-                    Play.Click(loop, main._gridViewTab.GetCell((int)DlgRedPacketMain.RedPacketTab.SEND));
-                    Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/AddAwardSumBtn"));
-                    Assert.Contains("CostLabel  label=\"200\"", loop.Execute("dump"));
-                    Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/SendButton"));
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
-                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRedPacketSendSuccess>));
-                    DlgRedPacketSendSuccess success = UIManager.Instance.GetDialog<DlgRedPacketSendSuccess>();
-                    Assert.Equal("x200", success.sendAmoutLable.text);
-                    Assert.True(success.worldPacketLabel.gameObject.activeSelf);
-                    Assert.False(success.leaguePacketLabel.gameObject.activeSelf);
-                    Assert.Equal(800, role.money);
-                    Play.Click(loop, success.sureBtn);
-                    Play.Click(loop, main.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.CHAT_TAB));
+                DlgChatNormal chat = UIManager.Instance.GetDialog<DlgChatNormal>();
+                Play.Click(loop, chat._chatInput.RedPacketBtn);
+                DlgRedPacketMain main = UIManager.Instance.GetDialog<DlgRedPacketMain>();
+                Play.Click(loop, main._gridViewTab.GetCell((int)DlgRedPacketMain.RedPacketTab.SEND));
+                Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/AddAwardSumBtn"));
+                Assert.Contains("CostLabel  label=\"200\"", loop.Execute("dump"));
+                Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/SendButton"));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRedPacketSendSuccess>));
+                DlgRedPacketSendSuccess success = UIManager.Instance.GetDialog<DlgRedPacketSendSuccess>();
+                Assert.Equal("x200", success.sendAmoutLable.text);
+                Assert.True(success.worldPacketLabel.gameObject.activeSelf);
+                Assert.False(success.leaguePacketLabel.gameObject.activeSelf);
+                Assert.Equal(800, role.money);
+                Play.Click(loop, success.sureBtn);
+                Play.Click(loop, main.transform.Find(DlgPanel.BACK_BUTTON_NAME));
 
-                    // The world hears of it in the chat; its link grabs a share, then shows who took it.
-                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Grab it[/url]")));
-                    LinkLabelClick link = chat._msgView.GetCell(chat._msgView.GetCellCount() - 1).GetCellComponent<LinkLabelClick>(0);
-                    Play.Click(loop, link);
-                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRedPacketGrab>));
-                    Assert.Equal("40", UIManager.Instance.GetDialog<DlgRedPacketGrab>()._amountLabel.text);
-                    Assert.Equal(840, role.money);
-                    Play.Click(loop, link);
-                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_countLabel  label=\"1/5\"")));
-                    Assert.Contains("Receiver/_cellComponents/Name  label=\"" + role.name + "\"", loop.Execute("dump"));
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+                // The world hears of it in the chat; its link grabs a share, then shows who took it.
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Grab it[/url]")));
+                LinkLabelClick link = chat._msgView.GetCell(chat._msgView.GetCellCount() - 1).GetCellComponent<LinkLabelClick>(0);
+                Play.Click(loop, link);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRedPacketGrab>));
+                Assert.Equal("40", UIManager.Instance.GetDialog<DlgRedPacketGrab>()._amountLabel.text);
+                Assert.Equal(840, role.money);
+                Play.Click(loop, link);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_countLabel  label=\"1/5\"")));
+                Assert.Contains("Receiver/_cellComponents/Name  label=\"" + role.name + "\"", loop.Execute("dump"));
             });
         }
 
         [Fact]
         public void Auction_SellsFromTheBag_FindsByName_AndBuysAnothersLot()
         {
-            Play.WithStandIn((server, role) =>
+            GSRole seller = null;
+            Play.InWorld((server, role) =>
             {
                 role.money = 1000;
                 role.prof = 0;
                 role.equip_pack.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
-                GSRole seller = server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, UETimeUtil.GetTime());
+                seller = Play.OtherRole(server);
                 server.Store.NewLot(seller, 5002, 3, 300);
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    // Sell: the sword's hover in the bag puts it up at the price typed.
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().BagBtn);
-                    DlgInventory bag = UIManager.Instance.GetDialog<DlgInventory>();
-                    Play.Click(loop, bag._tabView.transform.Find("EquipTab"));
-                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 0) != null));
-                    Play.Click(loop, bag._itemView.GetCell(0));
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgEquipHoverOperation>()._auctionBtn);
-                    DlgAuctionSellSetting setting = UIManager.Instance.GetDialog<DlgAuctionSellSetting>();
-                    Assert.Equal("Iron Sword", setting._itemLabel.text);
-                    Play.Type(loop, setting._priceInput, "500");
-                    Play.Click(loop, setting._confirmButton);
-                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("State  label=\"SELL\"")));
-                    Assert.Contains("Price  label=\"500\"", loop.Execute("dump"));
-                    Assert.Empty(role.equip_pack);
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgAuctionSell>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+            }, (loop, server, role) =>
+            {
+                // Sell: the sword's hover in the bag puts it up at the price typed.
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().BagBtn);
+                DlgInventory bag = UIManager.Instance.GetDialog<DlgInventory>();
+                Play.Click(loop, bag._tabView.transform.Find("EquipTab"));
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_EQUIP_PACK, 0) != null));
+                Play.Click(loop, bag._itemView.GetCell(0));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgEquipHoverOperation>()._auctionBtn);
+                DlgAuctionSellSetting setting = UIManager.Instance.GetDialog<DlgAuctionSellSetting>();
+                Assert.Equal("Iron Sword", setting._itemLabel.text);
+                Play.Type(loop, setting._priceInput, "500");
+                Play.Click(loop, setting._confirmButton);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("State  label=\"SELL\"")));
+                Assert.Contains("Price  label=\"500\"", loop.Execute("dump"));
+                Assert.Empty(role.equip_pack);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgAuctionSell>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
 
-                    // Find and buy: the auction window searches by name, the stone's lot is bought.
-                    Play.Click(loop, OpenMainMenu(loop)._auctionButton);
-                    DlgAuctionFilter filter = UIManager.Instance.GetDialog<DlgAuctionFilter>();
-                    Assert.True(Play.RunUntil(loop, () => filter._auctionView.GetCellCount() == 2));
-                    Play.Click(loop, filter._searchButton);
-                    DlgAuctionSearch search = UIManager.Instance.GetDialog<DlgAuctionSearch>();
-                    Play.Type(loop, search._nameInput, "Stone");
-                    Play.Click(loop, search._searchButton);
-                    Assert.True(Play.RunUntil(loop, () => filter._auctionView.GetCellCount() == 1));
-                    Assert.Contains("Seller  label=\"" + seller.name + "\"", loop.Execute("dump"));
-                    Play.Click(loop, filter._auctionView.GetCell(0));
-                    Play.Click(loop, filter._buyButton);
-                    Assert.True(Play.RunUntil(loop, () => filter._auctionView.GetCellCount() == 0));
-                    Assert.Equal(700, role.money);
-                    Assert.Equal(300, seller.money);
-                    Assert.Contains(role.pack, i => i.tid == 5002 && i.count == 3);
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+                // Find and buy: the auction window searches by name, the stone's lot is bought.
+                Play.Click(loop, Play.OpenMainMenu(loop)._auctionButton);
+                DlgAuctionFilter filter = UIManager.Instance.GetDialog<DlgAuctionFilter>();
+                Assert.True(Play.RunUntil(loop, () => filter._auctionView.GetCellCount() == 2));
+                Play.Click(loop, filter._searchButton);
+                DlgAuctionSearch search = UIManager.Instance.GetDialog<DlgAuctionSearch>();
+                Play.Type(loop, search._nameInput, "Stone");
+                Play.Click(loop, search._searchButton);
+                Assert.True(Play.RunUntil(loop, () => filter._auctionView.GetCellCount() == 1));
+                Assert.Contains("Seller  label=\"" + seller.name + "\"", loop.Execute("dump"));
+                Play.Click(loop, filter._auctionView.GetCell(0));
+                Play.Click(loop, filter._buyButton);
+                Assert.True(Play.RunUntil(loop, () => filter._auctionView.GetCellCount() == 0));
+                Assert.Equal(700, role.money);
+                Assert.Equal(300, seller.money);
+                Assert.Contains(role.pack, i => i.tid == 5002 && i.count == 3);
             });
         }
 
         [Fact]
         public void Welfare_TakesTodaysSignInAward_AndDrawsTheFreeLuckyDraw()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((server, role) => role.vars["signin.days"] = 2, (loop, server, role) =>
             {
-                role.vars["signin.days"] = 2;
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    Play.Click(loop, OpenMainMenu(loop)._welfareButton);
-                    DlgWelfareSignIn signIn = UIManager.Instance.GetDialog<DlgWelfareSignIn>();
-                    Assert.True(Play.RunUntil(loop, () => signIn._signInButton.IsShow()));
-                    Assert.Contains("label=\"Signed in 2 days\"", loop.Execute("dump"));
-                    Play.Click(loop, signIn._signInButton);
-                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("label=\"Signed in 3 days\"")));
-                    Assert.False(signIn._signInButton.IsShow());
-                    Assert.Equal(100, role.money);
+                Play.Click(loop, Play.OpenMainMenu(loop)._welfareButton);
+                DlgWelfareSignIn signIn = UIManager.Instance.GetDialog<DlgWelfareSignIn>();
+                Assert.True(Play.RunUntil(loop, () => signIn._signInButton.IsShow()));
+                Assert.Contains("label=\"Signed in 2 days\"", loop.Execute("dump"));
+                Play.Click(loop, signIn._signInButton);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("label=\"Signed in 3 days\"")));
+                Assert.False(signIn._signInButton.IsShow());
+                Assert.Equal(100, role.money);
 
-                    DlgWelfare welfare = UIManager.Instance.GetDialog<DlgWelfare>();
-                    Play.Click(loop, welfare._gridViewTab.GetCell(DlgWelfare.LOTTERY_TAB));
-                    DlgLottery lottery = UIManager.Instance.GetDialog<DlgLottery>();
-                    Assert.Equal("1", lottery._moneyFreeLabel.text);
-                    Play.Click(loop, lottery._drawButton);
-                    Assert.True(Play.RunUntil(loop, () => lottery._moneyFreeLabel.text == "0"));
-                    Assert.Contains(role.pack, i => i.tid == 5001);
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+                DlgWelfare welfare = UIManager.Instance.GetDialog<DlgWelfare>();
+                Play.Click(loop, welfare._gridViewTab.GetCell(DlgWelfare.LOTTERY_TAB));
+                DlgLottery lottery = UIManager.Instance.GetDialog<DlgLottery>();
+                Assert.Equal("1", lottery._moneyFreeLabel.text);
+                Play.Click(loop, lottery._drawButton);
+                Assert.True(Play.RunUntil(loop, () => lottery._moneyFreeLabel.text == "0"));
+                Assert.Contains(role.pack, i => i.tid == 5001);
             });
         }
 
         [Fact]
         public void ChargeWindow_VipTab_ShowsTheRolesVipLevelAndGifts()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((server, role) =>
             {
                 role.vars["vip.level"] = 3;
                 role.vars["vip.gift"] = 1;
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    Play.Click(loop, OpenMainMenu(loop)._welfareButton);
-                    DlgChargeMain charge = UIManager.Instance.GetDialog<DlgChargeMain>();
-                    Play.Click(loop, charge._gridViewTab.GetCell((int)DlgChargeMain.ChargeTab.VIP));
-                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_vipLevelLabel  label=\"VIP 3\"")));
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgChargeVIP>()._giftButton);
-                    DlgVIPGift gift = UIManager.Instance.GetDialog<DlgVIPGift>();
-                    Assert.Equal("3", gift._vipLevelLabel.text);
-                    Assert.Equal(4, gift._giftView.GetCellCount());
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+            }, (loop, server, role) =>
+            {
+                Play.Click(loop, Play.OpenMainMenu(loop)._welfareButton);
+                DlgChargeMain charge = UIManager.Instance.GetDialog<DlgChargeMain>();
+                Play.Click(loop, charge._gridViewTab.GetCell((int)DlgChargeMain.ChargeTab.VIP));
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_vipLevelLabel  label=\"VIP 3\"")));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgChargeVIP>()._giftButton);
+                DlgVIPGift gift = UIManager.Instance.GetDialog<DlgVIPGift>();
+                Assert.Equal("3", gift._vipLevelLabel.text);
+                Assert.Equal(4, gift._giftView.GetCellCount());
             });
         }
 
         [Fact]
         public void FireballOnTheWolf_PreparesToFight_AndTheFightMusicPlays()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((server, role) => role.skills[2] = 1, (loop, server, role) =>
             {
-                role.skills[2] = 1;
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    UEHostPlayer host = UEGlobal.GetHostPlayer();
-                    Assert.True(Play.RunUntil(loop, () => loop.Execute("key Tab") == string.Empty && host.GetSelTarget() > 0 && host.GetMoveSpeed() > 0));
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMainSkill>()._btns[1]);
-                    Assert.True(Play.RunUntil(loop, () => host.PrepareFighting));
-                    Assert.Equal((int)MUSIC_DEF.FIGHTING, UEGlobal.GetGame().MusicMan.PlayingMusic.InstID);
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("key Tab") == string.Empty && host.GetSelTarget() > 0 && host.GetMoveSpeed() > 0));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMainSkill>()._btns[1]);
+                Assert.True(Play.RunUntil(loop, () => host.PrepareFighting));
+                Assert.Equal((int)MUSIC_DEF.FIGHTING, UEGlobal.GetGame().MusicMan.PlayingMusic.InstID);
             });
         }
 

@@ -17,8 +17,7 @@ namespace Game.Tests
         // DlgMain's menu, then the menu's skill button: the skill window on its active skills.
         private static DlgSkillActive OpenSkills(PlayerLoop loop)
         {
-            Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
-            Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>()._skillButton);
+            Play.Click(loop, Play.OpenMainMenu(loop)._skillButton);
             Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSkillActive>));
             Assert.True(Play.IsShown<DlgSkillMain>());
             return UIManager.Instance.GetDialog<DlgSkillActive>();
@@ -26,23 +25,17 @@ namespace Game.Tests
 
         private static void WithSkills(long money, System.Action<PlayerLoop, GSRole, DlgSkillActive> body)
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((server, role) =>
             {
                 role.level = 5;
                 role.money = money;
                 role.skills[2] = 1;
                 role.skills[5] = 1;
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    // The host's skills come with his data, after the main dialog.
-                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostUserSkill().GetSkillLevel(2) == 1));
-                    body(loop, role, OpenSkills(loop));
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+            }, (loop, server, role) =>
+            {
+                // The host's skills come with his data, after the main dialog.
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostUserSkill().GetSkillLevel(2) == 1));
+                body(loop, role, OpenSkills(loop));
             });
         }
 
@@ -102,85 +95,68 @@ namespace Game.Tests
         [Fact]
         public void BountyList_ClaimsRefreshesAndWipesOut()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((server, role) =>
             {
                 // A bounty done and one to do (given at login); stones to refresh and wipe out.
                 role.tasks.Add(101);
                 role.task_data[101] = new GSTask { state = 3, quality = 5, target = 0 };
                 role.pack.Add(new GSItem { slot = 0, tid = 5001, count = 2 });
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 0) != null && UEGlobal.GetHostTaskMan().GetActiveTaskByID(102) != null));
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>()._activityButton);
-                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgBountyTask>));
-                    DlgBountyTask dlg = UIManager.Instance.GetDialog<DlgBountyTask>();
-                    DlgBountyTaskCell done = dlg._scrollView.GetCell(0).GetComponent<DlgBountyTaskCell>();
-                    DlgBountyTaskCell todo = dlg._scrollView.GetCell(1).GetComponent<DlgBountyTaskCell>();
-                    Assert.True(Shows(loop, done._qualityText, "S"));
-                    Assert.True(Shows(loop, done._targetName, "Wolf Pack"));
-                    Assert.True(Shows(loop, todo._qualityText, "D"));
-                    Assert.True(Shows(loop, dlg._requiredCount, "1/2"));
+            }, (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 0) != null && UEGlobal.GetHostTaskMan().GetActiveTaskByID(102) != null));
+                Play.Click(loop, Play.OpenMainMenu(loop)._activityButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgBountyTask>));
+                DlgBountyTask dlg = UIManager.Instance.GetDialog<DlgBountyTask>();
+                DlgBountyTaskCell done = dlg._scrollView.GetCell(0).GetComponent<DlgBountyTaskCell>();
+                DlgBountyTaskCell todo = dlg._scrollView.GetCell(1).GetComponent<DlgBountyTaskCell>();
+                Assert.True(Shows(loop, done._qualityText, "S"));
+                Assert.True(Shows(loop, done._targetName, "Wolf Pack"));
+                Assert.True(Shows(loop, todo._qualityText, "D"));
+                Assert.True(Shows(loop, dlg._requiredCount, "1/2"));
 
-                    Play.Click(loop, done._getRewardBtn);
-                    Assert.True(Play.RunUntil(loop, () => Shows(loop, dlg._unfinishedDes, "1 bounties done today.")));
-                    Assert.Equal(1, done._doneLabel.alpha);
-                    Assert.Equal(50, role.money);
+                Play.Click(loop, done._getRewardBtn);
+                Assert.True(Play.RunUntil(loop, () => Shows(loop, dlg._unfinishedDes, "1 bounties done today.")));
+                Assert.Equal(1, done._doneLabel.alpha);
+                Assert.Equal(50, role.money);
 
-                    Play.Click(loop, dlg._refreshBtn);
-                    Assert.True(Play.RunUntil(loop, () => Shows(loop, todo._targetName, "Lone Wolf")));
-                    Assert.True(Shows(loop, todo._qualityText, "C"));
-                    Assert.True(Shows(loop, dlg._requiredCount, "1/1"));
+                Play.Click(loop, dlg._refreshBtn);
+                Assert.True(Play.RunUntil(loop, () => Shows(loop, todo._targetName, "Lone Wolf")));
+                Assert.True(Shows(loop, todo._qualityText, "C"));
+                Assert.True(Shows(loop, dlg._requiredCount, "1/1"));
 
-                    Play.Click(loop, todo.WipeoutItemBtn);
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
-                    Assert.True(Play.RunUntil(loop, () => todo._doneLabel.alpha == 1));
-                    Assert.True(dlg._finishedDesObj.activeSelf);
-                    Assert.Equal(100, role.money);
-                    Assert.Empty(role.pack);
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+                Play.Click(loop, todo.WipeoutItemBtn);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
+                Assert.True(Play.RunUntil(loop, () => todo._doneLabel.alpha == 1));
+                Assert.True(dlg._finishedDesObj.activeSelf);
+                Assert.Equal(100, role.money);
+                Assert.Empty(role.pack);
             });
         }
 
         [Fact]
         public void TaskItem_UsedFromTheBag_GivesItsTask()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((server, role) => role.pack.Add(new GSItem { slot = 0, tid = 5101, count = 1 }), (loop, server, role) =>
             {
-                role.pack.Add(new GSItem { slot = 0, tid = 5101, count = 1 });
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 0) != null));
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().BagBtn);
-                    DlgInventory bag = UIManager.Instance.GetDialog<DlgInventory>();
-                    Play.Click(loop, bag._tabView.GetCell(2));
-                    Play.Click(loop, bag._itemView.GetCell(0));
-                    DlgItemHover hover = UIManager.Instance.GetDialog<DlgItemHover>();
-                    Assert.True(Shows(loop, hover._nameLabel, "Wolf Hunt Notice"));
-                    Play.Click(loop, hover._useButton);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 0) != null));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().BagBtn);
+                DlgInventory bag = UIManager.Instance.GetDialog<DlgInventory>();
+                Play.Click(loop, bag._tabView.GetCell(2));
+                Play.Click(loop, bag._itemView.GetCell(0));
+                DlgItemHover hover = UIManager.Instance.GetDialog<DlgItemHover>();
+                Assert.True(Shows(loop, hover._nameLabel, "Wolf Hunt Notice"));
+                Play.Click(loop, hover._useButton);
 
-                    Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "The task item gave you a task.")));
-                    Assert.NotNull(UEGlobal.GetHostTaskMan().GetActiveTaskByID(202));
-                    Assert.Contains(202u, role.tasks);
-                    Assert.Empty(role.pack);
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "The task item gave you a task.")));
+                Assert.NotNull(UEGlobal.GetHostTaskMan().GetActiveTaskByID(202));
+                Assert.Contains(202u, role.tasks);
+                Assert.Empty(role.pack);
             });
         }
 
         private static DlgTaskMain OpenTasks(PlayerLoop loop)
         {
-            Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
-            Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>()._taskButton);
+            Play.Click(loop, Play.OpenMainMenu(loop)._taskButton);
             Assert.True(Play.RunUntil(loop, Play.IsShown<DlgTaskMain>));
             return UIManager.Instance.GetDialog<DlgTaskMain>();
         }
@@ -188,41 +164,33 @@ namespace Game.Tests
         [Fact]
         public void Task_TakenTrackedToItsElderAndHandedIn()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((loop, server, role) =>
             {
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    UEHostTask tasks = UEGlobal.GetHostTaskMan();
-                    Assert.True(Play.RunUntil(loop, () => tasks.GetTaskState(201) == UEHostTask.TaskState.NotSelf_Acceptable));
-                    DlgTaskMain dlg = OpenTasks(loop);
-                    DlgGridCell cell = dlg._taskView.GetCell(0);
-                    Assert.True(Shows(loop, cell.GetCellComponent<UILabel>("Name"), "Meet the Elder"));
-                    Assert.True(Shows(loop, cell.GetCellComponent<UILabel>("State"), "Can be taken"));
-                    Play.Click(loop, cell);
-                    Play.Click(loop, dlg._acceptButton);
-                    Assert.True(Play.RunUntil(loop, () => Shows(loop, cell.GetCellComponent<UILabel>("State"), "In progress")));
-                    Play.Click(loop, dlg.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                UEHostTask tasks = UEGlobal.GetHostTaskMan();
+                Assert.True(Play.RunUntil(loop, () => tasks.GetTaskState(201) == UEHostTask.TaskState.NotSelf_Acceptable));
+                DlgTaskMain dlg = OpenTasks(loop);
+                DlgGridCell cell = dlg._taskView.GetCell(0);
+                Assert.True(Shows(loop, cell.GetCellComponent<UILabel>("Name"), "Meet the Elder"));
+                Assert.True(Shows(loop, cell.GetCellComponent<UILabel>("State"), "Can be taken"));
+                Play.Click(loop, cell);
+                Play.Click(loop, dlg._acceptButton);
+                Assert.True(Play.RunUntil(loop, () => Shows(loop, cell.GetCellComponent<UILabel>("State"), "In progress")));
+                Play.Click(loop, dlg.transform.Find(DlgPanel.BACK_BUTTON_NAME));
 
-                    // The main task's cell on DlgMain leads the host to the elder.
-                    DlgMainTaskCell mainCell = (DlgMainTaskCell)UIManager.Instance.GetDialog<DlgMain>().GetDialog<DlgMainTask>()._taskListUI.GetCell(0);
-                    Assert.True(Play.RunUntil(loop, () => Shows(loop, mainCell._nameLabel, "Meet the Elder")));
-                    Play.Click(loop, mainCell);
-                    Vector3 elder = new Vector3(-4, 0, 4);
-                    Assert.True(Play.RunUntil(loop, () => Vector3.Distance(UEGlobal.GetHostPlayer().GetPos(), elder) < 2f && Vector3.Distance(new Vector3(role.x, 0, role.z), elder) < 2f, 3000));
+                // The main task's cell on DlgMain leads the host to the elder.
+                DlgMainTaskCell mainCell = (DlgMainTaskCell)UIManager.Instance.GetDialog<DlgMain>().GetDialog<DlgMainTask>()._taskListUI.GetCell(0);
+                Assert.True(Play.RunUntil(loop, () => Shows(loop, mainCell._nameLabel, "Meet the Elder")));
+                Play.Click(loop, mainCell);
+                Vector3 elder = new Vector3(-4, 0, 4);
+                Assert.True(Play.RunUntil(loop, () => Vector3.Distance(UEGlobal.GetHostPlayer().GetPos(), elder) < 2f && Vector3.Distance(new Vector3(role.x, 0, role.z), elder) < 2f, 3000));
 
-                    dlg = OpenTasks(loop);
-                    Play.Click(loop, dlg._taskView.GetCell(0));
-                    Play.Click(loop, dlg._deliverButton);
-                    Assert.True(Play.RunUntil(loop, () => tasks.IsTaskComplete(201)));
-                    Assert.Equal(0, dlg._taskView.GetCellCount());
-                    Assert.Equal(20, role.money);
-                    Assert.Contains(201u, role.finished_tasks);
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+                dlg = OpenTasks(loop);
+                Play.Click(loop, dlg._taskView.GetCell(0));
+                Play.Click(loop, dlg._deliverButton);
+                Assert.True(Play.RunUntil(loop, () => tasks.IsTaskComplete(201)));
+                Assert.Equal(0, dlg._taskView.GetCellCount());
+                Assert.Equal(20, role.money);
+                Assert.Contains(201u, role.finished_tasks);
             });
         }
 
@@ -230,44 +198,38 @@ namespace Game.Tests
         [Fact]
         public void HuntTask_TracedToTheWolf_CountsItsKillAndIsHandedIn()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((server, role) =>
             {
                 role.skills[2] = 1;
                 role.tasks.Add(202);
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    UEHostTask tasks = UEGlobal.GetHostTaskMan();
-                    List<uint> wolves = new List<uint> { 8001 };
-                    Assert.True(Play.RunUntil(loop, () => tasks.GetActiveTaskByID(202) != null && UEGlobal.GetNPCMan().FindNearestNPC(wolves, true, true, false) != null));
-                    UENPC wolf = UEGlobal.GetNPCMan().FindNearestNPC(wolves, true, true, false);
-                    DlgTaskMain dlg = OpenTasks(loop);
-                    Assert.True(Shows(loop, dlg._taskView.GetCell(0).GetCellComponent<UILabel>("Name"), "Wolf Hunt"));
-                    Play.Click(loop, dlg._taskView.GetCell(0));
-                    Play.Click(loop, dlg._traceButton);
-                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetSelTarget() == wolf.NID));
+            }, (loop, server, role) =>
+            {
+                UEHostTask tasks = UEGlobal.GetHostTaskMan();
+                List<uint> wolves = new List<uint> { 8001 };
+                Assert.True(Play.RunUntil(loop, () => tasks.GetActiveTaskByID(202) != null && UEGlobal.GetNPCMan().FindNearestNPC(wolves, true, true, false) != null));
+                UENPC wolf = UEGlobal.GetNPCMan().FindNearestNPC(wolves, true, true, false);
+                DlgTaskMain dlg = OpenTasks(loop);
+                Assert.True(Shows(loop, dlg._taskView.GetCell(0).GetCellComponent<UILabel>("Name"), "Wolf Hunt"));
+                Play.Click(loop, dlg._taskView.GetCell(0));
+                Play.Click(loop, dlg._traceButton);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetSelTarget() == wolf.NID));
 
-                    DlgButtonSkill fireball = UIManager.Instance.GetDialog<DlgMainSkill>()._btns[1];
-                    int max = 0;
-                    for (int i = 0; i < 5 && !wolf.IsDead(); i++)
-                    {
-                        Play.RunUntil(loop, () => UESkill.GetCoolTime(2, ref max) == 0);
-                        Play.Click(loop, fireball);
-                        Play.RunUntil(loop, () => wolf.IsDead(), 60);
-                    }
-                    Assert.True(Play.RunUntil(loop, () => tasks.GetTaskState(202) == UEHostTask.TaskState.OnSelf_CanGetPrize));
-
-                    dlg = OpenTasks(loop);
-                    Assert.True(Shows(loop, dlg._taskView.GetCell(0).GetCellComponent<UILabel>("State"), "Done: hand it in"));
-                    Play.Click(loop, dlg._taskView.GetCell(0));
-                    Play.Click(loop, dlg._deliverButton);
-                    Assert.True(Play.RunUntil(loop, () => tasks.IsTaskComplete(202)));
-                    Assert.Equal(30, role.money);
-                }
-                finally
+                DlgButtonSkill fireball = UIManager.Instance.GetDialog<DlgMainSkill>()._btns[1];
+                int max = 0;
+                for (int i = 0; i < 5 && !wolf.IsDead(); i++)
                 {
-                    loop.Execute("quit");
+                    Play.RunUntil(loop, () => UESkill.GetCoolTime(2, ref max) == 0);
+                    Play.Click(loop, fireball);
+                    Play.RunUntil(loop, () => wolf.IsDead(), 60);
                 }
+                Assert.True(Play.RunUntil(loop, () => tasks.GetTaskState(202) == UEHostTask.TaskState.OnSelf_CanGetPrize));
+
+                dlg = OpenTasks(loop);
+                Assert.True(Shows(loop, dlg._taskView.GetCell(0).GetCellComponent<UILabel>("State"), "Done: hand it in"));
+                Play.Click(loop, dlg._taskView.GetCell(0));
+                Play.Click(loop, dlg._deliverButton);
+                Assert.True(Play.RunUntil(loop, () => tasks.IsTaskComplete(202)));
+                Assert.Equal(30, role.money);
             });
         }
     }

@@ -1,5 +1,3 @@
-using Player;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -11,12 +9,8 @@ namespace Game.Tests
         [Fact]
         public void Start_ShowsLoginDialog_AndTheLockedListLeavesLoginClosed()
         {
-            PlayerLoop loop = new PlayerLoop();
-            loop.Paced = false;
-            loop.Start();
-            try
+            Play.AtLogin(loop =>
             {
-                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLogin>));
                 string dump = loop.Execute("dump");
                 Assert.Contains("_account", dump);
                 Assert.Contains("_password", dump);
@@ -34,54 +28,34 @@ namespace Game.Tests
                 loop.RunFrames(5);
                 Assert.True(UEGlobal.GetSession().IsDisconnect());
                 Assert.False(Play.IsShown<DlgWaitingForLogin>());
-            }
-            finally
-            {
-                loop.Execute("quit");
-            }
+            });
         }
 
         [Fact]
         public void Start_LoginSelectRoleAndEnterWorld_ShowsMainDialog()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((loop, server, role) =>
             {
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    Assert.Equal(UEMainFrame.CLIENT_STATE.GAMEGAME, UEMainFrame.Get().ClientState);
-                    Assert.Equal(role.name, UEGlobal.GetHostPlayerName());
-                    Assert.Equal(role.level, UEGlobal.GetHostPlayerLevel());
-                    string dump = loop.Execute("dump");
-                    Assert.Contains(role.name, dump);
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+                Assert.Equal(UEMainFrame.CLIENT_STATE.GAMEGAME, UEMainFrame.Get().ClientState);
+                Assert.Equal(role.name, UEGlobal.GetHostPlayerName());
+                Assert.Equal(role.level, UEGlobal.GetHostPlayerLevel());
+                string dump = loop.Execute("dump");
+                Assert.Contains(role.name, dump);
             });
         }
 
         [Fact]
         public void LogoutBackToLogin_ClosesSessionAndShowsLoginAfterTheJump()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((loop, server, role) =>
             {
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    // The jump back to the login instance closes the game's dialogs; the login dialog
-                    // must still be there afterwards.
-                    UEMainFrame.Get().LogoutGame(UEMainFrame.LOGOUT_TYPE.BACKLOGIN);
-                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLogin>));
-                    Assert.Equal(UEMainFrame.CLIENT_STATE.GAMELOGIN, UEMainFrame.Get().ClientState);
-                    Assert.True(UEGlobal.GetSession().IsDisconnect());
-                    Assert.False(Play.IsShown<DlgMain>());
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+                // The jump back to the login instance closes the game's dialogs; the login dialog
+                // must still be there afterwards.
+                UEMainFrame.Get().LogoutGame(UEMainFrame.LOGOUT_TYPE.BACKLOGIN);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLogin>));
+                Assert.Equal(UEMainFrame.CLIENT_STATE.GAMELOGIN, UEMainFrame.Get().ClientState);
+                Assert.True(UEGlobal.GetSession().IsDisconnect());
+                Assert.False(Play.IsShown<DlgMain>());
             });
         }
     }

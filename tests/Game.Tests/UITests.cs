@@ -126,18 +126,9 @@ namespace Game.Tests
 
             public World()
             {
-                mState = Path.GetTempFileName();
-                File.Copy(Path.Combine(AppContext.BaseDirectory, "accounts.json"), mState, true);
+                mState = Play.CopyOfAccounts();
                 Server = new GSServer(mState);
-                int port = Server.Start(0);
-                Loop = new PlayerLoop();
-                Loop.Paced = false;
-                Loop.Start();
-                Loop.RunFrames(10);
-                UEServerInfo server = new UEServerInfo(new UEServerZoneInfo());
-                server.ServerAddress = "127.0.0.1";
-                server.SetPorts(port.ToString());
-                UEGlobal.GetServerListMan().SelectInfo = server;
+                Loop = Play.BehindTheLock(Server);
 
                 UEGlobal.GetSession().AccountName = "test";
                 UEGlobal.GetSession().Password = "test";
@@ -151,12 +142,7 @@ namespace Game.Tests
 
             public bool RunUntil(Func<bool> done, int maxFrames = 900)
             {
-                for (int i = 0; i < maxFrames && !done(); i++)
-                {
-                    Loop.RunFrames(1);
-                    System.Threading.Thread.Sleep(2);
-                }
-                return done();
+                return Play.RunUntil(Loop, done, maxFrames);
             }
 
             public void Dispose()

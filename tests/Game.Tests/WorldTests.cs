@@ -20,20 +20,9 @@ namespace Game.Tests
 
         public WorldTests()
         {
-            mState = Path.GetTempFileName();
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "accounts.json"), mState, true);
+            mState = Play.CopyOfAccounts();
             mServer = new GSServer(mState);
-            int port = mServer.Start(0);
-
-            mLoop = new PlayerLoop();
-            mLoop.Paced = false;
-            mLoop.Start();
-            mLoop.RunFrames(10);
-            UEServerInfo server = new UEServerInfo(new UEServerZoneInfo());
-            server.ServerName = "stand-in";
-            server.ServerAddress = "127.0.0.1";
-            server.SetPorts(port.ToString());
-            UEGlobal.GetServerListMan().SelectInfo = server;
+            mLoop = Play.BehindTheLock(mServer);
         }
 
         public void Dispose()
@@ -45,12 +34,7 @@ namespace Game.Tests
 
         private bool RunUntil(Func<bool> done, int maxFrames = 900)
         {
-            for (int i = 0; i < maxFrames && !done(); i++)
-            {
-                mLoop.RunFrames(1);
-                System.Threading.Thread.Sleep(2);
-            }
-            return done();
+            return Play.RunUntil(mLoop, done, maxFrames);
         }
 
         // Logs in as test/test, creates a role and waits for the host and its pack.
