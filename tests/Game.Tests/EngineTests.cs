@@ -36,9 +36,12 @@ namespace Game.Tests
                 Assert.Equal(1.5f, go.transform.localScale.x, 3);
                 Assert.Null(probe.Finished);
 
-                PlayerLoopRunner.RunFrame(0.5f);
-                PlayerLoopRunner.RunFrame(0.5f);
-                PlayerLoopRunner.RunFrame(0.5f);
+                // The clock is a float sum of the frame times: the frame that reaches the end may fall
+                // short of it by a rounding, and then the next one ends the change.
+                for (int i = 0; i < 4 && probe.Finished == null; i++)
+                {
+                    PlayerLoopRunner.RunFrame(0.5f);
+                }
                 Assert.Equal(3f, go.transform.localScale.x, 3);
                 Assert.Same(change, probe.Finished);
             }

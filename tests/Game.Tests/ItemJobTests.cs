@@ -41,6 +41,7 @@ namespace Game.Tests
                 role.pack.Add(new GSItem { slot = 7, tid = 5001, count = 4 });
             }, (loop, server, role) =>
             {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 7) != null));
                 Play.Click(loop, Dlg<DlgMain>().BagBtn);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgInventory>));
                 DlgInventory bag = Dlg<DlgInventory>();

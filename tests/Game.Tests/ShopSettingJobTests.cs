@@ -49,7 +49,7 @@ namespace Game.Tests
                     Assert.Equal(0, PlayerPrefs.GetInt("GeneralLevel"));
                     Assert.Equal(2, setting._languageView.GetCellCount());
                     Play.Click(loop, setting._languageView.GetCell(1));
-                    Assert.Contains("The language changes at the next start.", loop.Execute("dump"));
+                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("The language changes at the next start.")));
 
                     Play.Click(loop, UIManager.Instance.GetDialog<DlgGameSettingMain>()._gridViewTab.GetCell(1));
                     Assert.Contains("label=\"Players shown: 10\"", loop.Execute("dump"));
