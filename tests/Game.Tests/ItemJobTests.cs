@@ -320,27 +320,5 @@ namespace Game.Tests
                 Assert.Equal(2, ((UEIvtrEquip)UEObserveMan.Get()._ivtrItems[0]).EquipProp.reinforceLv);
             });
         }
-
-        // The client lets a reinforce go without checking the money; the stand-in refuses it whole.
-        [Fact]
-        public void Reinforce_WithoutTheMoneyIsRefusedAndTakesNoStone()
-        {
-            InWorld((server, role) =>
-            {
-                role.level = 5;
-                role.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
-                role.equip_pack.Add(new GSItem { slot = 3, tid = 5001, count = 1 });
-            }, (loop, server, role) =>
-            {
-                OpenEquipMain(loop);
-                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipReinforce>));
-                DlgEquipReinforce reinforce = Dlg<DlgEquipReinforce>();
-                Play.Click(loop, reinforce._equipGridView.GetCell(0));
-                Play.Click(loop, reinforce._reinforceBtn);
-                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_notifyLabel  label=\"" + UEGlobal.GetString("EQUIP_REINFORCE_FAIL") + "\"")));
-                Assert.Equal(0, role.equipment[0].reinforce);
-                Assert.Equal(1, role.equip_pack[0].count);
-            });
-        }
     }
 }

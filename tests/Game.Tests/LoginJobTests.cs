@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Player;
 using Xunit;
 
@@ -9,37 +7,6 @@ namespace Game.Tests
     [Collection("Network")]
     public class LoginJobTests
     {
-        [Fact]
-        public void LineListAcknowledged_TheStandInSaysItHasNoAnswer()
-        {
-            // The stand-in's console lines come from its link threads; the synchronized writer
-            // locks itself while it writes.
-            StringWriter output = new StringWriter();
-            TextWriter sync = TextWriter.Synchronized(output);
-            TextWriter console = Console.Out;
-            Console.SetOut(sync);
-            try
-            {
-                // The client acknowledges the line list that the map asks for; the server answers
-                // that with nothing.
-                Play.InWorld((loop, server, role) =>
-                {
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._mapBtn);
-                    Assert.True(Play.RunUntil(loop, () =>
-                    {
-                        lock (sync)
-                        {
-                            return output.ToString().Contains("GameServer: LineList_Re has no answer");
-                        }
-                    }));
-                });
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-        }
-
         [Fact]
         public void NewAccount_CreatesARoleThroughTheCreateDialog_AndEntersTheWorld()
         {

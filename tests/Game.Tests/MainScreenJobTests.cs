@@ -9,9 +9,12 @@ namespace Game.Tests
         [Fact]
         public void MainMenu_ButtonsOpenTheirWindows()
         {
-            Play.InWorld((loop, server, role) =>
+            Play.InWorld((server, role) => role.exp = 40, (loop, server, role) =>
             {
+                // The menu's experience reads the level's need.
                 DlgMainMenu menu = Play.OpenMainMenu(loop);
+                Assert.Equal("40/100", menu._expLabel.text);
+                Assert.Contains("40/100", loop.Execute("dump"));
                 Play.Click(loop, menu._equipButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipMain>));
                 Play.Click(loop, menu._minionButton);
@@ -23,17 +26,6 @@ namespace Game.Tests
                 Play.Click(loop, menu.ButtonTitle);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgTitleMain>));
                 Assert.Contains("UIRoot/DlgTitleMain", loop.Execute("dump"));
-            });
-        }
-
-        [Fact]
-        public void MainMenu_ExperienceReadsTheLevelsNeed()
-        {
-            Play.InWorld((server, role) => role.exp = 40, (loop, server, role) =>
-            {
-                DlgMainMenu menu = Play.OpenMainMenu(loop);
-                Assert.Equal("40/100", menu._expLabel.text);
-                Assert.Contains("40/100", loop.Execute("dump"));
             });
         }
 

@@ -72,25 +72,20 @@ namespace Game.Tests
             }
         }
 
-        // Starts the stand-in and the player; behind the server lock the test chooses the stand-in
-        // itself, and the login dialog shows again over the closed server list.
-        public static PlayerLoop BehindTheLock(GSServer server)
+        // Starts the player and logs in to the stand-in, as far as the role list.
+        public static PlayerLoop Login(GSServer server, string account = "test", string password = "test")
         {
             int port = server.Start(0);
             PlayerLoop loop = Start();
+
+            // Behind the server lock the test chooses the stand-in itself.
             UEServerInfo info = new UEServerInfo(new UEServerZoneInfo());
             info.ServerName = "stand-in";
             info.ServerAddress = "127.0.0.1";
             info.SetPorts(port.ToString());
             UEGlobal.GetServerListMan().SelectInfo = info;
             UIManager.Instance.CloseDialog<DlgServerSelect>();
-            return loop;
-        }
 
-        // Starts the player and logs in to the stand-in, as far as the role list.
-        public static PlayerLoop Login(GSServer server, string account = "test", string password = "test")
-        {
-            PlayerLoop loop = BehindTheLock(server);
             DlgLogin login = UIManager.Instance.GetDialog<DlgLogin>();
             Type(loop, login._account, account);
             Type(loop, login._password, password);
@@ -109,18 +104,11 @@ namespace Game.Tests
             return loop;
         }
 
-        // A copy of the shipped accounts for a stand-in to keep; the caller deletes it.
-        public static string CopyOfAccounts()
-        {
-            string state = Path.GetTempFileName();
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "accounts.json"), state, true);
-            return state;
-        }
-
         // A stand-in on a copy of the shipped accounts, whose account "test" gets one role first.
         public static void WithStandIn(Action<GSServer, GSRole> body)
         {
-            string state = CopyOfAccounts();
+            string state = Path.GetTempFileName();
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "accounts.json"), state, true);
             GSServer server = new GSServer(state);
             GSRole role = server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, UETimeUtil.GetTime());
             try

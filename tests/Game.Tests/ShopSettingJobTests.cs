@@ -223,19 +223,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FireballOnTheWolf_PreparesToFight_AndTheFightMusicPlays()
-        {
-            Play.InWorld((server, role) => role.skills[2] = 1, (loop, server, role) =>
-            {
-                UEHostPlayer host = UEGlobal.GetHostPlayer();
-                Assert.True(Play.RunUntil(loop, () => loop.Execute("key Tab") == string.Empty && host.GetSelTarget() > 0 && host.GetMoveSpeed() > 0));
-                Play.Click(loop, UIManager.Instance.GetDialog<DlgMainSkill>()._btns[1]);
-                Assert.True(Play.RunUntil(loop, () => host.PrepareFighting));
-                Assert.Equal((int)MUSIC_DEF.FIGHTING, UEGlobal.GetGame().MusicMan.PlayingMusic.InstID);
-            });
-        }
-
-        [Fact]
         public void Pause_RegistersTheNotificationsThatTheSettingsList_AndResumeTakesThemBack()
         {
             Play.InWorld((loop, server, role) =>

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -22,10 +23,15 @@ namespace Game.Tests
                 Assert.Null(servMan.SelectInfo);
 
                 // Closing the server list shows the login again; with no server chosen its button
-                // returns before opening the session.
+                // returns before the typed account is kept and the session opened.
                 UIManager.Instance.CloseDialog<DlgServerSelect>();
-                Assert.Equal(string.Empty, loop.Execute("click " + Play.PathOf(UIManager.Instance.GetDialog<DlgLogin>()._loginButton)));
+                DlgLogin login = UIManager.Instance.GetDialog<DlgLogin>();
+                PlayerPrefs.DeleteKey("userName");
+                Play.Type(loop, login._account, "player1");
+                Play.Type(loop, login._password, "secret1");
+                Play.Click(loop, login._loginButton);
                 loop.RunFrames(5);
+                Assert.False(PlayerPrefs.HasKey("userName"));
                 Assert.True(UEGlobal.GetSession().IsDisconnect());
                 Assert.False(Play.IsShown<DlgWaitingForLogin>());
             });

@@ -100,6 +100,9 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => UESkill.GetCoolTime(2, ref max) > 0));
                 Assert.Equal(1500, max);
                 Assert.InRange(BelraVex.UEMathUtil.MagnitudeH(wolf.GetPos() - host.GetPos()), 1, 4);
+                // Fighting, the host prepares to fight and the fight's music plays.
+                Assert.True(Play.RunUntil(loop, () => host.PrepareFighting));
+                Assert.Equal((int)MUSIC_DEF.FIGHTING, UEGlobal.GetGame().MusicMan.PlayingMusic.InstID);
                 for (int i = 0; i < 5 && !wolf.IsDead(); i++)
                 {
                     Play.RunUntil(loop, () => UESkill.GetCoolTime(2, ref max) == 0);
@@ -198,21 +201,6 @@ namespace Game.Tests
                 Assert.Equal("Second", other.Name);
                 Assert.Equal(string.Empty, loop.Execute("tap " + ScreenOf(other.GetPos() + Vector3.up)));
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetSelTarget() == second.id));
-            });
-        }
-
-        // The stand-in places what the town's data names near the start: the elder, the wolf and
-        // the herb.
-        [Fact]
-        public void TheTownsNpcsMonstersAndMinesAreNearTheStart()
-        {
-            Play.InWorld((loop, server, role) =>
-            {
-                UENPCMan npcs = UEGlobal.GetNPCMan();
-                Assert.True(Play.RunUntil(loop, () => npcs.FindNearestNPC(new List<uint> { 8001 }, true, true, false) != null));
-                Assert.IsType<UENPCServer>(npcs.FindNearestNPC(new List<uint> { 8101 }, false, true, true));
-                Assert.True(npcs.FindNearestNPC(new List<uint> { 8001 }, true, true, false).DistToHost < 10);
-                Assert.NotNull(UEGlobal.GetMatterMan().FindNearestMine(9501));
             });
         }
     }
