@@ -38,8 +38,10 @@ namespace Game.Tests
                 Play.Click(loop, main.TeamMatchBtn);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgTeamMatch>));
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgTeamMatch>()._acceptButton);
-                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstanceID == 2
-                    && UIManager.Instance.GetDialog<DlgInstanceTime>() != null && UIManager.Instance.GetDialog<DlgInstanceTime>().gameObject.activeInHierarchy, 3000));
+                // In once the instance's world is loaded and its loading screen gone; then its exit leaves.
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstanceID == 2 && UEGlobal.GetCurWorld().WorldLoaded
+                    && !Play.IsShown<DlgLoading>() && UIManager.Instance.GetDialog<DlgInstanceTime>() != null
+                    && UIManager.Instance.GetDialog<DlgInstanceTime>()._exitInstanceBtn.gameObject.activeInHierarchy, 3000));
                 Assert.Equal(2, role.world_tid);
 
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgInstanceTime>()._exitInstanceBtn);
