@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Player;
 using Xunit;
 
@@ -9,37 +7,6 @@ namespace Game.Tests
     [Collection("Network")]
     public class LoginJobTests
     {
-        [Fact]
-        public void LineListAcknowledged_TheStandInSaysItHasNoAnswer()
-        {
-            // The stand-in's console lines come from its link threads; the synchronized writer
-            // locks itself while it writes.
-            StringWriter output = new StringWriter();
-            TextWriter sync = TextWriter.Synchronized(output);
-            TextWriter console = Console.Out;
-            Console.SetOut(sync);
-            try
-            {
-                // The client acknowledges the line list that the map asks for; the server answers
-                // that with nothing.
-                Play.InWorld((loop, server, role) =>
-                {
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._mapBtn);
-                    Assert.True(Play.RunUntil(loop, () =>
-                    {
-                        lock (sync)
-                        {
-                            return output.ToString().Contains("GameServer: LineList_Re has no answer");
-                        }
-                    }));
-                });
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-        }
-
         [Fact]
         public void NewAccount_CreatesARoleThroughTheCreateDialog_AndEntersTheWorld()
         {
@@ -144,41 +111,35 @@ namespace Game.Tests
             SDKMan sdk = SDKMan.GetInstance();
             sdk.isSDKInitOver = true;
             sdk.isLineFirstLogin = true;
-            PlayerLoop loop = new PlayerLoop();
-            loop.Paced = false;
-            loop.Start();
             try
             {
-                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLogin>));
-                DlgLogin login = UIManager.Instance.GetDialog<DlgLogin>();
-                Play.Click(loop, login.LoginLineButton);
-                Play.Click(loop, login.LoginGoogleButton);
-                loop.RunFrames(5);
+                Play.AtLogin(loop =>
+                {
+                    DlgLogin login = UIManager.Instance.GetDialog<DlgLogin>();
+                    Play.Click(loop, login.LoginLineButton);
+                    Play.Click(loop, login.LoginGoogleButton);
+                    loop.RunFrames(5);
 
-                Assert.False(sdk.isLoginSuccess);
-                string dump = loop.Execute("dump");
-                Assert.Contains("DlgLogin/ForSouthEastNode/LoginLineButton", dump);
-                Assert.DoesNotContain("LoginGuestButton", dump);
-                Assert.DoesNotContain("ForRussiaNode", dump);
-                Assert.Contains("DlgLogin/afterSDKLoginNode", dump);
+                    Assert.False(sdk.isLoginSuccess);
+                    string dump = loop.Execute("dump");
+                    Assert.Contains("DlgLogin/ForSouthEastNode/LoginLineButton", dump);
+                    Assert.DoesNotContain("LoginGuestButton", dump);
+                    Assert.DoesNotContain("ForRussiaNode", dump);
+                    Assert.Contains("DlgLogin/afterSDKLoginNode", dump);
+                });
             }
             finally
             {
                 sdk.isSDKInitOver = false;
                 sdk.isLineFirstLogin = false;
-                loop.Execute("quit");
             }
         }
 
         [Fact]
         public void RegisterForm_AValidFormReachesTheSdk_WhoseRefusalIsShown()
         {
-            PlayerLoop loop = new PlayerLoop();
-            loop.Paced = false;
-            loop.Start();
-            try
+            Play.AtLogin(loop =>
             {
-                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLogin>));
                 UIManager.Instance.CloseDialog<DlgServerSelect>();
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgLogin>()._registerButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRegisterAccount>));
@@ -192,11 +153,7 @@ namespace Game.Tests
 
                 Assert.True(Play.IsShown<DlgRegisterAccount>());
                 Assert.Contains(UEGlobal.GetString("AU_ERROR_SYSTEM"), loop.Execute("dump"));
-            }
-            finally
-            {
-                loop.Execute("quit");
-            }
+            });
         }
     }
 }

@@ -48,14 +48,35 @@ namespace Game.Tests
             Assert.Equal(string.Empty, loop.Execute("type " + PathOf(comp) + " " + text));
         }
 
-        // Starts the player and logs in to the stand-in, as far as the role list.
-        public static PlayerLoop Login(GSServer server, string account = "test", string password = "test")
+        // Starts the player as far as the login dialog.
+        public static PlayerLoop Start()
         {
-            int port = server.Start(0);
             PlayerLoop loop = new PlayerLoop();
             loop.Paced = false;
             loop.Start();
             Assert.True(RunUntil(loop, IsShown<DlgLogin>));
+            return loop;
+        }
+
+        // Starts the player at the login dialog, runs the body, and quits the player.
+        public static void AtLogin(Action<PlayerLoop> body)
+        {
+            PlayerLoop loop = Start();
+            try
+            {
+                body(loop);
+            }
+            finally
+            {
+                loop.Execute("quit");
+            }
+        }
+
+        // Starts the player and logs in to the stand-in, as far as the role list.
+        public static PlayerLoop Login(GSServer server, string account = "test", string password = "test")
+        {
+            int port = server.Start(0);
+            PlayerLoop loop = Start();
 
             // Behind the server lock the test chooses the stand-in itself.
             UEServerInfo info = new UEServerInfo(new UEServerZoneInfo());
@@ -104,8 +125,15 @@ namespace Game.Tests
         // Enters the world with the stand-in's role, runs the body, and quits the player.
         public static void InWorld(Action<PlayerLoop, GSServer, GSRole> body)
         {
+            InWorld((server, role) => { }, body);
+        }
+
+        // As InWorld, with the stand-in's state set up before the login (the role's things, other roles).
+        public static void InWorld(Action<GSServer, GSRole> setup, Action<PlayerLoop, GSServer, GSRole> body)
+        {
             WithStandIn((server, role) =>
             {
+                setup(server, role);
                 PlayerLoop loop = EnterWorld(server);
                 try
                 {
@@ -116,6 +144,20 @@ namespace Game.Tests
                     loop.Execute("quit");
                 }
             });
+        }
+
+        // Another role of the account "test", as a second player or for the stand-in's lists.
+        public static GSRole OtherRole(GSServer server)
+        {
+            return server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, UETimeUtil.GetTime());
+        }
+
+        // The main screen's menu, from its button on DlgMain.
+        public static DlgMainMenu OpenMainMenu(PlayerLoop loop)
+        {
+            Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
+            Assert.True(RunUntil(loop, IsShown<DlgMainMenu>));
+            return UIManager.Instance.GetDialog<DlgMainMenu>();
         }
     }
 }
