@@ -62,6 +62,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SkillWindow_RefusesALearnWithoutMoney()
+        {
+            WithSkills(50, (loop, role, dlg) =>
+            {
+                Play.Click(loop, dlg._upgradeBtn);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "Not enough gold.")));
+                Play.RunUntil(loop, () => false, 20);
+                Assert.Equal(1, role.skills[2]);
+                Assert.Equal(50, role.money);
+            });
+        }
+
+        [Fact]
         public void SkillWindow_ActivatesALearnedRune()
         {
             WithSkills(0, (loop, role, dlg) =>
