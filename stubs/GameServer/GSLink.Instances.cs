@@ -82,7 +82,7 @@ public partial class GSLink
         PlatformMemberInfo member = new PlatformMemberInfo();
         member.accountid = new Octets();
         member.roleid = role.id;
-        member.name = new Octets(System.Text.Encoding.Unicode.GetBytes(role.name));
+        member.name = UEDataUtil.MarshalString(role.name);
         member.level = (byte)role.level;
         member.prof = role.prof;
         member.gender = role.gender;
@@ -94,11 +94,7 @@ public partial class GSLink
     {
         GetArenaInfo_Re re = new GetArenaInfo_Re();
         re.roleid = mRole.id;
-        re.arena_rank = 1;
-        foreach (GSAccount account in mStore.accounts)
-        {
-            re.arena_rank += account.roles.FindAll(r => r.arena_win > mRole.arena_win).Count;
-        }
+        re.arena_rank = 1 + mStore.Roles().FindAll(r => r.arena_win > mRole.arena_win).Count;
         re.arena_day_win = mRole.arena_win;
         re.arena_day_total = mRole.arena_total;
         re.arena_week_win = mRole.arena_win;
@@ -112,11 +108,7 @@ public partial class GSLink
     {
         const int PAGE_SIZE = 20;
         bool arena = p.tid == DlgRankPlayerArena.RANK_ID || p.tid == DlgRank3V3.RANK_ID;
-        System.Collections.Generic.List<GSRole> roles = new System.Collections.Generic.List<GSRole>();
-        foreach (GSAccount account in mStore.accounts)
-        {
-            roles.AddRange(account.roles.FindAll(r => r.status == UELogin.RoleStatus.NORMAL));
-        }
+        System.Collections.Generic.List<GSRole> roles = AllRoles();
         roles.Sort((a, b) => arena ? b.arena_win.CompareTo(a.arena_win)
             : (a.level != b.level ? b.level.CompareTo(a.level) : b.exp.CompareTo(a.exp)));
         GetIntimeTop_Re re = new GetIntimeTop_Re();
@@ -129,7 +121,7 @@ public partial class GSLink
         {
             TopItem item = new TopItem();
             item.roleid = roles[i].id;
-            item.name = new Octets(System.Text.Encoding.Unicode.GetBytes(roles[i].name));
+            item.name = UEDataUtil.MarshalString(roles[i].name);
             item.prof = roles[i].prof;
             item.gender = roles[i].gender;
             item.value = arena ? roles[i].arena_win : roles[i].level;
@@ -144,12 +136,7 @@ public partial class GSLink
 
     private System.Collections.Generic.List<GSRole> AllRoles()
     {
-        System.Collections.Generic.List<GSRole> roles = new System.Collections.Generic.List<GSRole>();
-        foreach (GSAccount account in mStore.accounts)
-        {
-            roles.AddRange(account.roles.FindAll(r => r.status == UELogin.RoleStatus.NORMAL));
-        }
-        return roles;
+        return mStore.Roles().FindAll(r => r.status == UELogin.RoleStatus.NORMAL);
     }
 
     // A camp's boom (and score) is how many roles joined it.
@@ -220,7 +207,7 @@ public partial class GSLink
             rank.camp_id = roles[i].camp;
             rank.prof = roles[i].prof;
             rank.gender = roles[i].gender;
-            rank.name = new Octets(System.Text.Encoding.Unicode.GetBytes(roles[i].name));
+            rank.name = UEDataUtil.MarshalString(roles[i].name);
             re.role_ranks.Add(rank);
             if (roles[i] == mRole)
             {

@@ -9,24 +9,18 @@ public partial class GSLink
     private void OnGetSpreadInfo(GetSpreadInfo p)
     {
         GetSpreadInfo_Re re = new GetSpreadInfo_Re();
-        foreach (GSAccount account in mStore.accounts)
+        foreach (GSRole role in mStore.Roles().FindAll(r => mRole.followers.Contains(r.id)))
         {
-            foreach (GSRole role in account.roles)
+            SpreadMember member = new SpreadMember();
+            member.roleid = role.id;
+            member.name = UEDataUtil.MarshalString(role.name);
+            member.level = (byte)role.level;
+            member.prof = role.prof;
+            member.gender = role.gender;
+            re.info.followers.Add(member);
+            if (mServer.FindLink(role.id) != null)
             {
-                if (mRole.followers.Contains(role.id))
-                {
-                    SpreadMember member = new SpreadMember();
-                    member.roleid = role.id;
-                    member.name = new Octets(System.Text.Encoding.Unicode.GetBytes(role.name));
-                    member.level = (byte)role.level;
-                    member.prof = role.prof;
-                    member.gender = role.gender;
-                    re.info.followers.Add(member);
-                    if (mServer.FindLink(role.id) != null)
-                    {
-                        re.online_members.Add(role.id);
-                    }
-                }
+                re.online_members.Add(role.id);
             }
         }
         re.info.followers_capacity = (byte)re.info.followers.Count;

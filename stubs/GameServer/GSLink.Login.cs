@@ -1,5 +1,4 @@
 // Stands in for the game server's link: the lines of the server and a role's change of line.
-using System.Text;
 using LANRAREL;
 using LANRAREL.Common;
 using LANRAREL.Rpcdata;
@@ -16,7 +15,7 @@ public partial class GSLink
         {
             LineInfo line = new LineInfo();
             line.id = id;
-            line.name = new Octets(Encoding.Unicode.GetBytes("Line " + id));
+            line.name = UEDataUtil.MarshalString("Line " + id);
             list.linelist.Add(line);
         }
         Send(list);

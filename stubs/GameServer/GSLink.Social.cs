@@ -39,36 +39,19 @@ public partial class GSLink
     private long mProposer;
 
     // The roles who hear a channel: the sender's team or league, else everyone in the world.
-    private static List<GSLink> Hearers(GSServer server, GSRole from, byte channel)
+    private static List<long> Hearers(GSStore store, GSRole from, byte channel)
     {
-        List<long> roles = new List<long>();
-        GSTeam team = server.Store.teams.Find(t => t.members.Contains(from.id));
         if (channel == (byte)UENetDef.ChatChannel.TEAM)
         {
-            roles.AddRange(team == null ? new List<long> { from.id } : team.members);
+            GSTeam team = store.TeamOf(from.id);
+            return team == null ? new List<long> { from.id } : team.members;
         }
-        else if (channel == (byte)UENetDef.ChatChannel.LEAGUE)
+        if (channel == (byte)UENetDef.ChatChannel.LEAGUE)
         {
-            GSLeague league = server.Store.leagues.Find(l => l.members.Contains(from.id));
-            roles.AddRange(league == null ? new List<long> { from.id } : league.members);
+            GSLeague league = store.LeagueOf(from.id);
+            return league == null ? new List<long> { from.id } : league.members;
         }
-        else
-        {
-            foreach (GSAccount account in server.Store.accounts)
-            {
-                roles.AddRange(account.roles.ConvertAll(r => r.id));
-            }
-        }
-        List<GSLink> links = new List<GSLink>();
-        foreach (long id in roles)
-        {
-            GSLink link = server.FindLink(id);
-            if (link != null)
-            {
-                links.Add(link);
-            }
-        }
-        return links;
+        return store.Roles().ConvertAll(r => r.id);
     }
 
     // A line said by a role on a channel goes to those who hear it, the sender among them.
@@ -80,10 +63,7 @@ public partial class GSLink
         chat.name = UEDataUtil.MarshalString(from.name);
         chat.msg = msg;
         chat.data = data;
-        foreach (GSLink link in Hearers(server, from, channel))
-        {
-            link.Send(chat);
-        }
+        server.SendTo(Hearers(server.Store, from, channel), chat);
     }
 
     private void OnPublicChat(PublicChat p)
@@ -99,7 +79,7 @@ public partial class GSLink
     // A private line goes to the named role, when he is in the world.
     private void OnPrivateChat(PrivateChat p)
     {
-        GSRole dst = FindRole(mStore, p.dst_roleid, UEDataUtil.UnmarshalString(p.dst_name));
+        GSRole dst = mStore.FindRole(p.dst_roleid) ?? mStore.FindRole(UEDataUtil.UnmarshalString(p.dst_name));
         GSLink link = dst == null ? null : mServer.FindLink(dst.id);
         if (link == null)
         {
@@ -111,18 +91,10 @@ public partial class GSLink
         link.Send(p);
     }
 
-    // A role by his id or, when a name is given, by his name.
-    private static GSRole FindRole(GSStore store, long id, string name)
+    // 1 while the role is in the world.
+    private sbyte Online(GSRole role)
     {
-        foreach (GSAccount account in store.accounts)
-        {
-            GSRole role = account.roles.Find(r => r.id == id || (!string.IsNullOrEmpty(name) && r.name == name));
-            if (role != null)
-            {
-                return role;
-            }
-        }
-        return null;
+        return (sbyte)(mServer.FindLink(role.id) != null ? 1 : 0);
     }
 
     private FriendInfo Friend(GSRole role)
@@ -135,7 +107,7 @@ public partial class GSLink
         info.gender = role.gender;
         info.world_tid = role.world_tid;
         info.line_id = 1;
-        info.blonline = (sbyte)(mServer.FindLink(role.id) != null ? 1 : 0);
+        info.blonline = Online(role);
         info.bltwoway = (sbyte)(role.friends.Contains(mRole.id) ? 1 : 0);
         return info;
     }
@@ -148,13 +120,9 @@ public partial class GSLink
         re.friend_ver = p.friend_ver + 1;
         re.black_count = mRole.black_list.Count;
         re.unread_mail_count = Mails().FindAll(m => !m.read).Count;
-        foreach (long id in mRole.friends)
+        foreach (GSRole friend in mStore.FindRoles(mRole.friends))
         {
-            GSRole friend = FindRole(mStore, id, null);
-            if (friend != null)
-            {
-                re.friends.Add(Friend(friend));
-            }
+            re.friends.Add(Friend(friend));
         }
         Send(re);
     }
@@ -162,7 +130,7 @@ public partial class GSLink
     // By name from the chat window (dst_roleid -1), else by id.
     private void OnAddFriend(AddFriend p)
     {
-        GSRole friend = FindRole(mStore, p.dst_roleid, p.dst_roleid > 0 ? null : UEDataUtil.UnmarshalString(p.name));
+        GSRole friend = p.dst_roleid > 0 ? mStore.FindRole(p.dst_roleid) : mStore.FindRole(UEDataUtil.UnmarshalString(p.name));
         AddFriend_Re re = new AddFriend_Re();
         re.src_roleid = mRole.id;
         if (friend == null || friend.id == mRole.id)
@@ -202,14 +170,14 @@ public partial class GSLink
         info.level = (byte)role.level;
         info.prof = role.prof;
         info.gender = role.gender;
-        info.blonline = (sbyte)(mServer.FindLink(role.id) != null ? 1 : 0);
+        info.blonline = Online(role);
         return info;
     }
 
     // A black-listed role is no friend any more.
     private void OnAddToBlackList(AddToBlackList p)
     {
-        GSRole black = FindRole(mStore, p.dst_roleid, null);
+        GSRole black = mStore.FindRole(p.dst_roleid);
         if (black == null)
         {
             return;
@@ -240,13 +208,9 @@ public partial class GSLink
         GetBlackList_Re re = new GetBlackList_Re();
         re.retcode = (int)NET_ERROR.ERR_SUCCESS;
         re.value = new RpcDataVector<BlackInfo>();
-        foreach (long id in mRole.black_list)
+        foreach (GSRole black in mStore.FindRoles(mRole.black_list))
         {
-            GSRole black = FindRole(mStore, id, null);
-            if (black != null)
-            {
-                re.value.Add(Black(black));
-            }
+            re.value.Add(Black(black));
         }
         Send(re);
     }
@@ -256,22 +220,18 @@ public partial class GSLink
         GetEnemyList_Re re = new GetEnemyList_Re();
         re.retcode = 0;
         re.value = new RpcDataVector<EnemyInfo>();
-        foreach (long id in mRole.foes)
+        foreach (GSRole foe in mStore.FindRoles(mRole.foes))
         {
-            GSRole foe = FindRole(mStore, id, null);
-            if (foe != null)
-            {
-                EnemyInfo info = new EnemyInfo();
-                info.roleid = foe.id;
-                info.name = UEDataUtil.MarshalString(foe.name);
-                info.level = (byte)foe.level;
-                info.prof = foe.prof;
-                info.gender = foe.gender;
-                info.blonline = (sbyte)(mServer.FindLink(foe.id) != null ? 1 : 0);
-                info.world_tid = foe.world_tid;
-                info.line_id = 1;
-                re.value.Add(info);
-            }
+            EnemyInfo info = new EnemyInfo();
+            info.roleid = foe.id;
+            info.name = UEDataUtil.MarshalString(foe.name);
+            info.level = (byte)foe.level;
+            info.prof = foe.prof;
+            info.gender = foe.gender;
+            info.blonline = Online(foe);
+            info.world_tid = foe.world_tid;
+            info.line_id = 1;
+            re.value.Add(info);
         }
         Send(re);
     }
@@ -368,21 +328,21 @@ public partial class GSLink
     // other, each told of the other entering.
     private void Entered()
     {
-        GSTeam team = mStore.teams.Find(t => t.members.Contains(mRole.id));
+        GSTeam team = mStore.TeamOf(mRole.id);
         if (team != null)
         {
             SendTeamList(team);
         }
-        GSCouple couple = CoupleOf(mStore, mRole.id);
+        GSCouple couple = mStore.CoupleOf(mRole.id);
         if (couple != null)
         {
             SendCouple(couple, COUPLE_LOGIN_ON);
         }
-        if (LeagueOf(mRole.id) != null)
+        if (mStore.LeagueOf(mRole.id) != null)
         {
             SendLeague(0);
         }
-        foreach (GSLink link in Hearers(mServer, mRole, (byte)UENetDef.ChatChannel.WORLD))
+        foreach (GSLink link in mServer.LinksOf(Hearers(mStore, mRole, (byte)UENetDef.ChatChannel.WORLD)))
         {
             if (link != this && link.Role.world_tid == mRole.world_tid)
             {
@@ -421,25 +381,18 @@ public partial class GSLink
         TeamListNotify list = new TeamListNotify();
         list.team_id = team.id;
         list.leader_id = team.leader;
-        foreach (long id in team.members)
+        foreach (GSRole role in mStore.FindRoles(team.members))
         {
-            list.members.Add(Member(FindRole(mStore, id, null)));
+            list.members.Add(Member(role));
         }
-        foreach (long id in team.members)
-        {
-            GSLink link = mServer.FindLink(id);
-            if (link != null)
-            {
-                link.Send(list);
-            }
-        }
+        mServer.SendTo(team.members, list);
     }
 
     // The invitee, in the world and in no team, is asked; the inviter hears when he refuses.
     private void OnTeamInvite(TeamInvite p)
     {
         GSLink invitee = mServer.FindLink(p.invitee_id);
-        bool inTeam = mStore.teams.Exists(t => t.members.Contains(p.invitee_id));
+        bool inTeam = mStore.TeamOf(p.invitee_id) != null;
         if (invitee == null || inTeam || p.invitee_id == mRole.id)
         {
             TeamInvite_Re re = new TeamInvite_Re();
@@ -476,7 +429,7 @@ public partial class GSLink
         {
             return;
         }
-        GSTeam team = mStore.teams.Find(t => t.members.Contains(inviterId));
+        GSTeam team = mStore.TeamOf(inviterId);
         if (team == null)
         {
             team = new GSTeam();
@@ -509,45 +462,33 @@ public partial class GSLink
         re.leaver_id = p.dest_role_id;
         re.new_leader_id = team.leader;
         re.reason = p.reason;
-        SendTo(told, re);
+        mServer.SendTo(told, re);
         if (team.members.Count < 2)
         {
             mStore.teams.Remove(team);
             TeamLeave_Re dismiss = new TeamLeave_Re();
             dismiss.team_id = team.id;
             dismiss.reason = (int)TEAM_LEAVE_REASON.TEAM_LEAVE_REASON_DISMISS;
-            SendTo(team.members, dismiss);
+            mServer.SendTo(team.members, dismiss);
         }
         mStore.Save();
-    }
-
-    private void SendTo(List<long> roles, Protocol p)
-    {
-        foreach (long id in roles)
-        {
-            GSLink link = mServer.FindLink(id);
-            if (link != null)
-            {
-                link.Send(p);
-            }
-        }
     }
 
     // The stand-in's console begins a proposal: engaging (the two are single) or marrying (they
     // are engaged to each other); the target's client is asked.
     public static string Propose(GSServer server, string requestorName, string targetName, bool marry)
     {
-        GSRole requestor = FindRole(server.Store, -1, requestorName);
-        GSRole target = FindRole(server.Store, -1, targetName);
+        GSRole requestor = server.Store.FindRole(requestorName);
+        GSRole target = server.Store.FindRole(targetName);
         GSLink link = target == null ? null : server.FindLink(target.id);
         if (requestor == null || link == null || requestor == target)
         {
             return "no such pair in the world";
         }
-        GSCouple couple = CoupleOf(server.Store, requestor.id);
+        GSCouple couple = server.Store.CoupleOf(requestor.id);
         bool fits = marry
-            ? couple != null && couple == CoupleOf(server.Store, target.id) && couple.status == (sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT
-            : couple == null && CoupleOf(server.Store, target.id) == null;
+            ? couple != null && couple == server.Store.CoupleOf(target.id) && couple.status == (sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT
+            : couple == null && server.Store.CoupleOf(target.id) == null;
         if (!fits)
         {
             return marry ? "not engaged to each other" : "not both single";
@@ -570,22 +511,17 @@ public partial class GSLink
         return "asked " + target.name;
     }
 
-    private static GSCouple CoupleOf(GSStore store, long roleid)
-    {
-        return store.couples.Find(c => c.husband == roleid || c.wife == roleid);
-    }
-
     // A yes (0) engages the two, or marries the engaged.
     private void OnProposalAnswer(int type, MarshalData result)
     {
-        GSRole proposer = mProposer == 0 ? null : FindRole(mStore, mProposer, null);
+        GSRole proposer = mProposer == 0 ? null : mStore.FindRole(mProposer);
         mProposer = 0;
         int answer = type == ENGAGED_NOTIFY ? ((LANRAREL.Rpcdata.GetEngagedNotifyRes)result).retcode : ((LANRAREL.Rpcdata.GetMarriedNotifyRes)result).retcode;
         if (proposer == null || answer != 0)
         {
             return;
         }
-        GSCouple couple = CoupleOf(mStore, mRole.id);
+        GSCouple couple = mStore.CoupleOf(mRole.id);
         if (type == ENGAGED_NOTIFY && couple == null)
         {
             couple = new GSCouple();
@@ -609,7 +545,7 @@ public partial class GSLink
     // The engagement is removed or the marriage ended; both are told, the couple is no more.
     private void OnCoupleEnd(int flag, bool divorce)
     {
-        GSCouple couple = CoupleOf(mStore, mRole.id);
+        GSCouple couple = mStore.CoupleOf(mRole.id);
         bool fits = couple != null && (couple.status == (sbyte)UEPlayerDef.MARRIAGE_STATE.WUSHUANG) == divorce;
         if (fits)
         {
@@ -639,8 +575,8 @@ public partial class GSLink
 
     private void SendCouple(GSCouple couple, int handle)
     {
-        GSRole husband = FindRole(mStore, couple.husband, null);
-        GSRole wife = FindRole(mStore, couple.wife, null);
+        GSRole husband = mStore.FindRole(couple.husband);
+        GSRole wife = mStore.FindRole(couple.wife);
         SyncCoupleInfoToClient sync = new SyncCoupleInfoToClient();
         sync.handle = handle;
         sync.member = new CoupleMember();
@@ -658,20 +594,11 @@ public partial class GSLink
         sync.member.wife_gender = wife.gender;
         sync.member.remove_eng_sponser = couple.remove_eng_sponsor;
         sync.member.divorce_sponser = couple.divorce_sponsor;
-        foreach (long id in new long[] { husband.id, wife.id })
+        foreach (GSLink link in mServer.LinksOf(new long[] { husband.id, wife.id }))
         {
-            sync.roleid = id;
-            GSLink link = mServer.FindLink(id);
-            if (link != null)
-            {
-                link.Send(sync);
-            }
+            sync.roleid = link.Role.id;
+            link.Send(sync);
         }
-    }
-
-    private GSLeague LeagueOf(long roleid)
-    {
-        return mStore.leagues.Find(l => l.members.Contains(roleid));
     }
 
     // The league in full, the asking role's own member info first (the client takes it for his).
@@ -687,16 +614,15 @@ public partial class GSLink
         List<long> members = new List<long>(league.members);
         members.Remove(mRole.id);
         members.Insert(0, mRole.id);
-        foreach (long id in members)
+        foreach (GSRole role in mStore.FindRoles(members))
         {
-            GSRole role = FindRole(mStore, id, null);
             LeagueMemberInfo member = new LeagueMemberInfo();
             member.roleid = role.id;
             member.name = UEDataUtil.MarshalString(role.name);
             member.gender = role.gender;
             member.level = (ushort)role.level;
             member.prof = role.prof;
-            member.caste = (byte)(id == league.chairman ? LEAGUE_CASTES.CASTE_CHAIRMAN : LEAGUE_CASTES.CASTE_RESERVE);
+            member.caste = (byte)(role.id == league.chairman ? LEAGUE_CASTES.CASTE_CHAIRMAN : LEAGUE_CASTES.CASTE_RESERVE);
             info.members.Add(member);
         }
         info.full_members_num = (byte)league.members.Count;
@@ -709,7 +635,7 @@ public partial class GSLink
         string name = UEDataUtil.UnmarshalString(p.league_name);
         CreateLeague_Re re = new CreateLeague_Re();
         re.roleid = mRole.id;
-        if (string.IsNullOrEmpty(name) || LeagueOf(mRole.id) != null || mStore.leagues.Exists(l => l.name == name))
+        if (string.IsNullOrEmpty(name) || mStore.LeagueOf(mRole.id) != null || mStore.leagues.Exists(l => l.name == name))
         {
             re.retcode = (uint)NET_ERROR.ERR_ROLE_FORBID;
             Send(re);
@@ -733,7 +659,7 @@ public partial class GSLink
     // The role's league; none is league id 0, which the client takes silently.
     private void SendLeague(uint retcode)
     {
-        GSLeague league = LeagueOf(mRole.id);
+        GSLeague league = mStore.LeagueOf(mRole.id);
         LeagueGet_Re re = new LeagueGet_Re();
         re.retcode = retcode;
         re.roleid = mRole.id;
@@ -754,7 +680,7 @@ public partial class GSLink
             LeagueBasicInfo basic = new LeagueBasicInfo();
             basic.league_id = league.id;
             basic.league_name = UEDataUtil.MarshalString(league.name);
-            basic.chairman_name = UEDataUtil.MarshalString(FindRole(mStore, league.chairman, null).name);
+            basic.chairman_name = UEDataUtil.MarshalString(mStore.FindRole(league.chairman).name);
             basic.level = (ushort)league.level;
             basic.member_num = (ushort)league.members.Count;
             re.leagues.Add(basic);
@@ -769,7 +695,7 @@ public partial class GSLink
         ApplyJoinLeague_Re re = new ApplyJoinLeague_Re();
         re.roleid = mRole.id;
         re.league_id = p.league_id;
-        if (league == null || LeagueOf(mRole.id) != null)
+        if (league == null || mStore.LeagueOf(mRole.id) != null)
         {
             re.retcode = (uint)NET_ERROR.ERR_ROLE_FORBID;
             Send(re);
@@ -789,7 +715,7 @@ public partial class GSLink
     // The chairman opens a league activity on a line and map.
     private void OnSetLeagueActivity(SetLeagueActivity p)
     {
-        GSLeague league = LeagueOf(mRole.id);
+        GSLeague league = mStore.LeagueOf(mRole.id);
         SetLeagueActivity_Re re = new SetLeagueActivity_Re();
         re.roleid = mRole.id;
         re.activity_type = p.activity_type;
@@ -808,7 +734,7 @@ public partial class GSLink
     // Whether the role's league has the activity open, and where.
     private void OnGetLeagueActivity(byte type)
     {
-        GSLeague league = LeagueOf(mRole.id);
+        GSLeague league = mStore.LeagueOf(mRole.id);
         string where = null;
         GetLeagueActivity_Re re = new GetLeagueActivity_Re();
         re.roleid = mRole.id;
@@ -842,12 +768,5 @@ public partial class GSLink
         mServer.Broadcast(Line(start));
         GSServer server = mServer;
         System.Threading.Tasks.Task.Delay(PARADE_SECONDS * 1000).ContinueWith(t => server.Broadcast(Line(GSWorld.Make<UEGSS2CPlayerCruiseEnd>())));
-    }
-
-    private static LineData Line(UEGSCmd cmd)
-    {
-        LineData data = new LineData();
-        data.command_data = cmd.Marshal();
-        return data;
     }
 }

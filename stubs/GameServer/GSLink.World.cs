@@ -5,25 +5,12 @@ using LANRAREL.Common;
 
 public partial class GSLink
 {
-    private GSRole FindRole(long id)
-    {
-        foreach (GSAccount account in mStore.accounts)
-        {
-            GSRole role = account.roles.Find(r => r.id == id);
-            if (role != null)
-            {
-                return role;
-            }
-        }
-        return null;
-    }
-
     // Each role it keeps of the ids asked for, one answer each.
     private void OnGetPlayerBaseInfo(GetPlayerBaseInfo p)
     {
         foreach (long id in p.playerlist)
         {
-            GSRole role = FindRole(id);
+            GSRole role = mStore.FindRole(id);
             if (role == null)
             {
                 continue;
@@ -32,7 +19,7 @@ public partial class GSLink
             re.roleid = p.roleid;
             re.uclient_sid = p.uclient_sid;
             re.player.id = role.id;
-            re.player.name = new Octets(System.Text.Encoding.Unicode.GetBytes(role.name));
+            re.player.name = UEDataUtil.MarshalString(role.name);
             re.player.rename_time = role.rename_time;
             re.player.gender = role.gender;
             re.player.prof = role.prof;
@@ -49,14 +36,14 @@ public partial class GSLink
         re.reason = p.reason;
         foreach (long id in p.playerlist)
         {
-            GSRole role = FindRole(id);
+            GSRole role = mStore.FindRole(id);
             if (role == null)
             {
                 continue;
             }
             LANRAREL.Rpcdata.PlayerBriefInfo info = new LANRAREL.Rpcdata.PlayerBriefInfo();
             info.roleid = role.id;
-            info.name = new Octets(System.Text.Encoding.Unicode.GetBytes(role.name));
+            info.name = UEDataUtil.MarshalString(role.name);
             info.gender = role.gender;
             info.prof = role.prof;
             info.level = (byte)role.level;

@@ -213,9 +213,15 @@ public partial class GSLink
 
     public void SendCmd(UEGSCmd cmd)
     {
+        Send(Line(cmd));
+    }
+
+    // A world command as the link carries it.
+    private static LineData Line(UEGSCmd cmd)
+    {
         LineData data = new LineData();
         data.command_data = cmd.Marshal();
-        Send(data);
+        return data;
     }
 
     private static int Now()
@@ -677,7 +683,7 @@ public partial class GSLink
     {
         NetRoleInfo info = new NetRoleInfo();
         info.id = role.id;
-        info.name = new Octets(System.Text.Encoding.Unicode.GetBytes(role.name));
+        info.name = UEDataUtil.MarshalString(role.name);
         info.create_time = role.create_time;
         info.rename_time = role.rename_time;
         info.gender = role.gender;

@@ -54,6 +54,30 @@ public class GSServer
         }
     }
 
+    // The links of those of the roles who are in the world.
+    public List<GSLink> LinksOf(IEnumerable<long> roles)
+    {
+        List<GSLink> links = new List<GSLink>();
+        foreach (long id in roles)
+        {
+            GSLink link = FindLink(id);
+            if (link != null)
+            {
+                links.Add(link);
+            }
+        }
+        return links;
+    }
+
+    // Sends to those of the roles who are in the world.
+    public void SendTo(IEnumerable<long> roles, Protocol p)
+    {
+        foreach (GSLink link in LinksOf(roles))
+        {
+            link.Send(p);
+        }
+    }
+
     // Port 0 takes a free port; the port listened on is returned.
     public int Start(int port)
     {

@@ -124,20 +124,58 @@ public class GSStore
         }
     }
 
-    public GSRole FindRole(long id)
+    // Every role of every account.
+    public List<GSRole> Roles()
     {
         lock (mLock)
         {
+            List<GSRole> roles = new List<GSRole>();
             foreach (GSAccount account in accounts)
             {
-                GSRole role = account.roles.Find(r => r.id == id);
-                if (role != null)
-                {
-                    return role;
-                }
+                roles.AddRange(account.roles);
             }
-            return null;
+            return roles;
         }
+    }
+
+    public GSRole FindRole(long id)
+    {
+        return Roles().Find(r => r.id == id);
+    }
+
+    public GSRole FindRole(string name)
+    {
+        return Roles().Find(r => r.name == name);
+    }
+
+    // The roles kept of the ids, in their order.
+    public List<GSRole> FindRoles(IEnumerable<long> ids)
+    {
+        List<GSRole> roles = new List<GSRole>();
+        foreach (long id in ids)
+        {
+            GSRole role = FindRole(id);
+            if (role != null)
+            {
+                roles.Add(role);
+            }
+        }
+        return roles;
+    }
+
+    public GSTeam TeamOf(long roleid)
+    {
+        return teams.Find(t => t.members.Contains(roleid));
+    }
+
+    public GSLeague LeagueOf(long roleid)
+    {
+        return leagues.Find(l => l.members.Contains(roleid));
+    }
+
+    public GSCouple CoupleOf(long roleid)
+    {
+        return couples.Find(c => c.husband == roleid || c.wife == roleid);
     }
 
     public GSRole NewRole(GSAccount account, byte gender, byte prof, int now)

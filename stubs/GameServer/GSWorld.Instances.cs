@@ -145,16 +145,8 @@ public partial class GSWorld
         {
             return "unknown line: " + line;
         }
-        GSRole asker = null;
-        GSRole asked = null;
-        lock (server.Store.SyncRoot)
-        {
-            foreach (GSAccount account in server.Store.accounts)
-            {
-                asker = asker ?? account.roles.Find(r => r.name == words[1]);
-                asked = asked ?? account.roles.Find(r => r.name == words[2]);
-            }
-        }
+        GSRole asker = server.Store.FindRole(words[1]);
+        GSRole asked = server.Store.FindRole(words[2]);
         GSLink link = asked == null ? null : server.FindLink(asked.id);
         if (asker == null || link == null || asker == asked)
         {

@@ -259,11 +259,7 @@ public partial class GSWorld
     // the client's observing waits for.
     private void ObserveRole(long roleId)
     {
-        GSRole other = null;
-        foreach (GSAccount account in mLink.Store.accounts)
-        {
-            other = other ?? account.roles.Find(r => r.id == roleId);
-        }
+        GSRole other = mLink.Store.FindRole(roleId);
         if (other == null)
         {
             return;

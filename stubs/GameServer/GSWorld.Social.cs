@@ -31,15 +31,8 @@ public partial class GSWorld
         notify.tids = new IntVector();
         notify.tids.Add((int)tid);
         notify.cost = (int)cost;
-        GSTeam team = mLink.Store.teams.Find(t => t.members.Contains(mRole.id));
+        GSTeam team = mLink.Store.TeamOf(mRole.id);
         notify.team_id = team == null ? 0 : team.id;
-        foreach (long id in team == null ? new List<long> { mRole.id } : team.members)
-        {
-            GSLink link = mLink.Server.FindLink(id);
-            if (link != null)
-            {
-                link.Send(notify);
-            }
-        }
+        mLink.Server.SendTo(team == null ? new List<long> { mRole.id } : team.members, notify);
     }
 }
