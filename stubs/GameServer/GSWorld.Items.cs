@@ -176,14 +176,7 @@ public partial class GSWorld
     // An unlocked horcrux starts at level 1.
     private int HorcruxLevel(int horcrux)
     {
-        return mRole.horcruxes.Contains((uint)horcrux) ? 1 + Count("horcrux." + horcrux) : 0;
-    }
-
-    private int Count(string name)
-    {
-        int v;
-        mRole.vars.TryGetValue(name, out v);
-        return v;
+        return mRole.horcruxes.Contains((uint)horcrux) ? 1 + Var("horcrux." + horcrux) : 0;
     }
 
     // The horcruxes the role has, at their levels.

@@ -7,10 +7,7 @@ public partial class GSWorld
     // The exchanges done of a config, as the client shows the times left.
     private void SendExchangeCount(int configId)
     {
-        string key = "exchange." + configId;
-        int done;
-        mRole.vars.TryGetValue(key, out done);
-        mRole.vars[key] = ++done;
+        int done = Bump("exchange." + configId);
         UEGSS2CSetLongCoolDown cd = Make<UEGSS2CSetLongCoolDown>();
         cd.id = configId;
         cd.exchange_count = (uint)done;
@@ -49,13 +46,6 @@ public partial class GSWorld
     // What a lucky draw gives, and what a draw costs once the day's free draw is used.
     private const int DRAW_ITEM = 5001;
     private const int DRAW_MONEY = 100;
-
-    private int Var(string name)
-    {
-        int v;
-        mRole.vars.TryGetValue(name, out v);
-        return v;
-    }
 
     // The welfare state the client asks for with the rest of its data.
     private void SendWelfareData()

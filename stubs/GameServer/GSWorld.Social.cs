@@ -18,7 +18,7 @@ public partial class GSWorld
     private void ResetInstanceTimes(uint tid)
     {
         int grade = mLink.Templates.DungeonDifficulty((int)tid);
-        long cost = UEDungeon.RESET_PRICE_STEP * (grade + 1) * (mRole.vars.ContainsKey("reset." + tid) ? mRole.vars["reset." + tid] + 1 : 1);
+        long cost = UEDungeon.RESET_PRICE_STEP * (grade + 1) * (Var("reset." + tid) + 1);
         if (mRole.money < cost)
         {
             return;

@@ -335,12 +335,19 @@ public partial class GSWorld
         mLink.Store.Save();
     }
 
-    private int Bump(string name)
+    // A count kept in the role's vars; 0 until it is first set.
+    private int Var(string name)
     {
         int v;
         mRole.vars.TryGetValue(name, out v);
-        mRole.vars[name] = v + 1;
-        return v + 1;
+        return v;
+    }
+
+    private int Bump(string name)
+    {
+        int v = Var(name) + 1;
+        mRole.vars[name] = v;
+        return v;
     }
 
     private List<GSItem> Pack(int location)
@@ -867,8 +874,7 @@ public partial class GSWorld
     private void Lattice(int opType, int horcrux, int node, int lockedEdges = 0)
     {
         string key = "lattice." + horcrux + "." + node;
-        int level;
-        mRole.vars.TryGetValue(key, out level);
+        int level = Var(key);
         GSTemplates.LatticeNode conf = mLink.Templates.FindLatticeNode(horcrux, node);
         bool ok = conf != null;
         if (ok && opType == LATTICE_UNLOCK)
@@ -903,8 +909,7 @@ public partial class GSWorld
     private void GrowthOp(UEGSC2SGeneralGrowthOp op)
     {
         string key = "growth." + op.storage_id + "." + op.cultivate_id;
-        int level;
-        mRole.vars.TryGetValue(key, out level);
+        int level = Var(key);
         bool ok;
         if (op.op == UECommonCultivateDef.OpType.UNLOCK)
         {
