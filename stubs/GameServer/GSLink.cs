@@ -190,9 +190,7 @@ public partial class GSLink
             {
                 return;
             }
-            Octets frame = p.Encode();
-            byte[] bytes = new byte[frame.size()];
-            Buffer.BlockCopy(frame.array(), 0, bytes, 0, bytes.Length);
+            byte[] bytes = GSWorld.Bytes(p.Encode());
             if (mDeflater != null)
             {
                 mDeflater.Write(bytes, 0, bytes.Length);
@@ -204,8 +202,7 @@ public partial class GSLink
             {
                 Octets o = new Octets(bytes);
                 mOSec.Update(o);
-                bytes = new byte[o.size()];
-                Buffer.BlockCopy(o.array(), 0, bytes, 0, bytes.Length);
+                bytes = GSWorld.Bytes(o);
             }
             mSocket.Send(bytes);
         }
@@ -324,9 +321,7 @@ public partial class GSLink
                 // takes in the world), so the config is only kept.
                 if (mRole != null)
                 {
-                    SetGameConfig set = (SetGameConfig)p;
-                    mRole.game_config = new byte[set.game_config.size()];
-                    Buffer.BlockCopy(set.game_config.array(), 0, mRole.game_config, 0, mRole.game_config.Length);
+                    mRole.game_config = GSWorld.Bytes(((SetGameConfig)p).game_config);
                     mStore.Save();
                 }
                 break;

@@ -47,6 +47,13 @@ public partial class GSWorld
     private const int DRAW_ITEM = 5001;
     private const int DRAW_MONEY = 100;
 
+    // Whether the time kept in the var is today's.
+    private bool Today(string name)
+    {
+        int last = Var(name);
+        return last > 0 && UETimeUtil.InSameDay(last, UETimeUtil.GetTime());
+    }
+
     // The welfare state the client asks for with the rest of its data.
     private void SendWelfareData()
     {
@@ -81,9 +88,8 @@ public partial class GSWorld
         data.freeDatas = new UEGSS2CLuckyDrawData.FreeData[(int)UELottery.FUND_TYPE.COUNT];
         for (int i = 0; i < data.freeDatas.Length; i++)
         {
-            int last = Var("draw.last." + i);
             data.freeDatas[i] = new UEGSS2CLuckyDrawData.FreeData();
-            data.freeDatas[i].free_draw_times = i == (int)UELottery.FUND_TYPE.MOUNT || last > 0 && UETimeUtil.InSameDay(last, UETimeUtil.GetTime()) ? 0 : 1;
+            data.freeDatas[i].free_draw_times = i == (int)UELottery.FUND_TYPE.MOUNT || Today("draw.last." + i) ? 0 : 1;
         }
         Send(data);
     }
@@ -91,10 +97,9 @@ public partial class GSWorld
     // Today's sign-in gives its money once a day.
     private void GetActivityAward(UEGSC2SGetActivityAward op)
     {
-        int last = Var("signin.last");
-        if (op.tid == UEWelfareMan.ACC_SIGN_IN_ID && !(last > 0 && UETimeUtil.InSameDay(last, UETimeUtil.GetTime())))
+        if (op.tid == UEWelfareMan.ACC_SIGN_IN_ID && !Today("signin.last"))
         {
-            mRole.vars["signin.days"] = Var("signin.days") + 1;
+            Bump("signin.days");
             mRole.vars["signin.last"] = UETimeUtil.GetTime();
             mRole.money += SIGN_IN_MONEY;
             SendMoney();
@@ -106,8 +111,7 @@ public partial class GSWorld
     private void LuckyDraw(UEGSC2SLuckyDraw op)
     {
         string key = "draw.last." + op.fund_type;
-        int last = Var(key);
-        bool free = !(last > 0 && UETimeUtil.InSameDay(last, UETimeUtil.GetTime()));
+        bool free = !Today(key);
         if (op.fund_type != (int)UELottery.FUND_TYPE.MONEY || (!free && mRole.money < DRAW_MONEY))
         {
             return;

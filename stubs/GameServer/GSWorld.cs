@@ -453,7 +453,7 @@ public partial class GSWorld
         return Bytes(os);
     }
 
-    private static byte[] Bytes(Octets o)
+    public static byte[] Bytes(Octets o)
     {
         byte[] b = new byte[o.size()];
         Buffer.BlockCopy(o.array(), 0, b, 0, b.Length);
