@@ -160,11 +160,7 @@ public partial class GSWorld
     public void AskedBy(string kind, GSRole asker)
     {
         UEGSS2CPlayerInfo info = Make<UEGSS2CPlayerInfo>();
-        info.info = new InfoPlayer();
-        info.info.cid = asker.id;
-        info.info.level = asker.level;
-        info.info.profession = asker.prof;
-        info.info.pos = new Vector3(mRole.x + 1, mRole.y, mRole.z);
+        info.info = Info(asker, new Vector3(mRole.x + 1, mRole.y, mRole.z));
         Send(info);
         if (kind == DUEL)
         {
@@ -182,17 +178,36 @@ public partial class GSWorld
         }
     }
 
+    // A role as the client sees him, standing at the place.
+    public static InfoPlayer Info(GSRole role, Vector3 pos)
+    {
+        InfoPlayer info = new InfoPlayer();
+        info.cid = role.id;
+        info.level = role.level;
+        info.profession = role.prof;
+        info.pos = pos;
+        return info;
+    }
+
+    // Who asked what the role answers: null, the question ended, when it was refused; null too,
+    // the question still open, when it was not his.
+    private static GSRole Answered(ref GSRole asker, long who, bool agree)
+    {
+        GSRole answered = asker;
+        if (answered == null || answered.id != who)
+        {
+            return null;
+        }
+        asker = null;
+        return agree ? answered : null;
+    }
+
     // An accepted duel counts down, starts and ends at once: the higher level wins, the same
     // level is a draw.
     private void DuelReply(UEGSC2SDuelReply op)
     {
-        GSRole asker = mDuelAsker;
-        if (asker == null || asker.id != op.who)
-        {
-            return;
-        }
-        mDuelAsker = null;
-        if (!op.agree)
+        GSRole asker = Answered(ref mDuelAsker, op.who, op.agree);
+        if (asker == null)
         {
             return;
         }
@@ -213,13 +228,8 @@ public partial class GSWorld
     // An accepted hug binds the asker (who carries) and the role; a refused one tells no more.
     private void BindInviteRe(UEGSC2SBindPlayerInviteRe op)
     {
-        GSRole asker = mHugAsker;
-        if (asker == null || asker.id != op.who)
-        {
-            return;
-        }
-        mHugAsker = null;
-        if (!op.agree)
+        GSRole asker = Answered(ref mHugAsker, op.who, op.agree);
+        if (asker == null)
         {
             return;
         }
