@@ -140,12 +140,7 @@ public partial class GSLink
             Send(re);
             return;
         }
-        if (!mRole.friends.Contains(friend.id))
-        {
-            mRole.friends.Add(friend.id);
-        }
-        mRole.black_list.Remove(friend.id);
-        mStore.Save();
+        Move(friend.id, mRole.black_list, mRole.friends);
         re.retcode = (int)NET_ERROR.ERR_SUCCESS;
         re.friendinfo = Friend(friend);
         Send(re);
@@ -153,13 +148,23 @@ public partial class GSLink
 
     private void OnDelFriend(DelFriend p)
     {
-        mRole.friends.Remove(p.dst_roleid);
-        mStore.Save();
+        Move(p.dst_roleid, mRole.friends, null);
         DelFriend_Re re = new DelFriend_Re();
         re.retcode = (int)NET_ERROR.ERR_SUCCESS;
         re.src_roleid = mRole.id;
         re.dst_roleid = p.dst_roleid;
         Send(re);
+    }
+
+    // A role leaves one of this role's lists and, when another is given, stands on that one.
+    private void Move(long id, List<long> from, List<long> to)
+    {
+        from.Remove(id);
+        if (to != null && !to.Contains(id))
+        {
+            to.Add(id);
+        }
+        mStore.Save();
     }
 
     private BlackInfo Black(GSRole role)
@@ -182,12 +187,7 @@ public partial class GSLink
         {
             return;
         }
-        if (!mRole.black_list.Contains(black.id))
-        {
-            mRole.black_list.Add(black.id);
-        }
-        mRole.friends.Remove(black.id);
-        mStore.Save();
+        Move(black.id, mRole.friends, mRole.black_list);
         AddToBlackList_Re re = new AddToBlackList_Re();
         re.retcode = (int)NET_ERROR.ERR_SUCCESS;
         re.blackinfo = Black(black);
@@ -196,8 +196,7 @@ public partial class GSLink
 
     private void OnDelFromBlackList(DelFromBlackList p)
     {
-        mRole.black_list.Remove(p.dst_roleid);
-        mStore.Save();
+        Move(p.dst_roleid, mRole.black_list, null);
         DelFromBlackList_Re re = new DelFromBlackList_Re();
         re.retcode = (int)NET_ERROR.ERR_SUCCESS;
         Send(re);
