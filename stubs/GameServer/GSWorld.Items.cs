@@ -82,12 +82,7 @@ public partial class GSWorld
 
     private int Have(int tid)
     {
-        int have = 0;
-        foreach (GSItem item in Pack(PackOf(tid)).FindAll(i => i.tid == tid))
-        {
-            have += item.count;
-        }
-        return have;
+        return CountItem(Pack(PackOf(tid)), tid);
     }
 
     // Takes money and the items (pairs of tid and count, each from the pack that holds it),

@@ -400,15 +400,12 @@ public partial class GSWorld
         }
     }
 
-    private int CountItem(int tid)
+    private static int CountItem(List<GSItem> pack, int tid)
     {
         int count = 0;
-        foreach (GSItem item in mRole.pack)
+        foreach (GSItem item in pack.FindAll(i => i.tid == tid))
         {
-            if (item.tid == tid)
-            {
-                count += item.count;
-            }
+            count += item.count;
         }
         return count;
     }
@@ -416,7 +413,7 @@ public partial class GSWorld
     // Takes count of tid from the pack's stacks; false, taking nothing, when the pack has fewer.
     private bool TakeItem(int tid, int count = 1)
     {
-        if (CountItem(tid) < count)
+        if (CountItem(mRole.pack, tid) < count)
         {
             return false;
         }
@@ -735,7 +732,7 @@ public partial class GSWorld
         bool ok = mLink.Templates.Exchange(op.config_id, out tid, out count, out money, out costs) && mRole.money >= money;
         foreach (int[] cost in costs)
         {
-            ok = ok && CountItem(cost[0]) >= cost[1];
+            ok = ok && CountItem(mRole.pack, cost[0]) >= cost[1];
         }
         if (!ok)
         {
