@@ -14,22 +14,31 @@ public static class GSConsole
         {
             return string.Empty;
         }
+        bool asks = words[0] == GSWorld.DUEL || words[0] == GSWorld.HUG;
+        if (!asks && words[0] != "engage" && words[0] != "marry")
+        {
+            return "unknown line: " + words[0];
+        }
+        if (words.Length != 3)
+        {
+            return words[0] + " ROLE ROLE";
+        }
+        // The second role must be in the world.
         lock (server.Store.SyncRoot)
         {
-            switch (words[0])
+            GSRole asker = server.Store.FindRole(words[1]);
+            GSRole asked = server.Store.FindRole(words[2]);
+            GSLink link = asked == null ? null : server.FindLink(asked.id);
+            if (asker == null || link == null || asker == asked)
             {
-                case "engage":
-                case "marry":
-                    if (words.Length != 3)
-                    {
-                        return words[0] + " ROLE ROLE";
-                    }
-                    return GSLink.Propose(server, words[1], words[2], words[0] == "marry");
-                case "duel":
-                case "hug":
-                    return GSWorld.Execute(server, line);
+                return words[0] + ": no such roles in the world";
             }
+            if (!asks)
+            {
+                return link.ProposedBy(asker, words[0] == "marry");
+            }
+            link.AskedBy(words[0], asker);
+            return words[0] + ": " + asker.name + " asks " + asked.name;
         }
-        return "unknown line: " + words[0];
     }
 }

@@ -220,12 +220,6 @@ public partial class GSLink
     // The role is asked for a duel or a hug by another.
     public void AskedBy(string kind, GSRole asker)
     {
-        lock (mStore.SyncRoot)
-        {
-            if (mWorld != null)
-            {
-                mWorld.AskedBy(kind, asker);
-            }
-        }
+        mWorld.AskedBy(kind, asker);
     }
 }

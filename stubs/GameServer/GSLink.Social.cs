@@ -470,40 +470,33 @@ public partial class GSLink
     }
 
     // The stand-in's console begins a proposal: engaging (the two are single) or marrying (they
-    // are engaged to each other); the target's client is asked.
-    public static string Propose(GSServer server, string requestorName, string targetName, bool marry)
+    // are engaged to each other); this role's client is asked.
+    public string ProposedBy(GSRole requestor, bool marry)
     {
-        GSRole requestor = server.Store.FindRole(requestorName);
-        GSRole target = server.Store.FindRole(targetName);
-        GSLink link = target == null ? null : server.FindLink(target.id);
-        if (requestor == null || link == null || requestor == target)
-        {
-            return "no such pair in the world";
-        }
-        GSCouple couple = server.Store.CoupleOf(requestor.id);
+        GSCouple couple = mStore.CoupleOf(requestor.id);
         bool fits = marry
-            ? couple != null && couple == server.Store.CoupleOf(target.id) && couple.status == (sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT
-            : couple == null && server.Store.CoupleOf(target.id) == null;
+            ? couple != null && couple == mStore.CoupleOf(mRole.id) && couple.status == (sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT
+            : couple == null && mStore.CoupleOf(mRole.id) == null;
         if (!fits)
         {
             return marry ? "not engaged to each other" : "not both single";
         }
-        link.mProposer = requestor.id;
+        mProposer = requestor.id;
         if (marry)
         {
             LANRAREL.Rpcdata.GetMarriedNotifyReq req = new LANRAREL.Rpcdata.GetMarriedNotifyReq();
             req.requestor = requestor.id;
-            req.target = target.id;
-            link.Send(new GSRpc(MARRIED_NOTIFY, GSRpc.REQUEST | (uint)requestor.id, req));
+            req.target = mRole.id;
+            Send(new GSRpc(MARRIED_NOTIFY, GSRpc.REQUEST | (uint)requestor.id, req));
         }
         else
         {
             LANRAREL.Rpcdata.GetEngagedNotifyReq req = new LANRAREL.Rpcdata.GetEngagedNotifyReq();
             req.requestor = requestor.id;
-            req.target = target.id;
-            link.Send(new GSRpc(ENGAGED_NOTIFY, GSRpc.REQUEST | (uint)requestor.id, req));
+            req.target = mRole.id;
+            Send(new GSRpc(ENGAGED_NOTIFY, GSRpc.REQUEST | (uint)requestor.id, req));
         }
-        return "asked " + target.name;
+        return "asked " + mRole.name;
     }
 
     // A yes (0) engages the two, or marries the engaged.

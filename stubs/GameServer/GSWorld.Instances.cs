@@ -136,26 +136,6 @@ public partial class GSWorld
     private GSRole mHugAsker;
     private GSRole mHugger;
 
-    // A line of the console: `duel ASKER ASKED` or `hug ASKER ASKED` begins what the first role
-    // asked of the second, who must be in the world.
-    public static string Execute(GSServer server, string line)
-    {
-        string[] words = line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-        if (words.Length != 3 || (words[0] != DUEL && words[0] != HUG))
-        {
-            return "unknown line: " + line;
-        }
-        GSRole asker = server.Store.FindRole(words[1]);
-        GSRole asked = server.Store.FindRole(words[2]);
-        GSLink link = asked == null ? null : server.FindLink(asked.id);
-        if (asker == null || link == null || asker == asked)
-        {
-            return words[0] + ": no such roles in the world";
-        }
-        link.AskedBy(words[0], asker);
-        return words[0] + ": " + asker.name + " asks " + asked.name;
-    }
-
     // The asker comes into the role's sight, and the role is asked.
     public void AskedBy(string kind, GSRole asker)
     {
