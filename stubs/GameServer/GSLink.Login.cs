@@ -7,11 +7,13 @@ public partial class GSLink
 {
     // The stand-in's server runs this many lines, numbered from 1.
     private const int LINE_COUNT = 3;
+    // The line a role is told he and the others stand on: the stand-in keeps no role's line.
+    private const int FIRST_LINE = 1;
 
     private void OnGetLineList(GetLineList p)
     {
         LineList list = new LineList();
-        for (int id = 1; id <= LINE_COUNT; id++)
+        for (int id = FIRST_LINE; id <= LINE_COUNT; id++)
         {
             LineInfo line = new LineInfo();
             line.id = id;
@@ -27,7 +29,7 @@ public partial class GSLink
         PlayerChangeLine_Re re = new PlayerChangeLine_Re();
         re.roleid = p.roleid;
         re.line_id = p.line_id;
-        if (mRole == null || mRole.id != p.roleid || p.line_id < 1 || p.line_id > LINE_COUNT)
+        if (mRole == null || mRole.id != p.roleid || p.line_id < FIRST_LINE || p.line_id > LINE_COUNT)
         {
             re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
         }

@@ -106,7 +106,7 @@ public partial class GSLink
         info.prof = role.prof;
         info.gender = role.gender;
         info.world_tid = role.world_tid;
-        info.line_id = 1;
+        info.line_id = FIRST_LINE;
         info.blonline = Online(role);
         info.bltwoway = (sbyte)(role.friends.Contains(mRole.id) ? 1 : 0);
         return info;
@@ -229,7 +229,7 @@ public partial class GSLink
             info.gender = foe.gender;
             info.blonline = Online(foe);
             info.world_tid = foe.world_tid;
-            info.line_id = 1;
+            info.line_id = FIRST_LINE;
             re.value.Add(info);
         }
         Send(re);
@@ -366,7 +366,7 @@ public partial class GSLink
         member.gender = role.gender;
         member.prof = role.prof;
         member.level = (byte)role.level;
-        member.line_id = 1;
+        member.line_id = FIRST_LINE;
         return member;
     }
 
@@ -401,7 +401,7 @@ public partial class GSLink
         req.name = UEDataUtil.MarshalString(mRole.name);
         req.prof = mRole.prof;
         req.level = (byte)mRole.level;
-        req.line_id = 1;
+        req.line_id = FIRST_LINE;
         invitee.mInviter = mRole.id;
         invitee.Send(new GSRpc(TEAM_INVITE_RQST, GSRpc.REQUEST | (uint)mRole.id, req));
     }

@@ -624,7 +624,7 @@ public partial class GSLink
         re.x = role.x;
         re.y = role.y;
         re.z = role.z;
-        re.line_id = 1;
+        re.line_id = FIRST_LINE;
         Send(re);
     }
 

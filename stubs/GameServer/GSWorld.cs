@@ -123,12 +123,12 @@ public partial class GSWorld
         }
         else if (cmd is UEGSC2SGetSacrificeData)
         {
-            // The stand-in keeps no league, so there are no altars and no help given today.
+            // The stand-in keeps no altars, so there are none and no help given today.
             Send(Make<UEGSS2CSacrifiteData>());
         }
         else if (cmd is UEGSC2SGetLeagueSkillItemInfo)
         {
-            // Without a league there is no award to take (the client counts it as taken).
+            // The stand-in keeps no league awards, so there is none to take (the client counts it as taken).
             UEGSS2CGetLeagueSkillItemInfoRe re = Make<UEGSS2CGetLeagueSkillItemInfoRe>();
             re.res = (int)GS_ERROR.ERR_FATAL_ERR;
             Send(re);
