@@ -38,34 +38,8 @@ public partial class GSLink
     // Who proposed to this role, while the answer is awaited.
     private long mProposer;
 
-    // The roles who hear a channel: the sender's team or league, else everyone in the world.
-    private static List<long> Hearers(GSStore store, GSRole from, byte channel)
-    {
-        if (channel == (byte)UENetDef.ChatChannel.TEAM)
-        {
-            GSTeam team = store.TeamOf(from.id);
-            return team == null ? new List<long> { from.id } : team.members;
-        }
-        if (channel == (byte)UENetDef.ChatChannel.LEAGUE)
-        {
-            GSLeague league = store.LeagueOf(from.id);
-            return league == null ? new List<long> { from.id } : league.members;
-        }
-        return store.Roles().ConvertAll(r => r.id);
-    }
-
-    // A line said by a role on a channel goes to those who hear it, the sender among them.
-    private static void Relay(GSServer server, GSRole from, byte channel, Octets msg, Octets data)
-    {
-        WorldChat chat = new WorldChat();
-        chat.channel = channel;
-        chat.roleid = from.id;
-        chat.name = UEDataUtil.MarshalString(from.name);
-        chat.msg = msg;
-        chat.data = data;
-        server.SendTo(Hearers(server.Store, from, channel), chat);
-    }
-
+    // A line said on a channel goes to the sender's team or league (he alone when he has none),
+    // else to everyone in the world, the sender among them.
     private void OnPublicChat(PublicChat p)
     {
         PublicChat_Re re = new PublicChat_Re();
@@ -73,7 +47,26 @@ public partial class GSLink
         re.channel = p.channel;
         re.retcode = (int)NET_ERROR.ERR_SUCCESS;
         Send(re);
-        Relay(mServer, mRole, p.channel, p.msg, p.data);
+        WorldChat chat = new WorldChat();
+        chat.channel = p.channel;
+        chat.roleid = mRole.id;
+        chat.name = UEDataUtil.MarshalString(mRole.name);
+        chat.msg = p.msg;
+        chat.data = p.data;
+        GSTeam team = mStore.TeamOf(mRole.id);
+        GSLeague league = mStore.LeagueOf(mRole.id);
+        if (p.channel == (byte)UENetDef.ChatChannel.TEAM)
+        {
+            mServer.SendTo(team == null ? new List<long> { mRole.id } : team.members, chat);
+        }
+        else if (p.channel == (byte)UENetDef.ChatChannel.LEAGUE)
+        {
+            mServer.SendTo(league == null ? new List<long> { mRole.id } : league.members, chat);
+        }
+        else
+        {
+            mServer.Broadcast(chat);
+        }
     }
 
     // A private line goes to the named role, when he is in the world.
@@ -341,7 +334,7 @@ public partial class GSLink
         {
             SendLeague(0);
         }
-        foreach (GSLink link in mServer.LinksOf(Hearers(mStore, mRole, (byte)UENetDef.ChatChannel.WORLD)))
+        foreach (GSLink link in mServer.InWorld())
         {
             if (link != this && link.Role.world_tid == mRole.world_tid)
             {

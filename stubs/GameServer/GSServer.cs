@@ -31,15 +31,19 @@ public class GSServer
         get { return mTemplates; }
     }
 
+    // The links of the roles in the world.
+    public List<GSLink> InWorld()
+    {
+        lock (mLinks)
+        {
+            return mLinks.FindAll(l => !l.Closed && l.InWorld);
+        }
+    }
+
     // Sends to every role in the world, as the server tells all players of a world red packet.
     public void Broadcast(Protocol p)
     {
-        List<GSLink> links;
-        lock (mLinks)
-        {
-            links = mLinks.FindAll(l => !l.Closed && l.InWorld);
-        }
-        foreach (GSLink link in links)
+        foreach (GSLink link in InWorld())
         {
             link.Send(p);
         }
@@ -48,10 +52,7 @@ public class GSServer
     // The link of a role in the world; null while he is not in it.
     public GSLink FindLink(long roleid)
     {
-        lock (mLinks)
-        {
-            return mLinks.Find(l => !l.Closed && l.InWorld && l.Role.id == roleid);
-        }
+        return InWorld().Find(l => l.Role.id == roleid);
     }
 
     // The links of those of the roles who are in the world.
