@@ -1,6 +1,5 @@
 // Stands in for the game server's link: the items area's requests on it (the spread a role recruited).
 using LANRAREL;
-using LANRAREL.Common;
 using LANRAREL.Rpcdata;
 
 public partial class GSLink

@@ -1,6 +1,5 @@
 // Stands in for the game server's link: the lines of the server and a role's change of line.
 using LANRAREL;
-using LANRAREL.Common;
 using LANRAREL.Rpcdata;
 
 public partial class GSLink

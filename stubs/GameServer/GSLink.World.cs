@@ -1,7 +1,6 @@
 // Stands in for the game server's lookups of players by id: their base and brief info, from the
 // roles it keeps.
 using LANRAREL;
-using LANRAREL.Common;
 
 public partial class GSLink
 {
