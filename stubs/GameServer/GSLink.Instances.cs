@@ -1,6 +1,7 @@
 // Stands in for the game server's link: the team platform (dungeon and arena sign-ups, the match
 // found and its answer), the arena's record, the rankings, the camps, and a duel or hug asked of the
 // role.
+using System.Collections.Generic;
 using LANRAREL;
 using LANRAREL.Common;
 using LANRAREL.Rpcdata;
@@ -108,7 +109,7 @@ public partial class GSLink
     {
         const int PAGE_SIZE = 20;
         bool arena = p.tid == DlgRankPlayerArena.RANK_ID || p.tid == DlgRank3V3.RANK_ID;
-        System.Collections.Generic.List<GSRole> roles = AllRoles();
+        List<GSRole> roles = AllRoles();
         roles.Sort((a, b) => arena ? b.arena_win.CompareTo(a.arena_win)
             : (a.level != b.level ? b.level.CompareTo(a.level) : b.exp.CompareTo(a.exp)));
         GetIntimeTop_Re re = new GetIntimeTop_Re();
@@ -134,7 +135,7 @@ public partial class GSLink
     private const byte CAMP_A = 1;
     private const byte CAMP_B = 2;
 
-    private System.Collections.Generic.List<GSRole> AllRoles()
+    private List<GSRole> AllRoles()
     {
         return mStore.Roles().FindAll(r => r.status == UELogin.RoleStatus.NORMAL);
     }
@@ -198,7 +199,7 @@ public partial class GSLink
         re.roleid = mRole.id;
         re.role_ranks = new RpcDataVector<CampRoleRank>();
         re.my_rank = new CampMyRank();
-        System.Collections.Generic.List<GSRole> roles = AllRoles().FindAll(r => r.camp != 0);
+        List<GSRole> roles = AllRoles().FindAll(r => r.camp != 0);
         roles.Sort((a, b) => (b.camp == mRole.camp).CompareTo(a.camp == mRole.camp));
         for (int i = 0; i < roles.Count; i++)
         {

@@ -1,4 +1,4 @@
-// Stands in for the game server's link: the items area's requests on it (the spread a role recruited).
+// Stands in for the game server's link: the spread (the roles a role recruited, the referral window's list).
 using LANRAREL;
 using LANRAREL.Rpcdata;
 

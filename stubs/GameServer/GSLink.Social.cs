@@ -477,14 +477,14 @@ public partial class GSLink
         mProposer = requestor.id;
         if (marry)
         {
-            LANRAREL.Rpcdata.GetMarriedNotifyReq req = new LANRAREL.Rpcdata.GetMarriedNotifyReq();
+            GetMarriedNotifyReq req = new GetMarriedNotifyReq();
             req.requestor = requestor.id;
             req.target = mRole.id;
             Send(new GSRpc(MARRIED_NOTIFY, GSRpc.REQUEST | (uint)requestor.id, req));
         }
         else
         {
-            LANRAREL.Rpcdata.GetEngagedNotifyReq req = new LANRAREL.Rpcdata.GetEngagedNotifyReq();
+            GetEngagedNotifyReq req = new GetEngagedNotifyReq();
             req.requestor = requestor.id;
             req.target = mRole.id;
             Send(new GSRpc(ENGAGED_NOTIFY, GSRpc.REQUEST | (uint)requestor.id, req));
@@ -497,7 +497,7 @@ public partial class GSLink
     {
         GSRole proposer = mProposer == 0 ? null : mStore.FindRole(mProposer);
         mProposer = 0;
-        int answer = type == ENGAGED_NOTIFY ? ((LANRAREL.Rpcdata.GetEngagedNotifyRes)result).retcode : ((LANRAREL.Rpcdata.GetMarriedNotifyRes)result).retcode;
+        int answer = type == ENGAGED_NOTIFY ? ((GetEngagedNotifyRes)result).retcode : ((GetMarriedNotifyRes)result).retcode;
         if (proposer == null || answer != 0)
         {
             return;
