@@ -1,5 +1,7 @@
 // Stands in for the game server's link: the shops' answers (a red packet's record, the auction).
+using System;
 using LANRAREL;
+using LANRAREL.Common;
 using LANRAREL.Rpcdata;
 
 public partial class GSLink
@@ -48,21 +50,26 @@ public partial class GSLink
         return detail;
     }
 
+    // The lots on sale that the filter takes.
+    private RpcDataVector<AuctionDetail> Details(Predicate<GSLot> filter)
+    {
+        RpcDataVector<AuctionDetail> details = new RpcDataVector<AuctionDetail>();
+        lock (mStore.SyncRoot)
+        {
+            foreach (GSLot lot in mStore.lots.FindAll(filter))
+            {
+                details.Add(Detail(lot));
+            }
+        }
+        return details;
+    }
+
     // The role's stall: its lots on sale.
     private void OnAuctionOpenSelfShop(AuctionOpenSelfShop p)
     {
         AuctionOpenSelfShop_Re re = new AuctionOpenSelfShop_Re();
         re.roleid = p.roleid;
-        lock (mStore.SyncRoot)
-        {
-            foreach (GSLot lot in mStore.lots)
-            {
-                if (lot.seller == mRole.id)
-                {
-                    re.auction_details.Add(Detail(lot));
-                }
-            }
-        }
+        re.auction_details = Details(l => l.seller == mRole.id);
         Send(re);
     }
 
@@ -72,16 +79,7 @@ public partial class GSLink
         string name = UEDataUtil.UnmarshalString(p.filter_namesubstr);
         AuctionListWithFilters_Re re = new AuctionListWithFilters_Re();
         re.roleid = p.roleid;
-        lock (mStore.SyncRoot)
-        {
-            foreach (GSLot lot in mStore.lots)
-            {
-                if (string.IsNullOrEmpty(name) || Templates.ItemName(lot.tid).Contains(name))
-                {
-                    re.auction_details.Add(Detail(lot));
-                }
-            }
-        }
+        re.auction_details = Details(l => string.IsNullOrEmpty(name) || Templates.ItemName(l.tid).Contains(name));
         re.total = re.auction_details.Count > 0 ? 1u : 0u;
         Send(re);
     }

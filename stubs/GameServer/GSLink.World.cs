@@ -7,13 +7,8 @@ public partial class GSLink
     // Each role it keeps of the ids asked for, one answer each.
     private void OnGetPlayerBaseInfo(GetPlayerBaseInfo p)
     {
-        foreach (long id in p.playerlist)
+        foreach (GSRole role in mStore.FindRoles(p.playerlist))
         {
-            GSRole role = mStore.FindRole(id);
-            if (role == null)
-            {
-                continue;
-            }
             GetPlayerBaseInfo_Re re = new GetPlayerBaseInfo_Re();
             re.roleid = p.roleid;
             re.uclient_sid = p.uclient_sid;
@@ -33,13 +28,8 @@ public partial class GSLink
         re.roleid = p.roleid;
         re.uclient_sid = p.uclient_sid;
         re.reason = p.reason;
-        foreach (long id in p.playerlist)
+        foreach (GSRole role in mStore.FindRoles(p.playerlist))
         {
-            GSRole role = mStore.FindRole(id);
-            if (role == null)
-            {
-                continue;
-            }
             LANRAREL.Rpcdata.PlayerBriefInfo info = new LANRAREL.Rpcdata.PlayerBriefInfo();
             info.roleid = role.id;
             info.name = UEDataUtil.MarshalString(role.name);

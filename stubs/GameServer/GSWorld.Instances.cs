@@ -25,10 +25,7 @@ public partial class GSWorld
         created.tid = (uint)tid;
         Send(created);
         Goto(instance, Vector3.zero);
-        UEGSS2CWorldStatus world = Make<UEGSS2CWorldStatus>();
-        world.worldType = WT_DUNGEON;
-        world.param1 = tid;
-        Send(world);
+        SendWorldStatus(WT_DUNGEON, tid);
     }
 
     private void LeaveInstance()
@@ -44,9 +41,7 @@ public partial class GSWorld
         mRole.world_tid = HOME_WORLD;
         float[] pos = mRole.return_pos ?? new float[3];
         Goto(HOME_WORLD, new Vector3(pos[0], pos[1], pos[2]));
-        UEGSS2CWorldStatus world = Make<UEGSS2CWorldStatus>();
-        world.worldType = WT_NON_INS;
-        Send(world);
+        SendWorldStatus(WT_NON_INS, 0);
     }
 
     private void Goto(int instance, Vector3 pos)

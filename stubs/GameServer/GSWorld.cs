@@ -103,8 +103,15 @@ public partial class GSWorld
 
         // The world's kind: the stand-in's worlds are no instances (WT_NON_INS, no dungeon
         // template), and the client builds its main UI on this command.
+        SendWorldStatus(WT_NON_INS, 0);
+    }
+
+    // The world's kind, and the dungeon template of an instance.
+    private void SendWorldStatus(byte type, int tid)
+    {
         UEGSS2CWorldStatus world = Make<UEGSS2CWorldStatus>();
-        world.worldType = WT_NON_INS;
+        world.worldType = type;
+        world.param1 = tid;
         Send(world);
     }
 
