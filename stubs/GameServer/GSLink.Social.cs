@@ -347,7 +347,11 @@ public partial class GSLink
     private static UEGSS2CPlayerEnterWorld PlayerEnter(GSRole role)
     {
         UEGSS2CPlayerEnterWorld enter = GSWorld.Make<UEGSS2CPlayerEnterWorld>();
-        enter.playerInfo = GSWorld.Info(role, new UnityEngine.Vector3(role.x, role.y, role.z));
+        enter.playerInfo = new InfoPlayer();
+        enter.playerInfo.cid = role.id;
+        enter.playerInfo.level = role.level;
+        enter.playerInfo.profession = role.prof;
+        enter.playerInfo.pos = new UnityEngine.Vector3(role.x, role.y, role.z);
         return enter;
     }
 

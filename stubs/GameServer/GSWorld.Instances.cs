@@ -135,7 +135,11 @@ public partial class GSWorld
     public void AskedBy(string kind, GSRole asker)
     {
         UEGSS2CPlayerInfo info = Make<UEGSS2CPlayerInfo>();
-        info.info = Info(asker, new Vector3(mRole.x + 1, mRole.y, mRole.z));
+        info.info = new InfoPlayer();
+        info.info.cid = asker.id;
+        info.info.level = asker.level;
+        info.info.profession = asker.prof;
+        info.info.pos = new Vector3(mRole.x + 1, mRole.y, mRole.z);
         Send(info);
         if (kind == DUEL)
         {
@@ -151,17 +155,6 @@ public partial class GSWorld
             ask.inviter = asker.id;
             Send(ask);
         }
-    }
-
-    // A role as the client sees him, standing at the place.
-    public static InfoPlayer Info(GSRole role, Vector3 pos)
-    {
-        InfoPlayer info = new InfoPlayer();
-        info.cid = role.id;
-        info.level = role.level;
-        info.profession = role.prof;
-        info.pos = pos;
-        return info;
     }
 
     // Who asked what the role answers: null, the question ended, when it was refused; null too,
