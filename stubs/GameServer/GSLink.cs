@@ -190,9 +190,7 @@ public partial class GSLink
             {
                 return;
             }
-            Octets frame = p.Encode();
-            byte[] bytes = new byte[frame.size()];
-            Buffer.BlockCopy(frame.array(), 0, bytes, 0, bytes.Length);
+            byte[] bytes = GSWorld.Bytes(p.Encode());
             if (mDeflater != null)
             {
                 mDeflater.Write(bytes, 0, bytes.Length);
@@ -204,8 +202,7 @@ public partial class GSLink
             {
                 Octets o = new Octets(bytes);
                 mOSec.Update(o);
-                bytes = new byte[o.size()];
-                Buffer.BlockCopy(o.array(), 0, bytes, 0, bytes.Length);
+                bytes = GSWorld.Bytes(o);
             }
             mSocket.Send(bytes);
         }
@@ -213,9 +210,15 @@ public partial class GSLink
 
     public void SendCmd(UEGSCmd cmd)
     {
+        Send(Line(cmd));
+    }
+
+    // A world command as the link carries it.
+    private static LineData Line(UEGSCmd cmd)
+    {
         LineData data = new LineData();
         data.command_data = cmd.Marshal();
-        Send(data);
+        return data;
     }
 
     private static int Now()
@@ -318,9 +321,7 @@ public partial class GSLink
                 // takes in the world), so the config is only kept.
                 if (mRole != null)
                 {
-                    SetGameConfig set = (SetGameConfig)p;
-                    mRole.game_config = new byte[set.game_config.size()];
-                    Buffer.BlockCopy(set.game_config.array(), 0, mRole.game_config, 0, mRole.game_config.Length);
+                    mRole.game_config = GSWorld.Bytes(((SetGameConfig)p).game_config);
                     mStore.Save();
                 }
                 break;
@@ -629,7 +630,7 @@ public partial class GSLink
         re.x = role.x;
         re.y = role.y;
         re.z = role.z;
-        re.line_id = 1;
+        re.line_id = FIRST_LINE;
         Send(re);
     }
 
@@ -683,7 +684,7 @@ public partial class GSLink
     {
         NetRoleInfo info = new NetRoleInfo();
         info.id = role.id;
-        info.name = new Octets(System.Text.Encoding.Unicode.GetBytes(role.name));
+        info.name = UEDataUtil.MarshalString(role.name);
         info.create_time = role.create_time;
         info.rename_time = role.rename_time;
         info.gender = role.gender;

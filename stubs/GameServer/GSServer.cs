@@ -31,15 +31,19 @@ public class GSServer
         get { return mTemplates; }
     }
 
+    // The links of the roles in the world.
+    public List<GSLink> InWorld()
+    {
+        lock (mLinks)
+        {
+            return mLinks.FindAll(l => !l.Closed && l.InWorld);
+        }
+    }
+
     // Sends to every role in the world, as the server tells all players of a world red packet.
     public void Broadcast(Protocol p)
     {
-        List<GSLink> links;
-        lock (mLinks)
-        {
-            links = mLinks.FindAll(l => !l.Closed && l.InWorld);
-        }
-        foreach (GSLink link in links)
+        foreach (GSLink link in InWorld())
         {
             link.Send(p);
         }
@@ -48,9 +52,30 @@ public class GSServer
     // The link of a role in the world; null while he is not in it.
     public GSLink FindLink(long roleid)
     {
-        lock (mLinks)
+        return InWorld().Find(l => l.Role.id == roleid);
+    }
+
+    // The links of those of the roles who are in the world.
+    public List<GSLink> LinksOf(IEnumerable<long> roles)
+    {
+        List<GSLink> links = new List<GSLink>();
+        foreach (long id in roles)
         {
-            return mLinks.Find(l => !l.Closed && l.InWorld && l.Role.id == roleid);
+            GSLink link = FindLink(id);
+            if (link != null)
+            {
+                links.Add(link);
+            }
+        }
+        return links;
+    }
+
+    // Sends to those of the roles who are in the world.
+    public void SendTo(IEnumerable<long> roles, Protocol p)
+    {
+        foreach (GSLink link in LinksOf(roles))
+        {
+            link.Send(p);
         }
     }
 

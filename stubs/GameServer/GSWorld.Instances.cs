@@ -25,10 +25,7 @@ public partial class GSWorld
         created.tid = (uint)tid;
         Send(created);
         Goto(instance, Vector3.zero);
-        UEGSS2CWorldStatus world = Make<UEGSS2CWorldStatus>();
-        world.worldType = WT_DUNGEON;
-        world.param1 = tid;
-        Send(world);
+        SendWorldStatus(WT_DUNGEON, tid);
     }
 
     private void LeaveInstance()
@@ -44,9 +41,7 @@ public partial class GSWorld
         mRole.world_tid = HOME_WORLD;
         float[] pos = mRole.return_pos ?? new float[3];
         Goto(HOME_WORLD, new Vector3(pos[0], pos[1], pos[2]));
-        UEGSS2CWorldStatus world = Make<UEGSS2CWorldStatus>();
-        world.worldType = WT_NON_INS;
-        Send(world);
+        SendWorldStatus(WT_NON_INS, 0);
     }
 
     private void Goto(int instance, Vector3 pos)
@@ -136,34 +131,6 @@ public partial class GSWorld
     private GSRole mHugAsker;
     private GSRole mHugger;
 
-    // A line of the console: `duel ASKER ASKED` or `hug ASKER ASKED` begins what the first role
-    // asked of the second, who must be in the world.
-    public static string Execute(GSServer server, string line)
-    {
-        string[] words = line.Trim().Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-        if (words.Length != 3 || (words[0] != DUEL && words[0] != HUG))
-        {
-            return "unknown line: " + line;
-        }
-        GSRole asker = null;
-        GSRole asked = null;
-        lock (server.Store.SyncRoot)
-        {
-            foreach (GSAccount account in server.Store.accounts)
-            {
-                asker = asker ?? account.roles.Find(r => r.name == words[1]);
-                asked = asked ?? account.roles.Find(r => r.name == words[2]);
-            }
-        }
-        GSLink link = asked == null ? null : server.FindLink(asked.id);
-        if (asker == null || link == null || asker == asked)
-        {
-            return words[0] + ": no such roles in the world";
-        }
-        link.AskedBy(words[0], asker);
-        return words[0] + ": " + asker.name + " asks " + asked.name;
-    }
-
     // The asker comes into the role's sight, and the role is asked.
     public void AskedBy(string kind, GSRole asker)
     {
@@ -190,17 +157,25 @@ public partial class GSWorld
         }
     }
 
+    // Who asked what the role answers: null, the question ended, when it was refused; null too,
+    // the question still open, when it was not his.
+    private static GSRole Answered(ref GSRole asker, long who, bool agree)
+    {
+        GSRole answered = asker;
+        if (answered == null || answered.id != who)
+        {
+            return null;
+        }
+        asker = null;
+        return agree ? answered : null;
+    }
+
     // An accepted duel counts down, starts and ends at once: the higher level wins, the same
     // level is a draw.
     private void DuelReply(UEGSC2SDuelReply op)
     {
-        GSRole asker = mDuelAsker;
-        if (asker == null || asker.id != op.who)
-        {
-            return;
-        }
-        mDuelAsker = null;
-        if (!op.agree)
+        GSRole asker = Answered(ref mDuelAsker, op.who, op.agree);
+        if (asker == null)
         {
             return;
         }
@@ -221,13 +196,8 @@ public partial class GSWorld
     // An accepted hug binds the asker (who carries) and the role; a refused one tells no more.
     private void BindInviteRe(UEGSC2SBindPlayerInviteRe op)
     {
-        GSRole asker = mHugAsker;
-        if (asker == null || asker.id != op.who)
-        {
-            return;
-        }
-        mHugAsker = null;
-        if (!op.agree)
+        GSRole asker = Answered(ref mHugAsker, op.who, op.agree);
+        if (asker == null)
         {
             return;
         }

@@ -82,12 +82,7 @@ public partial class GSWorld
 
     private int Have(int tid)
     {
-        int have = 0;
-        foreach (GSItem item in Pack(PackOf(tid)).FindAll(i => i.tid == tid))
-        {
-            have += item.count;
-        }
-        return have;
+        return CountItem(Pack(PackOf(tid)), tid);
     }
 
     // Takes money and the items (pairs of tid and count, each from the pack that holds it),
@@ -176,14 +171,7 @@ public partial class GSWorld
     // An unlocked horcrux starts at level 1.
     private int HorcruxLevel(int horcrux)
     {
-        return mRole.horcruxes.Contains((uint)horcrux) ? 1 + Count("horcrux." + horcrux) : 0;
-    }
-
-    private int Count(string name)
-    {
-        int v;
-        mRole.vars.TryGetValue(name, out v);
-        return v;
+        return mRole.horcruxes.Contains((uint)horcrux) ? 1 + Var("horcrux." + horcrux) : 0;
     }
 
     // The horcruxes the role has, at their levels.
@@ -259,11 +247,7 @@ public partial class GSWorld
     // the client's observing waits for.
     private void ObserveRole(long roleId)
     {
-        GSRole other = null;
-        foreach (GSAccount account in mLink.Store.accounts)
-        {
-            other = other ?? account.roles.Find(r => r.id == roleId);
-        }
+        GSRole other = mLink.Store.FindRole(roleId);
         if (other == null)
         {
             return;

@@ -18,7 +18,7 @@ public partial class GSWorld
     private void ResetInstanceTimes(uint tid)
     {
         int grade = mLink.Templates.DungeonDifficulty((int)tid);
-        long cost = UEDungeon.RESET_PRICE_STEP * (grade + 1) * (mRole.vars.ContainsKey("reset." + tid) ? mRole.vars["reset." + tid] + 1 : 1);
+        long cost = UEDungeon.RESET_PRICE_STEP * (grade + 1) * (Var("reset." + tid) + 1);
         if (mRole.money < cost)
         {
             return;
@@ -31,15 +31,8 @@ public partial class GSWorld
         notify.tids = new IntVector();
         notify.tids.Add((int)tid);
         notify.cost = (int)cost;
-        GSTeam team = mLink.Store.teams.Find(t => t.members.Contains(mRole.id));
+        GSTeam team = mLink.Store.TeamOf(mRole.id);
         notify.team_id = team == null ? 0 : team.id;
-        foreach (long id in team == null ? new List<long> { mRole.id } : team.members)
-        {
-            GSLink link = mLink.Server.FindLink(id);
-            if (link != null)
-            {
-                link.Send(notify);
-            }
-        }
+        mLink.Server.SendTo(team == null ? new List<long> { mRole.id } : team.members, notify);
     }
 }

@@ -104,8 +104,15 @@ public partial class GSWorld
 
         // The world's kind: the stand-in's worlds are no instances (WT_NON_INS, no dungeon
         // template), and the client builds its main UI on this command.
+        SendWorldStatus(WT_NON_INS, 0);
+    }
+
+    // The world's kind, and the dungeon template of an instance.
+    private void SendWorldStatus(byte type, int tid)
+    {
         UEGSS2CWorldStatus world = Make<UEGSS2CWorldStatus>();
-        world.worldType = WT_NON_INS;
+        world.worldType = type;
+        world.param1 = tid;
         Send(world);
     }
 
@@ -125,12 +132,12 @@ public partial class GSWorld
         }
         else if (cmd is UEGSC2SGetSacrificeData)
         {
-            // The stand-in keeps no league, so there are no altars and no help given today.
+            // The stand-in keeps no altars, so there are none and no help given today.
             Send(Make<UEGSS2CSacrifiteData>());
         }
         else if (cmd is UEGSC2SGetLeagueSkillItemInfo)
         {
-            // Without a league there is no award to take (the client counts it as taken).
+            // The stand-in keeps no league awards, so there is none to take (the client counts it as taken).
             UEGSS2CGetLeagueSkillItemInfoRe re = Make<UEGSS2CGetLeagueSkillItemInfoRe>();
             re.res = (int)GS_ERROR.ERR_FATAL_ERR;
             Send(re);
@@ -365,12 +372,19 @@ public partial class GSWorld
         mLink.Store.Save();
     }
 
-    private int Bump(string name)
+    // A count kept in the role's vars; 0 until it is first set.
+    private int Var(string name)
     {
         int v;
         mRole.vars.TryGetValue(name, out v);
-        mRole.vars[name] = v + 1;
-        return v + 1;
+        return v;
+    }
+
+    private int Bump(string name)
+    {
+        int v = Var(name) + 1;
+        mRole.vars[name] = v;
+        return v;
     }
 
     private List<GSItem> Pack(int location)
@@ -423,15 +437,12 @@ public partial class GSWorld
         }
     }
 
-    private int CountItem(int tid)
+    private static int CountItem(List<GSItem> pack, int tid)
     {
         int count = 0;
-        foreach (GSItem item in mRole.pack)
+        foreach (GSItem item in pack.FindAll(i => i.tid == tid))
         {
-            if (item.tid == tid)
-            {
-                count += item.count;
-            }
+            count += item.count;
         }
         return count;
     }
@@ -439,7 +450,7 @@ public partial class GSWorld
     // Takes count of tid from the pack's stacks; false, taking nothing, when the pack has fewer.
     private bool TakeItem(int tid, int count = 1)
     {
-        if (CountItem(tid) < count)
+        if (CountItem(mRole.pack, tid) < count)
         {
             return false;
         }
@@ -476,7 +487,7 @@ public partial class GSWorld
         return Bytes(os);
     }
 
-    private static byte[] Bytes(Octets o)
+    public static byte[] Bytes(Octets o)
     {
         byte[] b = new byte[o.size()];
         Buffer.BlockCopy(o.array(), 0, b, 0, b.Length);
@@ -758,7 +769,7 @@ public partial class GSWorld
         bool ok = mLink.Templates.Exchange(op.config_id, out tid, out count, out money, out costs) && mRole.money >= money;
         foreach (int[] cost in costs)
         {
-            ok = ok && CountItem(cost[0]) >= cost[1];
+            ok = ok && CountItem(mRole.pack, cost[0]) >= cost[1];
         }
         if (!ok)
         {
@@ -897,8 +908,7 @@ public partial class GSWorld
     private void Lattice(int opType, int horcrux, int node, int lockedEdges = 0)
     {
         string key = "lattice." + horcrux + "." + node;
-        int level;
-        mRole.vars.TryGetValue(key, out level);
+        int level = Var(key);
         GSTemplates.LatticeNode conf = mLink.Templates.FindLatticeNode(horcrux, node);
         bool ok = conf != null;
         if (ok && opType == LATTICE_UNLOCK)
@@ -933,8 +943,7 @@ public partial class GSWorld
     private void GrowthOp(UEGSC2SGeneralGrowthOp op)
     {
         string key = "growth." + op.storage_id + "." + op.cultivate_id;
-        int level;
-        mRole.vars.TryGetValue(key, out level);
+        int level = Var(key);
         bool ok;
         if (op.op == UECommonCultivateDef.OpType.UNLOCK)
         {
