@@ -14,7 +14,7 @@ public partial class GSLink
         foreach (string stem in NAME_STEMS)
         {
             int n = 1;
-            while (FindRole(mStore, 0, stem + n) != null)
+            while (mStore.FindRole(stem + n) != null)
             {
                 n++;
             }
@@ -32,7 +32,7 @@ public partial class GSLink
         RenameRole_Re re = new RenameRole_Re();
         re.roleid = p.roleid;
         re.uclient_sid = p.uclient_sid;
-        if (mRole == null || mRole.id != p.roleid || name.Length == 0 || FindRole(mStore, 0, name) != null)
+        if (mRole == null || mRole.id != p.roleid || name.Length == 0 || mStore.FindRole(name) != null)
         {
             re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
             Send(re);

@@ -14,17 +14,14 @@ public partial class GSWorld
     private void SendHouses()
     {
         List<UEGSS2CSyncHouseInfo.house_info> houses = new List<UEGSS2CSyncHouseInfo.house_info>();
-        foreach (GSAccount account in mLink.Store.accounts)
+        foreach (GSRole role in mLink.Store.Roles().FindAll(r => r.house_tid != 0))
         {
-            foreach (GSRole role in account.roles.FindAll(r => r.house_tid != 0))
-            {
-                UEGSS2CSyncHouseInfo.house_info house = new UEGSS2CSyncHouseInfo.house_info();
-                house.house_id = houses.Count + 1;
-                house.owner_id = role.id;
-                house.owner_name = role.name;
-                house.statu = 2;
-                houses.Add(house);
-            }
+            UEGSS2CSyncHouseInfo.house_info house = new UEGSS2CSyncHouseInfo.house_info();
+            house.house_id = houses.Count + 1;
+            house.owner_id = role.id;
+            house.owner_name = role.name;
+            house.statu = 2;
+            houses.Add(house);
         }
         UEGSS2CSyncHouseInfo info = Make<UEGSS2CSyncHouseInfo>();
         info.infos = houses.ToArray();
