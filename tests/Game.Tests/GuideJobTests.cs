@@ -1,5 +1,3 @@
-using System;
-using System.Reflection;
 using Player;
 using Xunit;
 
@@ -10,34 +8,23 @@ namespace Game.Tests
     [Collection("Network")]
     public class GuideJobTests
     {
-        private static bool Shows(PlayerLoop loop, UnityEngine.Component comp, string text)
-        {
-            return loop.Execute("dump").Contains(Play.PathOf(comp) + "  label=\"" + text + "\"\n");
-        }
-
         // By the well the stranger's task is offered; the notice's accept button takes it.
         [Fact]
         public void NewTaskNotice_AcceptsTheOfferedTask()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((server, role) =>
             {
                 role.x = 20;
                 role.z = 21;
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgNewTaskNotify>, 1000));
-                    DlgNewTaskNotify dlg = UIManager.Instance.GetDialog<DlgNewTaskNotify>();
-                    Assert.True(Shows(loop, dlg._taskLabel, "A Stranger at the Well"));
-                    Play.Click(loop, dlg._acceptButton);
-                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostTaskMan().GetActiveTaskByID(203) != null));
-                    Assert.Contains(203u, role.tasks);
-                    Assert.False(Play.IsShown<DlgNewTaskNotify>());
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+            }, (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgNewTaskNotify>, 1000));
+                DlgNewTaskNotify dlg = UIManager.Instance.GetDialog<DlgNewTaskNotify>();
+                Assert.True(Play.Shows(loop, dlg._taskLabel, "A Stranger at the Well"));
+                Play.Click(loop, dlg._acceptButton);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostTaskMan().GetActiveTaskByID(203) != null));
+                Assert.Contains(203u, role.tasks);
+                Assert.False(Play.IsShown<DlgNewTaskNotify>());
             });
         }
     
@@ -46,33 +33,27 @@ namespace Game.Tests
         [Fact]
         public void FirstRename_TakesARandomNameAndRefusesATakenOne()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((server, role) =>
             {
                 role.rename_time = 0;
                 server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, 0).name = "Rowan1";
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHostRename>));
-                    DlgHostRename dlg = UIManager.Instance.GetDialog<DlgHostRename>();
-                    Play.Type(loop, dlg._nameInput, "Rowan1");
-                    Play.Click(loop, dlg._okButton);
-                    Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "This character may not enter the game now.")));
-                    Assert.True(Play.IsShown<DlgHostRename>());
+            }, (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHostRename>));
+                DlgHostRename dlg = UIManager.Instance.GetDialog<DlgHostRename>();
+                Play.Type(loop, dlg._nameInput, "Rowan1");
+                Play.Click(loop, dlg._okButton);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Play.Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "This character may not enter the game now.")));
+                Assert.True(Play.IsShown<DlgHostRename>());
 
-                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetGame().CacheRoleName != null && UEGlobal.GetGame().CacheRoleName.Count > 0));
-                    Play.Click(loop, dlg._randomButton);
-                    Assert.Contains(Play.PathOf(dlg._nameInput) + "  input=\"Rowan2\"", loop.Execute("dump"));
-                    Play.Click(loop, dlg._okButton);
-                    Assert.True(Play.RunUntil(loop, () => !Play.IsShown<DlgHostRename>()));
-                    Assert.Equal("Rowan2", UEGlobal.GetHostPlayer().Name);
-                    Assert.Equal("Rowan2", role.name);
-                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostTaskMan().IsTaskComplete(204)));
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetGame().CacheRoleName != null && UEGlobal.GetGame().CacheRoleName.Count > 0));
+                Play.Click(loop, dlg._randomButton);
+                Assert.Contains(Play.PathOf(dlg._nameInput) + "  input=\"Rowan2\"", loop.Execute("dump"));
+                Play.Click(loop, dlg._okButton);
+                Assert.True(Play.RunUntil(loop, () => !Play.IsShown<DlgHostRename>()));
+                Assert.Equal("Rowan2", UEGlobal.GetHostPlayer().Name);
+                Assert.Equal("Rowan2", role.name);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostTaskMan().IsTaskComplete(204)));
             });
         }
     
@@ -81,71 +62,52 @@ namespace Game.Tests
         [Fact]
         public void NewSkillGuide_LeadsToTheSkillWindow()
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((server, role) =>
             {
                 role.level = 5;
                 role.money = 1000;
                 role.branch = 1;
                 role.skills[2] = 1;
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostUserSkill().GetSkillLevel(2) == 1));
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>()._skillButton);
-                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSkillActive>));
-                    DlgSkillActive skills = UIManager.Instance.GetDialog<DlgSkillActive>();
-                    Play.Click(loop, skills._gridViewSkill.GetCell(1));
-                    Play.Click(loop, skills._unlockRuneBtn);
-                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGuidNewSkillCtrl>));
-                    DlgGuidNewSkill guide = UIManager.Instance.GetDialog<DlgGuidNewSkillCtrl>().GetDialog<DlgGuidNewSkill>();
-                    Assert.True(Shows(loop, guide._skillName, "Fire Storm"));
-                    Assert.Equal(1, role.skills[5]);
+            }, (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostUserSkill().GetSkillLevel(2) == 1));
+                Play.Click(loop, Play.OpenMainMenu(loop)._skillButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSkillActive>));
+                DlgSkillActive skills = UIManager.Instance.GetDialog<DlgSkillActive>();
+                Play.Click(loop, skills._gridViewSkill.GetCell(1));
+                Play.Click(loop, skills._unlockRuneBtn);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGuidNewSkillCtrl>));
+                DlgGuidNewSkill guide = UIManager.Instance.GetDialog<DlgGuidNewSkillCtrl>().GetDialog<DlgGuidNewSkill>();
+                Assert.True(Play.Shows(loop, guide._skillName, "Fire Storm"));
+                Assert.Equal(1, role.skills[5]);
 
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgSkillMain>().transform.Find(DlgPanel.BACK_BUTTON_NAME).GetComponent<DlgButton>());
-                    Assert.False(Play.IsShown<DlgSkillActive>());
-                    Play.Click(loop, guide._checkBtn);
-                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSkillActive>));
-                    Assert.True(Play.IsShown<DlgSkillMain>());
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgSkillMain>().transform.Find(DlgPanel.BACK_BUTTON_NAME).GetComponent<DlgButton>());
+                Assert.False(Play.IsShown<DlgSkillActive>());
+                Play.Click(loop, guide._checkBtn);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSkillActive>));
+                Assert.True(Play.IsShown<DlgSkillMain>());
             });
         }
     
-        // The second player's client (Bot), wherever the suite keeps it.
-        private static IDisposable Teammate(GSRole role)
-        {
-            Type bot = typeof(GuideJobTests).Assembly.GetType("Game.Tests.Bot") ?? typeof(SocialJobTests).GetNestedType("Bot", BindingFlags.NonPublic);
-            return (IDisposable)Activator.CreateInstance(bot, UEGlobal.GetServerListMan().SelectInfo.RadomPort(), role);
-        }
-
         // A teammate lying dying beside the host is cured by him and lives again.
         [Fact]
         public void Cure_RevivesADyingTeammateNearBy()
         {
-            Play.WithStandIn((server, role) =>
+            GSRole friend = null;
+            Play.InWorld((server, role) =>
             {
-                GSRole friend = server.Store.NewRole(server.Store.FindAccount("test"), 1, 2, UETimeUtil.GetTime());
+                friend = server.Store.NewRole(server.Store.FindAccount("test"), 1, 2, UETimeUtil.GetTime());
                 friend.x = role.x + 1;
                 friend.z = role.z;
                 friend.hp = 0;
                 server.Store.teams.Add(new GSTeam { id = 1, leader = role.id, members = { role.id, friend.id } });
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
+            }, (loop, server, role) =>
+            {
+                using (Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), friend))
                 {
-                    using (IDisposable bot = Teammate(friend))
-                    {
-                        Assert.True(Play.RunUntil(loop, () => UEGlobal.GetElsePlayer(friend.id) != null));
-                        Assert.True(UEGlobal.GetElsePlayer(friend.id).IsDying());
-                        Assert.True(Play.RunUntil(loop, () => friend.hp == GSWorld.ROLE_HP));
-                    }
-                }
-                finally
-                {
-                    loop.Execute("quit");
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetElsePlayer(friend.id) != null));
+                    Assert.True(UEGlobal.GetElsePlayer(friend.id).IsDying());
+                    Assert.True(Play.RunUntil(loop, () => friend.hp == GSWorld.ROLE_HP));
                 }
             });
         }

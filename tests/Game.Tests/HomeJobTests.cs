@@ -10,23 +10,14 @@ namespace Game.Tests
         // The role owns a house with a chair in it and stands at the homes' door of the town.
         private static void AtTheDoor(System.Action<PlayerLoop, GSServer, GSRole> body)
         {
-            Play.WithStandIn((server, role) =>
+            Play.InWorld((server, role) =>
             {
                 role.house_tid = 9801;
                 role.furniture.Add(new GSFurniture { index = 1, tid = 9802, statu = 1, cellX = 4, cellZ = 12 });
                 role.money = 1000;
                 role.x = 20;
                 role.z = 20;
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    body(loop, server, role);
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
-            });
+            }, body);
         }
 
         private static void Tap(PlayerLoop loop, UEHomeFurnitureObjBase furniture)

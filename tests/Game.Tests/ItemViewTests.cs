@@ -1,4 +1,3 @@
-using System;
 using Player;
 using Xunit;
 
@@ -8,27 +7,10 @@ namespace Game.Tests
     [Collection("Network")]
     public class ItemViewTests
     {
-        private static void InWorld(Action<GSRole> give, Action<PlayerLoop, GSServer, GSRole> body)
-        {
-            Play.WithStandIn((server, role) =>
-            {
-                give(role);
-                PlayerLoop loop = Play.EnterWorld(server);
-                try
-                {
-                    body(loop, server, role);
-                }
-                finally
-                {
-                    loop.Execute("quit");
-                }
-            });
-        }
-
         [Fact]
         public void EquipHover_FromTheBagShowsThePropsRows()
         {
-            InWorld(role =>
+            Play.InWorld((server, role) =>
             {
                 role.prof = 0;
                 role.equip_pack.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
@@ -54,7 +36,7 @@ namespace Game.Tests
         public void Reinforce_ReplyAfterTheWindowIsReopenedShowsOnTheReopenedPanel()
         {
             // Only a ring is worn: the weapon's slot, the first, is empty.
-            InWorld(role =>
+            Play.InWorld((server, role) =>
             {
                 role.money = 1000;
                 role.level = 5;
@@ -81,7 +63,7 @@ namespace Game.Tests
         [Fact]
         public void Reinforce_WithNothingWornShowsTheTipAndNoButtonToPress()
         {
-            InWorld(role => role.equip_pack.Add(new GSItem { slot = 3, tid = 5001, count = 1 }), (loop, server, role) =>
+            Play.InWorld((server, role) => role.equip_pack.Add(new GSItem { slot = 3, tid = 5001, count = 1 }), (loop, server, role) =>
             {
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPack(IVTR_TYPE.IVTR_EQUIP_PACK).GetItemTotalNum(5001) == 1, 3000));
                 DlgEquipReinforce reinforce = OpenReinforce(loop);
@@ -93,8 +75,7 @@ namespace Game.Tests
 
         private static DlgEquipReinforce OpenReinforce(PlayerLoop loop)
         {
-            Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>()._openMainButtons);
-            Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>()._equipButton);
+            Play.Click(loop, Play.OpenMainMenu(loop)._equipButton);
             return UIManager.Instance.GetDialog<DlgEquipReinforce>();
         }
     }

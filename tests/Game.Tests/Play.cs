@@ -37,6 +37,12 @@ namespace Game.Tests
             return path;
         }
 
+        // The dump shows the label with just this text.
+        public static bool Shows(PlayerLoop loop, Component comp, string text)
+        {
+            return loop.Execute("dump").Contains(PathOf(comp) + "  label=\"" + text + "\"\n");
+        }
+
         // Clicks the object as a tap does; the player answers nothing when the object is there.
         public static void Click(PlayerLoop loop, Component comp)
         {

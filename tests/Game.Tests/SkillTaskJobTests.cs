@@ -9,11 +9,6 @@ namespace Game.Tests
     [Collection("Network")]
     public class SkillTaskJobTests
     {
-        private static bool Shows(PlayerLoop loop, UnityEngine.Component comp, string text)
-        {
-            return loop.Execute("dump").Contains(Play.PathOf(comp) + "  label=\"" + text + "\"\n");
-        }
-
         // DlgMain's menu, then the menu's skill button: the skill window on its active skills.
         private static DlgSkillActive OpenSkills(PlayerLoop loop)
         {
@@ -44,10 +39,10 @@ namespace Game.Tests
         {
             WithSkills(1000, (loop, role, dlg) =>
             {
-                Assert.True(Play.RunUntil(loop, () => Shows(loop, dlg._upgradeCostMoney, "100")));
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, dlg._upgradeCostMoney, "100")));
                 DlgSkillCell cell = (DlgSkillCell)dlg._gridViewSkill.GetCell(0);
                 Play.Click(loop, dlg._upgradeBtn);
-                Assert.True(Play.RunUntil(loop, () => Shows(loop, cell._levelLabel, "Lv.2")));
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, cell._levelLabel, "Lv.2")));
                 Assert.Equal(900, role.money);
                 Assert.Equal(2, role.skills[2]);
 
@@ -55,7 +50,7 @@ namespace Game.Tests
                 DlgMsgBox box = UIManager.Instance.GetDialog<DlgMsgBox>();
                 Assert.Equal("Upgrading all skills costs 900 gold. Go on?", box._textLabel.text);
                 Play.Click(loop, box._okButton);
-                Assert.True(Play.RunUntil(loop, () => Shows(loop, cell._levelLabel, "Lv.5")));
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, cell._levelLabel, "Lv.5")));
                 Assert.Equal(0, role.money);
                 Assert.Equal(5, role.skills[2]);
             });
@@ -67,7 +62,7 @@ namespace Game.Tests
             WithSkills(50, (loop, role, dlg) =>
             {
                 Play.Click(loop, dlg._upgradeBtn);
-                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "Not enough gold.")));
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Play.Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "Not enough gold.")));
                 Play.RunUntil(loop, () => false, 20);
                 Assert.Equal(1, role.skills[2]);
                 Assert.Equal(50, role.money);
@@ -109,20 +104,20 @@ namespace Game.Tests
                 DlgBountyTask dlg = UIManager.Instance.GetDialog<DlgBountyTask>();
                 DlgBountyTaskCell done = dlg._scrollView.GetCell(0).GetComponent<DlgBountyTaskCell>();
                 DlgBountyTaskCell todo = dlg._scrollView.GetCell(1).GetComponent<DlgBountyTaskCell>();
-                Assert.True(Shows(loop, done._qualityText, "S"));
-                Assert.True(Shows(loop, done._targetName, "Wolf Pack"));
-                Assert.True(Shows(loop, todo._qualityText, "D"));
-                Assert.True(Shows(loop, dlg._requiredCount, "1/2"));
+                Assert.True(Play.Shows(loop, done._qualityText, "S"));
+                Assert.True(Play.Shows(loop, done._targetName, "Wolf Pack"));
+                Assert.True(Play.Shows(loop, todo._qualityText, "D"));
+                Assert.True(Play.Shows(loop, dlg._requiredCount, "1/2"));
 
                 Play.Click(loop, done._getRewardBtn);
-                Assert.True(Play.RunUntil(loop, () => Shows(loop, dlg._unfinishedDes, "1 bounties done today.")));
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, dlg._unfinishedDes, "1 bounties done today.")));
                 Assert.Equal(1, done._doneLabel.alpha);
                 Assert.Equal(50, role.money);
 
                 Play.Click(loop, dlg._refreshBtn);
-                Assert.True(Play.RunUntil(loop, () => Shows(loop, todo._targetName, "Lone Wolf")));
-                Assert.True(Shows(loop, todo._qualityText, "C"));
-                Assert.True(Shows(loop, dlg._requiredCount, "1/1"));
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, todo._targetName, "Lone Wolf")));
+                Assert.True(Play.Shows(loop, todo._qualityText, "C"));
+                Assert.True(Play.Shows(loop, dlg._requiredCount, "1/1"));
 
                 Play.Click(loop, todo.WipeoutItemBtn);
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
@@ -144,10 +139,10 @@ namespace Game.Tests
                 Play.Click(loop, bag._tabView.GetCell(2));
                 Play.Click(loop, bag._itemView.GetCell(0));
                 DlgItemHover hover = UIManager.Instance.GetDialog<DlgItemHover>();
-                Assert.True(Shows(loop, hover._nameLabel, "Wolf Hunt Notice"));
+                Assert.True(Play.Shows(loop, hover._nameLabel, "Wolf Hunt Notice"));
                 Play.Click(loop, hover._useButton);
 
-                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "The task item gave you a task.")));
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Play.Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "The task item gave you a task.")));
                 Assert.NotNull(UEGlobal.GetHostTaskMan().GetActiveTaskByID(202));
                 Assert.Contains(202u, role.tasks);
                 Assert.Empty(role.pack);
@@ -170,16 +165,16 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => tasks.GetTaskState(201) == UEHostTask.TaskState.NotSelf_Acceptable));
                 DlgTaskMain dlg = OpenTasks(loop);
                 DlgGridCell cell = dlg._taskView.GetCell(0);
-                Assert.True(Shows(loop, cell.GetCellComponent<UILabel>("Name"), "Meet the Elder"));
-                Assert.True(Shows(loop, cell.GetCellComponent<UILabel>("State"), "Can be taken"));
+                Assert.True(Play.Shows(loop, cell.GetCellComponent<UILabel>("Name"), "Meet the Elder"));
+                Assert.True(Play.Shows(loop, cell.GetCellComponent<UILabel>("State"), "Can be taken"));
                 Play.Click(loop, cell);
                 Play.Click(loop, dlg._acceptButton);
-                Assert.True(Play.RunUntil(loop, () => Shows(loop, cell.GetCellComponent<UILabel>("State"), "In progress")));
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, cell.GetCellComponent<UILabel>("State"), "In progress")));
                 Play.Click(loop, dlg.transform.Find(DlgPanel.BACK_BUTTON_NAME));
 
                 // The main task's cell on DlgMain leads the host to the elder.
                 DlgMainTaskCell mainCell = (DlgMainTaskCell)UIManager.Instance.GetDialog<DlgMain>().GetDialog<DlgMainTask>()._taskListUI.GetCell(0);
-                Assert.True(Play.RunUntil(loop, () => Shows(loop, mainCell._nameLabel, "Meet the Elder")));
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, mainCell._nameLabel, "Meet the Elder")));
                 Play.Click(loop, mainCell);
                 Vector3 elder = new Vector3(-4, 0, 4);
                 Assert.True(Play.RunUntil(loop, () => Vector3.Distance(UEGlobal.GetHostPlayer().GetPos(), elder) < 2f && Vector3.Distance(new Vector3(role.x, 0, role.z), elder) < 2f, 3000));
@@ -209,7 +204,7 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => tasks.GetActiveTaskByID(202) != null && UEGlobal.GetNPCMan().FindNearestNPC(wolves, true, true, false) != null));
                 UENPC wolf = UEGlobal.GetNPCMan().FindNearestNPC(wolves, true, true, false);
                 DlgTaskMain dlg = OpenTasks(loop);
-                Assert.True(Shows(loop, dlg._taskView.GetCell(0).GetCellComponent<UILabel>("Name"), "Wolf Hunt"));
+                Assert.True(Play.Shows(loop, dlg._taskView.GetCell(0).GetCellComponent<UILabel>("Name"), "Wolf Hunt"));
                 Play.Click(loop, dlg._taskView.GetCell(0));
                 Play.Click(loop, dlg._traceButton);
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetSelTarget() == wolf.NID));
@@ -225,7 +220,7 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => tasks.GetTaskState(202) == UEHostTask.TaskState.OnSelf_CanGetPrize));
 
                 dlg = OpenTasks(loop);
-                Assert.True(Shows(loop, dlg._taskView.GetCell(0).GetCellComponent<UILabel>("State"), "Done: hand it in"));
+                Assert.True(Play.Shows(loop, dlg._taskView.GetCell(0).GetCellComponent<UILabel>("State"), "Done: hand it in"));
                 Play.Click(loop, dlg._taskView.GetCell(0));
                 Play.Click(loop, dlg._deliverButton);
                 Assert.True(Play.RunUntil(loop, () => tasks.IsTaskComplete(202)));
