@@ -9,6 +9,7 @@ public class UEHomeFurnitureObjBase : UEObject
     protected UEHomeFurnitureMan mMan;
     protected FurnitureInitInfo mInitInfo;
     protected BelraVex.UEActorEntity mEntity;
+    private const string FURNITURE_MODEL = "Model&Furniture&furniture&furniture.mod";
 
     public UEHomeFurnitureObjBase(UEHomeFurnitureMan man)
     {
@@ -51,14 +52,28 @@ public class UEHomeFurnitureObjBase : UEObject
             UEInteractFurnitureActionOperate.FURNITTURE_HANG_POINT_INTERACT point = new UEInteractFurnitureActionOperate.FURNITTURE_HANG_POINT_INTERACT();
             InteractOperate.AddFurnitureHang(point);
         }
-        // The model (a blank one: the config names none) stands where the piece stands.
+        // The model (a blank one: the config names none) stands where the piece stands; its hang
+        // points are its bones.
         if (BelraVex.BelraVexRoot.Scene != null)
         {
-            mEntity = BelraVex.BelraVexRoot.Scene.AddActor(string.Empty);
+            mEntity = BelraVex.BelraVexRoot.Scene.AddActor(FURNITURE_MODEL);
             mEntity.Position = GetPos();
+            mEntity.OnLoadResource = OnModelLoaded;
             mEntity.Load();
         }
         return true;
+    }
+
+    private void OnModelLoaded(BelraVex.UEEntityMessageParam param)
+    {
+        for (int i = 0; i < BelraVex.UEModelBoneDef.HHHomeFurniture.Length; i++)
+        {
+            UEInteractFurnitureActionOperate.FURNITURE_HANG hang = InteractOperate.GetFurnitureHang(i);
+            if (hang != null)
+            {
+                hang.interactTransform = mEntity.GetModelTransform(BelraVex.UEModelBoneDef.HHHomeFurniture[i]);
+            }
+        }
     }
 
     public override void SetPos(Vector3 pos)

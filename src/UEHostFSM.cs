@@ -64,6 +64,13 @@ public class UEHostFSM : UEObjFSM
         return curState as T;
     }
 
+    // The joystick's push holds for the frame in every state, so a state that reads it sees it.
+    public override void Tick(uint deltime)
+    {
+        PushInfo.JoystickPush = HostPlayer.MoveInfo.JoystickDir != Vector2.zero;
+        base.Tick(deltime);
+    }
+
     /// <summary>
     /// Ends moves and, when asked, the skill on show, and goes back to standing.
     /// </summary>

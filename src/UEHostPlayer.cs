@@ -61,6 +61,8 @@ public class UEHostPlayer : UEPlayer
         skillHandeler = new UEHostSkillHandler(this);
 
         ClassID = UEObject.OBJECT_CLASS.OCID_HOSTPLAYER;
+        // The host goes from world to world, and his object with him across the scenes.
+        UnityEngine.Object.DontDestroyOnLoad(ObjTransform.gameObject);
 
         MoveCD = new HostMoveCD();
 

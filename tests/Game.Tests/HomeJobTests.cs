@@ -74,7 +74,7 @@ namespace Game.Tests
             {
                 GoIn(loop, role);
                 UEHomeFurnitureObjBase chair = null;
-                Assert.True(Play.RunUntil(loop, () => (chair = UEGlobal.GetFurnitureMan().GetFurnitureObj(1)) != null && chair.GetActiveEntity() != null));
+                Assert.True(Play.RunUntil(loop, () => (chair = UEGlobal.GetFurnitureMan().GetFurnitureObj(1)) != null && chair.GetActiveEntity() != null && chair.GetActiveEntity().ResStatus == BelraVex.ResStatus.OK));
                 Tap(loop, chair);
 
                 // The host walks to the chair and sits on it, as the stand-in answers.
@@ -82,6 +82,14 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => host.FSM.GetCurStateAs_FunritureInteraction() != null
                     && host.furnitureInteract.furnitureId == 1, 1200));
                 Assert.Equal(role.id, ((UEInteractFurnitureActionOperate.FURNITTURE_HANG_POINT_INTERACT)chair.InteractOperate.GetFurnitureHang(0)).isUsingPlayerId);
+
+                // Seated, a push of the joystick gets him up, as the stand-in answers.
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgFurnitureExit>(), 600));
+                DlgJoystick stick = UIManager.Instance.GetDialog<DlgJoystick>();
+                UnityEngine.Vector3 center = DlgRoot.Instance.Camera2D.WorldToScreenPoint(stick._center.position);
+                loop.Execute("drag " + center.x + " " + center.y + " " + center.x + " " + (center.y + 60) + " 5");
+                Assert.True(Play.RunUntil(loop, () => host.FSM.GetCurStateAs_Stand() != null && !Play.IsShown<DlgFurnitureExit>(), 600));
+                Assert.Equal(0, ((UEInteractFurnitureActionOperate.FURNITTURE_HANG_POINT_INTERACT)chair.InteractOperate.GetFurnitureHang(0)).isUsingPlayerId);
             });
         }
     
@@ -103,7 +111,8 @@ namespace Game.Tests
 
                 // The stand-in sells it for its price and puts it where it was seen.
                 UEHomeFurnitureObjBase bought = null;
-                Assert.True(Play.RunUntil(loop, () => (bought = UEGlobal.GetFurnitureMan().GetFurnitureObj(2)) != null && bought.isBuy));
+                Assert.True(Play.RunUntil(loop, () => (bought = UEGlobal.GetFurnitureMan().GetFurnitureObj(2)) != null && bought.isBuy
+                    && bought.GetActiveEntity().ResStatus == BelraVex.ResStatus.OK));
                 Assert.Equal(900, role.money);
                 Assert.Equal(1, role.furniture[1].statu);
 
