@@ -101,7 +101,7 @@ public class DlgAuctionSell : DlgPanel
         }
         if (state != null)
         {
-            state.text = info.state.ToString();
+            state.text = UEGlobal.GetString("AUCTION_STATE_" + info.state);
         }
     }
 }

@@ -154,7 +154,7 @@ namespace Game.Tests
                 Assert.Equal("Iron Sword", setting._itemLabel.text);
                 Play.Type(loop, setting._priceInput, "500");
                 Play.Click(loop, setting._confirmButton);
-                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("State  label=\"SELL\"")));
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("State  label=\"On sale\"")));
                 Assert.Contains("Price  label=\"500\"", loop.Execute("dump"));
                 Assert.Empty(role.equip_pack);
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgAuctionSell>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
