@@ -26,7 +26,7 @@ public class DlgEquipHoverPack : DlgChild
     {
         if (_placeLabel != null)
         {
-            _placeLabel.text = mEquipPackSlot >= 0 ? (mEquipPackSlot + 1).ToString() : (mEquipmentSlot != EQUIPMENT_SLOT.INVALID ? mEquipmentSlot.ToString() : string.Empty);
+            _placeLabel.text = mEquipPackSlot >= 0 ? (mEquipPackSlot + 1).ToString() : (mEquipmentSlot != EQUIPMENT_SLOT.INVALID ? UEGlobal.GetString("EQUIPMENT_SLOT_" + mEquipmentSlot) : string.Empty);
         }
     }
 }
