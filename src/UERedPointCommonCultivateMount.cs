@@ -1,33 +1,22 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// A cultivation of the mounts (storage MOUNT) can take its next step. It marks the minion
 /// buttons and the mount tab, as the mount points do.
 /// </summary>
-public class UERedPointCommonCultivateMount : UERedPointBase
+public class UERedPointCommonCultivateMount : UERedPointCommonCultivate
 {
-    protected virtual UECommonCultivateDef.CultivateStorageType Storage
+    protected override UECommonCultivateDef.CultivateStorageType Storage
     {
         get { return UECommonCultivateDef.CultivateStorageType.MOUNT; }
     }
 
-    public override bool CanShow()
+    protected override int LevelLimit(UIDataRedPointLevel level)
     {
-        List<UIDataRedPointLevel> uiDataList = UIDataUtil.GetLstRedPointLevel();
-        if (uiDataList != null && uiDataList.Count > 0 && UEGlobal.IsLimited(uiDataList[0].mount_limit))
-        {
-            return false;
-        }
-        return UECommonCultivateUtil.HaveCultivateCanShowRed(Storage);
+        return level.mount_limit;
     }
 
     protected override void SetRedPointBtns()
     {
-        DlgMain dlgMain = UEGlobal.GetUIMan().GetDialog<DlgMain>();
-        if (dlgMain != null)
-        {
-            AddBtn(dlgMain._openMainButtons);
-        }
+        base.SetRedPointBtns();
 
         DlgMainMenu dlgMainMenu = UEGlobal.GetUIMan().GetDialog<DlgMainMenu>();
         if (dlgMainMenu != null)

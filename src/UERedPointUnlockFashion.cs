@@ -8,26 +8,9 @@
 //================================
 // UERedPointUnlockFashion
 //================================
-public class UERedPointUnlockFashion : UERedPointBase {
+public class UERedPointUnlockFashion : UERedPointUnlockSkin {
 
-    public UERedPointUnlockFashion() {
-
-    }
-
-    public override bool CanShow() {
-        UEHostUserSkin userSkin = UEGlobal.GetUserSkin();
-        return userSkin != null && userSkin.CanUnlockSkin(UEHostUserSkin.SKINTYPE.FASHION);
-    }
-
-    protected override void SetRedPointBtns() {
-        DlgMain dlgMain = UEGlobal.GetUIMan().GetDialog<DlgMain>();
-        if (dlgMain != null) {
-            AddBtn(dlgMain._openMainButtons);
-        }
-
-        DlgSkinMain dlgSkin = UEGlobal.GetUIMan().GetDialog<DlgSkinMain>();
-        if (dlgSkin != null && dlgSkin._gridViewTab != null) {
-            AddBtn(dlgSkin._gridViewTab.GetCell(DlgSkinMain.SKIN_TAB));
-        }
+    protected override UEHostUserSkin.SKINTYPE SkinType {
+        get { return UEHostUserSkin.SKINTYPE.FASHION; }
     }
 }

@@ -14,9 +14,13 @@ public class UERedPointUnlockSkin : UERedPointBase {
 
     }
 
+    protected virtual UEHostUserSkin.SKINTYPE SkinType {
+        get { return UEHostUserSkin.SKINTYPE.SKIN; }
+    }
+
     public override bool CanShow() {
         UEHostUserSkin userSkin = UEGlobal.GetUserSkin();
-        return userSkin != null && userSkin.CanUnlockSkin(UEHostUserSkin.SKINTYPE.SKIN);
+        return userSkin != null && userSkin.CanUnlockSkin(SkinType);
     }
 
     protected override void SetRedPointBtns() {
