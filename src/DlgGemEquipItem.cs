@@ -5,6 +5,12 @@ public class DlgGemEquipItem : DlgInventoryItem
 {
     public UILabel _gemNumLabel;
 
+    public override void SetItem(UEIvtrItem item, int count)
+    {
+        base.SetItem(item, count);
+        RefreshGemSlot();
+    }
+
     public void RefreshGemSlot()
     {
         if (_gemNumLabel == null)

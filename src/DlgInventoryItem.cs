@@ -53,7 +53,7 @@ public class DlgInventoryItem : DlgObject
     }
 
     // count: the number shown; -1 shows the item's own count.
-    public void SetItem(UEIvtrItem item, int count)
+    public virtual void SetItem(UEIvtrItem item, int count)
     {
         mItem = item;
         mState = item != null ? State.Occupied : State.Empty;

@@ -95,7 +95,7 @@ public partial class GSTemplates
     }
 
     // What reinforcing an equipment from this level costs; false when it cannot go higher: the
-    // level after it has no step of its own, or the role's level caps it (ENHANCE_LEVEL_LIMIT_CONFIG,
+    // level has no step of its own (a step holds the cost from its level to the next), or the role's level caps it (ENHANCE_LEVEL_LIMIT_CONFIG,
     // by role level, as the client reads it).
     public bool ReinforceCost(int equipTid, int level, int roleLevel, out int materialTid, out int count, out int money)
     {
@@ -103,7 +103,7 @@ public partial class GSTemplates
         XmlElement equip = Find("EQUIPMENT_ESSENCE", equipTid.ToString());
         XmlElement ratio = equip == null ? null : Find("ENHANCE_RATIO_CONFIG", equip.GetAttribute("id_enhance_data_conf"));
         XmlNodeList steps = ratio == null ? null : ratio.GetElementsByTagName("data_conf");
-        if (steps == null || level < 0 || level + 1 >= steps.Count)
+        if (steps == null || level < 0 || level >= steps.Count)
         {
             return false;
         }

@@ -103,6 +103,10 @@ namespace Game.Tests
                 DlgEquipReinforce reinforce = Dlg<DlgEquipReinforce>();
                 Assert.True(Play.RunUntil(loop, () => reinforce._equipGridView.GetCell(0).GetComponent<DlgInventoryItem>().IvtrItem != null));
                 Play.Click(loop, reinforce._equipGridView.GetCell(0));
+                // At +0 the panel shows the first step's cost, not the upper limit.
+                string dump = loop.Execute("dump");
+                Assert.Contains("NormalCon/_needMoneyLabel  label=\"100\"", dump);
+                Assert.DoesNotContain("UpperlimitCon", dump);
                 Play.Click(loop, reinforce._reinforceBtn);
                 Assert.True(Play.RunUntil(loop, () => role.equipment[0].reinforce == 1));
                 Assert.Equal(900, role.money);
@@ -163,6 +167,7 @@ namespace Game.Tests
                 Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.gem));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGemInlay>));
                 DlgGemInlay inlay = Dlg<DlgGemInlay>();
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Equip0/_gemNumLabel  label=\"0/2\"")));
                 Play.Click(loop, inlay.EquipView.GetCell(0));
                 Play.Click(loop, inlay.GemSlotView.GetCell(0));
                 Play.Click(loop, inlay.GemView.GetCell(0));
