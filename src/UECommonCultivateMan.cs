@@ -56,5 +56,10 @@ public class UECommonCultivateMan
     public void OnReceiveServerInfo(UEGSS2CGeneralGrowthInfo cmd)
     {
         GrowthInfo = cmd;
+        for (int i = 0; cmd.infos != null && i < cmd.infos.Length; i++)
+        {
+            UEGSS2CGeneralGrowthInfo.GrowthInfo info = cmd.infos[i];
+            OnReceiveServerInfo(info.lib_id, info.pack_id, info.level, info.blessing, info.train);
+        }
     }
 }

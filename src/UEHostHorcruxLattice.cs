@@ -279,9 +279,32 @@ public class UEHostHorcruxLattice
         return GetLinkValFromAddOnConf(conf, addonId, level);
     }
 
+    // The nodes unlocked before, at their power-up levels, as the server keeps them.
     public void HorcruxLatticeInfoRe(UEGSS2CHorcruxLatticeInfo cmd)
     {
         LastInfo = cmd;
+        for (int i = 0; cmd.nodes != null && i < cmd.nodes.Length; i++)
+        {
+            Lattice lattice = FindLattice(cmd.nodes[i].horcrux_id);
+            LatticeNode node = GetLatticeNodeByID(lattice, cmd.nodes[i].node_id);
+            if (node != null)
+            {
+                Unlock(lattice, node);
+                node.PowerUpLevel = cmd.nodes[i].power_up_level;
+            }
+        }
+        RefreshDialog();
+    }
+
+    // A node is unlocked with its edges shown, and the node after it may be unlocked next.
+    private void Unlock(Lattice lattice, LatticeNode node)
+    {
+        node.state = LatticeNodeState.Unlocked;
+        foreach (NodeEdge e in node.edge)
+            e.shown = true;
+        LatticeNode next = GetLatticeNodeByID(lattice, node.id + 1);
+        if (next != null && next.state == LatticeNodeState.Locked)
+            next.state = LatticeNodeState.Inactive;
     }
 
     private LatticeNode CurNode(int nodeId)
@@ -296,12 +319,7 @@ public class UEHostHorcruxLattice
         LatticeNode node = CurNode(cmd.node_id);
         if (node == null)
             return;
-        node.state = LatticeNodeState.Unlocked;
-        foreach (NodeEdge e in node.edge)
-            e.shown = true;
-        LatticeNode next = CurNode(cmd.node_id + 1);
-        if (next != null && next.state == LatticeNodeState.Locked)
-            next.state = LatticeNodeState.Inactive;
+        Unlock(FindLattice(CurHorcruxId), node);
         RefreshDialog();
     }
 

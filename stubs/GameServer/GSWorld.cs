@@ -564,6 +564,8 @@ public partial class GSWorld
         SendCoolTimes();
         SendWingInfo();
         SendHorcruxInfo();
+        SendLatticeInfo();
+        SendGrowthInfo();
         SendAwakeInfo();
 
         UEGSS2CHostSkillData skills = Make<UEGSS2CHostSkillData>();
@@ -938,8 +940,9 @@ public partial class GSWorld
         Send(re);
     }
 
-    // A cultivation is unlocked at level 1; an upgrade raises an unlocked one below its top stage
-    // by a level for its stage's item and money (the game's templates); a break raises it as well.
+    // A cultivation is unlocked at level 1 for its stage 0 template's cost; an upgrade raises an
+    // unlocked one below its top stage by a level for its stage's item and money (the game's
+    // templates); a break raises it as well, for its stage's cost.
     private void GrowthOp(UEGSC2SGeneralGrowthOp op)
     {
         string key = "growth." + op.storage_id + "." + op.cultivate_id;
@@ -947,7 +950,7 @@ public partial class GSWorld
         bool ok;
         if (op.op == UECommonCultivateDef.OpType.UNLOCK)
         {
-            ok = level == 0;
+            ok = level == 0 && PayCultivate(op.cultivate_id, 0);
         }
         else if (op.op == UECommonCultivateDef.OpType.UPGRADE)
         {
@@ -957,7 +960,7 @@ public partial class GSWorld
         }
         else
         {
-            ok = level > 0;
+            ok = level > 0 && level < mLink.Templates.CultivateMaxStage(op.cultivate_id) && PayCultivate(op.cultivate_id, level);
         }
         if (ok)
         {

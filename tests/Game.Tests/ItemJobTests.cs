@@ -272,6 +272,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LatticeAndCultivation_StayUnlockedAfterANewLogin()
+        {
+            InWorld((server, role) =>
+            {
+                role.horcruxes.Add(4001);
+                role.vars["lattice.4001.1"] = 2;
+                role.vars["growth.1.3301"] = 1;
+            }, (loop, server, role) =>
+            {
+                DlgEquipMain main = OpenEquipMain(loop);
+                Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.horcrux));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHorcrux>));
+                Play.Click(loop, Dlg<DlgHorcruxMain>()._gridViewTab.GetCell(DlgHorcruxMain.LATTICE_TAB));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHorcruxLattice>));
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Node0/power_up_level_label  label=\"+1\"")));
+
+                Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.wing));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgWingMain>));
+                Play.Click(loop, Dlg<DlgWingMain>()._secondLevelView.GetCell((int)DlgWingMain.WingTab.WingCommonCultivate));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgCommonCultivate>));
+                Assert.True(Play.RunUntil(loop, () => Dlg<DlgCommonCultivateUpgradeChild>().UpgradeBtn.gameObject.activeInHierarchy));
+                Assert.False(Dlg<DlgCommonCultivateLockChild>().UnlockBtn.gameObject.activeInHierarchy);
+            });
+        }
+
+        [Fact]
         public void AwakeStar_RisesForItsStarItem()
         {
             InWorld((server, role) =>
