@@ -19,6 +19,9 @@ public class DlgWing : DlgPanel
     public GameObject _upgradeNode;
     public GameObject _breakNode;
     public DlgButton _switchButton;
+    public DlgButton _unlockButton;
+    public DlgButton _trainButton;
+    public DlgButton _breakButton;
     public GameObject _cellEffect;
     public GameObject _breakEffect;
     public GameObject _flyEffect;
@@ -30,6 +33,57 @@ public class DlgWing : DlgPanel
     {
         base.OnInit();
         _switchButton.SetOnClickCallback(SwitchButtonOnClick);
+        _unlockButton.SetOnClickCallback(UnlockButtonOnClick);
+        _trainButton.SetOnClickCallback(TrainButtonOnClick);
+        _breakButton.SetOnClickCallback(BreakButtonOnClick);
+    }
+
+    // A locked wing is activated for its activation item and money, once the host may unlock it.
+    private void UnlockButtonOnClick()
+    {
+        WING_UPGRADE_CONFIG conf = GetHostWing().GetUpgradeConfigByID(mCurSelWingID);
+        if (conf != null && GetHostWing().CanWingUnlock((uint)mCurSelWingID) && HasCost(conf.active_need_item_id, conf.active_need_item_num, conf.active_need_money))
+        {
+            UEC2SCmd.CmdWingOp(UEGSC2SWingOp.OP_ACTIVATE, mCurSelWingID, 0);
+        }
+    }
+
+    // Training takes the item of the wing's item index.
+    private void TrainButtonOnClick()
+    {
+        WING_UPGRADE_CONFIG conf = GetHostWing().GetUpgradeConfigByID(mCurSelWingID);
+        UEHostWing.WingInfo.UnLock unLock = GetHostWing().GetUnlockInfo(mCurSelWingID);
+        if (conf != null && unLock != null && unLock.item_index < conf.up_req_item.Length)
+        {
+            WING_UPGRADE_CONFIG.UP_REQ_ITEM req = conf.up_req_item[unLock.item_index];
+            if (HasCost((uint)req.up_req_item_tid, (int)req.up_req_item_num, 0))
+            {
+                UEC2SCmd.CmdWingOp(UEGSC2SWingOp.OP_TRAIN, mCurSelWingID, 0);
+            }
+        }
+    }
+
+    // The break takes the activation item and money.
+    private void BreakButtonOnClick()
+    {
+        WING_UPGRADE_CONFIG conf = GetHostWing().GetUpgradeConfigByID(mCurSelWingID);
+        if (conf != null && HasCost(conf.active_need_item_id, conf.active_need_item_num, conf.active_need_money))
+        {
+            UEC2SCmd.CmdWingOp(UEGSC2SWingOp.OP_UPGRADE, mCurSelWingID, 0);
+        }
+    }
+
+    // The host holds the items and the money; otherwise the tip says which he lacks.
+    public static bool HasCost(uint itemId, int itemNum, long money)
+    {
+        UEHostPackSet packSet = UEGlobal.GetHostPackSet();
+        if (itemNum > 0 && (packSet == null || packSet.GetItemNum(itemId, true) < itemNum))
+        {
+            UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("EQUIP_NOENOUGH_ITEM"), UEDataUtil.GetItemName(itemId)), DlgTipMan.MessageType.ERROR);
+            return false;
+        }
+        UEHostTreasure treasure = UEGlobal.GetHostTreasure();
+        return treasure != null && treasure.CheckMoney(money, true);
     }
 
     // The chosen wing is worn.
@@ -235,6 +289,7 @@ public class DlgWing : DlgPanel
         {
             _breakNode.SetActive(mNowPage == (int)WING_STATE.WING_STATE_BREAK);
         }
+        _unlockButton.gameObject.SetActive(mNowPage == (int)WING_STATE.WING_STATE_LOCKED);
         if (_stageLabel != null)
         {
             _stageLabel.text = unLock == null ? string.Empty : unLock.stage.ToString();

@@ -13,11 +13,43 @@ public class DlgWingRefinement : DlgPanel
     public UILabel _pointLabel;
     public UILabel _resultLabel;
     public GameObject _saveTip;
+    public DlgButton _quenchButton;
+    public DlgButton _confirmButton;
 
     private List<WingCell> mCellData = new List<WingCell>();
     private WING_UI_TYPE mDisplayType = WING_UI_TYPE.All;
     private int mCurSelWingID;
     private UEGSS2CWingQuenchRe mUnconfirmed;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        _quenchButton.SetOnClickCallback(QuenchButtonOnClick);
+        _confirmButton.SetOnClickCallback(ConfirmButtonOnClick);
+    }
+
+    // The chosen wing's next point is quenched for the fee and the item; the first again once all
+    // its points are filled.
+    private void QuenchButtonOnClick()
+    {
+        UEHostWing hostWing = GetHostWing();
+        WING_QUENCHING_CONFIG conf = UEDataUtil.GetWingQuenchingConfig((uint)mCurSelWingID);
+        UEHostWing.WingInfo.UnLock unLock = hostWing.GetUnlockInfo(mCurSelWingID);
+        if (conf != null && unLock != null && DlgWing.HasCost((uint)conf.consumeItemTid, conf.consumeItemNum, conf.fee) && hostWing.isWingCanQuenching(mCurSelWingID))
+        {
+            int point = unLock.quench_point_conut < conf.quench_point_count ? unLock.quench_point_conut : 0;
+            UEC2SCmd.CmdWingOp(UEGSC2SWingOp.OP_QUENCH, mCurSelWingID, point);
+        }
+    }
+
+    // The waiting result is kept.
+    private void ConfirmButtonOnClick()
+    {
+        if (mUnconfirmed != null)
+        {
+            UEC2SCmd.CmdWingOp(UEGSC2SWingOp.OP_QUENCH_CONFIRM, mUnconfirmed.wing_tid, mUnconfirmed.pointIndex);
+        }
+    }
 
     public bool CheckNeedToSave(NextOperationAfterGiveUpSaveResult switchTab, int arg1, int arg2)
     {

@@ -294,6 +294,15 @@ public class UEC2SCmd
         mCmdCache.Send(cmd);
     }
 
+    public static void CmdWingOp(int op, int wing_id, int point_index)
+    {
+        UEGSC2SWingOp cmd = new UEGSC2SWingOp();
+        cmd.op = op;
+        cmd.wing_id = wing_id;
+        cmd.point_index = point_index;
+        mCmdCache.Send(cmd);
+    }
+
     public static void HorcruxUnlock(uint horcrux_id)
     {
         UEGSC2SHorcruxUnlock cmd = new UEGSC2SHorcruxUnlock();

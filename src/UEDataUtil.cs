@@ -70,7 +70,12 @@ public static class UEDataUtil
     public static PATH_MOVE_CONFIG GetPathMoveConfig(uint id) { return GetConfig<PATH_MOVE_CONFIG>(id); }
     public static ADDON_PROPERTY_CONFIG GetPropertyConfigByAddOnID(uint id) { return GetConfig<ADDON_PROPERTY_CONFIG>(id); }
     public static WING_CONFIG GetWingConfig(uint id) { return GetConfig<WING_CONFIG>(id); }
-    public static WING_QUENCHING_CONFIG GetWingQuenchingConfig(uint id) { return GetConfig<WING_QUENCHING_CONFIG>(id); }
+    // A wing's quenching config, which its WING_CONFIG names as it names its upgrade config.
+    public static WING_QUENCHING_CONFIG GetWingQuenchingConfig(uint wingId)
+    {
+        WING_CONFIG wing = GetWingConfig(wingId);
+        return wing == null ? null : GetConfig<WING_QUENCHING_CONFIG>(wing.quenching_tid);
+    }
     public static WING_UPGRADE_CONFIG GetWingUpgradeConfig(uint id) { return GetConfig<WING_UPGRADE_CONFIG>(id); }
 
     public static EQUIPMENT_ESSENCE GetEquipEssence(uint id) { return Get<EQUIPMENT_ESSENCE>(id, ID_SPACE.ID_SPACE_ESSENCE); }

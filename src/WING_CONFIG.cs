@@ -10,6 +10,7 @@ public class WING_CONFIG : DATA_BASE
     public uint unlock_task_id;
     public uint unlock_task_cnt;
     public uint upgrade_tid;
+    public uint quenching_tid;
     public TIME_LIMIT_ACTIVE[] time_limit_active;
 
     public class TIME_LIMIT_ACTIVE

@@ -132,19 +132,27 @@ public partial class GSWorld
     private const int WING_TRAINED = 2;
     private const int WING_ATTRS = 10;
 
-    // The wings the role has, as UEHostWing.SetWingInfo reads them.
-    private void SendWingInfo()
+    // The wings the role has, as UEHostWing.SetWingInfo reads them; a wing just activated alone
+    // (purpose 1).
+    private void SendWingInfo(int activated = 0)
     {
         UEGSS2CWingInfo info = Make<UEGSS2CWingInfo>();
         info.wingID = mRole.wing;
         info.go_ahead = 1;
+        info.purpose = activated != 0 ? 1 : 0;
         List<UEGSS2CWingInfo.InfoInfo> list = new List<UEGSS2CWingInfo.InfoInfo>();
         foreach (KeyValuePair<int, int> wing in mRole.wings)
         {
+            if (activated != 0 && wing.Key != activated)
+            {
+                continue;
+            }
             UEGSS2CWingInfo.InfoInfo one = new UEGSS2CWingInfo.InfoInfo();
             one.tid = wing.Key;
             one.stage = wing.Value;
-            one.sub_level = new int[WING_ATTRS];
+            one.sub_level = SubLevels("wing." + wing.Key + ".");
+            one.quenchingInfos = QuenchInfos("wing." + wing.Key + ".");
+            one.quench_point_conut = one.quenchingInfos.Length;
             list.Add(one);
         }
         info.Info = list.ToArray();

@@ -209,6 +209,10 @@ public partial class GSWorld
         {
             SwitchWing(((UEGSC2SWingSwitch)cmd).wing_id);
         }
+        else if (cmd is UEGSC2SWingOp)
+        {
+            WingOp((UEGSC2SWingOp)cmd);
+        }
         else if (cmd is UEGSC2SHorcruxUnlock)
         {
             uint horcrux = ((UEGSC2SHorcruxUnlock)cmd).horcrux_id;

@@ -209,6 +209,117 @@ namespace Game.Tests
             });
         }
 
+        // The wing page, from the equipment window's wing tab.
+        private static DlgWing OpenWing(PlayerLoop loop)
+        {
+            Play.Click(loop, OpenEquipMain(loop).GetTabCell(DlgEquipMain.ChildPanelEnum.wing));
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgWing>));
+            return Dlg<DlgWing>();
+        }
+
+        private static bool Notified(PlayerLoop loop, string text)
+        {
+            return Play.RunUntil(loop, () => loop.Execute("dump").Contains("_notifyLabel  label=\"" + text + "\""));
+        }
+
+        [Fact]
+        public void Wing_UnlockedTrainedBrokenThroughAndQuenchedEachPaidFromTheRolesState()
+        {
+            InWorld((server, role) =>
+            {
+                role.level = 10;
+                role.money = 2100;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 7 });
+                role.pack.Add(new GSItem { slot = 0, tid = 3001, count = 1 });
+            }, (loop, server, role) =>
+            {
+                DlgWing wing = OpenWing(loop);
+                Assert.True(Play.RunUntil(loop, () => wing._unlockButton.gameObject.activeInHierarchy));
+                Play.Click(loop, wing._unlockButton);
+                Assert.True(Play.RunUntil(loop, () => wing._trainButton.gameObject.activeInHierarchy));
+                Assert.Equal(0, role.wings[3001]);
+                Assert.Equal(1100, role.money);
+
+                // Each training step takes two stones and raises the first attribute below its most.
+                Play.Click(loop, wing._trainButton);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_attrLabels/Attr1  label=\"5\"")));
+                Play.Click(loop, wing._trainButton);
+                Assert.True(Play.RunUntil(loop, () => wing._breakButton.gameObject.activeInHierarchy));
+                Assert.Contains("_attrLabels/Attr2  label=\"3\"", loop.Execute("dump"));
+                Play.Click(loop, wing._breakButton);
+                Assert.True(Play.RunUntil(loop, () => role.wing == 3001 && wing._switchButton.gameObject.activeInHierarchy));
+                Assert.Equal(100, role.money);
+                Assert.Equal(1, role.equip_pack[0].count);
+
+                Play.Click(loop, Dlg<DlgWingMain>()._secondLevelView.GetCell((int)DlgWingMain.WingTab.WingQuenching));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgWingRefinement>));
+                DlgWingRefinement quench = Dlg<DlgWingRefinement>();
+                Play.Click(loop, quench._quenchButton);
+                Assert.True(Play.RunUntil(loop, () => quench._resultLabel.text != string.Empty));
+                Assert.Equal(0, role.money);
+                Play.Click(loop, quench._confirmButton);
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, quench._pointLabel, "1")));
+                Assert.True(role.vars.ContainsKey("wing.3001.q0.type"));
+
+                // Without a stone the next quench is refused.
+                Play.Click(loop, quench._quenchButton);
+                Assert.True(Notified(loop, "Not enough Enhance Stone."));
+                Assert.False(role.vars.ContainsKey("wing.3001.q1.type"));
+            });
+        }
+
+        [Fact]
+        public void Wing_UnlockTrainAndBreakRefusedWithoutTheirMeans()
+        {
+            InWorld((server, role) =>
+            {
+                role.level = 10;
+                role.money = 999;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
+            }, (loop, server, role) =>
+            {
+                DlgWing wing = OpenWing(loop);
+                Assert.True(Play.RunUntil(loop, () => wing._unlockButton.gameObject.activeInHierarchy));
+                Play.Click(loop, wing._unlockButton);
+                Assert.True(Notified(loop, "Not enough gold."));
+                Assert.Empty(role.wings);
+            });
+
+            // One stone is left after the activation; a training step takes two.
+            InWorld((server, role) =>
+            {
+                role.level = 10;
+                role.money = 1000;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 2 });
+            }, (loop, server, role) =>
+            {
+                DlgWing wing = OpenWing(loop);
+                Assert.True(Play.RunUntil(loop, () => wing._unlockButton.gameObject.activeInHierarchy));
+                Play.Click(loop, wing._unlockButton);
+                Assert.True(Play.RunUntil(loop, () => wing._trainButton.gameObject.activeInHierarchy));
+                Play.Click(loop, wing._trainButton);
+                Assert.True(Notified(loop, "Not enough Enhance Stone."));
+                Assert.False(role.vars.ContainsKey("wing.3001.0"));
+            });
+
+            // A fully trained wing waits for its break, which the role cannot pay.
+            InWorld((server, role) =>
+            {
+                role.level = 10;
+                role.wings[3001] = 0;
+                role.vars["wing.3001.0"] = 1;
+                role.vars["wing.3001.1"] = 1;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
+            }, (loop, server, role) =>
+            {
+                DlgWing wing = OpenWing(loop);
+                Assert.True(Play.RunUntil(loop, () => wing._breakButton.gameObject.activeInHierarchy));
+                Play.Click(loop, wing._breakButton);
+                Assert.True(Notified(loop, "Not enough gold."));
+                Assert.Equal(0, role.wings[3001]);
+            });
+        }
+
         [Fact]
         public void Horcrux_UnlockedThenALatticeNodeUnlockedPoweredUpAndWashed()
         {
