@@ -57,7 +57,7 @@ public class DlgHostPlayer : DlgChild
 
     void OnClick()
     {
-        UEGlobal.GetUIMan().OpenDialog<DlgPlayerProp>(false);
+        DlgObserveMain.OpenProps(DlgPlayerProp.PropDisplayMode.Host);
     }
 
     public void UpdateVip()

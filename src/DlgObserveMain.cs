@@ -1,16 +1,43 @@
 /// <summary>
-/// Another player's equipment, as the observing gathered it: his name and one cell a worn slot.
+/// Another player's equipment, as the observing gathered it: his name, level and fight value, one
+/// cell a worn slot, and his props beside the host's.
 /// </summary>
 public class DlgObserveMain : DlgPanel
 {
     public UILabel _nameLabel;
+    public UILabel _levelLabel;
+    public UILabel _fightValueLabel;
+    public DlgButton _propButton;
     public DlgSimpleGridView EquipView;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        _propButton.SetOnClickCallback(PropButtonOnClick);
+    }
+
+    // The props window compares his props with the host's.
+    private void PropButtonOnClick()
+    {
+        OpenProps(DlgPlayerProp.PropDisplayMode.ElsePlayerCompare);
+    }
+
+    // The props window in a mode; shown again, its grids are drawn in it.
+    public static void OpenProps(DlgPlayerProp.PropDisplayMode mode)
+    {
+        DlgPlayerProp prop = UEGlobal.GetUIMan().OpenDialog<DlgPlayerProp>(false);
+        prop.SetDisplayMode(mode);
+        prop.Show(false);
+        prop.Show(true);
+    }
 
     public override void OnShow()
     {
         base.OnShow();
 
         _nameLabel.text = UEObserveMan.Get().Name;
+        _levelLabel.text = UEObserveMan.Get().Level.ToString();
+        _fightValueLabel.text = UEObserveMan.Get().FightValue.ToString();
         EquipView.Init(OnEquipCellCreate, OnEquipCellSelect);
         EquipView.UpdateView(-1);
     }

@@ -1,5 +1,4 @@
-using LANRAREL.Common;
-
-public class UEGSS2CPlayerExtProp : UEGSCmd
+// Another player's extended props, as the host's own come.
+public class UEGSS2CPlayerExtProp : UEGSS2COwnExtProp
 {
 }

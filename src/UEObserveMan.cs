@@ -44,24 +44,65 @@ public class UEObserveMan
         Demoinfo = new DemoPlayerInfo();
         ExtProp = null;
         MaxHP = 0;
+        Level = FightValue = 0;
         isGetIvtr = isGetExtProp = isGetDemoInfo = isGetFightValue = false;
     }
 
+    public int Level;
+    public int FightValue;
+
+    // The props that the props window compares with the host's.
     public void setExtPropInfo(UEGSS2CPlayerExtProp cmd)
     {
         ExtPropCmd = cmd;
+        MaxHP = cmd.maxHp;
+        ExtProp = new UEHostDef.HostProp();
+        ExtProp.dmgLow = cmd.dmgLow;
+        ExtProp.dmgHigh = cmd.dmgHigh;
+        ExtProp.def = cmd.def;
+        ExtProp.attack = cmd.attack;
+        ExtProp.armor = cmd.armor;
+        ExtProp.luckDmgRate = cmd.luckDmgRate;
+        ExtProp.critRate = cmd.critRate;
+        ExtProp.critDmgRatio = cmd.critDmgRatio;
+        ExtProp.impairCritRate = cmd.impairCritRate;
+        ExtProp.impairCritDmgRatio = cmd.impairCritDmgRatio;
+        ExtProp.hpGen = cmd.hpGen;
+        ExtProp.propDmg = cmd.propDmg;
+        ExtProp.propDef = cmd.propDef;
+        ExtProp.master = cmd.master;
+        ExtProp.resist = cmd.resist;
+        ExtProp.rout = cmd.rout;
+        ExtProp.block = cmd.block;
+        ExtProp.impale = cmd.impale;
+        ExtProp.fortitude = cmd.fortitude;
+        ExtProp.strength = cmd.strength;
+        ExtProp.agility = cmd.agility;
+        ExtProp.intelligence = cmd.intelligence;
+        ExtProp.belief = cmd.belief;
+        ExtProp.constitution = cmd.constitution;
+        ExtProp.attack_master = cmd.attack_master;
+        ExtProp.attack_resist = cmd.attack_resist;
         isGetExtProp = true;
     }
 
     public void setDemoPlayerInfo(UEGSS2CPlayerInfoForObserve cmd)
     {
         ObserveInfoCmd = cmd;
+        Level = cmd.level;
+        Demoinfo.pid = cmd.roleid;
+        Demoinfo.profession = cmd.profession;
+        Demoinfo.gender = cmd.gender;
+        Demoinfo.skinId = cmd.skinId;
         isGetDemoInfo = true;
     }
 
+    // The fight value is the sum of its parts.
     public void setFightValue(UEGSS2CSendDetailFightValue cmd)
     {
         FightValueCmd = cmd;
+        FightValue = cmd.equip_power + cmd.servant_power + cmd.gem_power + cmd.wing_power + cmd.mount_power + cmd.self_power
+            + cmd.skill_power + cmd.horcrux_power + cmd.military_power + cmd.common_cultivate_power;
         isGetFightValue = true;
     }
 

@@ -272,8 +272,19 @@ public partial class GSWorld
         }
         detail.equip_length = detail.equipIteams.Length;
         Send(detail);
-        Send(Make<UEGSS2CPlayerExtProp>());
-        Send(Make<UEGSS2CPlayerInfoForObserve>());
-        Send(Make<UEGSS2CSendDetailFightValue>());
+        Send(Props<UEGSS2CPlayerExtProp>(other));
+        UEGSS2CPlayerInfoForObserve info = Make<UEGSS2CPlayerInfoForObserve>();
+        info.roleid = other.id;
+        info.level = other.level;
+        info.profession = other.prof;
+        info.gender = other.gender;
+        Send(info);
+        // His equipment's part of the fight value is what its templates give.
+        UEGSS2CSendDetailFightValue fight = Make<UEGSS2CSendDetailFightValue>();
+        foreach (GSItem item in other.equipment)
+        {
+            fight.equip_power += mLink.Templates.FightPower(item.tid);
+        }
+        Send(fight);
     }
 }

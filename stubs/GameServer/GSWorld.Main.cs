@@ -1,4 +1,4 @@
-// Stands in for the game server's world: the host's props, from his profession and level.
+// Stands in for the game server's world: a role's props, from his profession and level.
 public partial class GSWorld
 {
     // The element arrays (damage, defence, mastery, resistance) have one entry an element; the
@@ -8,10 +8,24 @@ public partial class GSWorld
 
     private void SendHostProps()
     {
+        UEGSS2COwnExtProp prop = Props<UEGSS2COwnExtProp>(mRole);
+        Send(prop);
+
+        // The host comes in whole: his HP and MP at their most.
+        UEGSS2CSelfInfo0 info = Make<UEGSS2CSelfInfo0>();
+        info.level = mRole.level;
+        info.hp = info.maxHp = prop.maxHp;
+        info.mp = info.maxMp = prop.maxMp;
+        Send(info);
+    }
+
+    // A role's props, from his profession and level.
+    private T Props<T>(GSRole role) where T : UEGSS2COwnExtProp
+    {
         GSTemplates t = mLink.Templates;
-        int prof = mRole.prof;
-        int level = mRole.level;
-        UEGSS2COwnExtProp prop = Make<UEGSS2COwnExtProp>();
+        int prof = role.prof;
+        int level = role.level;
+        T prop = Make<T>();
         prop.maxHp = t.BaseProp(prof, level, "hp");
         prop.maxMp = t.BaseProp(prof, level, "mp");
         prop.dmgLow = t.BaseProp(prof, level, "dmg_low");
@@ -34,13 +48,6 @@ public partial class GSWorld
         prop.hpGen = new int[] { t.BaseProp(prof, level, "hp_gen"), t.BaseProp(prof, level, "hp_gen_rest") };
         prop.mpGen = new int[] { t.BaseProp(prof, level, "mp_gen"), t.BaseProp(prof, level, "mp_gen_rest") };
         prop.xpGen = new int[GEN_COUNT];
-        Send(prop);
-
-        // The host comes in whole: his HP and MP at their most.
-        UEGSS2CSelfInfo0 info = Make<UEGSS2CSelfInfo0>();
-        info.level = level;
-        info.hp = info.maxHp = prop.maxHp;
-        info.mp = info.maxMp = prop.maxMp;
-        Send(info);
+        return prop;
     }
 }

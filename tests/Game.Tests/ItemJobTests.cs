@@ -434,12 +434,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Observe_ARecruitsEquipmentFromTheReferralWindow()
+        public void Observe_ARecruitsEquipmentPropsAndFightValueFromTheReferralWindow()
         {
             InWorld((server, role) =>
             {
                 GSRole recruit = server.Store.NewRole(server.Store.FindAccount("test"), 0, 0, 0);
                 recruit.name = "Recruit";
+                recruit.level = 3;
                 recruit.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1, reinforce = 2 });
                 role.followers.Add(recruit.id);
             }, (loop, server, role) =>
@@ -460,6 +461,13 @@ namespace Game.Tests
                 Assert.Contains("DlgObserveMain/_nameLabel  label=\"Recruit\"", dump);
                 Assert.Contains("DlgObserveMain/EquipView/Slot0/_iconSprite", dump);
                 Assert.Equal(2, ((UEIvtrEquip)UEObserveMan.Get()._ivtrItems[0]).EquipProp.reinforceLv);
+                Assert.Contains("DlgObserveMain/_levelLabel  label=\"3\"", dump);
+                Assert.Contains("DlgObserveMain/_fightValueLabel  label=\"30\"", dump);
+
+                // His props beside the host's: a level 3 warrior's HP.
+                Play.Click(loop, Dlg<DlgObserveMain>()._propButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgPlayerProp>));
+                Assert.Contains("DlgPlayerProp/_gridView/Cell0/Value1  label=\"280\"", loop.Execute("dump"));
             });
         }
     }
