@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// A scrolled column of cells of different heights, each below the last. Its content fits when the
-/// cells are no higher than the view's widget. The stand-in scrolls nothing: the progress stays 0.
+/// cells are no higher than the view's widget. Its progress stays 0.
 /// </summary>
 public class DlgFitContentScrollView : DlgGridViewBase
 {

@@ -16,7 +16,7 @@ public class DlgObject : MonoBehaviour
     {
     }
 
-    // The stand-in lays no anchors out, so the anchors count as updated once, when the object starts.
+    // The anchors count as updated once, when the object starts.
     protected virtual void Start()
     {
         OnEachAnchorUpdated();

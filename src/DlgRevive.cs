@@ -337,7 +337,7 @@ public class DlgRevive : DlgPanel
 			}
 		}
 		
-		// mCounter exists only after SetTimes has got past its early returns.
+		// OnInit makes mCounter, and SetTimes makes it anew once it gets past its early returns.
 		if (mCounter == null) return;
 		if (!mCounter.IsFull())
 		{

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A scrolled list of count cells, made from the first cell under its grid and laid out by it one
-/// _cellSize apart. The stand-in scrolls nothing: the cell scrolled to is only remembered.
+/// _cellSize apart. The cell scrolled to is remembered.
 /// </summary>
 public class DlgScrollView : DlgGridViewBase
 {

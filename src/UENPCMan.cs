@@ -19,12 +19,12 @@ public class UENPCMan : UEManager
         return mNPCs;
     }
 
-    /// <summary>
-    /// born tells that the NPC was just born in sight; infoChange re-inits an NPC already here.
-    /// </summary>
     // The templates name no model of their own, so each NPC wears the placeholder.
     private const string NPC_MODEL = "Model&NPC&npc&npc.mod";
 
+    /// <summary>
+    /// born tells that the NPC was just born in sight; infoChange re-inits an NPC already here.
+    /// </summary>
     public UENPC NPCEnter(InfoNPC info, bool born, bool infoChange)
     {
         UENPC npc;

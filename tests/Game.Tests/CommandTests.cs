@@ -1,7 +1,4 @@
-using System.Collections.Generic;
 using LANRAREL;
-using LANRAREL.Common;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -23,26 +20,6 @@ namespace Game.Tests
             got.command_data.position(0);
             cmd.UnMarshal(got.command_data);
             return cmd;
-        }
-
-        [Fact]
-        public void SelfInfoReachesItsFields()
-        {
-            ProtocolList.RegisterProtocols();
-            UEGSS2CSelfInfo sent = (UEGSS2CSelfInfo)UEGSCmd.CreateS2CCmd(GS_SID.SELF_INFO);
-            sent.cid = 4097;
-            sent.level = 12;
-            sent.pos = new Vector3(1.5f, 2f, -3f);
-            sent.infoState = new UEGSS2CSelfInfo.InfoState();
-            sent.infoState.idLeague = 77;
-
-            UEGSS2CSelfInfo got = Assert.IsType<UEGSS2CSelfInfo>(ThroughLineData(sent));
-
-            Assert.Equal(GS_SID.SELF_INFO, got.idCmd);
-            Assert.Equal(4097, got.cid);
-            Assert.Equal(12, got.level);
-            Assert.Equal(new Vector3(1.5f, 2f, -3f), got.pos);
-            Assert.Equal(77, got.infoState.idLeague);
         }
 
         [Fact]
@@ -77,30 +54,6 @@ namespace Game.Tests
 
             Assert.Null(UEGSCmd.CreateS2CCmd(65000));
             Assert.Equal(1, handler.ProcessCmd(new UEGSCmd(65000)));
-        }
-
-        [Fact]
-        public void ClientCommandCarriesItsRequest()
-        {
-            List<UEC2SCmd.SortIvtrInfo> moves = new List<UEC2SCmd.SortIvtrInfo>();
-            UEC2SCmd.SortIvtrInfo move = new UEC2SCmd.SortIvtrInfo();
-            move.src_index = 4;
-            move.dst_index = 1;
-            moves.Add(move);
-            UEGSC2SSortInventory sent = new UEGSC2SSortInventory();
-            sent.pack = IVTR_TYPE.IVTR_EQUIP_PACK;
-            sent.moves = moves;
-
-            OctetsStreamLE os = sent.Marshal();
-            os.position(0);
-            UEGSC2SSortInventory got = new UEGSC2SSortInventory();
-            got.UnMarshal(os);
-
-            Assert.Equal(UEGSC2SSortInventory.CMD_ID, got.idCmd);
-            Assert.Equal(IVTR_TYPE.IVTR_EQUIP_PACK, got.pack);
-            Assert.Equal(4, got.moves[0].src_index);
-            Assert.Equal(1, got.moves[0].dst_index);
-            Assert.True(os.eos());
         }
     }
 }

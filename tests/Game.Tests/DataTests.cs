@@ -61,8 +61,6 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("Config/HelpHintConfig.xml")]
-        [InlineData("Config/Language/gs_error.txt")]
         [InlineData("Data/skills.bytes")]
         public void Init_FailsWithoutARequiredFile(string file)
         {

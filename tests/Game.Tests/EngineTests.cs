@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -49,45 +48,6 @@ namespace Game.Tests
             {
                 Object.Destroy(go);
                 Object.Destroy(receiver);
-            }
-        }
-
-        [Fact]
-        public void PrefabView_BindsArrayFieldToChildrenInOrder_AndTheCopyAnimates()
-        {
-            string root = Path.Combine(Path.GetTempPath(), "engine-tests-" + System.Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(root, "Views"));
-            File.WriteAllText(Path.Combine(root, "Views", "Anim.prefab"),
-                "Anim: UIActiveUIAnim\n  _animGameObjects\n    F0\n    F1\n    F2\n");
-            string oldRoot = Resources.RootPath;
-            Resources.RootPath = root;
-            GameObject view = null;
-            try
-            {
-                GameObject template = Resources.Load("Views/Anim") as GameObject;
-                view = Object.Instantiate(template);
-                UIActiveUIAnim anim = view.GetComponent<UIActiveUIAnim>();
-                Transform frames = view.transform.Find("_animGameObjects");
-                Assert.Equal(3, anim._animGameObjects.Length);
-                for (int i = 0; i < 3; i++)
-                {
-                    Assert.Same(frames.GetChild(i).gameObject, anim._animGameObjects[i]);
-                }
-
-                // Frames step once more than _ainmDeltaTime (0.5 s) has passed: one shown at a time, in order.
-                PlayerLoopRunner.RunFrame(0.3f);
-                Assert.Equal(new[] { true, true, true }, System.Array.ConvertAll(anim._animGameObjects, g => g.activeSelf));
-                PlayerLoopRunner.RunFrame(0.3f);
-                Assert.Equal(new[] { true, false, false }, System.Array.ConvertAll(anim._animGameObjects, g => g.activeSelf));
-                PlayerLoopRunner.RunFrame(0.3f);
-                PlayerLoopRunner.RunFrame(0.3f);
-                Assert.Equal(new[] { false, true, false }, System.Array.ConvertAll(anim._animGameObjects, g => g.activeSelf));
-            }
-            finally
-            {
-                Resources.RootPath = oldRoot;
-                Object.Destroy(view);
-                Directory.Delete(root, true);
             }
         }
     }

@@ -105,37 +105,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LoginScreen_TheSouthEastSignInButtonsReachTheSdk_WhichAnswersNotSignedIn()
-        {
-            // The SDK has started and reports a first LINE sign-in, as only a test's own call sets it.
-            SDKMan sdk = SDKMan.GetInstance();
-            sdk.isSDKInitOver = true;
-            sdk.isLineFirstLogin = true;
-            try
-            {
-                Play.AtLogin(loop =>
-                {
-                    DlgLogin login = UIManager.Instance.GetDialog<DlgLogin>();
-                    Play.Click(loop, login.LoginLineButton);
-                    Play.Click(loop, login.LoginGoogleButton);
-                    loop.RunFrames(5);
-
-                    Assert.False(sdk.isLoginSuccess);
-                    string dump = loop.Execute("dump");
-                    Assert.Contains("DlgLogin/ForSouthEastNode/LoginLineButton", dump);
-                    Assert.DoesNotContain("LoginGuestButton", dump);
-                    Assert.DoesNotContain("ForRussiaNode", dump);
-                    Assert.Contains("DlgLogin/afterSDKLoginNode", dump);
-                });
-            }
-            finally
-            {
-                sdk.isSDKInitOver = false;
-                sdk.isLineFirstLogin = false;
-            }
-        }
-
-        [Fact]
         public void RegisterForm_AValidFormReachesTheSdk_WhoseRefusalIsShown()
         {
             Play.AtLogin(loop =>

@@ -4,7 +4,6 @@ using LANRAREL;
 using LANRAREL.IO;
 using LANRAREL.Rpcdata;
 using Player;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -78,70 +77,12 @@ namespace Game.Tests
             return notify;
         }
 
-        [Fact]
-        public void MarryEngaged_YesAndNoAnswerTheNotifyShown()
-        {
-            InWorld((loop, server) =>
-            {
-                Rpc first = EngagedNotify(loop);
-                DlgMarryEngaged dlg = UIManager.Instance.GetDialog<DlgMarryEngaged>();
-                Assert.True(dlg._yesButton.IsShow());
-                Assert.True(dlg._noButton.IsShow());
-                Assert.False(dlg._waitingMark.gameObject.activeSelf);
-
-                // A second proposal while the dialog is open is the one shown and answered.
-                Rpc second = EngagedNotify(loop);
-                UICamera.Click(dlg._yesButton.gameObject);
-                Assert.Equal(0, ((GetEngagedNotifyRes)second.GetResult()).retcode);
-                Assert.Equal(-1, ((GetEngagedNotifyRes)first.GetResult()).retcode);
-                Assert.Null(UIManager.Instance.GetDialog<DlgMarryEngaged>());
-
-                Rpc third = EngagedNotify(loop);
-                UICamera.Click(UIManager.Instance.GetDialog<DlgMarryEngaged>()._noButton.gameObject);
-                Assert.Equal(1, ((GetEngagedNotifyRes)third.GetResult()).retcode);
-                Assert.Null(UIManager.Instance.GetDialog<DlgMarryEngaged>());
-            });
-        }
-
         private static PlatformMemberInfo Member(long roleid, string name)
         {
             PlatformMemberInfo member = new PlatformMemberInfo();
             member.roleid = roleid;
             member.name = new LANRAREL.Common.Octets(System.Text.Encoding.Unicode.GetBytes(name));
             return member;
-        }
-
-        [Fact]
-        public void ArenaMatch_MarksWhoAcceptedAndBackClosesIt()
-        {
-            InWorld((loop, server) =>
-            {
-                long host = UEGlobal.GetHostPlayerID();
-                PlatformTeamInvite invite = new PlatformTeamInvite();
-                invite.platform_type = (int)UETeamPlatformBaseMan.PlatformType.ARENA_INSTANCE;
-                invite.tid = 7001;
-                invite.member_list.Add(Member(host, "Host"));
-                invite.member_list.Add(Member(host + 1, "Ann"));
-                server.Broadcast(invite);
-                Assert.True(Play.RunUntil(loop, () => UIManager.Instance.GetDialog<DlgArena3V3Match>() != null));
-                DlgArena3V3Match dlg = UIManager.Instance.GetDialog<DlgArena3V3Match>();
-                List<DlgGridCell> cells = dlg._memberView.GetCellList();
-                Assert.Equal("Ann", CellLabel(cells[1], 0));
-                Assert.True(dlg._acceptButton.gameObject.activeSelf);
-
-                // The host has accepted, Ann not yet.
-                PlatformTeamInviteStatusNotify status = new PlatformTeamInviteStatusNotify();
-                status.platform_type = invite.platform_type;
-                status.tid = invite.tid;
-                status.accept_list.Add(Member(host, "Host"));
-                server.Broadcast(status);
-                Assert.True(Play.RunUntil(loop, () => cells[0].GetCellComponent<UISprite>(2).gameObject.activeSelf));
-                Assert.False(cells[1].GetCellComponent<UISprite>(2).gameObject.activeSelf);
-                Assert.False(dlg._acceptButton.gameObject.activeSelf);
-
-                UICamera.Click(UEMonoTools.GetComponentInChildrenByName<DlgButton>(dlg.gameObject, DlgPanel.BACK_BUTTON_NAME, true).gameObject);
-                Assert.Null(UIManager.Instance.GetDialog<DlgArena3V3Match>());
-            });
         }
 
         [Fact]

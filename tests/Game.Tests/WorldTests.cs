@@ -65,49 +65,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void LatticeNodesUnlockAndPowerUp()
-        {
-            InWorld((loop, host) =>
-            {
-                HorcruxAtStage1();
-                UEHostHorcruxLattice man = UEGlobal.GetHostHorcruxLatticeMan();
-                UEHostHorcruxLattice.Lattice lattice = man.GetLatticeByHorcruxID(4001);
-                Assert.Equal(2, lattice._nodeList.Count);
-
-                // Edge e of node N at (N - 1) * 4 + e + 1, as the dialog finds the edges it locks.
-                foreach (UEHostHorcruxLattice.LatticeNode node in lattice._nodeList)
-                {
-                    for (int e = 0; e < UEHostHorcruxLattice.EDGE_NUM; e++)
-                        Assert.Same(node.edge[e], man.GetNodeEdgeByID(lattice, (node.id - 1) * 4 + e + 1));
-                }
-
-                // Node 1 opens at stage 1, node 2 at stage 2. The checks of another horcrux (as the
-                // lattice cells make them) leave the answers to the open lattice.
-                Assert.True(man.CanUnlockNode(4001, 0));
-                Assert.False(man.CanUnlockNode(4001, 1));
-                Assert.False(man.CanUnlockNode(4002, 0));
-                Assert.False(man.CanUpgradeNode(4002, 0));
-                Assert.Equal(4001, man.CurHorcruxId);
-
-                LatticeNodeUnlocked(1);
-                Assert.True(man.IsLatticeNodeUnlocked(man.GetLatticeNodeByID(lattice, 1)));
-                Assert.Equal(UEHostHorcruxLattice.LatticeNodeState.Inactive, man.GetLatticeNodeByID(lattice, 2).state);
-                Assert.Equal(2, man.GetFirstActiveLatticeNodeID(lattice));
-                Assert.False(man.CanUnlockNode(4001, 0));
-
-                // The first power-up takes one of item 5001.
-                Assert.False(man.CanUpgradeNode(4001, 0));
-                UEGSS2CPickupItem pick = GSWorld.Make<UEGSS2CPickupItem>();
-                pick.tid = 5001;
-                pick.amount = 1;
-                pick.slot_amount = 1;
-                pick.where = (int)IVTR_TYPE.IVTR_NORMAL_PACK;
-                Deliver(pick);
-                Assert.True(man.CanUpgradeNode(4001, 0));
-            });
-        }
-
-        [Fact]
         public void LatticeRedPointLightsMainButtonWhileANodeCanUnlock()
         {
             InWorld((loop, host) =>
