@@ -88,7 +88,11 @@ public class DataMan
         uint space = name == "TALK_PROC" ? ID_SPACE.ID_SPACE_TALK : (name.EndsWith("_ESSENCE") ? ID_SPACE.ID_SPACE_ESSENCE : ID_SPACE.ID_SPACE_CONFIG);
         // A kind that the code tells apart only by its DATA_TYPE has no class of its own and is
         // kept as its base.
-        Type cls = typeof(DataMan).Assembly.GetType(name) ?? typeof(DataMan).Assembly.GetType("UEngine." + name);
+        Type cls = typeof(DataMan).Assembly.GetType(name);
+        if (cls == null)
+        {
+            cls = typeof(DataMan).Assembly.GetType("UEngine." + name);
+        }
         if (cls == null)
         {
             cls = space == ID_SPACE.ID_SPACE_ESSENCE ? typeof(DATA_ESSENCE) : typeof(DATA_BASE);
@@ -163,7 +167,11 @@ public class DataMan
             }
             else if (!IsSimple(ft) && (ft.IsValueType || ft.GetConstructor(Type.EmptyTypes) != null))
             {
-                object item = field.GetValue(obj) ?? Activator.CreateInstance(ft);
+                object item = field.GetValue(obj);
+                if (item == null)
+                {
+                    item = Activator.CreateInstance(ft);
+                }
                 FillFields(item, children.Count > 0 ? children[0] : null);
                 field.SetValue(obj, item);
             }

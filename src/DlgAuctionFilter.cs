@@ -76,7 +76,7 @@ public class DlgAuctionFilter : DlgPanel
 
     public void SetAuctionInfo(List<LANRAREL.Rpcdata.AuctionDetail> auctionInfoList)
     {
-        mDetails = auctionInfoList ?? new List<LANRAREL.Rpcdata.AuctionDetail>();
+        mDetails = auctionInfoList != null ? auctionInfoList : new List<LANRAREL.Rpcdata.AuctionDetail>();
         if (_auctionView != null)
         {
             _auctionView.Init(mDetails.Count, OnAuctionCellCreate, null);

@@ -29,7 +29,7 @@ public class DlgAuctionSell : DlgPanel
     // A lot on sale taken off comes back as a mail.
     public void AuctionClose(uint auction_id, ushort mail_id)
     {
-        UEAuctionMan.AuctionInfo info = mInfos.Find(a => a.state == UEAuctionMan.AUCTIONCELL_STATE.SELL && a.AuctionId == auction_id);
+        UEAuctionMan.AuctionInfo info = mInfos.Find(delegate(UEAuctionMan.AuctionInfo a) { return a.state == UEAuctionMan.AUCTIONCELL_STATE.SELL && a.AuctionId == auction_id; });
         if (info != null)
         {
             info.state = UEAuctionMan.AUCTIONCELL_STATE.OFF;
@@ -46,14 +46,14 @@ public class DlgAuctionSell : DlgPanel
 
     public void AuctionPutBag(ushort mail_id)
     {
-        mInfos.RemoveAll(a => a.state != UEAuctionMan.AUCTIONCELL_STATE.SELL && a.MailId == mail_id);
+        mInfos.RemoveAll(delegate(UEAuctionMan.AuctionInfo a) { return a.state != UEAuctionMan.AUCTIONCELL_STATE.SELL && a.MailId == mail_id; });
         UpdateView();
     }
 
     // The lot put up again replaces the mail it came from.
     public void AuctionReOpen(UEAuctionMan.AuctionInfo info)
     {
-        int index = mInfos.FindIndex(a => a.state != UEAuctionMan.AUCTIONCELL_STATE.SELL && a.MailId == info.MailId);
+        int index = mInfos.FindIndex(delegate(UEAuctionMan.AuctionInfo a) { return a.state != UEAuctionMan.AUCTIONCELL_STATE.SELL && a.MailId == info.MailId; });
         if (index >= 0)
         {
             mInfos[index] = info;
@@ -67,7 +67,7 @@ public class DlgAuctionSell : DlgPanel
 
     public void SetAuctionInfo(List<UEAuctionMan.AuctionInfo> infolist)
     {
-        mInfos = infolist ?? new List<UEAuctionMan.AuctionInfo>();
+        mInfos = infolist != null ? infolist : new List<UEAuctionMan.AuctionInfo>();
         UpdateView();
     }
 

@@ -14,7 +14,7 @@ public abstract class DlgBuffList : DlgChild
         mBuffs.Clear();
         if (buffs != null)
         {
-            mBuffs.AddRange(buffs.FindAll(b => b != null && b.CanBuffDisplay()));
+            mBuffs.AddRange(buffs.FindAll(delegate(BuffInfo b) { return b != null && b.CanBuffDisplay(); }));
         }
         if (_buffView != null)
         {

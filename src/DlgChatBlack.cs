@@ -16,7 +16,7 @@ public class DlgChatBlack : DlgPanel
     public override void OnInit()
     {
         base.OnInit();
-        RemoveBtn.SetOnClickCallback(() => UEC2SDlv.DelFromBlackList(mChosen));
+        RemoveBtn.SetOnClickCallback(delegate() { UEC2SDlv.DelFromBlackList(mChosen); });
     }
 
     public override void OnShow()
@@ -39,7 +39,7 @@ public class DlgChatBlack : DlgPanel
     {
         UEFriendMan friendMan = UEGlobal.GetFriendMan();
         mBlacks = friendMan != null ? friendMan.GetBlackList() : new List<BlackInfo>();
-        _blackView.Init(mBlacks.Count, OnBlackCellCreate, (cell, index) => mChosen = mBlacks[index].roleid);
+        _blackView.Init(mBlacks.Count, OnBlackCellCreate, delegate(DlgGridCell cell, int index) { mChosen = mBlacks[index].roleid; });
         _blackView.UpdateView();
     }
 

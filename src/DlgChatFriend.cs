@@ -21,11 +21,11 @@ public class DlgChatFriend : DlgPanel
     public override void OnInit()
     {
         base.OnInit();
-        AddBtn.SetOnClickCallback(() => UEC2SDlv.AddFriend(_nameInput.value));
-        DelBtn.SetOnClickCallback(() => UEC2SDlv.DeleteFriend(mChosen));
-        BlackBtn.SetOnClickCallback(() => UEC2SDlv.AddToBlackList(mChosen));
-        BlackListBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgChatBlack>(false));
-        FoeBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgChatFoe>(false));
+        AddBtn.SetOnClickCallback(delegate() { UEC2SDlv.AddFriend(_nameInput.value); });
+        DelBtn.SetOnClickCallback(delegate() { UEC2SDlv.DeleteFriend(mChosen); });
+        BlackBtn.SetOnClickCallback(delegate() { UEC2SDlv.AddToBlackList(mChosen); });
+        BlackListBtn.SetOnClickCallback(delegate() { UEGlobal.GetUIMan().OpenDialog<DlgChatBlack>(false); });
+        FoeBtn.SetOnClickCallback(delegate() { UEGlobal.GetUIMan().OpenDialog<DlgChatFoe>(false); });
     }
 
     public override void OnShow()

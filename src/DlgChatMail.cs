@@ -45,7 +45,7 @@ public class DlgChatMail : DlgPanel
         {
             mHeaders.AddRange(man.GetMailHeaders().Values);
         }
-        mHeaders.Sort((a, b) => b.send_time.CompareTo(a.send_time));
+        mHeaders.Sort(delegate(MailHeader a, MailHeader b) { return b.send_time.CompareTo(a.send_time); });
         mShownCount = mHeaders.Count;
 
         if (_emptyLabel != null)

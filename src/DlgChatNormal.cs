@@ -75,7 +75,7 @@ public class DlgChatNormal : DlgPanel
         if (link != null)
         {
             link.Target.GetComponent<UILabel>().text = chat.GetShowPlayerName() + ": " + chat.msg;
-            link.Init(url => OnLinkClick(chat, url));
+            link.Init(delegate(string url) { OnLinkClick(chat, url); });
         }
         DlgVoiceItem voice = cell.GetCellComponent<DlgVoiceItem>(1);
         if (voice != null)

@@ -30,7 +30,7 @@ public class DlgChatOutputMini : DlgChild
             return;
         }
         mCount = shown.Count;
-        shown.Sort((a, b) => a.time.CompareTo(b.time));
+        shown.Sort(delegate(ChatMsg a, ChatMsg b) { return a.time.CompareTo(b.time); });
         List<string> lines = new List<string>();
         for (int i = System.Math.Max(0, shown.Count - MAX_LINES); i < shown.Count; i++)
         {

@@ -63,7 +63,7 @@ public class DlgChatSkin : DlgPanel
         {
             string left = hostSkin.GetChatSkinTimeLeftDesc(skinID);
             timeLeft.gameObject.SetActive(!string.IsNullOrEmpty(left));
-            timeLeft.text = left ?? string.Empty;
+            timeLeft.text = left != null ? left : string.Empty;
         }
         if (inUse != null)
         {

@@ -16,7 +16,7 @@ public class DlgEquipHoverSuit : DlgChild
     {
         if (_suiteNameLabel != null)
         {
-            _suiteNameLabel.text = suiteName ?? string.Empty;
+            _suiteNameLabel.text = suiteName != null ? suiteName : string.Empty;
         }
         if (_equipNamesLabel != null)
         {

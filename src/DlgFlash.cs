@@ -20,8 +20,8 @@ public class DlgFlash : DlgPanel
         UEXmlConfigMan xmlMan = UEGlobal.GetXmlConfigMan();
         UEWeaponEnhanceConf conf = xmlMan == null ? null : xmlMan.GetConfig<UEWeaponEnhanceConf>(UEXmlConfigMan.ConfigType.WeaponEnhance);
         List<UEWeaponEnhanceConf.WeaponEnhanceSetting> settings = conf == null || host == null ? null : conf.GetProfEnhanceSettings(host.Profession);
-        mSettings = settings ?? new List<UEWeaponEnhanceConf.WeaponEnhanceSetting>();
-        mSettings.Sort((a, b) => a.lv.CompareTo(b.lv));
+        mSettings = settings != null ? settings : new List<UEWeaponEnhanceConf.WeaponEnhanceSetting>();
+        mSettings.Sort(delegate(UEWeaponEnhanceConf.WeaponEnhanceSetting a, UEWeaponEnhanceConf.WeaponEnhanceSetting b) { return a.lv.CompareTo(b.lv); });
         if (_scrollView != null)
         {
             _scrollView.Init(mSettings.Count, UpdateScrollViewCell);
@@ -32,7 +32,7 @@ public class DlgFlash : DlgPanel
 
     public void FocusOnFlash(int maxEffectLv)
     {
-        int index = mSettings.FindIndex(s => s.lv == maxEffectLv);
+        int index = mSettings.FindIndex(delegate(UEWeaponEnhanceConf.WeaponEnhanceSetting s) { return s.lv == maxEffectLv; });
         if (_scrollView != null && index >= 0)
         {
             _scrollView.SelectAndScrollToCell(index);
@@ -76,7 +76,7 @@ public class DlgFlash : DlgPanel
         }
         UEHostPlayer host = UEGlobal.GetHostPlayer();
         UEWeaponEnhanceConf.WeaponEnhanceSetting setting = mSettings[i];
-        UEWeaponEnhanceConf.SingleWeaponEhance enhance = setting.RightWeapon ?? setting.LeftWeapon;
+        UEWeaponEnhanceConf.SingleWeaponEhance enhance = setting.RightWeapon != null ? setting.RightWeapon : setting.LeftWeapon;
         UILabel name = cell.GetCellComponent<UILabel>(0);
         UISprite locked = cell.GetCellComponent<UISprite>(1);
         UISprite shown = cell.GetCellComponent<UISprite>(2);

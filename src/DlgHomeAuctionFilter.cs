@@ -67,7 +67,7 @@ public class DlgHomeAuctionFilter : DlgPanel
         {
             return;
         }
-        int index = mHouses.FindIndex(h => h.world_id == houseInfo.info.world_id && h.house_id == houseInfo.info.house_id);
+        int index = mHouses.FindIndex(delegate(UEGSS2CHomeGetHouseInfoRE.Info h) { return h.world_id == houseInfo.info.world_id && h.house_id == houseInfo.info.house_id; });
         if (index >= 0)
         {
             mHouses[index] = houseInfo.info;
@@ -110,7 +110,7 @@ public class DlgHomeAuctionFilter : DlgPanel
         SetText(cell.GetCellComponent<UILabel>(0), info.world_id + "-" + info.house_id);
         SetText(cell.GetCellComponent<UILabel>(1), info.house_state.ToString());
         SetText(cell.GetCellComponent<UILabel>(2), info.price.ToString());
-        SetText(cell.GetCellComponent<UILabel>(3), owner ?? string.Empty);
+        SetText(cell.GetCellComponent<UILabel>(3), owner != null ? owner : string.Empty);
     }
 
     private void SetText(UILabel label, string text)

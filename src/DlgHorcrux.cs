@@ -55,7 +55,11 @@ public class DlgHorcrux : DlgPanel
 
     private void UpdateList()
     {
-        mHorcruxes = UIDataUtil.GetLstHorcrux() ?? new List<UIDataHorcrux>();
+        mHorcruxes = UIDataUtil.GetLstHorcrux();
+        if (mHorcruxes == null)
+        {
+            mHorcruxes = new List<UIDataHorcrux>();
+        }
         if (_horcruxView != null)
         {
             _horcruxView.Init(mHorcruxes.Count, OnHorcruxCellCreate, OnHorcruxCellSelect);
@@ -67,7 +71,7 @@ public class DlgHorcrux : DlgPanel
     {
         UEHostHorcrux man = UEGlobal.GetHostHorcruxMan();
         UnlockHorInfo info = man != null ? man.GetUnlockHorInfoById(id) : null;
-        UIDataHorcrux uiData = mHorcruxes.Find(h => h.tid == id);
+        UIDataHorcrux uiData = mHorcruxes.Find(delegate(UIDataHorcrux h) { return h.tid == id; });
         if (_infoNode != null)
         {
             _infoNode.SetActive(info != null);

@@ -9,6 +9,6 @@ public class DlgLeagueCreate : DlgPanel
     public override void OnInit()
     {
         base.OnInit();
-        _createButton.SetOnClickCallback(() => UEGlobal.GetLeagueMan().RequestCreateLeague(_nameInput.value));
+        _createButton.SetOnClickCallback(delegate() { UEGlobal.GetLeagueMan().RequestCreateLeague(_nameInput.value); });
     }
 }

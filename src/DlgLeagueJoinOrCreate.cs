@@ -10,7 +10,7 @@ public class DlgLeagueJoinOrCreate : DlgPanel
     public override void OnInit()
     {
         base.OnInit();
-        _joinButton.SetOnClickCallback(() => UEC2SDlv.GetLeaguesList(0));
-        _createButton.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgLeagueCreate>(false));
+        _joinButton.SetOnClickCallback(delegate() { UEC2SDlv.GetLeaguesList(0); });
+        _createButton.SetOnClickCallback(delegate() { UEGlobal.GetUIMan().OpenDialog<DlgLeagueCreate>(false); });
     }
 }

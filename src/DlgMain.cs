@@ -116,7 +116,7 @@ public class DlgMain : DlgPanel
         if (null != TeamMatchBtn)
             TeamMatchBtn.SetOnClickCallback(TeamMatchOnClick);
         if (null != TeamBtn)
-            TeamBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgTeamMate>(false));
+            TeamBtn.SetOnClickCallback(delegate() { UEGlobal.GetUIMan().OpenDialog<DlgTeamMate>(false); });
 
         if (MountBtnCover != null)
             MountBtnCover.gameObject.SetActive(false);

@@ -26,7 +26,7 @@ public class DlgMapChild : DlgChild
             return;
         }
 
-        int index = mPoints.FindIndex(p => p.id == id);
+        int index = mPoints.FindIndex(delegate(UIDataCampBattleMapPoint p) { return p.id == id; });
         DlgGridCell cell = _pointView == null || index < 0 ? null : _pointView.GetCell(index);
         if (cell != null)
         {

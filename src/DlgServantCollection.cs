@@ -32,7 +32,7 @@ public class DlgServantCollection : DlgPanel
     {
         UEHostServant hostServant = UEGlobal.GetHostServant();
         mServants = hostServant == null ? new List<UEHostServant.ServantItem>() : hostServant.GetAllServants();
-        mServants.Sort((a, b) => a.GetID().CompareTo(b.GetID()));
+        mServants.Sort(delegate(UEHostServant.ServantItem a, UEHostServant.ServantItem b) { return a.GetID().CompareTo(b.GetID()); });
         if (_servantView != null)
         {
             _servantView.Init(mServants.Count, OnServantCellCreate);

@@ -32,7 +32,7 @@ public class DlgServantShape : DlgPanel
                 }
                 DATA_TYPE type;
                 SERVANT_SHAPE_CONFIG shape = dataMan.GetData(servants[i].BaseConf.shape_id, ID_SPACE.ID_SPACE_CONFIG, out type) as SERVANT_SHAPE_CONFIG;
-                if (shape != null && mShapes.Find(s => s.id == shape.id) == null)
+                if (shape != null && mShapes.Find(delegate(SERVANT_SHAPE_CONFIG s) { return s.id == shape.id; }) == null)
                 {
                     mShapes.Add(shape);
                 }

@@ -29,7 +29,7 @@ public class DlgSkin : DlgPanel
     {
         UEHostUserSkin userSkin = UEGlobal.GetUserSkin();
         List<UIDataSkin> skins = userSkin != null ? userSkin.GetHostSkins() : null;
-        mSkins = skins ?? new List<UIDataSkin>();
+        mSkins = skins != null ? skins : new List<UIDataSkin>();
         if (_skinView != null)
         {
             _skinView.Init(mSkins.Count, OnSkinCellCreate, OnSkinCellSelect);

@@ -18,7 +18,7 @@ public class DlgSystemMail : DlgPanel
     public override void OnInit()
     {
         base.OnInit();
-        GetAttachBtn.SetOnClickCallback(() => UEGlobal.GetMailMan().RequestMailAttach(mMailId));
+        GetAttachBtn.SetOnClickCallback(delegate() { UEGlobal.GetMailMan().RequestMailAttach(mMailId); });
     }
 
     // The mail to show; it shows when its content comes.

@@ -16,7 +16,7 @@ public class DlgTeamMate : DlgPanel
     public override void OnInit()
     {
         base.OnInit();
-        InviteBtn.SetOnClickCallback(() => UEGlobal.GetUIMan().OpenDialog<DlgTeamNearPlayer>(false));
+        InviteBtn.SetOnClickCallback(delegate() { UEGlobal.GetUIMan().OpenDialog<DlgTeamNearPlayer>(false); });
         LeaveBtn.SetOnClickCallback(UEC2SDlv.TeamLeave);
     }
 

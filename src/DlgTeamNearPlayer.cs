@@ -15,7 +15,7 @@ public class DlgTeamNearPlayer : DlgPanel
     public override void OnInit()
     {
         base.OnInit();
-        InviteBtn.SetOnClickCallback(() => UEC2SDlv.TeamInvite(mChosen));
+        InviteBtn.SetOnClickCallback(delegate() { UEC2SDlv.TeamInvite(mChosen); });
     }
 
     public override void OnShow()
@@ -38,7 +38,7 @@ public class DlgTeamNearPlayer : DlgPanel
     {
         UEPlayerMan playerMan = UEGlobal.GetPlayerMan();
         mPlayers = playerMan == null ? new List<UEElsePlayer>() : new List<UEElsePlayer>(playerMan.GetPlayerDict().Values);
-        _playerView.Init(mPlayers.Count, OnPlayerCellCreate, (cell, index) => mChosen = mPlayers[index].CID);
+        _playerView.Init(mPlayers.Count, OnPlayerCellCreate, delegate(DlgGridCell cell, int index) { mChosen = mPlayers[index].CID; });
         _playerView.UpdateView();
     }
 

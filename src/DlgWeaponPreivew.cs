@@ -16,7 +16,7 @@ public class DlgWeaponPreivew : Dlg3DViewPort
         if (_effectLabel != null)
         {
             UEWeaponEnhanceConf.WeaponEnhanceSetting setting = host == null ? null : UEGlobal.GetWeaponEnhanceSetting(host.Profession, effectLv);
-            UEWeaponEnhanceConf.SingleWeaponEhance enhance = setting == null ? null : (setting.RightWeapon ?? setting.LeftWeapon);
+            UEWeaponEnhanceConf.SingleWeaponEhance enhance = setting == null ? null : (setting.RightWeapon != null ? setting.RightWeapon : setting.LeftWeapon);
             _effectLabel.text = enhance == null ? string.Empty : enhance.uiShowName;
         }
 

@@ -87,7 +87,7 @@ public class DlgWingRefinement : DlgPanel
         {
             _pointLabel.text = unLock == null ? "0" : unLock.quench_point_conut.ToString();
         }
-        int index = mCellData.FindIndex(c => c.wingID == curSelWingID);
+        int index = mCellData.FindIndex(delegate(WingCell c) { return c.wingID == curSelWingID; });
         if (_wingView != null && index >= 0)
         {
             _wingView.SelectCell(index, false);
@@ -100,7 +100,7 @@ public class DlgWingRefinement : DlgPanel
         mCellData = hostWing != null ? hostWing.GetAllCanQuenchingCellData() : new List<WingCell>();
         if (mDisplayType != WING_UI_TYPE.All)
         {
-            mCellData.RemoveAll(c => hostWing.GetWingUIType(c.wingID) != mDisplayType);
+            mCellData.RemoveAll(delegate(WingCell c) { return hostWing.GetWingUIType(c.wingID) != mDisplayType; });
         }
         if (_wingView != null)
         {

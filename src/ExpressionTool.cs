@@ -16,7 +16,10 @@ public static class ExpressionTool
     public static ExprResult Compute(string expr)
     {
         ExprResult result = new ExprResult();
-        expr = expr ?? string.Empty;
+        if (expr == null)
+        {
+            expr = string.Empty;
+        }
         int pos = 0;
         try
         {

@@ -41,7 +41,7 @@ public class InfoNPC
         os.marshal(idSummonedTeam);
         os.marshal(idSummonedLeague);
         os.marshal(tidSummonPack);
-        os.marshal(name ?? string.Empty);
+        os.marshal(name != null ? name : string.Empty);
         os.marshal(stand_action);
     }
 

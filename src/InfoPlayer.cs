@@ -99,7 +99,7 @@ public class InfoPlayer
         os.marshal(faction);
         os.marshal(pos.x); os.marshal(pos.y); os.marshal(pos.z);
         os.marshal(dir);
-        (infoState ?? new InfoState()).Marshal(os);
+        (infoState != null ? infoState : new InfoState()).Marshal(os);
     }
 
     public void UnMarshal(OctetsStreamLE os)

@@ -52,7 +52,7 @@ public class InfoServant
         os.compact_uint32(skill_point == null ? 0u : (uint)skill_point.Length);
         for (int i = 0; skill_point != null && i < skill_point.Length; i++)
         {
-            (skill_point[i] ?? new InfoServant.SkillPoint()).Marshal(os);
+            (skill_point[i] != null ? skill_point[i] : new InfoServant.SkillPoint()).Marshal(os);
         }
         os.compact_uint32(servant_equips == null ? 0u : (uint)servant_equips.Length);
         for (int i = 0; servant_equips != null && i < servant_equips.Length; i++)

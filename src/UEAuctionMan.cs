@@ -94,6 +94,6 @@ public class UEAuctionMan
     /// </summary>
     public void CheckHaveSoldAuciton()
     {
-        HaveSoldAuction = AuctionList.Exists(a => a.state == AUCTIONCELL_STATE.SOLD);
+        HaveSoldAuction = AuctionList.Exists(delegate(AuctionInfo a) { return a.state == AUCTIONCELL_STATE.SOLD; });
     }
 }

@@ -12,7 +12,7 @@ public class UELinkVoice : UEEditItemBase
     {
     }
 
-    protected override string[] Fields() { return new string[] { filePath ?? string.Empty, duration.ToString() }; }
+    protected override string[] Fields() { return new string[] { filePath != null ? filePath : string.Empty, duration.ToString() }; }
 
     public override void CreateContent()
     {
@@ -105,7 +105,7 @@ public class UESacrificeHelp : UEEditItemBase
 
     public override void CreateContent()
     {
-        mShowText = Name ?? string.Empty;
+        mShowText = Name != null ? Name : string.Empty;
     }
 }
 

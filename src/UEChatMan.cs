@@ -72,7 +72,7 @@ public class UEChatMan
         chat.msg = msg;
         chat.channel = channel;
         chat.playerID = idPlayer;
-        chat.playerName = playerName ?? string.Empty;
+        chat.playerName = playerName != null ? playerName : string.Empty;
         chat.flag = flag;
         chat.caste = (LEAGUE_CASTES)caste;
         chat.item = item;

@@ -59,6 +59,6 @@ public class UECultivateUnlockCondition
 
     public string GetUnlockDesc()
     {
-        return SystemDesc ?? string.Empty;
+        return SystemDesc != null ? SystemDesc : string.Empty;
     }
 }

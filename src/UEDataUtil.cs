@@ -95,7 +95,7 @@ public static class UEDataUtil
     // Texts of the link protocols are UTF-16LE.
     public static Octets MarshalString(string text)
     {
-        return new Octets(Encoding.Unicode.GetBytes(text ?? string.Empty));
+        return new Octets(Encoding.Unicode.GetBytes(text != null ? text : string.Empty));
     }
 
     public static string UnmarshalString(Octets octets)

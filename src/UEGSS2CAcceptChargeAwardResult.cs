@@ -27,7 +27,7 @@ public class UEGSS2CAcceptChargeAwardResult : UEGSCmd
         os.compact_uint32(objs == null ? 0u : (uint)objs.Length);
         for (int i = 0; objs != null && i < objs.Length; i++)
         {
-            (objs[i] ?? new UEGSS2CAcceptChargeAwardResult.Obj()).Marshal(os);
+            (objs[i] != null ? objs[i] : new UEGSS2CAcceptChargeAwardResult.Obj()).Marshal(os);
         }
     }
 

@@ -61,7 +61,7 @@ public class UEGSS2CActivityAwardInfo : UEGSCmd
             os.compact_uint32(idx_infos == null ? 0u : (uint)idx_infos.Length);
             for (int i = 0; idx_infos != null && i < idx_infos.Length; i++)
             {
-                (idx_infos[i] ?? new UEGSS2CActivityAwardInfo.NumberInfo.IdxInfo()).Marshal(os);
+                (idx_infos[i] != null ? idx_infos[i] : new UEGSS2CActivityAwardInfo.NumberInfo.IdxInfo()).Marshal(os);
             }
         }
 
@@ -87,12 +87,12 @@ public class UEGSS2CActivityAwardInfo : UEGSCmd
         os.compact_uint32(info == null ? 0u : (uint)info.Length);
         for (int i = 0; info != null && i < info.Length; i++)
         {
-            (info[i] ?? new UEGSS2CActivityAwardInfo.Info()).Marshal(os);
+            (info[i] != null ? info[i] : new UEGSS2CActivityAwardInfo.Info()).Marshal(os);
         }
         os.compact_uint32(number_infos == null ? 0u : (uint)number_infos.Length);
         for (int i = 0; number_infos != null && i < number_infos.Length; i++)
         {
-            (number_infos[i] ?? new UEGSS2CActivityAwardInfo.NumberInfo()).Marshal(os);
+            (number_infos[i] != null ? number_infos[i] : new UEGSS2CActivityAwardInfo.NumberInfo()).Marshal(os);
         }
         os.marshal(all);
     }

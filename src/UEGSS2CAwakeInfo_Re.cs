@@ -32,7 +32,7 @@ public class UEGSS2CAwakeInfo_Re : UEGSCmd
         os.compact_uint32(infos == null ? 0u : (uint)infos.Length);
         for (int i = 0; infos != null && i < infos.Length; i++)
         {
-            (infos[i] ?? new UEGSS2CAwakeInfo_Re.Info()).Marshal(os);
+            (infos[i] != null ? infos[i] : new UEGSS2CAwakeInfo_Re.Info()).Marshal(os);
         }
     }
 

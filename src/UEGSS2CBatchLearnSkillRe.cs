@@ -27,7 +27,7 @@ public class UEGSS2CBatchLearnSkillRe : UEGSCmd
         os.compact_uint32(learn_pair == null ? 0u : (uint)learn_pair.Length);
         for (int i = 0; learn_pair != null && i < learn_pair.Length; i++)
         {
-            (learn_pair[i] ?? new UEGSS2CBatchLearnSkillRe.LearnPair()).Marshal(os);
+            (learn_pair[i] != null ? learn_pair[i] : new UEGSS2CBatchLearnSkillRe.LearnPair()).Marshal(os);
         }
     }
 

@@ -42,7 +42,7 @@ public class UEGSS2CBattleBriefInfo : UEGSCmd
         os.compact_uint32(info == null ? 0u : (uint)info.Length);
         for (int i = 0; info != null && i < info.Length; i++)
         {
-            (info[i] ?? new UEGSS2CBattleBriefInfo.Info()).Marshal(os);
+            (info[i] != null ? info[i] : new UEGSS2CBattleBriefInfo.Info()).Marshal(os);
         }
     }
 

@@ -21,7 +21,7 @@ public class UEGSS2CBattleKillInfo : UEGSCmd
 
     protected override void MarshalBody(OctetsStreamLE os)
     {
-        (victimInfo ?? new UEGSS2CBattleKillInfo.VictimInfo()).Marshal(os);
+        (victimInfo != null ? victimInfo : new UEGSS2CBattleKillInfo.VictimInfo()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

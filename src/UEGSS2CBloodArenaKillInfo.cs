@@ -21,7 +21,7 @@ public class UEGSS2CBloodArenaKillInfo : UEGSCmd
 
     protected override void MarshalBody(OctetsStreamLE os)
     {
-        (victimplayer ?? new UEGSS2CBloodArenaKillInfo.Victimplayer()).Marshal(os);
+        (victimplayer != null ? victimplayer : new UEGSS2CBloodArenaKillInfo.Victimplayer()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

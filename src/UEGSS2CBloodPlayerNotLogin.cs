@@ -26,7 +26,7 @@ public class UEGSS2CBloodPlayerNotLogin : UEGSCmd
         os.compact_uint32(infos == null ? 0u : (uint)infos.Length);
         for (int i = 0; infos != null && i < infos.Length; i++)
         {
-            (infos[i] ?? new UEGSS2CBloodPlayerNotLogin.Info()).Marshal(os);
+            (infos[i] != null ? infos[i] : new UEGSS2CBloodPlayerNotLogin.Info()).Marshal(os);
         }
     }
 

@@ -11,7 +11,7 @@ public class UEGSS2CBuyFurnitureRe : UEGSCmd
         os.compact_uint32(infos == null ? 0u : (uint)infos.Length);
         for (int i = 0; infos != null && i < infos.Length; i++)
         {
-            (infos[i] ?? new UEGSS2CSyncFurnitureInfo.Furniture_Info_GS_AddPreViewInfo()).Marshal(os);
+            (infos[i] != null ? infos[i] : new UEGSS2CSyncFurnitureInfo.Furniture_Info_GS_AddPreViewInfo()).Marshal(os);
         }
     }
 

@@ -21,7 +21,7 @@ public class UEGSS2CChaosWarInfo : UEGSCmd
 
     protected override void MarshalBody(OctetsStreamLE os)
     {
-        (victimInfo ?? new UEGSS2CChaosWarInfo.VictimInfo()).Marshal(os);
+        (victimInfo != null ? victimInfo : new UEGSS2CChaosWarInfo.VictimInfo()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

@@ -30,7 +30,7 @@ public class UEGSS2CChatSkin_RE : UEGSCmd
         os.compact_uint32(infos == null ? 0u : (uint)infos.Length);
         for (int i = 0; infos != null && i < infos.Length; i++)
         {
-            (infos[i] ?? new UEGSS2CChatSkin_RE.Info()).Marshal(os);
+            (infos[i] != null ? infos[i] : new UEGSS2CChatSkin_RE.Info()).Marshal(os);
         }
         os.marshal(cur_skin_id);
     }

@@ -32,7 +32,7 @@ public class UEGSS2CCoolDownData : UEGSCmd
         os.compact_uint32(itemList == null ? 0u : (uint)itemList.Length);
         for (int i = 0; itemList != null && i < itemList.Length; i++)
         {
-            (itemList[i] ?? new UEGSS2CCoolDownData.item()).Marshal(os);
+            (itemList[i] != null ? itemList[i] : new UEGSS2CCoolDownData.item()).Marshal(os);
         }
     }
 

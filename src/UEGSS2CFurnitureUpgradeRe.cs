@@ -7,7 +7,7 @@ public class UEGSS2CFurnitureUpgradeRe : UEGSCmd
 
     protected override void MarshalBody(OctetsStreamLE os)
     {
-        (info ?? new UEGSS2CSyncFurnitureInfo.Furniture_Info_GS_AddPreViewInfo()).Marshal(os);
+        (info != null ? info : new UEGSS2CSyncFurnitureInfo.Furniture_Info_GS_AddPreViewInfo()).Marshal(os);
         os.marshal(deleteId);
     }
 

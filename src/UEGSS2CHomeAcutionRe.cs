@@ -8,7 +8,7 @@ public class UEGSS2CHomeAcutionRe : UEGSCmd
 
     protected override void MarshalBody(OctetsStreamLE os)
     {
-        (info ?? new UEGSS2CSyncHouseInfo.house_info()).Marshal(os);
+        (info != null ? info : new UEGSS2CSyncHouseInfo.house_info()).Marshal(os);
         os.marshal(retcode);
         os.marshal(world_id);
     }

@@ -30,7 +30,7 @@ public class UEGSS2CHomeGetHouseInfoRE : UEGSCmd
 
     protected override void MarshalBody(OctetsStreamLE os)
     {
-        (info ?? new UEGSS2CHomeGetHouseInfoRE.Info()).Marshal(os);
+        (info != null ? info : new UEGSS2CHomeGetHouseInfoRE.Info()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

@@ -34,7 +34,7 @@ public class UEGSS2CHorcruxInfo : UEGSCmd
         os.compact_uint32(attrs == null ? 0u : (uint)attrs.Length);
         for (int i = 0; attrs != null && i < attrs.Length; i++)
         {
-            (attrs[i] ?? new UEGSS2CHorcruxInfo.Attr()).Marshal(os);
+            (attrs[i] != null ? attrs[i] : new UEGSS2CHorcruxInfo.Attr()).Marshal(os);
         }
         os.marshal(tid);
     }

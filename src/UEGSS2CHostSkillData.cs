@@ -27,7 +27,7 @@ public class UEGSS2CHostSkillData : UEGSCmd
         os.compact_uint32(skillData == null ? 0u : (uint)skillData.Length);
         for (int i = 0; skillData != null && i < skillData.Length; i++)
         {
-            (skillData[i] ?? new UEGSS2CHostSkillData.SkillData()).Marshal(os);
+            (skillData[i] != null ? skillData[i] : new UEGSS2CHostSkillData.SkillData()).Marshal(os);
         }
     }
 

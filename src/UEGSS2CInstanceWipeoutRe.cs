@@ -32,7 +32,7 @@ public class UEGSS2CInstanceWipeoutRe : UEGSCmd
     protected override void MarshalBody(OctetsStreamLE os)
     {
         os.marshal(wipeout_tid);
-        (result ?? new UEGSS2CInstanceWipeoutRe.Result()).Marshal(os);
+        (result != null ? result : new UEGSS2CInstanceWipeoutRe.Result()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

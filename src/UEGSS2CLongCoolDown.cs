@@ -29,7 +29,7 @@ public class UEGSS2CLongCoolDown : UEGSCmd
         os.compact_uint32(itemList == null ? 0u : (uint)itemList.Length);
         for (int i = 0; itemList != null && i < itemList.Length; i++)
         {
-            (itemList[i] ?? new UEGSS2CLongCoolDown.ItemList()).Marshal(os);
+            (itemList[i] != null ? itemList[i] : new UEGSS2CLongCoolDown.ItemList()).Marshal(os);
         }
     }
 

@@ -27,7 +27,7 @@ public class UEGSS2CLuckyDrawData : UEGSCmd
         os.compact_uint32(freeDatas == null ? 0u : (uint)freeDatas.Length);
         for (int i = 0; freeDatas != null && i < freeDatas.Length; i++)
         {
-            (freeDatas[i] ?? new UEGSS2CLuckyDrawData.FreeData()).Marshal(os);
+            (freeDatas[i] != null ? freeDatas[i] : new UEGSS2CLuckyDrawData.FreeData()).Marshal(os);
         }
     }
 

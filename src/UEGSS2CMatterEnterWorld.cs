@@ -6,7 +6,7 @@ public class UEGSS2CMatterEnterWorld : UEGSCmd
 
     protected override void MarshalBody(OctetsStreamLE os)
     {
-        (matterInfo ?? new InfoMatter()).Marshal(os);
+        (matterInfo != null ? matterInfo : new InfoMatter()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

@@ -9,7 +9,7 @@ public class UEGSS2CMatterInfoList : UEGSCmd
         os.compact_uint32(infoList == null ? 0u : (uint)infoList.Length);
         for (int i = 0; infoList != null && i < infoList.Length; i++)
         {
-            (infoList[i] ?? new InfoMatter()).Marshal(os);
+            (infoList[i] != null ? infoList[i] : new InfoMatter()).Marshal(os);
         }
     }
 

@@ -55,7 +55,7 @@ public class UEGSS2CMountInfo : UEGSCmd
         os.compact_uint32(mounts == null ? 0u : (uint)mounts.Length);
         for (int i = 0; mounts != null && i < mounts.Length; i++)
         {
-            (mounts[i] ?? new UEGSS2CMountInfo.Mount()).Marshal(os);
+            (mounts[i] != null ? mounts[i] : new UEGSS2CMountInfo.Mount()).Marshal(os);
         }
         os.marshal(switch_tid);
     }

@@ -34,7 +34,7 @@ public class UEGSS2CMoveMultiItem : UEGSCmd
         os.compact_uint32(req == null ? 0u : (uint)req.Length);
         for (int i = 0; req != null && i < req.Length; i++)
         {
-            (req[i] ?? new UEGSS2CMoveMultiItem.Req()).Marshal(os);
+            (req[i] != null ? req[i] : new UEGSS2CMoveMultiItem.Req()).Marshal(os);
         }
     }
 

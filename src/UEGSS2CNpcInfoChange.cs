@@ -6,7 +6,7 @@ public class UEGSS2CNpcInfoChange : UEGSCmd
 
     protected override void MarshalBody(OctetsStreamLE os)
     {
-        (npcInfo ?? new InfoNPC()).Marshal(os);
+        (npcInfo != null ? npcInfo : new InfoNPC()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

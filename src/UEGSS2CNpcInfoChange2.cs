@@ -6,7 +6,7 @@ public class UEGSS2CNpcInfoChange2 : UEGSCmd
 
     protected override void MarshalBody(OctetsStreamLE os)
     {
-        (npcInfo ?? new NPCInfoChange2()).Marshal(os);
+        (npcInfo != null ? npcInfo : new NPCInfoChange2()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

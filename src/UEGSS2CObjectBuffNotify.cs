@@ -39,7 +39,7 @@ public class UEGSS2CObjectBuffNotify : UEGSCmd
         os.compact_uint32(buffList == null ? 0u : (uint)buffList.Length);
         for (int i = 0; buffList != null && i < buffList.Length; i++)
         {
-            (buffList[i] ?? new UEGSS2CObjectBuffNotify.Buff_T()).Marshal(os);
+            (buffList[i] != null ? buffList[i] : new UEGSS2CObjectBuffNotify.Buff_T()).Marshal(os);
         }
         os.marshal(id);
     }

@@ -6,7 +6,7 @@ public class UEGSS2CPlayerEnterWorld : UEGSCmd
 
     protected override void MarshalBody(OctetsStreamLE os)
     {
-        (playerInfo ?? new InfoPlayer()).Marshal(os);
+        (playerInfo != null ? playerInfo : new InfoPlayer()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

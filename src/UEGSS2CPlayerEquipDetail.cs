@@ -44,7 +44,7 @@ public class UEGSS2CPlayerEquipDetail : UEGSCmd
         os.compact_uint32(equipIteams == null ? 0u : (uint)equipIteams.Length);
         for (int i = 0; equipIteams != null && i < equipIteams.Length; i++)
         {
-            (equipIteams[i] ?? new UEGSS2CPlayerEquipDetail.EquipIteam()).Marshal(os);
+            (equipIteams[i] != null ? equipIteams[i] : new UEGSS2CPlayerEquipDetail.EquipIteam()).Marshal(os);
         }
     }
 

@@ -6,7 +6,7 @@ public class UEGSS2CPlayerInfo : UEGSCmd
 
     protected override void MarshalBody(OctetsStreamLE os)
     {
-        (info ?? new InfoPlayer()).Marshal(os);
+        (info != null ? info : new InfoPlayer()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

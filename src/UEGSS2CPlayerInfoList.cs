@@ -11,7 +11,7 @@ public class UEGSS2CPlayerInfoList : UEGSCmd
         os.compact_uint32(infoList == null ? 0u : (uint)infoList.Length);
         for (int i = 0; infoList != null && i < infoList.Length; i++)
         {
-            (infoList[i] ?? new InfoPlayer()).Marshal(os);
+            (infoList[i] != null ? infoList[i] : new InfoPlayer()).Marshal(os);
         }
     }
 

@@ -29,7 +29,7 @@ public class UEGSS2CPlayerInstanceGradesData : UEGSCmd
         os.compact_uint32(grades == null ? 0u : (uint)grades.Length);
         for (int i = 0; grades != null && i < grades.Length; i++)
         {
-            (grades[i] ?? new UEGSS2CPlayerInstanceGradesData.Grade()).Marshal(os);
+            (grades[i] != null ? grades[i] : new UEGSS2CPlayerInstanceGradesData.Grade()).Marshal(os);
         }
     }
 

@@ -29,7 +29,7 @@ public class UEGSS2CPlayerSkinData : UEGSCmd
         os.compact_uint32(skinInfo == null ? 0u : (uint)skinInfo.Length);
         for (int i = 0; skinInfo != null && i < skinInfo.Length; i++)
         {
-            (skinInfo[i] ?? new UEGSS2CPlayerSkinData.SkinInfo()).Marshal(os);
+            (skinInfo[i] != null ? skinInfo[i] : new UEGSS2CPlayerSkinData.SkinInfo()).Marshal(os);
         }
     }
 

@@ -30,7 +30,7 @@ public class UEGSS2CSacrifiteData : UEGSCmd
         os.compact_uint32(ChaosWarInfo == null ? 0u : (uint)ChaosWarInfo.Length);
         for (int i = 0; ChaosWarInfo != null && i < ChaosWarInfo.Length; i++)
         {
-            (ChaosWarInfo[i] ?? new UEGSS2CSacrifiteData.ChaosWarInfoInfo()).Marshal(os);
+            (ChaosWarInfo[i] != null ? ChaosWarInfo[i] : new UEGSS2CSacrifiteData.ChaosWarInfoInfo()).Marshal(os);
         }
         os.marshal(HelpTime);
         os.marshal(Refresh_timestamp);

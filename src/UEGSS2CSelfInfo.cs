@@ -68,7 +68,7 @@ public class UEGSS2CSelfInfo : UEGSCmd
         os.marshal(branch);
         os.marshal(flowers);
         os.marshal(help_sacrifice_time);
-        (infoState ?? new UEGSS2CSelfInfo.InfoState()).Marshal(os);
+        (infoState != null ? infoState : new UEGSS2CSelfInfo.InfoState()).Marshal(os);
         os.marshal(exp);
         os.marshal(spouseId);
         os.marshal(marry_status);

@@ -35,7 +35,7 @@ public class UEGSS2CServantData : UEGSCmd
         os.compact_uint32(servant == null ? 0u : (uint)servant.Length);
         for (int i = 0; servant != null && i < servant.Length; i++)
         {
-            (servant[i] ?? new InfoServant()).Marshal(os);
+            (servant[i] != null ? servant[i] : new InfoServant()).Marshal(os);
         }
         os.marshal(shape_count);
         os.compact_uint32(active_shape == null ? 0u : (uint)active_shape.Length);
@@ -47,7 +47,7 @@ public class UEGSS2CServantData : UEGSCmd
         os.compact_uint32(summon_info == null ? 0u : (uint)summon_info.Length);
         for (int i = 0; summon_info != null && i < summon_info.Length; i++)
         {
-            (summon_info[i] ?? new UEGSS2CServantData.SummonInfo()).Marshal(os);
+            (summon_info[i] != null ? summon_info[i] : new UEGSS2CServantData.SummonInfo()).Marshal(os);
         }
     }
 

@@ -6,7 +6,7 @@ public class UEGSS2CServantInfoChange : UEGSCmd
 
     protected override void MarshalBody(OctetsStreamLE os)
     {
-        (servant ?? new InfoServant()).Marshal(os);
+        (servant != null ? servant : new InfoServant()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

@@ -31,7 +31,7 @@ public class UEGSS2CServantSummonRe : UEGSCmd
         os.compact_uint32(summon_info == null ? 0u : (uint)summon_info.Length);
         for (int i = 0; summon_info != null && i < summon_info.Length; i++)
         {
-            (summon_info[i] ?? new UEGSS2CServantSummonRe.SummonInfo()).Marshal(os);
+            (summon_info[i] != null ? summon_info[i] : new UEGSS2CServantSummonRe.SummonInfo()).Marshal(os);
         }
     }
 

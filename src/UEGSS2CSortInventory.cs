@@ -29,7 +29,7 @@ public class UEGSS2CSortInventory : UEGSCmd
         os.compact_uint32(req == null ? 0u : (uint)req.Length);
         for (int i = 0; req != null && i < req.Length; i++)
         {
-            (req[i] ?? new UEGSS2CSortInventory.Req()).Marshal(os);
+            (req[i] != null ? req[i] : new UEGSS2CSortInventory.Req()).Marshal(os);
         }
     }
 

@@ -6,7 +6,7 @@ public class UEGSS2CSubObjEnterSlice : UEGSCmd
 
     protected override void MarshalBody(OctetsStreamLE os)
     {
-        (info ?? new InfoSubObj()).Marshal(os);
+        (info != null ? info : new InfoSubObj()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

@@ -102,15 +102,15 @@ public class UEGSS2CSyncFurnitureInfo : UEGSCmd
         os.compact_uint32(infos == null ? 0u : (uint)infos.Length);
         for (int i = 0; infos != null && i < infos.Length; i++)
         {
-            (infos[i] ?? new UEGSS2CSyncFurnitureInfo.Furniture_Info_GS_AddPreViewInfo()).Marshal(os);
+            (infos[i] != null ? infos[i] : new UEGSS2CSyncFurnitureInfo.Furniture_Info_GS_AddPreViewInfo()).Marshal(os);
         }
         os.compact_uint32(maids == null ? 0u : (uint)maids.Length);
         for (int i = 0; maids != null && i < maids.Length; i++)
         {
-            (maids[i] ?? new UEGSS2CSyncFurnitureInfo.Maid()).Marshal(os);
+            (maids[i] != null ? maids[i] : new UEGSS2CSyncFurnitureInfo.Maid()).Marshal(os);
         }
         os.marshal(maid_size);
-        (_active ?? new UEGSS2CSyncFurnitureInfo.Active()).Marshal(os);
+        (_active != null ? _active : new UEGSS2CSyncFurnitureInfo.Active()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

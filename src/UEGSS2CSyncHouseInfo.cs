@@ -36,7 +36,7 @@ public class UEGSS2CSyncHouseInfo : UEGSCmd
         os.compact_uint32(infos == null ? 0u : (uint)infos.Length);
         for (int i = 0; infos != null && i < infos.Length; i++)
         {
-            (infos[i] ?? new UEGSS2CSyncHouseInfo.house_info()).Marshal(os);
+            (infos[i] != null ? infos[i] : new UEGSS2CSyncHouseInfo.house_info()).Marshal(os);
         }
     }
 

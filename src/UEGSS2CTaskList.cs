@@ -89,7 +89,7 @@ public class UEGSS2CTaskList : UEGSCmd
             os.compact_uint32(dataList == null ? 0u : (uint)dataList.Length);
             for (int i = 0; dataList != null && i < dataList.Length; i++)
             {
-                (dataList[i] ?? new UEGSS2CTaskList.TaskFinishCounterInfo.DataList()).Marshal(os);
+                (dataList[i] != null ? dataList[i] : new UEGSS2CTaskList.TaskFinishCounterInfo.DataList()).Marshal(os);
             }
         }
 
@@ -117,7 +117,7 @@ public class UEGSS2CTaskList : UEGSCmd
         os.compact_uint32(_taskList == null ? 0u : (uint)_taskList.Count);
         for (int i = 0; _taskList != null && i < _taskList.Count; i++)
         {
-            (_taskList[i] ?? new InfoTask()).Marshal(os);
+            (_taskList[i] != null ? _taskList[i] : new InfoTask()).Marshal(os);
         }
         os.compact_uint32(_achievementList == null ? 0u : (uint)_achievementList.Count);
         for (int i = 0; _achievementList != null && i < _achievementList.Count; i++)
@@ -127,10 +127,10 @@ public class UEGSS2CTaskList : UEGSCmd
         os.compact_uint32(_bountyFinishState == null ? 0u : (uint)_bountyFinishState.Count);
         for (int i = 0; _bountyFinishState != null && i < _bountyFinishState.Count; i++)
         {
-            (_bountyFinishState[i] ?? new UEGSS2CTaskList.BountyFinishState()).Marshal(os);
+            (_bountyFinishState[i] != null ? _bountyFinishState[i] : new UEGSS2CTaskList.BountyFinishState()).Marshal(os);
         }
-        (_finishedTaskList ?? new UEGSS2CTaskList.FinishedTaskList()).Marshal(os);
-        (_taskFinishCounterInfo ?? new UEGSS2CTaskList.TaskFinishCounterInfo()).Marshal(os);
+        (_finishedTaskList != null ? _finishedTaskList : new UEGSS2CTaskList.FinishedTaskList()).Marshal(os);
+        (_taskFinishCounterInfo != null ? _taskFinishCounterInfo : new UEGSS2CTaskList.TaskFinishCounterInfo()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

@@ -57,7 +57,7 @@ public class UEGSS2CTaskVARData : UEGSCmd
         {
             os.marshal(curTime);
             os.marshal(quality);
-            (subTags ?? new UEGSS2CTaskVARData.NotifyNewTask.SubTags()).Marshal(os);
+            (subTags != null ? subTags : new UEGSS2CTaskVARData.NotifyNewTask.SubTags()).Marshal(os);
         }
 
         public void UnMarshal(OctetsStreamLE os)
@@ -182,14 +182,14 @@ public class UEGSS2CTaskVARData : UEGSCmd
 
     protected override void MarshalBody(OctetsStreamLE os)
     {
-        (taskBase ?? new UEGSS2CTaskVARData.TaskBase()).Marshal(os);
-        (notifyNewTask ?? new UEGSS2CTaskVARData.NotifyNewTask()).Marshal(os);
-        (notifySlotSetNum ?? new UEGSS2CTaskVARData.NotifySlotSetNum()).Marshal(os);
-        (notifyTaskError ?? new UEGSS2CTaskVARData.NotifyTaskError()).Marshal(os);
-        (notifyTaskFinished ?? new UEGSS2CTaskVARData.NotifyTaskFinished()).Marshal(os);
-        (notifySubTargetFinished ?? new UEGSS2CTaskVARData.NotifySubTargetFinished()).Marshal(os);
-        (notifyProtectObj ?? new UEGSS2CTaskVARData.NotifyProtectObj()).Marshal(os);
-        (notifyFinishTime ?? new UEGSS2CTaskVARData.NotifyFinishTime()).Marshal(os);
+        (taskBase != null ? taskBase : new UEGSS2CTaskVARData.TaskBase()).Marshal(os);
+        (notifyNewTask != null ? notifyNewTask : new UEGSS2CTaskVARData.NotifyNewTask()).Marshal(os);
+        (notifySlotSetNum != null ? notifySlotSetNum : new UEGSS2CTaskVARData.NotifySlotSetNum()).Marshal(os);
+        (notifyTaskError != null ? notifyTaskError : new UEGSS2CTaskVARData.NotifyTaskError()).Marshal(os);
+        (notifyTaskFinished != null ? notifyTaskFinished : new UEGSS2CTaskVARData.NotifyTaskFinished()).Marshal(os);
+        (notifySubTargetFinished != null ? notifySubTargetFinished : new UEGSS2CTaskVARData.NotifySubTargetFinished()).Marshal(os);
+        (notifyProtectObj != null ? notifyProtectObj : new UEGSS2CTaskVARData.NotifyProtectObj()).Marshal(os);
+        (notifyFinishTime != null ? notifyFinishTime : new UEGSS2CTaskVARData.NotifyFinishTime()).Marshal(os);
     }
 
     protected override void UnMarshalBody(OctetsStreamLE os)

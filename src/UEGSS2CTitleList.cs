@@ -29,7 +29,7 @@ public class UEGSS2CTitleList : UEGSCmd
         os.compact_uint32(titles == null ? 0u : (uint)titles.Length);
         for (int i = 0; titles != null && i < titles.Length; i++)
         {
-            (titles[i] ?? new UEGSS2CTitleList.Title()).Marshal(os);
+            (titles[i] != null ? titles[i] : new UEGSS2CTitleList.Title()).Marshal(os);
         }
     }
 

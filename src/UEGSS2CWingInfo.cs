@@ -45,7 +45,7 @@ public class UEGSS2CWingInfo : UEGSCmd
             os.compact_uint32(quenchingInfos == null ? 0u : (uint)quenchingInfos.Length);
             for (int i = 0; quenchingInfos != null && i < quenchingInfos.Length; i++)
             {
-                (quenchingInfos[i] ?? new UEGSS2CWingInfo.QuenchInfo()).Marshal(os);
+                (quenchingInfos[i] != null ? quenchingInfos[i] : new UEGSS2CWingInfo.QuenchInfo()).Marshal(os);
             }
         }
 
@@ -86,7 +86,7 @@ public class UEGSS2CWingInfo : UEGSCmd
         os.compact_uint32(Info == null ? 0u : (uint)Info.Length);
         for (int i = 0; Info != null && i < Info.Length; i++)
         {
-            (Info[i] ?? new UEGSS2CWingInfo.InfoInfo()).Marshal(os);
+            (Info[i] != null ? Info[i] : new UEGSS2CWingInfo.InfoInfo()).Marshal(os);
         }
         os.marshal(purpose);
     }

@@ -29,7 +29,7 @@ public class UEGSS2CWing_Time_Limit_Active : UEGSCmd
         os.compact_uint32(info == null ? 0u : (uint)info.Length);
         for (int i = 0; info != null && i < info.Length; i++)
         {
-            (info[i] ?? new UEGSS2CWing_Time_Limit_Active.Info()).Marshal(os);
+            (info[i] != null ? info[i] : new UEGSS2CWing_Time_Limit_Active.Info()).Marshal(os);
         }
     }
 

@@ -75,7 +75,7 @@ public class UEHostHorcruxLattice
         foreach (DATA_BASE data in dataMan.GetDataByType(ID_SPACE.ID_SPACE_CONFIG, DATA_TYPE.DT_LATTICE_HORCRUX_CONFIG))
         {
             LATTICE_HORCRUX_CONFIG conf = data as LATTICE_HORCRUX_CONFIG;
-            if (conf != null && conf.attrs != null && System.Array.Exists(conf.attrs, a => a.unlock_horcrux_id == horcruxId))
+            if (conf != null && conf.attrs != null && System.Array.Exists(conf.attrs, delegate(LATTICE_HORCRUX_CONFIG.ATTR a) { return a.unlock_horcrux_id == horcruxId; }))
             {
                 found = conf;
                 break;
@@ -125,12 +125,12 @@ public class UEHostHorcruxLattice
 
     public LatticeNode GetLatticeNodeByID(Lattice lattice, int nodeId)
     {
-        return lattice == null ? null : lattice._nodeList.Find(n => n.id == nodeId);
+        return lattice == null ? null : lattice._nodeList.Find(delegate(LatticeNode n) { return n.id == nodeId; });
     }
 
     public NodeEdge GetNodeEdgeByID(Lattice lattice, int edgeId)
     {
-        return lattice == null || edgeId < 0 ? null : lattice._linkList.Find(e => e.id == edgeId);
+        return lattice == null || edgeId < 0 ? null : lattice._linkList.Find(delegate(NodeEdge e) { return e.id == edgeId; });
     }
 
     public bool IsLatticeNodeUnlocked(LatticeNode node)
@@ -140,7 +140,7 @@ public class UEHostHorcruxLattice
 
     public bool AllNodesUnlock(Lattice lattice)
     {
-        return lattice != null && lattice._nodeList.Count > 0 && lattice._nodeList.TrueForAll(n => n.state == LatticeNodeState.Unlocked);
+        return lattice != null && lattice._nodeList.Count > 0 && lattice._nodeList.TrueForAll(delegate(LatticeNode n) { return n.state == LatticeNodeState.Unlocked; });
     }
 
     /// <summary>
@@ -150,7 +150,7 @@ public class UEHostHorcruxLattice
     {
         if (lattice == null || lattice._nodeList.Count == 0)
             return 0;
-        LatticeNode node = lattice._nodeList.Find(n => n.state != LatticeNodeState.Unlocked);
+        LatticeNode node = lattice._nodeList.Find(delegate(LatticeNode n) { return n.state != LatticeNodeState.Unlocked; });
         return node == null ? lattice._nodeList[lattice._nodeList.Count - 1].id : node.id;
     }
 

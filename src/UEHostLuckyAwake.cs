@@ -14,7 +14,7 @@ public class UEHostLuckyAwake
 
     public AwakeInfo GetAwakeInfoByID(int luckyId)
     {
-        return mInfos.Find(a => a.luckyId == luckyId);
+        return mInfos.Find(delegate(AwakeInfo a) { return a.luckyId == luckyId; });
     }
 
     public void AddAwakeInfo(int luckyId, int star, int advance)

@@ -353,7 +353,7 @@ public class UEHostMount
         {
             MountInfo.UnLockMount info = GetOrAddUnlockMount(cmd.mounts[i].tid);
             info.MountLevel = cmd.mounts[i].level;
-            info.MountStarLevels = cmd.mounts[i].stars ?? new int[0];
+            info.MountStarLevels = cmd.mounts[i].stars != null ? cmd.mounts[i].stars : new int[0];
             info.EndTime = cmd.mounts[i].end_time;
             if (cmd.mounts[i].equips != null)
             {

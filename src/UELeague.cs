@@ -36,7 +36,7 @@ public class UELeague
 
     public long GetId() { return mID; }
     public string GetName() { return mName; }
-    public void SetName(string name) { mName = name ?? string.Empty; }
+    public void SetName(string name) { mName = name != null ? name : string.Empty; }
     public short GetLevel() { return mLevel; }
     public void SetLevel(short level) { mLevel = level; }
     public uint GetLeagueStatus() { return mStatus; }

@@ -75,7 +75,7 @@ public class UELeagueActivityMan
         info.pos = pos;
         if (type == LeagueActivityType.War)
         {
-            mLeagueWar = open ? (mLeagueWar ?? new LeagueWar()) : null;
+            mLeagueWar = open ? (mLeagueWar != null ? mLeagueWar : new LeagueWar()) : null;
         }
     }
 

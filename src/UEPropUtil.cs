@@ -93,7 +93,7 @@ public class UEPropUtil
             AddonProp a = addons[i];
             if (a == null)
                 continue;
-            AddonProp same = merged.Find(m => m.type == a.type && m.isInt == a.isInt && m.addonPackageConf == null && a.addonPackageConf == null);
+            AddonProp same = merged.Find(delegate(AddonProp m) { return m.type == a.type && m.isInt == a.isInt && m.addonPackageConf == null && a.addonPackageConf == null; });
             if (same != null)
             {
                 same.Add(a);

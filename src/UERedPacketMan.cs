@@ -17,12 +17,12 @@ public class UERedPacketMan
 
     public void DeleteRedPacket(long id)
     {
-        mPackets.RemoveAll(p => p.mRedPacketID == id);
+        mPackets.RemoveAll(delegate(RedPacketInfo p) { return p.mRedPacketID == id; });
     }
 
     public RedPacketInfo FindRedPacketByID(long id)
     {
-        return mPackets.Find(p => p.mRedPacketID == id);
+        return mPackets.Find(delegate(RedPacketInfo p) { return p.mRedPacketID == id; });
     }
 
     public RedPacketType GetPacketTypeByID(long id)
@@ -33,16 +33,16 @@ public class UERedPacketMan
 
     public bool HasUnReceivedRedPacket()
     {
-        return mPackets.Exists(p => !p.mHasReceived);
+        return mPackets.Exists(delegate(RedPacketInfo p) { return !p.mHasReceived; });
     }
 
     public List<RedPacketInfo> WorldRedPacket()
     {
-        return mPackets.FindAll(p => p.mType == RedPacketType.World);
+        return mPackets.FindAll(delegate(RedPacketInfo p) { return p.mType == RedPacketType.World; });
     }
 
     public List<RedPacketInfo> LeagueRedPacket()
     {
-        return mPackets.FindAll(p => p.mType == RedPacketType.League);
+        return mPackets.FindAll(delegate(RedPacketInfo p) { return p.mType == RedPacketType.League; });
     }
 }

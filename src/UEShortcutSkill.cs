@@ -24,7 +24,7 @@ public class UEShortcutSkill : UEShortcut
                 mCells[cell.skillId] = cell;
                 mByPriority.Add(cell);
             }
-            mByPriority.Sort((a, b) => b.priority.CompareTo(a.priority));
+            mByPriority.Sort(delegate(RuneSkillCell a, RuneSkillCell b) { return b.priority.CompareTo(a.priority); });
         }
     }
 

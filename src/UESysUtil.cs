@@ -23,7 +23,7 @@ public class UESysUtil
     {
         using (MD5 md5 = MD5.Create())
         {
-            return ToHex(md5.ComputeHash(Encoding.UTF8.GetBytes(text ?? string.Empty)));
+            return ToHex(md5.ComputeHash(Encoding.UTF8.GetBytes(text != null ? text : string.Empty)));
         }
     }
 
@@ -35,7 +35,7 @@ public class UESysUtil
     {
         using (MD5 md5 = MD5.Create())
         {
-            return Convert.ToBase64String(md5.ComputeHash(Encoding.UTF8.GetBytes(text ?? string.Empty)));
+            return Convert.ToBase64String(md5.ComputeHash(Encoding.UTF8.GetBytes(text != null ? text : string.Empty)));
         }
     }
 

@@ -182,7 +182,7 @@ public class UETeamPlatformBaseMan
 
     protected virtual void RemoveRegisterInstace(uint tid)
     {
-        RegisterInfoList.RemoveAll(info => info.instanceId == tid);
+        RegisterInfoList.RemoveAll(delegate(RegisterInfo info) { return info.instanceId == tid; });
     }
 
     protected virtual RegisterInfo GetRegisterInfo(uint tid)

@@ -44,7 +44,7 @@ public class UIUnlockMan
     /// </summary>
     public void CheckLock()
     {
-        mCheckedDlgs.RemoveAll(dlg => dlg == null);
+        mCheckedDlgs.RemoveAll(delegate(DlgPanel dlg) { return dlg == null; });
         for (int i = 0; i < mCheckedDlgs.Count; i++)
         {
             CheckLock(mCheckedDlgs[i]);

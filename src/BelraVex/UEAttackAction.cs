@@ -59,7 +59,7 @@ namespace BelraVex
                     evt.Load(fs, version);
                     mLstEvent.Add(evt);
                 }
-                mLstEvent.Sort((l, r) => l.TriggerTime.CompareTo(r.TriggerTime));
+                mLstEvent.Sort(delegate(UEAttackActionEvent l, UEAttackActionEvent r) { return l.TriggerTime.CompareTo(r.TriggerTime); });
                 IsLoaded = true;
             }
             catch (Exception e)

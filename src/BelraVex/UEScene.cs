@@ -185,7 +185,7 @@ namespace BelraVex
                 LoadDynCollide(obj);
                 UEScnDynBuilding building = new UEScnDynBuilding(obj);
                 building.Scene = this;
-                mDicDynBuilding[obj.Name ?? string.Empty] = building;
+                mDicDynBuilding[obj.Name != null ? obj.Name : string.Empty] = building;
                 mEntityMan.Add(building);
                 building.Load();
             }

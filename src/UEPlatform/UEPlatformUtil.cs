@@ -127,7 +127,7 @@ namespace UEPlatform
         /// </summary>
         public void DownloadAsyn(string url, string file, Action<long, long> progress, Action<bool> finished)
         {
-            Thread thread = new Thread(() =>
+            Thread thread = new Thread(delegate()
             {
                 bool succed = false;
                 try
@@ -137,7 +137,7 @@ namespace UEPlatform
                     {
                         if (response.IsSuccessStatusCode)
                         {
-                            long total = response.Content.Headers.ContentLength ?? -1;
+                            long total = response.Content.Headers.ContentLength.HasValue ? response.Content.Headers.ContentLength.Value : -1;
                             using (Stream input = response.Content.ReadAsStreamAsync().Result)
                             using (FileStream output = new FileStream(file, FileMode.Create))
                             {

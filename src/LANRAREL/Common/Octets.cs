@@ -32,7 +32,7 @@ namespace LANRAREL.Common
         /// <summary>
         /// Holds the UTF-8 bytes of the text; ToString gives the text back.
         /// </summary>
-        public Octets(string text) : this(Encoding.UTF8.GetBytes(text ?? string.Empty))
+        public Octets(string text) : this(Encoding.UTF8.GetBytes(text != null ? text : string.Empty))
         {
         }
 

@@ -151,7 +151,7 @@ namespace LANRAREL.Common
         /// </summary>
         public OctetsStream marshal(string x)
         {
-            byte[] b = Encoding.Unicode.GetBytes(x ?? string.Empty);
+            byte[] b = Encoding.Unicode.GetBytes(x != null ? x : string.Empty);
             compact_uint32((uint)b.Length);
             insert(count, b, 0, b.Length);
             return this;

@@ -23,7 +23,7 @@ namespace LANRAREL.Common
             lock (mLocker)
             {
                 int generation = mGeneration;
-                Thread thread = new Thread(() => Work(generation));
+                Thread thread = new Thread(delegate() { Work(generation); });
                 thread.IsBackground = true;
                 thread.Name = "LANRAREL.ThreadPool";
                 thread.Start();
