@@ -11,6 +11,8 @@ public class DlgActivityMain : DlgTabMain
 
     protected override int TabCount { get { return 1; } }
 
+    protected override string TabNameKey { get { return "ACTIVITY_TAB"; } }
+
     protected override DlgPanel OpenTab(int index)
     {
         switch ((ChildPanelEnum)index)

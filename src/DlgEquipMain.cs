@@ -15,6 +15,8 @@ public class DlgEquipMain : DlgTabMain
 
     protected override int TabCount { get { return 5; } }
 
+    protected override string TabNameKey { get { return "EQUIP_TAB"; } }
+
     public void OpenChild(ChildPanelEnum child)
     {
         _gridViewTab.SelectCell((int)child, true);

@@ -12,6 +12,8 @@ public class DlgSkillMain : DlgTabMain
 
     protected override int TabCount { get { return 2; } }
 
+    protected override string TabNameKey { get { return "SKILL_TAB"; } }
+
     protected override DlgPanel OpenTab(int index)
     {
         switch ((ChildPanelEnum)index)

@@ -26,7 +26,7 @@ public static class UELeagueUtils
     {
         if (info == null)
             return string.Empty;
-        string fmt = UEGlobal.GetString("LEAGUE_MSG_" + ((LEAGUE_MESSAGE_CATEGORY)info.category).ToString());
+        string fmt = UEGlobal.GetString(((LEAGUE_MESSAGE_CATEGORY)info.category).ToString());
         if (string.IsNullOrEmpty(fmt))
             return string.Empty;
         string role = info.role_name == null ? string.Empty : info.role_name.getString("UNICODE");

@@ -3,6 +3,7 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
+    [SerializeField]
     protected string mText = string.Empty;
 
     public string text

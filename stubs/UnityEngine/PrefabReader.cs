@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's prefab asset: reads a view, one object a line, two spaces of indent a level, "name: Component, Component" ("name @x,y,z: ..." at that local position); builds a template tree outside the scene and binds each serialized field of each component to the descendant with the field's name (its component of the field's type, its GameObject or its Transform; an array or list gets, in order, the children of that descendant; an array of a serializable class gets one element a child, its fields bound within that child).
+// Stand-in for the Unity engine's prefab asset: reads a view, one object a line, two spaces of indent a level, "name: Component, Component" ("name @x,y,z: ..." at that local position, "...: UILabel = text" with that text); builds a template tree outside the scene and binds each serialized field of each component to the descendant with the field's name (its component of the field's type, its GameObject or its Transform; an array or list gets, in order, the children of that descendant; an array of a serializable class gets one element a child, its fields bound within that child).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,6 +24,14 @@ namespace UnityEngine
                 int spaces = line.Length - line.TrimStart(' ').Length;
                 int level = spaces / 2;
                 string content = line.Trim();
+                // "name: Component = text" gives the object's label its text, as a view keeps it.
+                string text = null;
+                int eq = content.IndexOf(" = ");
+                if (eq >= 0)
+                {
+                    text = content.Substring(eq + 3);
+                    content = content.Substring(0, eq);
+                }
                 int colon = content.IndexOf(':');
                 string name = (colon < 0 ? content : content.Substring(0, colon)).Trim();
                 // "name @x,y,z" places the object at that local position.
@@ -55,7 +63,12 @@ namespace UnityEngine
                             Debug.LogWarning("Prefab " + assetName + ": no component type " + tn);
                             continue;
                         }
-                        go.AttachComponent(t);
+                        Component comp = go.AttachComponent(t);
+                        PropertyInfo textProp = text == null ? null : t.GetProperty("text", typeof(string));
+                        if (textProp != null && textProp.CanWrite)
+                        {
+                            textProp.SetValue(comp, text);
+                        }
                     }
                 }
                 if (root == null)

@@ -60,6 +60,34 @@ namespace Game.Tests
             }
         }
 
+        // GetString falls back to the key: a literal key of the code with no line in the table shows as itself.
+        [Fact]
+        public void EveryLiteralKeyOfTheCodeHasItsText()
+        {
+            string root = AppContext.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(root, "src")))
+            {
+                root = Path.GetDirectoryName(root);
+            }
+            HashSet<string> table = new HashSet<string>();
+            foreach (string line in File.ReadAllLines(Path.Combine(Resources.RootPath, "Config", "Language", "global_text.txt")))
+            {
+                table.Add(line.Split('\t')[0]);
+            }
+            List<string> missing = new List<string>();
+            foreach (string file in Directory.GetFiles(Path.Combine(root, "src"), "*.cs", SearchOption.AllDirectories))
+            {
+                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(file), "UEGlobal\\.GetString\\(\\s*\"(\\w+)\"\\s*[,)]"))
+                {
+                    if (!table.Contains(m.Groups[1].Value))
+                    {
+                        missing.Add(m.Groups[1].Value);
+                    }
+                }
+            }
+            Assert.Empty(missing);
+        }
+
         [Theory]
         [InlineData("Data/skills.bytes")]
         public void Init_FailsWithoutARequiredFile(string file)

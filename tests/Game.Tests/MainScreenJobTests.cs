@@ -54,6 +54,10 @@ namespace Game.Tests
                 Assert.Equal("15-24", prop._gridView.GetCellList()[1].transform.Find("Value1").GetComponent<UILabel>().text);
                 Assert.Equal("8/s", prop._gridView.GetCellList()[10].transform.Find("Value1").GetComponent<UILabel>().text);
                 Assert.Contains("15-24", loop.Execute("dump"));
+
+                // The second tab shows each row's name.
+                Play.Click(loop, prop._tabView.GetCell(1));
+                Assert.Contains("_gridView/Cell0/Value  label=\"HP\"", loop.Execute("dump"));
             });
         }
 
