@@ -103,31 +103,24 @@ public partial class GSLink
         Send(re);
     }
 
-    // A page of a ranking: the roles kept, by arena wins for the arena's rankings, else by level and
-    // experience.
+    // A page of a ranking: the roles kept (the leagues, for the leagues' rankings) by the ranking's
+    // value, the higher level first where the values are even.
     private void OnGetIntimeTop(GetIntimeTop p)
     {
         const int PAGE_SIZE = 20;
-        bool arena = p.tid == DlgRankPlayerArena.RANK_ID || p.tid == DlgRank3V3.RANK_ID;
-        List<GSRole> roles = AllRoles();
-        roles.Sort((a, b) => arena ? b.arena_win.CompareTo(a.arena_win)
-            : (a.level != b.level ? b.level.CompareTo(a.level) : b.exp.CompareTo(a.exp)));
+        bool leagues = p.tid == DlgRankLeague.RANK_ID || p.tid == DlgRankCampLeague.RANK_ID;
+        List<TopItem> items = leagues ? LeagueItems(p.tid) : RoleItems(p.tid);
+        GSLeague own = mStore.LeagueOf(mRole.id);
+        long self = !leagues ? mRole.id : own == null ? 0 : own.id;
         GetIntimeTop_Re re = new GetIntimeTop_Re();
         re.tid = p.tid;
         re.pageid = p.pageid;
-        re.maxsize = roles.Count;
-        re.selfrank = roles.IndexOf(mRole) + 1;
+        re.maxsize = items.Count;
+        re.selfrank = self == 0 ? 0 : items.FindIndex(i => i.roleid == self) + 1;
         re.items = new RpcDataVector<TopItem>();
-        for (int i = p.pageid * PAGE_SIZE; i >= 0 && i < roles.Count && i < (p.pageid + 1) * PAGE_SIZE; i++)
+        for (int i = p.pageid * PAGE_SIZE; i >= 0 && i < items.Count && i < (p.pageid + 1) * PAGE_SIZE; i++)
         {
-            TopItem item = new TopItem();
-            item.roleid = roles[i].id;
-            item.name = UEDataUtil.MarshalString(roles[i].name);
-            item.prof = roles[i].prof;
-            item.gender = roles[i].gender;
-            item.value = arena ? roles[i].arena_win : roles[i].level;
-            item.value2 = roles[i].exp;
-            re.items.Add(item);
+            re.items.Add(items[i]);
         }
         Send(re);
     }

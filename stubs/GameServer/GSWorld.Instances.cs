@@ -60,6 +60,7 @@ public partial class GSWorld
     {
         SendMounts();
         SendServants();
+        SendFightValue();
     }
 
     // The role's servants at level 1, the first of them standing in the summon places open.

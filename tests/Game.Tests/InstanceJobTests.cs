@@ -106,6 +106,8 @@ namespace Game.Tests
                 GSRole higher = Play.OtherRole(server);
                 higher.level = 5;
                 role.arena_win = 2;
+                server.Store.leagues.Add(new GSLeague { id = 1, name = "Low", level = 1, members = { role.id } });
+                server.Store.leagues.Add(new GSLeague { id = 2, name = "High", level = 2, members = { higher.id } });
                 DlgRanksMain ranks = Menu<DlgRanksMain>(loop, m => m._rankButton);
                 Assert.Equal(19, ranks._rankButtons.Length);
                 foreach (DlgButton button in ranks._rankButtons)
@@ -117,9 +119,11 @@ namespace Game.Tests
                         shown = UIManager.Instance.GetDialog(button.name.Replace("Rank", "DlgRank")) as DlgRankingBase;
                         return shown != null && shown._scrollView.GetCellList().Count(c => c.gameObject.activeSelf) == 2;
                     }), button.name);
-                    // The arena's rankings put the host first, the others the higher level.
+                    // The arena's rankings put the host first, the leagues' the higher league, the
+                    // others the higher level.
                     string first = shown._scrollView.GetCell(0).GetCellComponent<UILabel>(1).text;
-                    Assert.Equal(shown is DlgRankPlayerArena || shown is DlgRank3V3 ? role.name : higher.name, first);
+                    Assert.Equal(shown is DlgRankPlayerArena || shown is DlgRank3V3 ? role.name
+                        : shown is DlgRankLeague || shown is DlgRankCampLeague ? "High" : higher.name, first);
                     Assert.Contains(first, loop.Execute("dump"));
                     Play.Click(loop, shown.transform.Find("BackButton").GetComponent<DlgButton>());
                 }
@@ -130,6 +134,50 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArenaRankings>()
                     && UIManager.Instance.GetDialog<DlgArenaRankings>()._scrollView.GetCellList().Count(c => c.gameObject.activeSelf
                         && c.GetCellComponent<UILabel>(1).text == role.name && c.GetCellComponent<UILabel>(0).text == "1") == 1));
+            });
+        }
+
+        // The row of the role in the ranking window on screen, by its name.
+        private static DlgGridCell RankRow(DlgTopRanking shown, string name)
+        {
+            return shown._scrollView.GetCellList().FirstOrDefault(c => c.gameObject.activeSelf && c.GetCellComponent<UILabel>(1).text == name);
+        }
+
+        private static DlgTopRanking OpenRanking(PlayerLoop loop, DlgRanksMain ranks, string window)
+        {
+            Play.Click(loop, ranks._rankButtons.First(b => b.name.Replace("Rank", "DlgRank") == window));
+            Assert.True(Play.RunUntil(loop, () => UIManager.Instance.GetDialog(window) is DlgTopRanking shown && shown.IsShow()
+                && shown._scrollView.GetCellList().Count(c => c.gameObject.activeSelf) == 2));
+            return (DlgTopRanking)UIManager.Instance.GetDialog(window);
+        }
+
+        [Fact]
+        public void Rankings_FightPowerAndFlowersOrderByTheirOwnValue()
+        {
+            GSRole other = null;
+            Play.InWorld((server, role) =>
+            {
+                // The host's sword and horse outweigh the other's higher level; the other has more flowers.
+                role.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
+                role.mounts.Add(9301);
+                other = Play.OtherRole(server);
+                other.level = 5;
+                other.vars["flowers"] = 3;
+            }, (loop, server, role) =>
+            {
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                Assert.True(Play.RunUntil(loop, () => host.FightPower > 0));
+                DlgRanksMain ranks = Menu<DlgRanksMain>(loop, m => m._rankButton);
+                DlgTopRanking power = OpenRanking(loop, ranks, "DlgRankPlayerFightPoint");
+                Assert.Equal(role.name, power._scrollView.GetCell(0).GetCellComponent<UILabel>(1).text);
+                Assert.True(Play.Shows(loop, RankRow(power, role.name).GetCellComponent<UILabel>(2), host.FightPower.ToString()));
+                Assert.True(Play.Shows(loop, RankRow(power, other.name).GetCellComponent<UILabel>(2), "0"));
+                Play.Click(loop, power.transform.Find("BackButton").GetComponent<DlgButton>());
+
+                DlgTopRanking flowers = OpenRanking(loop, ranks, "DlgRankFlower");
+                Assert.Equal(other.name, flowers._scrollView.GetCell(0).GetCellComponent<UILabel>(1).text);
+                Assert.True(Play.Shows(loop, RankRow(flowers, other.name).GetCellComponent<UILabel>(2), "3"));
+                Assert.True(Play.Shows(loop, flowers._hostRank, "2"));
             });
         }
 
