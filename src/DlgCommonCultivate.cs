@@ -15,13 +15,18 @@ public class DlgCommonCultivate : DlgPanel
         mStorageType = storageType;
         mFirstTab = firstTab;
 
-        // The cultivation shown is the first of the package templates.
+        // The cultivation shown is the first of the package templates of the storage.
         DataMan dataMan = UEGlobal.GetDataMan();
         UECommonCultivateMan man = UEGlobal.GetCommonCultivateMan();
         List<DATA_BASE> packages = dataMan == null ? new List<DATA_BASE>() : dataMan.GetDataByType(ID_SPACE.ID_SPACE_CONFIG, DATA_TYPE.DT_COMMON_CULTIVATE_PACKAGE_CONFIG);
-        if (man != null && _cultivateInfo != null && packages.Count > 0)
+        for (int i = 0; man != null && _cultivateInfo != null && i < packages.Count; i++)
         {
-            _cultivateInfo.SetInfo(man.GetCultivateInfo(mStorageType, packages[0].id));
+            COMMON_CULTIVATE_PACKAGE_CONFIG package = packages[i] as COMMON_CULTIVATE_PACKAGE_CONFIG;
+            if (package != null && package.storage_type == (int)mStorageType)
+            {
+                _cultivateInfo.SetInfo(man.GetCultivateInfo(mStorageType, package.id));
+                break;
+            }
         }
     }
 

@@ -13,6 +13,7 @@ public class DlgMount : DlgPanel
     public UILabel _stageLabel;
     public UILabel _itemNumLabel;
     public DlgButton _rideButton;
+    public DlgButton _cultivateButton;
 
     private List<int> mMountIds = new List<int>();
     private uint mSelectMountID;
@@ -23,6 +24,20 @@ public class DlgMount : DlgPanel
         if (_rideButton != null)
         {
             _rideButton.SetOnClickCallback(OnRideClick);
+        }
+        if (_cultivateButton != null)
+        {
+            _cultivateButton.SetOnClickCallback(OnCultivateClick);
+        }
+    }
+
+    // The mounts' cultivation, as the wing window offers the wings'.
+    private void OnCultivateClick()
+    {
+        DlgCommonCultivate dlgCommonCultivate = UEGlobal.GetUIMan().OpenDialog<DlgCommonCultivate>(false);
+        if (dlgCommonCultivate != null)
+        {
+            dlgCommonCultivate.Init(UECommonCultivateDef.CultivateStorageType.MOUNT, 0);
         }
     }
 

@@ -99,6 +99,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Mount_CultivatedFromTheMountWindow()
+        {
+            Play.InWorld((server, role) =>
+            {
+                role.mounts.Add(9301);
+                role.money = 1000;
+                role.pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
+            }, (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostMount().GetUnlockMountInfo(9301) != null && UEGlobal.GetHostPackSet().GetItemNum(5001) == 1));
+                Play.Click(loop, Menu<DlgMount>(loop, m => m._mountButton)._cultivateButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgCommonCultivate>));
+                DlgCommonCultivateInfo info = UIManager.Instance.GetDialog<DlgCommonCultivate>()._cultivateInfo;
+                Assert.True(info.ViewPorts[(int)UECultivateInfo.VIEWPORTTYPE.MOUNT].gameObject.activeSelf);
+                Assert.False(info.ViewPorts[(int)UECultivateInfo.VIEWPORTTYPE.WING].gameObject.activeSelf);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgCommonCultivateLockChild>().UnlockBtn);
+                Assert.True(Play.RunUntil(loop, () => role.vars.ContainsKey("growth.4.3302")));
+
+                // The mount's stage takes its stone and money.
+                DlgCommonCultivateUpgradeChild upgrade = UIManager.Instance.GetDialog<DlgCommonCultivateUpgradeChild>();
+                Assert.True(Play.RunUntil(loop, () => upgrade.UpgradeBtn.gameObject.activeInHierarchy));
+                Play.Click(loop, upgrade.UpgradeBtn);
+                Assert.True(Play.RunUntil(loop, () => role.vars["growth.4.3302"] == 2));
+                Assert.Equal(800, role.money);
+                Assert.Empty(role.pack);
+                Assert.True(Play.RunUntil(loop, () => upgrade.MaxStageNode.activeInHierarchy));
+            });
+        }
+
+        [Fact]
         public void Rankings_EachWindowShowsTheRolesInItsOrder()
         {
             Play.InWorld((loop, server, role) =>
