@@ -8,8 +8,45 @@ public class DlgServantCollection : DlgPanel
 {
     public DlgScrollView _servantView;
     public DlgScrollView _summonView;
+    public DlgButton _summonButton;
+    public DlgButton _recallButton;
 
     private List<UEHostServant.ServantItem> mServants = new List<UEHostServant.ServantItem>();
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_summonButton != null)
+        {
+            _summonButton.SetOnClickCallback(OnSummonClick);
+        }
+        if (_recallButton != null)
+        {
+            _recallButton.SetOnClickCallback(OnRecallClick);
+        }
+    }
+
+    // The chosen servant is summoned to the chosen place.
+    private void OnSummonClick()
+    {
+        int index = _servantView == null ? -1 : _servantView.CurSelectlIndex;
+        int place = _summonView == null ? -1 : _summonView.CurSelectlIndex;
+        if (index >= 0 && index < mServants.Count && place >= 0)
+        {
+            UEC2SCmd.CmdServantSummon(mServants[index].GetID(), place);
+        }
+    }
+
+    // The servant of the chosen place is recalled.
+    private void OnRecallClick()
+    {
+        int place = _summonView == null ? -1 : _summonView.CurSelectlIndex;
+        UEHostServant hostServant = UEGlobal.GetHostServant();
+        if (hostServant != null && hostServant.GetSummonServant(place) != null)
+        {
+            UEC2SCmd.CmdServantSummon(0, place);
+        }
+    }
 
     public override void OnShow()
     {

@@ -523,6 +523,14 @@ public class UEC2SCmd
         mCmdCache.Send(cmd);
     }
 
+    public static void CmdServantSummon(long tid, int location)
+    {
+        UEGSC2SServantSummon cmd = new UEGSC2SServantSummon();
+        cmd.tid = tid;
+        cmd.location = location;
+        mCmdCache.Send(cmd);
+    }
+
     public static void GetSacrificeData()
     {
         UEGSC2SGetSacrificeData cmd = new UEGSC2SGetSacrificeData();

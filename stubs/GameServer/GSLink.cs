@@ -563,7 +563,6 @@ public partial class GSLink
     private void OnCreateRole(CreateRole p)
     {
         GSRole role = mStore.NewRole(mAccount, p.roleinfo.gender, p.roleinfo.prof, Now());
-        role.servants.Add(GSWorld.FIRST_SERVANT);
         mStore.Save();
         CreateRole_Re re = new CreateRole_Re();
         re.result = (int)NET_ERROR.ERR_SUCCESS;

@@ -61,10 +61,11 @@ public class GSRole
     // The mounts unlocked and the one ridden.
     public List<int> mounts { get; set; } = new List<int>();
     public int riding { get; set; }
-    // The servants (a role created by its player has one).
+    // The servants.
     public List<int> servants { get; set; } = new List<int>();
-    // The summon places open (none at first).
+    // The summon places open (none at first), and the servant standing in each place taken.
     public int summon_places { get; set; }
+    public Dictionary<int, int> summoned { get; set; } = new Dictionary<int, int>();
     // The camp joined (0 none).
     public byte camp { get; set; }
     // The role's health, in the stand-in's world.

@@ -1,6 +1,6 @@
 // Stands in for the game server's world: dungeons and arenas entered and left, the role's mounts and
 // servants, and duels and hugs.
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public partial class GSWorld
@@ -8,8 +8,6 @@ public partial class GSWorld
     private const byte WT_DUNGEON = 2;
     // The first world, where a role starts and comes back to.
     private const int HOME_WORLD = 1;
-    // The servant a role created by its player has.
-    public const int FIRST_SERVANT = 9101;
 
     // The role goes into the dungeon's instance where it starts; it comes back where it left.
     public void EnterInstance(int tid, int instance)
@@ -63,7 +61,7 @@ public partial class GSWorld
         SendFightValue();
     }
 
-    // The role's servants at level 1, the first of them standing in the summon places open.
+    // The role's servants at level 1, and those standing in the summon places.
     private void SendServants()
     {
         UEGSS2CServantData data = Make<UEGSS2CServantData>();
@@ -79,12 +77,12 @@ public partial class GSWorld
             return s;
         }).ToArray();
         data.active_shape = new long[0];
-        data.summon_count = Math.Min(mRole.summon_places, mRole.servants.Count);
-        data.summon_info = mRole.servants.GetRange(0, data.summon_count).ConvertAll(tid =>
+        data.summon_count = mRole.summoned.Count;
+        data.summon_info = new List<KeyValuePair<int, int>>(mRole.summoned).ConvertAll(place =>
         {
             UEGSS2CServantData.SummonInfo summon = new UEGSS2CServantData.SummonInfo();
-            summon.tid = tid;
-            summon.location = mRole.servants.IndexOf(tid);
+            summon.tid = place.Value;
+            summon.location = place.Key;
             return summon;
         }).ToArray();
         Send(data);

@@ -305,6 +305,10 @@ public partial class GSWorld
         {
             MountRide((UEGSC2SMountRide)cmd);
         }
+        else if (cmd is UEGSC2SServantSummon)
+        {
+            ServantSummon((UEGSC2SServantSummon)cmd);
+        }
         else if (cmd is UEGSC2SDuelReply)
         {
             DuelReply((UEGSC2SDuelReply)cmd);

@@ -273,19 +273,42 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Servants_TheListShowsTheRolesServant()
+        public void Servants_SummonedToAPlaceAndRecalled()
         {
-            Play.InWorld((server, role) => { role.servants.Add(GSWorld.FIRST_SERVANT); role.summon_places = 1; }, (loop, server, role) =>
+            Play.InWorld((server, role) =>
             {
-                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostServant().SummonLocationNum == 1));
+                role.servants.AddRange(new[] { 9101, 9102 });
+                role.summon_places = 2;
+                role.summoned[0] = 9101;
+            }, (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostServant().SummonLocationNum == 2));
                 Menu<DlgMinionMain>(loop, m => m._minionButton);
                 Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgServantCollection>()
-                    && UIManager.Instance.GetDialog<DlgServantCollection>()._summonView.GetCellList().Count(c => c.gameObject.activeSelf) == 1));
+                    && UIManager.Instance.GetDialog<DlgServantCollection>()._summonView.GetCellList().Count(c => c.gameObject.activeSelf) == 2));
                 DlgServantCollection collection = UIManager.Instance.GetDialog<DlgServantCollection>();
-                DlgGridCell servant = collection._servantView.GetCell(0);
-                Assert.Equal("Fox Spirit", servant.GetCellComponent<UILabel>(0).text);
-                Assert.False(servant.GetCellComponent<UISprite>(3).gameObject.activeSelf);
-                Assert.Equal("Fox Spirit", collection._summonView.GetCell(0).GetCellComponent<UILabel>(0).text);
+                Assert.Equal(2, collection._servantView.GetCellList().Count(c => c.gameObject.activeSelf));
+                UILabel first = collection._summonView.GetCell(0).GetCellComponent<UILabel>(0);
+                UILabel second = collection._summonView.GetCell(1).GetCellComponent<UILabel>(0);
+                Assert.True(Play.Shows(loop, first, "Fox Spirit"));
+                Assert.Equal(string.Empty, second.text);
+
+                // The Stone Golem to the second place.
+                DlgGridCell golem = collection._servantView.GetCell(1);
+                Assert.Equal("Stone Golem", golem.GetCellComponent<UILabel>(0).text);
+                Assert.False(golem.GetCellComponent<UISprite>(3).gameObject.activeSelf);
+                Play.Click(loop, golem);
+                Play.Click(loop, collection._summonView.GetCell(1));
+                Play.Click(loop, collection._summonButton);
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, second, "Stone Golem")));
+                Assert.Equal(9102, role.summoned[1]);
+
+                // The Fox Spirit recalled from the first.
+                Play.Click(loop, collection._summonView.GetCell(0));
+                Play.Click(loop, collection._recallButton);
+                Assert.True(Play.RunUntil(loop, () => first.text == string.Empty));
+                Assert.False(role.summoned.ContainsKey(0));
+                Assert.True(Play.Shows(loop, second, "Stone Golem"));
             });
         }
     }
