@@ -41,9 +41,11 @@ public partial class GSLink
             case DlgRank3V3.RANK_ID:
                 return role.arena_win;
             case DlgRankPlayerFightPoint.RANK_ID:
-                return Templates.EquipPower(role) + Templates.MountPower(role);
+                return Templates.Power(role);
             case DlgRankMountFightPoint.RANK_ID:
                 return Templates.MountPower(role);
+            case DlgRankHorcruxFightPoint.RANK_ID:
+                return Templates.HorcruxPower(role);
             case DlgRankBadmen.RANK_ID:
                 return AllRoles().Count(r => r.foes.Contains(role.id));
             case DlgRankFlower.RANK_ID:
@@ -62,8 +64,7 @@ public partial class GSLink
             case DlgRankOccupationLevel.RANK_ID:
                 return role.level;
         }
-        // The wings', servants', horcruxes' and military titles' fight power: none of their
-        // templates gives any.
+        // The wings', servants' and military titles' fight power: none of their templates gives any.
         return 0;
     }
 

@@ -373,6 +373,7 @@ public partial class GSWorld
         {
             Console.WriteLine("GameServer: " + cmd.GetType().Name + " has no answer");
         }
+        SendFightValue();
         mLink.Store.Save();
     }
 
