@@ -309,6 +309,10 @@ public partial class GSWorld
         {
             MountRide((UEGSC2SMountRide)cmd);
         }
+        else if (cmd is UEGSC2SServantSummon)
+        {
+            ServantSummon((UEGSC2SServantSummon)cmd);
+        }
         else if (cmd is UEGSC2SDuelReply)
         {
             DuelReply((UEGSC2SDuelReply)cmd);
@@ -373,6 +377,7 @@ public partial class GSWorld
         {
             Console.WriteLine("GameServer: " + cmd.GetType().Name + " has no answer");
         }
+        SendFightValue();
         mLink.Store.Save();
     }
 

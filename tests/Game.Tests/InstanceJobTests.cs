@@ -99,6 +99,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Mount_CultivatedFromTheMountWindow()
+        {
+            Play.InWorld((server, role) =>
+            {
+                role.mounts.Add(9301);
+                role.money = 1000;
+                role.pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
+            }, (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostMount().GetUnlockMountInfo(9301) != null && UEGlobal.GetHostPackSet().GetItemNum(5001) == 1));
+                Play.Click(loop, Menu<DlgMount>(loop, m => m._mountButton)._cultivateButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgCommonCultivate>));
+                DlgCommonCultivateInfo info = UIManager.Instance.GetDialog<DlgCommonCultivate>()._cultivateInfo;
+                Assert.True(info.ViewPorts[(int)UECultivateInfo.VIEWPORTTYPE.MOUNT].gameObject.activeSelf);
+                Assert.False(info.ViewPorts[(int)UECultivateInfo.VIEWPORTTYPE.WING].gameObject.activeSelf);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgCommonCultivateLockChild>().UnlockBtn);
+                Assert.True(Play.RunUntil(loop, () => role.vars.ContainsKey("growth.4.3302")));
+
+                // The mount's stage takes its stone and money.
+                DlgCommonCultivateUpgradeChild upgrade = UIManager.Instance.GetDialog<DlgCommonCultivateUpgradeChild>();
+                Assert.True(Play.RunUntil(loop, () => upgrade.UpgradeBtn.gameObject.activeInHierarchy));
+                Play.Click(loop, upgrade.UpgradeBtn);
+                Assert.True(Play.RunUntil(loop, () => role.vars["growth.4.3302"] == 2));
+                Assert.Equal(800, role.money);
+                Assert.Empty(role.pack);
+                Assert.True(Play.RunUntil(loop, () => upgrade.MaxStageNode.activeInHierarchy));
+            });
+        }
+
+        [Fact]
         public void Rankings_EachWindowShowsTheRolesInItsOrder()
         {
             Play.InWorld((loop, server, role) =>
@@ -106,6 +136,8 @@ namespace Game.Tests
                 GSRole higher = Play.OtherRole(server);
                 higher.level = 5;
                 role.arena_win = 2;
+                server.Store.leagues.Add(new GSLeague { id = 1, name = "Low", level = 1, members = { role.id } });
+                server.Store.leagues.Add(new GSLeague { id = 2, name = "High", level = 2, members = { higher.id } });
                 DlgRanksMain ranks = Menu<DlgRanksMain>(loop, m => m._rankButton);
                 Assert.Equal(19, ranks._rankButtons.Length);
                 foreach (DlgButton button in ranks._rankButtons)
@@ -117,9 +149,11 @@ namespace Game.Tests
                         shown = UIManager.Instance.GetDialog(button.name.Replace("Rank", "DlgRank")) as DlgRankingBase;
                         return shown != null && shown._scrollView.GetCellList().Count(c => c.gameObject.activeSelf) == 2;
                     }), button.name);
-                    // The arena's rankings put the host first, the others the higher level.
+                    // The arena's rankings put the host first, the leagues' the higher league, the
+                    // others the higher level.
                     string first = shown._scrollView.GetCell(0).GetCellComponent<UILabel>(1).text;
-                    Assert.Equal(shown is DlgRankPlayerArena || shown is DlgRank3V3 ? role.name : higher.name, first);
+                    Assert.Equal(shown is DlgRankPlayerArena || shown is DlgRank3V3 ? role.name
+                        : shown is DlgRankLeague || shown is DlgRankCampLeague ? "High" : higher.name, first);
                     Assert.Contains(first, loop.Execute("dump"));
                     Play.Click(loop, shown.transform.Find("BackButton").GetComponent<DlgButton>());
                 }
@@ -130,6 +164,50 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArenaRankings>()
                     && UIManager.Instance.GetDialog<DlgArenaRankings>()._scrollView.GetCellList().Count(c => c.gameObject.activeSelf
                         && c.GetCellComponent<UILabel>(1).text == role.name && c.GetCellComponent<UILabel>(0).text == "1") == 1));
+            });
+        }
+
+        // The row of the role in the ranking window on screen, by its name.
+        private static DlgGridCell RankRow(DlgTopRanking shown, string name)
+        {
+            return shown._scrollView.GetCellList().FirstOrDefault(c => c.gameObject.activeSelf && c.GetCellComponent<UILabel>(1).text == name);
+        }
+
+        private static DlgTopRanking OpenRanking(PlayerLoop loop, DlgRanksMain ranks, string window)
+        {
+            Play.Click(loop, ranks._rankButtons.First(b => b.name.Replace("Rank", "DlgRank") == window));
+            Assert.True(Play.RunUntil(loop, () => UIManager.Instance.GetDialog(window) is DlgTopRanking shown && shown.IsShow()
+                && shown._scrollView.GetCellList().Count(c => c.gameObject.activeSelf) == 2));
+            return (DlgTopRanking)UIManager.Instance.GetDialog(window);
+        }
+
+        [Fact]
+        public void Rankings_FightPowerAndFlowersOrderByTheirOwnValue()
+        {
+            GSRole other = null;
+            Play.InWorld((server, role) =>
+            {
+                // The host's sword and horse outweigh the other's higher level; the other has more flowers.
+                role.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
+                role.mounts.Add(9301);
+                other = Play.OtherRole(server);
+                other.level = 5;
+                other.vars["flowers"] = 3;
+            }, (loop, server, role) =>
+            {
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                Assert.True(Play.RunUntil(loop, () => host.FightPower > 0));
+                DlgRanksMain ranks = Menu<DlgRanksMain>(loop, m => m._rankButton);
+                DlgTopRanking power = OpenRanking(loop, ranks, "DlgRankPlayerFightPoint");
+                Assert.Equal(role.name, power._scrollView.GetCell(0).GetCellComponent<UILabel>(1).text);
+                Assert.True(Play.Shows(loop, RankRow(power, role.name).GetCellComponent<UILabel>(2), host.FightPower.ToString()));
+                Assert.True(Play.Shows(loop, RankRow(power, other.name).GetCellComponent<UILabel>(2), "0"));
+                Play.Click(loop, power.transform.Find("BackButton").GetComponent<DlgButton>());
+
+                DlgTopRanking flowers = OpenRanking(loop, ranks, "DlgRankFlower");
+                Assert.Equal(other.name, flowers._scrollView.GetCell(0).GetCellComponent<UILabel>(1).text);
+                Assert.True(Play.Shows(loop, RankRow(flowers, other.name).GetCellComponent<UILabel>(2), "3"));
+                Assert.True(Play.Shows(loop, flowers._hostRank, "2"));
             });
         }
 
@@ -195,19 +273,42 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Servants_TheListShowsTheRolesServant()
+        public void Servants_SummonedToAPlaceAndRecalled()
         {
-            Play.InWorld((server, role) => { role.servants.Add(GSWorld.FIRST_SERVANT); role.summon_places = 1; }, (loop, server, role) =>
+            Play.InWorld((server, role) =>
             {
-                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostServant().SummonLocationNum == 1));
+                role.servants.AddRange(new[] { 9101, 9102 });
+                role.summon_places = 2;
+                role.summoned[0] = 9101;
+            }, (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostServant().SummonLocationNum == 2));
                 Menu<DlgMinionMain>(loop, m => m._minionButton);
                 Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgServantCollection>()
-                    && UIManager.Instance.GetDialog<DlgServantCollection>()._summonView.GetCellList().Count(c => c.gameObject.activeSelf) == 1));
+                    && UIManager.Instance.GetDialog<DlgServantCollection>()._summonView.GetCellList().Count(c => c.gameObject.activeSelf) == 2));
                 DlgServantCollection collection = UIManager.Instance.GetDialog<DlgServantCollection>();
-                DlgGridCell servant = collection._servantView.GetCell(0);
-                Assert.Equal("Fox Spirit", servant.GetCellComponent<UILabel>(0).text);
-                Assert.False(servant.GetCellComponent<UISprite>(3).gameObject.activeSelf);
-                Assert.Equal("Fox Spirit", collection._summonView.GetCell(0).GetCellComponent<UILabel>(0).text);
+                Assert.Equal(2, collection._servantView.GetCellList().Count(c => c.gameObject.activeSelf));
+                UILabel first = collection._summonView.GetCell(0).GetCellComponent<UILabel>(0);
+                UILabel second = collection._summonView.GetCell(1).GetCellComponent<UILabel>(0);
+                Assert.True(Play.Shows(loop, first, "Fox Spirit"));
+                Assert.Equal(string.Empty, second.text);
+
+                // The Stone Golem to the second place.
+                DlgGridCell golem = collection._servantView.GetCell(1);
+                Assert.Equal("Stone Golem", golem.GetCellComponent<UILabel>(0).text);
+                Assert.False(golem.GetCellComponent<UISprite>(3).gameObject.activeSelf);
+                Play.Click(loop, golem);
+                Play.Click(loop, collection._summonView.GetCell(1));
+                Play.Click(loop, collection._summonButton);
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, second, "Stone Golem")));
+                Assert.Equal(9102, role.summoned[1]);
+
+                // The Fox Spirit recalled from the first.
+                Play.Click(loop, collection._summonView.GetCell(0));
+                Play.Click(loop, collection._recallButton);
+                Assert.True(Play.RunUntil(loop, () => first.text == string.Empty));
+                Assert.False(role.summoned.ContainsKey(0));
+                Assert.True(Play.Shows(loop, second, "Stone Golem"));
             });
         }
     }
