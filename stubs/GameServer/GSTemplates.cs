@@ -88,12 +88,6 @@ public partial class GSTemplates
         return Find("EQUIPMENT_ESSENCE", tid.ToString()) != null;
     }
 
-    // The fight value an equipment's template gives.
-    public int FightPower(int equipTid)
-    {
-        return Attr(Find("EQUIPMENT_ESSENCE", equipTid.ToString()), "fight_power");
-    }
-
     // How many gems an equipment holds.
     public int GemSlots(int equipTid)
     {

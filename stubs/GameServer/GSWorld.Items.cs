@@ -279,12 +279,11 @@ public partial class GSWorld
         info.profession = other.prof;
         info.gender = other.gender;
         Send(info);
-        // His equipment's part of the fight value is what its templates give.
+        // His fight power by part, as the host's.
         UEGSS2CSendDetailFightValue fight = Make<UEGSS2CSendDetailFightValue>();
-        foreach (GSItem item in other.equipment)
-        {
-            fight.equip_power += mLink.Templates.FightPower(item.tid);
-        }
+        fight.equip_power = mLink.Templates.EquipPower(other);
+        fight.mount_power = mLink.Templates.MountPower(other);
+        fight.horcrux_power = mLink.Templates.HorcruxPower(other);
         Send(fight);
     }
 }
