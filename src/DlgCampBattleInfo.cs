@@ -24,6 +24,11 @@ public class DlgCampBattleInfo : DlgPanel
     public override void OnShow()
     {
         base.OnShow();
+        RefreshCamp();
+    }
+
+    public void RefreshCamp()
+    {
         if (_campLabel != null)
         {
             _campLabel.text = UECampBattleMan.GetCampName(UECampBattleMan.GetHostPlayerCamp());

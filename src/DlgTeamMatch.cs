@@ -19,9 +19,10 @@ public class DlgTeamMatch : DlgPlatformMatch
     public void RefreshDungeonInfo()
     {
         LANRAREL.PlatformTeamInvite invite = GetMatch();
+        UEDungeon dungeon = UEGlobal.GetDungeon();
         if (_dungeonLabel != null)
         {
-            _dungeonLabel.text = invite == null ? string.Empty : UEDataUtil.GetItemName(invite.tid);
+            _dungeonLabel.text = invite == null || dungeon == null ? string.Empty : dungeon.GetNameWithDiffculty(UEDataUtil.GetDungeonConfig((uint)invite.tid));
         }
         RefreshMemberState();
         RefreshBtnState();

@@ -47,6 +47,11 @@ public class UECampBattleMan
         {
             host.CampFaction = camp;
         }
+        DlgCampBattleInfo info = UEGlobal.GetUIMan() == null ? null : UEGlobal.GetUIMan().GetDialog<DlgCampBattleInfo>();
+        if (info != null)
+        {
+            info.RefreshCamp();
+        }
     }
 
     public static CAMP_ENUM GetElsePlayerCamp(UEElsePlayer player)

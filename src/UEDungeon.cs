@@ -93,6 +93,17 @@ public class UEDungeon
         }
     }
 
+    /// <summary>
+    /// The time used in a dungeon runs from its entry.
+    /// </summary>
+    public void Tick(uint deltime)
+    {
+        if (CurTemplID != 0)
+        {
+            UsedTime += deltime * 0.001f;
+        }
+    }
+
     public void OnEnterWorld()
     {
         ShowTowerResultPending = false;

@@ -169,6 +169,7 @@ public class UEHostUser
     public void Tick(uint deltime)
     {
         CoolTimeMan.Tick(deltime);
+        Dungeon.Tick(deltime);
         ChatMan.Tick(deltime);
         InteratorMan.Tick(deltime);
         UserTask.Tick(deltime);

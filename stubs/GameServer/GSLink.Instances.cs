@@ -8,7 +8,11 @@ using LANRAREL.Rpcdata;
 
 public partial class GSLink
 {
-    // A sign-up is matched at once: one role is enough for a match.
+    // A sign-up refused: the role's entries to the dungeon are used up for the day.
+    private const int ERR_ENTER_TIMES = 377;
+
+    // A sign-up is matched at once: one role is enough for a match; a dungeon whose entries the role
+    // used up today is refused.
     private void OnPlatformRegister(PlatformRegister p)
     {
         PlatformRegister_Re re = new PlatformRegister_Re();
@@ -19,6 +23,12 @@ public partial class GSLink
         re.member_list = new RpcDataVector<PlatformMemberInfo>();
         bool known = Templates.InstanceOf(p.tid) > 0;
         re.retcode = known ? (int)NET_ERROR.ERR_SUCCESS : (int)NET_ERROR.ERR_PLATFORM_FAIL_MAX;
+        if (known && mWorld != null && !mWorld.CanEnter(p.tid))
+        {
+            known = false;
+            re.retcode = ERR_ENTER_TIMES;
+            re.err_role = mRole.id;
+        }
         Send(re);
         if (!known)
         {
@@ -218,9 +228,14 @@ public partial class GSLink
         Send(re);
     }
 
-    // The role is asked for a duel or a hug by another.
+    // The role is asked for a duel or a hug by another, whose name he is told first.
     public void AskedBy(string kind, GSRole asker)
     {
+        GetPlayerBaseInfo named = new GetPlayerBaseInfo();
+        named.roleid = mRole.id;
+        named.playerlist = new LongVector();
+        named.playerlist.Add(asker.id);
+        OnGetPlayerBaseInfo(named);
         mWorld.AskedBy(kind, asker);
     }
 }

@@ -31,6 +31,15 @@ public class GSServer
         get { return mTemplates; }
     }
 
+    // The server's clock runs this many seconds ahead of the time of day.
+    public int Ahead;
+
+    // The server's time, in seconds.
+    public int Now()
+    {
+        return UETimeUtil.GetTime() + Ahead;
+    }
+
     // The links of the roles in the world.
     public List<GSLink> InWorld()
     {

@@ -1,5 +1,6 @@
-// Stands in for the game server's world: dungeons and arenas entered and left, the role's mounts and
-// servants, and duels and hugs.
+// Stands in for the game server's world: dungeons and arenas entered (each at its entry, counted
+// against its entries a day) and left, an arena's end, the role's mounts and servants, and duels and
+// hugs.
 using System;
 using UnityEngine;
 
@@ -11,21 +12,92 @@ public partial class GSWorld
     // The servant a role created by its player has.
     public const int FIRST_SERVANT = 9101;
 
-    // The role goes into the dungeon's instance where it starts; it comes back where it left.
+    // The role's entries to a dungeon today (counted in his vars, with the time of the last).
+    private const string ENTRIES = "entries.";
+    private const string ENTERED = "entered.";
+    // The side that a role fights an arena on.
+    private const byte ARENA_SIDE = 1;
+
+    // When the arena the role is in ends, then when he leaves it (the server's time), 0 out of an
+    // arena; its clock.
+    private int mArenaEnd;
+    private bool mArenaOver;
+    // The seconds from an arena's result to the role's leaving it.
+    private const int ARENA_LEAVE_DELAY = 10;
+    private System.Threading.Timer mArenaTimer;
+
+    private int Entries(int tid)
+    {
+        return Today(ENTERED + tid) ? Var(ENTRIES + tid) : 0;
+    }
+
+    // Whether the role has entries to the dungeon left today (its data's limit a day; none is no limit).
+    public bool CanEnter(int tid)
+    {
+        int limit = mLink.Templates.DungeonValue(tid, "day_enter_limit");
+        return limit == 0 || Entries(tid) < limit;
+    }
+
+    // The role goes into the dungeon's instance at its entry, counted; it comes back where it left.
+    // An arena ends when its time is up.
     public void EnterInstance(int tid, int instance)
     {
         if (mRole.dungeon_tid == 0)
         {
             mRole.return_pos = new float[] { mRole.x, mRole.y, mRole.z };
         }
+        mRole.vars[ENTRIES + tid] = Entries(tid) + 1;
+        mRole.vars[ENTERED + tid] = UETimeUtil.GetTime();
         mRole.dungeon_tid = tid;
         mRole.world_tid = instance;
         UEGSS2CInstanceCreateResult created = Make<UEGSS2CInstanceCreateResult>();
         created.who = mRole.id;
         created.tid = (uint)tid;
         Send(created);
-        Goto(instance, Vector3.zero);
+        Goto(instance, mLink.Templates.EnterPos(tid));
         SendWorldStatus(WT_DUNGEON, tid);
+        if (mLink.Templates.DungeonValue(tid, "type") == (int)UEDungeon.DUNGEON_TYPE.ARENA3V3)
+        {
+            mArenaEnd = mLink.Server.Now() + mLink.Templates.DungeonValue(tid, "last_seconds");
+            mArenaTimer = new System.Threading.Timer(ArenaTick, null, 1000, 1000);
+        }
+    }
+
+    // At the arena's end the role's side, alone in it, has won: he is told, and goes back a while
+    // later.
+    private void ArenaTick(object state)
+    {
+        lock (mLink.Store.SyncRoot)
+        {
+            if (mLink.Closed || mArenaEnd == 0)
+            {
+                mArenaTimer.Dispose();
+                return;
+            }
+            if (mLink.Server.Now() < mArenaEnd)
+            {
+                return;
+            }
+            if (mArenaOver)
+            {
+                mArenaEnd = 0;
+                mArenaOver = false;
+                LeaveInstance();
+                return;
+            }
+            mArenaOver = true;
+            mArenaEnd += ARENA_LEAVE_DELAY;
+            mRole.arena_win++;
+            mRole.arena_total++;
+            mLink.Store.Save();
+            UEGSS2CArenaResult result = Make<UEGSS2CArenaResult>();
+            UEGSS2CArenaResult.Info side = new UEGSS2CArenaResult.Info();
+            side.roleId = mRole.id;
+            side.battle_faction = ARENA_SIDE;
+            result.info = new UEGSS2CArenaResult.Info[] { side };
+            result.win_faction = ARENA_SIDE;
+            Send(result);
+        }
     }
 
     private void LeaveInstance()

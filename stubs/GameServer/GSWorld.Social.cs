@@ -25,6 +25,7 @@ public partial class GSWorld
         }
         mRole.money -= cost;
         Bump("reset." + tid);
+        mRole.vars[ENTRIES + tid] = 0;
         SendMoney();
         TeamNotifyResetInstanceTimes notify = new TeamNotifyResetInstanceTimes();
         notify.roleid = mRole.id;

@@ -22,6 +22,130 @@ namespace Game.Tests
             Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
         }
 
+        // Signs up for the dungeon of the list's cell and accepts its match from the main screen's
+        // button: in once its world is loaded.
+        private static DlgTeamMatch SignUpAndMatch(PlayerLoop loop, int cell)
+        {
+            DlgDungeon dungeon = Menu<DlgDungeon>(loop, m => m._dungeonButton);
+            Play.Click(loop, dungeon._dungeonView.GetCellList()[cell]);
+            Play.Click(loop, dungeon._registerButton);
+            DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+            Assert.True(Play.RunUntil(loop, () => UEGlobal.GetTeamDungeonMan().MatchOkInfo != null && main.TeamMatchBtn.IsShow()));
+            Play.Click(loop, main.TeamMatchBtn);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgTeamMatch>));
+            return UIManager.Instance.GetDialog<DlgTeamMatch>();
+        }
+
+        private static bool InWorldLoaded(int instance)
+        {
+            return UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstanceID == instance && UEGlobal.GetCurWorld().WorldLoaded
+                && !Play.IsShown<DlgLoading>();
+        }
+
+        private static void EnterArena(PlayerLoop loop)
+        {
+            Play.Click(loop, Menu<DlgArenaMain>(loop, m => m._arenaButton)._arena3V3Button);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3>));
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3>()._registerButton);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3Match>));
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3Match>()._acceptButton);
+            Assert.True(Play.RunUntil(loop, () => InWorldLoaded(3), 3000));
+        }
+
+        [Fact]
+        public void Timers_TheDungeonsAndTheArenasCountDown()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                Play.Click(loop, SignUpAndMatch(loop, 0)._acceptButton);
+                Assert.True(Play.RunUntil(loop, () => InWorldLoaded(2) && UIManager.Instance.GetDialog<DlgInstanceTime>() != null
+                    && UIManager.Instance.GetDialog<DlgInstanceTime>()._exitInstanceBtn.gameObject.activeInHierarchy, 3000));
+                DlgInstanceTime time = UIManager.Instance.GetDialog<DlgInstanceTime>();
+                // The game's frames of a fifth of a second each: the dungeon's 10 minutes, then its
+                // 5-minute grade, count down.
+                loop.FrameTime = 0.2f;
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, time._timeLabel, "09:50")));
+                Assert.True(Play.Shows(loop, time._starvalue[0], "04:50"));
+                Play.Click(loop, time._exitInstanceBtn);
+                Ok(loop);
+                Assert.True(Play.RunUntil(loop, () => InWorldLoaded(1) && Play.IsShown<DlgMain>(), 3000));
+
+                EnterArena(loop);
+                time = UIManager.Instance.GetDialog<DlgInstanceTime>();
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, time._arenaleftTime, "04:50")));
+            });
+        }
+
+        [Fact]
+        public void Arena_EndsAtItsTimeWithItsResultAndTheHostIsOut()
+        {
+            Play.InWorld((server, role) => { role.x = 7; role.z = 9; }, (loop, server, role) =>
+            {
+                EnterArena(loop);
+                // The server's clock a little before the arena's 5 minutes: it goes on.
+                server.Ahead = 290;
+                loop.RunFrames(1);
+                System.Threading.Thread.Sleep(1500);
+                loop.RunFrames(5);
+                Assert.Equal(3, UEGlobal.GetCurWorld().InstanceID);
+                server.Ahead = 300;
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3Result>, 1000));
+                DlgArena3V3Result result = UIManager.Instance.GetDialog<DlgArena3V3Result>();
+                Assert.True(result._win.activeSelf && !result._lose.activeSelf);
+                Assert.Equal(3, UEGlobal.GetCurWorld().InstanceID);
+                // A while after its result the host is back where he was.
+                server.Ahead = 310;
+                Assert.True(Play.RunUntil(loop, () => InWorldLoaded(1) && Play.IsShown<DlgMain>(), 3000));
+                Assert.Equal(1, role.arena_win);
+                Assert.Equal(new UnityEngine.Vector3(7, 0, 9), UEGlobal.GetHostPlayer().GetPos());
+                Assert.Equal(UEDungeon.DUNGEON_TYPE.PUBLIC, UEPlayerUtil.GetHostDungeonType());
+            });
+        }
+
+        [Fact]
+        public void Dungeon_RefusedPastItsDailyEntriesResetAndEnteredAgain()
+        {
+            Play.InWorld((server, role) =>
+            {
+                role.money = 100;
+                role.vars["entries.7002"] = 1;
+                role.vars["entered.7002"] = UETimeUtil.GetTime();
+            }, (loop, server, role) =>
+            {
+                DlgDungeon dungeon = Menu<DlgDungeon>(loop, m => m._dungeonButton);
+                Play.Click(loop, dungeon._dungeonView.GetCellList()[0]);
+                Play.Click(loop, dungeon._registerButton);
+                // The refusal's box offers the reset; its price is paid.
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMsgBox>));
+                Assert.Contains("Dragon Lair (Hard)", UIManager.Instance.GetDialog<DlgMsgBox>()._textLabel.text);
+                Assert.Null(UEGlobal.GetTeamDungeonMan().MatchOkInfo);
+                Ok(loop);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostTreasure().Money == 80));
+                Assert.Equal(80, role.money);
+
+                Play.Click(loop, SignUpAndMatch(loop, 0)._acceptButton);
+                Assert.True(Play.RunUntil(loop, () => InWorldLoaded(2), 3000));
+                Assert.Equal(1, role.vars["entries.7002"]);
+            });
+        }
+
+        [Fact]
+        public void DungeonMatch_NamesTheSecondDungeonEnteredAtItsEntry()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                DlgTeamMatch match = SignUpAndMatch(loop, 1);
+                string dump = loop.Execute("dump");
+                Assert.Contains("Dragon Lair (Hard)", dump);
+                Assert.Contains("Spider Cave (Hard)", dump);
+                Assert.True(Play.Shows(loop, match._dungeonLabel, "Spider Cave (Hard)"));
+                Play.Click(loop, match._acceptButton);
+                Assert.True(Play.RunUntil(loop, () => InWorldLoaded(5), 3000));
+                Assert.Equal(new UnityEngine.Vector3(-8, 0, 4), UEGlobal.GetHostPlayer().GetPos());
+                Assert.Equal(7004, role.dungeon_tid);
+            });
+        }
+
         [Fact]
         public void Dungeon_SignedUpEnteredAndLeft()
         {
@@ -148,6 +272,7 @@ namespace Game.Tests
                 Assert.False(Play.IsShown<DlgJoinTheCamp>());
                 Assert.Equal(UECampBattleMan.CAMP_ENUM.CAMP_A, UECampBattleMan.GetHostPlayerCamp());
                 Assert.Equal(1, role.camp);
+                Assert.True(Play.Shows(loop, battle._campLabel, "Dawn"));
 
                 Play.Click(loop, battle._infoButton);
                 Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgCampInfo>() && UIManager.Instance.GetDialog<DlgCampInfo>()._myRankLabel.text == "1"));
@@ -162,6 +287,8 @@ namespace Game.Tests
             {
                 GSRole other = Play.OtherRole(server);
                 Assert.StartsWith("hug:", GSConsole.Execute(server, "hug " + other.name + " " + role.name));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMsgBox>));
+                Assert.True(Play.Shows(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._textLabel, other.name + " asks to hug you"));
                 Ok(loop);
                 UEHostPlayer host = UEGlobal.GetHostPlayer();
                 Assert.True(Play.RunUntil(loop, () => host.BindMode == UEPlayerDef.BIND_MODE.BIND_HUGGED && host.BindBuddyID == other.id));
