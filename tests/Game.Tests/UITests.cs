@@ -151,7 +151,7 @@ namespace Game.Tests
             {
                 DlgDungeon dlg = UIManager.Instance.OpenDialog<DlgDungeon>();
                 List<DlgGridCell> cells = dlg._dungeonView.GetCellList();
-                Assert.Single(cells);
+                Assert.Equal(2, cells.Count);
                 Assert.Equal("Dragon Lair (Hard)", CellLabel(cells[0], 0));
                 Assert.Same(cells[0], dlg.GetDungeonCell(7001));
                 Assert.Same(cells[0], dlg.GetDungeonCell(7002));
