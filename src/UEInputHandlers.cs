@@ -47,18 +47,29 @@ public class UEInputHandlers
         return true;
     }
 
+    // While the gesture panel shows, each gesture is printed on it.
+    private static void Print(string info, Gesture gesture)
+    {
+        UEProfilerBase panel = UEProfiler.Get() == null ? null : UEProfiler.Get().GetProfiler(ProfilerType.GESTURE);
+        if (panel != null && panel.Show)
+            UEGestureProfiler.AddPrintGesture(info, gesture);
+    }
+
     private void OnDragStart(Gesture gesture)
     {
+        Print("DragStart", gesture);
         PostDecorating(UEMsgType.MSG_HOME_FURNITURE_MOVE_STAR, gesture);
     }
 
     private void OnDragEnd(Gesture gesture)
     {
+        Print("DragEnd", gesture);
         PostDecorating(UEMsgType.MSG_HOME_FURNITURE_MOVE_END, gesture);
     }
 
     private void OnDrag(Gesture gesture)
     {
+        Print("Drag", gesture);
         UEGameRun run = GetGameRun();
         if (PostDecorating(UEMsgType.MSG_HOME_FURNITURE_MOVING, gesture))
             return;
@@ -68,6 +79,7 @@ public class UEInputHandlers
 
     private void OnPinch(Gesture gesture)
     {
+        Print("Pinch", gesture);
         UEGameRun run = GetGameRun();
         if (run != null)
             run.PostMessage(UEMsgType.MSG_CAM_ZOOMING, 0, (int)gesture.deltaPinch);
@@ -76,6 +88,7 @@ public class UEInputHandlers
     // The tap's position goes as 16.16 fixed point.
     private void OnSimpleTap(Gesture gesture)
     {
+        Print("SimpleTap", gesture);
         UEGameRun run = GetGameRun();
         if (run != null)
             run.PostMessage(UEMsgType.MSG_HST_TAP, 0, (int)(gesture.position.x * 65536), (int)(gesture.position.y * 65536));

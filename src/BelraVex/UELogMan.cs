@@ -76,6 +76,12 @@ namespace BelraVex
                 if (lines.Count >= MAX_KEPT_LINES)
                     lines.RemoveRange(0, lines.Count - MAX_KEPT_LINES + 1);
                 lines.Add(DateTime.Now.ToString("HH:mm:ss.fff") + " [" + level + "] " + msg);
+                // While the log panel shows, the line goes to it too.
+                UEProfilerBase panel = UEProfiler.Get() == null ? null : UEProfiler.Get().GetProfiler(ProfilerType.LOG);
+                if (panel != null && panel.Show)
+                {
+                    ((UELogProfiler)panel).AddLog(msg);
+                }
             }
         }
     }
