@@ -392,6 +392,11 @@ public class UEGSCmdIvtr
             //通知客户端已经拾取装备
             UEGlobal.NotifyGetItem(tItem, (int)cmd.count);
         }
+        // The item may be what a skin needs to be unlocked.
+        if (UEGlobal.GetUserSkin() != null)
+        {
+            UEGlobal.GetUserSkin().CheckUnlockSkin();
+        }
 
         return 0;
     }

@@ -143,6 +143,7 @@ public class UEPrtclMail
 			&& !UEPlayerUtil.IsHostInChaosMazeMap())
 		{
 			UEGlobal.GetMailMan().RequestMailList();
+			ShowCenterMsgMail();
 		}
 
 		//notify

@@ -9,9 +9,6 @@ using LANRAREL.Rpcdata;
 
 public partial class GSLink
 {
-    // The welcome mail's gift: enhance stones.
-    private const int WELCOME_GIFT_TID = 5001;
-    private const int WELCOME_GIFT_COUNT = 5;
     // The invite a client is asked to answer (LANRAREL.IO.TeamInviteRqst).
     private const int TEAM_INVITE_RQST = 606;
     // The team's answer when the invitee refused.
@@ -230,23 +227,43 @@ public partial class GSLink
         Send(re);
     }
 
-    // A new role's box holds the welcome mail, with a gift attached.
+    // The role's box: the mails sent to him.
     private List<GSMail> Mails()
     {
-        if (mRole.next_mail_id == 0)
-        {
-            GSMail welcome = new GSMail();
-            welcome.id = ++mRole.next_mail_id;
-            welcome.sender_name = "System";
-            welcome.title = "Welcome";
-            welcome.context = "Welcome to the world! A gift for your first steps is attached.";
-            welcome.send_time = Now();
-            welcome.attach_tid = WELCOME_GIFT_TID;
-            welcome.attach_count = WELCOME_GIFT_COUNT;
-            mRole.mails.Add(welcome);
-            mStore.Save();
-        }
         return mRole.mails;
+    }
+
+    // A player's mail goes into the receiver's box (found by id, else by name), and the receiver in
+    // the world is told of it.
+    private void OnPlayerSendMail(PlayerSendMail p)
+    {
+        GSRole receiver = p.receiver != 0 ? mStore.FindRole(p.receiver) : mStore.FindRole(UEDataUtil.UnmarshalString(p.receiver_name));
+        PlayerSendMail_Re re = new PlayerSendMail_Re();
+        re.roleid = mRole.id;
+        re.receiver = p.receiver;
+        re.attach_obj_pos = -1;
+        if (receiver == null || receiver == mRole)
+        {
+            re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        GSMail mail = new GSMail();
+        mail.id = ++receiver.next_mail_id;
+        mail.sender = mRole.id;
+        mail.sender_name = mRole.name;
+        mail.title = UEDataUtil.UnmarshalString(p.title);
+        mail.context = UEDataUtil.UnmarshalString(p.context);
+        mail.send_time = Now();
+        receiver.mails.Add(mail);
+        mStore.Save();
+        re.retcode = (int)NET_ERROR.ERR_SUCCESS;
+        Send(re);
+        AnnounceNewMail announce = new AnnounceNewMail();
+        announce.roleid = receiver.id;
+        announce.mail_ids.Add(mail.id);
+        announce.unread_count = receiver.mails.FindAll(m => !m.read).Count;
+        mServer.SendTo(new List<long> { receiver.id }, announce);
     }
 
     private void OnGetMailList()

@@ -415,6 +415,9 @@ public partial class GSLink
             case GetAllMailAttach.PROTOCOL_TYPE:
                 OnGetAllMailAttach();
                 break;
+            case PlayerSendMail.PROTOCOL_TYPE:
+                OnPlayerSendMail((PlayerSendMail)p);
+                break;
             case TeamInvite.PROTOCOL_TYPE:
                 OnTeamInvite((TeamInvite)p);
                 break;

@@ -47,7 +47,7 @@ public class GSRole
     public List<long> friends { get; set; } = new List<long>();
     public List<long> black_list { get; set; } = new List<long>();
     public List<long> foes { get; set; } = new List<long>();
-    // His mails; the first mail id is given to the welcome mail.
+    // His mails, and the id of the last one sent to him.
     public List<GSMail> mails { get; set; } = new List<GSMail>();
     public ushort next_mail_id { get; set; }
     // The team platform's sign-up waiting for its answer, the dungeon the role is in, and where it

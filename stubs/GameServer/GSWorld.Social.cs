@@ -6,11 +6,11 @@ using LANRAREL.Common;
 
 public partial class GSWorld
 {
-    // An item given to the role (a mail's attachment) goes into his pack, and he is told.
+    // An item given to the role (a mail's attachment) goes into his pack, and he is told of its slot.
     public void GiveItem(int tid, int count)
     {
         AddItem(tid, count);
-        SendPack();
+        SendItem((int)IVTR_TYPE.IVTR_NORMAL_PACK, mRole.pack.Find(i => i.tid == tid).slot);
     }
 
     // A dungeon's entries are given again for the price of this reset (UEDungeon.GetResetPrice);

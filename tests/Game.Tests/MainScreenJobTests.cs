@@ -97,5 +97,43 @@ namespace Game.Tests
                 UEPlatform.Platform.UseDebugSet = false;
             }
         }
+    
+
+        [Fact]
+        public void NewMail_ShowsTheMessageCentresBallWhichOpensTheMail()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                GSRole other = Play.OtherRole(server);
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                SocialJobTests.SendMail(bot, other, role, "Hello");
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMessageCenter>));
+                DlgMessageCenter center = UIManager.Instance.GetDialog<DlgMessageCenter>();
+                Assert.Equal(1, center._messageView.GetCellCount());
+                Play.Click(loop, center._messageView.GetCell(0));
+                DlgChatMail mails = UIManager.Instance.GetDialog<DlgChatMail>();
+                Assert.True(Play.RunUntil(loop, () => mails != null && mails.IsShow() && mails._mailView.GetCellCount() == 1));
+                Assert.Contains("label=\"Hello\"", loop.Execute("dump"));
+                Assert.False(Play.IsShown<DlgMessageCenter>());
+            });
+        }
+
+        [Fact]
+        public void Skin_GettingItsItemsShowsTheSkinPrompt()
+        {
+            Play.InWorld((server, role) => role.mails.Add(new GSMail { id = ++role.next_mail_id, sender_name = "System", title = "Robe",
+                context = "The robe's shards.", attach_tid = 5003, attach_count = 3 }), (loop, server, role) =>
+            {
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().MailBtn);
+                DlgChatMail mails = UIManager.Instance.GetDialog<DlgChatMail>();
+                Assert.True(Play.RunUntil(loop, () => mails.IsShow() && mails._mailView.GetCellCount() == 1));
+                Play.Click(loop, mails._mailView.GetCell(0));
+                Assert.False(Play.IsShown<DlgQuickAction>());
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgSystemMail>().GetAttachBtn);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgQuickAction>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgQuickAction>()._okButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSkinMain>));
+            });
+        }
     }
 }

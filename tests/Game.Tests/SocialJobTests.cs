@@ -105,9 +105,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Mail_TheWelcomeMailIsReadAndItsAttachmentTakenIntoThePack()
+        public void Mail_AKeptMailIsReadAndItsAttachmentTakenIntoThePack()
         {
-            Play.InWorld((loop, server, role) =>
+            Play.InWorld((server, role) => role.mails.Add(new GSMail { id = ++role.next_mail_id, sender_name = "System", title = "Welcome",
+                context = "A gift for your first steps is attached.", attach_tid = 5001, attach_count = 5 }), (loop, server, role) =>
             {
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().MailBtn);
                 DlgChatMail mails = UIManager.Instance.GetDialog<DlgChatMail>();
@@ -122,6 +123,40 @@ namespace Game.Tests
                 Assert.False(Play.IsShown<DlgSystemMail>());
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPackSet().GetPack(IVTR_TYPE.IVTR_NORMAL_PACK).GetItemTotalNum(5001) == 5));
                 Assert.Equal(0, role.mails[0].attach_tid);
+            });
+        }
+
+        // A mail of the second player's, as his mail window sends it.
+        internal static void SendMail(Bot bot, GSRole from, GSRole to, string title)
+        {
+            PlayerSendMail mail = new PlayerSendMail();
+            mail.roleid = from.id;
+            mail.receiver = to.id;
+            mail.title = UEDataUtil.MarshalString(title);
+            mail.context = UEDataUtil.MarshalString("See you soon.");
+            mail.attach_obj_pos = -1;
+            bot.Send(mail);
+            Assert.Equal(0, bot.Wait<PlayerSendMail_Re>(r => true).retcode);
+        }
+
+        [Fact]
+        public void Mail_ANewRolesListHoldsOnlyTheMailSentToIt()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                GSRole other = Second(server);
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.MAIL_TAB));
+                DlgChatMail mails = UIManager.Instance.GetDialog<DlgChatMail>();
+                Assert.True(Play.RunUntil(loop, mails.IsShow));
+                loop.Execute("frames 50");
+                Assert.Equal(0, mails._mailView.GetCellCount());
+
+                SendMail(bot, other, role, "Hello");
+                Assert.True(Play.RunUntil(loop, () => mails._mailView.GetCellCount() == 1));
+                Assert.True(Shows(loop, "label=\"Hello\""));
+                Assert.Single(role.mails);
             });
         }
 
