@@ -26,6 +26,7 @@ public class DlgMainMenu : DlgPanel
     public DlgButton _redPacketButton;
     public DlgButton _auctionButton;
     public DlgButton _generalizeButton;
+    public DlgButton _marriageButton;
 
     public override void OnInit()
     {
@@ -53,6 +54,8 @@ public class DlgMainMenu : DlgPanel
         SetOpen<DlgRedPacketMain>(_redPacketButton);
         SetOpen<DlgAuctionMain>(_auctionButton);
         SetOpen<DlgGeneralizeMain>(_generalizeButton);
+        if (null != _marriageButton)
+            _marriageButton.SetOnClickCallback(MarriageButtonOnClick);
     }
 
     public override void OnShow()
@@ -96,6 +99,25 @@ public class DlgMainMenu : DlgPanel
         else
         {
             UEGlobal.GetUIMan().OpenDialog<DlgLeagueJoinOrCreate>(false);
+        }
+    }
+
+    // The host's marriage window: his engagement's, his marriage's, or the single's.
+    void MarriageButtonOnClick()
+    {
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        UEPlayerDef.MARRIAGE_STATE state = host != null ? host.MarriageState : UEPlayerDef.MARRIAGE_STATE.SINGLE;
+        if (state == UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT || state == UEPlayerDef.MARRIAGE_STATE.REMOVE_ENGAGED)
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgMarriageInfoEngagedWedding>(false);
+        }
+        else if (state == UEPlayerDef.MARRIAGE_STATE.WUSHUANG || state == UEPlayerDef.MARRIAGE_STATE.INDIVORCE)
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgMarriageInfo>(false);
+        }
+        else
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgMarriageInfoSingle>(false);
         }
     }
 

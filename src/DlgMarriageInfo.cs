@@ -12,6 +12,24 @@ public class DlgMarriageInfo : DlgPanel
     public UISprite _divorceMark;
     public UILabel _divorceSponsorLabel;
     public UILabel _divorceTimeLabel;
+    public DlgButton _divorceButton;
+
+    // The divorce asked for (DivorceOper's application).
+    private const int DIVORCE_APPLY = 0;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_divorceButton != null)
+        {
+            _divorceButton.SetOnClickCallback(OnDivorceClick);
+        }
+    }
+
+    private void OnDivorceClick()
+    {
+        UEC2SDlv.DivorceOper(DIVORCE_APPLY);
+    }
 
     public override void OnShow()
     {

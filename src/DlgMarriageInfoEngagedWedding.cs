@@ -10,6 +10,24 @@ public class DlgMarriageInfoEngagedWedding : DlgPanel
     public UISprite _removeMark;
     public UILabel _removeSponsorLabel;
     public UILabel _removeTimeLabel;
+    public DlgButton _removeButton;
+
+    // The engagement called off (RemoveEngagedMent's cancel).
+    private const int REMOVE_CANCEL = 0;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_removeButton != null)
+        {
+            _removeButton.SetOnClickCallback(OnRemoveClick);
+        }
+    }
+
+    private void OnRemoveClick()
+    {
+        UEC2SDlv.RemoveEngagedMent(REMOVE_CANCEL);
+    }
 
     public override void OnShow()
     {

@@ -55,9 +55,18 @@ public class DlgMarryEngaged : DlgPanel
         mRpcId = rpcId;
         if (_nameLabel != null)
         {
-            _nameLabel.text = UEGlobal.GetPlayerName(mRequestor, false);
+            _nameLabel.text = UEGlobal.GetPlayerName(mRequestor, true);
         }
         ShowState(!isSender, false, false);
+    }
+
+    // A proposer out of sight is named once the server answers for his name.
+    void Update()
+    {
+        if (_nameLabel != null && string.IsNullOrEmpty(_nameLabel.text) && mRequestor != 0)
+        {
+            _nameLabel.text = UEGlobal.GetPlayerName(mRequestor, false);
+        }
     }
 
     private void ShowState(bool answering, bool waiting, bool engaged)

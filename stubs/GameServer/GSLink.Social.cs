@@ -563,18 +563,11 @@ public partial class GSLink
             SendCouple(couple, divorce ? COUPLE_DIVORCE : COUPLE_REMOVE_ENGAGEMENT);
             mStore.Save();
         }
-        int retcode = fits ? (int)NET_ERROR.ERR_SUCCESS : (int)NET_ERROR.ERR_ROLE_FORBID;
+        // The client takes no RemoveEngagement_Re (its session refuses it): the couple's info answers.
         if (divorce)
         {
             Divorce_Re re = new Divorce_Re();
-            re.retcode = retcode;
-            re.roleid = mRole.id;
-            Send(re);
-        }
-        else
-        {
-            RemoveEngagement_Re re = new RemoveEngagement_Re();
-            re.retcode = retcode;
+            re.retcode = fits ? (int)NET_ERROR.ERR_SUCCESS : (int)NET_ERROR.ERR_ROLE_FORBID;
             re.roleid = mRole.id;
             Send(re);
         }

@@ -221,6 +221,46 @@ namespace Game.Tests
             });
         }
 
+        // Proposed to by a role out of sight, the host sees his name and says yes.
+        private static void Engage(PlayerLoop loop, GSServer server, GSRole role)
+        {
+            Assert.Equal("asked " + role.name, GSConsole.Execute(server, "engage Second " + role.name));
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarryEngaged>));
+            Assert.True(Shows(loop, "_nameLabel  label=\"Second\""));
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMarryEngaged>()._yesButton);
+            Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().MarriageState == UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT));
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarryEngaged>));
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMarryEngaged>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+        }
+
+        [Fact]
+        public void Marriage_AnEngagementIsEndedAndAMarriageDivorcedFromTheMarriageWindow()
+        {
+            Play.InWorld((server, role) => Second(server), (loop, server, role) =>
+            {
+                Engage(loop, server, role);
+                Play.Click(loop, Play.OpenMainMenu(loop)._marriageButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarriageInfoEngagedWedding>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageInfoEngagedWedding>()._removeButton);
+                Assert.True(Shows(loop, "You broke off the engagement."));
+                Assert.Equal(UEPlayerDef.MARRIAGE_STATE.SINGLE, UEGlobal.GetHostPlayer().MarriageState);
+                Assert.Empty(server.Store.couples);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageInfoEngagedWedding>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+
+                Engage(loop, server, role);
+                Assert.Equal("asked " + role.name, GSConsole.Execute(server, "marry Second " + role.name));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarriageOpenReady>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageOpenReady>()._yesButton);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().MarriageState == UEPlayerDef.MARRIAGE_STATE.WUSHUANG));
+                Play.Click(loop, Play.OpenMainMenu(loop)._marriageButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarriageInfo>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageInfo>()._divorceButton);
+                Assert.True(Shows(loop, "You asked for a divorce."));
+                Assert.Equal(UEPlayerDef.MARRIAGE_STATE.SINGLE, UEGlobal.GetHostPlayer().MarriageState);
+                Assert.Empty(server.Store.couples);
+            });
+        }
+
         [Fact]
         public void League_TheCreateWindowFoundsALeagueThatTheLeagueWindowShows()
         {
