@@ -74,7 +74,9 @@ public class DlgChatNormal : DlgPanel
         LinkLabelClick link = cell.GetCellComponent<LinkLabelClick>(0);
         if (link != null)
         {
-            link.Target.GetComponent<UILabel>().text = chat.GetShowPlayerName() + ": " + chat.msg;
+            // A system line has no sender to put first.
+            string name = chat.GetShowPlayerName();
+            link.Target.GetComponent<UILabel>().text = string.IsNullOrEmpty(name) ? chat.msg : name + ": " + chat.msg;
             link.Init(url => OnLinkClick(chat, url));
         }
         DlgVoiceItem voice = cell.GetCellComponent<DlgVoiceItem>(1);

@@ -34,7 +34,8 @@ public class DlgChatOutputMini : DlgChild
         List<string> lines = new List<string>();
         for (int i = System.Math.Max(0, shown.Count - MAX_LINES); i < shown.Count; i++)
         {
-            lines.Add(shown[i].GetShowPlayerName() + ": " + shown[i].msg);
+            string name = shown[i].GetShowPlayerName();
+            lines.Add(string.IsNullOrEmpty(name) ? shown[i].msg : name + ": " + shown[i].msg);
         }
         _lines.text = string.Join("\n", lines);
     }

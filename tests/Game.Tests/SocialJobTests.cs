@@ -63,6 +63,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Chat_ASystemLineShowsWithNoLeadingColon()
+        {
+            Play.InWorld((server, role) => role.money = 1000, (loop, server, role) =>
+            {
+                // The world's line of a red packet sent from the chat is a system line.
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.CHAT_TAB));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgChatNormal>()._chatInput.RedPacketBtn);
+                DlgRedPacketMain main = UIManager.Instance.GetDialog<DlgRedPacketMain>();
+                Play.Click(loop, main._gridViewTab.GetCell((int)DlgRedPacketMain.RedPacketTab.SEND));
+                Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/AddAwardSumBtn"));
+                Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/SendButton"));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRedPacketSendSuccess>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgRedPacketSendSuccess>().sureBtn);
+                Play.Click(loop, main.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+
+                string line = role.name + " sent a red packet of 200 gold.";
+                Assert.True(Shows(loop, "label=\"" + line));
+                Assert.DoesNotContain(": " + line, loop.Execute("dump"));
+                Assert.StartsWith(line, UIManager.Instance.GetDialog<DlgChatOutputMini>()._lines.text);
+            });
+        }
+
+        [Fact]
         public void Friends_AddByNameRemoveBlackListAndUnBlackList_AndFoesShow()
         {
             Play.InWorld((server, role) => role.foes.Add(Second(server, "Third").id), (loop, server, role) =>
