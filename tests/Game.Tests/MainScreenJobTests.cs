@@ -128,8 +128,10 @@ namespace Game.Tests
                 DlgChatMail mails = UIManager.Instance.GetDialog<DlgChatMail>();
                 Assert.True(Play.RunUntil(loop, () => mails.IsShow() && mails._mailView.GetCellCount() == 1));
                 Play.Click(loop, mails._mailView.GetCell(0));
+                DlgSystemMail mail = UIManager.Instance.GetDialog<DlgSystemMail>();
+                Assert.True(Play.RunUntil(loop, () => mail.GetAttachBtn.gameObject.activeInHierarchy));
                 Assert.False(Play.IsShown<DlgQuickAction>());
-                Play.Click(loop, UIManager.Instance.GetDialog<DlgSystemMail>().GetAttachBtn);
+                Play.Click(loop, mail.GetAttachBtn);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgQuickAction>));
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgQuickAction>()._okButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSkinMain>));
