@@ -121,5 +121,53 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => role.furniture[1].statu == 0 && UEGlobal.GetFurnitureMan().GetFurnitureObj(2) == null));
             });
         }
+    
+
+        // In the house, with the debug console's LOG and GESTURE panels on, a tap and a drag of the
+        // chair show on GESTURE, and the log lines of the game sent to the background and back on LOG.
+        [Fact]
+        public void DebugConsole_LogAndGesturePanelsShowTheLogLinesAndTheTapsAndDrags()
+        {
+            UEPlatform.Platform.UseDebugSet = true;
+            try
+            {
+                AtTheDoor((loop, server, role) =>
+                {
+                    GoIn(loop, role);
+                    Play.Click(loop, Play.OpenMainMenu(loop)._settingButton);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgGameSetting>()._consoleButton);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgConsole>));
+                    DlgConsole console = UIManager.Instance.GetDialog<DlgConsole>();
+                    Play.Click(loop, console._profilerButtons[(int)ProfilerType.LOG]);
+                    Play.Click(loop, console._profilerButtons[(int)ProfilerType.GESTURE]);
+                    Play.Click(loop, console.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeDecorationPush>));
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeDecorationPush>()._decorateButton);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeDecoration>));
+                    UEHomeFurnitureObjBase chair = null;
+                    Assert.True(Play.RunUntil(loop, () => (chair = UEGlobal.GetFurnitureMan().GetFurnitureObj(1)) != null && chair.GetActiveEntity() != null && chair.GetActiveEntity().ResStatus == BelraVex.ResStatus.OK));
+                    Tap(loop, chair);
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHomeCellMan().CurrentSelectInDecorate == 1));
+                    UnityEngine.Camera cam = BelraVex.BelraVexRoot.UECamera.Camera;
+                    UnityEngine.Vector3 from = cam.WorldToScreenPoint(chair.GetPos() + UnityEngine.Vector3.up);
+                    UnityEngine.Vector3 to = cam.WorldToScreenPoint(new UnityEngine.Vector3(7.2f, 0, 5.2f));
+                    loop.Execute("drag " + from.x + " " + from.y + " " + to.x + " " + to.y + " 3");
+                    loop.Execute("pause");
+                    loop.Execute("resume");
+
+                    string dump = loop.Execute("dump");
+                    Assert.Contains("GUI  label=\"SimpleTap Finger:0", dump);
+                    Assert.Contains("\nDragStart Finger:0", dump);
+                    Assert.Contains("\nDrag Finger:0", dump);
+                    Assert.Contains("\nDragEnd Finger:0", dump);
+                    Assert.Contains("GUI  label=\"DoReconnectWhenBackToGame", dump);
+                });
+            }
+            finally
+            {
+                UEPlatform.Platform.UseDebugSet = false;
+            }
+        }
     }
 }

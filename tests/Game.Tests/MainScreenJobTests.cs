@@ -69,37 +69,6 @@ namespace Game.Tests
     
 
         [Fact]
-        public void DebugConsole_LogAndGesturePanelsShowTheLogLinesAndTheTouches()
-        {
-            UEPlatform.Platform.UseDebugSet = true;
-            try
-            {
-                Play.InWorld((loop, server, role) =>
-                {
-                    Play.Click(loop, Play.OpenMainMenu(loop)._settingButton);
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgGameSetting>()._consoleButton);
-                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgConsole>));
-                    DlgConsole console = UIManager.Instance.GetDialog<DlgConsole>();
-                    Play.Click(loop, console._profilerButtons[(int)ProfilerType.LOG]);
-                    Play.Click(loop, console._profilerButtons[(int)ProfilerType.GESTURE]);
-                    Play.Click(loop, console.transform.Find(DlgPanel.BACK_BUTTON_NAME));
-                    // A tap on the scene, and the game sent to the background and back, which it logs.
-                    Assert.Equal(string.Empty, loop.Execute("tap 300 200"));
-                    loop.Execute("pause");
-                    loop.Execute("resume");
-                    string dump = loop.Execute("dump");
-                    Assert.Contains("GUI  label=\"SimpleTap Finger:0 TouchCnt:1", dump);
-                    Assert.Contains("GUI  label=\"DoReconnectWhenBackToGame", dump);
-                });
-            }
-            finally
-            {
-                UEPlatform.Platform.UseDebugSet = false;
-            }
-        }
-    
-
-        [Fact]
         public void NewMail_ShowsTheMessageCentresBallWhichOpensTheMail()
         {
             Play.InWorld((loop, server, role) =>
