@@ -77,7 +77,7 @@ public class DlgChatNormal : DlgPanel
             // A system line has no sender to put first.
             string name = chat.GetShowPlayerName();
             link.Target.GetComponent<UILabel>().text = string.IsNullOrEmpty(name) ? chat.msg : name + ": " + chat.msg;
-            link.Init(url => OnLinkClick(chat, url));
+            link.Init(delegate(string url) { OnLinkClick(chat, url); });
         }
         DlgVoiceItem voice = cell.GetCellComponent<DlgVoiceItem>(1);
         if (voice != null)
