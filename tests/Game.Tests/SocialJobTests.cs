@@ -63,6 +63,31 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Chat_ASystemLineShowsWithNoLeadingColon()
+        {
+            Play.InWorld((server, role) => role.money = 1000, (loop, server, role) =>
+            {
+                // The world's line of a red packet sent from the chat is a system line.
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.CHAT_TAB));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgChatNormal>()._chatInput.RedPacketBtn);
+                DlgRedPacketMain main = UIManager.Instance.GetDialog<DlgRedPacketMain>();
+                Play.Click(loop, main._gridViewTab.GetCell((int)DlgRedPacketMain.RedPacketTab.SEND));
+                Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/AddAwardSumBtn"));
+                Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/SendButton"));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRedPacketSendSuccess>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgRedPacketSendSuccess>().sureBtn);
+                Play.Click(loop, main.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+
+                string line = role.name + " sent a red packet of 200 gold.";
+                Assert.True(Shows(loop, "label=\"" + line));
+                Assert.DoesNotContain(": " + line, loop.Execute("dump"));
+                Assert.StartsWith(line, UIManager.Instance.GetDialog<DlgChatOutputMini>()._lines.text);
+            });
+        }
+
+        [Fact]
         public void Friends_AddByNameRemoveBlackListAndUnBlackList_AndFoesShow()
         {
             Play.InWorld((server, role) => role.foes.Add(Second(server, "Third").id), (loop, server, role) =>
@@ -105,9 +130,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Mail_TheWelcomeMailIsReadAndItsAttachmentTakenIntoThePack()
+        public void Mail_AKeptMailIsReadAndItsAttachmentTakenIntoThePack()
         {
-            Play.InWorld((loop, server, role) =>
+            Play.InWorld((server, role) => role.mails.Add(new GSMail { id = ++role.next_mail_id, sender_name = "System", title = "Welcome",
+                context = "A gift for your first steps is attached.", attach_tid = 5001, attach_count = 5 }), (loop, server, role) =>
             {
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().MailBtn);
                 DlgChatMail mails = UIManager.Instance.GetDialog<DlgChatMail>();
@@ -122,6 +148,40 @@ namespace Game.Tests
                 Assert.False(Play.IsShown<DlgSystemMail>());
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPackSet().GetPack(IVTR_TYPE.IVTR_NORMAL_PACK).GetItemTotalNum(5001) == 5));
                 Assert.Equal(0, role.mails[0].attach_tid);
+            });
+        }
+
+        // A mail of the second player's, as his mail window sends it.
+        internal static void SendMail(Bot bot, GSRole from, GSRole to, string title)
+        {
+            PlayerSendMail mail = new PlayerSendMail();
+            mail.roleid = from.id;
+            mail.receiver = to.id;
+            mail.title = UEDataUtil.MarshalString(title);
+            mail.context = UEDataUtil.MarshalString("See you soon.");
+            mail.attach_obj_pos = -1;
+            bot.Send(mail);
+            Assert.Equal(0, bot.Wait<PlayerSendMail_Re>(r => true).retcode);
+        }
+
+        [Fact]
+        public void Mail_ANewRolesListHoldsOnlyTheMailSentToIt()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                GSRole other = Second(server);
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.MAIL_TAB));
+                DlgChatMail mails = UIManager.Instance.GetDialog<DlgChatMail>();
+                Assert.True(Play.RunUntil(loop, mails.IsShow));
+                loop.Execute("frames 50");
+                Assert.Equal(0, mails._mailView.GetCellCount());
+
+                SendMail(bot, other, role, "Hello");
+                Assert.True(Play.RunUntil(loop, () => mails._mailView.GetCellCount() == 1));
+                Assert.True(Shows(loop, "label=\"Hello\""));
+                Assert.Single(role.mails);
             });
         }
 
@@ -183,6 +243,46 @@ namespace Game.Tests
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageOpenReady>()._yesButton);
                 Assert.True(Shows(loop, "You are married."));
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().IsInParade()));
+            });
+        }
+
+        // Proposed to by a role out of sight, the host sees his name and says yes.
+        private static void Engage(PlayerLoop loop, GSServer server, GSRole role)
+        {
+            Assert.Equal("asked " + role.name, GSConsole.Execute(server, "engage Second " + role.name));
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarryEngaged>));
+            Assert.True(Shows(loop, "_nameLabel  label=\"Second\""));
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMarryEngaged>()._yesButton);
+            Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().MarriageState == UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT));
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarryEngaged>));
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgMarryEngaged>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+        }
+
+        [Fact]
+        public void Marriage_AnEngagementIsEndedAndAMarriageDivorcedFromTheMarriageWindow()
+        {
+            Play.InWorld((server, role) => Second(server), (loop, server, role) =>
+            {
+                Engage(loop, server, role);
+                Play.Click(loop, Play.OpenMainMenu(loop)._marriageButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarriageInfoEngagedWedding>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageInfoEngagedWedding>()._removeButton);
+                Assert.True(Shows(loop, "You broke off the engagement."));
+                Assert.Equal(UEPlayerDef.MARRIAGE_STATE.SINGLE, UEGlobal.GetHostPlayer().MarriageState);
+                Assert.Empty(server.Store.couples);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageInfoEngagedWedding>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+
+                Engage(loop, server, role);
+                Assert.Equal("asked " + role.name, GSConsole.Execute(server, "marry Second " + role.name));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarriageOpenReady>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageOpenReady>()._yesButton);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().MarriageState == UEPlayerDef.MARRIAGE_STATE.WUSHUANG));
+                Play.Click(loop, Play.OpenMainMenu(loop)._marriageButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarriageInfo>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageInfo>()._divorceButton);
+                Assert.True(Shows(loop, "You asked for a divorce."));
+                Assert.Equal(UEPlayerDef.MARRIAGE_STATE.SINGLE, UEGlobal.GetHostPlayer().MarriageState);
+                Assert.Empty(server.Store.couples);
             });
         }
 
