@@ -91,7 +91,7 @@ public partial class GSLink
         re.roleid = p.roleid;
         if (p.info.price == 0 || !mWorld.TakePackSlot(p.info.item_location, (int)p.info.item_pos, (int)p.info.item_id, (int)p.info.count))
         {
-            re.retcode = 1;
+            re.retcode = (uint)NET_ERROR.ERR_ITEM_NOT_EXIST;
             Send(re);
             return;
         }
@@ -107,7 +107,8 @@ public partial class GSLink
         GSLot lot = mStore.TakeLot(p.auction_id, mRole);
         if (lot == null)
         {
-            re.retcode = 1;
+            bool poor = mStore.lots.Exists(l => l.id == p.auction_id && l.seller != mRole.id && l.price > mRole.money);
+            re.retcode = (ushort)(poor ? NET_ERROR.ERR_MONEY_NOT_ENOUGH : NET_ERROR.ERR_ITEM_NOT_EXIST);
             Send(re);
             return;
         }

@@ -130,7 +130,7 @@ public partial class GSLink
         re.src_roleid = mRole.id;
         if (friend == null || friend.id == mRole.id)
         {
-            re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
+            re.retcode = (int)(friend == null ? NET_ERROR.ERR_ROLE_NOT_EXIST : NET_ERROR.ERR_ROLE_FORBID);
             re.friendinfo = new FriendInfo();
             Send(re);
             return;
@@ -627,7 +627,7 @@ public partial class GSLink
         re.roleid = mRole.id;
         if (string.IsNullOrEmpty(name) || mStore.LeagueOf(mRole.id) != null || mStore.leagues.Exists(l => l.name == name))
         {
-            re.retcode = (uint)NET_ERROR.ERR_ROLE_FORBID;
+            re.retcode = (uint)(mStore.leagues.Exists(l => l.name == name) ? NET_ERROR.ERR_NAME_EXIST : NET_ERROR.ERR_ROLE_FORBID);
             Send(re);
             return;
         }

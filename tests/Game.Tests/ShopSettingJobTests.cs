@@ -179,6 +179,26 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Auction_ABidBeyondTheRolesGoldIsRefusedForWantOfGold()
+        {
+            Play.InWorld((server, role) =>
+            {
+                role.money = 100;
+                server.Store.NewLot(Play.OtherRole(server), 5002, 3, 300);
+            }, (loop, server, role) =>
+            {
+                Play.Click(loop, Play.OpenMainMenu(loop)._auctionButton);
+                DlgAuctionFilter filter = UIManager.Instance.GetDialog<DlgAuctionFilter>();
+                Assert.True(Play.RunUntil(loop, () => filter._auctionView.GetCellCount() == 1));
+                Play.Click(loop, filter._auctionView.GetCell(0));
+                Play.Click(loop, filter._buyButton);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Not enough gold.")));
+                Assert.Single(server.Store.lots);
+                Assert.Equal(100, role.money);
+            });
+        }
+
+        [Fact]
         public void Welfare_TakesTodaysSignInAward_AndDrawsTheFreeLuckyDraw()
         {
             Play.InWorld((server, role) => role.vars["signin.days"] = 2, (loop, server, role) =>

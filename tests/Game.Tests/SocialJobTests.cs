@@ -105,6 +105,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Refusals_AnUnknownFriendsNameAndATakenLeagueNameReadTheirReasons()
+        {
+            Play.InWorld((server, role) => server.Store.leagues.Add(new GSLeague { id = 1, name = "Lions", level = 1 }), (loop, server, role) =>
+            {
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                DlgChatFriend friends = UIManager.Instance.GetDialog<DlgChatFriend>();
+                Play.Type(loop, friends._nameInput, "Nobody");
+                Play.Click(loop, friends.AddBtn);
+                Assert.True(Shows(loop, "No character has this name."));
+                Assert.Empty(role.friends);
+                Play.Click(loop, friends.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+
+                Play.Click(loop, Play.OpenMainMenu(loop).ButtonLeague);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueJoinOrCreate>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgLeagueJoinOrCreate>()._createButton);
+                DlgLeagueCreate create = UIManager.Instance.GetDialog<DlgLeagueCreate>();
+                Play.Type(loop, create._nameInput, "Lions");
+                Play.Click(loop, create._createButton);
+                Assert.True(Shows(loop, "This name is taken."));
+                Assert.Single(server.Store.leagues);
+            });
+        }
+
+        [Fact]
         public void Mail_TheWelcomeMailIsReadAndItsAttachmentTakenIntoThePack()
         {
             Play.InWorld((loop, server, role) =>
