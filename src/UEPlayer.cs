@@ -384,6 +384,7 @@ public class UEPlayer : UEObject
                 }
 
                 furnitureInteract.Reset();
+                furnitureObj.InteractOperate.isEventActive = true;
                 if (PlayerEntity != null)
                 {
                     PlayerEntity.Parent = ObjTransform;

@@ -92,10 +92,22 @@ public partial class GSWorld
     // The piece and point the role uses (-1: none).
     private int mUsedFurniture = -1;
     private int mUsedPoint = -1;
+    private GSFurniture mUsedPiece;
 
     // The role uses a point of a piece put in the house it is in; leaving it frees the point.
     private void HomeInteraction(UEGSC2SHomeInteraction op)
     {
+        GSRole owner = mRole.world_tid == HOUSE_WORLD ? mLink.Store.FindRole(mRole.home_owner) : null;
+        GSFurniture piece = owner == null ? null : owner.furniture.Find(f => f.index == op.furniture_index);
+        if (piece == null || piece.statu == 0 || (piece.user != 0 && piece.user != mRole.id) || mUsedFurniture >= 0)
+        {
+            UEGSS2CErrorMessage err = Make<UEGSS2CErrorMessage>();
+            err.message = (int)LANRAREL.GS_ERROR.ERR_FATAL_ERR;
+            Send(err);
+            return;
+        }
+        piece.user = mRole.id;
+        mUsedPiece = piece;
         mUsedFurniture = op.furniture_index;
         mUsedPoint = op.interaction_index;
         UEGSS2CHomeInteractionRe re = Make<UEGSS2CHomeInteractionRe>();
@@ -116,6 +128,7 @@ public partial class GSWorld
         re.interaction_index = mUsedPoint;
         re.roleId = mRole.id;
         mUsedFurniture = -1;
+        mUsedPiece.user = 0;
         Send(re);
     }
 

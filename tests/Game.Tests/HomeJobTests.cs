@@ -81,6 +81,16 @@ namespace Game.Tests
                 loop.Execute("drag " + center.x + " " + center.y + " " + center.x + " " + (center.y + 60) + " 5");
                 Assert.True(Play.RunUntil(loop, () => host.FSM.GetCurStateAs_Stand() != null && !Play.IsShown<DlgFurnitureExit>(), 600));
                 Assert.Equal(0, ((UEInteractFurnitureActionOperate.FURNITTURE_HANG_POINT_INTERACT)chair.InteractOperate.GetFurnitureHang(0)).isUsingPlayerId);
+
+                // A second tap seats him again; the exit dialog tells what he does there, and its
+                // back button gets him up.
+                Tap(loop, chair);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgFurnitureExit>(), 1200));
+                DlgFurnitureExit exit = UIManager.Instance.GetDialog<DlgFurnitureExit>();
+                Assert.True(Play.Shows(loop, exit._eventLabel, "Sitting"));
+                Play.Click(loop, exit.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Assert.True(Play.RunUntil(loop, () => host.FSM.GetCurStateAs_Stand() != null && !Play.IsShown<DlgFurnitureExit>(), 600));
+                Assert.Equal(0, role.furniture[0].user);
             });
         }
     
