@@ -1,11 +1,12 @@
 /// <summary>
-/// The welfare window: its tabs (sign-in, lucky draw), placed in its view, each opening its own
-/// dialog and closing the other's; and the activity chosen to show.
+/// The welfare window: its tabs (sign-in, lucky draw, buy-back), placed in its view, each opening
+/// its own dialog and closing the other's; and the activity chosen to show.
 /// </summary>
 public class DlgWelfare : DlgPanel
 {
     public const int SIGN_IN_TAB = 0;
     public const int LOTTERY_TAB = 1;
+    public const int BUY_BACK_TAB = 2;
 
     public DlgSimpleTabView _gridViewTab;
 
@@ -28,6 +29,10 @@ public class DlgWelfare : DlgPanel
     public void SelectActivity(int activityID)
     {
         mActivityID = activityID;
+        if (activityID == UEWelfareMan.BUY_BACK_ID)
+        {
+            _gridViewTab.SelectCell(BUY_BACK_TAB, true);
+        }
     }
 
     private void OnCreateTab(DlgGridCell cell, int index)
@@ -53,6 +58,10 @@ public class DlgWelfare : DlgPanel
         else if (index == LOTTERY_TAB)
         {
             mChildDlg = UEGlobal.GetUIMan().OpenDialog<DlgLottery>(false);
+        }
+        else if (index == BUY_BACK_TAB)
+        {
+            mChildDlg = UEGlobal.GetUIMan().OpenDialog<DlgWelfareBuyBack>(false);
         }
     }
 

@@ -11,7 +11,7 @@ public class UEWelfareMan
     public const long ACC_SIGN_IN_ID = 1;
     public const long SEVEN_DAY_ID = 2;
     public const long OPEN_SERVER_ID = 3;
-    public const long BUY_BACK_ID = 4;
+    public const long BUY_BACK_ID = -2;
 
     private readonly Dictionary<long, UEWelfareBase> mActivities = new Dictionary<long, UEWelfareBase>();
 

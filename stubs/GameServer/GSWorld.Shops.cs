@@ -76,7 +76,12 @@ public partial class GSWorld
         info.award_idx = Var("signin.days");
         info.award_mask = (1 << info.award_idx) - 1;
         info.last_award_time = Var("signin.last");
-        award.info = new UEGSS2CActivityAwardInfo.Info[] { info };
+        // The buy-back activity: the days missed that can be bought back.
+        UEGSS2CActivityAwardInfo.Info buyBack = new UEGSS2CActivityAwardInfo.Info();
+        buyBack.tid = UEWelfareMan.BUY_BACK_ID;
+        buyBack.award_qualification = Var("buyback.days") > 0 ? 1 : 0;
+        buyBack.award_idx = Var("buyback.days");
+        award.info = new UEGSS2CActivityAwardInfo.Info[] { info, buyBack };
         award.number_infos = new UEGSS2CActivityAwardInfo.NumberInfo[0];
         Send(award);
     }

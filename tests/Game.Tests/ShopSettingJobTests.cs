@@ -223,6 +223,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BuyBack_TheMainScreensButtonOpensTheWelfareTabWithTheBuyBackActivityChosen()
+        {
+            Play.InWorld((server, role) => role.vars["buyback.days"] = 2, (loop, server, role) =>
+            {
+                DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+                Assert.True(Play.RunUntil(loop, () => main.BuyBackBtn.IsShow()));
+                Play.Click(loop, main.BuyBackBtn);
+                Assert.True(Play.IsShown<DlgWelfare>());
+                Assert.Equal(DlgWelfare.BUY_BACK_TAB, UIManager.Instance.GetDialog<DlgWelfare>()._gridViewTab.CurSelectlIndex);
+                Assert.True(Play.IsShown<DlgWelfareBuyBack>());
+                Assert.False(Play.IsShown<DlgWelfareSignIn>());
+            });
+        }
+
+        [Fact]
         public void ChargeWindow_VipTab_ShowsTheRolesVipLevelAndGifts()
         {
             Play.InWorld((server, role) =>
