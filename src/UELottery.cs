@@ -69,7 +69,8 @@ public class UELottery
     }
 
     /// <summary>
-    /// A draw came back: the results that waited for it go to chat.
+    /// A draw came back: the results that waited for it go to chat, and the result dialog shows
+    /// what was drawn.
     /// </summary>
     public void On_GSCmd_LuckyDrawResult(UEGSS2CLuckyDrawResult cmd)
     {
@@ -79,6 +80,9 @@ public class UELottery
             UEGlobal.AddChatMessage(info.Msg, UENetDef.ChatChannel.WORLD, -1, null, 0, 0, info.Item);
         }
         ResultChatInfos.Clear();
+        DlgLotteryResult result = UEGlobal.GetUIMan().OpenDialog<DlgLotteryResult>(false);
+        if (result != null)
+            result.SetResult(cmd);
         DlgLottery dlg = UEGlobal.GetUIMan().GetDialog<DlgLottery>();
         if (dlg != null)
             dlg.UpdateView();

@@ -12,5 +12,6 @@ namespace LANRAREL
         ERR_REDPACKET_EXPIRE = 4,
         ERR_REDPACKET_LEAGUE_DIFF = 5,
         ERR_FATAL_ERR = 6,
+        ERR_MONEY_NOT_ENOUGH = 7,
     }
 }

@@ -1,6 +1,8 @@
 // Stands in for the game server: the shops' and welfare's answers (exchange counts, the auction's
 // items and money, the sign-in, the lucky draw and the VIP level, kept in the role's vars).
 using System.Collections.Generic;
+using LANRAREL;
+using LANRAREL.Common;
 
 public partial class GSWorld
 {
@@ -43,9 +45,6 @@ public partial class GSWorld
 
     // The sign-in award's money for the day signed in.
     private const int SIGN_IN_MONEY = 100;
-    // What a lucky draw gives, and what a draw costs once the day's free draw is used.
-    private const int DRAW_ITEM = 5001;
-    private const int DRAW_MONEY = 100;
 
     // Whether the time kept in the var is today's.
     private bool Today(string name)
@@ -112,13 +111,19 @@ public partial class GSWorld
         SendSignIn();
     }
 
-    // The day's free draw, else one paid with money, gives the draw's item.
+    // The day's free draw, else one paid for, gives an award drawn from the fund's draw; the world
+    // is told of it in the draw's text before the drawer is told what he drew.
     private void LuckyDraw(UEGSC2SLuckyDraw op)
     {
         string key = "draw.last." + op.fund_type;
         bool free = !Today(key);
-        if (op.fund_type != (int)UELottery.FUND_TYPE.MONEY || (!free && mRole.money < DRAW_MONEY))
+        int money, text, tid, count;
+        bool drawn = mLink.Templates.LuckyDraw(op.fund_type, new System.Random(), out money, out text, out tid, out count);
+        if (!drawn || (!free && mRole.money < money))
         {
+            UEGSS2CErrorMessage err = Make<UEGSS2CErrorMessage>();
+            err.message = (int)(drawn ? GS_ERROR.ERR_MONEY_NOT_ENOUGH : GS_ERROR.ERR_FATAL_ERR);
+            Send(err);
             return;
         }
         if (free)
@@ -127,12 +132,24 @@ public partial class GSWorld
         }
         else
         {
-            mRole.money -= DRAW_MONEY;
+            mRole.money -= money;
             SendMoney();
         }
-        AddItem(DRAW_ITEM, 1);
+        AddItem(tid, count);
         SendPack();
-        Send(Make<UEGSS2CLuckyDrawResult>());
+        OctetsStreamLE data = new OctetsStreamLE();
+        data.marshal(text).marshal(tid).marshal((int)UELottery.ResultType.Item).marshal(mRole.name);
+        data.marshal(0u).marshal((ushort)0);
+        WorldChat chat = new WorldChat();
+        chat.channel = (byte)UENetDef.ChatChannel.WORLD;
+        chat.roleid = (long)CHAT_SRC_TYPE.MSG_LUCKY_DRAW;
+        chat.data = data;
+        mLink.Server.Broadcast(chat);
+        UEGSS2CLuckyDrawResult result = Make<UEGSS2CLuckyDrawResult>();
+        result.fund_type = op.fund_type;
+        result.item_tid = tid;
+        result.item_count = count;
+        Send(result);
         SendLuckyDraw();
     }
 }

@@ -218,7 +218,33 @@ namespace Game.Tests
                 Assert.Equal("1", lottery._moneyFreeLabel.text);
                 Play.Click(loop, lottery._drawButton);
                 Assert.True(Play.RunUntil(loop, () => lottery._moneyFreeLabel.text == "0"));
-                Assert.Contains(role.pack, i => i.tid == 5001);
+                Assert.Contains(role.pack, i => i.tid == 5001 || i.tid == 5002);
+            });
+        }
+
+        [Fact]
+        public void LuckyDraw_ShowsTheItemDrawn_AndADrawWithoutTheGoldSaysWhy()
+        {
+            Play.InWorld((server, role) => role.money = 50, (loop, server, role) =>
+            {
+                Play.Click(loop, Play.OpenMainMenu(loop)._welfareButton);
+                DlgWelfare welfare = UIManager.Instance.GetDialog<DlgWelfare>();
+                Play.Click(loop, welfare._gridViewTab.GetCell(DlgWelfare.LOTTERY_TAB));
+                DlgLottery lottery = UIManager.Instance.GetDialog<DlgLottery>();
+                Play.Click(loop, lottery._drawButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLotteryResult>));
+                GSItem drawn = role.pack.Find(i => i.tid == 5001 || i.tid == 5002);
+                string name = drawn.tid == 5001 ? "Enhance Stone" : "Recast Stone";
+                DlgLotteryResult result = UIManager.Instance.GetDialog<DlgLotteryResult>();
+                Assert.True(Play.Shows(loop, result._itemLabel, name + " x1"));
+                Assert.Contains(role.name + " drew [url=1:" + drawn.tid + "][" + name + "][/url] in the lucky draw!", loop.Execute("dump"));
+                Play.Click(loop, result.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+
+                // The day's free draw is used; one paid for costs more gold than the role has.
+                Play.Click(loop, lottery._drawButton);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Not enough gold.")));
+                Assert.Equal(50, role.money);
+                Assert.Single(role.pack);
             });
         }
 
