@@ -129,6 +129,15 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => role.furniture[1].cellX == 14 && role.furniture[1].cellZ == 10));
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeDecoration>()._takeBackButton);
                 Assert.True(Play.RunUntil(loop, () => role.furniture[1].statu == 0 && UEGlobal.GetFurnitureMan().GetFurnitureObj(2) == null));
+
+                // The piece taken back is in the home's store.
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHomelandMan().GetFurnitureNumByTid(9802)[2] == 1));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeDecoration>()._storeButton);
+                DlgHomeFurnitureStore store = UIManager.Instance.GetDialog<DlgHomeFurnitureStore>();
+                Assert.True(Play.IsShown<DlgHomeFurnitureStore>());
+                Assert.Equal(1, store.typeView.GetCellCount());
+                Assert.Contains("Furniture/_cellComponents/Name  label=\"Oak Chair\"", loop.Execute("dump"));
+                Assert.Contains("Furniture/_cellComponents/Count  label=\"1\"", loop.Execute("dump"));
             });
         }
     }
