@@ -1,3 +1,4 @@
+using LANRAREL;
 using Player;
 using Xunit;
 
@@ -94,6 +95,49 @@ namespace Game.Tests
             });
         }
     
+        // A second player in the house is refused the chair the host sits on, and a piece in the store.
+        [Fact]
+        public void Furniture_InUseOrStored_IsRefusedToAnotherPlayer()
+        {
+            GSRole guest = null;
+            Play.InWorld((server, role) =>
+            {
+                role.house_tid = 9801;
+                role.furniture.Add(new GSFurniture { index = 1, tid = 9802, statu = 1, cellX = 4, cellZ = 12 });
+                role.furniture.Add(new GSFurniture { index = 2, tid = 9802, statu = 0 });
+                role.world_tid = GSWorld.HOUSE_WORLD;
+                role.home_owner = role.id;
+                guest = Play.OtherRole(server);
+                guest.world_tid = GSWorld.HOUSE_WORLD;
+                guest.home_owner = role.id;
+            }, (loop, server, role) =>
+            {
+                UEHomeFurnitureObjBase chair = null;
+                Assert.True(Play.RunUntil(loop, () => (chair = UEGlobal.GetFurnitureMan().GetFurnitureObj(1)) != null && chair.GetActiveEntity() != null && chair.GetActiveEntity().ResStatus == BelraVex.ResStatus.OK, 1200));
+                Tap(loop, chair);
+                Assert.True(Play.RunUntil(loop, () => role.furniture[0].user == role.id, 1200));
+
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), guest);
+                foreach (int index in new int[] { 1, 2 })
+                {
+                    UEGSC2SHomeInteraction use = new UEGSC2SHomeInteraction();
+                    use.furniture_index = index;
+                    LineData data = new LineData();
+                    data.command_data = use.Marshal();
+                    bot.Send(data);
+                    Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(Id(l)) is UEGSS2CErrorMessage));
+                }
+                Assert.Equal(role.id, role.furniture[0].user);
+                Assert.Equal(0, role.furniture[1].user);
+            });
+        }
+
+        private static ushort Id(LineData l)
+        {
+            l.command_data.position(0);
+            return l.command_data.unmarshal_ushort();
+        }
+
         [Fact]
         public void Furniture_BoughtPutAndTakenUp()
         {
