@@ -22,6 +22,130 @@ namespace Game.Tests
             Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
         }
 
+        // Signs up for the dungeon of the list's cell and accepts its match from the main screen's
+        // button: in once its world is loaded.
+        private static DlgTeamMatch SignUpAndMatch(PlayerLoop loop, int cell)
+        {
+            DlgDungeon dungeon = Menu<DlgDungeon>(loop, m => m._dungeonButton);
+            Play.Click(loop, dungeon._dungeonView.GetCellList()[cell]);
+            Play.Click(loop, dungeon._registerButton);
+            DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+            Assert.True(Play.RunUntil(loop, () => UEGlobal.GetTeamDungeonMan().MatchOkInfo != null && main.TeamMatchBtn.IsShow()));
+            Play.Click(loop, main.TeamMatchBtn);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgTeamMatch>));
+            return UIManager.Instance.GetDialog<DlgTeamMatch>();
+        }
+
+        private static bool InWorldLoaded(int instance)
+        {
+            return UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstanceID == instance && UEGlobal.GetCurWorld().WorldLoaded
+                && !Play.IsShown<DlgLoading>();
+        }
+
+        private static void EnterArena(PlayerLoop loop)
+        {
+            Play.Click(loop, Menu<DlgArenaMain>(loop, m => m._arenaButton)._arena3V3Button);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3>));
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3>()._registerButton);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3Match>));
+            Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3Match>()._acceptButton);
+            Assert.True(Play.RunUntil(loop, () => InWorldLoaded(3), 3000));
+        }
+
+        [Fact]
+        public void Timers_TheDungeonsAndTheArenasCountDown()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                Play.Click(loop, SignUpAndMatch(loop, 0)._acceptButton);
+                Assert.True(Play.RunUntil(loop, () => InWorldLoaded(2) && UIManager.Instance.GetDialog<DlgInstanceTime>() != null
+                    && UIManager.Instance.GetDialog<DlgInstanceTime>()._exitInstanceBtn.gameObject.activeInHierarchy, 3000));
+                DlgInstanceTime time = UIManager.Instance.GetDialog<DlgInstanceTime>();
+                // The game's frames of a fifth of a second each: the dungeon's 10 minutes, then its
+                // 5-minute grade, count down.
+                loop.FrameTime = 0.2f;
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, time._timeLabel, "09:50")));
+                Assert.True(Play.Shows(loop, time._starvalue[0], "04:50"));
+                Play.Click(loop, time._exitInstanceBtn);
+                Ok(loop);
+                Assert.True(Play.RunUntil(loop, () => InWorldLoaded(1) && Play.IsShown<DlgMain>(), 3000));
+
+                EnterArena(loop);
+                time = UIManager.Instance.GetDialog<DlgInstanceTime>();
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, time._arenaleftTime, "04:50")));
+            });
+        }
+
+        [Fact]
+        public void Arena_EndsAtItsTimeWithItsResultAndTheHostIsOut()
+        {
+            Play.InWorld((server, role) => { role.x = 7; role.z = 9; }, (loop, server, role) =>
+            {
+                EnterArena(loop);
+                // The server's clock a little before the arena's 5 minutes: it goes on.
+                server.Ahead = 290;
+                loop.RunFrames(1);
+                System.Threading.Thread.Sleep(1500);
+                loop.RunFrames(5);
+                Assert.Equal(3, UEGlobal.GetCurWorld().InstanceID);
+                server.Ahead = 300;
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3Result>, 1000));
+                DlgArena3V3Result result = UIManager.Instance.GetDialog<DlgArena3V3Result>();
+                Assert.True(result._win.activeSelf && !result._lose.activeSelf);
+                Assert.Equal(3, UEGlobal.GetCurWorld().InstanceID);
+                // A while after its result the host is back where he was.
+                server.Ahead = 310;
+                Assert.True(Play.RunUntil(loop, () => InWorldLoaded(1) && Play.IsShown<DlgMain>(), 3000));
+                Assert.Equal(1, role.arena_win);
+                Assert.Equal(new UnityEngine.Vector3(7, 0, 9), UEGlobal.GetHostPlayer().GetPos());
+                Assert.Equal(UEDungeon.DUNGEON_TYPE.PUBLIC, UEPlayerUtil.GetHostDungeonType());
+            });
+        }
+
+        [Fact]
+        public void Dungeon_RefusedPastItsDailyEntriesResetAndEnteredAgain()
+        {
+            Play.InWorld((server, role) =>
+            {
+                role.money = 100;
+                role.vars["entries.7002"] = 1;
+                role.vars["entered.7002"] = UETimeUtil.GetTime();
+            }, (loop, server, role) =>
+            {
+                DlgDungeon dungeon = Menu<DlgDungeon>(loop, m => m._dungeonButton);
+                Play.Click(loop, dungeon._dungeonView.GetCellList()[0]);
+                Play.Click(loop, dungeon._registerButton);
+                // The refusal's box offers the reset; its price is paid.
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMsgBox>));
+                Assert.Contains("Dragon Lair (Hard)", UIManager.Instance.GetDialog<DlgMsgBox>()._textLabel.text);
+                Assert.Null(UEGlobal.GetTeamDungeonMan().MatchOkInfo);
+                Ok(loop);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostTreasure().Money == 80));
+                Assert.Equal(80, role.money);
+
+                Play.Click(loop, SignUpAndMatch(loop, 0)._acceptButton);
+                Assert.True(Play.RunUntil(loop, () => InWorldLoaded(2), 3000));
+                Assert.Equal(1, role.vars["entries.7002"]);
+            });
+        }
+
+        [Fact]
+        public void DungeonMatch_NamesTheSecondDungeonEnteredAtItsEntry()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                DlgTeamMatch match = SignUpAndMatch(loop, 1);
+                string dump = loop.Execute("dump");
+                Assert.Contains("Dragon Lair (Hard)", dump);
+                Assert.Contains("Spider Cave (Hard)", dump);
+                Assert.True(Play.Shows(loop, match._dungeonLabel, "Spider Cave (Hard)"));
+                Play.Click(loop, match._acceptButton);
+                Assert.True(Play.RunUntil(loop, () => InWorldLoaded(5), 3000));
+                Assert.Equal(new UnityEngine.Vector3(-8, 0, 4), UEGlobal.GetHostPlayer().GetPos());
+                Assert.Equal(7004, role.dungeon_tid);
+            });
+        }
+
         [Fact]
         public void Dungeon_SignedUpEnteredAndLeft()
         {
@@ -99,6 +223,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Mount_CultivatedFromTheMountWindow()
+        {
+            Play.InWorld((server, role) =>
+            {
+                role.mounts.Add(9301);
+                role.money = 1000;
+                role.pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
+            }, (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostMount().GetUnlockMountInfo(9301) != null && UEGlobal.GetHostPackSet().GetItemNum(5001) == 1));
+                Play.Click(loop, Menu<DlgMount>(loop, m => m._mountButton)._cultivateButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgCommonCultivate>));
+                DlgCommonCultivateInfo info = UIManager.Instance.GetDialog<DlgCommonCultivate>()._cultivateInfo;
+                Assert.True(info.ViewPorts[(int)UECultivateInfo.VIEWPORTTYPE.MOUNT].gameObject.activeSelf);
+                Assert.False(info.ViewPorts[(int)UECultivateInfo.VIEWPORTTYPE.WING].gameObject.activeSelf);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgCommonCultivateLockChild>().UnlockBtn);
+                Assert.True(Play.RunUntil(loop, () => role.vars.ContainsKey("growth.4.3302")));
+
+                // The mount's stage takes its stone and money.
+                DlgCommonCultivateUpgradeChild upgrade = UIManager.Instance.GetDialog<DlgCommonCultivateUpgradeChild>();
+                Assert.True(Play.RunUntil(loop, () => upgrade.UpgradeBtn.gameObject.activeInHierarchy));
+                Play.Click(loop, upgrade.UpgradeBtn);
+                Assert.True(Play.RunUntil(loop, () => role.vars["growth.4.3302"] == 2));
+                Assert.Equal(800, role.money);
+                Assert.Empty(role.pack);
+                Assert.True(Play.RunUntil(loop, () => upgrade.MaxStageNode.activeInHierarchy));
+            });
+        }
+
+        [Fact]
         public void Rankings_EachWindowShowsTheRolesInItsOrder()
         {
             Play.InWorld((loop, server, role) =>
@@ -106,6 +260,8 @@ namespace Game.Tests
                 GSRole higher = Play.OtherRole(server);
                 higher.level = 5;
                 role.arena_win = 2;
+                server.Store.leagues.Add(new GSLeague { id = 1, name = "Low", level = 1, members = { role.id } });
+                server.Store.leagues.Add(new GSLeague { id = 2, name = "High", level = 2, members = { higher.id } });
                 DlgRanksMain ranks = Menu<DlgRanksMain>(loop, m => m._rankButton);
                 Assert.Equal(19, ranks._rankButtons.Length);
                 foreach (DlgButton button in ranks._rankButtons)
@@ -117,9 +273,11 @@ namespace Game.Tests
                         shown = UIManager.Instance.GetDialog(button.name.Replace("Rank", "DlgRank")) as DlgRankingBase;
                         return shown != null && shown._scrollView.GetCellList().Count(c => c.gameObject.activeSelf) == 2;
                     }), button.name);
-                    // The arena's rankings put the host first, the others the higher level.
+                    // The arena's rankings put the host first, the leagues' the higher league, the
+                    // others the higher level.
                     string first = shown._scrollView.GetCell(0).GetCellComponent<UILabel>(1).text;
-                    Assert.Equal(shown is DlgRankPlayerArena || shown is DlgRank3V3 ? role.name : higher.name, first);
+                    Assert.Equal(shown is DlgRankPlayerArena || shown is DlgRank3V3 ? role.name
+                        : shown is DlgRankLeague || shown is DlgRankCampLeague ? "High" : higher.name, first);
                     Assert.Contains(first, loop.Execute("dump"));
                     Play.Click(loop, shown.transform.Find("BackButton").GetComponent<DlgButton>());
                 }
@@ -130,6 +288,50 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArenaRankings>()
                     && UIManager.Instance.GetDialog<DlgArenaRankings>()._scrollView.GetCellList().Count(c => c.gameObject.activeSelf
                         && c.GetCellComponent<UILabel>(1).text == role.name && c.GetCellComponent<UILabel>(0).text == "1") == 1));
+            });
+        }
+
+        // The row of the role in the ranking window on screen, by its name.
+        private static DlgGridCell RankRow(DlgTopRanking shown, string name)
+        {
+            return shown._scrollView.GetCellList().FirstOrDefault(c => c.gameObject.activeSelf && c.GetCellComponent<UILabel>(1).text == name);
+        }
+
+        private static DlgTopRanking OpenRanking(PlayerLoop loop, DlgRanksMain ranks, string window)
+        {
+            Play.Click(loop, ranks._rankButtons.First(b => b.name.Replace("Rank", "DlgRank") == window));
+            Assert.True(Play.RunUntil(loop, () => UIManager.Instance.GetDialog(window) is DlgTopRanking shown && shown.IsShow()
+                && shown._scrollView.GetCellList().Count(c => c.gameObject.activeSelf) == 2));
+            return (DlgTopRanking)UIManager.Instance.GetDialog(window);
+        }
+
+        [Fact]
+        public void Rankings_FightPowerAndFlowersOrderByTheirOwnValue()
+        {
+            GSRole other = null;
+            Play.InWorld((server, role) =>
+            {
+                // The host's sword and horse outweigh the other's higher level; the other has more flowers.
+                role.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
+                role.mounts.Add(9301);
+                other = Play.OtherRole(server);
+                other.level = 5;
+                other.vars["flowers"] = 3;
+            }, (loop, server, role) =>
+            {
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                Assert.True(Play.RunUntil(loop, () => host.FightPower > 0));
+                DlgRanksMain ranks = Menu<DlgRanksMain>(loop, m => m._rankButton);
+                DlgTopRanking power = OpenRanking(loop, ranks, "DlgRankPlayerFightPoint");
+                Assert.Equal(role.name, power._scrollView.GetCell(0).GetCellComponent<UILabel>(1).text);
+                Assert.True(Play.Shows(loop, RankRow(power, role.name).GetCellComponent<UILabel>(2), host.FightPower.ToString()));
+                Assert.True(Play.Shows(loop, RankRow(power, other.name).GetCellComponent<UILabel>(2), "0"));
+                Play.Click(loop, power.transform.Find("BackButton").GetComponent<DlgButton>());
+
+                DlgTopRanking flowers = OpenRanking(loop, ranks, "DlgRankFlower");
+                Assert.Equal(other.name, flowers._scrollView.GetCell(0).GetCellComponent<UILabel>(1).text);
+                Assert.True(Play.Shows(loop, RankRow(flowers, other.name).GetCellComponent<UILabel>(2), "3"));
+                Assert.True(Play.Shows(loop, flowers._hostRank, "2"));
             });
         }
 
@@ -148,6 +350,7 @@ namespace Game.Tests
                 Assert.False(Play.IsShown<DlgJoinTheCamp>());
                 Assert.Equal(UECampBattleMan.CAMP_ENUM.CAMP_A, UECampBattleMan.GetHostPlayerCamp());
                 Assert.Equal(1, role.camp);
+                Assert.True(Play.Shows(loop, battle._campLabel, "Dawn"));
 
                 Play.Click(loop, battle._infoButton);
                 Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgCampInfo>() && UIManager.Instance.GetDialog<DlgCampInfo>()._myRankLabel.text == "1"));
@@ -162,6 +365,8 @@ namespace Game.Tests
             {
                 GSRole other = Play.OtherRole(server);
                 Assert.StartsWith("hug:", GSConsole.Execute(server, "hug " + other.name + " " + role.name));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMsgBox>));
+                Assert.True(Play.Shows(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._textLabel, other.name + " asks to hug you"));
                 Ok(loop);
                 UEHostPlayer host = UEGlobal.GetHostPlayer();
                 Assert.True(Play.RunUntil(loop, () => host.BindMode == UEPlayerDef.BIND_MODE.BIND_HUGGED && host.BindBuddyID == other.id));
@@ -195,19 +400,42 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Servants_TheListShowsTheRolesServant()
+        public void Servants_SummonedToAPlaceAndRecalled()
         {
-            Play.InWorld((server, role) => { role.servants.Add(GSWorld.FIRST_SERVANT); role.summon_places = 1; }, (loop, server, role) =>
+            Play.InWorld((server, role) =>
             {
-                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostServant().SummonLocationNum == 1));
+                role.servants.AddRange(new[] { 9101, 9102 });
+                role.summon_places = 2;
+                role.summoned[0] = 9101;
+            }, (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostServant().SummonLocationNum == 2));
                 Menu<DlgMinionMain>(loop, m => m._minionButton);
                 Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgServantCollection>()
-                    && UIManager.Instance.GetDialog<DlgServantCollection>()._summonView.GetCellList().Count(c => c.gameObject.activeSelf) == 1));
+                    && UIManager.Instance.GetDialog<DlgServantCollection>()._summonView.GetCellList().Count(c => c.gameObject.activeSelf) == 2));
                 DlgServantCollection collection = UIManager.Instance.GetDialog<DlgServantCollection>();
-                DlgGridCell servant = collection._servantView.GetCell(0);
-                Assert.Equal("Fox Spirit", servant.GetCellComponent<UILabel>(0).text);
-                Assert.False(servant.GetCellComponent<UISprite>(3).gameObject.activeSelf);
-                Assert.Equal("Fox Spirit", collection._summonView.GetCell(0).GetCellComponent<UILabel>(0).text);
+                Assert.Equal(2, collection._servantView.GetCellList().Count(c => c.gameObject.activeSelf));
+                UILabel first = collection._summonView.GetCell(0).GetCellComponent<UILabel>(0);
+                UILabel second = collection._summonView.GetCell(1).GetCellComponent<UILabel>(0);
+                Assert.True(Play.Shows(loop, first, "Fox Spirit"));
+                Assert.Equal(string.Empty, second.text);
+
+                // The Stone Golem to the second place.
+                DlgGridCell golem = collection._servantView.GetCell(1);
+                Assert.Equal("Stone Golem", golem.GetCellComponent<UILabel>(0).text);
+                Assert.False(golem.GetCellComponent<UISprite>(3).gameObject.activeSelf);
+                Play.Click(loop, golem);
+                Play.Click(loop, collection._summonView.GetCell(1));
+                Play.Click(loop, collection._summonButton);
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, second, "Stone Golem")));
+                Assert.Equal(9102, role.summoned[1]);
+
+                // The Fox Spirit recalled from the first.
+                Play.Click(loop, collection._summonView.GetCell(0));
+                Play.Click(loop, collection._recallButton);
+                Assert.True(Play.RunUntil(loop, () => first.text == string.Empty));
+                Assert.False(role.summoned.ContainsKey(0));
+                Assert.True(Play.Shows(loop, second, "Stone Golem"));
             });
         }
     }
