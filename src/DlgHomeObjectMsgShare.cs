@@ -15,7 +15,12 @@ public class DlgHomeObjectMsgShare : DlgPanel
     public void SetTriggerReginId(uint regionID)
     {
         mRegionID = regionID;
+        UpdateHouses();
+    }
 
+    // The houses may come after the host already stands at the door; they fill the list anew.
+    public void UpdateHouses()
+    {
         // As for one house, a house can be gone into when it has an owner and its statu is 2.
         mHouses.Clear();
         UEHomeLandMan homeMan = UEGlobal.GetHomelandMan();

@@ -26,6 +26,11 @@ public class UEGSCmdHomeLand {
 				{
 					homeLand.houseInfoList.Add(syncHouse.infos[iIndex]);
 				}
+				DlgHomeObjectMsgShare share = UIManager.Instance.GetDialog<DlgHomeObjectMsgShare>();
+				if(share != null && share.IsShow())
+				{
+					share.UpdateHouses();
+				}
 			}
 		}
 		return 0;

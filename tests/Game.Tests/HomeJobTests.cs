@@ -29,8 +29,8 @@ namespace Game.Tests
 
         private static void GoIn(PlayerLoop loop, GSRole role)
         {
-            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeObjectMsgShare>, 600));
-            Assert.Contains("My home", loop.Execute("dump"));
+            // The door's list fills when the houses come, which may be after the host stands there.
+            Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgHomeObjectMsgShare>() && loop.Execute("dump").Contains("My home"), 600));
             Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeObjectMsgShare>()._houseView.GetCellList()[0]);
             Assert.True(Play.RunUntil(loop, () => UEGlobal.GetCurWorld() != null && UEGlobal.GetCurWorld().InstanceID == GSWorld.HOUSE_WORLD
                 && UEGlobal.GetHomelandMan().CurrentHouseOwnerId == role.id && Play.IsShown<DlgMain>(), 3000));

@@ -12,8 +12,13 @@ namespace Game.Tests
     {
         public static bool RunUntil(PlayerLoop loop, Func<bool> done, int maxFrames = 300)
         {
-            // Unpaced frames; the short wait gives the network threads their time.
-            for (int i = 0; i < maxFrames && !done(); i++)
+            // Unpaced frames; the short wait gives the network threads their time. On a slow or
+            // loaded machine those threads lag behind the frames, so a wait of the default budget
+            // or more lasts at least as long as its frames would take paced (a shorter one waits a
+            // set game time).
+            System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+            double seconds = maxFrames < 300 ? 0 : maxFrames * loop.FrameTime;
+            for (int i = 0; (i < maxFrames || watch.Elapsed.TotalSeconds < seconds) && !done(); i++)
             {
                 loop.RunFrames(1);
                 System.Threading.Thread.Sleep(2);
