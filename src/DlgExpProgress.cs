@@ -23,19 +23,26 @@ public class DlgExpProgress : DlgPanel
     {
         base.Tick();
 
+        DlgCommonExp commonExp = UEGlobal.GetUIMan().GetDialog<DlgCommonExp>();
+        bool playing = commonExp != null && commonExp._largeExp != null && commonExp._largeExp.IsPlaying;
+        // Out of the animation the bar holds the host's exp against his level's need.
+        if (!playing && ExpProgress != null)
+        {
+            long nowExp;
+            long maxExp;
+            UEPlayerUtil.GetExp(out nowExp, out maxExp);
+            ExpProgress.value = maxExp > 0 ? (float)nowExp / maxExp : 0f;
+        }
+
         if (_percentLabel != null && ExpProgress != null)
         {
             _percentLabel.text = Mathf.FloorToInt(ExpProgress.value * 100f) + "%";
         }
 
-        if (Once)
+        if (Once && !playing)
         {
-            DlgCommonExp commonExp = UEGlobal.GetUIMan().GetDialog<DlgCommonExp>();
-            if (commonExp == null || commonExp._largeExp == null || !commonExp._largeExp.IsPlaying)
-            {
-                Once = false;
-                Hide();
-            }
+            Once = false;
+            Hide();
         }
     }
 }

@@ -8,7 +8,7 @@ using LANRAREL.Common;
 public static class UEDataUtil
 {
     public const uint SPECIAL_ID_CONFIG_ID = 1;
-    public const uint PLAYER_LEVELEXP_CONFIG_ID = 2;
+    public const uint PLAYER_LEVELEXP_CONFIG_ID = 385;
     public const uint ARENA_CONFIG_ID = 3;
     public const uint CAMP_BATTLE_CONFIG_ID = 4;
     public const uint ENEMY_FACTION_CONFIG_ID = 5;

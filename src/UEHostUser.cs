@@ -184,6 +184,7 @@ public class UEHostUser
         Robot.Tick(deltime);
         HangupTick.Tick(deltime);
         AutoMoveAgent.Tick();
+        TipTweenMan.Tick();
     }
 
     public void Release()

@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class UEPlayerUtil
 {
-    // The exp table's config id.
-    public const uint LEVEL_EXP_CONFIG_ID = 385;
     // Fatigue levels start at these values.
     private static readonly int[] sFatigueLevels = new int[] { 0, 100, 200, 300 };
 
@@ -149,7 +147,7 @@ public class UEPlayerUtil
         if (dataMan == null)
             return;
         DATA_TYPE type;
-        PLAYER_LEVELEXP_CONFIG conf = dataMan.GetData(LEVEL_EXP_CONFIG_ID, ID_SPACE.ID_SPACE_CONFIG, out type) as PLAYER_LEVELEXP_CONFIG;
+        PLAYER_LEVELEXP_CONFIG conf = dataMan.GetData(UEDataUtil.PLAYER_LEVELEXP_CONFIG_ID, ID_SPACE.ID_SPACE_CONFIG, out type) as PLAYER_LEVELEXP_CONFIG;
         if (conf != null && conf.player_levels != null && host.Level >= 0 && host.Level < conf.player_levels.Length)
         {
             maxExp = conf.player_levels[host.Level].need_exp;

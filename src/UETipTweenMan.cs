@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The tips that fly over the screen (experience, level up, fight power, props, server level),
@@ -54,7 +55,7 @@ public class UETipTweenMan
     public void SetPlaying(ITipTween tween)
     {
         mPlaying = tween;
-        mNextTime = tween == null ? 0 : tween.GetNextTipTime();
+        mNextTime = tween == null ? 0 : UETimeUtil.GetMilliSecond() + tween.GetNextTipTime() * 1000f;
     }
 
     /// <summary>
@@ -66,5 +67,20 @@ public class UETipTweenMan
             return null;
         mPlaying = null;
         return mQueue.Dequeue();
+    }
+
+    /// <summary>
+    /// Plays the next tip when its time comes: an exp gain on the large exp of DlgCommonExp.
+    /// </summary>
+    public void Tick()
+    {
+        TipTween tip = Next(UETimeUtil.GetMilliSecond());
+        UIManager uiMan = UEGlobal.GetUIMan();
+        DlgCommonExp dlg = uiMan == null ? null : uiMan.GetDialog<DlgCommonExp>();
+        if (tip == null || tip.Type != TipTweenType.Exp || dlg == null || dlg._largeExp == null)
+            return;
+        dlg._largeExp.Show();
+        dlg._largeExp.PlayTween((IncExp)tip.Args[0], (Vector3)tip.Args[1]);
+        SetPlaying(dlg._largeExp);
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's prefab asset: reads a view, one object a line, two spaces of indent a level, "name: Component, Component" ("name @x,y,z: ..." at that local position, "...: UILabel = text" with that text); builds a template tree outside the scene and binds each serialized field of each component to the descendant with the field's name (its component of the field's type, its GameObject or its Transform; an array or list gets, in order, the children of that descendant; an array of a serializable class gets one element a child, its fields bound within that child).
+// Stand-in for the Unity engine's prefab asset: reads a view, one object a line, two spaces of indent a level, "name: Component, Component" ("name @x,y,z: ..." at that local position, "...: UILabel = text" with that text, "...: Component(field=value)" with that field's value); builds a template tree outside the scene and binds each serialized field of each component to the descendant with the field's name (its component of the field's type, its GameObject or its Transform; an array or list gets, in order, the children of that descendant; an array of a serializable class gets one element a child, its fields bound within that child).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,6 +57,14 @@ namespace UnityEngine
                         {
                             continue;
                         }
+                        // "Component(field=value)" gives the component's field that value, as a view keeps it.
+                        string setting = null;
+                        int paren = tn.IndexOf('(');
+                        if (paren > 0 && tn.EndsWith(")"))
+                        {
+                            setting = tn.Substring(paren + 1, tn.Length - paren - 2);
+                            tn = tn.Substring(0, paren).Trim();
+                        }
                         Type t = FindType(tn);
                         if (t == null)
                         {
@@ -68,6 +76,12 @@ namespace UnityEngine
                         if (textProp != null && textProp.CanWrite)
                         {
                             textProp.SetValue(comp, text);
+                        }
+                        int eqAt = setting == null ? -1 : setting.IndexOf('=');
+                        FieldInfo field = eqAt < 0 ? null : t.GetField(setting.Substring(0, eqAt).Trim());
+                        if (field != null)
+                        {
+                            field.SetValue(comp, Convert.ChangeType(setting.Substring(eqAt + 1).Trim(), field.FieldType, System.Globalization.CultureInfo.InvariantCulture));
                         }
                     }
                 }

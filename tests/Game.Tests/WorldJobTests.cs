@@ -9,7 +9,7 @@ namespace Game.Tests
     public class WorldJobTests
     {
         // The screen point where the ground point shows.
-        private static string ScreenOf(Vector3 ground)
+        internal static string ScreenOf(Vector3 ground)
         {
             Vector3 p = BelraVex.BelraVexRoot.UECamera.Camera.WorldToScreenPoint(ground);
             return p.x + " " + p.y;
@@ -55,7 +55,7 @@ namespace Game.Tests
         }
 
         // The wolf near the start, once the host's world has shown it.
-        private static UENPC Wolf(PlayerLoop loop)
+        internal static UENPC Wolf(PlayerLoop loop)
         {
             UENPCMan npcs = UEGlobal.GetNPCMan();
             List<uint> wolf = new List<uint> { 8001 };
@@ -137,7 +137,7 @@ namespace Game.Tests
         }
 
         // Tab to the wolf if need be, then Fireball on it; the skill goes into its cooldown.
-        private static void CastOnTheWolf(PlayerLoop loop, UENPC wolf)
+        internal static void CastOnTheWolf(PlayerLoop loop, UENPC wolf)
         {
             UEHostPlayer host = UEGlobal.GetHostPlayer();
             int max = 0;
