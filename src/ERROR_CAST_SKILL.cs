@@ -1,4 +1,5 @@
 public enum ERROR_CAST_SKILL
 {
     REASON_NOT_ON_GROUND = 1,
+    REASON_NOT_LEARNED = 2,
 }

@@ -7,4 +7,12 @@ public class UENPCServer : UENPC
     {
         ClassID = OBJECT_CLASS.OCID_SERVNPC;
     }
+
+    public override bool Init(InfoNPC info)
+    {
+        DATA_TYPE type;
+        DataMan dataMan = UEGlobal.GetDataMan();
+        MonDataConf = dataMan == null ? null : dataMan.GetData(info.tid, ID_SPACE.ID_SPACE_CONFIG, out type) as NPC_CONFIG;
+        return base.Init(info);
+    }
 }

@@ -470,6 +470,18 @@ public partial class GSLink
             case RenameRole.PROTOCOL_TYPE:
                 OnRenameRole((RenameRole)p);
                 break;
+            case QueryNewNotify.PROTOCOL_TYPE:
+                OnQueryNewNotify((QueryNewNotify)p);
+                break;
+            case GetChargeAwardInfo.PROTOCOL_TYPE:
+                OnGetChargeAwardInfo((GetChargeAwardInfo)p);
+                break;
+            case GetAllMapOwnerLeague.PROTOCOL_TYPE:
+                OnGetAllMapOwnerLeague((GetAllMapOwnerLeague)p);
+                break;
+            case GetRoleBindInfo.PROTOCOL_TYPE:
+                OnGetRoleBindInfo((GetRoleBindInfo)p);
+                break;
             default:
                 Console.WriteLine("GameServer: " + p.GetType().Name + " has no answer");
                 break;

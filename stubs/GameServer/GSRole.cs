@@ -68,8 +68,9 @@ public class GSRole
     public Dictionary<int, int> summoned { get; set; } = new Dictionary<int, int>();
     // The camp joined (0 none).
     public byte camp { get; set; }
-    // The role's health, in the stand-in's world.
-    public int hp { get; set; } = GSWorld.ROLE_HP;
+    // The role's health, in the stand-in's world; a new role's is whole, cut to his profession's
+    // and level's most when he comes in.
+    public int hp { get; set; } = int.MaxValue;
     // The role's awakenings, by their lucky config, at their star (advance 1).
     public Dictionary<int, int> awakes { get; set; } = new Dictionary<int, int>();
     // The roles this role recruited (its spread's followers).

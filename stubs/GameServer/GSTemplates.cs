@@ -26,19 +26,29 @@ public partial class GSTemplates
             templates.Read(setting);
             return templates;
         }
+        string path = FindData(DATA_FILE);
+        if (path != null)
+        {
+            templates.Read(path);
+        }
+        return templates;
+    }
+
+    // A file of the game's data, in the first folder above the program or the working folder that
+    // holds it; null when none does.
+    public static string FindData(string file)
+    {
         foreach (string start in new string[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
         {
             for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
             {
-                string path = Path.Combine(d.FullName, DATA_FILE);
-                if (File.Exists(path))
+                if (File.Exists(Path.Combine(d.FullName, file)))
                 {
-                    templates.Read(path);
-                    return templates;
+                    return Path.Combine(d.FullName, file);
                 }
             }
         }
-        return templates;
+        return null;
     }
 
     // The game's Resources folder that the data file lies in; null without one.
@@ -266,6 +276,13 @@ public partial class GSTemplates
     public int DungeonDifficulty(int tid)
     {
         return Attr(Find("DYNAMIC_INSTANCE_CONFIG", tid.ToString()), "difficulty");
+    }
+
+    // A template's name; empty for none.
+    public string Name(string kind, uint id)
+    {
+        XmlElement elem = Find(kind, id.ToString());
+        return elem == null ? string.Empty : elem.GetAttribute("name");
     }
 
     // An item's name, from its essence template; empty for no item.

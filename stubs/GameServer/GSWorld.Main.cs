@@ -1,4 +1,6 @@
 // Stands in for the game server's world: the host's props, from his profession and level.
+using System;
+
 public partial class GSWorld
 {
     // The element arrays (damage, defence, mastery, resistance) have one entry an element; the
@@ -36,11 +38,25 @@ public partial class GSWorld
         prop.xpGen = new int[GEN_COUNT];
         Send(prop);
 
-        // The host comes in whole: his HP and MP at their most.
+        // The host comes in with his kept HP, never above his most, and his MP at its most.
+        mRole.hp = Math.Min(mRole.hp, prop.maxHp);
+        SendSelfHp();
+    }
+
+    // The host's HP as the role keeps it, against the most of his profession and level.
+    private void SendSelfHp()
+    {
         UEGSS2CSelfInfo0 info = Make<UEGSS2CSelfInfo0>();
-        info.level = level;
-        info.hp = info.maxHp = prop.maxHp;
-        info.mp = info.maxMp = prop.maxMp;
+        info.level = mRole.level;
+        info.hp = mRole.hp;
+        info.maxHp = MaxHp(mRole);
+        info.mp = info.maxMp = mLink.Templates.BaseProp(mRole.prof, mRole.level, "mp");
         Send(info);
+    }
+
+    // A role's most HP, from his profession and level.
+    private int MaxHp(GSRole role)
+    {
+        return mLink.Templates.BaseProp(role.prof, role.level, "hp");
     }
 }

@@ -1,6 +1,5 @@
 // Stands in for the game server's skills: learning a skill or a rune for its money and level, the
 // one-key upgrade, and the rune a button casts.
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -29,7 +28,7 @@ public partial class GSWorld
             sLearns = new Dictionary<uint, SkillExpTypes.SKILL_LEARN>();
             sProcesses = new Dictionary<uint, SkillExpTypes.SKILL_PROCESS>();
             sExpressions = new Dictionary<uint, double>();
-            string path = FindData(SKILL_FILE);
+            string path = GSTemplates.FindData(SKILL_FILE);
             if (path == null)
             {
                 return;
@@ -70,19 +69,6 @@ public partial class GSWorld
                 }
             }
         }
-    }
-
-    // A file of the game's data, in the first folder above the program that holds it.
-    private static string FindData(string file)
-    {
-        for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
-        {
-            if (File.Exists(Path.Combine(d.FullName, file)))
-            {
-                return Path.Combine(d.FullName, file);
-            }
-        }
-        return null;
     }
 
     private static SkillExpTypes.SKILL_DATA_BASE NewSkillRecord(SkillExpTypes.SDATA_TYPE type)

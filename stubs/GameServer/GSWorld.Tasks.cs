@@ -21,7 +21,7 @@ public partial class GSWorld
                 return;
             }
             sTasks = new Dictionary<uint, UETaskDef.UETask>();
-            string path = FindData(TASK_FILE);
+            string path = GSTemplates.FindData(TASK_FILE);
             if (path == null)
             {
                 return;

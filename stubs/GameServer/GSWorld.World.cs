@@ -1,10 +1,12 @@
 // Stands in for the game server's world around the role: the host's speed and the walk he is kept
 // at, the NPCs, monsters and mines that his scene's data places, the fights with the monsters, the
-// gathering of the mines and the cure of a dying friend.
+// gathering of the mines, the cure of a dying friend and the weapons of the players in sight.
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using BelraVex;
+using LANRAREL;
 using UnityEngine;
 
 public partial class GSWorld
@@ -13,13 +15,12 @@ public partial class GSWorld
     private const float RUN_SPEED = 5f;
     private const float MOUNT_SPEED = 8f;
     private const int ID_KIND_SHIFT = 56;
-    // A role's full health, and the seconds before a dead role may revive for free.
-    public const int ROLE_HP = 100;
+    // The seconds before a dead role may revive for free.
     private const int REVIVE_DELAY = 2;
     // How near the host cures a friend (the client's CURE_FRIEND_DIST).
     private const float CURE_DIST = 3f;
     // The revive config's id (DlgRevive's ConfID); a free revive (type 1) gives back its free
-    // share of the health, a paid one (type 0) that of its first step for its item.
+    // share of the health, a paid one (type 0) that of its first step for its item or cash.
     private const uint RESURRECT_CONFIG = 2583;
     private const int FREE_REVIVE = 1;
     // The camps as bits: roles are of the first, monsters of the second (their enemies by
@@ -70,7 +71,7 @@ public partial class GSWorld
             n.nid = s.id;
             n.tid = s.tid;
             n.pos = s.pos;
-            n.name = string.Empty;
+            n.name = mLink.Templates.Name(s.monster ? "MONSTER_CONFIG" : "NPC_CONFIG", s.tid);
             n.strong_factor = 1.0f;
             n.faction = s.monster ? MONSTER_FACTION : 0;
             npcs.Add(n);
@@ -79,6 +80,13 @@ public partial class GSWorld
         npcList.count = (ulong)npcs.Count;
         npcList.infoList = npcs.ToArray();
         Send(npcList);
+        foreach (GSSpawn s in mSpawns.Values)
+        {
+            if (s.monster)
+            {
+                SendNpcHp(s);
+            }
+        }
         UEGSS2CMatterInfoList matterList = Make<UEGSS2CMatterInfoList>();
         matterList.infoList = matters.ToArray();
         Send(matterList);
@@ -204,6 +212,7 @@ public partial class GSWorld
         hit.skill = cast.skill_id;
         hit.actAni = new float[0];
         Send(hit);
+        SendNpcHp(s);
         if (s.hp > 0)
         {
             StrikeBack(s);
@@ -236,13 +245,14 @@ public partial class GSWorld
         {
             return;
         }
-        mRole.hp -= damage;
+        mRole.hp = Math.Max(0, mRole.hp - damage);
         UEGSS2CObjBeAttacked hit = Make<UEGSS2CObjBeAttacked>();
         hit.victim = mRole.id;
         hit.attacker = s.id;
         hit.damage = damage;
         hit.actAni = new float[0];
         Send(hit);
+        SendSelfHp();
         if (mRole.hp > 0)
         {
             return;
@@ -257,19 +267,44 @@ public partial class GSWorld
         Send(info);
     }
 
-    // The health a revive gives back; a paid one takes the item of the config's first step.
-    private int ReviveHp(int type)
+    // A monster's HP, against its template's, as its target frame shows them.
+    private void SendNpcHp(GSSpawn s)
     {
-        if (type == FREE_REVIVE)
+        UEGSS2CNPCInfo0 info = Make<UEGSS2CNPCInfo0>();
+        info.idNPC = s.id;
+        info.hp = Math.Max(0, s.hp);
+        info.maxHp = (int)mLink.Templates.Value("MONSTER_CONFIG", s.tid, "hp");
+        Send(info);
+    }
+
+    // The role revives with the health that the revive gives back; a paid one takes the item of
+    // the config's first step, else its cash price, and is refused when the role has neither.
+    private void Revive(int type)
+    {
+        string share = "resurrect_free_hp_recover";
+        if (type != FREE_REVIVE)
         {
-            return (int)(ROLE_HP * mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "resurrect_free_hp_recover"));
+            share = "ResurrectList/resurrect_hp_recover";
+            int tid = (int)mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "ResurrectList/resurrect_item_tid");
+            if (TakeItem(tid, (int)mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "ResurrectList/resurrect_item_num")))
+            {
+                SendPack();
+            }
+            else if (!PayCash((long)mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "ResurrectList/resurrect_cash_price")))
+            {
+                UEGSS2CErrorMessage err = Make<UEGSS2CErrorMessage>();
+                err.message = (int)GS_ERROR.ERR_FATAL_ERR;
+                Send(err);
+                return;
+            }
         }
-        int tid = (int)mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "ResurrectList/resurrect_item_tid");
-        if (TakeItem(tid, (int)mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "ResurrectList/resurrect_item_num")))
-        {
-            SendPack();
-        }
-        return (int)(ROLE_HP * mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, "ResurrectList/resurrect_hp_recover"));
+        mRole.hp = (int)(MaxHp(mRole) * mLink.Templates.Value("RESURRECT_TIME_CONFIG", RESURRECT_CONFIG, share));
+        UEGSS2CPlayerRevive re = Make<UEGSS2CPlayerRevive>();
+        re.idPlayer = mRole.id;
+        re.sReviveType = type;
+        re.pos = new Vector3(mRole.x, mRole.y, mRole.z);
+        Send(re);
+        SendSelfHp();
     }
 
     // An expression's value; the plain numbers of the shipped data, 0 for none.
@@ -325,7 +360,7 @@ public partial class GSWorld
         stop.idDyingPlayer = dying;
         stop.reason = (int)UENetDef.CURE_STOP_REASON.FINISH;
         Send(stop);
-        friend.hp = ROLE_HP;
+        friend.hp = MaxHp(friend);
         UEGSS2CPlayerRevive re = Make<UEGSS2CPlayerRevive>();
         re.idPlayer = friend.id;
         re.pos = new Vector3(friend.x, friend.y, friend.z);
@@ -334,6 +369,20 @@ public partial class GSWorld
         if (link != null)
         {
             link.SendCmd(re);
+        }
+    }
+
+    // The worn weapon of each role asked for, and its reinforce level, as others see him.
+    private void SendEquipData(List<long> ids)
+    {
+        foreach (GSRole other in mLink.Store.FindRoles(ids))
+        {
+            GSItem weapon = other.equipment.Find(i => i.slot == (int)EQUIPMENT_SLOT.WEAPON);
+            UEGSS2CEquipData data = Make<UEGSS2CEquipData>();
+            data.idPlayer = other.id;
+            data.weaponID = weapon == null ? 0u : (uint)weapon.tid;
+            data.effectLvl = weapon == null ? 0 : weapon.reinforce;
+            Send(data);
         }
     }
 }

@@ -278,12 +278,11 @@ public partial class GSWorld
         }
         else if (cmd is UEGSC2SRessurect)
         {
-            UEGSS2CPlayerRevive re = Make<UEGSS2CPlayerRevive>();
-            re.idPlayer = mRole.id;
-            re.sReviveType = ((UEGSC2SRessurect)cmd).type;
-            mRole.hp = ReviveHp(re.sReviveType);
-            re.pos = new Vector3(mRole.x, mRole.y, mRole.z);
-            Send(re);
+            Revive(((UEGSC2SRessurect)cmd).type);
+        }
+        else if (cmd is UEGSC2SGetElsePlayerEquip)
+        {
+            SendEquipData(((UEGSC2SGetElsePlayerEquip)cmd).cids);
         }
         else if (cmd is UEGSC2STaskNotify)
         {
@@ -592,6 +591,7 @@ public partial class GSWorld
         Send(Make<UEGSS2CPlayerSkinData>());
     }
 
+    // Only a learned skill is cast.
     private void CastSkill(UEGSC2SCastSkill cast)
     {
         UEGSS2CObjPerformSkill re = Make<UEGSS2CObjPerformSkill>();
@@ -599,7 +599,14 @@ public partial class GSWorld
         re.target = cast.target;
         re.skill = cast.skill_id;
         int level;
-        mRole.skills.TryGetValue(cast.skill_id, out level);
+        if (!mRole.skills.TryGetValue(cast.skill_id, out level) || level <= 0)
+        {
+            UEGSS2CSkillCastError err = Make<UEGSS2CSkillCastError>();
+            err.reason = (int)ERROR_CAST_SKILL.REASON_NOT_LEARNED;
+            err.idSkill = cast.skill_id;
+            Send(err);
+            return;
+        }
         re.level = level;
         re.actParam = new float[0];
         re.has_performpos = 1;

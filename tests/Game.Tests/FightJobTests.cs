@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using Player;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -24,17 +27,78 @@ namespace Game.Tests
             Play.InWorld((server, role) => role.skills[2] = 1, (loop, server, role) =>
             {
                 UENPC wolf = WorldJobTests.Wolf(loop);
-                while (!wolf.IsDead())
+                DlgCommonExp exp = null;
+                Func<bool> popped = () => (exp = UIManager.Instance.GetDialog<DlgCommonExp>()) != null && Play.Shows(loop, exp._largeExp._expLabel, "EXP+30");
+                for (int i = 0; i < 3 && !popped(); i++)
                 {
                     WorldJobTests.CastOnTheWolf(loop, wolf);
-                    Play.RunUntil(loop, () => wolf.IsDead(), 60);
+                    Play.RunUntil(loop, popped, 60);
                 }
-                DlgCommonExp exp = UIManager.Instance.GetDialog<DlgCommonExp>();
-                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, exp._largeExp._expLabel, "EXP+30")));
+                Assert.True(popped());
                 ExpReads(loop, "30%", "30/100");
             });
             Play.InWorld((server, role) => { role.level = 3; role.exp = 175; }, (loop, server, role) => ExpReads(loop, "25%", "175/700"));
             Play.InWorld((server, role) => { role.level = 5; role.exp = 1575; }, (loop, server, role) => ExpReads(loop, "75%", "1575/2100"));
         }
-    }
+    
+        private static DlgHostPlayer HostFrame()
+        {
+            return UIManager.Instance.GetDialog<DlgMain>().GetComponentInChildren<DlgHostPlayer>();
+        }
+
+        // The host comes in with the HP that the stand-in keeps; the wolf's blow and the free revive
+        // change it there and on his frame.
+        [Fact]
+        public void HostFrame_ShowsTheKeptHpAfterLoginAHitAndARevive()
+        {
+            Play.InWorld((server, role) => { role.skills[2] = 1; role.hp = 60; }, (loop, server, role) =>
+            {
+                DlgHostPlayer frame = HostFrame();
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, frame._hpLabel, "60/150")));
+                UENPC wolf = WorldJobTests.Wolf(loop);
+                WorldJobTests.CastOnTheWolf(loop, wolf);
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, frame._hpLabel, "10/150")));
+                Assert.Equal(10, role.hp);
+                WorldJobTests.CastOnTheWolf(loop, wolf);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgRevive>() && UIManager.Instance.GetDialog<DlgRevive>().FreeBtn.IsEnable()));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgRevive>().FreeBtn);
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, frame._hpLabel, "45/150")));
+                Assert.Equal(45, role.hp);
+            });
+        }
+
+        // The target frame names the selected wolf and its HP bar falls with each blow.
+        [Fact]
+        public void TargetFrame_NamesTheWolfAndItsHpFalls()
+        {
+            Play.InWorld((server, role) => role.skills[2] = 1, (loop, server, role) =>
+            {
+                UENPC wolf = WorldJobTests.Wolf(loop);
+                DlgTarget target = UIManager.Instance.GetDialog<DlgTargetMain>()._normalTarget;
+                Assert.Equal(string.Empty, loop.Execute("key Tab"));
+                Assert.True(Play.RunUntil(loop, () => target.IsShow() && Play.Shows(loop, target._nameLabel, "Wolf")));
+                Assert.Equal(1f, target._hpBar._progress.value);
+                WorldJobTests.CastOnTheWolf(loop, wolf);
+                Assert.True(Play.RunUntil(loop, () => Mathf.Abs(target._hpBar._progress.value - 20f / 30f) < 0.001f));
+                WorldJobTests.CastOnTheWolf(loop, wolf);
+                Assert.True(Play.RunUntil(loop, () => Mathf.Abs(target._hpBar._progress.value - 10f / 30f) < 0.001f));
+            });
+        }
+
+        // A tap on the Elder, a service NPC, selects him; the target frame names him.
+        [Fact]
+        public void ATapSelectsTheElder()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                UENPCMan npcs = UEGlobal.GetNPCMan();
+                List<uint> elderTid = new List<uint> { 8101 };
+                UENPC elder = null;
+                Assert.True(Play.RunUntil(loop, () => (elder = npcs.FindNearestNPC(elderTid, false, false, true)) != null && elder.IsResReady(BelraVex.UEMODEL_TYPE.ENTITY)));
+                Assert.Equal(string.Empty, loop.Execute("tap " + WorldJobTests.ScreenOf(elder.GetPos() + Vector3.up)));
+                DlgTarget target = UIManager.Instance.GetDialog<DlgTargetMain>()._normalTarget;
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetSelTarget() == elder.NID && Play.Shows(loop, target._nameLabel, "Elder")));
+            });
+        }
+}
 }

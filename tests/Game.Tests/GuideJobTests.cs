@@ -96,7 +96,7 @@ namespace Game.Tests
             GSRole friend = null;
             Play.InWorld((server, role) =>
             {
-                friend = server.Store.NewRole(server.Store.FindAccount("test"), 1, 2, UETimeUtil.GetTime());
+                friend = server.Store.NewRole(server.Store.FindAccount("test"), 1, 1, UETimeUtil.GetTime());
                 friend.x = role.x + 1;
                 friend.z = role.z;
                 friend.hp = 0;
@@ -107,7 +107,7 @@ namespace Game.Tests
                 {
                     Assert.True(Play.RunUntil(loop, () => UEGlobal.GetElsePlayer(friend.id) != null));
                     Assert.True(UEGlobal.GetElsePlayer(friend.id).IsDying());
-                    Assert.True(Play.RunUntil(loop, () => friend.hp == GSWorld.ROLE_HP));
+                    Assert.True(Play.RunUntil(loop, () => friend.hp == 150));
                 }
             });
         }

@@ -174,13 +174,14 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => revive.FreeBtn.IsEnable()));
                 Play.Click(loop, revive.FreeBtn);
                 Assert.True(Play.RunUntil(loop, () => !host.IsDead() && !Play.IsShown<DlgRevive>()));
-                Assert.Equal(30, role.hp);
+                Assert.Equal(45, role.hp);
 
                 CastOnTheWolf(loop, wolf);
                 Assert.True(Play.RunUntil(loop, () => host.IsDead() && Play.IsShown<DlgRevive>()));
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgRevive>().PayBtn);
                 Assert.True(Play.RunUntil(loop, () => !host.IsDead() && !Play.IsShown<DlgRevive>()));
-                Assert.Equal(100, role.hp);
+                Assert.Equal(150, role.hp);
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, UIManager.Instance.GetDialog<DlgMain>().GetComponentInChildren<DlgHostPlayer>()._hpLabel, "150/150")));
                 Assert.DoesNotContain(role.pack, i => i.tid == 5001);
             });
         }
