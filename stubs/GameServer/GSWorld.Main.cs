@@ -40,18 +40,18 @@ public partial class GSWorld
 
         // The host comes in with his kept HP, never above his most, and his MP at its most.
         mRole.hp = Math.Min(mRole.hp, prop.maxHp);
-        SendSelfHp();
+        Send(SelfHp(mRole));
     }
 
-    // The host's HP as the role keeps it, against the most of his profession and level.
-    private void SendSelfHp()
+    // A role's HP as he keeps it, against the most of his profession and level, for his client.
+    private UEGSS2CSelfInfo0 SelfHp(GSRole role)
     {
         UEGSS2CSelfInfo0 info = Make<UEGSS2CSelfInfo0>();
-        info.level = mRole.level;
-        info.hp = mRole.hp;
-        info.maxHp = MaxHp(mRole);
-        info.mp = info.maxMp = mLink.Templates.BaseProp(mRole.prof, mRole.level, "mp");
-        Send(info);
+        info.level = role.level;
+        info.hp = role.hp;
+        info.maxHp = MaxHp(role);
+        info.mp = info.maxMp = mLink.Templates.BaseProp(role.prof, role.level, "mp");
+        return info;
     }
 
     // A role's most HP, from his profession and level.

@@ -252,7 +252,7 @@ public partial class GSWorld
         hit.damage = damage;
         hit.actAni = new float[0];
         Send(hit);
-        SendSelfHp();
+        Send(SelfHp(mRole));
         if (mRole.hp > 0)
         {
             return;
@@ -304,7 +304,7 @@ public partial class GSWorld
         re.sReviveType = type;
         re.pos = new Vector3(mRole.x, mRole.y, mRole.z);
         Send(re);
-        SendSelfHp();
+        Send(SelfHp(mRole));
     }
 
     // An expression's value; the plain numbers of the shipped data, 0 for none.
@@ -369,6 +369,7 @@ public partial class GSWorld
         if (link != null)
         {
             link.SendCmd(re);
+            link.SendCmd(SelfHp(friend));
         }
     }
 
