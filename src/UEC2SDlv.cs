@@ -99,6 +99,18 @@ public class UEC2SDlv
         }
     }
 
+    // Logs out: the answer's LOGOUT_HALF goes back to the role list, LOGOUT_FULL to the login.
+    public static void PlayerLogout(UENetDef.LOGOUT_TYPE type)
+    {
+        UESession session = UEGlobal.GetSession();
+        if (session == null)
+            return;
+        PlayerLogout protocol = new PlayerLogout();
+        protocol.result = (int)type;
+        protocol.roleid = session.CharacterID;
+        _SendDlvProtocol(protocol);
+    }
+
 	// crete chose
 	public static void CreateRole(CreateRoleInfo info)
     {

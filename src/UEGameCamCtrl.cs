@@ -57,6 +57,10 @@ public class UEGameCamCtrl : UECameraCtrl
         Is2DMode = is2D;
         UEGlobal.GetGame().Config.GameSet.isGameCam2DMode = is2D;
         mDestPitch = is2D ? MODE_2D_PITCH : DEFAULT_PITCH;
+
+        DlgMain dlgMain = UEGlobal.GetUIMan() == null ? null : UEGlobal.GetUIMan().GetDialog<DlgMain>();
+        if (dlgMain != null)
+            dlgMain.UpdateViewLabel();
     }
 
     public void OnCamRotate(UEMsg msg)

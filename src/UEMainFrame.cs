@@ -35,6 +35,7 @@ public class UEMainFrame : MonoBehaviour
     private static UEMainFrame mInstance = null;
 
     private bool mRestart = false;
+    private UEPauseInfo mPauseInfo = null;
 
     public static UEMainFrame Get()
     {
@@ -116,6 +117,16 @@ public class UEMainFrame : MonoBehaviour
         if (BelraVexRoot.Root != null)
             BelraVexRoot.Root.Update();
 
+        // The phone's back key opens the quit window, and closes it again.
+        if (Input.GetKeyDown(KeyCode.Escape) && UEGlobal.GetUIMan() != null)
+        {
+            DlgQuitGame quitGame = UEGlobal.GetUIMan().GetDialog<DlgQuitGame>();
+            if (quitGame != null && quitGame.IsShow())
+                quitGame.Close();
+            else
+                UEGlobal.GetUIMan().OpenDialog<DlgQuitGame>(false);
+        }
+
         if (Game != null)
             Game.Tick((uint)(Time.deltaTime * 1000));
     }
@@ -135,6 +146,13 @@ public class UEMainFrame : MonoBehaviour
     void OnApplicationPause(bool paused)
     {
         AppPaused = paused;
+        // A pause held too long closes the session; coming back in time keeps it.
+        if (mPauseInfo == null)
+            mPauseInfo = new UEPauseInfo();
+        if (paused)
+            mPauseInfo.BeginPause();
+        else
+            mPauseInfo.Release();
         // The phone shows the local notifications while the game is in the background.
         UELocalNotify.Get().ClearAllNotifies();
         if (paused)
@@ -157,6 +175,8 @@ public class UEMainFrame : MonoBehaviour
 
     void OnDestroy()
     {
+        if (mPauseInfo != null)
+            mPauseInfo.Release();
         Release();
         if (mInstance == this)
             mInstance = null;

@@ -26,18 +26,16 @@ public class UEPauseInfo
     {
         mBeginTime = UETimeUtil.GetMilliSecond();
         mState = PAUSE_COUNT_STATE.BEGIN_PAUSE_TIMER;
-        if (mPauseTimerThread != null && mPauseTimerThread.ThreadState == ThreadState.Running)
-            mPauseTimerThread.Abort();
 
-        // The thread polls without sleeping until Release or the timeout ends it. Setting mState
-        // to PAUSE_INIT is what makes it exit.
+        // The thread polls without sleeping until Release, the next BeginPause or the timeout ends
+        // it: it runs only while it is the pause's thread.
         mPauseTimerThread = new Thread(CalocPauseTimeProc);
         mPauseTimerThread.Start();
     }
 
     private void CalocPauseTimeProc()
     {
-        while (true)
+        while (mPauseTimerThread == Thread.CurrentThread)
         {
             if (mState == PAUSE_COUNT_STATE.PAUSE_INIT || mState == PAUSE_COUNT_STATE.PAUSE_FINISHED)
                 break;
@@ -59,8 +57,6 @@ public class UEPauseInfo
         mState = PAUSE_COUNT_STATE.PAUSE_INIT;
         if (mPauseTimerThread != null)
         {
-            if (mPauseTimerThread.ThreadState == ThreadState.Running)
-                mPauseTimerThread.Abort();
             mPauseTimerThread = null;
         }
     }

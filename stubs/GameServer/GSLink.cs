@@ -470,6 +470,9 @@ public partial class GSLink
             case RenameRole.PROTOCOL_TYPE:
                 OnRenameRole((RenameRole)p);
                 break;
+            case PlayerLogout.PROTOCOL_TYPE:
+                OnPlayerLogout((PlayerLogout)p);
+                break;
             default:
                 Console.WriteLine("GameServer: " + p.GetType().Name + " has no answer");
                 break;

@@ -37,6 +37,12 @@ namespace Player
             for (int i = 0; i < count; i++)
             {
                 PlayerLoopRunner.RunFrame(FrameTime);
+                // The game asked to quit (Application.Quit): the player ends.
+                if (Application.QuitRequested)
+                {
+                    Execute("quit");
+                    return;
+                }
                 if (Paced)
                     Thread.Sleep((int)(FrameTime * 1000));
             }

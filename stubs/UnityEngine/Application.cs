@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Application: its folders lie under the folder that the environment variable UNITY_DATA_DIR names (default: .unitydata in the current directory).
+// Stand-in for the Unity engine's Application: its folders lie under the folder that the environment variable UNITY_DATA_DIR names (default: .unitydata in the current directory); Quit asks the player to quit after the frame.
 using System;
 using System.IO;
 
@@ -65,6 +65,14 @@ namespace UnityEngine
         // Draws nothing, so there is no screenshot to write.
         public static void CaptureScreenshot(string filename)
         {
+        }
+
+        // Set by Quit; the player quits after the frame, as Unity's player does.
+        public static bool QuitRequested { get; internal set; }
+
+        public static void Quit()
+        {
+            QuitRequested = true;
         }
 
         public static AsyncOperation LoadLevelAsync(string levelName)

@@ -5,6 +5,7 @@ namespace UnityEngine
     {
         None = 0,
         Tab = 9,
+        Escape = 27,
         Space = 32,
         UpArrow = 273,
         DownArrow = 274,

@@ -86,6 +86,7 @@ namespace UnityEngine
         // object in the scene is destroyed (OnDisable, OnDestroy) and a scene load not yet done is dropped.
         public static void Quit()
         {
+            Application.QuitRequested = false;
             foreach (MonoBehaviour mb in LiveBehaviours(false))
             {
                 MessageSender.CallLifecycle(mb, "OnApplicationQuit");

@@ -1,3 +1,8 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
 using Player;
 using Xunit;
 
@@ -154,6 +159,120 @@ namespace Game.Tests
                 Assert.True(Play.IsShown<DlgRegisterAccount>());
                 Assert.Contains(UEGlobal.GetString("AU_ERROR_SYSTEM"), loop.Execute("dump"));
             });
+        }
+
+        // The back key's window in the world.
+        private static DlgQuitGame BackKey(PlayerLoop loop)
+        {
+            Assert.Equal(string.Empty, loop.Execute("key Escape"));
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgQuitGame>));
+            return UIManager.Instance.GetDialog<DlgQuitGame>();
+        }
+
+        [Fact]
+        public void BackKey_GoesBackToTheRoleList_WhereASecondRoleEnters_AndToTheLogin_WhereANewLoginWorks()
+        {
+            GSRole other = null;
+            Play.InWorld((server, role) => other = Play.OtherRole(server), (loop, server, role) =>
+            {
+                Play.Click(loop, BackKey(loop)._reselRoleButton);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgSelectRole>() && !Play.IsShown<DlgMain>(), 3000));
+                DlgSelectRole select = UIManager.Instance.GetDialog<DlgSelectRole>();
+                Assert.True(Play.RunUntil(loop, () => select._gridView.GetComponentsInChildren<DlgSelectRoleCell>().Length >= 2));
+                Assert.Contains(other.name, loop.Execute("dump"));
+                Play.Click(loop, select._gridView.GetComponentsInChildren<DlgSelectRoleCell>()[1]);
+                Play.Click(loop, select._enterGame);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMain>, 3000));
+                Assert.Equal(other.id, UEGlobal.GetHostPlayerID());
+
+                UEServerInfo stand = UEGlobal.GetServerListMan().SelectInfo;
+                Play.Click(loop, BackKey(loop)._backLoginButton);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgLogin>() && !Play.IsShown<DlgMain>(), 3000));
+                // The client starts again: behind the server lock the test chooses the stand-in again.
+                UEGlobal.GetServerListMan().SelectInfo = stand;
+                UIManager.Instance.CloseDialog<DlgServerSelect>();
+                DlgLogin login = UIManager.Instance.GetDialog<DlgLogin>();
+                Play.Type(loop, login._account, "test");
+                Play.Type(loop, login._password, "test");
+                Play.Click(loop, login._loginButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSelectRole>, 3000));
+                Assert.Contains(role.name, loop.Execute("dump"));
+            });
+        }
+
+        [Fact]
+        public void BackKey_AtTheLoginOffersOnlyQuitting_WhichEndsTheGame()
+        {
+            Play.AtLogin(loop =>
+            {
+                UIManager.Instance.CloseDialog<DlgServerSelect>();
+                DlgQuitGame quit = BackKey(loop);
+                string dump = loop.Execute("dump");
+                Assert.Contains("UIRoot/DlgQuitGame/_quitButton", dump);
+                Assert.DoesNotContain("_reselRoleButton", dump);
+                Assert.DoesNotContain("_backLoginButton", dump);
+
+                Play.Click(loop, quit._quitButton);
+                Assert.True(loop.Quit);
+                Assert.Null(UEMainFrame.Get());
+            });
+        }
+
+        [Fact]
+        public void Pause_ResumedInTimeKeepsTheSession_HeldPast300sClosesIt_AndResumeReconnects()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                LANRAREL.GLinkClient link = UEGlobal.GetSession().NetManager;
+                Assert.Equal(string.Empty, loop.Execute("pause"));
+                Assert.Equal(string.Empty, loop.Execute("resume"));
+                loop.RunFrames(30);
+                Assert.Equal(LANRAREL.GLinkClient.LinkState.KEEPING, link.linkState);
+                Assert.Equal(UEMainFrame.CLIENT_STATE.GAMEGAME, UEMainFrame.Get().ClientState);
+
+                // The pause began 300 s ago by the watch's own clock.
+                Assert.Equal(string.Empty, loop.Execute("pause"));
+                object watch = typeof(UEMainFrame).GetField("mPauseInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(UEMainFrame.Get());
+                typeof(UEPauseInfo).GetField("mBeginTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(watch, UETimeUtil.GetMilliSecond() - 300000u);
+                for (int i = 0; i < 500 && UEGlobal.GetSession().Connected; i++)
+                {
+                    Thread.Sleep(10);
+                }
+                Assert.False(UEGlobal.GetSession().Connected);
+                Assert.Equal(LANRAREL.GLinkClient.LinkState.CLOSED, link.linkState);
+
+                Assert.Equal(string.Empty, loop.Execute("resume"));
+                Assert.Equal(UEMainFrame.CLIENT_STATE.RECONNECT, UEMainFrame.Get().ClientState);
+                Assert.True(Play.RunUntil(loop, () => UEMainFrame.Get().ClientState == UEMainFrame.CLIENT_STATE.GAMEGAME
+                    && UEMainFrame.Get().StartGameSent && Play.IsShown<DlgMain>(), 3000));
+                Assert.Equal(role.id, UEGlobal.GetHostPlayerID());
+                Assert.Equal(LANRAREL.GLinkClient.LinkState.KEEPING, UEGlobal.GetSession().NetManager.linkState);
+                // The game start back from the background checks the version again; its answer ends it.
+                Assert.True(Play.RunUntil(loop, () => !UEGlobal.GetGame().VersionCheck.ReturnToFrontDesk, 3000));
+            });
+        }
+
+        [Fact]
+        public void Player_QuitDuringAPauseEndsTheProcessAtOnce()
+        {
+            string data = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            ProcessStartInfo start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Player.dll"));
+            start.RedirectStandardInput = true;
+            start.RedirectStandardOutput = true;
+            start.Environment["UNITY_DATA_DIR"] = data;
+            using (Process player = Process.Start(start))
+            {
+                player.StandardOutput.ReadToEndAsync();
+                player.StandardInput.WriteLine("pause");
+                player.StandardInput.WriteLine("quit");
+                bool ended = player.WaitForExit(30000);
+                if (!ended)
+                {
+                    player.Kill();
+                }
+                Assert.True(ended);
+            }
+            Directory.Delete(data, true);
         }
     }
 }

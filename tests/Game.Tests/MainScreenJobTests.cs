@@ -66,5 +66,20 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Your level is too low for auto fight.")));
             });
         }
+
+        [Fact]
+        public void ViewButton_TheViewLabelFollowsThe2DView()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+                Assert.True(Play.Shows(loop, main._curViewLabel, "3D"));
+                Play.Click(loop, main._changeViewBtn);
+                Assert.True(UEGlobal.GetCamCtrlMan().GetGameCamCtrl().Is2DMode);
+                Assert.True(Play.Shows(loop, main._curViewLabel, "2.5D"));
+                Play.Click(loop, main._changeViewBtn);
+                Assert.True(Play.Shows(loop, main._curViewLabel, "3D"));
+            });
+        }
     }
 }
