@@ -272,7 +272,10 @@ namespace Game.Tests
                 }
                 Assert.True(ended);
             }
-            Directory.Delete(data, true);
+            if (Directory.Exists(data))
+            {
+                Directory.Delete(data, true);
+            }
         }
     }
 }
