@@ -30,11 +30,12 @@ public class DlgChatOutputMini : DlgChild
             return;
         }
         mCount = shown.Count;
-        shown.Sort((a, b) => a.time.CompareTo(b.time));
+        shown.Sort(delegate(ChatMsg a, ChatMsg b) { return a.time.CompareTo(b.time); });
         List<string> lines = new List<string>();
         for (int i = System.Math.Max(0, shown.Count - MAX_LINES); i < shown.Count; i++)
         {
-            lines.Add(shown[i].GetShowPlayerName() + ": " + shown[i].msg);
+            string name = shown[i].GetShowPlayerName();
+            lines.Add(string.IsNullOrEmpty(name) ? shown[i].msg : name + ": " + shown[i].msg);
         }
         _lines.text = string.Join("\n", lines);
     }

@@ -13,11 +13,43 @@ public class DlgWingRefinement : DlgPanel
     public UILabel _pointLabel;
     public UILabel _resultLabel;
     public GameObject _saveTip;
+    public DlgButton _quenchButton;
+    public DlgButton _confirmButton;
 
     private List<WingCell> mCellData = new List<WingCell>();
     private WING_UI_TYPE mDisplayType = WING_UI_TYPE.All;
     private int mCurSelWingID;
     private UEGSS2CWingQuenchRe mUnconfirmed;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        _quenchButton.SetOnClickCallback(QuenchButtonOnClick);
+        _confirmButton.SetOnClickCallback(ConfirmButtonOnClick);
+    }
+
+    // The chosen wing's next point is quenched for the fee and the item; the first again once all
+    // its points are filled.
+    private void QuenchButtonOnClick()
+    {
+        UEHostWing hostWing = GetHostWing();
+        WING_QUENCHING_CONFIG conf = UEDataUtil.GetWingQuenchingConfig((uint)mCurSelWingID);
+        UEHostWing.WingInfo.UnLock unLock = hostWing.GetUnlockInfo(mCurSelWingID);
+        if (conf != null && unLock != null && DlgWing.HasCost((uint)conf.consumeItemTid, conf.consumeItemNum, conf.fee) && hostWing.isWingCanQuenching(mCurSelWingID))
+        {
+            int point = unLock.quench_point_conut < conf.quench_point_count ? unLock.quench_point_conut : 0;
+            UEC2SCmd.CmdWingOp(UEGSC2SWingOp.OP_QUENCH, mCurSelWingID, point);
+        }
+    }
+
+    // The waiting result is kept.
+    private void ConfirmButtonOnClick()
+    {
+        if (mUnconfirmed != null)
+        {
+            UEC2SCmd.CmdWingOp(UEGSC2SWingOp.OP_QUENCH_CONFIRM, mUnconfirmed.wing_tid, mUnconfirmed.pointIndex);
+        }
+    }
 
     public bool CheckNeedToSave(NextOperationAfterGiveUpSaveResult switchTab, int arg1, int arg2)
     {
@@ -87,7 +119,7 @@ public class DlgWingRefinement : DlgPanel
         {
             _pointLabel.text = unLock == null ? "0" : unLock.quench_point_conut.ToString();
         }
-        int index = mCellData.FindIndex(c => c.wingID == curSelWingID);
+        int index = mCellData.FindIndex(delegate(WingCell c) { return c.wingID == curSelWingID; });
         if (_wingView != null && index >= 0)
         {
             _wingView.SelectCell(index, false);
@@ -100,7 +132,7 @@ public class DlgWingRefinement : DlgPanel
         mCellData = hostWing != null ? hostWing.GetAllCanQuenchingCellData() : new List<WingCell>();
         if (mDisplayType != WING_UI_TYPE.All)
         {
-            mCellData.RemoveAll(c => hostWing.GetWingUIType(c.wingID) != mDisplayType);
+            mCellData.RemoveAll(delegate(WingCell c) { return hostWing.GetWingUIType(c.wingID) != mDisplayType; });
         }
         if (_wingView != null)
         {

@@ -294,6 +294,15 @@ public class UEC2SCmd
         mCmdCache.Send(cmd);
     }
 
+    public static void CmdWingOp(int op, int wing_id, int point_index)
+    {
+        UEGSC2SWingOp cmd = new UEGSC2SWingOp();
+        cmd.op = op;
+        cmd.wing_id = wing_id;
+        cmd.point_index = point_index;
+        mCmdCache.Send(cmd);
+    }
+
     public static void HorcruxUnlock(uint horcrux_id)
     {
         UEGSC2SHorcruxUnlock cmd = new UEGSC2SHorcruxUnlock();
@@ -520,6 +529,14 @@ public class UEC2SCmd
         UEGSC2SMountRide cmd = new UEGSC2SMountRide();
         cmd.ride = ride;
         cmd.mount_id = mount_id;
+        mCmdCache.Send(cmd);
+    }
+
+    public static void CmdServantSummon(long tid, int location)
+    {
+        UEGSC2SServantSummon cmd = new UEGSC2SServantSummon();
+        cmd.tid = tid;
+        cmd.location = location;
         mCmdCache.Send(cmd);
     }
 

@@ -415,6 +415,9 @@ public partial class GSLink
             case GetAllMailAttach.PROTOCOL_TYPE:
                 OnGetAllMailAttach();
                 break;
+            case PlayerSendMail.PROTOCOL_TYPE:
+                OnPlayerSendMail((PlayerSendMail)p);
+                break;
             case TeamInvite.PROTOCOL_TYPE:
                 OnTeamInvite((TeamInvite)p);
                 break;
@@ -566,7 +569,6 @@ public partial class GSLink
     private void OnCreateRole(CreateRole p)
     {
         GSRole role = mStore.NewRole(mAccount, p.roleinfo.gender, p.roleinfo.prof, Now());
-        role.servants.Add(GSWorld.FIRST_SERVANT);
         mStore.Save();
         CreateRole_Re re = new CreateRole_Re();
         re.result = (int)NET_ERROR.ERR_SUCCESS;

@@ -47,7 +47,7 @@ public class GSRole
     public List<long> friends { get; set; } = new List<long>();
     public List<long> black_list { get; set; } = new List<long>();
     public List<long> foes { get; set; } = new List<long>();
-    // His mails; the first mail id is given to the welcome mail.
+    // His mails, and the id of the last one sent to him.
     public List<GSMail> mails { get; set; } = new List<GSMail>();
     public ushort next_mail_id { get; set; }
     // The team platform's sign-up waiting for its answer, the dungeon the role is in, and where it
@@ -61,10 +61,11 @@ public class GSRole
     // The mounts unlocked and the one ridden.
     public List<int> mounts { get; set; } = new List<int>();
     public int riding { get; set; }
-    // The servants (a role created by its player has one).
+    // The servants.
     public List<int> servants { get; set; } = new List<int>();
-    // The summon places open (none at first).
+    // The summon places open (none at first), and the servant standing in each place taken.
     public int summon_places { get; set; }
+    public Dictionary<int, int> summoned { get; set; } = new Dictionary<int, int>();
     // The camp joined (0 none).
     public byte camp { get; set; }
     // The role's health, in the stand-in's world.
