@@ -415,6 +415,9 @@ public partial class GSLink
             case GetAllMailAttach.PROTOCOL_TYPE:
                 OnGetAllMailAttach();
                 break;
+            case PlayerSendMail.PROTOCOL_TYPE:
+                OnPlayerSendMail((PlayerSendMail)p);
+                break;
             case TeamInvite.PROTOCOL_TYPE:
                 OnTeamInvite((TeamInvite)p);
                 break;
@@ -481,6 +484,9 @@ public partial class GSLink
                 break;
             case GetRoleBindInfo.PROTOCOL_TYPE:
                 OnGetRoleBindInfo((GetRoleBindInfo)p);
+                break;
+            case PlayerLogout.PROTOCOL_TYPE:
+                OnPlayerLogout((PlayerLogout)p);
                 break;
             default:
                 Console.WriteLine("GameServer: " + p.GetType().Name + " has no answer");

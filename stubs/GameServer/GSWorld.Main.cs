@@ -1,4 +1,4 @@
-// Stands in for the game server's world: the host's props, from his profession and level.
+// Stands in for the game server's world: a role's props, from his profession and level.
 using System;
 
 public partial class GSWorld
@@ -10,10 +10,21 @@ public partial class GSWorld
 
     private void SendHostProps()
     {
+        UEGSS2COwnExtProp prop = Props<UEGSS2COwnExtProp>(mRole);
+        Send(prop);
+
+        // The host comes in with his kept HP, never above his most, and his MP at its most.
+        mRole.hp = Math.Min(mRole.hp, prop.maxHp);
+        Send(SelfHp(mRole));
+    }
+
+    // A role's props, from his profession and level.
+    private T Props<T>(GSRole role) where T : UEGSS2COwnExtProp
+    {
         GSTemplates t = mLink.Templates;
-        int prof = mRole.prof;
-        int level = mRole.level;
-        UEGSS2COwnExtProp prop = Make<UEGSS2COwnExtProp>();
+        int prof = role.prof;
+        int level = role.level;
+        T prop = Make<T>();
         prop.maxHp = t.BaseProp(prof, level, "hp");
         prop.maxMp = t.BaseProp(prof, level, "mp");
         prop.dmgLow = t.BaseProp(prof, level, "dmg_low");
@@ -36,11 +47,7 @@ public partial class GSWorld
         prop.hpGen = new int[] { t.BaseProp(prof, level, "hp_gen"), t.BaseProp(prof, level, "hp_gen_rest") };
         prop.mpGen = new int[] { t.BaseProp(prof, level, "mp_gen"), t.BaseProp(prof, level, "mp_gen_rest") };
         prop.xpGen = new int[GEN_COUNT];
-        Send(prop);
-
-        // The host comes in with his kept HP, never above his most, and his MP at its most.
-        mRole.hp = Math.Min(mRole.hp, prop.maxHp);
-        Send(SelfHp(mRole));
+        return prop;
     }
 
     // A role's HP as he keeps it, against the most of his profession and level, for his client.

@@ -1,3 +1,4 @@
+using LANRAREL;
 using Player;
 using Xunit;
 
@@ -81,9 +82,62 @@ namespace Game.Tests
                 loop.Execute("drag " + center.x + " " + center.y + " " + center.x + " " + (center.y + 60) + " 5");
                 Assert.True(Play.RunUntil(loop, () => host.FSM.GetCurStateAs_Stand() != null && !Play.IsShown<DlgFurnitureExit>(), 600));
                 Assert.Equal(0, ((UEInteractFurnitureActionOperate.FURNITTURE_HANG_POINT_INTERACT)chair.InteractOperate.GetFurnitureHang(0)).isUsingPlayerId);
+
+                // A second tap seats him again; the exit dialog tells what he does there, and its
+                // back button gets him up.
+                Tap(loop, chair);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgFurnitureExit>(), 1200));
+                DlgFurnitureExit exit = UIManager.Instance.GetDialog<DlgFurnitureExit>();
+                Assert.True(Play.Shows(loop, exit._eventLabel, "Sitting"));
+                Play.Click(loop, exit.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Assert.True(Play.RunUntil(loop, () => host.FSM.GetCurStateAs_Stand() != null && !Play.IsShown<DlgFurnitureExit>(), 600));
+                Assert.Equal(0, role.furniture[0].user);
             });
         }
     
+        // A second player in the house is refused the chair the host sits on, and a piece in the store.
+        [Fact]
+        public void Furniture_InUseOrStored_IsRefusedToAnotherPlayer()
+        {
+            GSRole guest = null;
+            Play.InWorld((server, role) =>
+            {
+                role.house_tid = 9801;
+                role.furniture.Add(new GSFurniture { index = 1, tid = 9802, statu = 1, cellX = 4, cellZ = 12 });
+                role.furniture.Add(new GSFurniture { index = 2, tid = 9802, statu = 0 });
+                role.world_tid = GSWorld.HOUSE_WORLD;
+                role.home_owner = role.id;
+                guest = Play.OtherRole(server);
+                guest.world_tid = GSWorld.HOUSE_WORLD;
+                guest.home_owner = role.id;
+            }, (loop, server, role) =>
+            {
+                UEHomeFurnitureObjBase chair = null;
+                Assert.True(Play.RunUntil(loop, () => (chair = UEGlobal.GetFurnitureMan().GetFurnitureObj(1)) != null && chair.GetActiveEntity() != null && chair.GetActiveEntity().ResStatus == BelraVex.ResStatus.OK, 1200));
+                Tap(loop, chair);
+                Assert.True(Play.RunUntil(loop, () => role.furniture[0].user == role.id, 1200));
+
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), guest);
+                foreach (int index in new int[] { 1, 2 })
+                {
+                    UEGSC2SHomeInteraction use = new UEGSC2SHomeInteraction();
+                    use.furniture_index = index;
+                    LineData data = new LineData();
+                    data.command_data = use.Marshal();
+                    bot.Send(data);
+                    Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(Id(l)) is UEGSS2CErrorMessage));
+                }
+                Assert.Equal(role.id, role.furniture[0].user);
+                Assert.Equal(0, role.furniture[1].user);
+            });
+        }
+
+        private static ushort Id(LineData l)
+        {
+            l.command_data.position(0);
+            return l.command_data.unmarshal_ushort();
+        }
+
         [Fact]
         public void Furniture_BoughtPutAndTakenUp()
         {
@@ -119,7 +173,64 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => role.furniture[1].cellX == 14 && role.furniture[1].cellZ == 10));
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeDecoration>()._takeBackButton);
                 Assert.True(Play.RunUntil(loop, () => role.furniture[1].statu == 0 && UEGlobal.GetFurnitureMan().GetFurnitureObj(2) == null));
+
+                // The piece taken back is in the home's store.
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHomelandMan().GetFurnitureNumByTid(9802)[2] == 1));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeDecoration>()._storeButton);
+                DlgHomeFurnitureStore store = UIManager.Instance.GetDialog<DlgHomeFurnitureStore>();
+                Assert.True(Play.IsShown<DlgHomeFurnitureStore>());
+                Assert.Equal(1, store.typeView.GetCellCount());
+                Assert.Contains("Furniture/_cellComponents/Name  label=\"Oak Chair\"", loop.Execute("dump"));
+                Assert.Contains("Furniture/_cellComponents/Count  label=\"1\"", loop.Execute("dump"));
             });
+        }
+    
+
+        // In the house, with the debug console's LOG and GESTURE panels on, a tap and a drag of the
+        // chair show on GESTURE, and the log lines of the game sent to the background and back on LOG.
+        [Fact]
+        public void DebugConsole_LogAndGesturePanelsShowTheLogLinesAndTheTapsAndDrags()
+        {
+            UEPlatform.Platform.UseDebugSet = true;
+            try
+            {
+                AtTheDoor((loop, server, role) =>
+                {
+                    GoIn(loop, role);
+                    Play.Click(loop, Play.OpenMainMenu(loop)._settingButton);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgGameSetting>()._consoleButton);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgConsole>));
+                    DlgConsole console = UIManager.Instance.GetDialog<DlgConsole>();
+                    Play.Click(loop, console._profilerButtons[(int)ProfilerType.LOG]);
+                    Play.Click(loop, console._profilerButtons[(int)ProfilerType.GESTURE]);
+                    Play.Click(loop, console.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeDecorationPush>));
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeDecorationPush>()._decorateButton);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeDecoration>));
+                    UEHomeFurnitureObjBase chair = null;
+                    Assert.True(Play.RunUntil(loop, () => (chair = UEGlobal.GetFurnitureMan().GetFurnitureObj(1)) != null && chair.GetActiveEntity() != null && chair.GetActiveEntity().ResStatus == BelraVex.ResStatus.OK));
+                    Tap(loop, chair);
+                    Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHomeCellMan().CurrentSelectInDecorate == 1));
+                    UnityEngine.Camera cam = BelraVex.BelraVexRoot.UECamera.Camera;
+                    UnityEngine.Vector3 from = cam.WorldToScreenPoint(chair.GetPos() + UnityEngine.Vector3.up);
+                    UnityEngine.Vector3 to = cam.WorldToScreenPoint(new UnityEngine.Vector3(7.2f, 0, 5.2f));
+                    loop.Execute("drag " + from.x + " " + from.y + " " + to.x + " " + to.y + " 3");
+                    loop.Execute("pause");
+                    loop.Execute("resume");
+
+                    string dump = loop.Execute("dump");
+                    Assert.Contains("GUI  label=\"SimpleTap Finger:0", dump);
+                    Assert.Contains("\nDragStart Finger:0", dump);
+                    Assert.Contains("\nDrag Finger:0", dump);
+                    Assert.Contains("\nDragEnd Finger:0", dump);
+                    Assert.Contains("GUI  label=\"DoReconnectWhenBackToGame", dump);
+                });
+            }
+            finally
+            {
+                UEPlatform.Platform.UseDebugSet = false;
+            }
         }
     }
 }
