@@ -312,7 +312,8 @@ namespace Update
 			bool bSucced = false;
 			int trycnt = 0;
 
-			while (mParam.MaxTry < 0 || trycnt < mParam.MaxTry)
+			// Release ends the tries: it drops the param and the client that they read.
+			while (mParam != null && mWebClient != null && (mParam.MaxTry < 0 || trycnt < mParam.MaxTry))
 			{
                 ++trycnt;
 
@@ -375,7 +376,8 @@ namespace Update
 
 			lock (mStateLocker)
 			{
-				mParam.LoadState = DOWN_LOAD_STATE.ERROR;
+				if (mParam != null)
+					mParam.LoadState = DOWN_LOAD_STATE.ERROR;
 			}
 		}
     }
