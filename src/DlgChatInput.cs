@@ -7,6 +7,10 @@ public class DlgChatInput : DlgChild
     public UIInput _input;
     public DlgButton SendBtn;
 
+    // Where the item put into the line is carried (pack -1: none).
+    private int mPack = -1;
+    private int mSlot = -1;
+
     public override void OnInit()
     {
         base.OnInit();
@@ -29,7 +33,17 @@ public class DlgChatInput : DlgChild
         {
             return;
         }
-        chatMan.SendMsg(_input.value, chat.Channel);
+        bool withItem = UEEditItemBase.UnserializeItemType(UEEditItemBase.GetUrl(_input.value)) == UEEditItemType.IvtrItem;
+        chatMan.SendMsg(_input.value, chat.Channel, withItem ? mPack : -1, mSlot);
         _input.value = string.Empty;
+        mPack = -1;
+    }
+
+    // A carried item goes into the line as its link.
+    public void PutItem(UEIvtrItem item, int pack, int slot)
+    {
+        mPack = pack;
+        mSlot = slot;
+        _input.value += UELinkIvtrItem.CreateLinkItem(item).GetText();
     }
 }

@@ -8,6 +8,7 @@ public class DlgItemHover : DlgPanel
     public UILabel _nameLabel;
     public UILabel _descLabel;
     public DlgButton _useButton;
+    public DlgButton _chatButton;
 
     private UEIvtrItem mItem;
     private int mSlot = -1;
@@ -20,6 +21,11 @@ public class DlgItemHover : DlgPanel
         {
             _useButton.Show(mSlot >= 0);
             _useButton.SetOnClickCallback(OnUseClick);
+        }
+        if (_chatButton != null)
+        {
+            _chatButton.Show(mSlot >= 0);
+            _chatButton.SetOnClickCallback(OnChatClick);
         }
 
         if (_item != null)
@@ -44,6 +50,17 @@ public class DlgItemHover : DlgPanel
         {
             mItem.Use(IVTR_TYPE.IVTR_NORMAL_PACK, mSlot);
             Close();
+        }
+    }
+
+    // The carried item is put into a line of the chat.
+    private void OnChatClick()
+    {
+        if (mItem != null && mSlot >= 0)
+        {
+            Close();
+            UEGlobal.GetUIMan().OpenDialog<DlgChatMain>(false)._tabView.SelectCell(DlgChatMain.CHAT_TAB, true);
+            UEGlobal.GetUIMan().GetDialog<DlgChatNormal>()._chatInput.PutItem(mItem, (int)IVTR_TYPE.IVTR_NORMAL_PACK, mSlot);
         }
     }
 }

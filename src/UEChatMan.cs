@@ -169,14 +169,14 @@ public class UEChatMan
         return can;
     }
 
-    public void SendMsg(string msg, UENetDef.ChatChannel channel)
+    public void SendMsg(string msg, UENetDef.ChatChannel channel, int pack = -1, int slot = -1)
     {
         if (!mCntChatCD.IsFull())
         {
             UEGlobal.ShowNotify(UEGlobal.GetString("CHAT_TOO_FAST"), DlgTipMan.MessageType.ERROR);
             return;
         }
-        UEC2SDlv.SendChatData((byte)channel, msg, -1, -1);
+        UEC2SDlv.SendChatData((byte)channel, msg, pack, slot);
         BeginChatCD(true);
     }
 

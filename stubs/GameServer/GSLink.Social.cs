@@ -54,7 +54,7 @@ public partial class GSLink
         chat.roleid = mRole.id;
         chat.name = UEDataUtil.MarshalString(mRole.name);
         chat.msg = p.msg;
-        chat.data = p.data;
+        chat.data = mWorld == null ? p.data : mWorld.ChatData(p.data);
         GSTeam team = mStore.TeamOf(mRole.id);
         GSLeague league = mStore.LeagueOf(mRole.id);
         if (p.channel == (byte)UENetDef.ChatChannel.TEAM)

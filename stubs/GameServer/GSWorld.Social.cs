@@ -35,4 +35,28 @@ public partial class GSWorld
         notify.team_id = team == null ? 0 : team.id;
         mLink.Server.SendTo(team == null ? new List<long> { mRole.id } : team.members, notify);
     }
+
+    // A line's data as the client sends it (ChatEquipItemC2S: the item's pack and slot, the chat
+    // skin), made into what the readers get (ChatEquipItemS2C: the item itself, the skin).
+    public Octets ChatData(Octets sent)
+    {
+        OctetsStreamLE os = UEDataUtil.ConvertOctetsToLE(sent);
+        if (os == null || sent.size() <= 0 || os.unmarshal_int() != (int)ChatEquipItemC2S.cmdid_type.chat_equip)
+        {
+            return sent;
+        }
+        GSItem item = At(Pack(os.unmarshal_byte()), os.unmarshal_short());
+        int skin = os.unmarshal_int();
+        OctetsStreamLE data = new OctetsStreamLE();
+        data.marshal(item == null ? (int)ChatEquipItemC2S.cmdid_type.chat_skin : 3);
+        if (item != null)
+        {
+            data.marshal(item.tid);
+            data.marshal(0);
+            data.marshal(0u);
+            data.marshal(mLink.Templates.IsEquipment(item.tid) ? EquipDetail(item) : new Octets());
+        }
+        data.marshal(skin);
+        return data;
+    }
 }

@@ -233,5 +233,36 @@ namespace Game.Tests
                 Assert.True(Shows(loop, "_nameLabel  label=\"Wolves\""));
             });
         }
+
+        [Fact]
+        public void Chat_AnItemPutIntoALineFromTheBagReachesTheOtherPlayer_AndItsLinkShowsItsHover()
+        {
+            Play.InWorld((server, role) => role.pack.Add(new GSItem { slot = 0, tid = 5001, count = 5 }), (loop, server, role) =>
+            {
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), Second(server));
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 0) != null));
+                loop.Execute("frames 300");
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().BagBtn);
+                DlgInventory bag = UIManager.Instance.GetDialog<DlgInventory>();
+                Play.Click(loop, bag._tabView.transform.Find("ItemTab"));
+                Play.Click(loop, bag._itemView.GetCell(0));
+                Assert.True(Play.IsShown<DlgItemHover>());
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgItemHover>()._chatButton);
+                DlgChatNormal chat = UIManager.Instance.GetDialog<DlgChatNormal>();
+                Assert.True(chat.IsShow());
+                Play.Click(loop, chat._chatInput.SendBtn);
+
+                // The other player gets the item itself; the line shows its name, whose link shows its hover.
+                WorldChat heard = bot.Wait<WorldChat>(c => c.roleid == role.id);
+                ChatEquipItemS2C data = new ChatEquipItemS2C();
+                data.Unmarshal(UEDataUtil.ConvertOctetsToLE(heard.data));
+                Assert.Equal(5001, data.theEquip.type);
+                Assert.True(Shows(loop, "[Enhance Stone][/url]"));
+                Play.Click(loop, chat._msgView.GetCell(chat._msgView.GetCellCount() - 1).GetCellComponent<LinkLabelClick>(0));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgItemHover>));
+                Assert.Equal("Enhance Stone", UIManager.Instance.GetDialog<DlgItemHover>()._nameLabel.text);
+                Assert.False(UIManager.Instance.GetDialog<DlgItemHover>()._chatButton.gameObject.activeSelf);
+            });
+        }
     }
 }
