@@ -16,11 +16,33 @@ public class DlgChatInput : DlgChild
         base.OnInit();
         SendBtn.SetOnClickCallback(SendBtnOnClick);
         RedPacketBtn.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgRedPacketMain>(false); });
+        UnifiedBtn.SetOnClickCallback(OnUnifiedClick);
     }
 
-    // The voice SDK manager records nothing, so there is no recording to stop.
+    private bool mRecording;
+
+    // The voice button starts a recording; pressed again, it ends and sends it.
+    private void OnUnifiedClick()
+    {
+        if (mRecording)
+        {
+            StopRecording();
+            return;
+        }
+        mRecording = true;
+        YunvaMan._instance.StartRecord();
+    }
+
+    // The recording ends and goes to the chat window's channel.
     public void StopRecording()
     {
+        DlgChatNormal chat = UEGlobal.GetUIMan().GetDialog<DlgChatNormal>();
+        if (!mRecording || chat == null)
+        {
+            return;
+        }
+        mRecording = false;
+        YunvaMan._instance.StopRecord(chat.Channel);
     }
 
     public DlgButton UnifiedBtn;

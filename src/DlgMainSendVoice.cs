@@ -21,7 +21,7 @@ public class DlgMainSendVoice : DlgChild
         SetChannel(inTeam ? UENetDef.ChatChannel.TEAM : UENetDef.ChatChannel.WORLD);
     }
 
-    // The voice SDK manager records nothing, so there is no recording to stop.
+    // The main screen's voice channel starts no recording, so there is none to stop.
     public void StopRecording()
     {
     }

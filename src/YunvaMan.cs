@@ -20,6 +20,7 @@ public class YunvaMan
     private Queue<VoiceItem> mPlayQueue = new Queue<VoiceItem>();
     private VoiceItem mPlaying = null;
     private uint mDownloadIndex = 0;
+    private uint mRecordIndex = 0;
 
     /// <summary>
     /// Logs in to the voice service as the role that entered the game.
@@ -30,6 +31,33 @@ public class YunvaMan
         {
             UELogMan.LogError("yunva login failed, role " + roleId, LoggerFile.LF_DEFAULT);
         }
+    }
+
+    public void StartRecord()
+    {
+        YunVaImSDK.Instance.RecordStartRequest(BelraVexRoot.PersistentDataPath + "/record_" + (mRecordIndex++) + ".amr");
+    }
+
+    /// <summary>
+    /// Ends the recording under way: the host's line shows it at once, and once uploaded its link
+    /// goes to the channel.
+    /// </summary>
+    public void StopRecord(UENetDef.ChatChannel channel)
+    {
+        YunVaImSDK.Instance.RecordStopRequest(delegate (bool success, string filePath, uint duration)
+        {
+            UEHostPlayer host = UEGlobal.GetHostPlayer();
+            if (success && host != null)
+            {
+                UELinkVoice link = new UELinkVoice();
+                link.filePath = filePath;
+                link.duration = duration;
+                link.CreateContent();
+                VoiceItem item = UEChatMan.AddChatMessage(link.GetText(), channel, host.CID, host.Name).voiceItem;
+                item.filePath = filePath;
+                UploadVoice(item);
+            }
+        });
     }
 
     public void UploadVoice(VoiceItem item)

@@ -264,5 +264,26 @@ namespace Game.Tests
                 Assert.False(UIManager.Instance.GetDialog<DlgItemHover>()._chatButton.gameObject.activeSelf);
             });
         }
+
+        [Fact]
+        public void Chat_AVoiceLineRecordedFromTheChatInputReachesTheOtherPlayer()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), Second(server));
+                loop.Execute("frames 300");
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.CHAT_TAB));
+                DlgChatInput input = UIManager.Instance.GetDialog<DlgChatNormal>()._chatInput;
+                Play.Click(loop, input.UnifiedBtn);
+                Play.Click(loop, input.UnifiedBtn);
+
+                WorldChat heard = bot.Wait<WorldChat>(c => c.roleid == role.id);
+                string url = UEEditItemBase.GetUrl(UEDataUtil.UnmarshalString(heard.msg));
+                Assert.Equal(UEEditItemType.Voice, UEEditItemBase.UnserializeItemType(url));
+                Assert.True(System.IO.File.Exists(UEEditItemBase.UnserializeFields(url)[0]));
+                Assert.True(Shows(loop, "label=\"1\"\""));
+            });
+        }
     }
 }

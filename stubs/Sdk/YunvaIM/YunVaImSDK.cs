@@ -22,6 +22,10 @@ namespace YunvaIM
 
         public string UserId { get; private set; }
 
+        // The recording under way: its file and when it began (null path: none).
+        private string mRecordPath;
+        private DateTime mRecordStart;
+
         public bool Login(string userId)
         {
             UserId = userId;
@@ -69,6 +73,26 @@ namespace YunvaIM
 
         public void StopPlayAudio()
         {
+        }
+
+        public void RecordStartRequest(string filePath)
+        {
+            mRecordPath = filePath;
+            mRecordStart = DateTime.Now;
+        }
+
+        /// <summary>
+        /// Ends the recording: its file holds no sound, and it lasted the seconds since its start
+        /// (one at least). Without a recording nothing answers.
+        /// </summary>
+        public void RecordStopRequest(Action<bool, string, uint> callback)
+        {
+            string path = mRecordPath;
+            if (path == null)
+                return;
+            mRecordPath = null;
+            File.WriteAllBytes(path, new byte[0]);
+            callback(true, path, (uint)Math.Max(1, (DateTime.Now - mRecordStart).TotalSeconds));
         }
     }
 }
