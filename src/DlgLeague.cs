@@ -9,6 +9,23 @@ public class DlgLeague : DlgPanel
     public UILabel _announceLabel;
     public UILabel _levelLabel;
     public GameObject _impeachMark;
+    public DlgButton _applyButton;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_applyButton != null)
+        {
+            _applyButton.SetOnClickCallback(OnApplyClick);
+        }
+    }
+
+    // The league's applications open in their list, its first page asked for.
+    private void OnApplyClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgLeagueApplyList>(false);
+        UEGlobal.GetLeagueMan().RequestLeagueApplyList(0);
+    }
 
     // The mark shows while the chairman is being impeached.
     public void OnAccuseDataRe(LANRAREL.LeagueImpeachApply_Re p)

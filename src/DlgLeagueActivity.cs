@@ -1,7 +1,7 @@
 /// <summary>
 /// The league's activities (war, dinner, boss, guard core, camp battle), one cell each in that
 /// order: a mark while it is open, one while the host is in its region, and the experience it
-/// gave the host.
+/// gave the host. The chairman opens a closed one on his line and map.
 /// </summary>
 public class DlgLeagueActivity : DlgChild
 {
@@ -46,6 +46,22 @@ public class DlgLeagueActivity : DlgChild
         if (exp != null)
         {
             exp.text = info.exp.ToString();
+        }
+        DlgButton openBtn = cell.GetCellComponent<DlgButton>(3);
+        UELeague league = UEGlobal.GetHostLeague();
+        if (openBtn != null)
+        {
+            openBtn.Show(!info.open && league != null && league.HostInfo != null && league.HostInfo.caste == (byte)LEAGUE_CASTES.CASTE_CHAIRMAN);
+            openBtn.SetOnClickCallback(delegate () { OpenActivity((UELeagueActivityMan.LeagueActivityType)index); });
+        }
+    }
+
+    private void OpenActivity(UELeagueActivityMan.LeagueActivityType type)
+    {
+        UEWorld world = UEGlobal.GetCurWorld();
+        if (world != null)
+        {
+            UEC2SDlv.SetLeagueActivity(type, UEGlobal.GetServerListMan().CurLineID, world.InstanceID);
         }
     }
 }

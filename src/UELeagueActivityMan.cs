@@ -77,6 +77,11 @@ public class UELeagueActivityMan
         {
             mLeagueWar = open ? (mLeagueWar ?? new LeagueWar()) : null;
         }
+        DlgLeagueActivity dlg = UEGlobal.GetUIMan().GetDialog<DlgLeagueActivity>();
+        if (dlg != null)
+        {
+            dlg.RefreshActivity();
+        }
     }
 
     public void OnGetLeagueActivityConfigRe(LANRAREL.GetLeagueActivityCfg_Re data)

@@ -449,6 +449,7 @@ public class UEPrtclLeague
             {
                 player.LeagueCaste = LEAGUE_CASTES.CASTE_RESERVE;
             }
+            UEC2SDlv.GetLeagueActivity(UELeagueActivityMan.LeagueActivityType.Boss);
 
             //发送打点事件
             UELeague league = UEGlobal.GetHostLeague();

@@ -11,6 +11,8 @@ public class GSLeague
     public long chairman { get; set; }
     public int create_time { get; set; }
     public List<long> members { get; set; } = new List<long>();
+    // Those who asked to join, in the order they asked, until the chairman answers.
+    public List<long> applies { get; set; } = new List<long>();
     // The activities opened (by type), and where: "line,map".
     public Dictionary<int, string> activities { get; set; } = new Dictionary<int, string>();
 }

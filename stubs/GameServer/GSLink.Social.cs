@@ -678,7 +678,8 @@ public partial class GSLink
         Send(re);
     }
 
-    // The leagues take whoever applies (their auto-join is on): he joins at once and is sent it.
+    // An application waits in the league's apply list until the chairman answers it; the
+    // chairman, when in the world, is told of it.
     private void OnApplyJoinLeague(ApplyJoinLeague p)
     {
         GSLeague league = mStore.leagues.Find(l => l.id == p.league_id);
@@ -691,15 +692,82 @@ public partial class GSLink
             Send(re);
             return;
         }
-        league.members.Add(mRole.id);
+        if (!league.applies.Contains(mRole.id))
+        {
+            league.applies.Add(mRole.id);
+        }
         mStore.Save();
         re.retcode = (uint)NET_ERROR.ERR_SUCCESS;
         Send(re);
-        JoinLeagueResult result = new JoinLeagueResult();
-        result.roleid = mRole.id;
-        result.bAgree = 1;
-        Send(result);
-        SendLeague(0);
+        NewApplyJoinLeague notify = new NewApplyJoinLeague();
+        notify.roleid = league.chairman;
+        mServer.SendTo(new List<long> { league.chairman }, notify);
+    }
+
+    // The chairman's league's applications, a page of them.
+    private void OnGetLeagueApplyList(GetLeagueApplyList p)
+    {
+        GSLeague league = mStore.LeagueOf(mRole.id);
+        GetLeagueApplyList_Re re = new GetLeagueApplyList_Re();
+        re.roleid = mRole.id;
+        re.applyinfos = new RpcDataVector<LeagueApplyInfo>();
+        if (league == null || league.chairman != mRole.id)
+        {
+            re.retcode = (uint)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        re.page_total = (uint)Math.Max(1, (league.applies.Count + LEAGUE_PAGE_SIZE - 1) / LEAGUE_PAGE_SIZE);
+        re.page_num = Math.Min(p.page_num, re.page_total - 1);
+        List<long> page = league.applies.GetRange((int)re.page_num * LEAGUE_PAGE_SIZE, Math.Min(LEAGUE_PAGE_SIZE, league.applies.Count - (int)re.page_num * LEAGUE_PAGE_SIZE));
+        foreach (GSRole role in mStore.FindRoles(page))
+        {
+            LeagueApplyInfo apply = new LeagueApplyInfo();
+            apply.roleid = role.id;
+            apply.name = UEDataUtil.MarshalString(role.name);
+            apply.level = (ushort)role.level;
+            apply.prof = role.prof;
+            apply.gender = role.gender;
+            re.applyinfos.Add(apply);
+        }
+        Send(re);
+    }
+
+    // The chairman lets an applicant in or refuses him; the applicant, when in the world, is told,
+    // and one let in gets his league.
+    private void OnLeagueAuditApply(LeagueAuditApply p)
+    {
+        GSLeague league = mStore.LeagueOf(mRole.id);
+        LeagueAuditApply_Re re = new LeagueAuditApply_Re();
+        re.roleid = mRole.id;
+        re.apply_player_id = p.apply_player_id;
+        re.bAgree = p.bAgree;
+        if (league == null || league.chairman != mRole.id || !league.applies.Remove(p.apply_player_id))
+        {
+            re.retcode = (uint)(league == null || league.chairman != mRole.id ? NET_ERROR.ERR_ROLE_FORBID : NET_ERROR.ERR_LEAGUE_ROLE_NOT_IN_APPLICANTS);
+            Send(re);
+            return;
+        }
+        bool join = p.bAgree == 1 && mStore.LeagueOf(p.apply_player_id) == null;
+        if (join)
+        {
+            league.members.Add(p.apply_player_id);
+        }
+        mStore.Save();
+        re.retcode = (uint)NET_ERROR.ERR_SUCCESS;
+        Send(re);
+        GSLink link = mServer.FindLink(p.apply_player_id);
+        if (link != null)
+        {
+            JoinLeagueResult result = new JoinLeagueResult();
+            result.roleid = p.apply_player_id;
+            result.bAgree = (byte)(join ? 1 : 0);
+            link.Send(result);
+            if (join)
+            {
+                link.SendLeague(0);
+            }
+        }
     }
 
     // The chairman opens a league activity on a line and map.

@@ -446,6 +446,12 @@ public partial class GSLink
             case ApplyJoinLeague.PROTOCOL_TYPE:
                 OnApplyJoinLeague((ApplyJoinLeague)p);
                 break;
+            case GetLeagueApplyList.PROTOCOL_TYPE:
+                OnGetLeagueApplyList((GetLeagueApplyList)p);
+                break;
+            case LeagueAuditApply.PROTOCOL_TYPE:
+                OnLeagueAuditApply((LeagueAuditApply)p);
+                break;
             case SetLeagueActivity.PROTOCOL_TYPE:
                 OnSetLeagueActivity((SetLeagueActivity)p);
                 break;

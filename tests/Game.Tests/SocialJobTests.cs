@@ -204,7 +204,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void League_AnotherPlayersLeagueIsListedJoinedAndShown()
+        public void League_AnotherPlayersLeagueIsListedAndAppliedTo_TheChairmanLetsHimIn_AndItsActivitiesShow()
         {
             Play.InWorld((loop, server, role) =>
             {
@@ -225,12 +225,30 @@ namespace Game.Tests
                 Assert.True(Shows(loop, "label=\"Wolves\""));
                 Play.Click(loop, join._leagueView.GetCell(0));
                 Play.Click(loop, join._applyButton);
+
+                // The application waits until the chairman lets him in.
+                Assert.True(Play.RunUntil(loop, () => server.Store.leagues[0].applies.Count == 1));
+                Assert.Null(UEGlobal.GetHostPlayer().GetLeague());
+                LANRAREL.SetLeagueActivity open = new LANRAREL.SetLeagueActivity();
+                open.activity_type = (byte)UELeagueActivityMan.LeagueActivityType.Boss;
+                bot.Send(open);
+                GetLeagueApplyList ask = new GetLeagueApplyList();
+                bot.Send(ask);
+                Assert.Equal(role.id, ((LANRAREL.Rpcdata.LeagueApplyInfo)bot.Wait<GetLeagueApplyList_Re>(r => true).applyinfos[0]).roleid);
+                LeagueAuditApply audit = new LeagueAuditApply();
+                audit.apply_player_id = role.id;
+                audit.bAgree = 1;
+                bot.Send(audit);
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetLeague() != null));
                 Assert.Equal(new long[] { other.id, role.id }, server.Store.leagues[0].members);
 
+                // His league's window shows its name and the boss activity the chairman opened.
                 Play.Click(loop, menu.ButtonLeague);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeague>));
                 Assert.True(Shows(loop, "_nameLabel  label=\"Wolves\""));
+                DlgLeagueActivity activity = UIManager.Instance.GetDialog<DlgLeagueActivity>();
+                Assert.True(activity._activityView.GetCell((int)UELeagueActivityMan.LeagueActivityType.Boss).GetCellComponent<UISprite>(0).gameObject.activeSelf);
+                Assert.False(activity._activityView.GetCell((int)UELeagueActivityMan.LeagueActivityType.War).GetCellComponent<UISprite>(0).gameObject.activeSelf);
             });
         }
 
@@ -283,6 +301,56 @@ namespace Game.Tests
                 Assert.Equal(UEEditItemType.Voice, UEEditItemBase.UnserializeItemType(url));
                 Assert.True(System.IO.File.Exists(UEEditItemBase.UnserializeFields(url)[0]));
                 Assert.True(Shows(loop, "label=\"1\"\""));
+            });
+        }
+
+        [Fact]
+        public void League_TheChairmanOpensAnActivity_AndAcceptsOneApplicationAndRefusesAnother()
+        {
+            Play.InWorld((server, role) =>
+            {
+                GSLeague lions = new GSLeague { id = server.Store.next_league_id++, name = "Lions", announce = string.Empty, level = 1, chairman = role.id };
+                lions.members.Add(role.id);
+                server.Store.leagues.Add(lions);
+            }, (loop, server, role) =>
+            {
+                GSRole first = Second(server, "First");
+                GSRole second = Second(server);
+                using Bot one = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), first);
+                using Bot two = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), second);
+                foreach (Bot bot in new[] { one, two })
+                {
+                    ApplyJoinLeague apply = new ApplyJoinLeague();
+                    apply.league_id = server.Store.leagues[0].id;
+                    bot.Send(apply);
+                    Assert.Equal(0u, bot.Wait<ApplyJoinLeague_Re>(r => true).retcode);
+                }
+
+                Play.Click(loop, Play.OpenMainMenu(loop).ButtonLeague);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeague>));
+                DlgScrollView activities = UIManager.Instance.GetDialog<DlgLeagueActivity>()._activityView;
+                int boss = (int)UELeagueActivityMan.LeagueActivityType.Boss;
+                Assert.True(activities.GetCell(boss).GetCellComponent<DlgButton>(3).gameObject.activeSelf);
+                Play.Click(loop, activities.GetCell(boss).GetCellComponent<DlgButton>(3));
+                Assert.True(Play.RunUntil(loop, () => activities.GetCell(boss).GetCellComponent<UISprite>(0).gameObject.activeSelf));
+                Assert.False(activities.GetCell(boss).GetCellComponent<DlgButton>(3).gameObject.activeSelf);
+                Assert.True(server.Store.leagues[0].activities.ContainsKey((int)UELeagueActivityMan.LeagueActivityType.Boss));
+
+                // The applications wait in the list: the first is let in, the other refused.
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgLeague>()._applyButton);
+                DlgLeagueApplyList list = UIManager.Instance.GetDialog<DlgLeagueApplyList>();
+                Assert.True(Play.RunUntil(loop, () => list.IsShow() && list._applyView.GetCellCount() == 2));
+                Assert.True(Shows(loop, "Name  label=\"First\""));
+                Play.Click(loop, list._applyView.GetCell(0));
+                Play.Click(loop, list._agreeButton);
+                Assert.True(Play.RunUntil(loop, () => list._applyView.GetCellCount() == 1));
+                Assert.Equal(1, one.Wait<JoinLeagueResult>(r => true).bAgree);
+                Play.Click(loop, list._applyView.GetCell(0));
+                Play.Click(loop, list._refuseButton);
+                Assert.True(Play.RunUntil(loop, () => list._applyView.GetCellCount() == 0));
+                Assert.Equal(0, two.Wait<JoinLeagueResult>(r => true).bAgree);
+                Assert.Equal(new long[] { role.id, first.id }, server.Store.leagues[0].members);
+                Assert.Empty(server.Store.leagues[0].applies);
             });
         }
     }
