@@ -100,5 +100,9 @@ public class DlgChatNormal : DlgPanel
         {
             UERedPacketWorldLink.OnLinkClick(url);
         }
+        else if (UEEditItemBase.UnserializeItemType(url) == UEEditItemType.AnnounceCoord)
+        {
+            UELinkCoordBase.OnLinkClick(url);
+        }
     }
 }

@@ -81,6 +81,22 @@ public class UELinkCoordBase : UEEditItemBase
     {
         mShowText = string.Format("({0},{1})", (int)Pos.x, (int)Pos.z);
     }
+
+    /// <summary>
+    /// A click on a place link walks the host to the place in its scene.
+    /// </summary>
+    public static void OnLinkClick(string url)
+    {
+        string[] fields = UnserializeFields(url);
+        UEHostPlayer host = UEGlobal.GetHostPlayer();
+        Vector3 pos;
+        int sceneId;
+        if (host != null && fields.Length >= 4 && float.TryParse(fields[0], out pos.x) && float.TryParse(fields[1], out pos.y)
+            && float.TryParse(fields[2], out pos.z) && int.TryParse(fields[3], out sceneId))
+        {
+            host.NavToPos(pos, sceneId);
+        }
+    }
 }
 
 /// <summary>

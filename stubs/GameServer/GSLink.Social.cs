@@ -787,6 +787,31 @@ public partial class GSLink
         mStore.Save();
         Send(re);
         OnGetLeagueActivity(p.activity_type);
+        if (p.activity_type == (byte)UELeagueActivityMan.LeagueActivityType.Boss)
+        {
+            BossStart(league, (int)p.map_id);
+        }
+    }
+
+    // The league hears that its chairman called the boss, at his place on the map (UEPrtclChat's
+    // MSG_LEAGUE_BOSS_ACTIVITY_START); the stand-in keeps no league boss, so it is named by none.
+    private void BossStart(GSLeague league, int map)
+    {
+        OctetsStreamLE data = new OctetsStreamLE();
+        data.marshal(UEDataUtil.MarshalString(mRole.name));
+        data.marshal(UEDataUtil.MarshalString(league.name));
+        data.marshal((byte)LEAGUE_CASTES.CASTE_CHAIRMAN);
+        data.marshal(map);
+        data.marshal((uint)map);
+        data.marshal(mRole.x);
+        data.marshal(mRole.y);
+        data.marshal(mRole.z);
+        data.marshal(0u);
+        WorldChat chat = new WorldChat();
+        chat.channel = (byte)UENetDef.ChatChannel.WORLD;
+        chat.roleid = (long)CHAT_SRC_TYPE.MSG_LEAGUE_BOSS_ACTIVITY_START;
+        chat.data = data;
+        mServer.SendTo(league.members, chat);
     }
 
     // Whether the role's league has the activity open, and where.

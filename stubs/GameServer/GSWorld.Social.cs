@@ -59,4 +59,27 @@ public partial class GSWorld
         data.marshal(skin);
         return data;
     }
+
+    // The role's league hears where he died (UEPrtclChat's MSG_LEAGUE_MEMBER_DEATH).
+    private void TellLeagueOfDeath()
+    {
+        GSLeague league = mLink.Store.LeagueOf(mRole.id);
+        if (league == null)
+        {
+            return;
+        }
+        OctetsStreamLE msg = new OctetsStreamLE();
+        msg.marshal(mRole.level);
+        msg.marshal(mRole.world_tid);
+        msg.marshal(mRole.x);
+        msg.marshal(mRole.y);
+        msg.marshal(mRole.z);
+        msg.marshal((byte)(league.chairman == mRole.id ? LEAGUE_CASTES.CASTE_CHAIRMAN : LEAGUE_CASTES.CASTE_RESERVE));
+        msg.marshal(UEDataUtil.MarshalString(mRole.name));
+        WorldChat chat = new WorldChat();
+        chat.channel = (byte)UENetDef.ChatChannel.LEAGUE;
+        chat.roleid = (long)CHAT_SRC_TYPE.MSG_LEAGUE_MEMBER_DEATH;
+        chat.msg = msg;
+        mLink.Server.SendTo(league.members, chat);
+    }
 }

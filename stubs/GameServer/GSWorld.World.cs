@@ -255,6 +255,7 @@ public partial class GSWorld
         info.dead_count = mDeaths;
         info.resurrect_delay = REVIVE_DELAY;
         Send(info);
+        TellLeagueOfDeath();
     }
 
     // The health a revive gives back; a paid one takes the item of the config's first step.

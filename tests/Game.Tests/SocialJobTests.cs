@@ -335,6 +335,7 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => activities.GetCell(boss).GetCellComponent<UISprite>(0).gameObject.activeSelf));
                 Assert.False(activities.GetCell(boss).GetCellComponent<DlgButton>(3).gameObject.activeSelf);
                 Assert.True(server.Store.leagues[0].activities.ContainsKey((int)UELeagueActivityMan.LeagueActivityType.Boss));
+                Assert.True(Shows(loop, ", Chairman of Lions, calls the league to the boss  at [url="));
 
                 // The applications wait in the list: the first is let in, the other refused.
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgLeague>()._applyButton);
@@ -351,6 +352,50 @@ namespace Game.Tests
                 Assert.Equal(0, two.Wait<JoinLeagueResult>(r => true).bAgree);
                 Assert.Equal(new long[] { role.id, first.id }, server.Store.leagues[0].members);
                 Assert.Empty(server.Store.leagues[0].applies);
+            });
+        }
+
+        [Fact]
+        public void League_AMembersDeathShowsAPlaceLink_ThatWalksTheHostThere()
+        {
+            GSRole other = null;
+            Play.InWorld((server, role) =>
+            {
+                other = Second(server);
+                other.hp = 10;
+                other.skills[2] = 1;
+                other.x = 4;
+                other.z = 3;
+                GSLeague lions = new GSLeague { id = server.Store.next_league_id++, name = "Lions", announce = string.Empty, level = 1, chairman = role.id };
+                lions.members.Add(role.id);
+                lions.members.Add(other.id);
+                server.Store.leagues.Add(lions);
+            }, (loop, server, role) =>
+            {
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.CHAT_TAB));
+                DlgChatNormal chat = UIManager.Instance.GetDialog<DlgChatNormal>();
+                Play.Click(loop, chat._channelView.GetCell(2));
+
+                // The other member falls to the wolf's blow.
+                List<uint> wolves = new List<uint> { 8001 };
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetNPCMan().FindNearestNPC(wolves, true, true, false) != null));
+                LineData line = new LineData();
+                line.command_data = new UEGSC2SGetAllData().Marshal();
+                bot.Send(line);
+                UEGSC2SCastSkill cast = new UEGSC2SCastSkill();
+                cast.skill_id = 2;
+                cast.target = UEGlobal.GetNPCMan().FindNearestNPC(wolves, true, true, false).NID;
+                line.command_data = cast.Marshal();
+                bot.Send(line);
+
+                Assert.NotNull(bot.Wait<WorldChat>(c => c.roleid == (long)CHAT_SRC_TYPE.MSG_LEAGUE_MEMBER_DEATH));
+                Assert.True(Shows(loop, "Member Second (level 1) has fallen at [url="));
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                Play.Click(loop, chat._msgView.GetCell(chat._msgView.GetCellCount() - 1).GetCellComponent<LinkLabelClick>(0));
+                Assert.True(host.IsAutoMoving());
+                Assert.True(Play.RunUntil(loop, () => BelraVex.UEMathUtil.MagnitudeH(host.GetPos() - new UnityEngine.Vector3(4, 0, 3)) < 0.3f));
             });
         }
     }
