@@ -8,7 +8,11 @@ using LANRAREL.Rpcdata;
 
 public partial class GSLink
 {
-    // A sign-up is matched at once: one role is enough for a match.
+    // A sign-up refused: the role's entries to the dungeon are used up for the day.
+    private const int ERR_ENTER_TIMES = 377;
+
+    // A sign-up is matched at once: one role is enough for a match; a dungeon whose entries the role
+    // used up today is refused.
     private void OnPlatformRegister(PlatformRegister p)
     {
         PlatformRegister_Re re = new PlatformRegister_Re();
@@ -19,6 +23,12 @@ public partial class GSLink
         re.member_list = new RpcDataVector<PlatformMemberInfo>();
         bool known = Templates.InstanceOf(p.tid) > 0;
         re.retcode = known ? (int)NET_ERROR.ERR_SUCCESS : (int)NET_ERROR.ERR_PLATFORM_FAIL_MAX;
+        if (known && mWorld != null && !mWorld.CanEnter(p.tid))
+        {
+            known = false;
+            re.retcode = ERR_ENTER_TIMES;
+            re.err_role = mRole.id;
+        }
         Send(re);
         if (!known)
         {
@@ -103,31 +113,24 @@ public partial class GSLink
         Send(re);
     }
 
-    // A page of a ranking: the roles kept, by arena wins for the arena's rankings, else by level and
-    // experience.
+    // A page of a ranking: the roles kept (the leagues, for the leagues' rankings) by the ranking's
+    // value, the higher level first where the values are even.
     private void OnGetIntimeTop(GetIntimeTop p)
     {
         const int PAGE_SIZE = 20;
-        bool arena = p.tid == DlgRankPlayerArena.RANK_ID || p.tid == DlgRank3V3.RANK_ID;
-        List<GSRole> roles = AllRoles();
-        roles.Sort((a, b) => arena ? b.arena_win.CompareTo(a.arena_win)
-            : (a.level != b.level ? b.level.CompareTo(a.level) : b.exp.CompareTo(a.exp)));
+        bool leagues = p.tid == DlgRankLeague.RANK_ID || p.tid == DlgRankCampLeague.RANK_ID;
+        List<TopItem> items = leagues ? LeagueItems(p.tid) : RoleItems(p.tid);
+        GSLeague own = mStore.LeagueOf(mRole.id);
+        long self = !leagues ? mRole.id : own == null ? 0 : own.id;
         GetIntimeTop_Re re = new GetIntimeTop_Re();
         re.tid = p.tid;
         re.pageid = p.pageid;
-        re.maxsize = roles.Count;
-        re.selfrank = roles.IndexOf(mRole) + 1;
+        re.maxsize = items.Count;
+        re.selfrank = self == 0 ? 0 : items.FindIndex(i => i.roleid == self) + 1;
         re.items = new RpcDataVector<TopItem>();
-        for (int i = p.pageid * PAGE_SIZE; i >= 0 && i < roles.Count && i < (p.pageid + 1) * PAGE_SIZE; i++)
+        for (int i = p.pageid * PAGE_SIZE; i >= 0 && i < items.Count && i < (p.pageid + 1) * PAGE_SIZE; i++)
         {
-            TopItem item = new TopItem();
-            item.roleid = roles[i].id;
-            item.name = UEDataUtil.MarshalString(roles[i].name);
-            item.prof = roles[i].prof;
-            item.gender = roles[i].gender;
-            item.value = arena ? roles[i].arena_win : roles[i].level;
-            item.value2 = roles[i].exp;
-            re.items.Add(item);
+            re.items.Add(items[i]);
         }
         Send(re);
     }
@@ -218,9 +221,14 @@ public partial class GSLink
         Send(re);
     }
 
-    // The role is asked for a duel or a hug by another.
+    // The role is asked for a duel or a hug by another, whose name he is told first.
     public void AskedBy(string kind, GSRole asker)
     {
+        GetPlayerBaseInfo named = new GetPlayerBaseInfo();
+        named.roleid = mRole.id;
+        named.playerlist = new LongVector();
+        named.playerlist.Add(asker.id);
+        OnGetPlayerBaseInfo(named);
         mWorld.AskedBy(kind, asker);
     }
 }

@@ -103,6 +103,10 @@ namespace Game.Tests
                 DlgEquipReinforce reinforce = Dlg<DlgEquipReinforce>();
                 Assert.True(Play.RunUntil(loop, () => reinforce._equipGridView.GetCell(0).GetComponent<DlgInventoryItem>().IvtrItem != null));
                 Play.Click(loop, reinforce._equipGridView.GetCell(0));
+                // At +0 the panel shows the first step's cost, not the upper limit.
+                string dump = loop.Execute("dump");
+                Assert.Contains("NormalCon/_needMoneyLabel  label=\"100\"", dump);
+                Assert.DoesNotContain("UpperlimitCon", dump);
                 Play.Click(loop, reinforce._reinforceBtn);
                 Assert.True(Play.RunUntil(loop, () => role.equipment[0].reinforce == 1));
                 Assert.Equal(900, role.money);
@@ -163,6 +167,7 @@ namespace Game.Tests
                 Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.gem));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGemInlay>));
                 DlgGemInlay inlay = Dlg<DlgGemInlay>();
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Equip0/_gemNumLabel  label=\"0/2\"")));
                 Play.Click(loop, inlay.EquipView.GetCell(0));
                 Play.Click(loop, inlay.GemSlotView.GetCell(0));
                 Play.Click(loop, inlay.GemView.GetCell(0));
@@ -201,6 +206,117 @@ namespace Game.Tests
                 Play.Click(loop, wing._switchButton);
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().WingID == 3001));
                 Assert.Equal(3001, role.wing);
+            });
+        }
+
+        // The wing page, from the equipment window's wing tab.
+        private static DlgWing OpenWing(PlayerLoop loop)
+        {
+            Play.Click(loop, OpenEquipMain(loop).GetTabCell(DlgEquipMain.ChildPanelEnum.wing));
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgWing>));
+            return Dlg<DlgWing>();
+        }
+
+        private static bool Notified(PlayerLoop loop, string text)
+        {
+            return Play.RunUntil(loop, () => loop.Execute("dump").Contains("_notifyLabel  label=\"" + text + "\""));
+        }
+
+        [Fact]
+        public void Wing_UnlockedTrainedBrokenThroughAndQuenchedEachPaidFromTheRolesState()
+        {
+            InWorld((server, role) =>
+            {
+                role.level = 10;
+                role.money = 2100;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 7 });
+                role.pack.Add(new GSItem { slot = 0, tid = 3001, count = 1 });
+            }, (loop, server, role) =>
+            {
+                DlgWing wing = OpenWing(loop);
+                Assert.True(Play.RunUntil(loop, () => wing._unlockButton.gameObject.activeInHierarchy));
+                Play.Click(loop, wing._unlockButton);
+                Assert.True(Play.RunUntil(loop, () => wing._trainButton.gameObject.activeInHierarchy));
+                Assert.Equal(0, role.wings[3001]);
+                Assert.Equal(1100, role.money);
+
+                // Each training step takes two stones and raises the first attribute below its most.
+                Play.Click(loop, wing._trainButton);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_attrLabels/Attr1  label=\"5\"")));
+                Play.Click(loop, wing._trainButton);
+                Assert.True(Play.RunUntil(loop, () => wing._breakButton.gameObject.activeInHierarchy));
+                Assert.Contains("_attrLabels/Attr2  label=\"3\"", loop.Execute("dump"));
+                Play.Click(loop, wing._breakButton);
+                Assert.True(Play.RunUntil(loop, () => role.wing == 3001 && wing._switchButton.gameObject.activeInHierarchy));
+                Assert.Equal(100, role.money);
+                Assert.Equal(1, role.equip_pack[0].count);
+
+                Play.Click(loop, Dlg<DlgWingMain>()._secondLevelView.GetCell((int)DlgWingMain.WingTab.WingQuenching));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgWingRefinement>));
+                DlgWingRefinement quench = Dlg<DlgWingRefinement>();
+                Play.Click(loop, quench._quenchButton);
+                Assert.True(Play.RunUntil(loop, () => quench._resultLabel.text != string.Empty));
+                Assert.Equal(0, role.money);
+                Play.Click(loop, quench._confirmButton);
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, quench._pointLabel, "1")));
+                Assert.True(role.vars.ContainsKey("wing.3001.q0.type"));
+
+                // Without a stone the next quench is refused.
+                Play.Click(loop, quench._quenchButton);
+                Assert.True(Notified(loop, "Not enough Enhance Stone."));
+                Assert.False(role.vars.ContainsKey("wing.3001.q1.type"));
+            });
+        }
+
+        [Fact]
+        public void Wing_UnlockTrainAndBreakRefusedWithoutTheirMeans()
+        {
+            InWorld((server, role) =>
+            {
+                role.level = 10;
+                role.money = 999;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
+            }, (loop, server, role) =>
+            {
+                DlgWing wing = OpenWing(loop);
+                Assert.True(Play.RunUntil(loop, () => wing._unlockButton.gameObject.activeInHierarchy));
+                Play.Click(loop, wing._unlockButton);
+                Assert.True(Notified(loop, "Not enough gold."));
+                Assert.Empty(role.wings);
+            });
+
+            // One stone is left after the activation; a training step takes two.
+            InWorld((server, role) =>
+            {
+                role.level = 10;
+                role.money = 1000;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 2 });
+            }, (loop, server, role) =>
+            {
+                DlgWing wing = OpenWing(loop);
+                Assert.True(Play.RunUntil(loop, () => wing._unlockButton.gameObject.activeInHierarchy));
+                Play.Click(loop, wing._unlockButton);
+                Assert.True(Play.RunUntil(loop, () => wing._trainButton.gameObject.activeInHierarchy));
+                Play.Click(loop, wing._trainButton);
+                Assert.True(Notified(loop, "Not enough Enhance Stone."));
+                Assert.False(role.vars.ContainsKey("wing.3001.0"));
+            });
+
+            // A fully trained wing waits for its break, which the role cannot pay.
+            InWorld((server, role) =>
+            {
+                role.level = 10;
+                role.wings[3001] = 0;
+                role.vars["wing.3001.0"] = 1;
+                role.vars["wing.3001.1"] = 1;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
+            }, (loop, server, role) =>
+            {
+                DlgWing wing = OpenWing(loop);
+                Assert.True(Play.RunUntil(loop, () => wing._breakButton.gameObject.activeInHierarchy));
+                Play.Click(loop, wing._breakButton);
+                Assert.True(Notified(loop, "Not enough gold."));
+                Assert.Equal(0, role.wings[3001]);
             });
         }
 
@@ -267,6 +383,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LatticeAndCultivation_StayUnlockedAfterANewLogin()
+        {
+            InWorld((server, role) =>
+            {
+                role.horcruxes.Add(4001);
+                role.vars["lattice.4001.1"] = 2;
+                role.vars["growth.1.3301"] = 1;
+            }, (loop, server, role) =>
+            {
+                DlgEquipMain main = OpenEquipMain(loop);
+                Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.horcrux));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHorcrux>));
+                Play.Click(loop, Dlg<DlgHorcruxMain>()._gridViewTab.GetCell(DlgHorcruxMain.LATTICE_TAB));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHorcruxLattice>));
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Node0/power_up_level_label  label=\"+1\"")));
+
+                Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.wing));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgWingMain>));
+                Play.Click(loop, Dlg<DlgWingMain>()._secondLevelView.GetCell((int)DlgWingMain.WingTab.WingCommonCultivate));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgCommonCultivate>));
+                Assert.True(Play.RunUntil(loop, () => Dlg<DlgCommonCultivateUpgradeChild>().UpgradeBtn.gameObject.activeInHierarchy));
+                Assert.False(Dlg<DlgCommonCultivateLockChild>().UnlockBtn.gameObject.activeInHierarchy);
+            });
+        }
+
+        [Fact]
         public void AwakeStar_RisesForItsStarItem()
         {
             InWorld((server, role) =>
@@ -292,12 +434,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Observe_ARecruitsEquipmentFromTheReferralWindow()
+        public void Observe_ARecruitsEquipmentPropsAndFightValueFromTheReferralWindow()
         {
             InWorld((server, role) =>
             {
                 GSRole recruit = server.Store.NewRole(server.Store.FindAccount("test"), 0, 0, 0);
                 recruit.name = "Recruit";
+                recruit.level = 3;
                 recruit.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1, reinforce = 2 });
                 role.followers.Add(recruit.id);
             }, (loop, server, role) =>
@@ -318,6 +461,13 @@ namespace Game.Tests
                 Assert.Contains("DlgObserveMain/_nameLabel  label=\"Recruit\"", dump);
                 Assert.Contains("DlgObserveMain/EquipView/Slot0/_iconSprite", dump);
                 Assert.Equal(2, ((UEIvtrEquip)UEObserveMan.Get()._ivtrItems[0]).EquipProp.reinforceLv);
+                Assert.Contains("DlgObserveMain/_levelLabel  label=\"3\"", dump);
+                Assert.Contains("DlgObserveMain/_fightValueLabel  label=\"30\"", dump);
+
+                // His props beside the host's: a level 3 warrior's HP.
+                Play.Click(loop, Dlg<DlgObserveMain>()._propButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgPlayerProp>));
+                Assert.Contains("DlgPlayerProp/_gridView/Cell0/Value1  label=\"280\"", loop.Execute("dump"));
             });
         }
     }
