@@ -335,7 +335,7 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => activities.GetCell(boss).GetCellComponent<UISprite>(0).gameObject.activeSelf));
                 Assert.False(activities.GetCell(boss).GetCellComponent<DlgButton>(3).gameObject.activeSelf);
                 Assert.True(server.Store.leagues[0].activities.ContainsKey((int)UELeagueActivityMan.LeagueActivityType.Boss));
-                Assert.True(Shows(loop, ", Chairman of Lions, calls the league to the boss  at [url="));
+                Assert.True(Shows(loop, ", Chairman, has called the boss of league Lions at [url="));
 
                 // The applications wait in the list: the first is let in, the other refused.
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgLeague>()._applyButton);
@@ -391,7 +391,7 @@ namespace Game.Tests
                 bot.Send(line);
 
                 Assert.NotNull(bot.Wait<WorldChat>(c => c.roleid == (long)CHAT_SRC_TYPE.MSG_LEAGUE_MEMBER_DEATH));
-                Assert.True(Shows(loop, "Member Second (level 1) has fallen at [url="));
+                Assert.True(Shows(loop, "Our Member Second (level 1) was killed at [url="));
                 UEHostPlayer host = UEGlobal.GetHostPlayer();
                 Play.Click(loop, chat._msgView.GetCell(chat._msgView.GetCellCount() - 1).GetCellComponent<LinkLabelClick>(0));
                 Assert.True(host.IsAutoMoving());
