@@ -49,7 +49,7 @@ public partial class GSWorld
         GSItem item = At(Pack(os.unmarshal_byte()), os.unmarshal_short());
         int skin = os.unmarshal_int();
         OctetsStreamLE data = new OctetsStreamLE();
-        data.marshal(item == null ? (int)ChatEquipItemC2S.cmdid_type.chat_skin : 3);
+        data.marshal((int)ChatEquipItemC2S.cmdid_type.chat_skin | (item == null ? 0 : (int)ChatEquipItemC2S.cmdid_type.chat_equip));
         if (item != null)
         {
             data.marshal(item.tid);

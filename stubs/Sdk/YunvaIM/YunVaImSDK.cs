@@ -1,4 +1,4 @@
-// Stand-in for the Yunva voice SDK behind YunvaMan: voice files are "uploaded" to a local folder and played instantly without sound.
+// Stand-in for the Yunva voice SDK behind YunvaMan: a recording holds no sound, only its length; voice files are "uploaded" to a local folder and played instantly without sound.
 using System;
 using System.IO;
 
