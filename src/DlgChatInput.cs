@@ -7,16 +7,42 @@ public class DlgChatInput : DlgChild
     public UIInput _input;
     public DlgButton SendBtn;
 
+    // Where the item put into the line is carried (pack -1: none).
+    private int mPack = -1;
+    private int mSlot = -1;
+
     public override void OnInit()
     {
         base.OnInit();
         SendBtn.SetOnClickCallback(SendBtnOnClick);
         RedPacketBtn.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgRedPacketMain>(false); });
+        UnifiedBtn.SetOnClickCallback(OnUnifiedClick);
     }
 
-    // The voice SDK manager records nothing, so there is no recording to stop.
+    private bool mRecording;
+
+    // The voice button starts a recording; pressed again, it ends and sends it.
+    private void OnUnifiedClick()
+    {
+        if (mRecording)
+        {
+            StopRecording();
+            return;
+        }
+        mRecording = true;
+        YunvaMan._instance.StartRecord();
+    }
+
+    // The recording ends and goes to the chat window's channel.
     public void StopRecording()
     {
+        DlgChatNormal chat = UEGlobal.GetUIMan().GetDialog<DlgChatNormal>();
+        if (!mRecording || chat == null)
+        {
+            return;
+        }
+        mRecording = false;
+        YunvaMan._instance.StopRecord(chat.Channel);
     }
 
     public DlgButton UnifiedBtn;
@@ -29,7 +55,17 @@ public class DlgChatInput : DlgChild
         {
             return;
         }
-        chatMan.SendMsg(_input.value, chat.Channel);
+        bool withItem = UEEditItemBase.UnserializeItemType(UEEditItemBase.GetUrl(_input.value)) == UEEditItemType.IvtrItem;
+        chatMan.SendMsg(_input.value, chat.Channel, withItem ? mPack : -1, mSlot);
         _input.value = string.Empty;
+        mPack = -1;
+    }
+
+    // A carried item goes into the line as its link.
+    public void PutItem(UEIvtrItem item, int pack, int slot)
+    {
+        mPack = pack;
+        mSlot = slot;
+        _input.value += UELinkIvtrItem.CreateLinkItem(item).GetText();
     }
 }

@@ -51,7 +51,7 @@ public partial class GSLink
         chat.roleid = mRole.id;
         chat.name = UEDataUtil.MarshalString(mRole.name);
         chat.msg = p.msg;
-        chat.data = p.data;
+        chat.data = mWorld == null ? p.data : mWorld.ChatData(p.data);
         GSTeam team = mStore.TeamOf(mRole.id);
         GSLeague league = mStore.LeagueOf(mRole.id);
         if (p.channel == (byte)UENetDef.ChatChannel.TEAM)
@@ -688,7 +688,8 @@ public partial class GSLink
         Send(re);
     }
 
-    // The leagues take whoever applies (their auto-join is on): he joins at once and is sent it.
+    // An application waits in the league's apply list until the chairman answers it; the
+    // chairman, when in the world, is told of it.
     private void OnApplyJoinLeague(ApplyJoinLeague p)
     {
         GSLeague league = mStore.leagues.Find(l => l.id == p.league_id);
@@ -701,15 +702,82 @@ public partial class GSLink
             Send(re);
             return;
         }
-        league.members.Add(mRole.id);
+        if (!league.applies.Contains(mRole.id))
+        {
+            league.applies.Add(mRole.id);
+        }
         mStore.Save();
         re.retcode = (uint)NET_ERROR.ERR_SUCCESS;
         Send(re);
-        JoinLeagueResult result = new JoinLeagueResult();
-        result.roleid = mRole.id;
-        result.bAgree = 1;
-        Send(result);
-        SendLeague(0);
+        NewApplyJoinLeague notify = new NewApplyJoinLeague();
+        notify.roleid = league.chairman;
+        mServer.SendTo(new List<long> { league.chairman }, notify);
+    }
+
+    // The chairman's league's applications, a page of them.
+    private void OnGetLeagueApplyList(GetLeagueApplyList p)
+    {
+        GSLeague league = mStore.LeagueOf(mRole.id);
+        GetLeagueApplyList_Re re = new GetLeagueApplyList_Re();
+        re.roleid = mRole.id;
+        re.applyinfos = new RpcDataVector<LeagueApplyInfo>();
+        if (league == null || league.chairman != mRole.id)
+        {
+            re.retcode = (uint)NET_ERROR.ERR_ROLE_FORBID;
+            Send(re);
+            return;
+        }
+        re.page_total = (uint)Math.Max(1, (league.applies.Count + LEAGUE_PAGE_SIZE - 1) / LEAGUE_PAGE_SIZE);
+        re.page_num = Math.Min(p.page_num, re.page_total - 1);
+        List<long> page = league.applies.GetRange((int)re.page_num * LEAGUE_PAGE_SIZE, Math.Min(LEAGUE_PAGE_SIZE, league.applies.Count - (int)re.page_num * LEAGUE_PAGE_SIZE));
+        foreach (GSRole role in mStore.FindRoles(page))
+        {
+            LeagueApplyInfo apply = new LeagueApplyInfo();
+            apply.roleid = role.id;
+            apply.name = UEDataUtil.MarshalString(role.name);
+            apply.level = (ushort)role.level;
+            apply.prof = role.prof;
+            apply.gender = role.gender;
+            re.applyinfos.Add(apply);
+        }
+        Send(re);
+    }
+
+    // The chairman lets an applicant in or refuses him; the applicant, when in the world, is told,
+    // and one let in gets his league.
+    private void OnLeagueAuditApply(LeagueAuditApply p)
+    {
+        GSLeague league = mStore.LeagueOf(mRole.id);
+        LeagueAuditApply_Re re = new LeagueAuditApply_Re();
+        re.roleid = mRole.id;
+        re.apply_player_id = p.apply_player_id;
+        re.bAgree = p.bAgree;
+        if (league == null || league.chairman != mRole.id || !league.applies.Remove(p.apply_player_id))
+        {
+            re.retcode = (uint)(league == null || league.chairman != mRole.id ? NET_ERROR.ERR_ROLE_FORBID : NET_ERROR.ERR_LEAGUE_ROLE_NOT_IN_APPLICANTS);
+            Send(re);
+            return;
+        }
+        bool join = p.bAgree == 1 && mStore.LeagueOf(p.apply_player_id) == null;
+        if (join)
+        {
+            league.members.Add(p.apply_player_id);
+        }
+        mStore.Save();
+        re.retcode = (uint)NET_ERROR.ERR_SUCCESS;
+        Send(re);
+        GSLink link = mServer.FindLink(p.apply_player_id);
+        if (link != null)
+        {
+            JoinLeagueResult result = new JoinLeagueResult();
+            result.roleid = p.apply_player_id;
+            result.bAgree = (byte)(join ? 1 : 0);
+            link.Send(result);
+            if (join)
+            {
+                link.SendLeague(0);
+            }
+        }
     }
 
     // The chairman opens a league activity on a line and map.
@@ -729,6 +797,31 @@ public partial class GSLink
         mStore.Save();
         Send(re);
         OnGetLeagueActivity(p.activity_type);
+        if (p.activity_type == (byte)UELeagueActivityMan.LeagueActivityType.Boss)
+        {
+            BossStart(league, (int)p.map_id);
+        }
+    }
+
+    // The league hears that its chairman called the boss, at his place on the map (UEPrtclChat's
+    // MSG_LEAGUE_BOSS_ACTIVITY_START); the stand-in keeps no league boss, so it is named by none.
+    private void BossStart(GSLeague league, int map)
+    {
+        OctetsStreamLE data = new OctetsStreamLE();
+        data.marshal(UEDataUtil.MarshalString(mRole.name));
+        data.marshal(UEDataUtil.MarshalString(league.name));
+        data.marshal((byte)LEAGUE_CASTES.CASTE_CHAIRMAN);
+        data.marshal(map);
+        data.marshal((uint)map);
+        data.marshal(mRole.x);
+        data.marshal(mRole.y);
+        data.marshal(mRole.z);
+        data.marshal(0u);
+        WorldChat chat = new WorldChat();
+        chat.channel = (byte)UENetDef.ChatChannel.WORLD;
+        chat.roleid = (long)CHAT_SRC_TYPE.MSG_LEAGUE_BOSS_ACTIVITY_START;
+        chat.data = data;
+        mServer.SendTo(league.members, chat);
     }
 
     // Whether the role's league has the activity open, and where.

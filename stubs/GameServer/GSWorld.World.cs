@@ -265,6 +265,7 @@ public partial class GSWorld
         info.dead_count = mDeaths;
         info.resurrect_delay = REVIVE_DELAY;
         Send(info);
+        TellLeagueOfDeath();
     }
 
     // A monster's HP, against its template's, as its target frame shows them.

@@ -328,7 +328,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void League_AnotherPlayersLeagueIsListedJoinedAndShown()
+        public void League_AnotherPlayersLeagueIsListedAndAppliedTo_TheChairmanLetsHimIn_AndItsActivitiesShow()
         {
             Play.InWorld((loop, server, role) =>
             {
@@ -349,12 +349,177 @@ namespace Game.Tests
                 Assert.True(Shows(loop, "label=\"Wolves\""));
                 Play.Click(loop, join._leagueView.GetCell(0));
                 Play.Click(loop, join._applyButton);
+
+                // The application waits until the chairman lets him in.
+                Assert.True(Play.RunUntil(loop, () => server.Store.leagues[0].applies.Count == 1));
+                Assert.Null(UEGlobal.GetHostPlayer().GetLeague());
+                LANRAREL.SetLeagueActivity open = new LANRAREL.SetLeagueActivity();
+                open.activity_type = (byte)UELeagueActivityMan.LeagueActivityType.Boss;
+                bot.Send(open);
+                GetLeagueApplyList ask = new GetLeagueApplyList();
+                bot.Send(ask);
+                Assert.Equal(role.id, ((LANRAREL.Rpcdata.LeagueApplyInfo)bot.Wait<GetLeagueApplyList_Re>(r => true).applyinfos[0]).roleid);
+                LeagueAuditApply audit = new LeagueAuditApply();
+                audit.apply_player_id = role.id;
+                audit.bAgree = 1;
+                bot.Send(audit);
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetLeague() != null));
                 Assert.Equal(new long[] { other.id, role.id }, server.Store.leagues[0].members);
 
+                // His league's window shows its name and the boss activity the chairman opened.
                 Play.Click(loop, menu.ButtonLeague);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeague>));
                 Assert.True(Shows(loop, "_nameLabel  label=\"Wolves\""));
+                DlgLeagueActivity activity = UIManager.Instance.GetDialog<DlgLeagueActivity>();
+                Assert.True(activity._activityView.GetCell((int)UELeagueActivityMan.LeagueActivityType.Boss).GetCellComponent<UISprite>(0).gameObject.activeSelf);
+                Assert.False(activity._activityView.GetCell((int)UELeagueActivityMan.LeagueActivityType.War).GetCellComponent<UISprite>(0).gameObject.activeSelf);
+            });
+        }
+
+        [Fact]
+        public void Chat_AnItemPutIntoALineFromTheBagReachesTheOtherPlayer_AndItsLinkShowsItsHover()
+        {
+            Play.InWorld((server, role) => role.pack.Add(new GSItem { slot = 0, tid = 5001, count = 5 }), (loop, server, role) =>
+            {
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), Second(server));
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 0) != null));
+                loop.Execute("frames 300");
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().BagBtn);
+                DlgInventory bag = UIManager.Instance.GetDialog<DlgInventory>();
+                Play.Click(loop, bag._tabView.transform.Find("ItemTab"));
+                Play.Click(loop, bag._itemView.GetCell(0));
+                Assert.True(Play.IsShown<DlgItemHover>());
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgItemHover>()._chatButton);
+                DlgChatNormal chat = UIManager.Instance.GetDialog<DlgChatNormal>();
+                Assert.True(chat.IsShow());
+                Play.Click(loop, chat._chatInput.SendBtn);
+
+                // The other player gets the item itself; the line shows its name, whose link shows its hover.
+                WorldChat heard = bot.Wait<WorldChat>(c => c.roleid == role.id);
+                ChatEquipItemS2C data = new ChatEquipItemS2C();
+                data.Unmarshal(UEDataUtil.ConvertOctetsToLE(heard.data));
+                Assert.Equal(5001, data.theEquip.type);
+                Assert.True(Shows(loop, "[Enhance Stone][/url]"));
+                Play.Click(loop, chat._msgView.GetCell(chat._msgView.GetCellCount() - 1).GetCellComponent<LinkLabelClick>(0));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgItemHover>));
+                Assert.Equal("Enhance Stone", UIManager.Instance.GetDialog<DlgItemHover>()._nameLabel.text);
+                Assert.False(UIManager.Instance.GetDialog<DlgItemHover>()._chatButton.gameObject.activeSelf);
+            });
+        }
+
+        [Fact]
+        public void Chat_AVoiceLineRecordedFromTheChatInputReachesTheOtherPlayer()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), Second(server));
+                loop.Execute("frames 300");
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.CHAT_TAB));
+                DlgChatInput input = UIManager.Instance.GetDialog<DlgChatNormal>()._chatInput;
+                Play.Click(loop, input.UnifiedBtn);
+                Play.Click(loop, input.UnifiedBtn);
+
+                WorldChat heard = bot.Wait<WorldChat>(c => c.roleid == role.id);
+                string url = UEEditItemBase.GetUrl(UEDataUtil.UnmarshalString(heard.msg));
+                Assert.Equal(UEEditItemType.Voice, UEEditItemBase.UnserializeItemType(url));
+                Assert.True(System.IO.File.Exists(UEEditItemBase.UnserializeFields(url)[0]));
+                Assert.True(Shows(loop, "label=\"1\"\""));
+            });
+        }
+
+        [Fact]
+        public void League_TheChairmanOpensAnActivity_AndAcceptsOneApplicationAndRefusesAnother()
+        {
+            Play.InWorld((server, role) =>
+            {
+                GSLeague lions = new GSLeague { id = server.Store.next_league_id++, name = "Lions", announce = string.Empty, level = 1, chairman = role.id };
+                lions.members.Add(role.id);
+                server.Store.leagues.Add(lions);
+            }, (loop, server, role) =>
+            {
+                GSRole first = Second(server, "First");
+                GSRole second = Second(server);
+                using Bot one = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), first);
+                using Bot two = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), second);
+                foreach (Bot bot in new[] { one, two })
+                {
+                    ApplyJoinLeague apply = new ApplyJoinLeague();
+                    apply.league_id = server.Store.leagues[0].id;
+                    bot.Send(apply);
+                    Assert.Equal(0u, bot.Wait<ApplyJoinLeague_Re>(r => true).retcode);
+                }
+
+                Play.Click(loop, Play.OpenMainMenu(loop).ButtonLeague);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeague>));
+                DlgScrollView activities = UIManager.Instance.GetDialog<DlgLeagueActivity>()._activityView;
+                int boss = (int)UELeagueActivityMan.LeagueActivityType.Boss;
+                Assert.True(activities.GetCell(boss).GetCellComponent<DlgButton>(3).gameObject.activeSelf);
+                Play.Click(loop, activities.GetCell(boss).GetCellComponent<DlgButton>(3));
+                Assert.True(Play.RunUntil(loop, () => activities.GetCell(boss).GetCellComponent<UISprite>(0).gameObject.activeSelf));
+                Assert.False(activities.GetCell(boss).GetCellComponent<DlgButton>(3).gameObject.activeSelf);
+                Assert.True(server.Store.leagues[0].activities.ContainsKey((int)UELeagueActivityMan.LeagueActivityType.Boss));
+                Assert.True(Shows(loop, ", Chairman, has called the boss of league Lions at [url="));
+
+                // The applications wait in the list: the first is let in, the other refused.
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgLeague>()._applyButton);
+                DlgLeagueApplyList list = UIManager.Instance.GetDialog<DlgLeagueApplyList>();
+                Assert.True(Play.RunUntil(loop, () => list.IsShow() && list._applyView.GetCellCount() == 2));
+                Assert.True(Shows(loop, "Name  label=\"First\""));
+                Play.Click(loop, list._applyView.GetCell(0));
+                Play.Click(loop, list._agreeButton);
+                Assert.True(Play.RunUntil(loop, () => list._applyView.GetCellCount() == 1));
+                Assert.Equal(1, one.Wait<JoinLeagueResult>(r => true).bAgree);
+                Play.Click(loop, list._applyView.GetCell(0));
+                Play.Click(loop, list._refuseButton);
+                Assert.True(Play.RunUntil(loop, () => list._applyView.GetCellCount() == 0));
+                Assert.Equal(0, two.Wait<JoinLeagueResult>(r => true).bAgree);
+                Assert.Equal(new long[] { role.id, first.id }, server.Store.leagues[0].members);
+                Assert.Empty(server.Store.leagues[0].applies);
+            });
+        }
+
+        [Fact]
+        public void League_AMembersDeathShowsAPlaceLink_ThatWalksTheHostThere()
+        {
+            GSRole other = null;
+            Play.InWorld((server, role) =>
+            {
+                other = Second(server);
+                other.hp = 10;
+                other.skills[2] = 1;
+                other.x = 4;
+                other.z = 3;
+                GSLeague lions = new GSLeague { id = server.Store.next_league_id++, name = "Lions", announce = string.Empty, level = 1, chairman = role.id };
+                lions.members.Add(role.id);
+                lions.members.Add(other.id);
+                server.Store.leagues.Add(lions);
+            }, (loop, server, role) =>
+            {
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.CHAT_TAB));
+                DlgChatNormal chat = UIManager.Instance.GetDialog<DlgChatNormal>();
+                Play.Click(loop, chat._channelView.GetCell(2));
+
+                // The other member falls to the wolf's blow.
+                List<uint> wolves = new List<uint> { 8001 };
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetNPCMan().FindNearestNPC(wolves, true, true, false) != null));
+                LineData line = new LineData();
+                line.command_data = new UEGSC2SGetAllData().Marshal();
+                bot.Send(line);
+                UEGSC2SCastSkill cast = new UEGSC2SCastSkill();
+                cast.skill_id = 2;
+                cast.target = UEGlobal.GetNPCMan().FindNearestNPC(wolves, true, true, false).NID;
+                line.command_data = cast.Marshal();
+                bot.Send(line);
+
+                Assert.NotNull(bot.Wait<WorldChat>(c => c.roleid == (long)CHAT_SRC_TYPE.MSG_LEAGUE_MEMBER_DEATH));
+                Assert.True(Shows(loop, "Our Member Second (level 1) was killed at [url="));
+                UEHostPlayer host = UEGlobal.GetHostPlayer();
+                Play.Click(loop, chat._msgView.GetCell(chat._msgView.GetCellCount() - 1).GetCellComponent<LinkLabelClick>(0));
+                Assert.True(host.IsAutoMoving());
+                Assert.True(Play.RunUntil(loop, () => BelraVex.UEMathUtil.MagnitudeH(host.GetPos() - new UnityEngine.Vector3(4, 0, 3)) < 0.3f));
             });
         }
     }
