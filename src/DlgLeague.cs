@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The host's league: its name, level and announcement, as the server last sent them.
+/// The host's league: its name, level and announcement, as the server last sent them; its
+/// information button opens the league information window.
 /// </summary>
 public class DlgLeague : DlgPanel
 {
@@ -10,6 +11,7 @@ public class DlgLeague : DlgPanel
     public UILabel _levelLabel;
     public GameObject _impeachMark;
     public DlgButton _applyButton;
+    public DlgButton _infoButton;
 
     public override void OnInit()
     {
@@ -18,6 +20,15 @@ public class DlgLeague : DlgPanel
         {
             _applyButton.SetOnClickCallback(OnApplyClick);
         }
+        if (_infoButton != null)
+        {
+            _infoButton.SetOnClickCallback(OnInfoClick);
+        }
+    }
+
+    private void OnInfoClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgLeagueInfoMain>(false);
     }
 
     // The league's applications open in their list, its first page asked for.

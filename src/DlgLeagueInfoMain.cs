@@ -1,5 +1,6 @@
 /// <summary>
-/// The league information window: its tabs (information, skills, ...), placed in its view.
+/// The league information window: its tabs (information, skills, ...), placed in its view; the
+/// skills tab shows the host's league skills.
 /// </summary>
 public class DlgLeagueInfoMain : DlgPanel
 {
@@ -12,8 +13,26 @@ public class DlgLeagueInfoMain : DlgPanel
     {
         base.OnPostInit();
 
-        _gridViewTab.Init(null, null);
+        _gridViewTab.Init(null, OnTabSelect);
         _gridViewTab.UpdateView(0);
+    }
+
+    public override void OnClose()
+    {
+        base.OnClose();
+        UEGlobal.GetUIMan().CloseDialog<DlgLeagueSkill>();
+    }
+
+    private void OnTabSelect(DlgGridCell cell, int index)
+    {
+        if (index == SKILL_TAB)
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgLeagueSkill>(false);
+        }
+        else
+        {
+            UEGlobal.GetUIMan().CloseDialog<DlgLeagueSkill>();
+        }
     }
 
     public DlgGridCell GetSkillTab()

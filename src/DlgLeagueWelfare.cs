@@ -1,6 +1,6 @@
 /// <summary>
 /// The league welfare: the caste the host's award is for with the skill items that caste holds,
-/// the caste he holds today, and a mark once today's award is taken.
+/// the caste he holds today, and a mark once today's award is taken; the take button asks for it.
 /// </summary>
 public class DlgLeagueWelfare : DlgPanel
 {
@@ -8,6 +8,21 @@ public class DlgLeagueWelfare : DlgPanel
     public UILabel _itemNumLabel;
     public UILabel _todayCasteLabel;
     public UISprite _receivedMark;
+    public DlgButton _takeButton;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        if (_takeButton != null)
+        {
+            _takeButton.SetOnClickCallback(OnTakeClick);
+        }
+    }
+
+    private void OnTakeClick()
+    {
+        UEC2SCmd.GainLeagueSkillItem();
+    }
 
     public override void OnShow()
     {

@@ -552,6 +552,12 @@ public class UEC2SCmd
         mCmdCache.Send(cmd);
     }
 
+    public static void GainLeagueSkillItem()
+    {
+        UEGSC2SGainLeagueSkillItem cmd = new UEGSC2SGainLeagueSkillItem();
+        mCmdCache.Send(cmd);
+    }
+
     public static void EnterHome(long owner_id)
     {
         UEGSC2SEnterHome cmd = new UEGSC2SEnterHome();

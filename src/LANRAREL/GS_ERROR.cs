@@ -13,5 +13,7 @@ namespace LANRAREL
         ERR_REDPACKET_LEAGUE_DIFF = 5,
         ERR_FATAL_ERR = 6,
         ERR_MONEY_NOT_ENOUGH = 7,
+        ERR_NOT_IN_LEAGUE = 8,
+        ERR_LEAGUE_AWARD_TAKEN = 9,
     }
 }

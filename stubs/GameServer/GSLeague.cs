@@ -15,4 +15,12 @@ public class GSLeague
     public List<long> applies { get; set; } = new List<long>();
     // The activities opened (by type), and where: "line,map".
     public Dictionary<int, string> activities { get; set; } = new Dictionary<int, string>();
+    // The league skill items each caste holds (by caste): a member's daily award.
+    public Dictionary<int, int> skill_items { get; set; } = new Dictionary<int, int>();
+
+    // A member's caste: the chairman's, or a reserve's.
+    public LEAGUE_CASTES CasteOf(long roleid)
+    {
+        return roleid == chairman ? LEAGUE_CASTES.CASTE_CHAIRMAN : LEAGUE_CASTES.CASTE_RESERVE;
+    }
 }

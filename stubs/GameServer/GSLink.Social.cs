@@ -622,10 +622,17 @@ public partial class GSLink
             member.gender = role.gender;
             member.level = (ushort)role.level;
             member.prof = role.prof;
-            member.caste = (byte)(role.id == league.chairman ? LEAGUE_CASTES.CASTE_CHAIRMAN : LEAGUE_CASTES.CASTE_RESERVE);
+            member.caste = (byte)league.CasteOf(role.id);
             info.members.Add(member);
         }
         info.full_members_num = (byte)league.members.Count;
+        foreach (KeyValuePair<int, int> items in league.skill_items)
+        {
+            LeagueCasteSkillItemInfo skill = new LeagueCasteSkillItemInfo();
+            skill.caste = (byte)items.Key;
+            skill.item_count = (byte)items.Value;
+            info.skill_info.Add(skill);
+        }
         return info;
     }
 

@@ -137,10 +137,11 @@ public partial class GSWorld
         }
         else if (cmd is UEGSC2SGetLeagueSkillItemInfo)
         {
-            // The stand-in keeps no league awards, so there is none to take (the client counts it as taken).
-            UEGSS2CGetLeagueSkillItemInfoRe re = Make<UEGSS2CGetLeagueSkillItemInfoRe>();
-            re.res = (int)GS_ERROR.ERR_FATAL_ERR;
-            Send(re);
+            SendLeagueAward();
+        }
+        else if (cmd is UEGSC2SGainLeagueSkillItem)
+        {
+            GainLeagueAward();
         }
         else if (cmd is UEGSC2SPlayerMove)
         {

@@ -522,5 +522,39 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => BelraVex.UEMathUtil.MagnitudeH(host.GetPos() - new UnityEngine.Vector3(4, 0, 3)) < 0.3f));
             });
         }
+
+        [Fact]
+        public void League_TheWelfareWindowPaysTheCastesSkillItems_AndRefusesASecondTake()
+        {
+            Play.InWorld((server, role) =>
+            {
+                GSLeague lions = new GSLeague { id = server.Store.next_league_id++, name = "Lions", announce = string.Empty, level = 1, chairman = role.id };
+                lions.members.Add(role.id);
+                lions.skill_items[(int)LEAGUE_CASTES.CASTE_CHAIRMAN] = 4;
+                server.Store.leagues.Add(lions);
+            }, (loop, server, role) =>
+            {
+                Play.Click(loop, Play.OpenMainMenu(loop).ButtonLeague);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeague>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgLeague>()._infoButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueInfoMain>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgLeagueInfoMain>().GetSkillTab());
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueSkill>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgLeagueSkill>().GetLeagueWelfareBtn);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueWelfare>));
+                DlgLeagueWelfare welfare = UIManager.Instance.GetDialog<DlgLeagueWelfare>();
+                Assert.True(Play.Shows(loop, welfare._awardCasteLabel, "Chairman"));
+                Assert.True(Play.Shows(loop, welfare._itemNumLabel, "4"));
+                Assert.DoesNotContain(Play.PathOf(welfare._receivedMark), loop.Execute("dump"));
+
+                Play.Click(loop, welfare._takeButton);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains(Play.PathOf(welfare._receivedMark))));
+                Assert.Equal(4, UEGlobal.GetHostPackSet().GetPack(IVTR_TYPE.IVTR_NORMAL_PACK).GetItemTotalNum(5004));
+
+                Play.Click(loop, welfare._takeButton);
+                Assert.True(Shows(loop, "Today's league award is already taken."));
+                Assert.Equal(4, UEGlobal.GetHostPackSet().GetPack(IVTR_TYPE.IVTR_NORMAL_PACK).GetItemTotalNum(5004));
+            });
+        }
     }
 }
