@@ -185,6 +185,7 @@ public class UEHostUser
         Robot.Tick(deltime);
         HangupTick.Tick(deltime);
         AutoMoveAgent.Tick();
+        TipTweenMan.Tick();
     }
 
     public void Release()

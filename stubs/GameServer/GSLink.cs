@@ -449,6 +449,12 @@ public partial class GSLink
             case ApplyJoinLeague.PROTOCOL_TYPE:
                 OnApplyJoinLeague((ApplyJoinLeague)p);
                 break;
+            case GetLeagueApplyList.PROTOCOL_TYPE:
+                OnGetLeagueApplyList((GetLeagueApplyList)p);
+                break;
+            case LeagueAuditApply.PROTOCOL_TYPE:
+                OnLeagueAuditApply((LeagueAuditApply)p);
+                break;
             case SetLeagueActivity.PROTOCOL_TYPE:
                 OnSetLeagueActivity((SetLeagueActivity)p);
                 break;
@@ -472,6 +478,21 @@ public partial class GSLink
                 break;
             case RenameRole.PROTOCOL_TYPE:
                 OnRenameRole((RenameRole)p);
+                break;
+            case QueryNewNotify.PROTOCOL_TYPE:
+                OnQueryNewNotify((QueryNewNotify)p);
+                break;
+            case GetChargeAwardInfo.PROTOCOL_TYPE:
+                OnGetChargeAwardInfo((GetChargeAwardInfo)p);
+                break;
+            case GetAllMapOwnerLeague.PROTOCOL_TYPE:
+                OnGetAllMapOwnerLeague((GetAllMapOwnerLeague)p);
+                break;
+            case GetRoleBindInfo.PROTOCOL_TYPE:
+                OnGetRoleBindInfo((GetRoleBindInfo)p);
+                break;
+            case PlayerLogout.PROTOCOL_TYPE:
+                OnPlayerLogout((PlayerLogout)p);
                 break;
             default:
                 Console.WriteLine("GameServer: " + p.GetType().Name + " has no answer");

@@ -1,4 +1,6 @@
 // Stands in for the game server's world: a role's props, from his profession and level.
+using System;
+
 public partial class GSWorld
 {
     // The element arrays (damage, defence, mastery, resistance) have one entry an element; the
@@ -11,12 +13,9 @@ public partial class GSWorld
         UEGSS2COwnExtProp prop = Props<UEGSS2COwnExtProp>(mRole);
         Send(prop);
 
-        // The host comes in whole: his HP and MP at their most.
-        UEGSS2CSelfInfo0 info = Make<UEGSS2CSelfInfo0>();
-        info.level = mRole.level;
-        info.hp = info.maxHp = prop.maxHp;
-        info.mp = info.maxMp = prop.maxMp;
-        Send(info);
+        // The host comes in with his kept HP, never above his most, and his MP at its most.
+        mRole.hp = Math.Min(mRole.hp, prop.maxHp);
+        Send(SelfHp(mRole));
     }
 
     // A role's props, from his profession and level.
@@ -49,5 +48,22 @@ public partial class GSWorld
         prop.mpGen = new int[] { t.BaseProp(prof, level, "mp_gen"), t.BaseProp(prof, level, "mp_gen_rest") };
         prop.xpGen = new int[GEN_COUNT];
         return prop;
+    }
+
+    // A role's HP as he keeps it, against the most of his profession and level, for his client.
+    private UEGSS2CSelfInfo0 SelfHp(GSRole role)
+    {
+        UEGSS2CSelfInfo0 info = Make<UEGSS2CSelfInfo0>();
+        info.level = role.level;
+        info.hp = role.hp;
+        info.maxHp = MaxHp(role);
+        info.mp = info.maxMp = mLink.Templates.BaseProp(role.prof, role.level, "mp");
+        return info;
+    }
+
+    // A role's most HP, from his profession and level.
+    private int MaxHp(GSRole role)
+    {
+        return mLink.Templates.BaseProp(role.prof, role.level, "hp");
     }
 }

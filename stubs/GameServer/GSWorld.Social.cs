@@ -36,4 +36,51 @@ public partial class GSWorld
         notify.team_id = team == null ? 0 : team.id;
         mLink.Server.SendTo(team == null ? new List<long> { mRole.id } : team.members, notify);
     }
+
+    // A line's data as the client sends it (ChatEquipItemC2S: the item's pack and slot, the chat
+    // skin), made into what the readers get (ChatEquipItemS2C: the item itself, the skin).
+    public Octets ChatData(Octets sent)
+    {
+        OctetsStreamLE os = UEDataUtil.ConvertOctetsToLE(sent);
+        if (os == null || sent.size() <= 0 || os.unmarshal_int() != (int)ChatEquipItemC2S.cmdid_type.chat_equip)
+        {
+            return sent;
+        }
+        GSItem item = At(Pack(os.unmarshal_byte()), os.unmarshal_short());
+        int skin = os.unmarshal_int();
+        OctetsStreamLE data = new OctetsStreamLE();
+        data.marshal((int)ChatEquipItemC2S.cmdid_type.chat_skin | (item == null ? 0 : (int)ChatEquipItemC2S.cmdid_type.chat_equip));
+        if (item != null)
+        {
+            data.marshal(item.tid);
+            data.marshal(0);
+            data.marshal(0u);
+            data.marshal(mLink.Templates.IsEquipment(item.tid) ? EquipDetail(item) : new Octets());
+        }
+        data.marshal(skin);
+        return data;
+    }
+
+    // The role's league hears where he died (UEPrtclChat's MSG_LEAGUE_MEMBER_DEATH).
+    private void TellLeagueOfDeath()
+    {
+        GSLeague league = mLink.Store.LeagueOf(mRole.id);
+        if (league == null)
+        {
+            return;
+        }
+        OctetsStreamLE msg = new OctetsStreamLE();
+        msg.marshal(mRole.level);
+        msg.marshal(mRole.world_tid);
+        msg.marshal(mRole.x);
+        msg.marshal(mRole.y);
+        msg.marshal(mRole.z);
+        msg.marshal((byte)(league.chairman == mRole.id ? LEAGUE_CASTES.CASTE_CHAIRMAN : LEAGUE_CASTES.CASTE_RESERVE));
+        msg.marshal(UEDataUtil.MarshalString(mRole.name));
+        WorldChat chat = new WorldChat();
+        chat.channel = (byte)UENetDef.ChatChannel.LEAGUE;
+        chat.roleid = (long)CHAT_SRC_TYPE.MSG_LEAGUE_MEMBER_DEATH;
+        chat.msg = msg;
+        mLink.Server.SendTo(league.members, chat);
+    }
 }
