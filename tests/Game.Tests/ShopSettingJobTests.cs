@@ -101,6 +101,7 @@ namespace Game.Tests
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.CHAT_TAB));
                 DlgChatNormal chat = UIManager.Instance.GetDialog<DlgChatNormal>();
+                int lines = chat._msgView.GetCellCount();
                 Play.Click(loop, chat._chatInput.RedPacketBtn);
                 DlgRedPacketMain main = UIManager.Instance.GetDialog<DlgRedPacketMain>();
                 Play.Click(loop, main._gridViewTab.GetCell((int)DlgRedPacketMain.RedPacketTab.SEND));
@@ -117,9 +118,12 @@ namespace Game.Tests
                 Play.Click(loop, success.sureBtn);
                 Play.Click(loop, main.transform.Find(DlgPanel.BACK_BUTTON_NAME));
 
-                // The world hears of it in the chat; its link grabs a share, then shows who took it.
-                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Grab it[/url]")));
-                LinkLabelClick link = chat._msgView.GetCell(chat._msgView.GetCellCount() - 1).GetCellComponent<LinkLabelClick>(0);
+                // The world hears of it in a new chat line (the chat keeps earlier logins' lines); its
+                // link grabs a share, then shows who took it.
+                Assert.True(Play.RunUntil(loop, () => chat._msgView.GetCellCount() > lines
+                    && loop.Execute("dump").Contains(Play.PathOf(chat._msgView.GetCell(lines)) + "/_cellComponents/Link/Target  label=\"" + role.name + " sent a red packet of 200 gold. [url=")));
+                LinkLabelClick link = chat._msgView.GetCell(lines).GetCellComponent<LinkLabelClick>(0);
+                Assert.EndsWith("Grab it[/url]", link.Target.GetComponent<UILabel>().text);
                 Play.Click(loop, link);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRedPacketGrab>));
                 Assert.Equal("40", UIManager.Instance.GetDialog<DlgRedPacketGrab>()._amountLabel.text);

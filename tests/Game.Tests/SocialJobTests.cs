@@ -363,6 +363,7 @@ namespace Game.Tests
                 audit.apply_player_id = role.id;
                 audit.bAgree = 1;
                 bot.Send(audit);
+                // The host's league comes after his entry into the world; the menu leads to it once known.
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetLeague() != null));
                 Assert.Equal(new long[] { other.id, role.id }, server.Store.leagues[0].members);
 
@@ -534,6 +535,8 @@ namespace Game.Tests
                 server.Store.leagues.Add(lions);
             }, (loop, server, role) =>
             {
+                // The host's league comes after his entry into the world; the menu leads to it once known.
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetLeague() != null));
                 Play.Click(loop, Play.OpenMainMenu(loop).ButtonLeague);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeague>));
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgLeague>()._infoButton);
@@ -543,7 +546,7 @@ namespace Game.Tests
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgLeagueSkill>().GetLeagueWelfareBtn);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueWelfare>));
                 DlgLeagueWelfare welfare = UIManager.Instance.GetDialog<DlgLeagueWelfare>();
-                Assert.True(Play.Shows(loop, welfare._awardCasteLabel, "Chairman"));
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, welfare._awardCasteLabel, "Chairman")));
                 Assert.True(Play.Shows(loop, welfare._itemNumLabel, "4"));
                 Assert.DoesNotContain(Play.PathOf(welfare._receivedMark), loop.Execute("dump"));
 
