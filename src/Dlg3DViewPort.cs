@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// A part of a dialog that shows a 3D model through the UI's 3D view port camera; the model shows

@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// A part of a dialog with the dialog lifecycle: OnCreate and OnInit once, OnPostInit, then OnShow

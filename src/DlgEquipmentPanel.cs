@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// An equipment dialog: its EquipView shows what the host wears, one cell a slot, and selecting a

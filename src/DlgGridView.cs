@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// A grid of count cells made from the first cell of its view.

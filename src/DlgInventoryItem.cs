@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// The slot of one item: its icon, its count (shown above one) and its quality frame. A slot of a

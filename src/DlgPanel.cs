@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// A dialog that UIManager opens from its view and closes: closing it removes it from UIManager

@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// The behaviour of a scroll view's cell, a component beside its DlgGridCell. The view calls

@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// A tab of a tab view: a cell with a name on its label.

@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// The target frames: the boss frame for a boss that the host has selected, the normal frame for

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using LANRAREL.Common;
-using BelraVex;
 
 /// <summary>
 /// Client settings. The game settings belong to the role and are kept by the server

@@ -1,4 +1,3 @@
-using System.Text;
 
 /// <summary>
 /// An item carried by a chat line as a link: written into the text as

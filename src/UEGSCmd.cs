@@ -1,4 +1,3 @@
-using LANRAREL;
 using LANRAREL.Common;
 
 /// <summary>

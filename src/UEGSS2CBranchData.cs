@@ -1,4 +1,3 @@
-using LANRAREL.Common;
 
 public class UEGSS2CBranchData : UEGSCmd
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using BelraVex;
 
 /// <summary>
 /// The game camera: it follows the host at a distance, yaw and pitch that the player drags and

@@ -1,4 +1,3 @@
-using UnityEngine;
 
 /// <summary>
 /// A thing lying in the world (a mine, a dropped item or money), made from the server's matter

@@ -1,4 +1,3 @@
-using System;
 
 namespace LANRAREL.Common.Security
 {
