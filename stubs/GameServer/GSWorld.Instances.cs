@@ -1,7 +1,6 @@
 // Stands in for the game server's world: dungeons and arenas entered (each at its entry, counted
 // against its entries a day) and left, an arena's end, the role's mounts and servants, and duels and
 // hugs.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 // Stand-in for NGUI's UISprite: keeps its atlas and sprite name.
-using UnityEngine;
 
 public class UISprite : UIBasicSprite
 {

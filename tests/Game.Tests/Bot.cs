@@ -5,7 +5,6 @@ using System.Net.Sockets;
 using LANRAREL;
 using LANRAREL.Common;
 using LANRAREL.Common.Security;
-using LANRAREL.IO;
 
 namespace Game.Tests
 {
