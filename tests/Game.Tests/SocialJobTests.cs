@@ -363,7 +363,6 @@ namespace Game.Tests
                 audit.apply_player_id = role.id;
                 audit.bAgree = 1;
                 bot.Send(audit);
-                // The host's league comes after his entry into the world; the menu leads to it once known.
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetLeague() != null));
                 Assert.Equal(new long[] { other.id, role.id }, server.Store.leagues[0].members);
 
@@ -372,7 +371,8 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeague>));
                 Assert.True(Shows(loop, "_nameLabel  label=\"Wolves\""));
                 DlgLeagueActivity activity = UIManager.Instance.GetDialog<DlgLeagueActivity>();
-                Assert.True(activity._activityView.GetCell((int)UELeagueActivityMan.LeagueActivityType.Boss).GetCellComponent<UISprite>(0).gameObject.activeSelf);
+                // The boss's state comes in answer to the host's ask once he is let in.
+                Assert.True(Play.RunUntil(loop, () => activity._activityView.GetCell((int)UELeagueActivityMan.LeagueActivityType.Boss).GetCellComponent<UISprite>(0).gameObject.activeSelf));
                 Assert.False(activity._activityView.GetCell((int)UELeagueActivityMan.LeagueActivityType.War).GetCellComponent<UISprite>(0).gameObject.activeSelf);
             });
         }
