@@ -15,7 +15,7 @@ public class DlgServantPropertyMain : DlgPanel
     {
         base.OnPostInit();
 
-        _gridViewTab.Init(OnCreateTab, null);
+        _gridViewTab.InitNames("SERVANT_TAB", null);
         _gridViewTab.UpdateView(FIRST_TAB);
     }
 
@@ -52,14 +52,5 @@ public class DlgServantPropertyMain : DlgPanel
     private DlgGridCell GetTab(int index)
     {
         return _gridViewTab != null ? _gridViewTab.GetCell(index) : null;
-    }
-
-    private void OnCreateTab(DlgGridCell cell, int index)
-    {
-        DlgTabCell tab = cell as DlgTabCell;
-        if (tab != null)
-        {
-            tab.Init(UEGlobal.GetString("SERVANT_TAB" + (index + 1)));
-        }
     }
 }

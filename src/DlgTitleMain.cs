@@ -14,21 +14,12 @@ public class DlgTitleMain : DlgPanel
     {
         base.OnPostInit();
 
-        _gridViewTab.Init(OnCreateTab, null);
+        _gridViewTab.InitNames("TITLE_TAB", null);
         _gridViewTab.UpdateView(0);
     }
 
     public DlgGridCell GetTabCell(ChildPanelEnum child)
     {
         return _gridViewTab != null ? _gridViewTab.GetCell((int)child) : null;
-    }
-
-    private void OnCreateTab(DlgGridCell cell, int index)
-    {
-        DlgTabCell tab = cell as DlgTabCell;
-        if (tab != null)
-        {
-            tab.Init(UEGlobal.GetString("TITLE_TAB" + (index + 1)));
-        }
     }
 }

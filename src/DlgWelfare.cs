@@ -17,7 +17,7 @@ public class DlgWelfare : DlgPanel
     {
         base.OnPostInit();
 
-        _gridViewTab.Init(OnCreateTab, OnSelectTab);
+        _gridViewTab.InitNames("WELFARE_TAB", OnSelectTab);
         _gridViewTab.UpdateView(SIGN_IN_TAB);
     }
 
@@ -32,15 +32,6 @@ public class DlgWelfare : DlgPanel
         if (activityID == UEWelfareMan.BUY_BACK_ID)
         {
             _gridViewTab.SelectCell(BUY_BACK_TAB, true);
-        }
-    }
-
-    private void OnCreateTab(DlgGridCell cell, int index)
-    {
-        DlgTabCell tab = cell as DlgTabCell;
-        if (tab != null)
-        {
-            tab.Init(UEGlobal.GetString("WELFARE_TAB" + (index + 1)));
         }
     }
 
