@@ -18,13 +18,7 @@ public class DlgHomeFurnitureShop : DlgPanel
         UEHomeLandMan homeMan = UEGlobal.GetHomelandMan();
         if (homeMan != null)
         {
-            foreach (Dictionary<int, List<uint>> types in homeMan.GetShopList(false).Values)
-            {
-                foreach (List<uint> tids in types.Values)
-                {
-                    mTids.AddRange(tids);
-                }
-            }
+            mTids = homeMan.GetShopTids(false);
         }
 
         if (_furnitureView != null)

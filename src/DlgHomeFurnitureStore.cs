@@ -18,13 +18,7 @@ public class DlgHomeFurnitureStore : DlgPanel
         UEHomeLandMan homeMan = UEGlobal.GetHomelandMan();
         if (homeMan != null)
         {
-            foreach (Dictionary<int, List<uint>> types in homeMan.GetShopList(true).Values)
-            {
-                foreach (List<uint> tids in types.Values)
-                {
-                    mTids.AddRange(tids);
-                }
-            }
+            mTids = homeMan.GetShopTids(true);
         }
         typeView.Init(mTids.Count, OnTypeCellCreate);
         typeView.UpdateView(-1);

@@ -859,6 +859,20 @@ public class UEHomeLandMan
         return GetShopListSelf(isOnlyOwn);
     }
 
+    // The shop list's furniture in one list, kind after kind.
+    public List<uint> GetShopTids(bool isOnlyOwn)
+    {
+        List<uint> all = new List<uint>();
+        foreach (Dictionary<int, List<uint>> types in GetShopList(isOnlyOwn).Values)
+        {
+            foreach (List<uint> tids in types.Values)
+            {
+                all.AddRange(tids);
+            }
+        }
+        return all;
+    }
+
     //用Tid去拿商店的滚动列表
     public Dictionary<int, Dictionary<int, List<uint>>> GetShopListSelf(bool isOnlyOwn)
     {
