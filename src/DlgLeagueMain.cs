@@ -1,10 +1,11 @@
 /// <summary>
 /// The league window: its tabs (the league, its members, ...), placed in its view; the league tab
-/// shows the league.
+/// shows the league, the members tab its members.
 /// </summary>
 public class DlgLeagueMain : DlgPanel
 {
     public const int LEAGUE_TAB = 0;
+    public const int MEMBER_TAB = 1;
 
     public DlgSimpleTabView _gridViewTab;
 
@@ -20,6 +21,7 @@ public class DlgLeagueMain : DlgPanel
     {
         base.OnClose();
         UEGlobal.GetUIMan().CloseDialog<DlgLeague>();
+        UEGlobal.GetUIMan().CloseDialog<DlgLeagueMember>();
     }
 
     private void OnTabSelect(DlgGridCell cell, int index)
@@ -31,6 +33,15 @@ public class DlgLeagueMain : DlgPanel
         else
         {
             UEGlobal.GetUIMan().CloseDialog<DlgLeague>();
+        }
+        if (index == MEMBER_TAB)
+        {
+            UEGlobal.GetUIMan().OpenDialog<DlgLeagueMember>(false);
+            UEGlobal.GetLeagueMan().RequestLeagueMemberList(0);
+        }
+        else
+        {
+            UEGlobal.GetUIMan().CloseDialog<DlgLeagueMember>();
         }
     }
 

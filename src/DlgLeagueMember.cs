@@ -3,7 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// The league's members, one page at a time: one cell a member with his name, level, caste and
-/// contribution; the page buttons ask the server for the page before or after.
+/// contribution; the page buttons ask the server for the page before or after. On the member chosen,
+/// a caste's cell appoints him to it, and the buttons expel him or hand him the chair; the host
+/// resigns his caste, leaves the league, invites a player in sight or opens the castes' rights.
 /// </summary>
 public class DlgLeagueMember : DlgPanel
 {
@@ -12,8 +14,16 @@ public class DlgLeagueMember : DlgPanel
     public DlgButton _prevButton;
     public DlgButton _nextButton;
     public GameObject _impeachMark;
+    public DlgScrollView _casteView;
+    public DlgButton _expelButton;
+    public DlgButton _demiseButton;
+    public DlgButton _resignButton;
+    public DlgButton _withdrawButton;
+    public DlgButton _inviteButton;
+    public DlgButton _powerButton;
 
     private List<LANRAREL.Rpcdata.LeagueMemberInfo> mMembers = new List<LANRAREL.Rpcdata.LeagueMemberInfo>();
+    private long mChosen;
 
     public override void OnInit()
     {
@@ -27,6 +37,31 @@ public class DlgLeagueMember : DlgPanel
         {
             _nextButton.SetOnClickCallback(OnNextClick);
         }
+        _expelButton.SetOnClickCallback(delegate() { UEC2SDlv.LeagueExpel(mChosen); });
+        _demiseButton.SetOnClickCallback(delegate() { UEC2SDlv.LeagueDemise(mChosen); });
+        _resignButton.SetOnClickCallback(UEC2SDlv.LeagueResign);
+        _withdrawButton.SetOnClickCallback(UEC2SDlv.WithdrawLeague);
+        _inviteButton.SetOnClickCallback(delegate() { UEGlobal.GetUIMan().OpenDialog<DlgTeamNearPlayer>(false).ToLeague = true; });
+        _powerButton.SetOnClickCallback(delegate() { UEGlobal.GetUIMan().OpenDialog<DlgLeaguePower>(false); });
+    }
+
+    // The castes below the chairman's, each a cell that appoints the member chosen to it.
+    public override void OnShow()
+    {
+        base.OnShow();
+        _casteView.Init((int)LEAGUE_CASTES.CASTE_CHAIRMAN, OnCasteCellCreate, delegate(DlgGridCell cell, int index) { UEC2SDlv.LeagueCommission(mChosen, (byte)index); });
+        _casteView.UpdateView();
+    }
+
+    public override void OnClose()
+    {
+        base.OnClose();
+        UEGlobal.GetUIMan().CloseDialog<DlgLeaguePower>();
+    }
+
+    private void OnCasteCellCreate(DlgGridCell cell, int index)
+    {
+        cell.GetCellComponent<UILabel>(0).text = UELeagueUtils.GetCasteName(index);
     }
 
     // The mark shows while the chairman is being impeached.
@@ -69,7 +104,7 @@ public class DlgLeagueMember : DlgPanel
         Page = (int)league.MemberPageNow;
         if (_memberView != null)
         {
-            _memberView.Init(mMembers.Count, OnMemberCellCreate);
+            _memberView.Init(mMembers.Count, OnMemberCellCreate, delegate(DlgGridCell cell, int index) { mChosen = mMembers[index].roleid; });
             _memberView.UpdateView();
         }
         if (_pageLabel != null)
@@ -95,7 +130,7 @@ public class DlgLeagueMember : DlgPanel
         }
         if (caste != null)
         {
-            caste.text = ((LEAGUE_CASTES)member.caste).ToString();
+            caste.text = UELeagueUtils.GetCasteName(member.caste);
         }
         if (contribution != null)
         {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The players in the host's sight, one cell each with name and level; the one chosen is invited
-/// to the host's team.
+/// to the host's team, or to his league while the league's member window asked for it.
 /// </summary>
 public class DlgTeamNearPlayer : DlgPanel
 {
@@ -12,10 +12,30 @@ public class DlgTeamNearPlayer : DlgPanel
     private List<UEElsePlayer> mPlayers = new List<UEElsePlayer>();
     private long mChosen;
 
+    public bool ToLeague;
+
     public override void OnInit()
     {
         base.OnInit();
-        InviteBtn.SetOnClickCallback(delegate() { UEC2SDlv.TeamInvite(mChosen); });
+        InviteBtn.SetOnClickCallback(OnInviteClick);
+    }
+
+    public override void OnHide()
+    {
+        base.OnHide();
+        ToLeague = false;
+    }
+
+    private void OnInviteClick()
+    {
+        if (ToLeague)
+        {
+            UEC2SDlv.LeagueInvite(mChosen);
+        }
+        else
+        {
+            UEC2SDlv.TeamInvite(mChosen);
+        }
     }
 
     public override void OnShow()

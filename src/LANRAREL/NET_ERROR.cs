@@ -41,5 +41,10 @@ namespace LANRAREL
         ERR_ROLE_NOT_EXIST = 32,
         ERR_NAME_EXIST = 33,
         ERR_ITEM_NOT_EXIST = 34,
+        ERR_LEAGUE_NO_RIGHT = 35,
+        ERR_LEAGUE_NOT_MEMBER = 36,
+        ERR_LEAGUE_CHAIRMAN_STAYS = 37,
+        ERR_LEAGUE_ALREADY_IN = 38,
+        ERR_LEAGUE_NO_INVITE = 39,
     }
 }

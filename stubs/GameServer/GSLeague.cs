@@ -1,5 +1,5 @@
 // Stands in for the game server's leagues: one league, its chairman and its members in the order
-// they joined.
+// they joined, each member's caste and each caste's rights.
 using System.Collections.Generic;
 
 public class GSLeague
@@ -18,9 +18,30 @@ public class GSLeague
     // The league skill items each caste holds (by caste): a member's daily award.
     public Dictionary<int, int> skill_items { get; set; } = new Dictionary<int, int>();
 
-    // A member's caste: the chairman's, or a reserve's.
+    // The castes given to members (by member); one not given holds a reserve's.
+    public Dictionary<long, int> castes { get; set; } = new Dictionary<long, int>();
+    // The rights (LEAGUE_RIGHTS bits) each caste below the chairman's holds (by caste).
+    public Dictionary<int, long> rights { get; set; } = new Dictionary<int, long>();
+
+    // A member's caste: the chairman's, the one given him, or a reserve's.
     public LEAGUE_CASTES CasteOf(long roleid)
     {
-        return roleid == chairman ? LEAGUE_CASTES.CASTE_CHAIRMAN : LEAGUE_CASTES.CASTE_RESERVE;
+        int caste;
+        if (roleid == chairman)
+        {
+            return LEAGUE_CASTES.CASTE_CHAIRMAN;
+        }
+        return castes.TryGetValue(roleid, out caste) ? (LEAGUE_CASTES)caste : LEAGUE_CASTES.CASTE_RESERVE;
+    }
+
+    // Whether a member may do what the right allows: the chairman may do all.
+    public bool Can(long roleid, LEAGUE_RIGHTS right)
+    {
+        long held;
+        if (roleid == chairman)
+        {
+            return true;
+        }
+        return members.Contains(roleid) && rights.TryGetValue((int)CasteOf(roleid), out held) && (held & (long)right) != 0;
     }
 }

@@ -626,6 +626,7 @@ public partial class GSLink
             info.members.Add(member);
         }
         info.full_members_num = (byte)league.members.Count;
+        info.rights = Rights(league);
         foreach (KeyValuePair<int, int> items in league.skill_items)
         {
             LeagueCasteSkillItemInfo skill = new LeagueCasteSkillItemInfo();

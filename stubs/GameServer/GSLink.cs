@@ -437,6 +437,33 @@ public partial class GSLink
             case Divorce.PROTOCOL_TYPE:
                 OnCoupleEnd(((Divorce)p).flag, true);
                 break;
+            case GetLeagueMemberInfo.PROTOCOL_TYPE:
+                OnGetLeagueMemberInfo((GetLeagueMemberInfo)p);
+                break;
+            case LeagueCommission.PROTOCOL_TYPE:
+                OnLeagueCommission((LeagueCommission)p);
+                break;
+            case LeagueExpel.PROTOCOL_TYPE:
+                OnLeagueExpel((LeagueExpel)p);
+                break;
+            case LeagueDemise.PROTOCOL_TYPE:
+                OnLeagueDemise((LeagueDemise)p);
+                break;
+            case LeagueResign.PROTOCOL_TYPE:
+                OnLeagueResign((LeagueResign)p);
+                break;
+            case WithdrawLeague.PROTOCOL_TYPE:
+                OnWithdrawLeague((WithdrawLeague)p);
+                break;
+            case LeagueModifyRights.PROTOCOL_TYPE:
+                OnLeagueModifyRights((LeagueModifyRights)p);
+                break;
+            case LeagueInvite.PROTOCOL_TYPE:
+                OnLeagueInvite((LeagueInvite)p);
+                break;
+            case AgreeJoinLeague.PROTOCOL_TYPE:
+                OnAgreeJoinLeague((AgreeJoinLeague)p);
+                break;
             case CreateLeague.PROTOCOL_TYPE:
                 OnCreateLeague((CreateLeague)p);
                 break;

@@ -481,6 +481,46 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void League_TheMemberWindowListsTheMembers_TheChairmanAppointsOneAndHandsHimTheChair_ThenMayNotExpelHim()
+        {
+            GSRole other = null;
+            Play.InWorld((server, role) =>
+            {
+                other = Second(server);
+                GSLeague lions = new GSLeague { id = server.Store.next_league_id++, name = "Lions", announce = string.Empty, level = 1, chairman = role.id };
+                lions.members.Add(role.id);
+                lions.members.Add(other.id);
+                server.Store.leagues.Add(lions);
+            }, (loop, server, role) =>
+            {
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetLeague() != null));
+                Play.Click(loop, Play.OpenMainMenu(loop).ButtonLeague);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeague>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgLeagueMain>()._gridViewTab.GetCell(DlgLeagueMain.MEMBER_TAB));
+                DlgLeagueMember members = UIManager.Instance.GetDialog<DlgLeagueMember>();
+                Assert.True(Play.RunUntil(loop, () => members.IsShow() && members._memberView.GetCellCount() == 2));
+                Assert.True(Play.Shows(loop, members._memberView.GetCell(1).GetCellComponent<UILabel>(0), "Second"));
+                Assert.True(Play.Shows(loop, members._pageLabel, "1/1"));
+
+                // The chairman makes the other a visitor; both clients learn it.
+                Play.Click(loop, members._memberView.GetCell(1));
+                Play.Click(loop, members._casteView.GetCell((int)LEAGUE_CASTES.VISITOR));
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, members._memberView.GetCell(1).GetCellComponent<UILabel>(2), "Visitor")));
+                Assert.Equal((byte)LEAGUE_CASTES.VISITOR, bot.Wait<LeagueSyncMember>(s => s.member_change_info.roleid == other.id).member_change_info.caste);
+
+                // He hands him the chair, and as a member may not expel him.
+                Play.Click(loop, members._demiseButton);
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, members._memberView.GetCell(1).GetCellComponent<UILabel>(2), "Chairman")));
+                Assert.True(Play.Shows(loop, members._memberView.GetCell(0).GetCellComponent<UILabel>(2), "Member"));
+                Assert.NotNull(bot.Wait<LeagueBroadcast>(b => b.msginfo.category == (byte)LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_CHAIRMAN_DEMISED));
+                Play.Click(loop, members._expelButton);
+                Assert.True(Shows(loop, "Your office in the league lacks the right to do this."));
+                Assert.Equal(new long[] { role.id, other.id }, server.Store.leagues[0].members);
+            });
+        }
+
+        [Fact]
         public void League_AMembersDeathShowsAPlaceLink_ThatWalksTheHostThere()
         {
             GSRole other = null;
