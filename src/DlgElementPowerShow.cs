@@ -29,9 +29,9 @@ public class DlgElementPowerShow : DlgChild
         }
     }
 
-    public void UpdateBtnEffectShow(bool arg0, bool arg1)
+    public void UpdateBtnEffectShow(bool show, bool replay)
     {
-        if (arg0)
+        if (show)
         {
             AddEffect(mBtnEffectPath, _btnEffectNode);
         }
@@ -41,14 +41,14 @@ public class DlgElementPowerShow : DlgChild
         }
     }
 
-    // arg0: the level of the element power, 0 when it has none.
-    public void UpdateShowData(int arg0)
+    // 0 when the host has no element power.
+    public void UpdateShowData(int level)
     {
         if (_levelLabel != null)
         {
-            _levelLabel.text = arg0 > 0 ? arg0.ToString() : string.Empty;
+            _levelLabel.text = level > 0 ? level.ToString() : string.Empty;
         }
-        if (arg0 > 0)
+        if (level > 0)
         {
             AddEffect(mLevelEffectPath, _levelEffectNode);
         }

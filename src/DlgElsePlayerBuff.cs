@@ -5,8 +5,8 @@ using System.Collections.Generic;
 /// </summary>
 public class DlgElsePlayerBuff : DlgBuffList
 {
-    public void SetBuffInfo(List<BuffInfo> arg0)
+    public void SetBuffInfo(List<BuffInfo> buffs)
     {
-        ShowBuffs(arg0);
+        ShowBuffs(buffs);
     }
 }

@@ -34,10 +34,9 @@ public class DlgEquip : DlgEquipmentPanel
         }
     }
 
-    // arg0: the worn equipment was swapped, so the chosen slot holds another item.
-    public void UpdateShow(bool arg0)
+    public void UpdateShow(bool equipSwapped)
     {
-        if (arg0 && mSelectSlot >= 0)
+        if (equipSwapped && mSelectSlot >= 0)
         {
             UEInventory pack = UEGlobal.GetHostPack(mSelectIvtrType);
             mSelectItem = pack != null ? pack.GetItem(mSelectSlot, false) as UEIvtrEquip : null;

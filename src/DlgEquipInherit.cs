@@ -17,17 +17,17 @@ public class DlgEquipInherit : DlgPanel
     private IVTR_TYPE mAssistType = IVTR_TYPE.IVTR_EQUIPMENT;
     private int mAssistIndex = -1;
 
-    public void InheritBack(bool arg0, bool arg1, int main_equip_index, int assist_equip_index)
+    public void InheritBack(bool success, bool modeOne, int main_equip_index, int assist_equip_index)
     {
         mMainIndex = main_equip_index;
         mAssistIndex = assist_equip_index;
         if (_successEffect != null)
         {
-            _successEffect.SetActive(arg0);
+            _successEffect.SetActive(success);
         }
         if (_failEffect != null)
         {
-            _failEffect.SetActive(!arg0);
+            _failEffect.SetActive(!success);
         }
         ShowEquips();
     }

@@ -4,7 +4,7 @@
 /// </summary>
 public class DlgExchangeRandom : DlgPanel
 {
-    public void Refresh(bool arg0)
+    public void Refresh(bool countsChanged)
     {
         DlgExchangeItem[] items = GetComponentsInChildren<DlgExchangeItem>();
         for (int i = 0; i < items.Length; i++)

@@ -27,12 +27,11 @@ public class DlgLeagueSkill : DlgSkillLevelList
         UpdateShow(true);
     }
 
-    // arg0: the league award may have changed too.
-    public void UpdateShow(bool arg0)
+    public void UpdateShow(bool welfareChanged)
     {
         UESkillLeagueMan man = UEGlobal.GetSkillLeagueMan();
         ShowSkills(man);
-        if (arg0 && GetLeagueWelfareBtn != null)
+        if (welfareChanged && GetLeagueWelfareBtn != null)
         {
             GetLeagueWelfareBtn.SetGray(man == null || !man.CanGetLeagueAward());
         }

@@ -28,10 +28,9 @@ public class DlgMarriageOpenReady : DlgPanel
         }
     }
 
-    public void SetInfo(bool arg0, int arg1)
+    public void SetInfo(bool isRequestor, int rpcId)
     {
-        bool isRequestor = arg0;
-        mRpcId = arg1;
+        mRpcId = rpcId;
         UEHostMarry hostMarry = UEGlobal.GetHostMerry();
         if (_spouseLabel != null)
         {

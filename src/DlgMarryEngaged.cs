@@ -48,9 +48,8 @@ public class DlgMarryEngaged : DlgPanel
         ShowState(false, true, false);
     }
 
-    public void SetInfo(bool arg0, long requestor, int rpcId)
+    public void SetInfo(bool isSender, long requestor, int rpcId)
     {
-        bool isSender = arg0;
         mRequestor = requestor;
         mRpcId = rpcId;
         if (_nameLabel != null)

@@ -17,14 +17,14 @@ public class DlgMilitaryTitleLevel : DlgPanel
         RefreshAllView(host == null ? 0 : host.MilitaryTitleBigLevel);
     }
 
-    // arg0: the big level to show; -1 keeps the one shown.
-    public void RefreshAllView(int arg0)
+    // -1 keeps the big level shown.
+    public void RefreshAllView(int bigLevel)
     {
         UEHostPlayer host = UEGlobal.GetHostPlayer();
         UEMilitaryTitleMan man = UEGlobal.GetMilitaryTitleMan();
-        if (arg0 >= 0)
+        if (bigLevel >= 0)
         {
-            mBigLevel = arg0;
+            mBigLevel = bigLevel;
         }
         if (_levelLabel != null && man != null && host != null)
         {

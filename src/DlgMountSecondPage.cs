@@ -17,7 +17,7 @@ public class DlgMountSecondPage : DlgPanel
         }
     }
 
-    public void SelectPanel(int type, int arg1)
+    public void SelectPanel(int type, int subIndex)
     {
         if (_typeTab != null)
         {

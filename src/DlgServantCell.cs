@@ -8,7 +8,7 @@ public class DlgServantCell : DlgScrollCell
     public UILabel _starLabel;
     public UISprite _lockSprite;
 
-    public void Init(UEHostServant.ServantItem servantItem, bool arg1)
+    public void Init(UEHostServant.ServantItem servantItem, bool selected)
     {
         if (servantItem == null)
         {

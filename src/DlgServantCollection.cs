@@ -65,7 +65,7 @@ public class DlgServantCollection : DlgPanel
         }
     }
 
-    public void UpdateView(bool arg0, bool arg1)
+    public void UpdateView(bool resetScroll, bool dataChanged)
     {
         UEHostServant hostServant = UEGlobal.GetHostServant();
         mServants = hostServant == null ? new List<UEHostServant.ServantItem>() : hostServant.GetAllServants();

@@ -13,11 +13,10 @@ public class DlgServantExpStone : DlgPanel
 
     private UEHostServant.ServantItem mItem;
 
-    // arg1: the servant rose a level.
-    public void ShowAddExpResult(uint tid, bool arg1)
+    public void ShowAddExpResult(uint tid, bool levelUp)
     {
         UpdateItemExp((int)tid);
-        if (arg1 && _levelUpEffect != null)
+        if (levelUp && _levelUpEffect != null)
         {
             _levelUpEffect.SetActive(false);
             _levelUpEffect.SetActive(true);

@@ -28,7 +28,7 @@ public class DlgServantInfo : DlgPanel
         UpdateView(false);
     }
 
-    public void UpdateView(bool arg0)
+    public void UpdateView(bool starUp)
     {
         if (Item == null)
         {
@@ -44,14 +44,14 @@ public class DlgServantInfo : DlgPanel
         SetText(_hpLabel, Item.HP.ToString());
     }
 
-    public void UpdateView(int tid, bool arg1)
+    public void UpdateView(int tid, bool starUp)
     {
         UEHostServant hostServant = UEGlobal.GetHostServant();
         if (hostServant != null)
         {
             Item = hostServant.GetServantItem(tid);
         }
-        UpdateView(arg1);
+        UpdateView(starUp);
     }
 
     private void SetText(UILabel label, string text)

@@ -1,8 +1,5 @@
 using LANRAREL.Common;
 
-/// <summary>
-/// Puts a servant in a summon place; servant 0 recalls the one that stands there.
-/// </summary>
 public class UEGSC2SServantSummon : UEGSCmd
 {
     public const ushort CMD_ID = 216;

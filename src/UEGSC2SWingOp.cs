@@ -1,7 +1,5 @@
 using LANRAREL.Common;
 
-// A wing operation of the host: activate (unlock), train, upgrade (break), quench a point, or
-// confirm the quench result of a point.
 public class UEGSC2SWingOp : UEGSCmd
 {
     public const ushort CMD_ID = 2101;

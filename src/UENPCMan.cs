@@ -9,6 +9,8 @@ public class UENPCMan : UEManager
 {
     private Dictionary<long, UENPC> mNPCs = new Dictionary<long, UENPC>();
     private List<long> mTmpRemove = new List<long>();
+    // The templates name no model of their own, so each NPC wears the placeholder.
+    private const string NPC_MODEL = "Model&NPC&npc&npc.mod";
 
     public UENPCMan(UEWorld world) : base(world)
     {
@@ -18,9 +20,6 @@ public class UENPCMan : UEManager
     {
         return mNPCs;
     }
-
-    // The templates name no model of their own, so each NPC wears the placeholder.
-    private const string NPC_MODEL = "Model&NPC&npc&npc.mod";
 
     /// <summary>
     /// born tells that the NPC was just born in sight; infoChange re-inits an NPC already here.

@@ -117,7 +117,7 @@ public class UENetDef
         NUM_SLOTS = 8,
     }
 
-    // Bits of an object's state mask. The first commit sets or reads some itself: dead 0 (UEElsePlayer,
+    // Bits of an object's state mask. The game sets or reads some itself: dead 0 (UEElsePlayer,
     // UEHostPlayer.Revive), invade 6, dart 14, league war 23, dying 32, floating 33, path move 39,
     // league war score 60 (UEGSCmdPlayer), 28 and 31 (UENPCStateControlled), stealth 3 (UENPC); and
     // UEElsePlayer reads the server's info state with changed 1, horcrux 5, duel 8, attacker 10,

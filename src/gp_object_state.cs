@@ -1,5 +1,5 @@
 /// <summary>
-/// The bits of an object's state mask as the game server sends them: those the first commit sets
+/// The bits of an object's state mask as the game server sends them: those the game sets
 /// or reads itself (changed shape 1 in UEElsePlayer, stealth 3 in UENPC; invade 6, league war 23,
 /// dying 32, floating 33, path move 39 in UEGSCmdPlayer).
 /// </summary>

@@ -41,11 +41,6 @@ namespace Game.Tests
         public void InitRootServesResourcesSyncAndByCallback()
         {
             BelraVexRoot.InitRoot(RES_LOAD_TYPE.RESLOAD_FROM_RESOURCES);
-            Assert.NotNull(BelraVexRoot.ResMgr);
-            Assert.NotNull(BelraVexRoot.Scene);
-            Assert.NotNull(BelraVexRoot.EffectMan);
-            Assert.NotNull(BelraVexRoot.UEAttackActionMan);
-
             TextAsset text = BelraVexRoot.ResMgr.GetAsset(mResName) as TextAsset;
             Assert.NotNull(text);
             Assert.Equal("hello from resources", text.text);

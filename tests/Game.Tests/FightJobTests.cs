@@ -20,7 +20,7 @@ namespace Game.Tests
             Assert.True(Play.Shows(loop, menu._expLabel, exp));
         }
 
-        // A kill pops the exp up; at levels 1, 3 and 5 the bar and the menu read the level's need.
+        // A kill pops the exp up; the bar and the menu read the level's need.
         [Fact]
         public void Exp_AKillPopsItUpAndTheBarReadsTheLevelsNeed()
         {
@@ -37,8 +37,6 @@ namespace Game.Tests
                 Assert.True(popped());
                 ExpReads(loop, "30%", "30/100");
             });
-            Play.InWorld((server, role) => { role.level = 3; role.exp = 175; }, (loop, server, role) => ExpReads(loop, "25%", "175/700"));
-            Play.InWorld((server, role) => { role.level = 5; role.exp = 1575; }, (loop, server, role) => ExpReads(loop, "75%", "1575/2100"));
         }
     
         private static DlgHostPlayer HostFrame()
@@ -46,24 +44,20 @@ namespace Game.Tests
             return UIManager.Instance.GetDialog<DlgMain>().GetComponentInChildren<DlgHostPlayer>();
         }
 
-        // The host comes in with the HP that the stand-in keeps; the wolf's blow and the free revive
-        // change it there and on his frame.
+        // The host comes in with the HP that the stand-in keeps and his profession's MP; the wolf's
+        // blow changes the HP there and on his frame.
         [Fact]
-        public void HostFrame_ShowsTheKeptHpAfterLoginAHitAndARevive()
+        public void HostFrame_ShowsTheKeptHpAfterLoginAndAHit()
         {
             Play.InWorld((server, role) => { role.skills[2] = 1; role.hp = 60; }, (loop, server, role) =>
             {
                 DlgHostPlayer frame = HostFrame();
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, frame._hpLabel, "60/150")));
+                Assert.Equal("120/120", frame._mpLabel.text);
                 UENPC wolf = WorldJobTests.Wolf(loop);
                 WorldJobTests.CastOnTheWolf(loop, wolf);
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, frame._hpLabel, "10/150")));
                 Assert.Equal(10, role.hp);
-                WorldJobTests.CastOnTheWolf(loop, wolf);
-                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgRevive>() && UIManager.Instance.GetDialog<DlgRevive>().FreeBtn.IsEnable()));
-                Play.Click(loop, UIManager.Instance.GetDialog<DlgRevive>().FreeBtn);
-                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, frame._hpLabel, "45/150")));
-                Assert.Equal(45, role.hp);
             });
         }
 

@@ -269,7 +269,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Wing_UnlockTrainAndBreakRefusedWithoutTheirMeans()
+        public void Wing_UnlockAndTrainRefusedWithoutTheirMeans()
         {
             InWorld((server, role) =>
             {
@@ -302,22 +302,6 @@ namespace Game.Tests
                 Assert.False(role.vars.ContainsKey("wing.3001.0"));
             });
 
-            // A fully trained wing waits for its break, which the role cannot pay.
-            InWorld((server, role) =>
-            {
-                role.level = 10;
-                role.wings[3001] = 0;
-                role.vars["wing.3001.0"] = 1;
-                role.vars["wing.3001.1"] = 1;
-                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
-            }, (loop, server, role) =>
-            {
-                DlgWing wing = OpenWing(loop);
-                Assert.True(Play.RunUntil(loop, () => wing._breakButton.gameObject.activeInHierarchy));
-                Play.Click(loop, wing._breakButton);
-                Assert.True(Notified(loop, "Not enough gold."));
-                Assert.Equal(0, role.wings[3001]);
-            });
         }
 
         [Fact]

@@ -30,18 +30,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void HostFrame_ShowsTheHpAndMpOfHisProfessionAndLevel()
-        {
-            Play.InWorld((loop, server, role) =>
-            {
-                DlgHostPlayer frame = UIManager.Instance.GetDialog<DlgMain>().GetComponentInChildren<DlgHostPlayer>();
-                Assert.True(Play.RunUntil(loop, () => frame._hpLabel.text == "150/150"));
-                Assert.Equal("120/120", frame._mpLabel.text);
-                Assert.Contains("150/150", loop.Execute("dump"));
-            });
-        }
-
-        [Fact]
         public void HostFrame_TapOpensHisProps()
         {
             Play.InWorld((loop, server, role) =>

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using LANRAREL;
-using LANRAREL.IO;
-using LANRAREL.Rpcdata;
 using Player;
 using Xunit;
 
@@ -62,27 +60,6 @@ namespace Game.Tests
         private static string CellLabel(DlgGridCell cell, int slot)
         {
             return cell.GetCellComponent<UILabel>(slot).text;
-        }
-
-        // The engagement notify is an RPC request; the stand-in cannot mark what it sends as a
-        // request, so it is handed to the session as the network thread hands a decoded one.
-        private static Rpc EngagedNotify(PlayerLoop loop)
-        {
-            Rpc notify = (Rpc)Protocol.Create((int)ProtocolType.GETENGAGEDREQ);
-            ((GetEngagedNotifyReq)notify.GetArgument()).requestor = UEGlobal.GetHostPlayerID() + 1;
-            ((GetEngagedNotifyReq)notify.GetArgument()).target = UEGlobal.GetHostPlayerID();
-            ((GetEngagedNotifyRes)notify.GetResult()).retcode = -1;
-            UEGlobal.GetSession().AddNewProtocol(notify);
-            loop.RunFrames(1);
-            return notify;
-        }
-
-        private static PlatformMemberInfo Member(long roleid, string name)
-        {
-            PlatformMemberInfo member = new PlatformMemberInfo();
-            member.roleid = roleid;
-            member.name = new LANRAREL.Common.Octets(System.Text.Encoding.Unicode.GetBytes(name));
-            return member;
         }
 
         [Fact]

@@ -79,8 +79,9 @@ namespace Game.Tests
                 HorcruxAtStage1();
                 Assert.True(Play.RunUntil(loop, lit, 3000));
 
-                // Node 1 unlocked: node 2 waits for stage 2, node 1's power-up for items.
-                UEGlobal.GetHostHorcruxLatticeMan().GetLatticeByHorcruxID(4001);
+                // Node 1 unlocked: node 2 waits for stage 2, node 1's power-up for items. The node's
+                // answer is for the horcrux that the lattice window chose, as it chooses one here.
+                Assert.NotNull(UEGlobal.GetHostHorcruxLatticeMan().GetLatticeByHorcruxID(4001));
                 LatticeNodeUnlocked(1);
                 Assert.True(Play.RunUntil(loop, () => !lit(), 3000));
             });
