@@ -111,11 +111,6 @@ namespace UEPlatform
             mLstNotify.Add(info);
         }
 
-        public List<NotifyInfo> GetLocalNotifies()
-        {
-            return mLstNotify;
-        }
-
         public void CancelLocalNotify()
         {
             mLstNotify.Clear();

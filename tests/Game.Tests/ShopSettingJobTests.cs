@@ -292,7 +292,9 @@ namespace Game.Tests
         {
             Play.InWorld((loop, server, role) =>
             {
-                List<UEPlatform.UEPlatformUtil.NotifyInfo> notifies = UEPlatform.UEPlatformUtil.Get().GetLocalNotifies();
+                // The device's scheduled notifications, as its notification center holds them.
+                List<UEPlatform.UEPlatformUtil.NotifyInfo> notifies = (List<UEPlatform.UEPlatformUtil.NotifyInfo>)typeof(UEPlatform.UEPlatformUtil)
+                    .GetField("mLstNotify", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(UEPlatform.UEPlatformUtil.Get());
                 Assert.Equal(string.Empty, loop.Execute("pause"));
                 Assert.Contains(notifies, n => n.DayRepeat && n.Content.Contains("world boss"));
                 Assert.Equal(string.Empty, loop.Execute("resume"));
