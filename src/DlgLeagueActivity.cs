@@ -54,6 +54,11 @@ public class DlgLeagueActivity : DlgChild
             openBtn.Show(!info.open && league != null && league.HostInfo != null && league.HostInfo.caste == (byte)LEAGUE_CASTES.CASTE_CHAIRMAN);
             openBtn.SetOnClickCallback(delegate () { OpenActivity((UELeagueActivityMan.LeagueActivityType)index); });
         }
+        UILabel name = cell.GetCellComponent<UILabel>(4);
+        if (name != null)
+        {
+            name.text = UEGlobal.GetString("LEAGUE_ACTIVITY" + (index + 1));
+        }
     }
 
     private void OpenActivity(UELeagueActivityMan.LeagueActivityType type)

@@ -13,7 +13,7 @@ public class DlgMinionMain : DlgPanel
     {
         base.OnPostInit();
 
-        _gridViewTab.Init(null, OnTabSelect);
+        _gridViewTab.InitNames("MINION_TAB", OnTabSelect);
         _gridViewTab.UpdateView(0);
     }
 

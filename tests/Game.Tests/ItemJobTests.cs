@@ -449,6 +449,7 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGeneralizeMain>));
                 // The bind page asks for the recruits; the recruits page lists them.
                 DlgGeneralizeMain referral = Dlg<DlgGeneralizeMain>();
+                Assert.True(Play.Shows(loop, referral.TabView.GetCell(1).GetComponentInChildren<UILabel>(), "My referrer"));
                 Play.Click(loop, referral.TabView.GetCell(1));
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetSpreadInfo().mInfo != null && UEGlobal.GetSpreadInfo().mInfo.followers.Count == 1));
                 Play.Click(loop, referral.TabView.GetCell(0));

@@ -19,6 +19,7 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipMain>));
                 Play.Click(loop, menu._minionButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMinionMain>));
+                Assert.True(Play.Shows(loop, UIManager.Instance.GetDialog<DlgMinionMain>()._gridViewTab.GetCell(DlgMinionMain.SHAPE_TAB).GetComponentInChildren<UILabel>(), "Shapes"));
                 Play.Click(loop, menu._welfareButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgChargeMain>));
                 Play.Click(loop, menu.ButtonLeague);

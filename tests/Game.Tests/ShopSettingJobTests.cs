@@ -107,6 +107,7 @@ namespace Game.Tests
                 Play.Click(loop, main._gridViewTab.GetCell((int)DlgRedPacketMain.RedPacketTab.SEND));
                 Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/AddAwardSumBtn"));
                 Assert.Contains("CostLabel  label=\"200\"", loop.Execute("dump"));
+                Assert.Contains("TabRedPacketType/League/Label  label=\"Guild\"", loop.Execute("dump"));
                 Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/SendButton"));
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgRedPacketSendSuccess>));

@@ -374,6 +374,7 @@ namespace Game.Tests
                 // The boss's state comes in answer to the host's ask once he is let in.
                 Assert.True(Play.RunUntil(loop, () => activity._activityView.GetCell((int)UELeagueActivityMan.LeagueActivityType.Boss).GetCellComponent<UISprite>(0).gameObject.activeSelf));
                 Assert.False(activity._activityView.GetCell((int)UELeagueActivityMan.LeagueActivityType.War).GetCellComponent<UISprite>(0).gameObject.activeSelf);
+                Assert.True(Play.Shows(loop, activity._activityView.GetCell((int)UELeagueActivityMan.LeagueActivityType.Boss).GetCellComponent<UILabel>(4), "League boss"));
             });
         }
 
