@@ -33,7 +33,7 @@ public class DlgMessageCenter : DlgPanel
         UILabel text = cell.GetCellComponent<UILabel>(0);
         if (text != null)
         {
-            text.text = string.IsNullOrEmpty(property.Str) ? property.Type.ToString() : property.Str;
+            text.text = string.IsNullOrEmpty(property.Str) ? UEGlobal.GetString("MESSAGE_CENTER_" + property.Type) : property.Str;
         }
     }
 

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// Prompt for a skin the host can unlock now. The payload is the skin's id (a boxed uint).
 /// </summary>
@@ -28,5 +30,19 @@ public class UEQuickUnlockSkin : UEQuickActionBase
     public override void DoAction()
     {
         UEGlobal.GetUIMan().OpenDialog<DlgSkinMain>(false);
+    }
+
+    public override void SetContent(GameObject obj)
+    {
+        if (obj != null)
+        {
+            DlgInventoryItem item = obj.GetComponent<DlgInventoryItem>();
+            UEHostUserSkin skin = UEGlobal.GetUserSkin();
+            SKIN_CONFIG config = skin != null ? skin.GetConfig(skinId) : null;
+            if (item != null && config != null)
+            {
+                item.SetItem(config.unlock_item_id, config.unlock_item_num_forever);
+            }
+        }
     }
 }

@@ -83,6 +83,7 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMessageCenter>));
                 DlgMessageCenter center = UIManager.Instance.GetDialog<DlgMessageCenter>();
                 Assert.Equal(1, center._messageView.GetCellCount());
+                Assert.True(Play.Shows(loop, center._messageView.GetCell(0).GetCellComponent<UILabel>(0), "New mail"));
                 Play.Click(loop, center._messageView.GetCell(0));
                 DlgChatMail mails = UIManager.Instance.GetDialog<DlgChatMail>();
                 Assert.True(Play.RunUntil(loop, () => mails != null && mails.IsShow() && mails._mailView.GetCellCount() == 1));
@@ -106,6 +107,9 @@ namespace Game.Tests
                 Assert.False(Play.IsShown<DlgQuickAction>());
                 Play.Click(loop, mail.GetAttachBtn);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgQuickAction>));
+                // The shards that unlock the skin, with their count.
+                Assert.Contains("DlgQuickAction/_content/_countLabel  label=\"3\"", loop.Execute("dump"));
+                Assert.Equal(5003u, UIManager.Instance.GetDialog<DlgQuickAction>()._content.GetComponent<DlgInventoryItem>().IvtrItem.Tid);
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgQuickAction>()._okButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSkinMain>));
             });
