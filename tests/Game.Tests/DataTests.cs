@@ -61,6 +61,7 @@ namespace Game.Tests
         }
 
         // GetString falls back to the key: a literal key of the code with no line in the table shows as itself.
+        // Inside UEGlobal the call needs no class name.
         [Fact]
         public void EveryLiteralKeyOfTheCodeHasItsText()
         {
@@ -77,7 +78,8 @@ namespace Game.Tests
             List<string> missing = new List<string>();
             foreach (string file in Directory.GetFiles(Path.Combine(root, "src"), "*.cs", SearchOption.AllDirectories))
             {
-                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(file), "UEGlobal\\.GetString\\(\\s*\"(\\w+)\"\\s*[,)]"))
+                string call = Path.GetFileName(file) == "UEGlobal.cs" ? "(?:UEGlobal\\.|(?<![\\w.]))" : "UEGlobal\\.";
+                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(File.ReadAllText(file), call + "GetString\\(\\s*\"(\\w+)\"\\s*[,)]"))
                 {
                     if (!table.Contains(m.Groups[1].Value))
                     {
