@@ -44,6 +44,7 @@ namespace Game.Tests
                 GoIn(loop, role);
                 Assert.True(UEGlobal.GetHomelandMan().IsInHomeInstance());
                 Assert.Single(UEGlobal.GetHomelandMan().Furnitures);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("DlgHomeBoardPush/Label  label=\"The home's visitors' board\"")));
 
                 // Back after a restart, the role is in its house with its furniture.
                 loop.Execute("quit");

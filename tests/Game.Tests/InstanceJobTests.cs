@@ -396,6 +396,7 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgDuelResult>));
                 DlgDuelResult result = UIManager.Instance.GetDialog<DlgDuelResult>();
                 Assert.True(result._lose.activeSelf && !result._win.activeSelf && !result._draw.activeSelf);
+                Assert.Contains("DlgDuelPrepare/Label  label=\"The duel begins soon.\"", loop.Execute("dump"));
             });
         }
 
