@@ -266,9 +266,11 @@ public partial class GSWorld
         {
             long packet = ((UEGSC2SReceiveRedPacket)cmd).packet_id;
             int share = mLink.Store.TakeRedPacketShare(packet, mRole);
+            GSRedPacket taken = mLink.Store.FindRedPacket(packet);
             UEGSS2CReceiveRedPacket_Re re = Make<UEGSS2CReceiveRedPacket_Re>();
             re.packet_id = packet;
-            re.retcode = share > 0 ? (int)GS_ERROR.ERR_SUCCESS : (int)GS_ERROR.ERR_REDPACKET_EXPIRE;
+            // A packet whose shares are all taken gives nothing; one that is gone is refused.
+            re.retcode = share > 0 || (taken != null && taken.count_left <= 0) ? (int)GS_ERROR.ERR_SUCCESS : (int)GS_ERROR.ERR_REDPACKET_EXPIRE;
             re.received_amout = share;
             mRole.money += share;
             Send(re);

@@ -94,7 +94,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void RedPacket_SentFromTheChat_IsGrabbedFromItsLink_AndItsReceiversShow()
+        public void RedPacket_SentFromTheChat_IsGrabbedFromItsLink_ItsReceiversShow_AndOneAllTakenGivesNothing()
         {
             Play.InWorld((server, role) => role.money = 1000, (loop, server, role) =>
             {
@@ -132,6 +132,30 @@ namespace Game.Tests
                 Play.Click(loop, link);
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_countLabel  label=\"1/5\"")));
                 Assert.Contains("Receiver/_cellComponents/Name  label=\"" + role.name + "\"", loop.Execute("dump"));
+
+                // Of a second packet, whose five shares five others take first, he gets nothing.
+                lines = chat._msgView.GetCellCount();
+                Play.Click(loop, chat._chatInput.RedPacketBtn);
+                main = UIManager.Instance.GetDialog<DlgRedPacketMain>();
+                Play.Click(loop, main._gridViewTab.GetCell((int)DlgRedPacketMain.RedPacketTab.SEND));
+                Assert.Equal(string.Empty, loop.Execute("click UIRoot/DlgRedPacketSend/SendButton"));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
+                Assert.True(Play.RunUntil(loop, () => server.Store.red_packets.Count == 2 && chat._msgView.GetCellCount() > lines));
+                GSRedPacket second = server.Store.red_packets[1];
+                for (int taken = 1; taken <= 5; taken++)
+                {
+                    using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), Play.OtherRole(server));
+                    UEGSC2SReceiveRedPacket grab = new UEGSC2SReceiveRedPacket();
+                    grab.packet_id = second.id;
+                    LANRAREL.LineData data = new LANRAREL.LineData();
+                    data.command_data = grab.Marshal();
+                    bot.Send(data);
+                    Assert.True(Play.RunUntil(loop, () => second.count_left == 5 - taken));
+                }
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgRedPacketSendSuccess>().sureBtn);
+                Play.Click(loop, main.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Play.Click(loop, chat._msgView.GetCell(lines).GetCellComponent<LinkLabelClick>(0));
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("DlgRedPacketNothing/Label  label=\"Too late: the red packet is all taken.\"")));
             });
         }
 
