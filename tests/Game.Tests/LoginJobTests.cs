@@ -24,6 +24,8 @@ namespace Game.Tests
                 PlayerLoop loop = Play.Login(server, account.name, account.password);
                 try
                 {
+                    // Until the stand-in answers, the login's wait says so.
+                    Assert.Contains("DlgWaitingForLogin/Label  label=\"Logging in...\"", loop.Execute("dump"));
                     Assert.True(Play.RunUntil(loop, Play.IsShown<DlgCreateRole>, 3000));
                     DlgCreateRole dlg = UIManager.Instance.GetDialog<DlgCreateRole>();
                     Play.Click(loop, dlg._profButtons[1]);
