@@ -12,7 +12,7 @@ namespace Game.Tests
     public class FightJobTests
     {
         // The main screen's exp bar and the menu's exp read the host's exp against his level's need.
-        private static void ExpReads(PlayerLoop loop, string percent, string exp)
+        internal static void ExpReads(PlayerLoop loop, string percent, string exp)
         {
             DlgExpProgress bar = UIManager.Instance.GetDialog<DlgExpProgress>();
             Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, bar._percentLabel, percent)));
@@ -20,18 +20,23 @@ namespace Game.Tests
             Assert.True(Play.Shows(loop, menu._expLabel, exp));
         }
 
-        // A kill pops the exp up; at levels 1, 3 and 5 the bar and the menu read the level's need.
+        // A warrior's Slash kills the wolf and its kill pops the exp up; at levels 1, 3 and 5 the bar
+        // and the menu read the level's need.
         [Fact]
         public void Exp_AKillPopsItUpAndTheBarReadsTheLevelsNeed()
         {
-            Play.InWorld((server, role) => role.skills[2] = 1, (loop, server, role) =>
+            Play.InWorld((server, role) => { role.prof = 0; role.skills[1] = 1; }, (loop, server, role) =>
             {
                 UENPC wolf = WorldJobTests.Wolf(loop);
+                Assert.Equal(string.Empty, loop.Execute("key Tab"));
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetSelTarget() == wolf.NID));
                 DlgCommonExp exp = null;
                 Func<bool> popped = () => (exp = UIManager.Instance.GetDialog<DlgCommonExp>()) != null && Play.Shows(loop, exp._largeExp._expLabel, "EXP+30");
-                for (int i = 0; i < 3 && !popped(); i++)
+                int max = 0;
+                for (int i = 0; i < 5 && !popped(); i++)
                 {
-                    WorldJobTests.CastOnTheWolf(loop, wolf);
+                    Play.RunUntil(loop, () => UESkill.GetCoolTime(1, ref max) == 0);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgMainSkill>()._btns[1]);
                     Play.RunUntil(loop, popped, 60);
                 }
                 Assert.True(popped());
