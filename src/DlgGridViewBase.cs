@@ -69,10 +69,11 @@ public class DlgGridViewBase : DlgObject
         Reposition();
     }
 
+    // -1 keeps the selected cell and tells it again.
     public void UpdateView(int selectIndex)
     {
         UpdateView();
-        SelectCell(selectIndex, true);
+        SelectCell(selectIndex == -1 ? CurSelectlIndex : selectIndex, true);
     }
 
     public void SelectCell(int index)

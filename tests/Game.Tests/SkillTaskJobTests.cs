@@ -46,9 +46,17 @@ namespace Game.Tests
                 Assert.Equal(900, role.money);
                 Assert.Equal(2, role.skills[2]);
 
+                // The cell stays selected: the label reads the next level's cost, which a second
+                // learn in a row pays.
+                Assert.True(Play.Shows(loop, dlg._upgradeCostMoney, "200"));
+                Play.Click(loop, dlg._upgradeBtn);
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, cell._levelLabel, "Lv.3")));
+                Assert.Equal(700, role.money);
+                Assert.Equal(3, role.skills[2]);
+
                 Play.Click(loop, dlg._onkeyUpgradeBtn);
                 DlgMsgBox box = UIManager.Instance.GetDialog<DlgMsgBox>();
-                Assert.Equal("Upgrading all skills costs 900 gold. Go on?", box._textLabel.text);
+                Assert.Equal("Upgrading all skills costs 700 gold. Go on?", box._textLabel.text);
                 Play.Click(loop, box._okButton);
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, cell._levelLabel, "Lv.5")));
                 Assert.Equal(0, role.money);
