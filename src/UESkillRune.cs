@@ -8,7 +8,7 @@ public class UESkillRune
     public int branch;
     public int btnId;
     public int runePos;
-    // The button as the server counts it (CmdActivateRuneSkill's skill_type).
+    // The button as the server counts it, from 0 (CmdActivateRuneSkill's skill_type).
     public int skillType;
 
     private readonly RuneSkill mRuneSkill;
@@ -20,7 +20,7 @@ public class UESkillRune
         this.btnId = btnId;
         mRuneSkill = runeSkill;
         runePos = runeSkill == null ? 0 : runeSkill.runePos;
-        skillType = btnId;
+        skillType = btnId - 1;
     }
 
     public RuneSkill RuneSkillData { get { return mRuneSkill; } }

@@ -98,7 +98,7 @@ public class UESkillRuneMan
                 return;
             }
         }
-        mActiveRune[skillType] = 0;
+        mActiveRune[skillType + 1] = 0;
     }
 
     public void OnCmdBranchData(UEGSS2CBranchData cmd)

@@ -86,12 +86,17 @@ namespace Game.Tests
                 Assert.True(dlg._activeRuneBtn.gameObject.activeSelf);
                 Play.Click(loop, dlg._activeRuneBtn);
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetSkillRuneMan().GetActiveRunePos(1) == 3));
-                Assert.Equal(5, role.vars["rune.1"]);
+                Assert.Equal(5, role.vars["rune.0"]);
 
                 // The answer refreshes the cells; the rune, selected again, shows its mark.
                 Play.Click(loop, dlg._gridViewSkill.GetCell(1));
                 Assert.True(dlg.ActiveRuneMarkBtn.gameObject.activeSelf);
                 Assert.False(dlg._activeRuneBtn.gameObject.activeSelf);
+
+                // Back on the main screen, the first skill button casts the rune at once.
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgSkillMain>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                DlgButtonSkill button = UIManager.Instance.GetDialog<DlgMainSkill>()._btns[1];
+                Assert.True(Play.RunUntil(loop, () => button.IsShow() && ((UEShortcutSkill)button.GetShortcut()).GetSkillID() == 5));
             });
         }
 
