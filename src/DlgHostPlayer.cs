@@ -18,10 +18,7 @@ public class DlgHostPlayer : DlgChild
         {
             _nameLabel.text = UEGlobal.GetHostPlayerName();
         }
-        if (_levelLabel != null)
-        {
-            _levelLabel.text = UEGlobal.GetHostPlayerLevel().ToString();
-        }
+        UpdateLevel();
         UpdateVip();
         UpdateHpMp();
     }
@@ -29,7 +26,16 @@ public class DlgHostPlayer : DlgChild
     protected override void Tick()
     {
         base.Tick();
+        UpdateLevel();
         UpdateHpMp();
+    }
+
+    void UpdateLevel()
+    {
+        if (_levelLabel != null)
+        {
+            _levelLabel.text = UEGlobal.GetHostPlayerLevel().ToString();
+        }
     }
 
     public void UpdateHpMp()

@@ -1,4 +1,5 @@
-// Stands in for the game server's templates: a profession's base props, from its class config.
+// Stands in for the game server's templates: a profession's base props, from its class config, and the
+// exp that each level needs.
 using System;
 using System.Xml;
 
@@ -10,5 +11,14 @@ public partial class GSTemplates
     {
         XmlElement conf = Find("CHARACTER_CLASS_CONFIG", (UEDataUtil.CHARACTER_CLASS_CONFIG_ID + (uint)prof).ToString());
         return Attr(conf, name) + Attr(conf, name + "_lvlup") * Math.Max(0, level - 1);
+    }
+
+    // The exp that a role of the level needs for the next, the level's row of the level-exp config
+    // as the client reads it; 0 past its last row.
+    public long LevelExp(int level)
+    {
+        XmlElement conf = Find("PLAYER_LEVELEXP_CONFIG", UEDataUtil.PLAYER_LEVELEXP_CONFIG_ID.ToString());
+        XmlNodeList rows = conf == null ? null : conf.GetElementsByTagName("player_levels");
+        return rows != null && level >= 0 && level < rows.Count ? Attr((XmlElement)rows[level], "need_exp") : 0;
     }
 }

@@ -274,10 +274,11 @@ public partial class GSWorld
         {
             mRole.task_data.Remove(id);
         }
+        long exp = 0;
         long money = 0;
         foreach (UETaskDef.UETask.TaskOperation op in task.taskFinishOps)
         {
-            mRole.exp += op.expParam != null ? op.expParam.awardExp : 0;
+            exp += op.expParam != null ? op.expParam.awardExp : 0;
             money += op.moneyParam != null ? op.moneyParam.money : 0;
         }
         mRole.money += money;
@@ -286,6 +287,7 @@ public partial class GSWorld
         deliver.curMoney = mRole.money;
         deliver.reason = (int)UENetDef.MoneyChangeReason.MONEY_CHANGE_REASON_TASK;
         Send(deliver);
+        GiveExp(exp, (int)UENetDef.ByteReceiveExpReason.Period_TASK, new UnityEngine.Vector3(mRole.x, mRole.y, mRole.z));
         Send(TaskVar(id, UETaskDef.ServerNotification.TASK_SVR_NOTIFY_COMPLETE));
     }
 

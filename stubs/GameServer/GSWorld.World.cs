@@ -223,14 +223,34 @@ public partial class GSWorld
         died.idKiller = mRole.id;
         Send(died);
         CountTaskKill((int)s.tid);
-        int exp = (int)mLink.Templates.Value("MONSTER_CONFIG", s.tid, "exp");
+        // A kill, a reason that the client does not single out.
+        GiveExp((int)mLink.Templates.Value("MONSTER_CONFIG", s.tid, "exp"), 1, s.pos);
+    }
+
+    // The role gets exp for a reason as the client reads it; each time his exp reaches his level's
+    // need (the level-exp config), his level goes up and the rest is kept, and his props follow.
+    private void GiveExp(long exp, int reason, Vector3 pos)
+    {
         mRole.exp += exp;
         UEGSS2CReceiveExp got = Make<UEGSS2CReceiveExp>();
         got.exp = exp;
-        // A kill, a reason that the client does not single out.
-        got.reason = 1;
-        got.pos = s.pos;
+        got.reason = reason;
+        got.pos = pos;
         Send(got);
+        int level = mRole.level;
+        for (long need = mLink.Templates.LevelExp(mRole.level); need > 0 && mRole.exp >= need; need = mLink.Templates.LevelExp(mRole.level))
+        {
+            mRole.exp -= need;
+            mRole.level++;
+            UEGSS2CLevelUp up = Make<UEGSS2CLevelUp>();
+            up.idPlayer = mRole.id;
+            up.LV = mRole.level;
+            Send(up);
+        }
+        if (mRole.level > level)
+        {
+            SendHostProps();
+        }
         UEGSS2CHostExp total = Make<UEGSS2CHostExp>();
         total.exp = mRole.exp;
         Send(total);

@@ -199,6 +199,10 @@ namespace Game.Tests
                 Assert.Equal(0, dlg._taskView.GetCellCount());
                 Assert.Equal(20, role.money);
                 Assert.Contains(201u, role.finished_tasks);
+
+                // The award's exp moves the exp bar.
+                Play.Click(loop, dlg.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                FightJobTests.ExpReads(loop, "50%", "50/100");
             });
         }
 
@@ -238,6 +242,14 @@ namespace Game.Tests
                 Play.Click(loop, dlg._deliverButton);
                 Assert.True(Play.RunUntil(loop, () => tasks.IsTaskComplete(202)));
                 Assert.Equal(30, role.money);
+
+                // The kill's 30 exp and the award's 80 pass level 1's need of 100: the host's frame
+                // shows level 2 and its most HP, the menu the 10 left over against level 2's need.
+                Play.Click(loop, dlg.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                DlgHostPlayer frame = UIManager.Instance.GetDialog<DlgMain>().GetComponentInChildren<DlgHostPlayer>();
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, frame._levelLabel, "2") && Play.Shows(loop, frame._hpLabel, "50/175")));
+                Assert.True(Play.Shows(loop, Play.OpenMainMenu(loop)._expLabel, "10/300"));
             });
         }
     }
