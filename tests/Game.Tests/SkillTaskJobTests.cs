@@ -46,9 +46,17 @@ namespace Game.Tests
                 Assert.Equal(900, role.money);
                 Assert.Equal(2, role.skills[2]);
 
+                // The cell stays selected: the label reads the next level's cost, which a second
+                // learn in a row pays.
+                Assert.True(Play.Shows(loop, dlg._upgradeCostMoney, "200"));
+                Play.Click(loop, dlg._upgradeBtn);
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, cell._levelLabel, "Lv.3")));
+                Assert.Equal(700, role.money);
+                Assert.Equal(3, role.skills[2]);
+
                 Play.Click(loop, dlg._onkeyUpgradeBtn);
                 DlgMsgBox box = UIManager.Instance.GetDialog<DlgMsgBox>();
-                Assert.Equal("Upgrading all skills costs 900 gold. Go on?", box._textLabel.text);
+                Assert.Equal("Upgrading all skills costs 700 gold. Go on?", box._textLabel.text);
                 Play.Click(loop, box._okButton);
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, cell._levelLabel, "Lv.5")));
                 Assert.Equal(0, role.money);
@@ -78,12 +86,17 @@ namespace Game.Tests
                 Assert.True(dlg._activeRuneBtn.gameObject.activeSelf);
                 Play.Click(loop, dlg._activeRuneBtn);
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetSkillRuneMan().GetActiveRunePos(1) == 3));
-                Assert.Equal(5, role.vars["rune.1"]);
+                Assert.Equal(5, role.vars["rune.0"]);
 
                 // The answer refreshes the cells; the rune, selected again, shows its mark.
                 Play.Click(loop, dlg._gridViewSkill.GetCell(1));
                 Assert.True(dlg.ActiveRuneMarkBtn.gameObject.activeSelf);
                 Assert.False(dlg._activeRuneBtn.gameObject.activeSelf);
+
+                // Back on the main screen, the first skill button casts the rune at once.
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgSkillMain>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                DlgButtonSkill button = UIManager.Instance.GetDialog<DlgMainSkill>()._btns[1];
+                Assert.True(Play.RunUntil(loop, () => button.IsShow() && ((UEShortcutSkill)button.GetShortcut()).GetSkillID() == 5));
             });
         }
 
@@ -186,6 +199,10 @@ namespace Game.Tests
                 Assert.Equal(0, dlg._taskView.GetCellCount());
                 Assert.Equal(20, role.money);
                 Assert.Contains(201u, role.finished_tasks);
+
+                // The award's exp moves the exp bar.
+                Play.Click(loop, dlg.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                FightJobTests.ExpReads(loop, "50%", "50/100");
             });
         }
 
@@ -225,6 +242,14 @@ namespace Game.Tests
                 Play.Click(loop, dlg._deliverButton);
                 Assert.True(Play.RunUntil(loop, () => tasks.IsTaskComplete(202)));
                 Assert.Equal(30, role.money);
+
+                // The kill's 30 exp and the award's 80 pass level 1's need of 100: the host's frame
+                // shows level 2 and its most HP, the menu the 10 left over against level 2's need.
+                Play.Click(loop, dlg.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                DlgHostPlayer frame = UIManager.Instance.GetDialog<DlgMain>().GetComponentInChildren<DlgHostPlayer>();
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, frame._levelLabel, "2") && Play.Shows(loop, frame._hpLabel, "50/175")));
+                Assert.True(Play.Shows(loop, Play.OpenMainMenu(loop)._expLabel, "10/300"));
             });
         }
     }
