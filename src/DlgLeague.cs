@@ -2,7 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The host's league: its name, level and announcement, as the server last sent them; its
-/// information button opens the league information window.
+/// information button opens the league information window. The chairman's buttons set the typed
+/// announcement, raise the level, dismiss the league and take the dismissal back; the accuse button
+/// shows while the league lets the host impeach its absent chairman.
 /// </summary>
 public class DlgLeague : DlgPanel
 {
@@ -12,6 +14,12 @@ public class DlgLeague : DlgPanel
     public GameObject _impeachMark;
     public DlgButton _applyButton;
     public DlgButton _infoButton;
+    public UIInput _announceInput;
+    public DlgButton _announceButton;
+    public DlgButton _levelUpButton;
+    public DlgButton _dismissButton;
+    public DlgButton _recoverButton;
+    public DlgButton _accuseButton;
 
     public override void OnInit()
     {
@@ -23,6 +31,41 @@ public class DlgLeague : DlgPanel
         if (_infoButton != null)
         {
             _infoButton.SetOnClickCallback(OnInfoClick);
+        }
+        if (_announceButton != null)
+        {
+            _announceButton.SetOnClickCallback(OnAnnounceClick);
+        }
+        if (_levelUpButton != null)
+        {
+            _levelUpButton.SetOnClickCallback(UEC2SDlv.LeagueLevelUp);
+        }
+        if (_dismissButton != null)
+        {
+            _dismissButton.SetOnClickCallback(UEC2SDlv.DismissLeague);
+        }
+        if (_recoverButton != null)
+        {
+            _recoverButton.SetOnClickCallback(UEC2SDlv.RecoverLeague);
+        }
+        if (_accuseButton != null)
+        {
+            _accuseButton.SetOnClickCallback(UEC2SDlv.ApplyLeagueAccuse);
+        }
+    }
+
+    // Whether the chairman may be impeached, and whether he is, is asked each time the league shows.
+    public override void OnShow()
+    {
+        base.OnShow();
+        UEC2SDlv.GetLeagueAccuseInfo();
+    }
+
+    private void OnAnnounceClick()
+    {
+        if (_announceInput != null)
+        {
+            UEC2SDlv.RequestLeagueAnnouce(_announceInput.value);
         }
     }
 
@@ -44,6 +87,10 @@ public class DlgLeague : DlgPanel
         if (_impeachMark != null)
         {
             _impeachMark.SetActive(p.impeached != 0);
+        }
+        if (_accuseButton != null)
+        {
+            _accuseButton.gameObject.SetActive(p.can_impeach != 0);
         }
     }
 

@@ -2,7 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Those who ask to join the league, one page at a time: one cell each with name, level and fight
-/// value; the chosen one is let in or refused, and the page buttons ask for the page before or after.
+/// value; the chosen one is let in or refused, all are refused at once, and the page buttons ask for
+/// the page before or after. The level typed is the lowest that joins at once (none: no one does).
 /// </summary>
 public class DlgLeagueApplyList : DlgPanel
 {
@@ -12,6 +13,9 @@ public class DlgLeagueApplyList : DlgPanel
     public DlgButton _refuseButton;
     public DlgButton _prevButton;
     public DlgButton _nextButton;
+    public DlgButton _refuseAllButton;
+    public UIInput _autoJoinInput;
+    public DlgButton _autoJoinButton;
 
     private List<LANRAREL.Rpcdata.LeagueApplyInfo> mApplies = new List<LANRAREL.Rpcdata.LeagueApplyInfo>();
 
@@ -34,6 +38,24 @@ public class DlgLeagueApplyList : DlgPanel
         if (_nextButton != null)
         {
             _nextButton.SetOnClickCallback(OnNextClick);
+        }
+        if (_refuseAllButton != null)
+        {
+            _refuseAllButton.SetOnClickCallback(UEC2SDlv.LeagueRefuseAllApply);
+        }
+        if (_autoJoinButton != null)
+        {
+            _autoJoinButton.SetOnClickCallback(OnAutoJoinClick);
+        }
+    }
+
+    private void OnAutoJoinClick()
+    {
+        byte level;
+        if (_autoJoinInput != null)
+        {
+            byte.TryParse(_autoJoinInput.value, out level);
+            UEC2SDlv.LeagueAutoJoinLevelSet(level, (byte)(level > 0 ? 1 : 0));
         }
     }
 
@@ -65,6 +87,11 @@ public class DlgLeagueApplyList : DlgPanel
         if (_pageLabel != null)
         {
             _pageLabel.text = (Page + 1) + "/" + league.ApplyPageTotal;
+        }
+        LANRAREL.Rpcdata.LeagueInfo info = league.GetDetail().GetLeagueInfo();
+        if (_autoJoinInput != null && info != null)
+        {
+            _autoJoinInput.value = info.auto_join_switch != 0 ? info.auto_join_level_min.ToString() : string.Empty;
         }
     }
 

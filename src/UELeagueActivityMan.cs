@@ -103,6 +103,11 @@ public class UELeagueActivityMan
         {
             mLeagueWar = new LeagueWar();
         }
+        DlgLeagueActivity dlg = UEGlobal.GetUIMan().GetDialog<DlgLeagueActivity>();
+        if (dlg != null)
+        {
+            dlg.RefreshActivity();
+        }
     }
 
     public void OnLeagueActivityEnd(LeagueActivityType type)

@@ -12,17 +12,18 @@ public class UELeagueMan
     public uint PageNum;
     public uint PageTotal;
 
+    /// <summary>
+    /// The league of the id; one not known yet is kept with no data until its brief is asked for.
+    /// </summary>
     public UELeague GetLeague(long id)
     {
-        UELeague league;
-        mLeagues.TryGetValue(id, out league);
-        return league;
+        return id == 0 ? null : GetOrCreate(id);
     }
 
     private UELeague GetOrCreate(long id)
     {
-        UELeague league = GetLeague(id);
-        if (league == null)
+        UELeague league;
+        if (!mLeagues.TryGetValue(id, out league))
         {
             league = new UELeague(id);
             mLeagues[id] = league;

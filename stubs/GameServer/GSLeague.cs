@@ -23,4 +23,13 @@ public class GSLeague
     {
         return roleid == chairman ? LEAGUE_CASTES.CASTE_CHAIRMAN : LEAGUE_CASTES.CASTE_RESERVE;
     }
+
+    // When the chairman began to dismiss the league (0 while he has not), and who joins at once on
+    // applying: with the switch on, one of the level or higher.
+    public int dismiss_time { get; set; }
+    public byte auto_join_switch { get; set; }
+    public byte auto_join_level_min { get; set; }
+    // The member impeaching the absent chairman (0 none), and since when.
+    public long impeacher { get; set; }
+    public int impeach_time { get; set; }
 }

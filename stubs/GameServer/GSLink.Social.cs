@@ -352,6 +352,7 @@ public partial class GSLink
         if (mStore.LeagueOf(mRole.id) != null)
         {
             SendLeague(0);
+            TellActivities(mStore.LeagueOf(mRole.id));
         }
         foreach (GSLink link in mServer.InWorld())
         {
@@ -372,6 +373,9 @@ public partial class GSLink
         enter.playerInfo.level = role.level;
         enter.playerInfo.profession = role.prof;
         enter.playerInfo.pos = new UnityEngine.Vector3(role.x, role.y, role.z);
+        GSLeague league = mStore.LeagueOf(role.id);
+        enter.playerInfo.infoState.idLeague = league == null ? 0 : league.id;
+        enter.playerInfo.infoState.caste = (byte)(league == null ? LEAGUE_CASTES.CASTE_NONE : league.CasteOf(role.id));
         enter.playerInfo.infoState.state = (role.hp <= 0 ? gp_object_state.G_STATE_DYING : 0)
             | (mStore.teams.Exists(t => t.members.Contains(role.id)) ? TEAM_MEMBER_STATE : 0);
         return enter;
@@ -626,6 +630,7 @@ public partial class GSLink
             info.members.Add(member);
         }
         info.full_members_num = (byte)league.members.Count;
+        ManageInfo(info, league);
         foreach (KeyValuePair<int, int> items in league.skill_items)
         {
             LeagueCasteSkillItemInfo skill = new LeagueCasteSkillItemInfo();
@@ -709,6 +714,10 @@ public partial class GSLink
             Send(re);
             return;
         }
+        if (AutoJoined(league, re))
+        {
+            return;
+        }
         if (!league.applies.Contains(mRole.id))
         {
             league.applies.Add(mRole.id);
@@ -783,6 +792,7 @@ public partial class GSLink
             if (join)
             {
                 link.SendLeague(0);
+                link.TellActivities(league);
             }
         }
     }
@@ -803,7 +813,10 @@ public partial class GSLink
         league.activities[p.activity_type] = p.line_id + "," + p.map_id;
         mStore.Save();
         Send(re);
-        OnGetLeagueActivity(p.activity_type);
+        foreach (GSLink link in mServer.LinksOf(league.members))
+        {
+            link.TellActivity(p.activity_type);
+        }
         if (p.activity_type == (byte)UELeagueActivityMan.LeagueActivityType.Boss)
         {
             BossStart(league, (int)p.map_id);

@@ -464,6 +464,33 @@ public partial class GSLink
             case GetLeagueActivityCfg.PROTOCOL_TYPE:
                 OnGetLeagueActivityCfg(((GetLeagueActivityCfg)p).act_type);
                 break;
+            case DismissLeague.PROTOCOL_TYPE:
+                OnDismissLeague();
+                break;
+            case UndoDismissLeague.PROTOCOL_TYPE:
+                OnUndoDismissLeague();
+                break;
+            case LeagueUpgrade.PROTOCOL_TYPE:
+                OnLeagueUpgrade();
+                break;
+            case ModifyLeagueAnnounce.PROTOCOL_TYPE:
+                OnModifyLeagueAnnounce((ModifyLeagueAnnounce)p);
+                break;
+            case SetAutoJoinLeagueCfg.PROTOCOL_TYPE:
+                OnSetAutoJoinLeagueCfg((SetAutoJoinLeagueCfg)p);
+                break;
+            case LeagueRefuseAllApply.PROTOCOL_TYPE:
+                OnLeagueRefuseAllApply();
+                break;
+            case LeagueImpeachApply.PROTOCOL_TYPE:
+                OnLeagueImpeachApply((LeagueImpeachApply)p);
+                break;
+            case GetLeagueBriefInfo.PROTOCOL_TYPE:
+                OnGetLeagueBriefInfo((GetLeagueBriefInfo)p);
+                break;
+            case GetLeagueWarMapList.PROTOCOL_TYPE:
+                OnGetLeagueWarMapList();
+                break;
             case GetLineList.PROTOCOL_TYPE:
                 OnGetLineList((GetLineList)p);
                 break;

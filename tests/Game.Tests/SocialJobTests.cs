@@ -477,6 +477,67 @@ namespace Game.Tests
                 Assert.Equal(0, two.Wait<JoinLeagueResult>(r => true).bAgree);
                 Assert.Equal(new long[] { role.id, first.id }, server.Store.leagues[0].members);
                 Assert.Empty(server.Store.leagues[0].applies);
+
+                // The chairman's new announcement shows on his window and reaches the member.
+                DlgLeague league = UIManager.Instance.GetDialog<DlgLeague>();
+                Play.Type(loop, league._announceInput, "Gather at noon");
+                Play.Click(loop, league._announceButton);
+                Assert.True(Shows(loop, "_announceLabel  label=\"Gather at noon\""));
+                Assert.NotNull(one.Wait<LeagueBroadcast>(b => b.msginfo.category == (byte)LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_ANNOUNCEMENT));
+            });
+        }
+
+        [Fact]
+        public void League_ANewMemberLearnsTheOpenDinnerAndHisAward_ImpeachesTheAbsentChairman_AndIsRefusedTheLevelUp()
+        {
+            GSRole member = null;
+            Play.InWorld((server, role) =>
+            {
+                GSRole chief = Second(server, "Chief");
+                member = Second(server);
+                GSLeague lions = new GSLeague { id = server.Store.next_league_id++, name = "Lions", announce = string.Empty, level = 1, chairman = chief.id, auto_join_switch = 1, auto_join_level_min = 1 };
+                lions.members.AddRange(new[] { chief.id, member.id });
+                lions.activities[(int)UELeagueActivityMan.LeagueActivityType.Dinner] = "1,1";
+                lions.skill_items[(int)LEAGUE_CASTES.CASTE_RESERVE] = 2;
+                server.Store.leagues.Add(lions);
+            }, (loop, server, role) =>
+            {
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), member);
+                DlgMainMenu menu = Play.OpenMainMenu(loop);
+                Play.Click(loop, menu.ButtonLeague);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueJoinOrCreate>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgLeagueJoinOrCreate>()._joinButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueJoin>));
+                DlgLeagueJoin join = UIManager.Instance.GetDialog<DlgLeagueJoin>();
+                Play.Click(loop, join._leagueView.GetCell(0));
+                Play.Click(loop, join._applyButton);
+
+                // His level lets him in at once; the league window shows the dinner open.
+                Assert.True(Shows(loop, "You joined the league."));
+                Play.Click(loop, menu.ButtonLeague);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeague>));
+                DlgScrollView activities = UIManager.Instance.GetDialog<DlgLeagueActivity>()._activityView;
+                Assert.True(Play.RunUntil(loop, () => activities.GetCell((int)UELeagueActivityMan.LeagueActivityType.Dinner).GetCellComponent<UISprite>(0).gameObject.activeSelf));
+
+                // The chairman is away: the member impeaches him, and the other member hears it.
+                DlgLeague league = UIManager.Instance.GetDialog<DlgLeague>();
+                Assert.True(Play.RunUntil(loop, () => league._accuseButton.gameObject.activeSelf && !league._impeachMark.activeSelf));
+                Play.Click(loop, league._accuseButton);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains(Play.PathOf(league._impeachMark.transform))));
+                Assert.Equal("Chief", bot.Wait<LeagueBroadcast>(b => b.msginfo.category == (byte)LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_IMPEACH_START).msginfo.affect_name.getString("UNICODE"));
+
+                Play.Click(loop, league._levelUpButton);
+                Assert.True(Shows(loop, "Your office in the league lacks the right to do this."));
+
+                // His award is the member's caste's skill items.
+                Play.Click(loop, league._infoButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueInfoMain>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgLeagueInfoMain>().GetSkillTab());
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueSkill>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgLeagueSkill>().GetLeagueWelfareBtn);
+                DlgLeagueWelfare welfare = UIManager.Instance.GetDialog<DlgLeagueWelfare>();
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, welfare._awardCasteLabel, "Member")));
+                Assert.True(Play.Shows(loop, welfare._itemNumLabel, "2"));
             });
         }
 
