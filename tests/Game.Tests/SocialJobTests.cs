@@ -478,12 +478,37 @@ namespace Game.Tests
                 Assert.Equal(new long[] { role.id, first.id }, server.Store.leagues[0].members);
                 Assert.Empty(server.Store.leagues[0].applies);
 
+                // Asking again, the other is refused with all at once; once the auto-join level is
+                // set, his next ask lets him in and the chairman hears it.
+                ApplyJoinLeague again = new ApplyJoinLeague();
+                again.league_id = server.Store.leagues[0].id;
+                two.Send(again);
+                Assert.True(Play.RunUntil(loop, () => server.Store.leagues[0].applies.Count == 1));
+                Play.Click(loop, list._refuseAllButton);
+                Assert.Equal(0, two.Wait<JoinLeagueResult>(r => true).bAgree);
+                Play.Type(loop, list._autoJoinInput, "1");
+                Play.Click(loop, list._autoJoinButton);
+                Assert.True(Play.RunUntil(loop, () => server.Store.leagues[0].auto_join_switch == 1));
+                two.Send(again);
+                Assert.Equal(1, two.Wait<JoinLeagueResult>(r => true).bAgree);
+                Assert.True(Shows(loop, "Second joined the league."));
+
                 // The chairman's new announcement shows on his window and reaches the member.
                 DlgLeague league = UIManager.Instance.GetDialog<DlgLeague>();
                 Play.Type(loop, league._announceInput, "Gather at noon");
                 Play.Click(loop, league._announceButton);
                 Assert.True(Shows(loop, "_announceLabel  label=\"Gather at noon\""));
                 Assert.NotNull(one.Wait<LeagueBroadcast>(b => b.msginfo.category == (byte)LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_ANNOUNCEMENT));
+
+                // A dismissal not begun is not taken back; one begun is, and the member hears both.
+                Play.Click(loop, league._recoverButton);
+                Assert.True(Shows(loop, "The league is not being dismissed."));
+                Play.Click(loop, league._dismissButton);
+                Assert.True(Shows(loop, "The league will be dismissed."));
+                Assert.NotNull(one.Wait<LeagueBroadcast>(b => b.msginfo.category == (byte)LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_DISMISS_START));
+                Play.Click(loop, league._recoverButton);
+                Assert.True(Shows(loop, "The league will not be dismissed."));
+                Assert.NotNull(one.Wait<LeagueBroadcast>(b => b.msginfo.category == (byte)LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_RECOVERED));
             });
         }
 
