@@ -630,7 +630,6 @@ public partial class GSLink
             info.members.Add(member);
         }
         info.full_members_num = (byte)league.members.Count;
-        ManageInfo(info, league);
         foreach (KeyValuePair<int, int> items in league.skill_items)
         {
             LeagueCasteSkillItemInfo skill = new LeagueCasteSkillItemInfo();
@@ -638,6 +637,7 @@ public partial class GSLink
             skill.item_count = (byte)items.Value;
             info.skill_info.Add(skill);
         }
+        ManageInfo(info, league);
         return info;
     }
 
