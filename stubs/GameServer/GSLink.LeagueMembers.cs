@@ -297,6 +297,9 @@ public partial class GSLink
         mStore.Save();
         Send(re);
         SendLeague(0);
+        // He learns the league's open activities and his award, as one let in on his application.
+        TellActivities(league);
+        mWorld.SendLeagueAward();
         LeagueAddMember added = new LeagueAddMember();
         added.member_info = MemberInfo(league, mRole);
         mServer.SendTo(league.members.FindAll(m => m != mRole.id), added);

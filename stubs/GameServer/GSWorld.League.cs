@@ -18,7 +18,7 @@ public partial class GSWorld
     }
 
     // The award's state: success while today's waits, with the caste it is for and the league.
-    private void SendLeagueAward()
+    public void SendLeagueAward()
     {
         GSLeague league = mLink.Store.LeagueOf(mRole.id);
         UEGSS2CGetLeagueSkillItemInfoRe re = Make<UEGSS2CGetLeagueSkillItemInfoRe>();
