@@ -132,6 +132,7 @@ public class UETeamPlatformBaseMan
     public virtual void MatchOKRe(PlatformTeamInvite teamInvite)
     {
         MatchOkInfo = teamInvite;
+        LastMemberStatus = null;
         RegisterInfo info = GetRegisterInfo((uint)teamInvite.tid);
         if (info != null)
             info.state = TeamPlatform_STATE.MatchOk;

@@ -99,6 +99,9 @@ namespace Game.Tests
                 Assert.Equal(1, role.arena_win);
                 Assert.Equal(new UnityEngine.Vector3(7, 0, 9), UEGlobal.GetHostPlayer().GetPos());
                 Assert.Equal(UEDungeon.DUNGEON_TYPE.PUBLIC, UEPlayerUtil.GetHostDungeonType());
+
+                // The second match of the login is accepted and entered too.
+                EnterArena(loop);
             });
         }
 
@@ -143,6 +146,15 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => InWorldLoaded(5), 3000));
                 Assert.Equal(new UnityEngine.Vector3(-8, 0, 4), UEGlobal.GetHostPlayer().GetPos());
                 Assert.Equal(7004, role.dungeon_tid);
+
+                // Out again, the first dungeon's match in the same login starts with nobody accepted.
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgInstanceTime>()._exitInstanceBtn);
+                Ok(loop);
+                Assert.True(Play.RunUntil(loop, () => InWorldLoaded(1) && Play.IsShown<DlgMain>(), 3000));
+                match = SignUpAndMatch(loop, 0);
+                Assert.True(match._acceptButton.gameObject.activeSelf);
+                Play.Click(loop, match._acceptButton);
+                Assert.True(Play.RunUntil(loop, () => InWorldLoaded(2), 3000));
             });
         }
 
