@@ -41,9 +41,10 @@ public class UEPauseInfo
                 break;
 
             mState = PAUSE_COUNT_STATE.PAUSE_TIMING;
+            uint beginTime = mBeginTime;
             uint nowTime = UETimeUtil.GetMilliSecond();          
             // Unsigned subtraction stays correct across one wrap of the millisecond counter.
-            if ((float)(nowTime - mBeginTime) >= MIN_NONE_FOUCS_REDUCE_TIME * 1000) 
+            if ((float)(nowTime - beginTime) >= MIN_NONE_FOUCS_REDUCE_TIME * 1000 && mPauseTimerThread == Thread.CurrentThread) 
             {
                 mState = PAUSE_COUNT_STATE.PAUSE_TIMER_OVER;             
                 CloseSession();

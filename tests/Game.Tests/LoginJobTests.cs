@@ -193,8 +193,13 @@ namespace Game.Tests
             Play.InWorld((loop, server, role) =>
             {
                 LANRAREL.GLinkClient link = UEGlobal.GetSession().NetManager;
-                Assert.Equal(string.Empty, loop.Execute("pause"));
-                Assert.Equal(string.Empty, loop.Execute("resume"));
+                // A second pause before the resume keeps it too, each time.
+                for (int i = 0; i < 100; i++)
+                {
+                    loop.Execute("pause");
+                    loop.Execute("pause");
+                    Assert.Equal(string.Empty, loop.Execute("resume"));
+                }
                 loop.RunFrames(30);
                 Assert.Equal(LANRAREL.GLinkClient.LinkState.KEEPING, link.linkState);
                 Assert.Equal(UEMainFrame.CLIENT_STATE.GAMEGAME, UEMainFrame.Get().ClientState);
