@@ -41,23 +41,24 @@ public class DlgMarriageInfo : DlgPanel
     {
         UEHostMarry hostMarry = UEGlobal.GetHostMerry();
         CoupleMember couple = hostMarry != null ? hostMarry.CoupleInfo : null;
-        if (couple == null)
-        {
-            return;
-        }
+        bool married = couple != null && couple.marry_status != (sbyte)UEPlayerDef.MARRIAGE_STATE.SINGLE;
         if (_husbandLabel != null)
         {
-            _husbandLabel.text = UEDataUtil.UnmarshalString(couple.husband_name);
+            _husbandLabel.text = married ? UEDataUtil.UnmarshalString(couple.husband_name) : string.Empty;
         }
         if (_wifeLabel != null)
         {
-            _wifeLabel.text = UEDataUtil.UnmarshalString(couple.wife_name);
+            _wifeLabel.text = married ? UEDataUtil.UnmarshalString(couple.wife_name) : string.Empty;
         }
         if (_intimacyLabel != null)
         {
-            _intimacyLabel.text = couple.intimacy.ToString();
+            _intimacyLabel.text = married ? couple.intimacy.ToString() : string.Empty;
         }
-        bool divorcing = couple.marry_status == (sbyte)UEPlayerDef.MARRIAGE_STATE.INDIVORCE;
+        if (_divorceButton != null)
+        {
+            _divorceButton.gameObject.SetActive(married);
+        }
+        bool divorcing = married && couple.marry_status == (sbyte)UEPlayerDef.MARRIAGE_STATE.INDIVORCE;
         if (_divorceMark != null)
         {
             _divorceMark.gameObject.SetActive(divorcing);

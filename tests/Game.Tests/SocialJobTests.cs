@@ -303,8 +303,13 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().MarriageState == UEPlayerDef.MARRIAGE_STATE.WUSHUANG));
                 Play.Click(loop, Play.OpenMainMenu(loop)._marriageButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarriageInfo>));
-                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageInfo>()._divorceButton);
+                DlgMarriageInfo info = UIManager.Instance.GetDialog<DlgMarriageInfo>();
+                Assert.True(Shows(loop, "DlgMarriageInfo/_wifeLabel  label=\"Second\""));
+                Play.Click(loop, info._divorceButton);
                 Assert.True(Shows(loop, "You asked for a divorce."));
+                // The window shows the single state.
+                Assert.True(Play.Shows(loop, info._wifeLabel, "") && Play.Shows(loop, info._husbandLabel, ""));
+                Assert.False(info._divorceButton.gameObject.activeSelf);
                 Assert.Equal(UEPlayerDef.MARRIAGE_STATE.SINGLE, UEGlobal.GetHostPlayer().MarriageState);
                 Assert.Empty(server.Store.couples);
             });
