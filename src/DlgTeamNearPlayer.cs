@@ -2,12 +2,13 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The players in the host's sight, one cell each with name and level; the one chosen is invited
-/// to the host's team.
+/// to the host's team, or asked through his team's leader to let the host in.
 /// </summary>
 public class DlgTeamNearPlayer : DlgPanel
 {
     public DlgScrollView _playerView;
     public DlgButton InviteBtn;
+    public DlgButton ApplyBtn;
 
     private List<UEElsePlayer> mPlayers = new List<UEElsePlayer>();
     private long mChosen;
@@ -16,6 +17,7 @@ public class DlgTeamNearPlayer : DlgPanel
     {
         base.OnInit();
         InviteBtn.SetOnClickCallback(delegate() { UEC2SDlv.TeamInvite(mChosen); });
+        ApplyBtn.SetOnClickCallback(delegate() { UEC2SDlv.TeamApply(mChosen); });
     }
 
     public override void OnShow()

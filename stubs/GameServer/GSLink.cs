@@ -427,6 +427,15 @@ public partial class GSLink
             case TeamLeave.PROTOCOL_TYPE:
                 OnTeamLeave((TeamLeave)p);
                 break;
+            case TeamApply.PROTOCOL_TYPE:
+                OnTeamApply((TeamApply)p);
+                break;
+            case TEAM_APPLY_RQST:
+                OnTeamApplyAnswer((TeamApplyRqstRes)((LANRAREL.IO.Rpc)p).GetResult());
+                break;
+            case TeamAbdicate.PROTOCOL_TYPE:
+                OnTeamAbdicate((TeamAbdicate)p);
+                break;
             case ENGAGED_NOTIFY:
             case MARRIED_NOTIFY:
                 OnProposalAnswer(type, ((LANRAREL.IO.Rpc)p).GetResult());

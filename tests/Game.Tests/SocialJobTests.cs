@@ -210,7 +210,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Team_TheHostInvitesAPlayerNearbyWhoAcceptsThenLeaves()
+        public void Team_TheHostInvitesAPlayerNearbyHandsHimTheTeamLeavesAndAppliesToHim()
         {
             Play.InWorld((loop, server, role) =>
             {
@@ -233,10 +233,33 @@ namespace Game.Tests
                 Assert.True(Shows(loop, "label=\"Second\""));
                 Assert.NotNull(bot.Wait<TeamListNotify>(l => l.members.Count == 2));
 
+                // The leader hands the team to the member chosen; the mark moves to him.
+                Play.Click(loop, team._memberView.GetCell(1));
+                Play.Click(loop, team.AbdicateBtn);
+                Assert.NotNull(bot.Wait<TeamAbdicate_Re>(a => a.new_leader_id == other.id));
+                Assert.True(Play.RunUntil(loop, () => !team.AbdicateBtn.gameObject.activeSelf
+                    && team._memberView.GetCell(1).GetCellComponent<UISprite>(2).gameObject.activeSelf));
+                Assert.Equal(other.id, server.Store.teams[0].leader);
+
                 Play.Click(loop, team.LeaveBtn);
                 Assert.True(Play.RunUntil(loop, () => team._memberView.GetCellCount() == 0));
                 Assert.NotNull(bot.Wait<TeamLeave_Re>(l => l.leaver_id == role.id));
                 Assert.Empty(server.Store.teams);
+
+                // Out of it, the host applies to the other: refused once, then let in to his team.
+                for (int answer = 1; answer >= 0; answer--)
+                {
+                    Play.Click(loop, near.ApplyBtn);
+                    Rpc ask = bot.Wait<Rpc>(r => r.getProtocolType() == 605);
+                    Assert.Equal(role.id, ((LANRAREL.Rpcdata.TeamApplyRqstReq)ask.GetArgument()).applyer_id);
+                    LANRAREL.Rpcdata.TeamApplyRqstRes res = new LANRAREL.Rpcdata.TeamApplyRqstRes();
+                    res.retcode = answer;
+                    bot.Send(new GSRpc(605, 1, res));
+                    Assert.True(answer == 0 || Shows(loop, "Your request to join was refused."));
+                }
+                Assert.True(Play.RunUntil(loop, () => team._memberView.GetCellCount() == 2
+                    && team._memberView.GetCell(0).GetCellComponent<UISprite>(2).gameObject.activeSelf));
+                Assert.Equal(other.id, server.Store.teams[0].leader);
             });
         }
 
