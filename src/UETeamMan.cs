@@ -13,6 +13,9 @@ public class UETeamMan
         public int sn;
     }
 
+    // The leader's refusal of an application (TeamApply_Re's refused code).
+    private const int TEAM_APPLY_REFUSED = 102;
+
     private Dictionary<long, UETeam> mTeams = new Dictionary<long, UETeam>();
     private Dictionary<long, TeamMemberInfo> mMemberInfos = new Dictionary<long, TeamMemberInfo>();
 
@@ -125,9 +128,33 @@ public class UETeamMan
         }
     }
 
+    /// <summary>
+    /// An application to the host's team: he is asked, and his answer goes back by the call's serial.
+    /// </summary>
     public void TeamApply(TeamApplyRqstReq req, int sn)
     {
-        AddPending(req, sn);
+        PendingRequest pending = AddPending(req, sn);
+        UEMessageCenterMan center = UEGlobal.GetMessageCenter();
+        if (center != null)
+        {
+            UEMessageCenterMan.InviteInfo info = new UEMessageCenterMan.InviteInfo();
+            info.Roleid = req.applyer_id;
+            info.Name = req.name.getString("UNICODE");
+            info.Level = req.level;
+            info.Profession = req.prof;
+            info.Desc = string.Format(UEGlobal.GetString("TEAM_APPLY_ASK"), info.Name);
+            info.time = UETimeUtil.GetTime();
+            info.InvType = UEMessageCenterMan.InviteType.TeamApply;
+            info.obj = pending;
+            center.AddMessage(info.Desc, UEMessageCenterMan.MessageType.Invite, TeamApplyAnswered, info);
+        }
+    }
+
+    private void TeamApplyAnswered(bool agree, object obj)
+    {
+        PendingRequest pending = ((UEMessageCenterMan.InviteInfo)obj).obj as PendingRequest;
+        PendingRequests.Remove(pending);
+        UEC2SDlv.TeamApplyRqst(agree ? 0 : TEAM_APPLY_REFUSED, pending.sn);
     }
 
     public void TeamInvited(TeamInviteRqstReq req, int sn)
@@ -140,11 +167,12 @@ public class UETeamMan
         AddPending(req, sn);
     }
 
-    private void AddPending(object req, int sn)
+    private PendingRequest AddPending(object req, int sn)
     {
         PendingRequest pending = new PendingRequest();
         pending.request = req;
         pending.sn = sn;
         PendingRequests.Add(pending);
+        return pending;
     }
 }

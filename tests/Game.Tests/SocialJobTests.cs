@@ -210,12 +210,22 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Team_TheHostInvitesAPlayerNearbyHandsHimTheTeamLeavesAndAppliesToHim()
+        public void Team_TheHostRefusesAnApplicantInvitesHimHandsHimTheTeamLeavesAndAppliesToHim()
         {
             Play.InWorld((loop, server, role) =>
             {
                 GSRole other = Second(server);
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                // The other applies to the host, who is asked and refuses.
+                TeamApply apply = new TeamApply();
+                apply.applyer_id = other.id;
+                apply.dest_role_id = role.id;
+                bot.Send(apply);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgInviteMessage>));
+                Assert.True(Shows(loop, "label=\"Second asks to join your team.\""));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgInviteMessage>()._refuseButton);
+                Assert.Equal(102, bot.Wait<TeamApply_Re>(r => r.applyer_id == other.id).retcode);
+
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().TeamBtn);
                 DlgTeamMate team = UIManager.Instance.GetDialog<DlgTeamMate>();
                 Assert.True(team.IsShow());
