@@ -210,12 +210,22 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Team_TheHostInvitesAPlayerNearbyWhoAcceptsThenLeaves()
+        public void Team_TheHostRefusesAnApplicantInvitesHimHandsHimTheTeamLeavesAndAppliesToHim()
         {
             Play.InWorld((loop, server, role) =>
             {
                 GSRole other = Second(server);
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                // The other applies to the host, who is asked and refuses.
+                TeamApply apply = new TeamApply();
+                apply.applyer_id = other.id;
+                apply.dest_role_id = role.id;
+                bot.Send(apply);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgInviteMessage>));
+                Assert.True(Shows(loop, "label=\"Second asks to join your team.\""));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgInviteMessage>()._refuseButton);
+                Assert.Equal(102, bot.Wait<TeamApply_Re>(r => r.applyer_id == other.id).retcode);
+
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().TeamBtn);
                 DlgTeamMate team = UIManager.Instance.GetDialog<DlgTeamMate>();
                 Assert.True(team.IsShow());
@@ -233,10 +243,33 @@ namespace Game.Tests
                 Assert.True(Shows(loop, "label=\"Second\""));
                 Assert.NotNull(bot.Wait<TeamListNotify>(l => l.members.Count == 2));
 
+                // The leader hands the team to the member chosen; the mark moves to him.
+                Play.Click(loop, team._memberView.GetCell(1));
+                Play.Click(loop, team.AbdicateBtn);
+                Assert.NotNull(bot.Wait<TeamAbdicate_Re>(a => a.new_leader_id == other.id));
+                Assert.True(Play.RunUntil(loop, () => !team.AbdicateBtn.gameObject.activeSelf
+                    && team._memberView.GetCell(1).GetCellComponent<UISprite>(2).gameObject.activeSelf));
+                Assert.Equal(other.id, server.Store.teams[0].leader);
+
                 Play.Click(loop, team.LeaveBtn);
                 Assert.True(Play.RunUntil(loop, () => team._memberView.GetCellCount() == 0));
                 Assert.NotNull(bot.Wait<TeamLeave_Re>(l => l.leaver_id == role.id));
                 Assert.Empty(server.Store.teams);
+
+                // Out of it, the host applies to the other: refused once, then let in to his team.
+                for (int answer = 1; answer >= 0; answer--)
+                {
+                    Play.Click(loop, near.ApplyBtn);
+                    Rpc ask = bot.Wait<Rpc>(r => r.getProtocolType() == 605);
+                    Assert.Equal(role.id, ((LANRAREL.Rpcdata.TeamApplyRqstReq)ask.GetArgument()).applyer_id);
+                    LANRAREL.Rpcdata.TeamApplyRqstRes res = new LANRAREL.Rpcdata.TeamApplyRqstRes();
+                    res.retcode = answer;
+                    bot.Send(new GSRpc(605, 1, res));
+                    Assert.True(answer == 0 || Shows(loop, "Your request to join was refused."));
+                }
+                Assert.True(Play.RunUntil(loop, () => team._memberView.GetCellCount() == 2
+                    && team._memberView.GetCell(0).GetCellComponent<UISprite>(2).gameObject.activeSelf));
+                Assert.Equal(other.id, server.Store.teams[0].leader);
             });
         }
 
@@ -303,8 +336,13 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().MarriageState == UEPlayerDef.MARRIAGE_STATE.WUSHUANG));
                 Play.Click(loop, Play.OpenMainMenu(loop)._marriageButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarriageInfo>));
-                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageInfo>()._divorceButton);
+                DlgMarriageInfo info = UIManager.Instance.GetDialog<DlgMarriageInfo>();
+                Assert.True(Shows(loop, "DlgMarriageInfo/_wifeLabel  label=\"Second\""));
+                Play.Click(loop, info._divorceButton);
                 Assert.True(Shows(loop, "You asked for a divorce."));
+                // The window shows the single state.
+                Assert.True(Play.Shows(loop, info._wifeLabel, "") && Play.Shows(loop, info._husbandLabel, ""));
+                Assert.False(info._divorceButton.gameObject.activeSelf);
                 Assert.Equal(UEPlayerDef.MARRIAGE_STATE.SINGLE, UEGlobal.GetHostPlayer().MarriageState);
                 Assert.Empty(server.Store.couples);
             });
