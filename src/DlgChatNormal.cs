@@ -2,7 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The chat window: the chosen channel's messages, newest last, and the input that sends to it.
-/// An item link in a line shows the item's hover; a voice line plays its voice when clicked.
+/// An item link in a line shows the item's hover; a voice line plays its voice when clicked; another
+/// player's world line may be reported.
 /// </summary>
 public class DlgChatNormal : DlgPanel
 {
@@ -89,6 +90,13 @@ public class DlgChatNormal : DlgPanel
             {
                 voice.SetOnClickCallback(chat.voiceItem.HandleClickVoiceItem);
             }
+        }
+        DlgButton report = cell.GetCellComponent<DlgButton>(2);
+        if (report != null)
+        {
+            // Another player's world line may be reported.
+            report.gameObject.SetActive(mChannel == UENetDef.ChatChannel.WORLD && chat.IsPlayerMsg() && !chat.isFromSelf);
+            report.SetOnClickCallback(delegate() { UEC2SDlv.WorldChatReport(chat.playerID); });
         }
     }
 

@@ -1,4 +1,5 @@
 public enum MsgOrientation
 {
     IN = 0,
+    OUT = 1,
 }

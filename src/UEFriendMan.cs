@@ -75,6 +75,19 @@ public class UEFriendMan
         return info;
     }
 
+    public List<TempFriendInfo> GetTempFriendList()
+    {
+        return new List<TempFriendInfo>(mTempFriends.Values);
+    }
+
+    // A friend's login or logout, as he is told of it.
+    public void SetFriendOnline(long roleid, sbyte online)
+    {
+        FRIEND friend = GetFriendByID(roleid);
+        if (friend != null)
+            friend.info.blonline = online;
+    }
+
     public bool IsInBlackList(long roleid)
     {
         return mBlackList.ContainsKey(roleid);

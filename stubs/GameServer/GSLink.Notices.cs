@@ -4,14 +4,14 @@ using LANRAREL;
 
 public partial class GSLink
 {
-    // A mail waits while one of the role's mails is unread; friends' chat is relayed only while
-    // both are in, so none waits.
+    // A mail waits while one of the role's mails is unread, a friend's chat while a line sent to him
+    // is.
     private void OnQueryNewNotify(QueryNewNotify p)
     {
         QueryNewNotify_Re re = new QueryNewNotify_Re();
         re.roleid = mRole.id;
         re.uclient_sid = p.uclient_sid;
-        re.flag = Mails().Exists(m => !m.read) ? NEW_NOTIFY_FLAG.MAIL : 0;
+        re.flag = (Mails().Exists(m => !m.read) ? NEW_NOTIFY_FLAG.MAIL : 0) | (mRole.messages.Exists(m => !m.read) ? NEW_NOTIFY_FLAG.FRIEND_CHAT_MSG : 0);
         Send(re);
     }
 

@@ -68,11 +68,15 @@ public partial class GSLink
         }
     }
 
-    // A private line goes to the named role, when he is in the world.
+    // A private line is kept and goes to the named role, when he is in the world.
     private void OnPrivateChat(PrivateChat p)
     {
         GSRole dst = mStore.FindRole(p.dst_roleid) ?? mStore.FindRole(UEDataUtil.UnmarshalString(p.dst_name));
         GSLink link = dst == null ? null : mServer.FindLink(dst.id);
+        if (dst != null)
+        {
+            Keep(dst, p, link != null);
+        }
         if (link == null)
         {
             return;
@@ -115,6 +119,10 @@ public partial class GSLink
         foreach (GSRole friend in mStore.FindRoles(mRole.friends))
         {
             re.friends.Add(Friend(friend));
+        }
+        foreach (GSMessage line in mRole.messages.FindAll(m => !m.read))
+        {
+            re.messages.Add(Message(line, line.sender, MsgOrientation.IN));
         }
         Send(re);
     }
@@ -335,10 +343,12 @@ public partial class GSLink
         Send(re);
     }
 
-    // A role entering the world is told his team, couple and league; the roles in the same world see each
-    // other, each told of the other entering.
+    // A role entering the world is told his team, couple, league and the lines that waited for him; the
+    // roles in the same world see each other, each told of the other entering, and his friends are told.
     private void Entered()
     {
+        NotifyNewMessages();
+        TellFriends(UENetDef.FRIEND_STATUS.FRIEND_ST_ONLINENOTICE);
         GSTeam team = mStore.TeamOf(mRole.id);
         if (team != null)
         {

@@ -132,6 +132,13 @@ public partial class GSLink
         {
             mStore.Save();
         }
+        if (mWorld != null)
+        {
+            lock (mStore.SyncRoot)
+            {
+                TellFriends(UENetDef.FRIEND_STATUS.FRIEND_ST_OFFLINENOTICE);
+            }
+        }
         try
         {
             mSocket.Shutdown(SocketShutdown.Both);
@@ -381,6 +388,18 @@ public partial class GSLink
                 break;
             case PrivateChat.PROTOCOL_TYPE:
                 OnPrivateChat((PrivateChat)p);
+                break;
+            case GetMessage.PROTOCOL_TYPE:
+                OnGetMessage((GetMessage)p);
+                break;
+            case GetNewMessage.PROTOCOL_TYPE:
+                OnGetNewMessage((GetNewMessage)p);
+                break;
+            case GetTempFriends.PROTOCOL_TYPE:
+                OnGetTempFriends();
+                break;
+            case WorldChatReport.PROTOCOL_TYPE:
+                OnWorldChatReport((WorldChatReport)p);
                 break;
             case GetMailAndFriend.PROTOCOL_TYPE:
                 OnGetMailAndFriend((GetMailAndFriend)p);

@@ -50,6 +50,8 @@ public class GSRole
     // His mails, and the id of the last one sent to him.
     public List<GSMail> mails { get; set; } = new List<GSMail>();
     public ushort next_mail_id { get; set; }
+    // The private lines sent to him, kept for the talks; those sent while he was away wait unread.
+    public List<GSMessage> messages { get; set; } = new List<GSMessage>();
     // The team platform's sign-up waiting for its answer, the dungeon the role is in, and where it
     // entered from.
     public int platform_tid { get; set; }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using LANRAREL;
 using LANRAREL.IO;
@@ -27,7 +28,8 @@ namespace Game.Tests
         {
             Play.InWorld((loop, server, role) =>
             {
-                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), Second(server));
+                GSRole other = Second(server);
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgChatMain>()._tabView.GetCell(DlgChatMain.CHAT_TAB));
                 Assert.True(Play.IsShown<DlgChatNormal>());
@@ -50,6 +52,12 @@ namespace Game.Tests
                 bot.Send(said);
                 Assert.True(Shows(loop, "Second: hi there"));
                 Assert.Contains("Second: hi there", UIManager.Instance.GetDialog<DlgChatOutputMini>()._lines.text);
+
+                // His line is reported from its cell: he goes onto the host's black list.
+                DlgScrollView lines = UIManager.Instance.GetDialog<DlgChatNormal>()._msgView;
+                Play.Click(loop, lines.GetCell(lines.GetCellCount() - 1).GetCellComponent<DlgButton>(2));
+                Assert.True(Shows(loop, "The report has been sent."));
+                Assert.Contains(other.id, role.black_list);
 
                 // His voice message shows as a voice item with its length.
                 UELinkVoice voice = new UELinkVoice();
@@ -125,6 +133,74 @@ namespace Game.Tests
                 Play.Click(loop, black.transform.Find(DlgPanel.BACK_BUTTON_NAME));
                 Play.Click(loop, friends.FoeBtn);
                 Assert.True(Play.IsShown<DlgChatFoe>());
+                Assert.True(Shows(loop, "label=\"Third\""));
+            });
+        }
+
+        [Fact]
+        public void Friends_ALineToAnOfflineFriendWaitsForHisLogin_AndHisLoginAndLogoutShow()
+        {
+            GSRole other = null;
+            Play.InWorld((server, role) => role.friends.Add((other = Second(server)).id), (loop, server, role) =>
+            {
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetFriendMan().GetFriendCount() == 1));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
+                DlgChatFriend friends = UIManager.Instance.GetDialog<DlgChatFriend>();
+                Func<bool> online = () => friends._friendView.GetCell(0).GetCellComponent<UISprite>(2).gameObject.activeSelf;
+                Assert.False(online());
+                Play.Click(loop, friends._friendView.GetCell(0));
+                Play.Type(loop, friends._chatInput, "see you");
+                Play.Click(loop, friends.SendBtn);
+                Assert.True(Shows(loop, role.name + ": see you"));
+
+                // He comes in, told of the line that waited; the host sees him online, then hears him.
+                using (Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other))
+                {
+                    Assert.NotNull(bot.Wait<NotifyNewMessage>(n => n.opposite_roleid == role.id));
+                    GetNewMessage ask = new GetNewMessage();
+                    ask.opposite_roleid = role.id;
+                    bot.Send(ask);
+                    Assert.Equal("see you", UEDataUtil.UnmarshalString(bot.Wait<GetNewMessage_Re>(r => true).messages[0].msg));
+                    Assert.True(Play.RunUntil(loop, online));
+                    Assert.True(Shows(loop, "Your friend Second is online."));
+                    PrivateChat answer = new PrivateChat();
+                    answer.dst_roleid = role.id;
+                    answer.msg = UEDataUtil.MarshalString("back now");
+                    bot.Send(answer);
+                    Assert.True(Shows(loop, "Second: back now"));
+                }
+                Assert.True(Play.RunUntil(loop, () => !online()));
+            });
+        }
+
+        [Fact]
+        public void Friends_TheLinesKeptShowInHisTalkAfterTheHostsLogin_AndTheRecentContactsListWhomHeTalkedWith()
+        {
+            Play.InWorld((server, role) =>
+            {
+                GSRole other = Second(server);
+                role.friends.Add(other.id);
+                role.messages.Add(new GSMessage { sender = other.id, text = "old news", time = 1, read = true });
+                other.messages.Add(new GSMessage { sender = role.id, text = "thanks", time = 2, read = true });
+                role.messages.Add(new GSMessage { sender = other.id, text = "where are you", time = 3 });
+                Second(server, "Third").messages.Add(new GSMessage { sender = role.id, text = "hi", time = 4, read = true });
+            }, (loop, server, role) =>
+            {
+                DlgMain main = UIManager.Instance.GetDialog<DlgMain>();
+                Assert.True(Play.RunUntil(loop, () => main.NewMsgFlag.activeSelf && UEGlobal.GetFriendMan().GetFriendCount() == 1));
+                Play.Click(loop, main.FriendBtn);
+                DlgChatFriend friends = UIManager.Instance.GetDialog<DlgChatFriend>();
+                Assert.True(Play.Shows(loop, friends._friendView.GetCell(0).GetCellComponent<UILabel>(3), "1"));
+                Play.Click(loop, friends._friendView.GetCell(0));
+                Assert.True(Play.RunUntil(loop, () => friends._msgView.GetCellCount() == 3));
+                string dump = loop.Execute("dump");
+                Assert.True(dump.IndexOf("Second: old news") < dump.IndexOf(role.name + ": thanks")
+                    && dump.IndexOf(role.name + ": thanks") < dump.IndexOf("Second: where are you"));
+                Assert.True(role.messages.TrueForAll(m => m.read));
+
+                Play.Click(loop, friends.TempBtn);
+                DlgChatTempFriend temps = UIManager.Instance.GetDialog<DlgChatTempFriend>();
+                Assert.True(Play.RunUntil(loop, () => temps.IsShow() && temps._tempView.GetCellCount() == 1));
                 Assert.True(Shows(loop, "label=\"Third\""));
             });
         }
