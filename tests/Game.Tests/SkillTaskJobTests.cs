@@ -244,12 +244,13 @@ namespace Game.Tests
                 Assert.Equal(30, role.money);
 
                 // The kill's 30 exp and the award's 80 pass level 1's need of 100: the host's frame
-                // shows level 2 and its most HP, the menu the 10 left over against level 2's need.
+                // shows level 2 and its most HP, the exp bar (kept through the trace) and the menu the
+                // 10 left over against level 2's need.
                 Play.Click(loop, dlg.transform.Find(DlgPanel.BACK_BUTTON_NAME));
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
                 DlgHostPlayer frame = UIManager.Instance.GetDialog<DlgMain>().GetComponentInChildren<DlgHostPlayer>();
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, frame._levelLabel, "2") && Play.Shows(loop, frame._hpLabel, "50/175")));
-                Assert.True(Play.Shows(loop, Play.OpenMainMenu(loop)._expLabel, "10/300"));
+                FightJobTests.ExpReads(loop, "3%", "10/300");
             });
         }
     }
