@@ -83,6 +83,18 @@ public partial class GSWorld
         award.info = new UEGSS2CActivityAwardInfo.Info[] { info, buyBack };
         award.number_infos = new UEGSS2CActivityAwardInfo.NumberInfo[0];
         Send(award);
+        // Each missed day not bought back yet, by its index.
+        List<int> days = new List<int>();
+        for (int day = 0; day < buyBack.award_idx; day++)
+        {
+            if ((buyBack.award_mask & (1 << day)) == 0)
+            {
+                days.Add(day);
+            }
+        }
+        UEGSS2CBuyBackActivityInfo buyBackInfo = Make<UEGSS2CBuyBackActivityInfo>();
+        buyBackInfo.infos = days.ToArray();
+        Send(buyBackInfo);
     }
 
     // One free draw a day with money and with cash; the mounts' draw gives none here.

@@ -253,7 +253,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BuyBack_TheMainScreensButtonOpensTheWelfareTabWithTheBuyBackActivityChosen()
+        public void BuyBack_TheMainScreensButtonOpensTheWelfareTabWithTheBuyBackActivityChosen_AndItsDaysShow()
         {
             Play.InWorld((server, role) => role.vars["buyback.days"] = 2, (loop, server, role) =>
             {
@@ -264,6 +264,7 @@ namespace Game.Tests
                 Assert.Equal(DlgWelfare.BUY_BACK_TAB, UIManager.Instance.GetDialog<DlgWelfare>()._gridViewTab.CurSelectlIndex);
                 Assert.True(Play.IsShown<DlgWelfareBuyBack>());
                 Assert.False(Play.IsShown<DlgWelfareSignIn>());
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, UIManager.Instance.GetDialog<DlgWelfareBuyBack>()._daysLabel, "2 missed days can be bought back")));
             });
         }
 
