@@ -1,10 +1,11 @@
 /// <summary>
-/// The arena: the way to the 3V3 arena and to the arena's rankings.
+/// The arena: the way to the 3V3 arena, to the arena's rankings and to the host's combat log.
 /// </summary>
 public class DlgArenaMain : DlgPanel
 {
     public DlgButton _arena3V3Button;
     public DlgButton _rankingsButton;
+    public DlgButton _combatLogButton;
 
     public override void OnInit()
     {
@@ -16,6 +17,14 @@ public class DlgArenaMain : DlgPanel
         if (_rankingsButton != null)
         {
             _rankingsButton.SetOnClickCallback(delegate { UEGlobal.GetUIMan().OpenDialog<DlgArenaRankings>(false); });
+        }
+        if (_combatLogButton != null)
+        {
+            _combatLogButton.SetOnClickCallback(delegate
+            {
+                UEGlobal.GetUIMan().OpenDialog<DlgArenaCombatLog>(false);
+                UEC2SDlv.RequestCombatLog(UEGlobal.GetHostPlayerID());
+            });
         }
     }
 }

@@ -100,16 +100,44 @@ public partial class GSLink
         return member;
     }
 
-    // The role's arena record, and its rank among all roles by arena wins.
+    // The role's rank among all roles by arena wins.
+    public int ArenaRank()
+    {
+        return 1 + mStore.Roles().FindAll(r => r.arena_win > mRole.arena_win).Count;
+    }
+
+    // The role's arena record, and its rank.
     private void OnGetArenaInfo(GetArenaInfo p)
     {
         GetArenaInfo_Re re = new GetArenaInfo_Re();
         re.roleid = mRole.id;
-        re.arena_rank = 1 + mStore.Roles().FindAll(r => r.arena_win > mRole.arena_win).Count;
+        re.arena_rank = ArenaRank();
         re.arena_day_win = mRole.arena_win;
         re.arena_day_total = mRole.arena_total;
         re.arena_week_win = mRole.arena_win;
         re.arena_week_total = mRole.arena_total;
+        Send(re);
+    }
+
+    // The role's arena fights, the last first, with his wins in a row.
+    private void OnGetArenaFights()
+    {
+        GetPvpladderRecord_Re re = new GetPvpladderRecord_Re();
+        re.roleid = mRole.id;
+        for (int i = mRole.arena_fights.Count - 1; i >= 0; i--)
+        {
+            GSArenaFight fight = mRole.arena_fights[i];
+            if (fight.won && re.combo == re.events.Count)
+            {
+                re.combo++;
+            }
+            PlayerPvpLadderEvent one = new PlayerPvpLadderEvent();
+            one.iswin = (sbyte)(fight.won ? 1 : 0);
+            one.oldrank = fight.old_rank;
+            one.newrank = fight.new_rank;
+            one.timestamp = (uint)fight.time;
+            re.events.Add(one);
+        }
         Send(re);
     }
 

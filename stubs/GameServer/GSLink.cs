@@ -364,6 +364,9 @@ public partial class GSLink
             case GetArenaInfo.PROTOCOL_TYPE:
                 OnGetArenaInfo((GetArenaInfo)p);
                 break;
+            case GetPvpladderRecord.PROTOCOL_TYPE:
+                OnGetArenaFights();
+                break;
             case GetIntimeTop.PROTOCOL_TYPE:
                 OnGetIntimeTop((GetIntimeTop)p);
                 break;

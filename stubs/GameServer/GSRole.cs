@@ -58,6 +58,8 @@ public class GSRole
     // The arena battles won and fought.
     public int arena_win { get; set; }
     public int arena_total { get; set; }
+    // The arena fights, the last one last.
+    public List<GSArenaFight> arena_fights { get; set; } = new List<GSArenaFight>();
     // The mounts unlocked and the one ridden.
     public List<int> mounts { get; set; } = new List<int>();
     public int riding { get; set; }

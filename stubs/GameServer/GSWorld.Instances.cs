@@ -22,6 +22,8 @@ public partial class GSWorld
     private bool mArenaOver;
     // The seconds from an arena's result to the role's leaving it.
     private const int ARENA_LEAVE_DELAY = 10;
+    // The seconds the arena counts down before its fight starts.
+    private const int ARENA_COUNT_DOWN = 5;
     private System.Threading.Timer mArenaTimer;
 
     private int Entries(int tid)
@@ -57,6 +59,9 @@ public partial class GSWorld
         if (mLink.Templates.DungeonValue(tid, "type") == (int)UEDungeon.DUNGEON_TYPE.ARENA3V3)
         {
             mArenaEnd = mLink.Server.Now() + mLink.Templates.DungeonValue(tid, "last_seconds");
+            UEGSS2CArenaStart start = Make<UEGSS2CArenaStart>();
+            start.count_down = ARENA_COUNT_DOWN;
+            Send(start);
             mArenaTimer = new System.Threading.Timer(ArenaTick, null, 1000, 1000);
         }
     }
@@ -85,8 +90,14 @@ public partial class GSWorld
             }
             mArenaOver = true;
             mArenaEnd += ARENA_LEAVE_DELAY;
+            GSArenaFight fight = new GSArenaFight();
+            fight.won = true;
+            fight.old_rank = mLink.ArenaRank();
             mRole.arena_win++;
             mRole.arena_total++;
+            fight.new_rank = mLink.ArenaRank();
+            fight.time = mLink.Server.Now();
+            mRole.arena_fights.Add(fight);
             mLink.Store.Save();
             UEGSS2CArenaResult result = Make<UEGSS2CArenaResult>();
             UEGSS2CArenaResult.Info side = new UEGSS2CArenaResult.Info();
@@ -242,10 +253,18 @@ public partial class GSWorld
     }
 
     // An accepted duel counts down, starts and ends at once: the higher level wins, the same
-    // level is a draw.
+    // level is a draw. The asker in the world hears a refusal.
     private void DuelReply(UEGSC2SDuelReply op)
     {
+        GSRole asked = mDuelAsker;
         GSRole asker = Answered(ref mDuelAsker, op.who, op.agree);
+        GSLink askerLink = asked == null ? null : mLink.Server.FindLink(asked.id);
+        if (asker == null && mDuelAsker == null && askerLink != null)
+        {
+            UEGSS2CDuelRejectRequest reject = Make<UEGSS2CDuelRejectRequest>();
+            reject.player_id = mRole.id;
+            askerLink.SendCmd(reject);
+        }
         if (asker == null)
         {
             return;

@@ -49,6 +49,8 @@ namespace Game.Tests
             Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3>()._registerButton);
             Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3Match>));
             Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3Match>()._acceptButton);
+            // The arena counts down to its fight once the host is in.
+            Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArena3V3Start>() && Play.Shows(loop, UIManager.Instance.GetDialog<DlgArena3V3Start>()._countDownLabel, "5"), 3000));
             Assert.True(Play.RunUntil(loop, () => InWorldLoaded(3), 3000));
         }
 
@@ -77,9 +79,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Arena_EndsAtItsTimeWithItsResultAndTheHostIsOut()
+        public void Arena_EndsAtItsTimeWithItsResultAndTheHostIsOut_AndItsFightIsInTheCombatLog()
         {
-            Play.InWorld((server, role) => { role.x = 7; role.z = 9; }, (loop, server, role) =>
+            Play.InWorld((server, role) => { role.x = 7; role.z = 9; Play.OtherRole(server).arena_win = 1; }, (loop, server, role) =>
             {
                 EnterArena(loop);
                 // The server's clock a little before the arena's 5 minutes: it goes on.
@@ -99,6 +101,14 @@ namespace Game.Tests
                 Assert.Equal(1, role.arena_win);
                 Assert.Equal(new UnityEngine.Vector3(7, 0, 9), UEGlobal.GetHostPlayer().GetPos());
                 Assert.Equal(UEDungeon.DUNGEON_TYPE.PUBLIC, UEPlayerUtil.GetHostDungeonType());
+
+                // The won fight took him from second to first.
+                Play.Click(loop, Menu<DlgArenaMain>(loop, m => m._arenaButton)._combatLogButton);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArenaCombatLog>() && UIManager.Instance.GetDialog<DlgArenaCombatLog>()._logView.GetCellCount() == 1));
+                DlgArenaCombatLog log = UIManager.Instance.GetDialog<DlgArenaCombatLog>();
+                Assert.True(Play.Shows(loop, log._logView.GetCell(0).GetCellComponent<UILabel>(2), "2 -> 1"));
+                Assert.True(log._logView.GetCell(0).GetCellComponent<UISprite>(1).gameObject.activeSelf);
+                Assert.True(Play.Shows(loop, log._comboLabel, "1"));
             });
         }
 
