@@ -132,7 +132,7 @@ namespace Game.Tests
             });
         }
 
-        private static ushort Id(LineData l)
+        internal static ushort Id(LineData l)
         {
             l.command_data.position(0);
             return l.command_data.unmarshal_ushort();

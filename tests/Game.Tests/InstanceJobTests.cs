@@ -1,3 +1,4 @@
+using LANRAREL;
 using System.Linq;
 using Player;
 using Xunit;
@@ -390,7 +391,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Duel_AnsweredAndEndedWithItsResult()
+        public void Duel_AnsweredAndEndedWithItsResult_AndARefusalIsToldToTheAsker()
         {
             Play.InWorld((loop, server, role) =>
             {
@@ -406,6 +407,17 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgDuelResult>));
                 DlgDuelResult result = UIManager.Instance.GetDialog<DlgDuelResult>();
                 Assert.True(result._lose.activeSelf && !result._win.activeSelf && !result._draw.activeSelf);
+
+                // The host asks the other player, who refuses: the host is told.
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                Assert.StartsWith("duel:", GSConsole.Execute(server, "duel " + role.name + " " + other.name));
+                Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CDuelRecvRequest));
+                UEGSC2SDuelReply no = new UEGSC2SDuelReply();
+                no.who = role.id;
+                LineData line = new LineData();
+                line.command_data = no.Marshal();
+                bot.Send(line);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains(other.name + " refused your duel.")));
             });
         }
 
