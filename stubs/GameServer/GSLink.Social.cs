@@ -31,6 +31,8 @@ public partial class GSLink
     private const int COUPLE_LOGIN_ON = 6;
     private const int COUPLE_MARRY = 7;
     private const int COUPLE_DIVORCE = 10;
+    // The proposer's answer when the other said no.
+    private const int ERR_PROPOSAL_REFUSED = 881;
 
     // Who invited this role to his team, while the answer is awaited.
     private long mInviter;
@@ -518,12 +520,30 @@ public partial class GSLink
         return "asked " + mRole.name;
     }
 
-    // A yes (0) engages the two, or marries the engaged.
+    // A yes (0) engages the two, or marries the engaged; the proposer in the world hears the answer.
     private void OnProposalAnswer(int type, MarshalData result)
     {
         GSRole proposer = mProposer == 0 ? null : mStore.FindRole(mProposer);
         mProposer = 0;
         int answer = type == ENGAGED_NOTIFY ? ((GetEngagedNotifyRes)result).retcode : ((GetMarriedNotifyRes)result).retcode;
+        GSLink proposerLink = proposer == null ? null : mServer.FindLink(proposer.id);
+        int retcode = answer == 0 ? (int)NET_ERROR.ERR_SUCCESS : ERR_PROPOSAL_REFUSED;
+        if (proposerLink != null && type == ENGAGED_NOTIFY)
+        {
+            GetEngagedResponse re = new GetEngagedResponse();
+            re.retcode = retcode;
+            re.requestor = proposer.id;
+            re.target = mRole.id;
+            proposerLink.Send(re);
+        }
+        else if (proposerLink != null)
+        {
+            GetMarriedResponse re = new GetMarriedResponse();
+            re.retcode = retcode;
+            re.requestor = proposer.id;
+            re.target = mRole.id;
+            proposerLink.Send(re);
+        }
         if (proposer == null || answer != 0)
         {
             return;

@@ -241,12 +241,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Marriage_AnEngagementAndAWeddingBegunOnTheConsoleAreAnsweredAndTheCoupleShowsOnBoth()
+        public void Marriage_AnEngagementAndAWeddingBegunOnTheConsoleAreAnsweredAndTheCoupleShowsOnBoth_AndTheProposerHearsANo()
         {
             Play.InWorld((loop, server, role) =>
             {
                 GSRole other = Second(server);
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                // The host's proposal: the other says no, and the host is told.
+                Refused(loop, bot, server, "engage " + role.name + " Second", 872, new LANRAREL.Rpcdata.GetEngagedNotifyRes { retcode = 1 });
                 Assert.Equal("asked " + role.name, GSConsole.Execute(server, "engage Second " + role.name));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarryEngaged>));
                 DlgMarryEngaged engaged = UIManager.Instance.GetDialog<DlgMarryEngaged>();
@@ -261,6 +263,10 @@ namespace Game.Tests
                 Assert.Equal(role.id, couple.member.husband);
                 Assert.Equal((sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT, couple.member.marry_status);
 
+                // The host's wedding: the other says no, and the host is told.
+                Refused(loop, bot, server, "marry " + role.name + " Second", 884, new LANRAREL.Rpcdata.GetMarriedNotifyRes { retcode = 1 });
+                Assert.Equal((sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT, server.Store.CoupleOf(role.id).status);
+
                 // The wedding: answered yes, the couple rides in its parade.
                 Assert.Equal("asked " + role.name, GSConsole.Execute(server, "marry Second " + role.name));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarriageOpenReady>));
@@ -268,6 +274,16 @@ namespace Game.Tests
                 Assert.True(Shows(loop, "You are married."));
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().IsInParade()));
             });
+        }
+
+        // The console's proposal from the host, which the other player refuses: the host reads why.
+        private static void Refused(PlayerLoop loop, Bot bot, GSServer server, string line, int type, LANRAREL.Common.MarshalData no)
+        {
+            Assert.Equal("asked Second", GSConsole.Execute(server, line));
+            Assert.NotNull(bot.Wait<Rpc>(r => r.getProtocolType() == type));
+            bot.Send(new GSRpc(type, 1, no));
+            Assert.True(Shows(loop, "The other player said no."));
+            Assert.True(Play.RunUntil(loop, () => !loop.Execute("dump").Contains("The other player said no."), 3000));
         }
 
         // Proposed to by a role out of sight, the host sees his name and says yes.
