@@ -25,7 +25,7 @@ public partial class GSLink
         Send(re);
     }
 
-    // An empty name, or one another role bears, is refused.
+    // An empty name, or one another role bears, is refused; the roles in the same world see the new one.
     private void OnRenameRole(RenameRole p)
     {
         string name = UEDataUtil.UnmarshalString(p.new_name).Trim();
@@ -43,6 +43,16 @@ public partial class GSLink
         mStore.Save();
         re.new_name = UEDataUtil.MarshalString(name);
         Send(re);
+        UEGSS2CPlayerRename seen = GSWorld.Make<UEGSS2CPlayerRename>();
+        seen.playerID = mRole.id;
+        seen.newName = name;
+        foreach (GSLink link in mServer.InWorld())
+        {
+            if (link != this && link.Role.world_tid == mRole.world_tid)
+            {
+                link.SendCmd(seen);
+            }
+        }
         if (mWorld != null)
         {
             mWorld.FinishRenameTask();

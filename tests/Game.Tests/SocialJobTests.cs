@@ -210,7 +210,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Team_TheHostInvitesAPlayerNearbyWhoAcceptsThenLeaves()
+        public void Team_TheHostInvitesAPlayerNearbyWhoAcceptsThenLeaves_AndSeesHisNewName()
         {
             Play.InWorld((loop, server, role) =>
             {
@@ -237,6 +237,18 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => team._memberView.GetCellCount() == 0));
                 Assert.NotNull(bot.Wait<TeamLeave_Re>(l => l.leaver_id == role.id));
                 Assert.Empty(server.Store.teams);
+
+                // The other player renames: the players nearby name him anew.
+                RenameRole rename = new RenameRole();
+                rename.roleid = other.id;
+                rename.new_name = UEDataUtil.MarshalString("Third");
+                bot.Send(rename);
+                Assert.NotNull(bot.Wait<RenameRole_Re>(r => r.retcode == 0));
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetElsePlayer(other.id).Name == "Third"));
+                Play.Click(loop, near.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Play.Click(loop, team.InviteBtn);
+                near = UIManager.Instance.GetDialog<DlgTeamNearPlayer>();
+                Assert.True(Play.RunUntil(loop, () => near._playerView.GetCellCount() == 1 && Play.Shows(loop, near._playerView.GetCell(0).GetCellComponent<UILabel>(0), "Third")));
             });
         }
 
