@@ -374,6 +374,23 @@ public partial class GSWorld
         }
     }
 
+    // The roles in the same world see the role's worn weapon and its reinforce level.
+    private void SendEquipChanged()
+    {
+        GSItem weapon = mRole.equipment.Find(i => i.slot == (int)EQUIPMENT_SLOT.WEAPON);
+        UEGSS2CEquipInfoChanged changed = Make<UEGSS2CEquipInfoChanged>();
+        changed.idPlayer = mRole.id;
+        changed.weaponID = weapon == null ? 0u : (uint)weapon.tid;
+        changed.effectLvl = weapon == null ? 0 : weapon.reinforce;
+        foreach (GSLink link in mLink.Server.InWorld())
+        {
+            if (link != mLink && link.Role.world_tid == mRole.world_tid)
+            {
+                link.SendCmd(changed);
+            }
+        }
+    }
+
     // The worn weapon of each role asked for, and its reinforce level, as others see him.
     private void SendEquipData(List<long> ids)
     {

@@ -730,7 +730,7 @@ public partial class GSWorld
         Send(re);
     }
 
-    // Between the pack and the equipment this equips or takes off.
+    // Between the pack and the equipment this equips or takes off, as the players in sight see.
     private void SwapItem(UEGSC2SSwapItem swap)
     {
         List<GSItem> src = Pack((int)swap.src_pack);
@@ -755,6 +755,10 @@ public partial class GSWorld
         re.location2 = (int)swap.dst_pack;
         re.index2 = swap.dst_slot;
         Send(re);
+        if (swap.src_pack == IVTR_TYPE.IVTR_EQUIPMENT || swap.dst_pack == IVTR_TYPE.IVTR_EQUIPMENT)
+        {
+            SendEquipChanged();
+        }
     }
 
     // Reinforcing the worn equipment costs the material and money of its next level (the game's

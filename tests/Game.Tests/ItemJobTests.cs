@@ -56,7 +56,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Equip_WornFromTheBagAndTakenOffFromTheEquipmentBeside()
+        public void Equip_WornFromTheBagAndTakenOffFromTheEquipmentBeside_AndAPlayerInSightSeenWearingHis()
         {
             // The sword is for the first profession.
             InWorld((server, role) =>
@@ -84,6 +84,20 @@ namespace Game.Tests
                 Play.Click(loop, worn.TakeOffBtn);
                 Assert.True(Play.RunUntil(loop, () => role.equipment.Count == 0 && role.equip_pack.Count == 1));
                 Assert.True(Play.RunUntil(loop, () => !loop.Execute("dump").Contains("DlgEquip/EquipView/Slot0/_iconSprite")));
+
+                // A player in sight puts on his sword: the host sees him wear it.
+                GSRole other = Play.OtherRole(server);
+                other.equip_pack.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetElsePlayer(other.id) != null && UEGlobal.GetElsePlayer(other.id).EquipInfoReady));
+                Assert.False(UEGlobal.GetElsePlayer(other.id).TestCheckHaveWeapon());
+                UEGSC2SSwapItem wear = new UEGSC2SSwapItem();
+                wear.src_pack = IVTR_TYPE.IVTR_EQUIP_PACK;
+                wear.dst_pack = IVTR_TYPE.IVTR_EQUIPMENT;
+                LANRAREL.LineData line = new LANRAREL.LineData();
+                line.command_data = wear.Marshal();
+                bot.Send(line);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetElsePlayer(other.id).TestCheckHaveWeapon()));
             });
         }
 
