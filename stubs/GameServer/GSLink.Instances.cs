@@ -11,8 +11,8 @@ public partial class GSLink
     // A sign-up refused: the role's entries to the dungeon are used up for the day.
     private const int ERR_ENTER_TIMES = 377;
 
-    // A sign-up is matched at once: one role is enough for a match; a dungeon whose entries the role
-    // used up today is refused.
+    // A sign-up is matched at once: one role is enough for a match, and the members of his team in
+    // the world are matched with him; a dungeon whose entries the role used up today is refused.
     private void OnPlatformRegister(PlatformRegister p)
     {
         PlatformRegister_Re re = new PlatformRegister_Re();
@@ -34,16 +34,33 @@ public partial class GSLink
         {
             return;
         }
-        mRole.platform_tid = p.tid;
+        List<GSLink> matched = MatchedLinks();
         PlatformTeamInvite invite = new PlatformTeamInvite();
-        invite.roleid = mRole.id;
         invite.platform_type = p.platform_type;
         invite.tid = p.tid;
         invite.wait_team_id = mRole.id;
         invite.timeout = 30;
         invite.member_list = new RpcDataVector<PlatformMemberInfo>();
-        invite.member_list.Add(PlatformMember(mRole));
-        Send(invite);
+        foreach (GSLink link in matched)
+        {
+            invite.member_list.Add(PlatformMember(link.Role));
+        }
+        foreach (GSLink link in matched)
+        {
+            link.Role.platform_tid = p.tid;
+            invite.roleid = link.Role.id;
+            link.Send(invite);
+        }
+    }
+
+    // The role, with the members of his team in the world.
+    private List<GSLink> MatchedLinks()
+    {
+        GSTeam team = mStore.TeamOf(mRole.id);
+        List<GSLink> matched = team == null ? new List<GSLink>() : mServer.LinksOf(team.members);
+        matched.Remove(this);
+        matched.Insert(0, this);
+        return matched;
     }
 
     private void OnPlatformCancel(PlatformCancel p)
@@ -52,7 +69,8 @@ public partial class GSLink
         SendPlatformCancel(p.platform_type, p.tid, (int)NET_ERROR.ERR_PLATFORM_CANCEL_PLAYER);
     }
 
-    // Accepting the match enters the role into the instance, and the sign-up ends; refusing ends it.
+    // Accepting the match enters the role into the instance, and the sign-up ends; refusing ends it,
+    // and the others matched with him hear it.
     private void OnPlatformTeamInviteRe(PlatformTeamInvite_Re p)
     {
         if (mWorld == null || mRole.platform_tid == 0 || mRole.platform_tid != p.tid)
@@ -63,6 +81,16 @@ public partial class GSLink
         if (p.retcode != 0)
         {
             SendPlatformCancel(p.platform_type, p.tid, (int)NET_ERROR.ERR_PLATFORM_CANCEL_PLAYER);
+            PlatformTeamInviteRejectNotify reject = new PlatformTeamInviteRejectNotify();
+            reject.rejector_id = mRole.id;
+            reject.platform_type = p.platform_type;
+            reject.tid = p.tid;
+            reject.wait_team_id = p.wait_team_id;
+            foreach (GSLink link in MatchedLinks().FindAll(l => l != this && l.Role.platform_tid == p.tid))
+            {
+                reject.roleid = link.Role.id;
+                link.Send(reject);
+            }
             return;
         }
         PlatformTeamInviteStatusNotify status = new PlatformTeamInviteStatusNotify();

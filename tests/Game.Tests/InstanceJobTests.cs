@@ -210,6 +210,36 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ArenaMatch_RefusedByATeamMember_IsToldToTheHost()
+        {
+            GSRole other = null;
+            Play.InWorld((server, role) =>
+            {
+                other = Play.OtherRole(server);
+                server.Store.teams.Add(new GSTeam { id = 1, leader = role.id, members = { role.id, other.id } });
+            }, (loop, server, role) =>
+            {
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                Play.Click(loop, Menu<DlgArenaMain>(loop, m => m._arenaButton)._arena3V3Button);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3>()._registerButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3Match>));
+
+                // The other member is matched with the host, and refuses.
+                PlatformTeamInvite invite = bot.Wait<PlatformTeamInvite>(i => i.member_list.Count == 2);
+                PlatformTeamInvite_Re no = new PlatformTeamInvite_Re();
+                no.retcode = 1;
+                no.platform_type = invite.platform_type;
+                no.tid = invite.tid;
+                no.wait_team_id = invite.wait_team_id;
+                bot.Send(no);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("A team member declined the arena match.")));
+                Assert.Null(UEGlobal.GetArenaMan().MatchOkInfo);
+                Assert.Equal(TeamPlatform_STATE.Registered, UEGlobal.GetArenaMan().GetArenaState());
+            });
+        }
+
+        [Fact]
         public void Mount_RiddenAndLeft()
         {
             Play.InWorld((server, role) => role.mounts.Add(9301), (loop, server, role) =>
