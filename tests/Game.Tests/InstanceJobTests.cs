@@ -1,3 +1,4 @@
+using LANRAREL;
 using System.Linq;
 using Player;
 using Xunit;
@@ -49,6 +50,8 @@ namespace Game.Tests
             Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3>()._registerButton);
             Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3Match>));
             Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3Match>()._acceptButton);
+            // The arena counts down to its fight once the host is in.
+            Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArena3V3Start>() && Play.Shows(loop, UIManager.Instance.GetDialog<DlgArena3V3Start>()._countDownLabel, "5"), 3000));
             Assert.True(Play.RunUntil(loop, () => InWorldLoaded(3), 3000));
         }
 
@@ -77,9 +80,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Arena_EndsAtItsTimeWithItsResultAndTheHostIsOut()
+        public void Arena_EndsAtItsTimeWithItsResultAndTheHostIsOut_AndItsFightIsInTheCombatLog()
         {
-            Play.InWorld((server, role) => { role.x = 7; role.z = 9; }, (loop, server, role) =>
+            Play.InWorld((server, role) => { role.x = 7; role.z = 9; Play.OtherRole(server).arena_win = 1; }, (loop, server, role) =>
             {
                 EnterArena(loop);
                 // The server's clock a little before the arena's 5 minutes: it goes on.
@@ -99,6 +102,14 @@ namespace Game.Tests
                 Assert.Equal(1, role.arena_win);
                 Assert.Equal(new UnityEngine.Vector3(7, 0, 9), UEGlobal.GetHostPlayer().GetPos());
                 Assert.Equal(UEDungeon.DUNGEON_TYPE.PUBLIC, UEPlayerUtil.GetHostDungeonType());
+
+                // The won fight took him from second to first.
+                Play.Click(loop, Menu<DlgArenaMain>(loop, m => m._arenaButton)._combatLogButton);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArenaCombatLog>() && UIManager.Instance.GetDialog<DlgArenaCombatLog>()._logView.GetCellCount() == 1));
+                DlgArenaCombatLog log = UIManager.Instance.GetDialog<DlgArenaCombatLog>();
+                Assert.True(Play.Shows(loop, log._logView.GetCell(0).GetCellComponent<UILabel>(2), "2 -> 1"));
+                Assert.True(log._logView.GetCell(0).GetCellComponent<UISprite>(1).gameObject.activeSelf);
+                Assert.True(Play.Shows(loop, log._comboLabel, "1"));
 
                 // The second match of the login is accepted and entered too.
                 EnterArena(loop);
@@ -207,6 +218,36 @@ namespace Game.Tests
                     && UEPlayerUtil.GetHostDungeonType() == UEDungeon.DUNGEON_TYPE.ARENA3V3, 3000));
                 Assert.False(Play.IsShown<DlgArenaMain>());
                 Assert.Equal(TeamPlatform_STATE.UnRegister, UEGlobal.GetArenaMan().GetArenaState());
+            });
+        }
+
+        [Fact]
+        public void ArenaMatch_RefusedByATeamMember_IsToldToTheHost()
+        {
+            GSRole other = null;
+            Play.InWorld((server, role) =>
+            {
+                other = Play.OtherRole(server);
+                server.Store.teams.Add(new GSTeam { id = 1, leader = role.id, members = { role.id, other.id } });
+            }, (loop, server, role) =>
+            {
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                Play.Click(loop, Menu<DlgArenaMain>(loop, m => m._arenaButton)._arena3V3Button);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3>()._registerButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3Match>));
+
+                // The other member is matched with the host, and refuses.
+                PlatformTeamInvite invite = bot.Wait<PlatformTeamInvite>(i => i.member_list.Count == 2);
+                PlatformTeamInvite_Re no = new PlatformTeamInvite_Re();
+                no.retcode = 1;
+                no.platform_type = invite.platform_type;
+                no.tid = invite.tid;
+                no.wait_team_id = invite.wait_team_id;
+                bot.Send(no);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("A team member declined the arena match.")));
+                Assert.Null(UEGlobal.GetArenaMan().MatchOkInfo);
+                Assert.Equal(TeamPlatform_STATE.Registered, UEGlobal.GetArenaMan().GetArenaState());
             });
         }
 
@@ -392,7 +433,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Duel_AnsweredAndEndedWithItsResult()
+        public void Duel_AnsweredAndEndedWithItsResult_AndARefusalIsToldToTheAsker()
         {
             Play.InWorld((loop, server, role) =>
             {
@@ -409,6 +450,17 @@ namespace Game.Tests
                 DlgDuelResult result = UIManager.Instance.GetDialog<DlgDuelResult>();
                 Assert.True(result._lose.activeSelf && !result._win.activeSelf && !result._draw.activeSelf);
                 Assert.Contains("DlgDuelPrepare/Label  label=\"The duel begins soon.\"", loop.Execute("dump"));
+
+                // The host asks the other player, who refuses: the host is told.
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                Assert.StartsWith("duel:", GSConsole.Execute(server, "duel " + role.name + " " + other.name));
+                Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CDuelRecvRequest));
+                UEGSC2SDuelReply no = new UEGSC2SDuelReply();
+                no.who = role.id;
+                LineData line = new LineData();
+                line.command_data = no.Marshal();
+                bot.Send(line);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains(other.name + " refused your duel.")));
             });
         }
 

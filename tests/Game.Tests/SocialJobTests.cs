@@ -286,7 +286,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Team_TheHostRefusesAnApplicantInvitesHimHandsHimTheTeamLeavesAndAppliesToHim()
+        public void Team_TheHostRefusesAnApplicantInvitesHimHandsHimTheTeamLeavesAndAppliesToHim_AndSeesHisNewName()
         {
             Play.InWorld((loop, server, role) =>
             {
@@ -346,16 +346,30 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => team._memberView.GetCellCount() == 2
                     && team._memberView.GetCell(0).GetCellComponent<UISprite>(2).gameObject.activeSelf));
                 Assert.Equal(other.id, server.Store.teams[0].leader);
+
+                // The other player renames: the players nearby name him anew.
+                RenameRole rename = new RenameRole();
+                rename.roleid = other.id;
+                rename.new_name = UEDataUtil.MarshalString("Third");
+                bot.Send(rename);
+                Assert.NotNull(bot.Wait<RenameRole_Re>(r => r.retcode == 0));
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetElsePlayer(other.id).Name == "Third"));
+                Play.Click(loop, near.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Play.Click(loop, team.InviteBtn);
+                near = UIManager.Instance.GetDialog<DlgTeamNearPlayer>();
+                Assert.True(Play.RunUntil(loop, () => near._playerView.GetCellCount() == 1 && Play.Shows(loop, near._playerView.GetCell(0).GetCellComponent<UILabel>(0), "Third")));
             });
         }
 
         [Fact]
-        public void Marriage_AnEngagementAndAWeddingBegunOnTheConsoleAreAnsweredAndTheCoupleShowsOnBoth()
+        public void Marriage_AnEngagementAndAWeddingBegunOnTheConsoleAreAnsweredAndTheCoupleShowsOnBoth_AndTheProposerHearsANo()
         {
             Play.InWorld((loop, server, role) =>
             {
                 GSRole other = Second(server);
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                // The host's proposal: the other says no, and the host is told.
+                Refused(loop, bot, server, "engage " + role.name + " Second", 872, new LANRAREL.Rpcdata.GetEngagedNotifyRes { retcode = 1 });
                 Assert.Equal("asked " + role.name, GSConsole.Execute(server, "engage Second " + role.name));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarryEngaged>));
                 DlgMarryEngaged engaged = UIManager.Instance.GetDialog<DlgMarryEngaged>();
@@ -370,6 +384,10 @@ namespace Game.Tests
                 Assert.Equal(role.id, couple.member.husband);
                 Assert.Equal((sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT, couple.member.marry_status);
 
+                // The host's wedding: the other says no, and the host is told.
+                Refused(loop, bot, server, "marry " + role.name + " Second", 884, new LANRAREL.Rpcdata.GetMarriedNotifyRes { retcode = 1 });
+                Assert.Equal((sbyte)UEPlayerDef.MARRIAGE_STATE.ENGAGEMENT, server.Store.CoupleOf(role.id).status);
+
                 // The wedding: answered yes, the couple rides in its parade.
                 Assert.Equal("asked " + role.name, GSConsole.Execute(server, "marry Second " + role.name));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarriageOpenReady>));
@@ -377,6 +395,16 @@ namespace Game.Tests
                 Assert.True(Shows(loop, "You are married."));
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().IsInParade()));
             });
+        }
+
+        // The console's proposal from the host, which the other player refuses: the host reads why.
+        private static void Refused(PlayerLoop loop, Bot bot, GSServer server, string line, int type, LANRAREL.Common.MarshalData no)
+        {
+            Assert.Equal("asked Second", GSConsole.Execute(server, line));
+            Assert.NotNull(bot.Wait<Rpc>(r => r.getProtocolType() == type));
+            bot.Send(new GSRpc(type, 1, no));
+            Assert.True(Shows(loop, "The other player said no."));
+            Assert.True(Play.RunUntil(loop, () => !loop.Execute("dump").Contains("The other player said no."), 3000));
         }
 
         // Proposed to by a role out of sight, the host sees his name and says yes.
