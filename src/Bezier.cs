@@ -11,11 +11,4 @@ public static class Bezier
         float u = 1.0f - t;
         return u * u * u * p0 + 3.0f * u * u * t * p1 + 3.0f * u * t * t * p2 + t * t * t * p3;
     }
-
-    public static Vector3 GetFirstDerivative(Vector3 p0, Vector3 p1, Vector3 p2, Vector3 p3, float t)
-    {
-        t = Mathf.Clamp01(t);
-        float u = 1.0f - t;
-        return 3.0f * u * u * (p1 - p0) + 6.0f * u * t * (p2 - p1) + 3.0f * t * t * (p3 - p2);
-    }
 }

@@ -19,16 +19,6 @@ public class UEActivityMan
     public List<int> RedPointActivity = new List<int>();
     public List<int> RedPointPVPActivity = new List<int>();
 
-    public void AddActivity(int id, int openLevel, ACTIVITY_PARENT_TYPE type, uint traceTask)
-    {
-        ActivityOpen a = new ActivityOpen();
-        a.ActivityID = id;
-        a.OpenLevel = openLevel;
-        a.ParentType = type;
-        a.TraceTaskID = traceTask;
-        mActivities.Add(a);
-    }
-
     /// <summary>
     /// The activities of the list that open between the old level (excluded) and the new one.
     /// </summary>
@@ -62,12 +52,6 @@ public class UEActivityMan
             if (!into.Contains(id))
                 into.Add(id);
         }
-    }
-
-    public void ClearRedPoint(int id)
-    {
-        RedPointActivity.Remove(id);
-        RedPointPVPActivity.Remove(id);
     }
 
     /// <summary>

@@ -15,11 +15,6 @@ public class UEBloodArenaMan
 
     public LANRAREL.PlatformTeamInvite MatchOkInfo { get; set; }
 
-    public static UEGSS2CBloodArenaPASSDATA GetPassData()
-    {
-        return sPassData;
-    }
-
     public static BLOOD_ARENA_CONFIG GetBloodArenaConfig()
     {
         DataMan dataMan = UEGlobal.GetDataMan();

@@ -60,11 +60,6 @@ public class UEChatMan
         return lst;
     }
 
-    public static GetIntimeTop_Re GetTopRankData()
-    {
-        return sTopRankData;
-    }
-
     public static ChatMsg AddChatMessage(string msg, UENetDef.ChatChannel channel, long idPlayer = -1, string playerName = null,
         byte flag = 0, byte caste = 0, UEIvtrItem item = null, long time = -1, int vip = 0, int chatSkinID = -1, bool isNew = true)
     {

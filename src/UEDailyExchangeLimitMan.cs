@@ -15,11 +15,6 @@ public class UEDailyExchangeLimitMan
         LastInfo = cmd;
     }
 
-    public void SetItemRestTimes(uint itemId, int times)
-    {
-        mRestTimes[itemId] = times;
-    }
-
     /// <summary>
     /// True only for an item with a daily limit; count is then the times left today.
     /// </summary>

@@ -141,12 +141,6 @@ public class UEDungeon
         }
     }
 
-    public int GetGrade(uint tid)
-    {
-        int grade;
-        return mGrades.TryGetValue(tid, out grade) ? grade : 0;
-    }
-
     public void OnDataReceived(UEGSS2CPlayerInstanceTimesData cmd)
     {
         TimesData = cmd;
@@ -209,11 +203,6 @@ public class UEDungeon
         return passed;
     }
 
-    public void SetTowerLayer(DUNGEON_TOWER_MODE mode, int layer)
-    {
-        mTowerLayers[mode] = layer;
-    }
-
     public int GetHundredTowerExpAdd()
     {
         int passed;
@@ -262,12 +251,6 @@ public class UEDungeon
         if (conf == null)
             return string.Empty;
         return string.Format(UEGlobal.GetString("DUNGEON_NAME_DIFFICULTY"), conf.name, UEGlobal.GetString("DUNGEON_DIFFICULTY_" + conf.difficulty));
-    }
-
-    public void AddAutoMatchDungeon(uint tid)
-    {
-        if (!mAutoMatchList.Contains(tid))
-            mAutoMatchList.Add(tid);
     }
 
     public void ReduceAutoMathDungeon(uint tid)

@@ -33,14 +33,6 @@ public class UEFightPowerMan
     public int OpenParam { get; private set; }
     public bool InCoolDown { get; private set; }
 
-    public int GetTotal()
-    {
-        int total = 0;
-        foreach (int v in mFightPower.Values)
-            total += v;
-        return total;
-    }
-
     /// <summary>
     /// Works out each part's change since the last report and keeps this report as the last.
     /// </summary>

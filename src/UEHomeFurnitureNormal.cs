@@ -46,11 +46,6 @@ public class UEHomeFurnitureNormal : UEHomeFurnitureObjBase
         mPut = put;
     }
 
-    public bool IsPut()
-    {
-        return mPut;
-    }
-
     /// <summary>
     /// A piece stands legally on cells inside the home's grid.
     /// </summary>

@@ -25,11 +25,6 @@ public class UEHomeMaidMan
         ActiveMaidTid = tid;
     }
 
-    public bool IsMaidUnlocked(uint tid)
-    {
-        return unlockMaid.Contains(tid);
-    }
-
     public void OnMsgHomeGetMaidRe(UEGSS2CHomeGetMaidRe cmd)
     {
         LastGetMaidRe = cmd;

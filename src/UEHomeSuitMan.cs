@@ -21,9 +21,4 @@ public class UEHomeSuitMan
         if (man != null)
             FurnitureInUse.AddRange(man.GetHaveBuyFurnitureTid());
     }
-
-    public bool IsInUse(uint tid)
-    {
-        return FurnitureInUse.Contains(tid);
-    }
 }

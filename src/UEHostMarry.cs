@@ -11,11 +11,6 @@ public class UEHostMarry
         return CoupleInfo == null ? 0 : CoupleInfo.intimacy;
     }
 
-    public bool IsMarried()
-    {
-        return CoupleInfo != null && CoupleInfo.marry_id != 0;
-    }
-
     public long GetSpouseID()
     {
         if (CoupleInfo == null)

@@ -59,12 +59,6 @@ public class UEHostServant
             mSkillPoints[skill] = point;
         }
 
-        public int GetSkillPoint(int skill)
-        {
-            int point;
-            return mSkillPoints.TryGetValue(skill, out point) ? point : 0;
-        }
-
         /// <summary>
         /// An active servant below the host's level can be raised.
         /// </summary>

@@ -13,11 +13,6 @@ public class UELeagueBossMan
 
     private readonly List<BossInfo> mBosses = new List<BossInfo>();
 
-    public List<BossInfo> GetBossInfos()
-    {
-        return mBosses;
-    }
-
     public void SetLeagueBossInfo(LANRAREL.Common.RpcDataVector<LANRAREL.Rpcdata.LeagueBossInfo> infos)
     {
         mBosses.Clear();

@@ -199,7 +199,6 @@ public class UEObject
 
     public Vector3 GetServerPos() { return mServerPos; }
     public void SetServerPos(Vector3 pos) { mServerPos = pos; }
-    public Vector3 GetServerDir() { return mServerDir; }
     public void SetServerDir(Vector3 dir) { mServerDir = dir; }
 
     public long GetSelTarget() { return mSelTarget; }

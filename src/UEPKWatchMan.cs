@@ -11,10 +11,4 @@ public class UEPKWatchMan
         WatchedRoleID = roleId;
         PKWatchOn = true;
     }
-
-    public void StopWatch()
-    {
-        WatchedRoleID = 0;
-        PKWatchOn = false;
-    }
 }

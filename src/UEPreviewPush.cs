@@ -24,15 +24,6 @@ public class UEPreviewPush
 
     public List<int> Pending = new List<int>();
 
-    public void AddPush(TRIGGER_TYPE type, int param, int previewId)
-    {
-        PushInfo p = new PushInfo();
-        p.Type = type;
-        p.Param = param;
-        p.PreviewID = previewId;
-        mPushes.Add(p);
-    }
-
     /// <summary>
     /// The previews that this trigger (a task id, a level) opens and that were not shown.
     /// </summary>

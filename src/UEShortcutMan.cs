@@ -36,11 +36,6 @@ public class UEShortcutMan
     public UEShortcutSet GetChangedSCSet() { return mChangedSet; }
     public UEShortcutSkill GetServantShortCut() { return mServantShortcut; }
 
-    public void SetServantShortCut(int skillId)
-    {
-        mServantShortcut = skillId > 0 ? new UEShortcutSkill(0, skillId) : null;
-    }
-
     /// <summary>
     /// Builds button btnId of the normal bar from the active rune of the host's branch.
     /// </summary>

@@ -45,13 +45,6 @@ public class UETeamMan
         return null;
     }
 
-    public TeamMemberInfo GetMemberInfo(long roleid)
-    {
-        TeamMemberInfo info;
-        mMemberInfos.TryGetValue(roleid, out info);
-        return info;
-    }
-
     /// <summary>
     /// A player in sight who joined gets his team and its flag over his head.
     /// </summary>

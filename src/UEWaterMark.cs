@@ -48,14 +48,6 @@ public static class UEWaterMark
         return cam;
     }
 
-    /// <summary>
-    /// A screenshot to take on the next tick (after the frame it was asked in is drawn).
-    /// </summary>
-    public static void RequestScreenShot(UEScreenShotParam param)
-    {
-        sPending = param;
-    }
-
     public static void CheckScreenShot(uint deltime)
     {
         if (sPending == null)
