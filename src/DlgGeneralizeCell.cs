@@ -255,8 +255,7 @@ public class DlgGeneralizeCell : DlgScrollCell {
 
     public void ObserveOnClicked()
     {
-        UEObserveMan.Get().Name = mData.name.getString("UNICODE");
-        UEObserveMan.Get().ObservePlayerId = mData.roleid;
+        UEObserveMan.Get().Begin(mData.roleid, mData.name.getString("UNICODE"));
         UEC2SCmd.CmdPlayerEquipDetail(mData.roleid);
     }
 

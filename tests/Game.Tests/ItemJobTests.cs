@@ -434,15 +434,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Observe_ARecruitsEquipmentPropsAndFightValueFromTheReferralWindow()
+        public void Observe_TwoRecruitsEquipmentPropsAndFightValuesFromTheReferralWindow()
         {
             InWorld((server, role) =>
             {
                 GSRole recruit = server.Store.NewRole(server.Store.FindAccount("test"), 0, 0, 0);
-                recruit.name = "Recruit";
+                recruit.name = "Alpha";
                 recruit.level = 3;
                 recruit.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1, reinforce = 2 });
                 role.followers.Add(recruit.id);
+                GSRole second = server.Store.NewRole(server.Store.FindAccount("test"), 0, 0, 0);
+                second.name = "Beta";
+                second.level = 7;
+                role.followers.Add(second.id);
             }, (loop, server, role) =>
             {
                 Play.Click(loop, Play.OpenMainMenu(loop)._generalizeButton);
@@ -450,7 +454,7 @@ namespace Game.Tests
                 // The bind page asks for the recruits; the recruits page lists them.
                 DlgGeneralizeMain referral = Dlg<DlgGeneralizeMain>();
                 Play.Click(loop, referral.TabView.GetCell(1));
-                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetSpreadInfo().mInfo != null && UEGlobal.GetSpreadInfo().mInfo.followers.Count == 1));
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetSpreadInfo().mInfo != null && UEGlobal.GetSpreadInfo().mInfo.followers.Count == 2));
                 Play.Click(loop, referral.TabView.GetCell(0));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGeneralize>));
                 DlgGeneralizeCell recruit = Dlg<DlgGeneralize>()._followerView.GetCell(0).GetComponent<DlgGeneralizeCell>();
@@ -458,16 +462,27 @@ namespace Game.Tests
 
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgObserveMain>));
                 string dump = loop.Execute("dump");
-                Assert.Contains("DlgObserveMain/_nameLabel  label=\"Recruit\"", dump);
+                Assert.Contains("DlgObserveMain/_nameLabel  label=\"Alpha\"", dump);
                 Assert.Contains("DlgObserveMain/EquipView/Slot0/_iconSprite", dump);
                 Assert.Equal(2, ((UEIvtrEquip)UEObserveMan.Get()._ivtrItems[0]).EquipProp.reinforceLv);
                 Assert.Contains("DlgObserveMain/_levelLabel  label=\"3\"", dump);
                 Assert.Contains("DlgObserveMain/_fightValueLabel  label=\"30\"", dump);
 
-                // His props beside the host's: a level 3 warrior's HP.
+                // The next look shows the second recruit's own level and fight value.
+                Play.Click(loop, Dlg<DlgObserveMain>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Assert.True(Play.RunUntil(loop, () => !Play.IsShown<DlgObserveMain>()));
+                Play.Click(loop, Dlg<DlgGeneralize>()._followerView.GetCell(1).GetComponent<DlgGeneralizeCell>().ObserveBtn);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgObserveMain>));
+                dump = loop.Execute("dump");
+                Assert.Contains("DlgObserveMain/_nameLabel  label=\"Beta\"", dump);
+                Assert.Contains("DlgObserveMain/_levelLabel  label=\"7\"", dump);
+                Assert.Contains("DlgObserveMain/_fightValueLabel  label=\"0\"", dump);
+                Assert.DoesNotContain("DlgObserveMain/EquipView/Slot0/_iconSprite", dump);
+
+                // His props beside the host's: a level 7 warrior's HP.
                 Play.Click(loop, Dlg<DlgObserveMain>()._propButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgPlayerProp>));
-                Assert.Contains("DlgPlayerProp/_gridView/Cell0/Value1  label=\"280\"", loop.Execute("dump"));
+                Assert.Contains("DlgPlayerProp/_gridView/Cell0/Value1  label=\"440\"", loop.Execute("dump"));
             });
         }
     }
