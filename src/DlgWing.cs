@@ -27,6 +27,14 @@ public class DlgWing : DlgPanel
     public GameObject _flyEffect;
     public GameObject[] _msgTips;
 
+    public List<WingCell> cellData = new List<WingCell>();
+    public bool FireEffect;
+    public int mCurSelWingID;
+    public int mNowPage;
+
+    // The stage of a broken-through wing, as the wings' info gives it (UEHostWing.SetWingInfo).
+    private const int BROKEN_STAGE = 2;
+
     private WING_UI_TYPE mDisplayType = WING_UI_TYPE.All;
 
     public override void OnInit()
@@ -98,8 +106,6 @@ public class DlgWing : DlgPanel
         ShowWing(unlockInfo);
     }
 
-    public List<WingCell> cellData = new List<WingCell>();
-
     public void EffectFly(int bless)
     {
         PlayEffect(_flyEffect);
@@ -118,8 +124,6 @@ public class DlgWing : DlgPanel
     {
         PlayEffect(_cellEffect);
     }
-
-    public bool FireEffect;
 
     // The first wing that is not locked; the first wing when all are.
     public int GetFirstCanDo()
@@ -170,16 +174,12 @@ public class DlgWing : DlgPanel
         }
     }
 
-    public int mCurSelWingID;
-
-    public int mNowPage;
-
-    public void OKSet(UEHostWing.WingInfo.UnLock unLock2, bool flag)
+    public void OKSet(UEHostWing.WingInfo.UnLock unLock, bool worn)
     {
         UpdateLeftScroll();
-        if (unLock2 != null && (flag || unLock2.id == mCurSelWingID))
+        if (unLock != null && (worn || unLock.id == mCurSelWingID))
         {
-            UIInit(unLock2.id);
+            UIInit(unLock.id);
         }
     }
 
@@ -201,11 +201,11 @@ public class DlgWing : DlgPanel
         }
     }
 
-    public void ShowMsgTip(int arg0)
+    public void ShowMsgTip(int tipIndex)
     {
         for (int i = 0; _msgTips != null && i < _msgTips.Length; i++)
         {
-            _msgTips[i].SetActive(i == arg0);
+            _msgTips[i].SetActive(i == tipIndex);
         }
     }
 
@@ -233,7 +233,7 @@ public class DlgWing : DlgPanel
         RefreshGold();
     }
 
-    public void UITweenPlay(int id, int arg1)
+    public void UITweenPlay(int id, int tweenGroup)
     {
         if (id == mCurSelWingID)
         {
@@ -259,18 +259,18 @@ public class DlgWing : DlgPanel
         }
     }
 
-    public void UpgradeBack(int num2)
+    public void UpgradeBack(int openAttrIndex)
     {
-        if (_attrLabels != null && num2 >= 0 && num2 < _attrLabels.Length)
+        if (_attrLabels != null && openAttrIndex >= 0 && openAttrIndex < _attrLabels.Length)
         {
-            PlayEffect(_attrLabels[num2].gameObject);
+            PlayEffect(_attrLabels[openAttrIndex].gameObject);
         }
     }
 
-    public void UpgradeSet(UEHostWing.WingInfo.UnLock index)
+    public void UpgradeSet(UEHostWing.WingInfo.UnLock unLock)
     {
         mNowPage = (int)WING_STATE.WING_STATE_UPGRADE;
-        ShowWing(index);
+        ShowWing(unLock);
     }
 
     private UEHostWing GetHostWing()
@@ -292,7 +292,7 @@ public class DlgWing : DlgPanel
         _unlockButton.gameObject.SetActive(mNowPage == (int)WING_STATE.WING_STATE_LOCKED);
         if (_stageLabel != null)
         {
-            _stageLabel.text = unLock == null ? string.Empty : unLock.stage.ToString();
+            _stageLabel.text = unLock == null ? string.Empty : (unLock.state == WING_STATE.WING_STATE_OK ? BROKEN_STAGE : unLock.stage).ToString();
         }
         if (_blessLabel != null)
         {

@@ -51,7 +51,12 @@ public partial class GSWorld
                 UEGSS2CWingUpgrade_Re re = Make<UEGSS2CWingUpgrade_Re>();
                 re.bSucceed = true;
                 re.wingID = op.wing_id;
+                // The break's answer carries the attribute values, which the client keeps as they come.
                 re.sub_level = SubLevels(key);
+                for (int i = 0; i < conf.incr.Length && i < re.sub_level.Length; i++)
+                {
+                    re.sub_level[i] *= conf.incr[i];
+                }
                 Send(re);
             }
         }

@@ -250,6 +250,10 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => role.wing == 3001 && wing._switchButton.gameObject.activeInHierarchy));
                 Assert.Equal(100, role.money);
                 Assert.Equal(1, role.equip_pack[0].count);
+                // The broken wing reads as after a new login: its stage and attribute values.
+                Assert.True(Play.Shows(loop, wing._stageLabel, "2"));
+                Assert.True(Play.Shows(loop, wing._attrLabels[0], "5"));
+                Assert.True(Play.Shows(loop, wing._attrLabels[1], "3"));
 
                 Play.Click(loop, Dlg<DlgWingMain>()._secondLevelView.GetCell((int)DlgWingMain.WingTab.WingQuenching));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgWingRefinement>));
