@@ -46,11 +46,17 @@ public class DlgWing : DlgPanel
         _breakButton.SetOnClickCallback(BreakButtonOnClick);
     }
 
-    // A locked wing is activated for its activation item and money, once the host may unlock it.
+    // A locked wing is activated for its activation item and money, once the host may unlock it;
+    // below its level the tip names the level.
     private void UnlockButtonOnClick()
     {
         WING_UPGRADE_CONFIG conf = GetHostWing().GetUpgradeConfigByID(mCurSelWingID);
-        if (conf != null && GetHostWing().CanWingUnlock((uint)mCurSelWingID) && HasCost(conf.active_need_item_id, conf.active_need_item_num, conf.active_need_money))
+        WING_CONFIG wingConfig = UEDataUtil.GetWingConfig((uint)mCurSelWingID);
+        if (wingConfig != null && UEGlobal.GetHostPlayer().Level < wingConfig.unlock_level)
+        {
+            UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("OPERATE_NEED_LV"), wingConfig.unlock_level), DlgTipMan.MessageType.ERROR);
+        }
+        else if (conf != null && GetHostWing().CanWingUnlock((uint)mCurSelWingID) && HasCost(conf.active_need_item_id, conf.active_need_item_num, conf.active_need_money))
         {
             UEC2SCmd.CmdWingOp(UEGSC2SWingOp.OP_ACTIVATE, mCurSelWingID, 0);
         }

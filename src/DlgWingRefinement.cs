@@ -8,6 +8,11 @@ using UnityEngine;
 /// </summary>
 public class DlgWingRefinement : DlgPanel
 {
+    public enum NextOperationAfterGiveUpSaveResult
+    {
+        SwitchTab,
+    }
+
     public DlgScrollView _wingView;
     public UILabel _nameLabel;
     public UILabel _pointLabel;
@@ -21,6 +26,9 @@ public class DlgWingRefinement : DlgPanel
     private int mCurSelWingID;
     private UEGSS2CWingQuenchRe mUnconfirmed;
 
+    // A quench type's attribute, as the props rows name it.
+    private static readonly string[] QUENCH_TYPE_NAMES = { "HOST_PROP_DMG_WATER", "HOST_PROP_DMG_FIRE", "HOST_PROP_DMG_WIND", "HOST_PROP_DMG_BRIGHT", "HOST_PROP_DMG_DARK" };
+
     public override void OnInit()
     {
         base.OnInit();
@@ -28,14 +36,23 @@ public class DlgWingRefinement : DlgPanel
         _confirmButton.SetOnClickCallback(ConfirmButtonOnClick);
     }
 
-    // The chosen wing's next point is quenched for the fee and the item; the first again once all
-    // its points are filled.
+    // The chosen wing's next point is quenched for the fee and the item, while the host holds an
+    // element wing item; the first again once all its points are filled.
     private void QuenchButtonOnClick()
     {
         UEHostWing hostWing = GetHostWing();
         WING_QUENCHING_CONFIG conf = UEDataUtil.GetWingQuenchingConfig((uint)mCurSelWingID);
         UEHostWing.WingInfo.UnLock unLock = hostWing.GetUnlockInfo(mCurSelWingID);
-        if (conf != null && unLock != null && DlgWing.HasCost((uint)conf.consumeItemTid, conf.consumeItemNum, conf.fee) && hostWing.isWingCanQuenching(mCurSelWingID))
+        if (conf == null || unLock == null || !DlgWing.HasCost((uint)conf.consumeItemTid, conf.consumeItemNum, conf.fee))
+        {
+            return;
+        }
+        if (!hostWing.DoesHostHaveAnyElementWing())
+        {
+            SPECIAL_ID_CONFIG special = UEDataUtil.GetSpecialIDConfig();
+            UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("EQUIP_NOENOUGH_ITEM"), UEDataUtil.GetItemName((uint)special.element_wing_tid[0])), DlgTipMan.MessageType.ERROR);
+        }
+        else if (hostWing.isWingCanQuenching(mCurSelWingID))
         {
             int point = unLock.quench_point_conut < conf.quench_point_count ? unLock.quench_point_conut : 0;
             UEC2SCmd.CmdWingOp(UEGSC2SWingOp.OP_QUENCH, mCurSelWingID, point);
@@ -51,7 +68,7 @@ public class DlgWingRefinement : DlgPanel
         }
     }
 
-    public bool CheckNeedToSave(NextOperationAfterGiveUpSaveResult switchTab, int arg1, int arg2)
+    public bool CheckNeedToSave(NextOperationAfterGiveUpSaveResult switchTab, int firstLevelIndex, int secondLevelIndex)
     {
         bool needToSave = mUnconfirmed != null;
         if (_saveTip != null)
@@ -61,20 +78,15 @@ public class DlgWingRefinement : DlgPanel
         return needToSave;
     }
 
-    // arg1: the first wing is chosen; the caller chooses one itself otherwise.
-    public void InitWingDisPlayType(WING_UI_TYPE wing, bool arg1)
+    // With selectFirst the first wing is chosen; the caller chooses one itself otherwise.
+    public void InitWingDisPlayType(WING_UI_TYPE wing, bool selectFirst)
     {
         mDisplayType = wing;
         UpdateLeftScroll();
-        if (arg1 && mCellData.Count > 0)
+        if (selectFirst && mCellData.Count > 0)
         {
             SelectWing(mCellData[0].wingID);
         }
-    }
-
-    public enum NextOperationAfterGiveUpSaveResult
-    {
-        SwitchTab,
     }
 
     public void OnWingQuenchReCmd(UEGSS2CWingQuenchRe cmd)
@@ -87,7 +99,7 @@ public class DlgWingRefinement : DlgPanel
         }
         if (_resultLabel != null)
         {
-            _resultLabel.text = cmd.type + " +" + cmd.value;
+            _resultLabel.text = string.Format(UEGlobal.GetString("EQUIP_PROP_ADDON_INT"), UEGlobal.GetString(QUENCH_TYPE_NAMES[cmd.type]), cmd.value);
         }
     }
 

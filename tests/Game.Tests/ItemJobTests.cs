@@ -193,9 +193,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Wing_TheTrainedWingIsWornWithTheSwitchButton()
+        public void Wing_TheTrainedWingIsWornWithTheSwitchButtonAndItsQuenchNeedsTheElementFeather()
         {
-            InWorld((server, role) => role.wings[3001] = 2, (loop, server, role) =>
+            InWorld((server, role) =>
+            {
+                role.wings[3001] = 2;
+                role.money = 100;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
+            }, (loop, server, role) =>
             {
                 DlgEquipMain main = OpenEquipMain(loop);
                 Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.wing));
@@ -206,6 +211,12 @@ namespace Game.Tests
                 Play.Click(loop, wing._switchButton);
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().WingID == 3001));
                 Assert.Equal(3001, role.wing);
+
+                Play.Click(loop, Dlg<DlgWingMain>()._secondLevelView.GetCell((int)DlgWingMain.WingTab.WingQuenching));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgWingRefinement>));
+                Play.Click(loop, Dlg<DlgWingRefinement>()._quenchButton);
+                Assert.True(Notified(loop, "Not enough Element Feather."));
+                Assert.Equal(100, role.money);
             });
         }
 
@@ -260,6 +271,7 @@ namespace Game.Tests
                 DlgWingRefinement quench = Dlg<DlgWingRefinement>();
                 Play.Click(loop, quench._quenchButton);
                 Assert.True(Play.RunUntil(loop, () => quench._resultLabel.text != string.Empty));
+                Assert.Matches("_resultLabel  label=\"(Water|Fire|Wind|Light|Dark) damage \\+[0-9]+\"", loop.Execute("dump"));
                 Assert.Equal(0, role.money);
                 Play.Click(loop, quench._confirmButton);
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, quench._pointLabel, "1")));
@@ -273,19 +285,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Wing_UnlockTrainAndBreakRefusedWithoutTheirMeans()
+        public void Wing_UnlockBelowItsLevelTrainAndBreakRefusedWithoutTheirMeans()
         {
             InWorld((server, role) =>
             {
-                role.level = 10;
-                role.money = 999;
+                role.level = 9;
+                role.money = 1000;
                 role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
             }, (loop, server, role) =>
             {
                 DlgWing wing = OpenWing(loop);
                 Assert.True(Play.RunUntil(loop, () => wing._unlockButton.gameObject.activeInHierarchy));
                 Play.Click(loop, wing._unlockButton);
-                Assert.True(Notified(loop, "Not enough gold."));
+                Assert.True(Notified(loop, "Opens at level 10."));
                 Assert.Empty(role.wings);
             });
 
