@@ -236,14 +236,16 @@ public class UEDungeon
     }
 
     /// <summary>
-    /// A dungeon can be reset once its entries are used up.
+    /// A dungeon can be reset once its entries are used up, for the price of its next reset; with
+    /// showHint the host is told when he lacks it.
     /// </summary>
     public bool CheckDungeonReset(uint tid, bool showHint)
     {
         DYNAMIC_INSTANCE_CONFIG conf = GetConfig(tid);
         if (conf == null)
             return false;
-        return true;
+        UEHostTreasure treasure = UEGlobal.GetHostTreasure();
+        return treasure != null && treasure.CheckMoney(GetResetPrice((DUNGEON_GRADE)conf.difficulty, GetDifficultyResetTime(conf.difficulty) + 1), showHint);
     }
 
     public DungeonResult CheckRegister(uint tid, bool checkLevel, bool showHint)

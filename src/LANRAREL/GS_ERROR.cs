@@ -15,5 +15,7 @@ namespace LANRAREL
         ERR_MONEY_NOT_ENOUGH = 7,
         ERR_NOT_IN_LEAGUE = 8,
         ERR_LEAGUE_AWARD_TAKEN = 9,
+        ERR_ITEM_NOT_ENOUGH = 10,
+        ERR_FURNITURE_IN_USE = 11,
     }
 }

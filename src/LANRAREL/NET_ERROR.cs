@@ -41,5 +41,7 @@ namespace LANRAREL
         ERR_ROLE_NOT_EXIST = 32,
         ERR_NAME_EXIST = 33,
         ERR_ITEM_NOT_EXIST = 34,
+        ERR_FRIEND_SELF = 35,
+        ERR_NOT_MARRIED = 36,
     }
 }

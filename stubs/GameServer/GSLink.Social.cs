@@ -127,7 +127,7 @@ public partial class GSLink
         re.src_roleid = mRole.id;
         if (friend == null || friend.id == mRole.id)
         {
-            re.retcode = (int)(friend == null ? NET_ERROR.ERR_ROLE_NOT_EXIST : NET_ERROR.ERR_ROLE_FORBID);
+            re.retcode = (int)(friend == null ? NET_ERROR.ERR_ROLE_NOT_EXIST : NET_ERROR.ERR_FRIEND_SELF);
             re.friendinfo = new FriendInfo();
             Send(re);
             return;
@@ -567,7 +567,7 @@ public partial class GSLink
         if (divorce)
         {
             Divorce_Re re = new Divorce_Re();
-            re.retcode = fits ? (int)NET_ERROR.ERR_SUCCESS : (int)NET_ERROR.ERR_ROLE_FORBID;
+            re.retcode = fits ? (int)NET_ERROR.ERR_SUCCESS : (int)NET_ERROR.ERR_NOT_MARRIED;
             re.roleid = mRole.id;
             Send(re);
         }
@@ -810,8 +810,11 @@ public partial class GSLink
         }
     }
 
-    // The league hears that its chairman called the boss, at his place on the map (UEPrtclChat's
-    // MSG_LEAGUE_BOSS_ACTIVITY_START); the stand-in keeps no league boss, so it is named by none.
+    // The monster template of the boss a league calls.
+    private const uint LEAGUE_BOSS_TID = 8002;
+
+    // The league hears that its chairman called its boss, at his place on the map (UEPrtclChat's
+    // MSG_LEAGUE_BOSS_ACTIVITY_START).
     private void BossStart(GSLeague league, int map)
     {
         OctetsStreamLE data = new OctetsStreamLE();
@@ -823,7 +826,7 @@ public partial class GSLink
         data.marshal(mRole.x);
         data.marshal(mRole.y);
         data.marshal(mRole.z);
-        data.marshal(0u);
+        data.marshal(LEAGUE_BOSS_TID);
         WorldChat chat = new WorldChat();
         chat.channel = (byte)UENetDef.ChatChannel.WORLD;
         chat.roleid = (long)CHAT_SRC_TYPE.MSG_LEAGUE_BOSS_ACTIVITY_START;

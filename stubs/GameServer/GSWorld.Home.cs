@@ -99,10 +99,11 @@ public partial class GSWorld
     {
         GSRole owner = mRole.world_tid == HOUSE_WORLD ? mLink.Store.FindRole(mRole.home_owner) : null;
         GSFurniture piece = owner == null ? null : owner.furniture.Find(f => f.index == op.furniture_index);
-        if (piece == null || piece.statu == 0 || (piece.user != 0 && piece.user != mRole.id) || mUsedFurniture >= 0)
+        bool taken = piece != null && piece.user != 0 && piece.user != mRole.id;
+        if (piece == null || piece.statu == 0 || taken || mUsedFurniture >= 0)
         {
             UEGSS2CErrorMessage err = Make<UEGSS2CErrorMessage>();
-            err.message = (int)LANRAREL.GS_ERROR.ERR_FATAL_ERR;
+            err.message = taken ? (int)LANRAREL.GS_ERROR.ERR_FURNITURE_IN_USE : (int)LANRAREL.GS_ERROR.ERR_FATAL_ERR;
             Send(err);
             return;
         }
@@ -150,7 +151,7 @@ public partial class GSWorld
         if (mRole.house_tid == 0 || !Pay(cost))
         {
             UEGSS2CErrorMessage err = Make<UEGSS2CErrorMessage>();
-            err.message = (int)LANRAREL.GS_ERROR.ERR_FATAL_ERR;
+            err.message = mRole.house_tid == 0 ? (int)LANRAREL.GS_ERROR.ERR_FATAL_ERR : (int)LANRAREL.GS_ERROR.ERR_MONEY_NOT_ENOUGH;
             Send(err);
             return;
         }

@@ -206,7 +206,7 @@ public partial class GSWorld
         if (price <= 0 || buy.count <= 0 || !Pay((long)price * buy.count))
         {
             UEGSS2CErrorMessage err = Make<UEGSS2CErrorMessage>();
-            err.message = (int)GS_ERROR.ERR_FATAL_ERR;
+            err.message = price > 0 && buy.count > 0 ? (int)GS_ERROR.ERR_MONEY_NOT_ENOUGH : (int)GS_ERROR.ERR_FATAL_ERR;
             Send(err);
             return;
         }
@@ -238,16 +238,17 @@ public partial class GSWorld
     private void AwakeStar(int lucky)
     {
         int star;
-        int[] costs;
+        int[] costs = null;
         UEGSS2CAwakeStar_Re re = Make<UEGSS2CAwakeStar_Re>();
         re.luckyID = lucky;
-        bool ok = mRole.awakes.TryGetValue(lucky, out star) && star < mLink.Templates.AwakeStarCost(lucky, out costs) && Pay(0, costs);
+        bool can = mRole.awakes.TryGetValue(lucky, out star) && star < mLink.Templates.AwakeStarCost(lucky, out costs);
+        bool ok = can && Pay(0, costs);
         if (ok)
         {
             mRole.awakes[lucky] = ++star;
         }
         re.star = star;
-        re.retCode = ok ? (int)GS_ERROR.ERR_SUCCESS : (int)GS_ERROR.ERR_FATAL_ERR;
+        re.retCode = ok ? (int)GS_ERROR.ERR_SUCCESS : (can ? (int)GS_ERROR.ERR_ITEM_NOT_ENOUGH : (int)GS_ERROR.ERR_FATAL_ERR);
         Send(re);
     }
 

@@ -21,6 +21,9 @@ public partial class GSWorld
         long cost = UEDungeon.RESET_PRICE_STEP * (grade + 1) * (Var("reset." + tid) + 1);
         if (mRole.money < cost)
         {
+            UEGSS2CErrorMessage err = Make<UEGSS2CErrorMessage>();
+            err.message = (int)GS_ERROR.ERR_MONEY_NOT_ENOUGH;
+            Send(err);
             return;
         }
         mRole.money -= cost;

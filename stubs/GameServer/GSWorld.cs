@@ -629,7 +629,7 @@ public partial class GSWorld
         re.type = op.type;
         if (op.count <= 0 || op.sum < op.count || mRole.money < op.sum)
         {
-            re.retcode = (int)GS_ERROR.ERR_FATAL_ERR;
+            re.retcode = op.count > 0 && op.sum >= op.count ? (int)GS_ERROR.ERR_MONEY_NOT_ENOUGH : (int)GS_ERROR.ERR_FATAL_ERR;
         }
         else
         {

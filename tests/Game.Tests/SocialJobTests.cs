@@ -461,6 +461,7 @@ namespace Game.Tests
                 Assert.False(activities.GetCell(boss).GetCellComponent<DlgButton>(3).gameObject.activeSelf);
                 Assert.True(server.Store.leagues[0].activities.ContainsKey((int)UELeagueActivityMan.LeagueActivityType.Boss));
                 Assert.True(Shows(loop, ", Chairman, has called the boss of league Lions at [url="));
+                Assert.True(Shows(loop, ": Wolf King!"));
 
                 // The applications wait in the list: the first is let in, the other refused.
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgLeague>()._applyButton);
