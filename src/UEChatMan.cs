@@ -169,11 +169,23 @@ public class UEChatMan
         return can;
     }
 
-    public void SendMsg(string msg, UENetDef.ChatChannel channel, int pack = -1, int slot = -1)
+    /// <summary>
+    /// The chat's cooldown has run out; otherwise the host is told he sends too fast.
+    /// </summary>
+    public bool CheckChatCD()
     {
         if (!mCntChatCD.IsFull())
         {
             UEGlobal.ShowNotify(UEGlobal.GetString("CHAT_TOO_FAST"), DlgTipMan.MessageType.ERROR);
+            return false;
+        }
+        return true;
+    }
+
+    public void SendMsg(string msg, UENetDef.ChatChannel channel, int pack = -1, int slot = -1)
+    {
+        if (!CheckChatCD())
+        {
             return;
         }
         UEC2SDlv.SendChatData((byte)channel, msg, pack, slot);

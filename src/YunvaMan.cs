@@ -39,15 +39,15 @@ public class YunvaMan
     }
 
     /// <summary>
-    /// Ends the recording under way: the host's line shows it at once, and once uploaded its link
-    /// goes to the channel.
+    /// Ends the recording under way: once the chat's cooldown has run out, the host's line shows it
+    /// and, uploaded, its link goes to the channel.
     /// </summary>
     public void StopRecord(UENetDef.ChatChannel channel)
     {
         YunVaImSDK.Instance.RecordStopRequest(delegate (bool success, string filePath, uint duration)
         {
             UEHostPlayer host = UEGlobal.GetHostPlayer();
-            if (success && host != null)
+            if (success && host != null && UEGlobal.GetChatMan() != null && UEGlobal.GetChatMan().CheckChatCD())
             {
                 UELinkVoice link = new UELinkVoice();
                 link.filePath = filePath;

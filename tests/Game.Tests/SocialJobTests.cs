@@ -426,6 +426,13 @@ namespace Game.Tests
                 Assert.Equal(UEEditItemType.Voice, UEEditItemBase.UnserializeItemType(url));
                 Assert.True(System.IO.File.Exists(UEEditItemBase.UnserializeFields(url)[0]));
                 Assert.True(Shows(loop, "label=\"1\"\""));
+
+                // A second line within the chat's cooldown is refused, and does not show.
+                Play.Click(loop, input.UnifiedBtn);
+                Play.Click(loop, input.UnifiedBtn);
+                Assert.True(Shows(loop, "You are sending too fast."));
+                loop.Execute("frames 10");
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(loop.Execute("dump"), "/Voice/_duration"));
             });
         }
 
