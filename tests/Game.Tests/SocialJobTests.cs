@@ -432,7 +432,8 @@ namespace Game.Tests
                 Play.Click(loop, input.UnifiedBtn);
                 Assert.True(Shows(loop, "You are sending too fast."));
                 loop.Execute("frames 10");
-                Assert.Single(System.Text.RegularExpressions.Regex.Matches(loop.Execute("dump"), "/Voice/_duration"));
+                string line = "Target  label=\"" + role.name + ": [url=2:";
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(loop.Execute("dump"), System.Text.RegularExpressions.Regex.Escape(line)));
             });
         }
 
