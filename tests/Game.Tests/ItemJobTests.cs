@@ -95,6 +95,7 @@ namespace Game.Tests
                 role.money = 1000;
                 role.level = 5;
                 role.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
+                role.equipment.Add(new GSItem { slot = 1, tid = 1002, count = 1, reinforce = 4 });
                 role.equip_pack.Add(new GSItem { slot = 3, tid = 5001, count = 1 });
             }, (loop, server, role) =>
             {
@@ -117,6 +118,11 @@ namespace Game.Tests
                 Play.Click(loop, reinforce._reinforceBtn);
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_notifyLabel  label=\"Not enough Enhance Stone.\"")));
                 Assert.Equal(1, role.equipment[0].reinforce);
+
+                // The ring at +4/4, the level-5 role's limit: the tip names the level that lifts it.
+                Play.Click(loop, reinforce._equipGridView.GetCell(1));
+                Play.Click(loop, reinforce._reinforceBtn);
+                Assert.True(Notified(loop, "Reach level 7 to enhance further."));
             });
         }
 
