@@ -27,6 +27,14 @@ public class DlgWing : DlgPanel
     public GameObject _flyEffect;
     public GameObject[] _msgTips;
 
+    public List<WingCell> cellData = new List<WingCell>();
+    public bool FireEffect;
+    public int mCurSelWingID;
+    public int mNowPage;
+
+    // The stage of a broken-through wing, as the wings' info gives it (UEHostWing.SetWingInfo).
+    private const int BROKEN_STAGE = 2;
+
     private WING_UI_TYPE mDisplayType = WING_UI_TYPE.All;
 
     public override void OnInit()
@@ -38,11 +46,17 @@ public class DlgWing : DlgPanel
         _breakButton.SetOnClickCallback(BreakButtonOnClick);
     }
 
-    // A locked wing is activated for its activation item and money, once the host may unlock it.
+    // A locked wing is activated for its activation item and money, once the host may unlock it;
+    // below its level the tip names the level.
     private void UnlockButtonOnClick()
     {
         WING_UPGRADE_CONFIG conf = GetHostWing().GetUpgradeConfigByID(mCurSelWingID);
-        if (conf != null && GetHostWing().CanWingUnlock((uint)mCurSelWingID) && HasCost(conf.active_need_item_id, conf.active_need_item_num, conf.active_need_money))
+        WING_CONFIG wingConfig = UEDataUtil.GetWingConfig((uint)mCurSelWingID);
+        if (wingConfig != null && UEGlobal.GetHostPlayer().Level < wingConfig.unlock_level)
+        {
+            UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("OPERATE_NEED_LV"), wingConfig.unlock_level), DlgTipMan.MessageType.ERROR);
+        }
+        else if (conf != null && GetHostWing().CanWingUnlock((uint)mCurSelWingID) && HasCost(conf.active_need_item_id, conf.active_need_item_num, conf.active_need_money))
         {
             UEC2SCmd.CmdWingOp(UEGSC2SWingOp.OP_ACTIVATE, mCurSelWingID, 0);
         }
@@ -98,8 +112,6 @@ public class DlgWing : DlgPanel
         ShowWing(unlockInfo);
     }
 
-    public List<WingCell> cellData = new List<WingCell>();
-
     public void EffectFly(int bless)
     {
         PlayEffect(_flyEffect);
@@ -118,8 +130,6 @@ public class DlgWing : DlgPanel
     {
         PlayEffect(_cellEffect);
     }
-
-    public bool FireEffect;
 
     // The first wing that is not locked; the first wing when all are.
     public int GetFirstCanDo()
@@ -170,16 +180,12 @@ public class DlgWing : DlgPanel
         }
     }
 
-    public int mCurSelWingID;
-
-    public int mNowPage;
-
-    public void OKSet(UEHostWing.WingInfo.UnLock unLock2, bool flag)
+    public void OKSet(UEHostWing.WingInfo.UnLock unLock, bool worn)
     {
         UpdateLeftScroll();
-        if (unLock2 != null && (flag || unLock2.id == mCurSelWingID))
+        if (unLock != null && (worn || unLock.id == mCurSelWingID))
         {
-            UIInit(unLock2.id);
+            UIInit(unLock.id);
         }
     }
 
@@ -201,11 +207,11 @@ public class DlgWing : DlgPanel
         }
     }
 
-    public void ShowMsgTip(int arg0)
+    public void ShowMsgTip(int tipIndex)
     {
         for (int i = 0; _msgTips != null && i < _msgTips.Length; i++)
         {
-            _msgTips[i].SetActive(i == arg0);
+            _msgTips[i].SetActive(i == tipIndex);
         }
     }
 
@@ -233,7 +239,7 @@ public class DlgWing : DlgPanel
         RefreshGold();
     }
 
-    public void UITweenPlay(int id, int arg1)
+    public void UITweenPlay(int id, int tweenGroup)
     {
         if (id == mCurSelWingID)
         {
@@ -259,18 +265,18 @@ public class DlgWing : DlgPanel
         }
     }
 
-    public void UpgradeBack(int num2)
+    public void UpgradeBack(int openAttrIndex)
     {
-        if (_attrLabels != null && num2 >= 0 && num2 < _attrLabels.Length)
+        if (_attrLabels != null && openAttrIndex >= 0 && openAttrIndex < _attrLabels.Length)
         {
-            PlayEffect(_attrLabels[num2].gameObject);
+            PlayEffect(_attrLabels[openAttrIndex].gameObject);
         }
     }
 
-    public void UpgradeSet(UEHostWing.WingInfo.UnLock index)
+    public void UpgradeSet(UEHostWing.WingInfo.UnLock unLock)
     {
         mNowPage = (int)WING_STATE.WING_STATE_UPGRADE;
-        ShowWing(index);
+        ShowWing(unLock);
     }
 
     private UEHostWing GetHostWing()
@@ -292,7 +298,7 @@ public class DlgWing : DlgPanel
         _unlockButton.gameObject.SetActive(mNowPage == (int)WING_STATE.WING_STATE_LOCKED);
         if (_stageLabel != null)
         {
-            _stageLabel.text = unLock == null ? string.Empty : unLock.stage.ToString();
+            _stageLabel.text = unLock == null ? string.Empty : (unLock.state == WING_STATE.WING_STATE_OK ? BROKEN_STAGE : unLock.stage).ToString();
         }
         if (_blessLabel != null)
         {

@@ -50,5 +50,7 @@ namespace LANRAREL
         ERR_LEAGUE_NOT_DISMISSING = 41,
         ERR_LEAGUE_CHAIRMAN_PRESENT = 42,
         ERR_LEAGUE_IMPEACHING = 43,
+        ERR_FRIEND_SELF = 44,
+        ERR_NOT_MARRIED = 45,
     }
 }

@@ -109,6 +109,7 @@ namespace Game.Tests
                 role.money = 1000;
                 role.level = 5;
                 role.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
+                role.equipment.Add(new GSItem { slot = 1, tid = 1002, count = 1, reinforce = 4 });
                 role.equip_pack.Add(new GSItem { slot = 3, tid = 5001, count = 1 });
             }, (loop, server, role) =>
             {
@@ -131,6 +132,11 @@ namespace Game.Tests
                 Play.Click(loop, reinforce._reinforceBtn);
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("_notifyLabel  label=\"Not enough Enhance Stone.\"")));
                 Assert.Equal(1, role.equipment[0].reinforce);
+
+                // The ring at +4/4, the level-5 role's limit: the tip names the level that lifts it.
+                Play.Click(loop, reinforce._equipGridView.GetCell(1));
+                Play.Click(loop, reinforce._reinforceBtn);
+                Assert.True(Notified(loop, "Reach level 7 to enhance further."));
             });
         }
 
@@ -207,9 +213,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Wing_TheTrainedWingIsWornWithTheSwitchButton()
+        public void Wing_TheTrainedWingIsWornWithTheSwitchButtonAndItsQuenchNeedsTheElementFeather()
         {
-            InWorld((server, role) => role.wings[3001] = 2, (loop, server, role) =>
+            InWorld((server, role) =>
+            {
+                role.wings[3001] = 2;
+                role.money = 100;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
+            }, (loop, server, role) =>
             {
                 DlgEquipMain main = OpenEquipMain(loop);
                 Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.wing));
@@ -220,6 +231,12 @@ namespace Game.Tests
                 Play.Click(loop, wing._switchButton);
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().WingID == 3001));
                 Assert.Equal(3001, role.wing);
+
+                Play.Click(loop, Dlg<DlgWingMain>()._secondLevelView.GetCell((int)DlgWingMain.WingTab.WingQuenching));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgWingRefinement>));
+                Play.Click(loop, Dlg<DlgWingRefinement>()._quenchButton);
+                Assert.True(Notified(loop, "Not enough Element Feather."));
+                Assert.Equal(100, role.money);
             });
         }
 
@@ -264,12 +281,17 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => role.wing == 3001 && wing._switchButton.gameObject.activeInHierarchy));
                 Assert.Equal(100, role.money);
                 Assert.Equal(1, role.equip_pack[0].count);
+                // The broken wing reads as after a new login: its stage and attribute values.
+                Assert.True(Play.Shows(loop, wing._stageLabel, "2"));
+                Assert.True(Play.Shows(loop, wing._attrLabels[0], "5"));
+                Assert.True(Play.Shows(loop, wing._attrLabels[1], "3"));
 
                 Play.Click(loop, Dlg<DlgWingMain>()._secondLevelView.GetCell((int)DlgWingMain.WingTab.WingQuenching));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgWingRefinement>));
                 DlgWingRefinement quench = Dlg<DlgWingRefinement>();
                 Play.Click(loop, quench._quenchButton);
                 Assert.True(Play.RunUntil(loop, () => quench._resultLabel.text != string.Empty));
+                Assert.Matches("_resultLabel  label=\"(Water|Fire|Wind|Light|Dark) damage \\+[0-9]+\"", loop.Execute("dump"));
                 Assert.Equal(0, role.money);
                 Play.Click(loop, quench._confirmButton);
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, quench._pointLabel, "1")));
@@ -283,19 +305,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Wing_UnlockAndTrainRefusedWithoutTheirMeans()
+        public void Wing_UnlockBelowItsLevelTrainAndBreakRefusedWithoutTheirMeans()
         {
             InWorld((server, role) =>
             {
-                role.level = 10;
-                role.money = 999;
+                role.level = 9;
+                role.money = 1000;
                 role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
             }, (loop, server, role) =>
             {
                 DlgWing wing = OpenWing(loop);
                 Assert.True(Play.RunUntil(loop, () => wing._unlockButton.gameObject.activeInHierarchy));
                 Play.Click(loop, wing._unlockButton);
-                Assert.True(Notified(loop, "Not enough gold."));
+                Assert.True(Notified(loop, "Opens at level 10."));
                 Assert.Empty(role.wings);
             });
 
@@ -316,6 +338,22 @@ namespace Game.Tests
                 Assert.False(role.vars.ContainsKey("wing.3001.0"));
             });
 
+            // A fully trained wing waits for its break, which the role cannot pay.
+            InWorld((server, role) =>
+            {
+                role.level = 10;
+                role.wings[3001] = 0;
+                role.vars["wing.3001.0"] = 1;
+                role.vars["wing.3001.1"] = 1;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 1 });
+            }, (loop, server, role) =>
+            {
+                DlgWing wing = OpenWing(loop);
+                Assert.True(Play.RunUntil(loop, () => wing._breakButton.gameObject.activeInHierarchy));
+                Play.Click(loop, wing._breakButton);
+                Assert.True(Notified(loop, "Not enough gold."));
+                Assert.Equal(0, role.wings[3001]);
+            });
         }
 
         [Fact]
@@ -432,15 +470,19 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Observe_ARecruitsEquipmentPropsAndFightValueFromTheReferralWindow()
+        public void Observe_TwoRecruitsEquipmentPropsAndFightValuesFromTheReferralWindow()
         {
             InWorld((server, role) =>
             {
                 GSRole recruit = server.Store.NewRole(server.Store.FindAccount("test"), 0, 0, 0);
-                recruit.name = "Recruit";
+                recruit.name = "Alpha";
                 recruit.level = 3;
                 recruit.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1, reinforce = 2 });
                 role.followers.Add(recruit.id);
+                GSRole second = server.Store.NewRole(server.Store.FindAccount("test"), 0, 0, 0);
+                second.name = "Beta";
+                second.level = 7;
+                role.followers.Add(second.id);
             }, (loop, server, role) =>
             {
                 Play.Click(loop, Play.OpenMainMenu(loop)._generalizeButton);
@@ -449,7 +491,7 @@ namespace Game.Tests
                 DlgGeneralizeMain referral = Dlg<DlgGeneralizeMain>();
                 Assert.True(Play.Shows(loop, referral.TabView.GetCell(1).GetComponentInChildren<UILabel>(), "My referrer"));
                 Play.Click(loop, referral.TabView.GetCell(1));
-                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetSpreadInfo().mInfo != null && UEGlobal.GetSpreadInfo().mInfo.followers.Count == 1));
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetSpreadInfo().mInfo != null && UEGlobal.GetSpreadInfo().mInfo.followers.Count == 2));
                 Play.Click(loop, referral.TabView.GetCell(0));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGeneralize>));
                 DlgGeneralizeCell recruit = Dlg<DlgGeneralize>()._followerView.GetCell(0).GetComponent<DlgGeneralizeCell>();
@@ -457,16 +499,27 @@ namespace Game.Tests
 
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgObserveMain>));
                 string dump = loop.Execute("dump");
-                Assert.Contains("DlgObserveMain/_nameLabel  label=\"Recruit\"", dump);
+                Assert.Contains("DlgObserveMain/_nameLabel  label=\"Alpha\"", dump);
                 Assert.Contains("DlgObserveMain/EquipView/Slot0/_iconSprite", dump);
                 Assert.Equal(2, ((UEIvtrEquip)UEObserveMan.Get()._ivtrItems[0]).EquipProp.reinforceLv);
                 Assert.Contains("DlgObserveMain/_levelLabel  label=\"3\"", dump);
                 Assert.Contains("DlgObserveMain/_fightValueLabel  label=\"30\"", dump);
 
-                // His props beside the host's: a level 3 warrior's HP.
+                // The next look shows the second recruit's own level and fight value.
+                Play.Click(loop, Dlg<DlgObserveMain>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Assert.True(Play.RunUntil(loop, () => !Play.IsShown<DlgObserveMain>()));
+                Play.Click(loop, Dlg<DlgGeneralize>()._followerView.GetCell(1).GetComponent<DlgGeneralizeCell>().ObserveBtn);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgObserveMain>));
+                dump = loop.Execute("dump");
+                Assert.Contains("DlgObserveMain/_nameLabel  label=\"Beta\"", dump);
+                Assert.Contains("DlgObserveMain/_levelLabel  label=\"7\"", dump);
+                Assert.Contains("DlgObserveMain/_fightValueLabel  label=\"0\"", dump);
+                Assert.DoesNotContain("DlgObserveMain/EquipView/Slot0/_iconSprite", dump);
+
+                // His props beside the host's: a level 7 warrior's HP.
                 Play.Click(loop, Dlg<DlgObserveMain>()._propButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgPlayerProp>));
-                Assert.Contains("DlgPlayerProp/_gridView/Cell0/Value1  label=\"280\"", loop.Execute("dump"));
+                Assert.Contains("DlgPlayerProp/_gridView/Cell0/Value1  label=\"440\"", loop.Execute("dump"));
             });
         }
     }

@@ -569,6 +569,14 @@ namespace Game.Tests
                 Assert.Equal(UEEditItemType.Voice, UEEditItemBase.UnserializeItemType(url));
                 Assert.True(System.IO.File.Exists(UEEditItemBase.UnserializeFields(url)[0]));
                 Assert.True(Shows(loop, "label=\"1\"\""));
+
+                // A second line within the chat's cooldown is refused, and does not show.
+                Play.Click(loop, input.UnifiedBtn);
+                Play.Click(loop, input.UnifiedBtn);
+                Assert.True(Shows(loop, "You are sending too fast."));
+                loop.Execute("frames 10");
+                string line = "Target  label=\"" + role.name + ": [url=2:";
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(loop.Execute("dump"), System.Text.RegularExpressions.Regex.Escape(line)));
             });
         }
 
@@ -604,6 +612,7 @@ namespace Game.Tests
                 Assert.False(activities.GetCell(boss).GetCellComponent<DlgButton>(3).gameObject.activeSelf);
                 Assert.True(server.Store.leagues[0].activities.ContainsKey((int)UELeagueActivityMan.LeagueActivityType.Boss));
                 Assert.True(Shows(loop, ", Chairman, has called the boss of league Lions at [url="));
+                Assert.True(Shows(loop, ": Wolf King!"));
 
                 // The applications wait in the list: the first is let in, the other refused.
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgLeague>()._applyButton);
