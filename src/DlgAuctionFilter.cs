@@ -79,9 +79,15 @@ public class DlgAuctionFilter : DlgPanel
         mDetails = auctionInfoList != null ? auctionInfoList : new List<LANRAREL.Rpcdata.AuctionDetail>();
         if (_auctionView != null)
         {
-            _auctionView.Init(mDetails.Count, OnAuctionCellCreate, null);
+            _auctionView.Init(mDetails.Count, OnAuctionCellCreate, OnAuctionCellSelect);
             _auctionView.UpdateView();
         }
+    }
+
+    // The lot chosen is asked for again: one gone since the list came is refused.
+    private void OnAuctionCellSelect(DlgGridCell cell, int index)
+    {
+        UEC2SDlv.AuctionGetInfoById(mDetails[index].info.auction_id);
     }
 
     private void OnAuctionCellCreate(DlgGridCell cell, int index)

@@ -8,13 +8,30 @@ using System.Collections.Generic;
 public class DlgAuctionSell : DlgPanel
 {
     public DlgScrollView _auctionView;
+    public DlgButton _closeButton;
 
     private List<UEAuctionMan.AuctionInfo> mInfos = new List<UEAuctionMan.AuctionInfo>();
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        _closeButton.SetOnClickCallback(OnCloseClick);
+    }
 
     public override void OnShow()
     {
         base.OnShow();
         UEC2SDlv.AuctionOpenSelfShop();
+    }
+
+    // The chosen lot on sale is taken back.
+    private void OnCloseClick()
+    {
+        int index = _auctionView.CurSelectlIndex;
+        if (index >= 0 && index < mInfos.Count && mInfos[index].state == UEAuctionMan.AUCTIONCELL_STATE.SELL)
+        {
+            UEC2SDlv.AucionClose(mInfos[index].AuctionId);
+        }
     }
 
     // The item of the pack slot is to be put up: its price is set next.
@@ -97,7 +114,7 @@ public class DlgAuctionSell : DlgPanel
         }
         if (price != null)
         {
-            price.text = info.Price.ToString();
+            price.text = info.state == UEAuctionMan.AUCTIONCELL_STATE.SOLD ? info.Money.ToString() : info.Price.ToString();
         }
         if (state != null)
         {

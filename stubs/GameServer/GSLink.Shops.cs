@@ -70,6 +70,7 @@ public partial class GSLink
         AuctionOpenSelfShop_Re re = new AuctionOpenSelfShop_Re();
         re.roleid = p.roleid;
         re.auction_details = Details(l => l.seller == mRole.id);
+        re.auction_mails = SoldMails();
         Send(re);
     }
 
@@ -120,5 +121,6 @@ public partial class GSLink
         mWorld.Buy(lot.tid, lot.count, lot.price);
         re.info = Detail(lot).info;
         Send(re);
+        Sold(lot);
     }
 }

@@ -352,6 +352,12 @@ public partial class GSLink
             case AuctionBid.PROTOCOL_TYPE:
                 OnAuctionBid((AuctionBid)p);
                 break;
+            case AuctionClose.PROTOCOL_TYPE:
+                OnAuctionClose((AuctionClose)p);
+                break;
+            case AuctionGet.PROTOCOL_TYPE:
+                OnAuctionGet((AuctionGet)p);
+                break;
             case PlatformRegister.PROTOCOL_TYPE:
                 OnPlatformRegister((PlatformRegister)p);
                 break;

@@ -16,6 +16,8 @@ public class GSStore
     public long next_couple_id { get; set; } = 1;
     public List<GSLot> lots { get; set; } = new List<GSLot>();
     public uint next_lot_id { get; set; } = 1;
+    // The lots bought, kept for their sellers' stalls.
+    public List<GSLot> sold_lots { get; set; } = new List<GSLot>();
     public List<GSLeague> leagues { get; set; } = new List<GSLeague>();
     public long next_league_id { get; set; } = 1;
 

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using LANRAREL;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -185,10 +186,13 @@ namespace Game.Tests
         [Fact]
         public void Auction_ABidBeyondTheRolesGoldIsRefusedForWantOfGold()
         {
+            GSRole buyer = null;
             Play.InWorld((server, role) =>
             {
                 role.money = 100;
                 server.Store.NewLot(Play.OtherRole(server), 5002, 3, 300);
+                buyer = Play.OtherRole(server);
+                buyer.money = 1000;
             }, (loop, server, role) =>
             {
                 Play.Click(loop, Play.OpenMainMenu(loop)._auctionButton);
@@ -199,6 +203,48 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Not enough gold.")));
                 Assert.Single(server.Store.lots);
                 Assert.Equal(100, role.money);
+
+                // Bought by another since the list came, the lot chosen again is not there.
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), buyer);
+                AuctionBid bid = new AuctionBid();
+                bid.auction_id = server.Store.lots[0].id;
+                bot.Send(bid);
+                Assert.NotNull(bot.Wait<AuctionBid_Re>(r => r.retcode == 0));
+                Play.Click(loop, filter._auctionView.GetCell(0));
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("The item is not there.")));
+            });
+        }
+
+        [Fact]
+        public void Auction_TheSellerTakesBackALot_AndIsToldWhenAnotherIsBought()
+        {
+            GSRole buyer = null;
+            GSLot sold = null;
+            Play.InWorld((server, role) =>
+            {
+                server.Store.NewLot(role, 5002, 3, 300);
+                sold = server.Store.NewLot(role, 5002, 1, 200);
+                buyer = Play.OtherRole(server);
+                buyer.money = 1000;
+            }, (loop, server, role) =>
+            {
+                Play.Click(loop, Play.OpenMainMenu(loop)._auctionButton);
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgAuctionMain>()._gridViewTab.GetCell((int)DlgAuctionMain.AuctionTab.SELL));
+                DlgAuctionSell stall = UIManager.Instance.GetDialog<DlgAuctionSell>();
+                Assert.True(Play.RunUntil(loop, () => stall._auctionView.GetCellCount() == 2));
+                Play.Click(loop, stall._auctionView.GetCell(0));
+                Play.Click(loop, stall._closeButton);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("State  label=\"Taken off\"")));
+                Assert.Contains(role.pack, i => i.tid == 5002 && i.count == 3);
+
+                // The other lot bought, the stall shows it sold with the money it brought.
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), buyer);
+                AuctionBid bid = new AuctionBid();
+                bid.auction_id = sold.id;
+                bot.Send(bid);
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, stall._auctionView.GetCell(0).GetCellComponent<UILabel>(3), "Sold")));
+                Assert.True(Play.Shows(loop, stall._auctionView.GetCell(0).GetCellComponent<UILabel>(2), "200"));
+                Assert.Equal(200, role.money);
             });
         }
 
