@@ -2,8 +2,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The host's auction stall: one cell a lot with its item, count, price and state (on sale, sold,
-/// taken off); the server's answers put a lot up, up again, off, or into the bag. Shown, it asks
-/// the server for the stall.
+/// taken off, a sold one with the money it brought); the server's answers put a lot up, up again,
+/// off, or into the bag. Shown, it asks the server for the stall; its button takes the chosen lot
+/// on sale off.
 /// </summary>
 public class DlgAuctionSell : DlgPanel
 {

@@ -1,7 +1,8 @@
 /// <summary>
 /// The host's home: the house (world and number) and its livability, its announcement, its upkeep
 /// (money paid, money next time, time), and who may visit it (couple, friends, league, team,
-/// strangers).
+/// strangers). Shown, it asks for the announcement and the access; the announcement typed is saved,
+/// a check sent, and a button opens the visitors' board.
 /// </summary>
 public class DlgHomeInfo : DlgPanel
 {
@@ -12,6 +13,45 @@ public class DlgHomeInfo : DlgPanel
     public UILabel _nextMaintainMoneyLabel;
     public UILabel _maintainTimeLabel;
     public DlgCheckBox[] _accessChecks;
+    public UIInput _announceInput;
+    public DlgButton _announceButton;
+    public DlgButton _boardButton;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        _announceButton.SetOnClickCallback(OnAnnounceClick);
+        _boardButton.SetOnClickCallback(OnBoardClick);
+        for (int i = 0; i < _accessChecks.Length; i++)
+        {
+            _accessChecks[i].SetOnCheckCallback(OnAccessCheck);
+        }
+    }
+
+    public override void OnShow()
+    {
+        base.OnShow();
+        long hostId = UEGlobal.GetHostPlayerID();
+        UpdateHostHomeInfo();
+        UEC2SDlv.QueryHomeBoard(hostId, hostId);
+        UEC2SDlv.QueryHomeAccessControl();
+    }
+
+    private void OnAnnounceClick()
+    {
+        UEC2SDlv.UpdateHomeBoard(UEGlobal.GetHostPlayerID(), _announceInput.value);
+    }
+
+    private void OnBoardClick()
+    {
+        UEGlobal.GetUIMan().OpenDialog<DlgHomeBoard>(false).SetOwner(UEGlobal.GetHostPlayerID());
+    }
+
+    // Who may visit is sent as checked (the couple always may).
+    private void OnAccessCheck(bool isChecked)
+    {
+        UEC2SDlv.UpdateHomeAccessControl(_accessChecks[1].IsChecked(), _accessChecks[3].IsChecked(), _accessChecks[2].IsChecked(), _accessChecks[4].IsChecked());
+    }
 
     // The money is in the upkeep pool: the upkeep shown is asked for again.
     public void OnMainTainChangeMoneyRe(UEGSS2CHomeMainTainChangeMoneyRe maintanChangeMoney)

@@ -2,15 +2,22 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The host before the shared door of the homes: one cell for each house with an owner, by the
-/// owner's name; choosing one goes into it. It closes when the host leaves the region that
+/// owner's name; choosing one goes into it, and its visit button opens the homes to visit. It closes when the host leaves the region that
 /// opened it.
 /// </summary>
 public class DlgHomeObjectMsgShare : DlgPanel
 {
     public DlgScrollView _houseView;
+    public DlgButton _visitButton;
 
     private List<UEGSS2CSyncHouseInfo.house_info> mHouses = new List<UEGSS2CSyncHouseInfo.house_info>();
     private uint mRegionID;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        _visitButton.SetOnClickCallback(delegate () { UEGlobal.GetUIMan().OpenDialog<DlgHomeVisitmain>(false); });
+    }
 
     public void SetTriggerReginId(uint regionID)
     {

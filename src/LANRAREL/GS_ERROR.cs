@@ -15,5 +15,6 @@ namespace LANRAREL
         ERR_MONEY_NOT_ENOUGH = 7,
         ERR_NOT_IN_LEAGUE = 8,
         ERR_LEAGUE_AWARD_TAKEN = 9,
+        ERR_HOME_VISIT_FORBID = 10,
     }
 }

@@ -358,6 +358,27 @@ public partial class GSLink
             case AuctionGet.PROTOCOL_TYPE:
                 OnAuctionGet((AuctionGet)p);
                 break;
+            case NormalHouseListGet.PROTOCOL_TYPE:
+                OnNormalHouseListGet((NormalHouseListGet)p);
+                break;
+            case HomeAnnouncementUpdate.PROTOCOL_TYPE:
+                OnHomeAnnouncementUpdate((HomeAnnouncementUpdate)p);
+                break;
+            case HomeAnnouncementQuery.PROTOCOL_TYPE:
+                OnHomeAnnouncementQuery((HomeAnnouncementQuery)p);
+                break;
+            case HomeAccessQuery.PROTOCOL_TYPE:
+                OnHomeAccess(null);
+                break;
+            case HomeAccessUpdate.PROTOCOL_TYPE:
+                OnHomeAccess((HomeAccessUpdate)p);
+                break;
+            case HomeGetVisitorMessage.PROTOCOL_TYPE:
+                OnHomeGetVisitorMessage((HomeGetVisitorMessage)p);
+                break;
+            case HomeSetVisitorMessage.PROTOCOL_TYPE:
+                OnHomeSetVisitorMessage((HomeSetVisitorMessage)p);
+                break;
             case PlatformRegister.PROTOCOL_TYPE:
                 OnPlatformRegister((PlatformRegister)p);
                 break;

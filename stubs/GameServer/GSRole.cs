@@ -82,4 +82,9 @@ public class GSRole
     public List<GSFurniture> furniture { get; set; } = new List<GSFurniture>();
     // Whose house the role is in, while in one.
     public long home_owner { get; set; }
+    // His home's announcement, who may visit it (couple, friends, league, team, strangers: 1 may),
+    // and what its visitors left on its board.
+    public string home_board { get; set; } = "";
+    public sbyte[] home_access { get; set; } = new sbyte[] { 1, 1, 1, 1, 1 };
+    public List<GSHomeMessage> home_messages { get; set; } = new List<GSHomeMessage>();
 }

@@ -1,5 +1,5 @@
-// Stands in for the game server's homes: the houses at the homes' door, a role entering a house,
-// and the furniture of its own house put, moved, taken up and used.
+// Stands in for the game server's homes: the houses at the homes' door, a role entering a house
+// its owner lets him into, and the furniture of its own house put, moved, taken up and used.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -39,6 +39,13 @@ public partial class GSWorld
         GSRole owner = mLink.Store.FindRole(ownerId);
         if (owner == null || owner.house_tid == 0)
         {
+            return;
+        }
+        if (!mLink.MayVisit(owner))
+        {
+            UEGSS2CErrorMessage err = Make<UEGSS2CErrorMessage>();
+            err.message = (int)LANRAREL.GS_ERROR.ERR_HOME_VISIT_FORBID;
+            Send(err);
             return;
         }
         mRole.world_tid = HOUSE_WORLD;

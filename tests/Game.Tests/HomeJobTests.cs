@@ -59,6 +59,78 @@ namespace Game.Tests
             });
         }
     
+        // The host visits another's home from the door: refused while its owner lets in no stranger;
+        // let in, he leaves a message on its board and goes in. Its owner writes his announcement and
+        // reads the message.
+        [Fact]
+        public void Home_VisitedAsItsOwnerLets_AndItsOwnerReadsItsBoard()
+        {
+            GSRole owner = null;
+            Play.InWorld((server, role) =>
+            {
+                role.x = 20;
+                role.z = 20;
+                owner = Play.OtherRole(server);
+                owner.house_tid = 9801;
+                owner.world_tid = GSWorld.HOUSE_WORLD;
+                owner.home_owner = owner.id;
+            }, (loop, server, role) =>
+            {
+                Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), owner);
+                Access(bot, 0);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeObjectMsgShare>, 600));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeObjectMsgShare>()._visitButton);
+                DlgHomeVisitmain visit = UIManager.Instance.GetDialog<DlgHomeVisitmain>();
+                Assert.True(Play.RunUntil(loop, () => visit._houseView.GetCellCount() == 1 && loop.Execute("dump").Contains(owner.name)));
+                Play.Click(loop, visit._houseView.GetCell(0));
+                Play.Click(loop, visit._enterButton);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("The home's owner lets no one like you visit it.")));
+                Access(bot, 1);
+                bot.Dispose();
+                Play.Click(loop, visit._boardButton);
+                DlgHomeBoard board = UIManager.Instance.GetDialog<DlgHomeBoard>();
+                Play.Type(loop, board._messageInput, "Nice home");
+                Play.Click(loop, board._sendButton);
+                Assert.True(Play.RunUntil(loop, () => board._messageView.GetCellCount() == 1));
+                Play.Click(loop, board.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Play.Click(loop, visit._enterButton);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHomelandMan().CurrentHouseOwnerId == owner.id && Play.IsShown<DlgMain>(), 3000));
+
+                // The owner, chosen from the role list, writes his announcement and reads the board.
+                Assert.Equal(string.Empty, loop.Execute("key Escape"));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgQuitGame>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgQuitGame>()._reselRoleButton);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgSelectRole>() && !Play.IsShown<DlgMain>(), 3000));
+                DlgSelectRole select = UIManager.Instance.GetDialog<DlgSelectRole>();
+                Assert.True(Play.RunUntil(loop, () => select._gridView.GetComponentsInChildren<DlgSelectRoleCell>().Length >= 2));
+                Play.Click(loop, select._gridView.GetComponentsInChildren<DlgSelectRoleCell>()[1]);
+                Play.Click(loop, select._enterGame);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeDecorationPush>, 3000));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeDecorationPush>()._infoButton);
+                DlgHomeInfo info = UIManager.Instance.GetDialog<DlgHomeInfo>();
+                Assert.True(Play.RunUntil(loop, () => info._accessChecks[4].IsChecked()));
+                Play.Type(loop, info._announceInput, "Welcome");
+                Play.Click(loop, info._announceButton);
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, info._announceLabel, "Welcome")));
+                Play.Click(loop, info._boardButton);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Content  label=\"Nice home\"")));
+                Assert.Contains("Name  label=\"" + role.name + "\"", loop.Execute("dump"));
+            });
+        }
+
+        // The owner lets strangers in (1) or not (0), as his access window sends it.
+        private static void Access(Bot bot, sbyte stranger)
+        {
+            HomeAccessUpdate update = new HomeAccessUpdate();
+            update.is_couple = 1;
+            update.is_friend = 1;
+            update.is_league = 1;
+            update.is_team = 1;
+            update.is_strange = stranger;
+            bot.Send(update);
+            Assert.NotNull(bot.Wait<HomeAccessUpdate_Re>(r => r.is_strange == stranger));
+        }
+
         [Fact]
         public void Furniture_TappedAndUsed()
         {
