@@ -76,17 +76,19 @@ namespace Game.Tests
                 owner.home_owner = owner.id;
             }, (loop, server, role) =>
             {
-                Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), owner);
-                Access(bot, 0);
-                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeObjectMsgShare>, 600));
-                Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeObjectMsgShare>()._visitButton);
-                DlgHomeVisitmain visit = UIManager.Instance.GetDialog<DlgHomeVisitmain>();
-                Assert.True(Play.RunUntil(loop, () => visit._houseView.GetCellCount() == 1 && loop.Execute("dump").Contains(owner.name)));
-                Play.Click(loop, visit._houseView.GetCell(0));
-                Play.Click(loop, visit._enterButton);
-                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("The home's owner lets no one like you visit it.")));
-                Access(bot, 1);
-                bot.Dispose();
+                DlgHomeVisitmain visit;
+                using (Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), owner))
+                {
+                    Access(bot, 0);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHomeObjectMsgShare>, 600));
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgHomeObjectMsgShare>()._visitButton);
+                    visit = UIManager.Instance.GetDialog<DlgHomeVisitmain>();
+                    Assert.True(Play.RunUntil(loop, () => visit._houseView.GetCellCount() == 1 && loop.Execute("dump").Contains(owner.name)));
+                    Play.Click(loop, visit._houseView.GetCell(0));
+                    Play.Click(loop, visit._enterButton);
+                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("The home's owner lets no one like you visit it.")));
+                    Access(bot, 1);
+                }
                 Play.Click(loop, visit._boardButton);
                 DlgHomeBoard board = UIManager.Instance.GetDialog<DlgHomeBoard>();
                 Play.Type(loop, board._messageInput, "Nice home");

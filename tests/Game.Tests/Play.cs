@@ -122,6 +122,8 @@ namespace Game.Tests
             File.Copy(Path.Combine(AppContext.BaseDirectory, "accounts.json"), state, true);
             GSServer server = new GSServer(state);
             GSRole role = server.Store.NewRole(server.Store.FindAccount("test"), 0, 1, UETimeUtil.GetTime());
+            // The role list chooses the role last entered with, which was another stand-in's.
+            PlayerPrefs.DeleteKey("selectedRoleId");
             try
             {
                 body(server, role);
