@@ -2,8 +2,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The host before the shared door of the homes: one cell for each house with an owner, by the
-/// owner's name; choosing one goes into it, and its visit button opens the homes to visit. It closes when the host leaves the region that
-/// opened it.
+/// owner's name; choosing one goes into it, and its visit button opens the homes to visit. It
+/// closes when the host leaves the region that opened it.
 /// </summary>
 public class DlgHomeObjectMsgShare : DlgPanel
 {
