@@ -2,19 +2,37 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The host's auction stall: one cell a lot with its item, count, price and state (on sale, sold,
-/// taken off); the server's answers put a lot up, up again, off, or into the bag. Shown, it asks
-/// the server for the stall.
+/// taken off, a sold one with the money it brought); the server's answers put a lot up, up again,
+/// off, or into the bag. Shown, it asks the server for the stall; its button takes the chosen lot
+/// on sale off.
 /// </summary>
 public class DlgAuctionSell : DlgPanel
 {
     public DlgScrollView _auctionView;
+    public DlgButton _closeButton;
 
     private List<UEAuctionMan.AuctionInfo> mInfos = new List<UEAuctionMan.AuctionInfo>();
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        _closeButton.SetOnClickCallback(OnCloseClick);
+    }
 
     public override void OnShow()
     {
         base.OnShow();
         UEC2SDlv.AuctionOpenSelfShop();
+    }
+
+    // The chosen lot on sale is taken back.
+    private void OnCloseClick()
+    {
+        int index = _auctionView.CurSelectlIndex;
+        if (index >= 0 && index < mInfos.Count && mInfos[index].state == UEAuctionMan.AUCTIONCELL_STATE.SELL)
+        {
+            UEC2SDlv.AucionClose(mInfos[index].AuctionId);
+        }
     }
 
     // The item of the pack slot is to be put up: its price is set next.
@@ -97,7 +115,7 @@ public class DlgAuctionSell : DlgPanel
         }
         if (price != null)
         {
-            price.text = info.Price.ToString();
+            price.text = info.state == UEAuctionMan.AUCTIONCELL_STATE.SOLD ? info.Money.ToString() : info.Price.ToString();
         }
         if (state != null)
         {

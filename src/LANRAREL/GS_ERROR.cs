@@ -17,5 +17,6 @@ namespace LANRAREL
         ERR_LEAGUE_AWARD_TAKEN = 9,
         ERR_ITEM_NOT_ENOUGH = 10,
         ERR_FURNITURE_IN_USE = 11,
+        ERR_HOME_VISIT_FORBID = 12,
     }
 }

@@ -359,6 +359,33 @@ public partial class GSLink
             case AuctionBid.PROTOCOL_TYPE:
                 OnAuctionBid((AuctionBid)p);
                 break;
+            case AuctionClose.PROTOCOL_TYPE:
+                OnAuctionClose((AuctionClose)p);
+                break;
+            case AuctionGet.PROTOCOL_TYPE:
+                OnAuctionGet((AuctionGet)p);
+                break;
+            case NormalHouseListGet.PROTOCOL_TYPE:
+                OnNormalHouseListGet((NormalHouseListGet)p);
+                break;
+            case HomeAnnouncementUpdate.PROTOCOL_TYPE:
+                OnHomeAnnouncementUpdate((HomeAnnouncementUpdate)p);
+                break;
+            case HomeAnnouncementQuery.PROTOCOL_TYPE:
+                OnHomeAnnouncementQuery((HomeAnnouncementQuery)p);
+                break;
+            case HomeAccessQuery.PROTOCOL_TYPE:
+                OnHomeAccess(null);
+                break;
+            case HomeAccessUpdate.PROTOCOL_TYPE:
+                OnHomeAccess((HomeAccessUpdate)p);
+                break;
+            case HomeGetVisitorMessage.PROTOCOL_TYPE:
+                OnHomeGetVisitorMessage((HomeGetVisitorMessage)p);
+                break;
+            case HomeSetVisitorMessage.PROTOCOL_TYPE:
+                OnHomeSetVisitorMessage((HomeSetVisitorMessage)p);
+                break;
             case PlatformRegister.PROTOCOL_TYPE:
                 OnPlatformRegister((PlatformRegister)p);
                 break;
