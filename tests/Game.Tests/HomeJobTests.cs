@@ -61,8 +61,8 @@ namespace Game.Tests
         }
     
         // The host visits another's home from the door: refused while its owner lets in no stranger;
-        // let in, he leaves a message on its board and goes in. Its owner writes his announcement and
-        // reads the message.
+        // let in, he leaves a message on its board and goes in. Its owner writes his announcement, lets
+        // strangers in no more, and reads the message.
         [Fact]
         public void Home_VisitedAsItsOwnerLets_AndItsOwnerReadsItsBoard()
         {
@@ -115,6 +115,8 @@ namespace Game.Tests
                 Play.Type(loop, info._announceInput, "Welcome");
                 Play.Click(loop, info._announceButton);
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, info._announceLabel, "Welcome")));
+                Play.Click(loop, info._accessChecks[4]);
+                Assert.True(Play.RunUntil(loop, () => owner.home_access[4] == 0));
                 Play.Click(loop, info._boardButton);
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Content  label=\"Nice home\"")));
                 Assert.Contains("Name  label=\"" + role.name + "\"", loop.Execute("dump"));
