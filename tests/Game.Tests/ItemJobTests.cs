@@ -466,6 +466,11 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => role.awakes[9401] == 1));
                 Assert.Empty(role.equip_pack);
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("CurrentRatio  label=\"10%\"")));
+
+                // The next star's item is gone: the stand-in refuses it for want of the items.
+                Play.Click(loop, Dlg<DlgAwakeStar>().StarUpBtn);
+                Assert.True(Notified(loop, "You lack the items this needs."));
+                Assert.Equal(1, role.awakes[9401]);
             });
         }
 

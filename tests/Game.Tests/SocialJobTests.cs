@@ -104,6 +104,9 @@ namespace Game.Tests
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().FriendBtn);
                 DlgChatFriend friends = UIManager.Instance.GetDialog<DlgChatFriend>();
                 Assert.True(Play.IsShown<DlgChatFriend>());
+                Play.Type(loop, friends._nameInput, role.name);
+                Play.Click(loop, friends.AddBtn);
+                Assert.True(Shows(loop, "You cannot add yourself as a friend."));
                 Play.Type(loop, friends._nameInput, "Second");
                 Play.Click(loop, friends.AddBtn);
                 Assert.True(Play.RunUntil(loop, () => friends._friendView.GetCellCount() == 1));
