@@ -195,12 +195,13 @@ namespace Game.Tests
             Play.InWorld((loop, server, role) =>
             {
                 LANRAREL.GLinkClient link = UEGlobal.GetSession().NetManager;
-                // A second pause before the resume keeps it too, each time.
+                // A second pause before the resume keeps it too: the link stays up at each resume, not closed and reconnected.
                 for (int i = 0; i < 100; i++)
                 {
                     loop.Execute("pause");
                     loop.Execute("pause");
                     Assert.Equal(string.Empty, loop.Execute("resume"));
+                    Assert.Equal(LANRAREL.GLinkClient.LinkState.KEEPING, link.linkState);
                 }
                 loop.RunFrames(30);
                 Assert.Equal(LANRAREL.GLinkClient.LinkState.KEEPING, link.linkState);
