@@ -52,5 +52,6 @@ namespace LANRAREL
         ERR_LEAGUE_IMPEACHING = 43,
         ERR_FRIEND_SELF = 44,
         ERR_NOT_MARRIED = 45,
+        ERR_TEAM_ALREADY_IN = 46,
     }
 }

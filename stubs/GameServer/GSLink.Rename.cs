@@ -34,7 +34,7 @@ public partial class GSLink
         re.uclient_sid = p.uclient_sid;
         if (mRole == null || mRole.id != p.roleid || name.Length == 0 || mStore.FindRole(name) != null)
         {
-            re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
+            re.retcode = mStore.FindRole(name) != null ? (int)NET_ERROR.ERR_NAME_EXIST : (int)NET_ERROR.ERR_ROLE_FORBID;
             Send(re);
             return;
         }

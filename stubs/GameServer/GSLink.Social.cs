@@ -254,7 +254,7 @@ public partial class GSLink
         re.attach_obj_pos = -1;
         if (receiver == null || receiver == mRole)
         {
-            re.retcode = (int)NET_ERROR.ERR_ROLE_FORBID;
+            re.retcode = receiver == null ? (int)NET_ERROR.ERR_ROLE_NOT_EXIST : (int)NET_ERROR.ERR_ROLE_FORBID;
             Send(re);
             return;
         }
@@ -426,7 +426,7 @@ public partial class GSLink
         if (invitee == null || inTeam || p.invitee_id == mRole.id)
         {
             TeamInvite_Re re = new TeamInvite_Re();
-            re.retcode = invitee == null ? (int)NET_ERROR.ERR_PLATFORM_TEAM_ROLE_OFFLINE : (int)NET_ERROR.ERR_ROLE_FORBID;
+            re.retcode = invitee == null ? (int)NET_ERROR.ERR_PLATFORM_TEAM_ROLE_OFFLINE : inTeam ? (int)NET_ERROR.ERR_TEAM_ALREADY_IN : (int)NET_ERROR.ERR_ROLE_FORBID;
             re.invitee_id = p.invitee_id;
             Send(re);
             return;
