@@ -42,7 +42,7 @@ namespace Game.Tests
                 DlgHostRename dlg = UIManager.Instance.GetDialog<DlgHostRename>();
                 Play.Type(loop, dlg._nameInput, "Rowan1");
                 Play.Click(loop, dlg._okButton);
-                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Play.Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "This character may not enter the game now.")));
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Play.Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "This name is taken.")));
                 Assert.True(Play.IsShown<DlgHostRename>());
 
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetGame().CacheRoleName != null && UEGlobal.GetGame().CacheRoleName.Count > 0));
