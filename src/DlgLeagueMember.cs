@@ -45,12 +45,14 @@ public class DlgLeagueMember : DlgPanel
         _powerButton.SetOnClickCallback(delegate() { UEGlobal.GetUIMan().OpenDialog<DlgLeaguePower>(false); });
     }
 
-    // The castes below the chairman's, each a cell that appoints the member chosen to it.
+    // The castes below the chairman's, each a cell that appoints the member chosen to it; whether
+    // the chairman is being impeached is asked each time the members show.
     public override void OnShow()
     {
         base.OnShow();
         _casteView.Init((int)LEAGUE_CASTES.CASTE_CHAIRMAN, OnCasteCellCreate, delegate(DlgGridCell cell, int index) { UEC2SDlv.LeagueCommission(mChosen, (byte)index); });
         _casteView.UpdateView();
+        UEC2SDlv.GetLeagueAccuseInfo();
     }
 
     public override void OnClose()

@@ -740,6 +740,7 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => members.IsShow() && members._memberView.GetCellCount() == 2));
                 Assert.True(Play.Shows(loop, members._memberView.GetCell(1).GetCellComponent<UILabel>(0), "Second"));
                 Assert.True(Play.Shows(loop, members._pageLabel, "1/1"));
+                Assert.True(Play.RunUntil(loop, () => !members._impeachMark.activeSelf));
 
                 // The chairman makes the other a visitor; both clients learn it.
                 Play.Click(loop, members._memberView.GetCell(1));
