@@ -719,7 +719,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void League_TheMemberWindowListsTheMembers_TheChairmanAppointsOneAndHandsHimTheChair_ThenMayNotExpelHim()
+        public void League_TheMemberWindowListsTheMembers_TheChairmanAppointsOne_InvitesAPlayerInSight_AndHandsTheFirstTheChair_ThenMayNotExpelHim()
         {
             GSRole other = null;
             Play.InWorld((server, role) =>
@@ -748,6 +748,24 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, members._memberView.GetCell(1).GetCellComponent<UILabel>(2), "Visitor")));
                 Assert.Equal((byte)LEAGUE_CASTES.VISITOR, bot.Wait<LeagueSyncMember>(s => s.member_change_info.roleid == other.id).member_change_info.caste);
 
+                // A player in sight whom he invites refuses once, then accepts and shows in the list.
+                GSRole third = Second(server, "Third");
+                using Bot invited = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), third);
+                Play.Click(loop, members._inviteButton);
+                DlgTeamNearPlayer near = UIManager.Instance.GetDialog<DlgTeamNearPlayer>();
+                Assert.True(Play.RunUntil(loop, () => near._playerView.GetCellCount() == 2));
+                Play.Click(loop, near._playerView.GetCell(1));
+                foreach (byte agree in new byte[] { 0, 1 })
+                {
+                    Play.Click(loop, near.InviteBtn);
+                    NotifyLeagueInvite asked = invited.Wait<NotifyLeagueInvite>(n => true);
+                    invited.Send(new AgreeJoinLeague { league_id = asked.league_id, inviter_id = asked.inviter_id, agree = agree });
+                    Assert.Equal(agree, invited.Wait<AgreeJoinLeague_Re>(r => true).agree);
+                }
+                Assert.True(Play.RunUntil(loop, () => members._memberView.GetCellCount() == 3));
+                Assert.True(Play.Shows(loop, members._memberView.GetCell(2).GetCellComponent<UILabel>(0), "Third"));
+                Assert.NotNull(bot.Wait<LeagueAddMember>(a => a.member_info.roleid == third.id));
+
                 // He hands him the chair, and as a member may not expel him.
                 Play.Click(loop, members._demiseButton);
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, members._memberView.GetCell(1).GetCellComponent<UILabel>(2), "Chairman")));
@@ -755,7 +773,7 @@ namespace Game.Tests
                 Assert.NotNull(bot.Wait<LeagueBroadcast>(b => b.msginfo.category == (byte)LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_CHAIRMAN_DEMISED));
                 Play.Click(loop, members._expelButton);
                 Assert.True(Shows(loop, "Your office in the league lacks the right to do this."));
-                Assert.Equal(new long[] { role.id, other.id }, server.Store.leagues[0].members);
+                Assert.Equal(new long[] { role.id, other.id, third.id }, server.Store.leagues[0].members);
             });
         }
 
