@@ -1,6 +1,7 @@
 /// <summary>
 /// The message balls: one cell a kind of message waiting; a click on the invitations opens their
-/// list, on any other message does what it asks. It closes when no message is left.
+/// list, on a message that asks a box that answers it yes or no, on any other message does what it
+/// asks. It closes when no message is left.
 /// </summary>
 public class DlgMessageCenter : DlgPanel
 {
@@ -54,7 +55,19 @@ public class DlgMessageCenter : DlgPanel
             }
             return;
         }
+        if (property.Type == UEMessageCenterMan.MessageType.Message)
+        {
+            UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, property.Str, string.Empty, OnMessageAnswer, property, null, null, false, false, true);
+            return;
+        }
         man.ClickProperty(property);
+        UpdataMessage();
+    }
+
+    // A message that asks (a league's invitation) is answered yes or no in the message box.
+    private void OnMessageAnswer(DlgMsgBox.MB_BUTTON whichBtn, object property, object info2, object info3)
+    {
+        UEGlobal.GetMessageCenter().ClickProperty((UEMessageCenterMan.UEMessageProperty)property, whichBtn == DlgMsgBox.MB_BUTTON.OK);
         UpdataMessage();
     }
 }

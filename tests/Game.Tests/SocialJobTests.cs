@@ -665,7 +665,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void League_ANewMemberLearnsTheOpenDinnerAndHisAward_ImpeachesTheAbsentChairman_AndIsRefusedTheLevelUp()
+        public void League_ARefusedInvitation_ThenANewMemberLearnsTheOpenDinnerAndHisAward_ImpeachesTheAbsentChairman_AndIsRefusedTheLevelUp()
         {
             GSRole member = null;
             Play.InWorld((server, role) =>
@@ -676,10 +676,23 @@ namespace Game.Tests
                 lions.members.AddRange(new[] { chief.id, member.id });
                 lions.activities[(int)UELeagueActivityMan.LeagueActivityType.Dinner] = "1,1";
                 lions.skill_items[(int)LEAGUE_CASTES.CASTE_RESERVE] = 2;
+                lions.rights[(int)LEAGUE_CASTES.CASTE_RESERVE] = (long)LEAGUE_RIGHTS.RIGHT_INVITE;
                 server.Store.leagues.Add(lions);
             }, (loop, server, role) =>
             {
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), member);
+                // A member with the right invites him; he answers no in the box his message's ball opens.
+                LeagueInvite invite = new LeagueInvite();
+                invite.target_player_id = role.id;
+                bot.Send(invite);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMessageCenter>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMessageCenter>()._messageView.GetCell(0));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMsgBox>));
+                Assert.True(Play.Shows(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._textLabel, "Second invites you to join league Lions."));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._cancelButton);
+                Assert.True(Shows(loop, "You were not taken into the league."));
+                Assert.False(Play.IsShown<DlgMessageCenter>());
+
                 DlgMainMenu menu = Play.OpenMainMenu(loop);
                 Play.Click(loop, menu.ButtonLeague);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueJoinOrCreate>));
