@@ -668,7 +668,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void League_ANewMemberLearnsTheOpenDinnerAndHisAward_ImpeachesTheAbsentChairman_AndIsRefusedTheLevelUp()
+        public void League_ARefusedInvitation_ThenANewMemberLearnsTheOpenDinnerAndHisAward_ImpeachesTheAbsentChairman_AndIsRefusedTheLevelUp()
         {
             GSRole member = null;
             Play.InWorld((server, role) =>
@@ -679,10 +679,23 @@ namespace Game.Tests
                 lions.members.AddRange(new[] { chief.id, member.id });
                 lions.activities[(int)UELeagueActivityMan.LeagueActivityType.Dinner] = "1,1";
                 lions.skill_items[(int)LEAGUE_CASTES.CASTE_RESERVE] = 2;
+                lions.rights[(int)LEAGUE_CASTES.CASTE_RESERVE] = (long)LEAGUE_RIGHTS.RIGHT_INVITE;
                 server.Store.leagues.Add(lions);
             }, (loop, server, role) =>
             {
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), member);
+                // A member with the right invites him; he answers no in the box his message's ball opens.
+                LeagueInvite invite = new LeagueInvite();
+                invite.target_player_id = role.id;
+                bot.Send(invite);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMessageCenter>));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMessageCenter>()._messageView.GetCell(0));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMsgBox>));
+                Assert.True(Play.Shows(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._textLabel, "Second invites you to join league Lions."));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._cancelButton);
+                Assert.True(Shows(loop, "You were not taken into the league."));
+                Assert.False(Play.IsShown<DlgMessageCenter>());
+
                 DlgMainMenu menu = Play.OpenMainMenu(loop);
                 Play.Click(loop, menu.ButtonLeague);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeagueJoinOrCreate>));
@@ -722,7 +735,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void League_TheMemberWindowListsTheMembers_TheChairmanAppointsOneAndHandsHimTheChair_ThenMayNotExpelHim()
+        public void League_TheMemberWindowListsTheMembers_TheChairmanAppointsOne_InvitesAPlayerInSight_AndHandsTheFirstTheChair_ThenMayNotExpelHim()
         {
             GSRole other = null;
             Play.InWorld((server, role) =>
@@ -743,12 +756,31 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => members.IsShow() && members._memberView.GetCellCount() == 2));
                 Assert.True(Play.Shows(loop, members._memberView.GetCell(1).GetCellComponent<UILabel>(0), "Second"));
                 Assert.True(Play.Shows(loop, members._pageLabel, "1/1"));
+                Assert.True(Play.RunUntil(loop, () => !members._impeachMark.activeSelf));
 
                 // The chairman makes the other a visitor; both clients learn it.
                 Play.Click(loop, members._memberView.GetCell(1));
                 Play.Click(loop, members._casteView.GetCell((int)LEAGUE_CASTES.VISITOR));
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, members._memberView.GetCell(1).GetCellComponent<UILabel>(2), "Visitor")));
                 Assert.Equal((byte)LEAGUE_CASTES.VISITOR, bot.Wait<LeagueSyncMember>(s => s.member_change_info.roleid == other.id).member_change_info.caste);
+
+                // A player in sight whom he invites refuses once, then accepts and shows in the list.
+                GSRole third = Second(server, "Third");
+                using Bot invited = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), third);
+                Play.Click(loop, members._inviteButton);
+                DlgTeamNearPlayer near = UIManager.Instance.GetDialog<DlgTeamNearPlayer>();
+                Assert.True(Play.RunUntil(loop, () => near._playerView.GetCellCount() == 2));
+                Play.Click(loop, near._playerView.GetCell(1));
+                foreach (byte agree in new byte[] { 0, 1 })
+                {
+                    Play.Click(loop, near.InviteBtn);
+                    NotifyLeagueInvite asked = invited.Wait<NotifyLeagueInvite>(n => true);
+                    invited.Send(new AgreeJoinLeague { league_id = asked.league_id, inviter_id = asked.inviter_id, agree = agree });
+                    Assert.Equal(agree, invited.Wait<AgreeJoinLeague_Re>(r => true).agree);
+                }
+                Assert.True(Play.RunUntil(loop, () => members._memberView.GetCellCount() == 3));
+                Assert.True(Play.Shows(loop, members._memberView.GetCell(2).GetCellComponent<UILabel>(0), "Third"));
+                Assert.NotNull(bot.Wait<LeagueAddMember>(a => a.member_info.roleid == third.id));
 
                 // He hands him the chair, and as a member may not expel him.
                 Play.Click(loop, members._demiseButton);
@@ -757,7 +789,7 @@ namespace Game.Tests
                 Assert.NotNull(bot.Wait<LeagueBroadcast>(b => b.msginfo.category == (byte)LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_CHAIRMAN_DEMISED));
                 Play.Click(loop, members._expelButton);
                 Assert.True(Shows(loop, "Your office in the league lacks the right to do this."));
-                Assert.Equal(new long[] { role.id, other.id }, server.Store.leagues[0].members);
+                Assert.Equal(new long[] { role.id, other.id, third.id }, server.Store.leagues[0].members);
             });
         }
 
