@@ -16,7 +16,7 @@ public class DlgHorcruxMain : DlgPanel
     {
         base.OnPostInit();
 
-        _gridViewTab.Init(OnSelectTab);
+        _gridViewTab.InitNames("HORCRUX_TAB", OnSelectTab);
         _gridViewTab.UpdateView(HORCRUX_TAB);
     }
 

@@ -13,7 +13,7 @@ public class DlgLeagueInfoMain : DlgPanel
     {
         base.OnPostInit();
 
-        _gridViewTab.Init(null, OnTabSelect);
+        _gridViewTab.InitNames("LEAGUE_INFO_TAB", OnTabSelect);
         _gridViewTab.UpdateView(0);
     }
 

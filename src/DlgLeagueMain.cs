@@ -13,7 +13,7 @@ public class DlgLeagueMain : DlgPanel
     {
         base.OnPostInit();
 
-        _gridViewTab.Init(null, OnTabSelect);
+        _gridViewTab.InitNames("LEAGUE_TAB", OnTabSelect);
         _gridViewTab.UpdateView(0);
     }
 

@@ -12,7 +12,7 @@ public class DlgMountSecondPage : DlgPanel
 
         if (_typeTab != null)
         {
-            _typeTab.Init(null, null);
+            _typeTab.InitNames("MOUNT_TAB", null);
             _typeTab.UpdateView((int)MountDisPlayType.MountDisPlay_Normal);
         }
     }

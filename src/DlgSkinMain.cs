@@ -15,7 +15,7 @@ public class DlgSkinMain : DlgPanel
 
         if (_gridViewTab != null)
         {
-            _gridViewTab.Init(OnTabSelect);
+            _gridViewTab.InitNames("SKIN_TAB", OnTabSelect);
             _gridViewTab.UpdateView(SKIN_TAB);
         }
     }

@@ -16,7 +16,7 @@ public class DlgTitleSecondPage : DlgPanel
     {
         base.OnPostInit();
 
-        _gridViewTab.Init(null, null);
+        _gridViewTab.InitNames("TITLE_PAGE_TAB", null);
         _gridViewTab.UpdateView(0);
     }
 

@@ -368,6 +368,7 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("DlgHorcrux/_stageLabel  label=\"1\"")));
                 Assert.Contains(4001u, role.horcruxes);
 
+                Assert.True(Play.Shows(loop, Dlg<DlgHorcruxMain>()._gridViewTab.GetCell(DlgHorcruxMain.LATTICE_TAB).GetComponentInChildren<UILabel>(), "Lattice"));
                 Play.Click(loop, Dlg<DlgHorcruxMain>()._gridViewTab.GetCell(DlgHorcruxMain.LATTICE_TAB));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHorcruxLattice>));
                 DlgHorcruxLattice lattice = Dlg<DlgHorcruxLattice>();

@@ -735,6 +735,7 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostPlayer().GetLeague() != null));
                 Play.Click(loop, Play.OpenMainMenu(loop).ButtonLeague);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgLeague>));
+                Assert.True(Play.Shows(loop, UIManager.Instance.GetDialog<DlgLeagueMain>()._gridViewTab.GetCell(3).GetComponentInChildren<UILabel>(), "Sacrifice"));
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgLeagueMain>()._gridViewTab.GetCell(DlgLeagueMain.MEMBER_TAB));
                 DlgLeagueMember members = UIManager.Instance.GetDialog<DlgLeagueMember>();
                 Assert.True(Play.RunUntil(loop, () => members.IsShow() && members._memberView.GetCellCount() == 2));
