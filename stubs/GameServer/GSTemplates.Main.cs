@@ -1,6 +1,7 @@
-// Stands in for the game server's templates: a profession's base props, from its class config, and the
-// exp that each level needs.
+// Stands in for the game server's templates: a profession's base props, from its class config, the exp
+// that each level needs and the VIP level's bounty exp ratio.
 using System;
+using System.Globalization;
 using System.Xml;
 
 public partial class GSTemplates
@@ -20,5 +21,19 @@ public partial class GSTemplates
         XmlElement conf = Find("PLAYER_LEVELEXP_CONFIG", UEDataUtil.PLAYER_LEVELEXP_CONFIG_ID.ToString());
         XmlNodeList rows = conf == null ? null : conf.GetElementsByTagName("player_levels");
         return rows != null && level >= 0 && level < rows.Count ? Attr((XmlElement)rows[level], "need_exp") : 0;
+    }
+
+    // The bounty exp ratio of the VIP level, its row of the VIP config as the client reads it
+    // (UEHostVip.GetExpAddition); 1 without one.
+    public float BountyExpRatio(int vipLevel)
+    {
+        XmlElement conf = Find("VIP_CONFIG", UEDataUtil.VIP_CONFIG_ID.ToString());
+        XmlNodeList rows = conf == null ? null : conf.GetElementsByTagName("level_conf");
+        float ratio = 1.0f;
+        if (rows != null && vipLevel >= 0 && vipLevel < rows.Count)
+        {
+            float.TryParse(((XmlElement)rows[vipLevel]).GetAttribute("bounty_exp_ratio"), NumberStyles.Float, CultureInfo.InvariantCulture, out ratio);
+        }
+        return ratio;
     }
 }

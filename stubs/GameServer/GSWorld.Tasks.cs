@@ -9,7 +9,10 @@ public partial class GSWorld
     private const string TASK_FILE = "Resources/Data/tasks.bytes";
 
     private static Dictionary<uint, UETaskDef.UETask> sTasks;
-    private static int sBountyTargets;
+    private static List<UETaskDef.UETask.TaskTarget> sBountyTargets = new List<UETaskDef.UETask.TaskTarget>();
+    // A bounty's exp factor by grade (D to S), as the client's UETaskDef.GetBountyTaskExpFactor has
+    // it; grade S is scaled by the VIP level's bounty ratio.
+    private static readonly float[] BOUNTY_EXP_FACTORS = { 0.0f, 1.0f, 1.445f, 2.088f, 3.017f, 3.71f };
 
     // The task templates of the game's own data file (UETaskMan's layout), found as the skills are.
     private static void LoadTasks()
@@ -37,7 +40,12 @@ public partial class GSWorld
                     task.ReadData(br);
                     sTasks[task.taskId] = task;
                 }
-                sBountyTargets = br.ReadInt32();
+                for (int i = br.ReadInt32(); i > 0; i--)
+                {
+                    UETaskDef.UETask.TaskTarget target = new UETaskDef.UETask.TaskTarget();
+                    target.ReadData(br);
+                    sBountyTargets.Add(target);
+                }
             }
         }
     }
@@ -91,7 +99,20 @@ public partial class GSWorld
         GSTask data = TaskData(id);
         data.state = 0;
         data.quality = (uint)(UETaskDef.TaskQuality.D + (roll - 1) % 5);
-        data.target = sBountyTargets > 0 ? (uint)((roll - 1) % sBountyTargets) : 0u;
+        data.target = sBountyTargets.Count > 0 ? (uint)((roll - 1) % sBountyTargets.Count) : 0u;
+    }
+
+    // A bounty pays its award's exp times its grade's factor and its target's level, as its cell
+    // (DlgBountyTaskCell) shows it.
+    private long BountyExp(long exp, GSTask data)
+    {
+        float factor = data.quality < BOUNTY_EXP_FACTORS.Length ? BOUNTY_EXP_FACTORS[data.quality] : 0.0f;
+        if (data.quality == (uint)UETaskDef.TaskQuality.S)
+        {
+            factor *= mLink.Templates.BountyExpRatio(Var("vip.level"));
+        }
+        int level = data.target < sBountyTargets.Count ? sBountyTargets[(int)data.target].level : 0;
+        return (long)(exp * factor * (2.5f + level * 1.6f));
     }
 
     // A bounty has its rolled target; another task all its own.
@@ -258,7 +279,7 @@ public partial class GSWorld
     }
 
     // A task that has succeeded is handed in: it is finished and its award (the experience and
-    // money of its finish operations) paid.
+    // money of its finish operations, a bounty's experience scaled by BountyExp) paid.
     private void HandInTask(uint id)
     {
         UETaskDef.UETask task = TaskTemplate(id);
@@ -280,6 +301,10 @@ public partial class GSWorld
         {
             exp += op.expParam != null ? op.expParam.awardExp : 0;
             money += op.moneyParam != null ? op.moneyParam.money : 0;
+        }
+        if (task.IsBounty())
+        {
+            exp = BountyExp(exp, data);
         }
         mRole.money += money;
         UEGSS2CDeliverMoney deliver = Make<UEGSS2CDeliverMoney>();

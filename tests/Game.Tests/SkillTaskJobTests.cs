@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -121,6 +123,10 @@ namespace Game.Tests
                 Assert.True(Play.Shows(loop, done._targetName, "Wolf Pack"));
                 Assert.True(Play.Shows(loop, todo._qualityText, "D"));
                 Assert.True(Play.Shows(loop, dlg._requiredCount, "1/2"));
+                // The exp a cell promises, as the dump shows it; the hand-ins pay it.
+                Func<DlgBountyTaskCell, long> promised = cell => long.Parse(Regex.Match(loop.Execute("dump"), Regex.Escape(Play.PathOf(cell._rewardExp)) + "  label=\"(\\d+)\"").Groups[1].Value);
+                int level = role.level;
+                long exp = role.exp + promised(done);
 
                 Play.Click(loop, done._getRewardBtn);
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, dlg._unfinishedDes, "1 bounties done today.")));
@@ -131,6 +137,7 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, todo._targetName, "Lone Wolf")));
                 Assert.True(Play.Shows(loop, todo._qualityText, "C"));
                 Assert.True(Play.Shows(loop, dlg._requiredCount, "1/1"));
+                exp += promised(todo);
 
                 Play.Click(loop, todo.WipeoutItemBtn);
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMsgBox>()._okButton);
@@ -138,6 +145,15 @@ namespace Game.Tests
                 Assert.True(dlg._finishedDesObj.activeSelf);
                 Assert.Equal(100, role.money);
                 Assert.Empty(role.pack);
+
+                // The menu reads the promised exp past the needs of the levels it passed.
+                for (long need = server.Templates.LevelExp(level); need > 0 && exp >= need; need = server.Templates.LevelExp(++level))
+                {
+                    exp -= need;
+                }
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgActivityMain>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMainMenu>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Assert.True(Play.Shows(loop, Play.OpenMainMenu(loop)._expLabel, exp + "/" + server.Templates.LevelExp(level)));
             });
         }
 
