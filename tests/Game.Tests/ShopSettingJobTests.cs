@@ -151,7 +151,8 @@ namespace Game.Tests
                     LANRAREL.LineData data = new LANRAREL.LineData();
                     data.command_data = grab.Marshal();
                     bot.Send(data);
-                    Assert.True(Play.RunUntil(loop, () => second.count_left == 5 - taken));
+                    Assert.NotNull(bot.Wait<LANRAREL.LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CReceiveRedPacket_Re));
+                    Assert.Equal(5 - taken, second.count_left);
                 }
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgRedPacketSendSuccess>().sureBtn);
                 Play.Click(loop, main.transform.Find(DlgPanel.BACK_BUTTON_NAME));
