@@ -172,13 +172,23 @@ public partial class GSLink
         MembersHear(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_CHAIRMAN_DEMISED, mRole.id, p.target_player_id);
     }
 
+    // Giving up a caste or the league: a member may; the chairman hands the chair over first.
+    private NET_ERROR StayingRefusal(GSLeague league)
+    {
+        if (league == null)
+        {
+            return NET_ERROR.ERR_LEAGUE_NOT_MEMBER;
+        }
+        return league.chairman == mRole.id ? NET_ERROR.ERR_LEAGUE_CHAIRMAN_STAYS : NET_ERROR.ERR_SUCCESS;
+    }
+
     // A member gives up his caste; the chairman hands the chair over first.
     private void OnLeagueResign(LeagueResign p)
     {
         GSLeague league = mStore.LeagueOf(mRole.id);
         LeagueResign_Re re = new LeagueResign_Re();
         re.roleid = mRole.id;
-        re.retcode = (uint)(league == null ? NET_ERROR.ERR_LEAGUE_NOT_MEMBER : league.chairman == mRole.id ? NET_ERROR.ERR_LEAGUE_CHAIRMAN_STAYS : NET_ERROR.ERR_SUCCESS);
+        re.retcode = (uint)StayingRefusal(league);
         if (re.retcode != (uint)NET_ERROR.ERR_SUCCESS)
         {
             Send(re);
@@ -197,7 +207,7 @@ public partial class GSLink
         GSLeague league = mStore.LeagueOf(mRole.id);
         WithdrawLeague_Re re = new WithdrawLeague_Re();
         re.roleid = mRole.id;
-        re.retcode = (uint)(league == null ? NET_ERROR.ERR_LEAGUE_NOT_MEMBER : league.chairman == mRole.id ? NET_ERROR.ERR_LEAGUE_CHAIRMAN_STAYS : NET_ERROR.ERR_SUCCESS);
+        re.retcode = (uint)StayingRefusal(league);
         if (re.retcode != (uint)NET_ERROR.ERR_SUCCESS)
         {
             Send(re);

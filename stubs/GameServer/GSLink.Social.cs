@@ -459,16 +459,22 @@ public partial class GSLink
         {
             return;
         }
-        GSTeam team = mStore.TeamOf(inviterId);
+        JoinTeamOf(inviterId, mRole.id);
+    }
+
+    // The role joins the team of the one who let him in, made now when he has none; all are told.
+    private void JoinTeamOf(long leader, long roleid)
+    {
+        GSTeam team = mStore.TeamOf(leader);
         if (team == null)
         {
             team = new GSTeam();
             team.id = mStore.next_team_id++;
-            team.leader = inviterId;
-            team.members.Add(inviterId);
+            team.leader = leader;
+            team.members.Add(leader);
             mStore.teams.Add(team);
         }
-        team.members.Add(mRole.id);
+        team.members.Add(roleid);
         mStore.Save();
         SendTeamList(team);
     }

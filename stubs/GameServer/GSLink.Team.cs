@@ -55,18 +55,7 @@ public partial class GSLink
         {
             return;
         }
-        GSTeam team = mStore.TeamOf(mRole.id);
-        if (team == null)
-        {
-            team = new GSTeam();
-            team.id = mStore.next_team_id++;
-            team.leader = mRole.id;
-            team.members.Add(mRole.id);
-            mStore.teams.Add(team);
-        }
-        team.members.Add(applicant.Role.id);
-        mStore.Save();
-        SendTeamList(team);
+        JoinTeamOf(mRole.id, applicant.Role.id);
     }
 
     // The leader hands the team to one of its other members; every member is told.
