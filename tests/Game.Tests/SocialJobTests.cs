@@ -23,6 +23,15 @@ namespace Game.Tests
             return role;
         }
 
+        // The league "Lions", led by the chairman, its only member so far.
+        private static GSLeague Lions(GSServer server, GSRole chairman)
+        {
+            GSLeague lions = new GSLeague { id = server.Store.next_league_id++, name = "Lions", announce = string.Empty, level = 1, chairman = chairman.id };
+            lions.members.Add(chairman.id);
+            server.Store.leagues.Add(lions);
+            return lions;
+        }
+
         [Fact]
         public void Chat_ALineTypedByOnePlayerShowsOnBoth()
         {
@@ -588,9 +597,7 @@ namespace Game.Tests
         {
             Play.InWorld((server, role) =>
             {
-                GSLeague lions = new GSLeague { id = server.Store.next_league_id++, name = "Lions", announce = string.Empty, level = 1, chairman = role.id };
-                lions.members.Add(role.id);
-                server.Store.leagues.Add(lions);
+                Lions(server, role);
             }, (loop, server, role) =>
             {
                 GSRole first = Second(server, "First");
@@ -675,12 +682,13 @@ namespace Game.Tests
             {
                 GSRole chief = Second(server, "Chief");
                 member = Second(server);
-                GSLeague lions = new GSLeague { id = server.Store.next_league_id++, name = "Lions", announce = string.Empty, level = 1, chairman = chief.id, auto_join_switch = 1, auto_join_level_min = 1 };
-                lions.members.AddRange(new[] { chief.id, member.id });
+                GSLeague lions = Lions(server, chief);
+                lions.auto_join_switch = 1;
+                lions.auto_join_level_min = 1;
+                lions.members.Add(member.id);
                 lions.activities[(int)UELeagueActivityMan.LeagueActivityType.Dinner] = "1,1";
                 lions.skill_items[(int)LEAGUE_CASTES.CASTE_RESERVE] = 2;
                 lions.rights[(int)LEAGUE_CASTES.CASTE_RESERVE] = (long)LEAGUE_RIGHTS.RIGHT_INVITE;
-                server.Store.leagues.Add(lions);
             }, (loop, server, role) =>
             {
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), member);
@@ -741,10 +749,7 @@ namespace Game.Tests
             Play.InWorld((server, role) =>
             {
                 other = Second(server);
-                GSLeague lions = new GSLeague { id = server.Store.next_league_id++, name = "Lions", announce = string.Empty, level = 1, chairman = role.id };
-                lions.members.Add(role.id);
-                lions.members.Add(other.id);
-                server.Store.leagues.Add(lions);
+                Lions(server, role).members.Add(other.id);
             }, (loop, server, role) =>
             {
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
@@ -805,10 +810,7 @@ namespace Game.Tests
                 other.skills[2] = 1;
                 other.x = 4;
                 other.z = 3;
-                GSLeague lions = new GSLeague { id = server.Store.next_league_id++, name = "Lions", announce = string.Empty, level = 1, chairman = role.id };
-                lions.members.Add(role.id);
-                lions.members.Add(other.id);
-                server.Store.leagues.Add(lions);
+                Lions(server, role).members.Add(other.id);
             }, (loop, server, role) =>
             {
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
@@ -843,10 +845,7 @@ namespace Game.Tests
         {
             Play.InWorld((server, role) =>
             {
-                GSLeague lions = new GSLeague { id = server.Store.next_league_id++, name = "Lions", announce = string.Empty, level = 1, chairman = role.id };
-                lions.members.Add(role.id);
-                lions.skill_items[(int)LEAGUE_CASTES.CASTE_CHAIRMAN] = 4;
-                server.Store.leagues.Add(lions);
+                Lions(server, role).skill_items[(int)LEAGUE_CASTES.CASTE_CHAIRMAN] = 4;
             }, (loop, server, role) =>
             {
                 // The host's league comes after his entry into the world; the menu leads to it once known.
