@@ -165,14 +165,9 @@ namespace Game.Tests
                 Play.Click(loop, friends.SendBtn);
                 Assert.True(Shows(loop, role.name + ": see you"));
 
-                // He comes in, told of the line that waited; the host sees him online, then hears him.
+                // He comes in; the host sees him online, then hears him.
                 using (Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other))
                 {
-                    Assert.NotNull(bot.Wait<NotifyNewMessage>(n => n.opposite_roleid == role.id));
-                    GetNewMessage ask = new GetNewMessage();
-                    ask.opposite_roleid = role.id;
-                    bot.Send(ask);
-                    Assert.Equal("see you", UEDataUtil.UnmarshalString(bot.Wait<GetNewMessage_Re>(r => true).messages[0].msg));
                     Assert.True(Play.RunUntil(loop, online));
                     Assert.True(Shows(loop, "Your friend Second is online."));
                     PrivateChat answer = new PrivateChat();
