@@ -4,15 +4,23 @@ using LANRAREL.Rpcdata;
 /// <summary>
 /// The host's mail: asks the server for the list when shown, lists the mails newest first (title,
 /// sender, unread mark) and asks for a mail's content when it is chosen. The list is drawn again
-/// when the number of mails changes. A mail chosen is read in the mail window.
+/// when the number of mails changes. A mail chosen is read in the mail window; the write button
+/// opens the window that writes one.
 /// </summary>
 public class DlgChatMail : DlgPanel
 {
     public DlgScrollView _mailView;
     public UILabel _emptyLabel;
+    public DlgButton WriteBtn;
 
     private List<MailHeader> mHeaders = new List<MailHeader>();
     private int mShownCount = -1;
+
+    public override void OnInit()
+    {
+        base.OnInit();
+        WriteBtn.SetOnClickCallback(delegate() { UEGlobal.GetUIMan().OpenDialog<DlgMailEdit>(false); });
+    }
 
     public override void OnShow()
     {

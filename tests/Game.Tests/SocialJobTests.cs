@@ -272,7 +272,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Mail_ANewRolesListHoldsOnlyTheMailSentToIt()
+        public void Mail_ANewRolesListHoldsOnlyTheMailSentToIt_AndOneHeWritesReachesItsReceiverOrIsRefusedForNobody()
         {
             Play.InWorld((loop, server, role) =>
             {
@@ -289,6 +289,23 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => mails._mailView.GetCellCount() == 1));
                 Assert.True(Shows(loop, "label=\"Hello\""));
                 Assert.Single(role.mails);
+
+                // The host writes back: first to nobody, which is refused and leaves the window open.
+                Play.Click(loop, mails.WriteBtn);
+                Assert.True(Play.IsShown<DlgMailEdit>());
+                DlgMailEdit edit = UIManager.Instance.GetDialog<DlgMailEdit>();
+                Play.Type(loop, edit._titleInput, "Hi");
+                Play.Type(loop, edit._contentInput, "Thanks for the mail.");
+                Play.Click(loop, edit.SendBtn);
+                Assert.True(Shows(loop, "No character has this name."));
+                Assert.True(Play.IsShown<DlgMailEdit>());
+                Play.Type(loop, edit._receiverInput, other.name);
+                Play.Click(loop, edit.SendBtn);
+                Assert.True(Shows(loop, "Mail sent."));
+                Assert.False(Play.IsShown<DlgMailEdit>());
+                AnnounceNewMail told = bot.Wait<AnnounceNewMail>(a => true);
+                Assert.Equal(other.mails[0].id, told.mail_ids[0]);
+                Assert.Equal("Thanks for the mail.", other.mails[0].context);
             });
         }
 
