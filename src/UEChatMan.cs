@@ -22,7 +22,6 @@ public class UEChatMan
 
     private static Dictionary<UENetDef.ChatChannel, List<ChatMsg>> sChannelMsgs = new Dictionary<UENetDef.ChatChannel, List<ChatMsg>>();
     private static Dictionary<long, List<ChatMsg>> sFriendMsgs = new Dictionary<long, List<ChatMsg>>();
-    private static GetIntimeTop_Re sTopRankData;
 
     private Dictionary<long, int> mSavedFriendNewMsgs = new Dictionary<long, int>();
     private Dictionary<long, List<string>> mCachedNewMsgs = new Dictionary<long, List<string>>();
@@ -134,7 +133,6 @@ public class UEChatMan
 
     public static void SetTopRankData(GetIntimeTop_Re data)
     {
-        sTopRankData = data;
     }
 
     /// <summary>

@@ -47,7 +47,6 @@ public class UEDungeon
     public const int TOWER_EXP_ADD_PER_LAYER = 1;
 
     private DUNGEON_TYPE mType = DUNGEON_TYPE.PUBLIC;
-    private Dictionary<uint, int> mGrades = new Dictionary<uint, int>();
     private Dictionary<int, int> mResetTimes = new Dictionary<int, int>();
     private Dictionary<DUNGEON_TOWER_MODE, int> mTowerLayers = new Dictionary<DUNGEON_TOWER_MODE, int>();
     private List<uint> mAutoMatchList = new List<uint>();
@@ -134,11 +133,6 @@ public class UEDungeon
 
     public void SetInstanceStarMap(UEGSS2CPlayerInstanceGradesData cmd)
     {
-        mGrades.Clear();
-        for (int i = 0; i < cmd.count; i++)
-        {
-            mGrades[(uint)cmd.grades[i].inst_id] = cmd.grades[i].grade;
-        }
     }
 
     public void OnDataReceived(UEGSS2CPlayerInstanceTimesData cmd)

@@ -6,9 +6,6 @@ using System.Collections.Generic;
 /// </summary>
 public class UEHomeFurnitureNormal : UEHomeFurnitureObjBase
 {
-    // The raise mask bit: furniture that lifts what stands in its cells.
-    public const int MASK_RAISE = 1;
-
     private bool mPut;
     private List<int> mRaised = new List<int>();
 

@@ -167,12 +167,6 @@ public class UEMainFrame : MonoBehaviour
             Game.GameSession.DoReconnectWhenBackToGame();
     }
 
-    void OnLowMemory()
-    {
-        if (Game != null)
-            Game.OnReceiveLowMemoryWarning();
-    }
-
     void OnDestroy()
     {
         if (mPauseInfo != null)

@@ -35,7 +35,6 @@ public class UEObject
     private Vector3 mDir = Vector3.forward;
     private Vector3 mUp = Vector3.up;
     private Vector3 mServerPos = Vector3.zero;
-    private Vector3 mServerDir = Vector3.forward;
     private long mSelTarget;
     private bool mVisible = true;
     private uint mResReadyFlags;
@@ -199,7 +198,7 @@ public class UEObject
 
     public Vector3 GetServerPos() { return mServerPos; }
     public void SetServerPos(Vector3 pos) { mServerPos = pos; }
-    public void SetServerDir(Vector3 dir) { mServerDir = dir; }
+    public void SetServerDir(Vector3 dir) { }
 
     public long GetSelTarget() { return mSelTarget; }
     public virtual void SetSelTarget(long id) { mSelTarget = id; }

@@ -1,14 +1,7 @@
 /// <summary>
-/// Watching another's PK: whether the host is watching one now, and whom.
+/// Watching another's PK: whether the host is watching one now.
 /// </summary>
 public class UEPKWatchMan
 {
     public bool PKWatchOn;
-    public long WatchedRoleID;
-
-    public void StartWatch(long roleId)
-    {
-        WatchedRoleID = roleId;
-        PKWatchOn = true;
-    }
 }

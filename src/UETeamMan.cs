@@ -17,7 +17,6 @@ public class UETeamMan
     private const int TEAM_APPLY_REFUSED = 102;
 
     private Dictionary<long, UETeam> mTeams = new Dictionary<long, UETeam>();
-    private Dictionary<long, TeamMemberInfo> mMemberInfos = new Dictionary<long, TeamMemberInfo>();
 
     public List<PendingRequest> PendingRequests = new List<PendingRequest>();
 
@@ -65,10 +64,6 @@ public class UETeamMan
 
     public void RefreshMemberInfo(LANRAREL.TeamMemberInfoNotify notify)
     {
-        for (int i = 0; i < notify.infos.Count; i++)
-        {
-            mMemberInfos[notify.infos[i].roleid] = notify.infos[i];
-        }
     }
 
     public void TeamOnOffLine(long roleid, int lineId)
