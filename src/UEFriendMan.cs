@@ -80,12 +80,15 @@ public class UEFriendMan
         return new List<TempFriendInfo>(mTempFriends.Values);
     }
 
-    // A friend's login or logout, as he is told of it.
+    // A friend's login, as he is told of it, shows in the friends list.
     public void SetFriendOnline(long roleid, sbyte online)
     {
         FRIEND friend = GetFriendByID(roleid);
         if (friend != null)
             friend.info.blonline = online;
+        DlgChatFriend dlgChatFriend = UEGlobal.GetUIMan().GetDialog<DlgChatFriend>();
+        if (null != dlgChatFriend)
+            dlgChatFriend.UpdateView();
     }
 
     public bool IsInBlackList(long roleid)
@@ -155,6 +158,9 @@ public class UEFriendMan
         {
             mTempFriends[rpc.value[i].roleid] = rpc.value[i];
         }
+        DlgChatTempFriend dlgTemp = UEGlobal.GetUIMan().GetDialog<DlgChatTempFriend>();
+        if (null != dlgTemp)
+            dlgTemp.UpdateView();
     }
 
     public void ResetBlackList(GetBlackList_Re rpc)

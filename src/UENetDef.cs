@@ -155,7 +155,6 @@ public class UENetDef
         FRIEND_ST_ADDEDBYRESPONDER = 1,
         FRIEND_ST_ADDEDTOBLACK = 2,
         FRIEND_ST_ONLINENOTICE = 3,
-        FRIEND_ST_OFFLINENOTICE = 4,
     }
 
     public enum ExpType

@@ -331,13 +331,6 @@ public class UEPrtclFriend
 
                     UEGlobal.AddChatMessage(szDesc, UENetDef.ChatChannel.SYSTEM, -1, null, 0, 0);
                     tFriendMan.SetFriendOnline(rpc.roleid, 1);
-                    UpdateFriendDialog();
-                    break;
-
-                // 好友下线
-                case UENetDef.FRIEND_STATUS.FRIEND_ST_OFFLINENOTICE:
-                    tFriendMan.SetFriendOnline(rpc.roleid, 0);
-                    UpdateFriendDialog();
                     break;
 
                 // Any other status value is ignored without notice.
@@ -346,13 +339,6 @@ public class UEPrtclFriend
         }
 
         return 0;
-    }
-
-    private static void UpdateFriendDialog()
-    {
-        DlgChatFriend dlgChatFriend = UEGlobal.GetUIMan().GetDialog<DlgChatFriend>();
-        if (null != dlgChatFriend)
-            dlgChatFriend.UpdateView();
     }
 
     /// <summary>
@@ -471,10 +457,6 @@ public class UEPrtclFriend
         {
             // The reply replaces the temporary friend list as a whole.
             man.ResetTempFriendList(rpc);
-
-            DlgChatTempFriend dlgTemp = UEGlobal.GetUIMan().GetDialog<DlgChatTempFriend>();
-            if (null != dlgTemp)
-                dlgTemp.UpdateView();
         }
 
         return 0;

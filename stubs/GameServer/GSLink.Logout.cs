@@ -12,10 +12,6 @@ public partial class GSLink
         {
             mStore.Save();
         }
-        if (mWorld != null)
-        {
-            TellFriends(UENetDef.FRIEND_STATUS.FRIEND_ST_OFFLINENOTICE);
-        }
         mWorld = null;
         mRole = null;
         PlayerLogout re = new PlayerLogout();

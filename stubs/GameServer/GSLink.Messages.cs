@@ -1,6 +1,6 @@
 // Stands in for the game server's friends' talk: the private lines kept between roles, those waiting
-// for a role away told at his login, the recent contacts, a friend's login and logout told to the
-// roles who befriended him, and the report of a world line.
+// for a role away told at his login, the recent contacts, a friend's login told to the roles who
+// befriended him, and the report of a world line.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -97,11 +97,11 @@ public partial class GSLink
         Send(re);
     }
 
-    // The roles in the world who befriended this one are told that he came in or left.
-    private void TellFriends(UENetDef.FRIEND_STATUS status)
+    // The roles in the world who befriended this one are told that he came in.
+    private void TellFriends()
     {
         FriendStatus notice = new FriendStatus();
-        notice.status = (int)status;
+        notice.status = (int)UENetDef.FRIEND_STATUS.FRIEND_ST_ONLINENOTICE;
         notice.roleid = mRole.id;
         notice.name = UEDataUtil.MarshalString(mRole.name);
         notice.level = (byte)mRole.level;

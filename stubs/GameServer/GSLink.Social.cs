@@ -350,7 +350,7 @@ public partial class GSLink
     private void Entered()
     {
         NotifyNewMessages();
-        TellFriends(UENetDef.FRIEND_STATUS.FRIEND_ST_ONLINENOTICE);
+        TellFriends();
         GSTeam team = mStore.TeamOf(mRole.id);
         if (team != null)
         {

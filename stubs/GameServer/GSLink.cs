@@ -132,13 +132,6 @@ public partial class GSLink
         {
             mStore.Save();
         }
-        if (mWorld != null)
-        {
-            lock (mStore.SyncRoot)
-            {
-                TellFriends(UENetDef.FRIEND_STATUS.FRIEND_ST_OFFLINENOTICE);
-            }
-        }
         try
         {
             mSocket.Shutdown(SocketShutdown.Both);

@@ -150,7 +150,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Friends_ALineToAnOfflineFriendWaitsForHisLogin_AndHisLoginAndLogoutShow()
+        public void Friends_ALineToAnOfflineFriendWaitsForHisLogin_AndHisLoginShows()
         {
             GSRole other = null;
             Play.InWorld((server, role) => role.friends.Add((other = Second(server)).id), (loop, server, role) =>
@@ -181,7 +181,6 @@ namespace Game.Tests
                     bot.Send(answer);
                     Assert.True(Shows(loop, "Second: back now"));
                 }
-                Assert.True(Play.RunUntil(loop, () => !online()));
             });
         }
 
