@@ -255,7 +255,8 @@ public class DlgGeneralizeCell : DlgScrollCell {
 
     public void ObserveOnClicked()
     {
-        UEObserveMan.Get().Begin(mData.roleid, mData.name.getString("UNICODE"));
+        UEObserveMan.Get().Name = mData.name.getString("UNICODE");
+        UEObserveMan.Get().ObservePlayerId = mData.roleid;
         UEC2SCmd.CmdPlayerEquipDetail(mData.roleid);
     }
 

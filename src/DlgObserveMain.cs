@@ -48,6 +48,13 @@ public class DlgObserveMain : DlgPanel
         cell.GetComponent<DlgInventoryItem>().SetItem(index, item == null ? DlgInventoryItem.State.Empty : DlgInventoryItem.State.Occupied, item);
     }
 
+    // Closed, the next look gathers its parts anew.
+    public override void OnClose()
+    {
+        base.OnClose();
+        UEObserveMan.Get().Begin();
+    }
+
     // The chosen equipment shows its hover as another player's.
     private void OnEquipCellSelect(DlgGridCell cell, int index)
     {

@@ -22,6 +22,8 @@ public class UEObserveMan
     public DemoPlayerInfo Demoinfo = new DemoPlayerInfo();
     public UEHostDef.HostProp ExtProp;
     public int MaxHP;
+    public int Level;
+    public int FightValue;
 
     public bool isGetIvtr;
     public bool isGetExtProp;
@@ -35,10 +37,8 @@ public class UEObserveMan
     /// <summary>
     /// A new look begins: what came for the last one is dropped.
     /// </summary>
-    public void Begin(long roleId, string name)
+    public void Begin()
     {
-        ObservePlayerId = roleId;
-        Name = name;
         for (int i = 0; i < _ivtrItems.Length; i++)
             _ivtrItems[i] = null;
         Demoinfo = new DemoPlayerInfo();
@@ -47,9 +47,6 @@ public class UEObserveMan
         Level = FightValue = 0;
         isGetIvtr = isGetExtProp = isGetDemoInfo = isGetFightValue = false;
     }
-
-    public int Level;
-    public int FightValue;
 
     // The props that the props window compares with the host's.
     public void setExtPropInfo(UEGSS2CPlayerExtProp cmd)
