@@ -449,8 +449,6 @@ public class UEPrtclLeague
             {
                 player.LeagueCaste = LEAGUE_CASTES.CASTE_RESERVE;
             }
-            UEC2SDlv.GetLeagueActivity(UELeagueActivityMan.LeagueActivityType.Boss);
-            UEC2SCmd.GetLeagueSkillItemInfo();
 
             //发送打点事件
             UELeague league = UEGlobal.GetHostLeague();

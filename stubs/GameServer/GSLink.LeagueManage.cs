@@ -1,7 +1,8 @@
 // Stands in for the game server's leagues as they are managed: the chairman's dismissal and its
 // undo, the level, the announcement, the auto-join level and the applications refused at once; a
-// member's impeachment of an absent chairman; what a member learns of the league's open activities;
-// and a league's brief info and war maps for whoever asks.
+// member's impeachment of an absent chairman; what an applicant hears, and one let in learns on
+// joining and of the league's open activities; and a league's brief info and war maps for whoever
+// asks.
 using System.Collections.Generic;
 using LANRAREL;
 using LANRAREL.Common;
@@ -9,13 +10,14 @@ using LANRAREL.Rpcdata;
 
 public partial class GSLink
 {
-    // The members hear what the role did to the league (and to whom), the data after the leading int.
-    private void TellLeague(GSLeague league, LEAGUE_MESSAGE_CATEGORY category, long affect, OctetsStream data)
+    // The members hear what changed: the one it is of (roleid), the one it affects, and the data after
+    // the leading int.
+    private void TellLeague(GSLeague league, LEAGUE_MESSAGE_CATEGORY category, long roleid, long affect, OctetsStream data)
     {
         GSRole affected = mStore.FindRole(affect);
         LeagueBroadcast broadcast = new LeagueBroadcast();
-        broadcast.msginfo.roleid = mRole.id;
-        broadcast.msginfo.role_name = UEDataUtil.MarshalString(mRole.name);
+        broadcast.msginfo.roleid = roleid;
+        broadcast.msginfo.role_name = UEDataUtil.MarshalString(mStore.FindRole(roleid).name);
         broadcast.msginfo.affect_id = affect;
         broadcast.msginfo.affect_name = UEDataUtil.MarshalString(affected == null ? string.Empty : affected.name);
         broadcast.msginfo.category = (byte)category;
@@ -78,7 +80,7 @@ public partial class GSLink
         Send(re);
         if (refusal == NET_ERROR.ERR_SUCCESS)
         {
-            TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_DISMISS_START, 0, LeagueData());
+            TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_DISMISS_START, mRole.id, 0, LeagueData());
         }
     }
 
@@ -101,7 +103,7 @@ public partial class GSLink
         Send(re);
         if (refusal == NET_ERROR.ERR_SUCCESS)
         {
-            TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_RECOVERED, 0, LeagueData());
+            TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_RECOVERED, mRole.id, 0, LeagueData());
         }
     }
 
@@ -124,7 +126,7 @@ public partial class GSLink
         data.marshal((ushort)league.level);
         data.marshal(0);
         data.marshal(0);
-        TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_LEVELUP, 0, data);
+        TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_LEVELUP, mRole.id, 0, data);
     }
 
     // The chairman's new announcement; every member takes it.
@@ -144,7 +146,7 @@ public partial class GSLink
         Send(re);
         OctetsStream data = LeagueData();
         data.marshal(UEDataUtil.MarshalString(league.announce));
-        TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_ANNOUNCEMENT, 0, data);
+        TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_ANNOUNCEMENT, mRole.id, 0, data);
     }
 
     // The chairman sets who joins at once on applying: with the switch on, one of the level or higher.
@@ -177,13 +179,8 @@ public partial class GSLink
         mStore.Save();
         re.retcode = (uint)NET_ERROR.ERR_SUCCESS;
         Send(re);
-        JoinLeagueResult result = new JoinLeagueResult();
-        result.roleid = mRole.id;
-        result.bAgree = 1;
-        Send(result);
-        SendLeague(0);
-        TellActivities(league);
-        TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_AUTO_JOIN, 0, LeagueData());
+        ApplyAnswered(league, true);
+        TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_AUTO_JOIN, mRole.id, 0, LeagueData());
         return true;
     }
 
@@ -205,10 +202,7 @@ public partial class GSLink
         Send(re);
         foreach (GSLink link in mServer.LinksOf(refused))
         {
-            JoinLeagueResult result = new JoinLeagueResult();
-            result.roleid = link.Role.id;
-            result.bAgree = 0;
-            link.Send(result);
+            link.ApplyAnswered(league, false);
         }
     }
 
@@ -258,8 +252,29 @@ public partial class GSLink
         Send(re);
         if (p.option == 1)
         {
-            TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_IMPEACH_START, league.chairman, LeagueData());
+            TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_IMPEACH_START, mRole.id, league.chairman, LeagueData());
         }
+    }
+
+    // The applicant hears whether he is let in; one let in has joined.
+    private void ApplyAnswered(GSLeague league, bool join)
+    {
+        JoinLeagueResult result = new JoinLeagueResult();
+        result.roleid = mRole.id;
+        result.bAgree = (byte)(join ? 1 : 0);
+        Send(result);
+        if (join)
+        {
+            Joined(league);
+        }
+    }
+
+    // One let into the league gets it, its open activities (the boss's among them) and his award.
+    private void Joined(GSLeague league)
+    {
+        SendLeague(0);
+        TellActivities(league);
+        mWorld.SendLeagueAward();
     }
 
     // The league's open activities, told to this member.

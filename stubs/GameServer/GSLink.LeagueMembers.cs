@@ -40,23 +40,6 @@ public partial class GSLink
         return rights;
     }
 
-    // The members hear what changed: the one it is of (roleid), and the one it affects.
-    private void MembersHear(GSLeague league, LEAGUE_MESSAGE_CATEGORY category, long roleid, long affect)
-    {
-        GSRole role = mStore.FindRole(roleid);
-        GSRole affected = mStore.FindRole(affect);
-        OctetsStream data = new OctetsStream();
-        data.marshal(0);
-        LeagueBroadcast broadcast = new LeagueBroadcast();
-        broadcast.msginfo.roleid = roleid;
-        broadcast.msginfo.role_name = UEDataUtil.MarshalString(role.name);
-        broadcast.msginfo.affect_id = affect;
-        broadcast.msginfo.affect_name = UEDataUtil.MarshalString(affected == null ? string.Empty : affected.name);
-        broadcast.msginfo.category = (byte)category;
-        broadcast.msginfo.data = data;
-        mServer.SendTo(league.members, broadcast);
-    }
-
     // The members' lists take the member's new caste.
     private void MemberSynced(GSLeague league, long roleid)
     {
@@ -125,7 +108,7 @@ public partial class GSLink
         mStore.Save();
         Send(re);
         MemberSynced(league, p.target_player_id);
-        MembersHear(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_CASTE_CHANGED, mRole.id, p.target_player_id);
+        TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_CASTE_CHANGED, mRole.id, p.target_player_id, LeagueData());
     }
 
     // A member with the right expels another, who is told and leaves.
@@ -148,7 +131,7 @@ public partial class GSLink
         NotifyLeagueKickout kickout = new NotifyLeagueKickout();
         kickout.roleid = p.target_player_id;
         mServer.SendTo(new List<long> { p.target_player_id }, kickout);
-        MembersHear(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_MEMBER_QUIT, p.target_player_id, 0);
+        TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_MEMBER_QUIT, p.target_player_id, 0, LeagueData());
     }
 
     // The chairman hands the chair to a member and holds a reserve's caste.
@@ -169,7 +152,7 @@ public partial class GSLink
         league.castes.Remove(mRole.id);
         mStore.Save();
         Send(re);
-        MembersHear(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_CHAIRMAN_DEMISED, mRole.id, p.target_player_id);
+        TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_CHAIRMAN_DEMISED, mRole.id, p.target_player_id, LeagueData());
     }
 
     // Giving up a caste or the league: a member may; the chairman hands the chair over first.
@@ -198,7 +181,7 @@ public partial class GSLink
         mStore.Save();
         Send(re);
         MemberSynced(league, mRole.id);
-        MembersHear(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_RESIGN, mRole.id, 0);
+        TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_RESIGN, mRole.id, 0, LeagueData());
     }
 
     // A member leaves his league; the chairman hands the chair over first.
@@ -217,7 +200,7 @@ public partial class GSLink
         league.castes.Remove(mRole.id);
         mStore.Save();
         Send(re);
-        MembersHear(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_MEMBER_QUIT, mRole.id, 0);
+        TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_MEMBER_QUIT, mRole.id, 0, LeagueData());
     }
 
     // The chairman sets the rights of the castes below his; the members' windows take them.
@@ -306,13 +289,10 @@ public partial class GSLink
         league.members.Add(mRole.id);
         mStore.Save();
         Send(re);
-        SendLeague(0);
-        // He learns the league's open activities and his award, as one let in on his application.
-        TellActivities(league);
-        mWorld.SendLeagueAward();
+        Joined(league);
         LeagueAddMember added = new LeagueAddMember();
         added.member_info = MemberInfo(league, mRole);
         mServer.SendTo(league.members.FindAll(m => m != mRole.id), added);
-        MembersHear(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_JOINED_BY_REQUEST, p.inviter_id, mRole.id);
+        TellLeague(league, LEAGUE_MESSAGE_CATEGORY.LEAGUE_MSG_JOINED_BY_REQUEST, p.inviter_id, mRole.id, LeagueData());
     }
 }

@@ -21,6 +21,9 @@ public partial class GSLink
 
     // Leagues listed on a page.
     private const int LEAGUE_PAGE_SIZE = 10;
+    // The monster template of the boss a league calls: no data names a league's boss, so the
+    // stand-in has one, which every league calls.
+    private const uint LEAGUE_BOSS_TID = 8002;
 
     // The proposals a client is asked to answer (LANRAREL.IO.GetEngagedNotify, GetMarriedNotify).
     private const int ENGAGED_NOTIFY = 872;
@@ -656,14 +659,7 @@ public partial class GSLink
         members.Insert(0, mRole.id);
         foreach (GSRole role in mStore.FindRoles(members))
         {
-            LeagueMemberInfo member = new LeagueMemberInfo();
-            member.roleid = role.id;
-            member.name = UEDataUtil.MarshalString(role.name);
-            member.gender = role.gender;
-            member.level = (ushort)role.level;
-            member.prof = role.prof;
-            member.caste = (byte)league.CasteOf(role.id);
-            info.members.Add(member);
+            info.members.Add(MemberInfo(league, role));
         }
         info.full_members_num = (byte)league.members.Count;
         info.rights = Rights(league);
@@ -822,15 +818,7 @@ public partial class GSLink
         GSLink link = mServer.FindLink(p.apply_player_id);
         if (link != null)
         {
-            JoinLeagueResult result = new JoinLeagueResult();
-            result.roleid = p.apply_player_id;
-            result.bAgree = (byte)(join ? 1 : 0);
-            link.Send(result);
-            if (join)
-            {
-                link.SendLeague(0);
-                link.TellActivities(league);
-            }
+            link.ApplyAnswered(league, join);
         }
     }
 
@@ -859,9 +847,6 @@ public partial class GSLink
             BossStart(league, (int)p.map_id);
         }
     }
-
-    // The monster template of the boss a league calls.
-    private const uint LEAGUE_BOSS_TID = 8002;
 
     // The league hears that its chairman called its boss, at his place on the map (UEPrtclChat's
     // MSG_LEAGUE_BOSS_ACTIVITY_START).
