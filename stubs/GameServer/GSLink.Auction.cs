@@ -12,12 +12,8 @@ public partial class GSLink
         AuctionClose_Re re = new AuctionClose_Re();
         re.roleid = p.roleid;
         re.auction_id = p.auction_id;
-        GSLot lot;
-        lock (mStore.SyncRoot)
-        {
-            lot = mStore.lots.Find(l => l.id == p.auction_id && l.seller == mRole.id);
-            mStore.lots.Remove(lot);
-        }
+        GSLot lot = mStore.lots.Find(l => l.id == p.auction_id && l.seller == mRole.id);
+        mStore.lots.Remove(lot);
         if (lot == null)
         {
             re.retcode = (ushort)NET_ERROR.ERR_ITEM_NOT_EXIST;
@@ -48,10 +44,7 @@ public partial class GSLink
     // The lot bought is kept as its seller's sold lot, and the seller, in the world, is told.
     private void Sold(GSLot lot)
     {
-        lock (mStore.SyncRoot)
-        {
-            mStore.sold_lots.Add(lot);
-        }
+        mStore.sold_lots.Add(lot);
         GSLink seller = mServer.FindLink(lot.seller);
         if (seller != null)
         {
@@ -66,21 +59,18 @@ public partial class GSLink
     private RpcDataVector<Mail> SoldMails()
     {
         RpcDataVector<Mail> mails = new RpcDataVector<Mail>();
-        lock (mStore.SyncRoot)
+        foreach (GSLot lot in mStore.sold_lots.FindAll(l => l.seller == mRole.id))
         {
-            foreach (GSLot lot in mStore.sold_lots.FindAll(l => l.seller == mRole.id))
-            {
-                Mail mail = new Mail();
-                mail.header.id = (ushort)lot.id;
-                mail.header.sender = (long)UEPrtclAuction.MAIL_SENDER_TYPE.MAILBOX_AUCTION_SELLER;
-                mail.header.receiver = lot.seller;
-                RoleItem item = new RoleItem();
-                item.id = lot.tid;
-                item.total_count = lot.count;
-                mail.attach_objs.Add(item);
-                mail.attach_money = lot.price;
-                mails.Add(mail);
-            }
+            Mail mail = new Mail();
+            mail.header.id = (ushort)lot.id;
+            mail.header.sender = (long)UEPrtclAuction.MAIL_SENDER_TYPE.MAILBOX_AUCTION_SELLER;
+            mail.header.receiver = lot.seller;
+            RoleItem item = new RoleItem();
+            item.id = lot.tid;
+            item.total_count = lot.count;
+            mail.attach_objs.Add(item);
+            mail.attach_money = lot.price;
+            mails.Add(mail);
         }
         return mails;
     }

@@ -20,34 +20,31 @@ public partial class GSLink
         {
             return true;
         }
-        lock (mStore.SyncRoot)
+        GSCouple couple = mStore.CoupleOf(owner.id);
+        GSLeague league = mStore.LeagueOf(owner.id);
+        GSTeam team = mStore.TeamOf(owner.id);
+        List<int> ties = new List<int>();
+        if (couple != null && (couple.husband == mRole.id || couple.wife == mRole.id))
         {
-            GSCouple couple = mStore.CoupleOf(owner.id);
-            GSLeague league = mStore.LeagueOf(owner.id);
-            GSTeam team = mStore.TeamOf(owner.id);
-            List<int> ties = new List<int>();
-            if (couple != null && (couple.husband == mRole.id || couple.wife == mRole.id))
-            {
-                ties.Add(ACCESS_COUPLE);
-            }
-            if (owner.friends.Contains(mRole.id))
-            {
-                ties.Add(ACCESS_FRIEND);
-            }
-            if (league != null && league.members.Contains(mRole.id))
-            {
-                ties.Add(ACCESS_LEAGUE);
-            }
-            if (team != null && team.members.Contains(mRole.id))
-            {
-                ties.Add(ACCESS_TEAM);
-            }
-            if (ties.Count == 0)
-            {
-                ties.Add(ACCESS_STRANGER);
-            }
-            return ties.Exists(t => owner.home_access[t] != 0);
+            ties.Add(ACCESS_COUPLE);
         }
+        if (owner.friends.Contains(mRole.id))
+        {
+            ties.Add(ACCESS_FRIEND);
+        }
+        if (league != null && league.members.Contains(mRole.id))
+        {
+            ties.Add(ACCESS_LEAGUE);
+        }
+        if (team != null && team.members.Contains(mRole.id))
+        {
+            ties.Add(ACCESS_TEAM);
+        }
+        if (ties.Count == 0)
+        {
+            ties.Add(ACCESS_STRANGER);
+        }
+        return ties.Exists(t => owner.home_access[t] != 0);
     }
 
     // The houses of the other roles that own one, with the ties the asker has to each owner.
@@ -123,20 +120,17 @@ public partial class GSLink
         GSRole owner = mStore.FindRole(p.owner_id);
         if (owner != null)
         {
-            lock (mStore.SyncRoot)
+            for (int i = owner.home_messages.Count - 1; i >= 0; i--)
             {
-                for (int i = owner.home_messages.Count - 1; i >= 0; i--)
-                {
-                    GSHomeMessage message = owner.home_messages[i];
-                    VisitorMessage line = new VisitorMessage();
-                    line.roleid = message.visitor;
-                    line.name = UEDataUtil.MarshalString(message.visitor_name);
-                    line.prof = message.prof;
-                    line.gender = message.gender;
-                    line.content = UEDataUtil.MarshalString(message.content);
-                    line.time = message.time;
-                    re.message_vector.Add(line);
-                }
+                GSHomeMessage message = owner.home_messages[i];
+                VisitorMessage line = new VisitorMessage();
+                line.roleid = message.visitor;
+                line.name = UEDataUtil.MarshalString(message.visitor_name);
+                line.prof = message.prof;
+                line.gender = message.gender;
+                line.content = UEDataUtil.MarshalString(message.content);
+                line.time = message.time;
+                re.message_vector.Add(line);
             }
         }
         Send(re);
@@ -157,9 +151,6 @@ public partial class GSLink
         message.gender = mRole.gender;
         message.content = UEDataUtil.UnmarshalString(p.content);
         message.time = Now();
-        lock (mStore.SyncRoot)
-        {
-            owner.home_messages.Add(message);
-        }
+        owner.home_messages.Add(message);
     }
 }
