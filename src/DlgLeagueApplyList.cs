@@ -18,6 +18,7 @@ public class DlgLeagueApplyList : DlgPanel
     public DlgButton _autoJoinButton;
 
     private List<LANRAREL.Rpcdata.LeagueApplyInfo> mApplies = new List<LANRAREL.Rpcdata.LeagueApplyInfo>();
+    public int Page;
 
     public override void OnInit()
     {
@@ -58,8 +59,6 @@ public class DlgLeagueApplyList : DlgPanel
             UEC2SDlv.LeagueAutoJoinLevelSet(level, (byte)(level > 0 ? 1 : 0));
         }
     }
-
-    public int Page;
 
     public void SetData()
     {

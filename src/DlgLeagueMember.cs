@@ -24,6 +24,7 @@ public class DlgLeagueMember : DlgPanel
 
     private List<LANRAREL.Rpcdata.LeagueMemberInfo> mMembers = new List<LANRAREL.Rpcdata.LeagueMemberInfo>();
     private long mChosen;
+    public int Page;
 
     public override void OnInit()
     {
@@ -84,8 +85,6 @@ public class DlgLeagueMember : DlgPanel
     {
         SetData();
     }
-
-    public int Page;
 
     public void SetData()
     {

@@ -45,6 +45,8 @@ public class UETeamPlatformBaseMan
     private static Dictionary<PlatformType, UETeamPlatformBaseMan> sMans = new Dictionary<PlatformType, UETeamPlatformBaseMan>();
 
     protected List<RegisterInfo> RegisterInfoList = new List<RegisterInfo>();
+    // The kills the server reports in the platform's instance, in the order they came.
+    public List<UEGSCmd> KillInfos = new List<UEGSCmd>();
 
     public UETeamPlatformBaseMan(PlatformType type)
     {
@@ -206,9 +208,6 @@ public class UETeamPlatformBaseMan
     {
         return RegisterInfoList;
     }
-
-    // The kills the server reports in the platform's instance, in the order they came.
-    public List<UEGSCmd> KillInfos = new List<UEGSCmd>();
 
     public virtual void AddInfo(UEGSCmd killInfo)
     {

@@ -23,6 +23,15 @@ public class GSLeague
     // The rights (LEAGUE_RIGHTS bits) each caste below the chairman's holds (by caste).
     public Dictionary<int, long> rights { get; set; } = new Dictionary<int, long>();
 
+    // When the chairman began to dismiss the league (0 while he has not), and who joins at once on
+    // applying: with the switch on, one of the level or higher.
+    public int dismiss_time { get; set; }
+    public byte auto_join_switch { get; set; }
+    public byte auto_join_level_min { get; set; }
+    // The member impeaching the absent chairman (0 none), and since when.
+    public long impeacher { get; set; }
+    public int impeach_time { get; set; }
+
     // A member's caste: the chairman's, the one given him, or a reserve's.
     public LEAGUE_CASTES CasteOf(long roleid)
     {
@@ -44,13 +53,4 @@ public class GSLeague
         }
         return members.Contains(roleid) && rights.TryGetValue((int)CasteOf(roleid), out held) && (held & (long)right) != 0;
     }
-
-    // When the chairman began to dismiss the league (0 while he has not), and who joins at once on
-    // applying: with the switch on, one of the level or higher.
-    public int dismiss_time { get; set; }
-    public byte auto_join_switch { get; set; }
-    public byte auto_join_level_min { get; set; }
-    // The member impeaching the absent chairman (0 none), and since when.
-    public long impeacher { get; set; }
-    public int impeach_time { get; set; }
 }
