@@ -213,6 +213,12 @@ public class UETeamDungeonMan : UETeamPlatformBaseMan
 		}
 	}
 
+	public override void MemberRejectRe(LANRAREL.PlatformTeamInviteRejectNotify notify)
+	{
+		base.MemberRejectRe(notify);
+		UEGlobal.ShowNotify(UEGlobal.GetString("TEAM_MATCH_MEMBER_CANCEL"), DlgTipMan.MessageType.ERROR, false);
+	}
+
 	public override void ClearAllInfo()
 	{
 		base.ClearAllInfo();

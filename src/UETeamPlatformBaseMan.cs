@@ -147,7 +147,7 @@ public class UETeamPlatformBaseMan
     }
 
     /// <summary>
-    /// A member turned the match down: the match is gone and the sign-up queues again.
+    /// A member turned the match down: the match is gone; the sign-up's cancel follows.
     /// </summary>
     public virtual void MemberRejectRe(PlatformTeamInviteRejectNotify notify)
     {

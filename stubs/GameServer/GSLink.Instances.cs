@@ -69,8 +69,9 @@ public partial class GSLink
         SendPlatformCancel(p.platform_type, p.tid, (int)NET_ERROR.ERR_PLATFORM_CANCEL_PLAYER);
     }
 
-    // Accepting the match enters the role into the instance, and the sign-up ends; refusing ends it,
-    // and the others matched with him hear it.
+    // Accepting the match enters the role into the instance, and the sign-up ends, the others matched
+    // with him still waiting told who has accepted (those of them no longer waiting); refusing ends
+    // the sign-up for all of them, and the others hear who refused.
     private void OnPlatformTeamInviteRe(PlatformTeamInvite_Re p)
     {
         if (mWorld == null || mRole.platform_tid == 0 || mRole.platform_tid != p.tid)
@@ -78,6 +79,8 @@ public partial class GSLink
             return;
         }
         mRole.platform_tid = 0;
+        List<GSLink> matched = MatchedLinks();
+        List<GSLink> waiting = matched.FindAll(l => l.Role.platform_tid == p.tid);
         if (p.retcode != 0)
         {
             SendPlatformCancel(p.platform_type, p.tid, (int)NET_ERROR.ERR_PLATFORM_CANCEL_PLAYER);
@@ -86,22 +89,31 @@ public partial class GSLink
             reject.platform_type = p.platform_type;
             reject.tid = p.tid;
             reject.wait_team_id = p.wait_team_id;
-            foreach (GSLink link in MatchedLinks().FindAll(l => l != this && l.Role.platform_tid == p.tid))
+            foreach (GSLink link in waiting)
             {
+                link.Role.platform_tid = 0;
                 reject.roleid = link.Role.id;
                 link.Send(reject);
+                link.SendPlatformCancel(p.platform_type, p.tid, (int)NET_ERROR.ERR_PLATFORM_CANCEL_PLAYER);
             }
             return;
         }
         PlatformTeamInviteStatusNotify status = new PlatformTeamInviteStatusNotify();
-        status.roleid = mRole.id;
         status.platform_type = p.platform_type;
         status.tid = p.tid;
         status.wait_team_id = p.wait_team_id;
         status.accept_list = new RpcDataVector<PlatformMemberInfo>();
-        status.accept_list.Add(PlatformMember(mRole));
         status.wait_list = new RpcDataVector<PlatformMemberInfo>();
-        Send(status);
+        foreach (GSLink link in matched)
+        {
+            (waiting.Contains(link) ? status.wait_list : status.accept_list).Add(PlatformMember(link.Role));
+        }
+        waiting.Insert(0, this);
+        foreach (GSLink link in waiting)
+        {
+            status.roleid = link.Role.id;
+            link.Send(status);
+        }
         SendPlatformCancel(p.platform_type, p.tid, (int)NET_ERROR.ERR_SUCCESS);
         mWorld.EnterInstance(p.tid, Templates.InstanceOf(p.tid));
     }
@@ -134,6 +146,17 @@ public partial class GSLink
         return 1 + mStore.Roles().FindAll(r => r.arena_win > mRole.arena_win).Count;
     }
 
+    // The other side of the role's arena fight: the role ranked nearest above him by arena wins, or
+    // the highest below when none is above; his team's members are on his side. 0 when there is none.
+    public long ArenaOpponent()
+    {
+        GSTeam team = mStore.TeamOf(mRole.id);
+        List<GSRole> others = AllRoles().FindAll(r => r.id != mRole.id && (team == null || !team.members.Contains(r.id)));
+        others.Sort((a, b) => a.arena_win - b.arena_win);
+        GSRole above = others.Find(r => r.arena_win > mRole.arena_win);
+        return above != null ? above.id : others.Count > 0 ? others[others.Count - 1].id : 0;
+    }
+
     // The role's arena record, and its rank.
     private void OnGetArenaInfo(GetArenaInfo p)
     {
@@ -147,7 +170,7 @@ public partial class GSLink
         Send(re);
     }
 
-    // The role's arena fights, the last first, with his wins in a row.
+    // The role's arena fights, the last first, each with its other side, and his wins in a row.
     private void OnGetArenaFights()
     {
         GetPvpladderRecord_Re re = new GetPvpladderRecord_Re();
@@ -164,6 +187,9 @@ public partial class GSLink
             one.oldrank = fight.old_rank;
             one.newrank = fight.new_rank;
             one.timestamp = (uint)fight.time;
+            GSRole target = mStore.FindRole(fight.target);
+            one.target_id = fight.target;
+            one.target_name = UEDataUtil.MarshalString(target == null ? string.Empty : target.name);
             re.events.Add(one);
         }
         Send(re);

@@ -93,6 +93,7 @@ public partial class GSWorld
             GSArenaFight fight = new GSArenaFight();
             fight.won = true;
             fight.old_rank = mLink.ArenaRank();
+            fight.target = mLink.ArenaOpponent();
             mRole.arena_win++;
             mRole.arena_total++;
             fight.new_rank = mLink.ArenaRank();

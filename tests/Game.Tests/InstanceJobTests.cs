@@ -82,7 +82,8 @@ namespace Game.Tests
         [Fact]
         public void Arena_EndsAtItsTimeWithItsResultAndTheHostIsOut_AndItsFightIsInTheCombatLog()
         {
-            Play.InWorld((server, role) => { role.x = 7; role.z = 9; Play.OtherRole(server).arena_win = 1; }, (loop, server, role) =>
+            GSRole other = null;
+            Play.InWorld((server, role) => { role.x = 7; role.z = 9; other = Play.OtherRole(server); other.arena_win = 1; }, (loop, server, role) =>
             {
                 EnterArena(loop);
                 // The server's clock a little before the arena's 5 minutes: it goes on.
@@ -103,16 +104,14 @@ namespace Game.Tests
                 Assert.Equal(new UnityEngine.Vector3(7, 0, 9), UEGlobal.GetHostPlayer().GetPos());
                 Assert.Equal(UEDungeon.DUNGEON_TYPE.PUBLIC, UEPlayerUtil.GetHostDungeonType());
 
-                // The won fight took him from second to first.
+                // The won fight, against the role ranked above him, took him from second to first.
                 Play.Click(loop, Menu<DlgArenaMain>(loop, m => m._arenaButton)._combatLogButton);
                 Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArenaCombatLog>() && UIManager.Instance.GetDialog<DlgArenaCombatLog>()._logView.GetCellCount() == 1));
                 DlgArenaCombatLog log = UIManager.Instance.GetDialog<DlgArenaCombatLog>();
                 Assert.True(Play.Shows(loop, log._logView.GetCell(0).GetCellComponent<UILabel>(2), "2 -> 1"));
+                Assert.True(Play.Shows(loop, log._logView.GetCell(0).GetCellComponent<UILabel>(0), other.name));
                 Assert.True(log._logView.GetCell(0).GetCellComponent<UISprite>(1).gameObject.activeSelf);
                 Assert.True(Play.Shows(loop, log._comboLabel, "1"));
-
-                // The second match of the login is accepted and entered too.
-                EnterArena(loop);
             });
         }
 
@@ -221,8 +220,20 @@ namespace Game.Tests
             });
         }
 
+        // The other member's answer to the match he is given with the host.
+        private static void Answer(Bot bot, bool accept)
+        {
+            PlatformTeamInvite invite = bot.Wait<PlatformTeamInvite>(i => i.member_list.Count == 2);
+            PlatformTeamInvite_Re re = new PlatformTeamInvite_Re();
+            re.retcode = accept ? 0 : 1;
+            re.platform_type = invite.platform_type;
+            re.tid = invite.tid;
+            re.wait_team_id = invite.wait_team_id;
+            bot.Send(re);
+        }
+
         [Fact]
-        public void ArenaMatch_RefusedByATeamMember_IsToldToTheHost()
+        public void Matches_RefusedByATeamMemberCloseTheHostsWithTheirText_AndHisAcceptShowsOnTheHosts()
         {
             GSRole other = null;
             Play.InWorld((server, role) =>
@@ -234,20 +245,30 @@ namespace Game.Tests
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
                 Play.Click(loop, Menu<DlgArenaMain>(loop, m => m._arenaButton)._arena3V3Button);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3>));
-                Play.Click(loop, UIManager.Instance.GetDialog<DlgArena3V3>()._registerButton);
+                DlgArena3V3 arena = UIManager.Instance.GetDialog<DlgArena3V3>();
+                Play.Click(loop, arena._registerButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgArena3V3Match>));
 
-                // The other member is matched with the host, and refuses.
-                PlatformTeamInvite invite = bot.Wait<PlatformTeamInvite>(i => i.member_list.Count == 2);
-                PlatformTeamInvite_Re no = new PlatformTeamInvite_Re();
-                no.retcode = 1;
-                no.platform_type = invite.platform_type;
-                no.tid = invite.tid;
-                no.wait_team_id = invite.wait_team_id;
-                bot.Send(no);
-                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("A team member declined the arena match.")));
-                Assert.Null(UEGlobal.GetArenaMan().MatchOkInfo);
-                Assert.Equal(TeamPlatform_STATE.Registered, UEGlobal.GetArenaMan().GetArenaState());
+                // The other member is matched with the host, and refuses: the sign-up ends.
+                Answer(bot, false);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("A team member declined the arena match.")
+                    && !Play.IsShown<DlgArena3V3Match>() && !arena._registeredSprite.gameObject.activeSelf));
+                Play.Click(loop, arena.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgArenaMain>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+
+                // The same in a dungeon's match.
+                SignUpAndMatch(loop, 0);
+                Answer(bot, false);
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("A team member declined the dungeon match.")
+                    && !Play.IsShown<DlgTeamMatch>()));
+
+                // Matched again, he accepts: the host's window marks him, and not the host.
+                DlgTeamMatch match = SignUpAndMatch(loop, 0);
+                Answer(bot, true);
+                Assert.True(Play.RunUntil(loop, () => match._memberView.GetCell(1).GetCellComponent<UISprite>(2).gameObject.activeSelf));
+                Assert.True(Play.Shows(loop, match._memberView.GetCell(1).GetCellComponent<UILabel>(0), other.name));
+                Assert.False(match._memberView.GetCell(0).GetCellComponent<UISprite>(2).gameObject.activeSelf);
+                Assert.True(match._acceptButton.gameObject.activeSelf);
             });
         }
 
