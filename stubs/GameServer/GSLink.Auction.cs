@@ -1,5 +1,5 @@
 // Stands in for the game server's link: the auction's lot taken back by its seller, one lot by its
-// id, and the seller told when his lot is bought.
+// id, and the seller told when his lot is bought, and of his money.
 using LANRAREL;
 using LANRAREL.Common;
 using LANRAREL.Rpcdata;
@@ -58,6 +58,7 @@ public partial class GSLink
             AuctionNotify notify = new AuctionNotify();
             notify.roleid = lot.seller;
             seller.Send(notify);
+            seller.mWorld.SendMoney();
         }
     }
 

@@ -558,7 +558,7 @@ public partial class GSWorld
         Send(data);
     }
 
-    private void SendMoney()
+    public void SendMoney()
     {
         UEGSS2CGetHostMoney money = Make<UEGSS2CGetHostMoney>();
         money.amount = mRole.money;

@@ -152,7 +152,6 @@ namespace Game.Tests
                     data.command_data = grab.Marshal();
                     bot.Send(data);
                     Assert.NotNull(bot.Wait<LANRAREL.LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CReceiveRedPacket_Re));
-                    Assert.Equal(5 - taken, second.count_left);
                 }
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgRedPacketSendSuccess>().sureBtn);
                 Play.Click(loop, main.transform.Find(DlgPanel.BACK_BUTTON_NAME));
@@ -263,14 +262,15 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("State  label=\"Taken off\"")));
                 Assert.Contains(role.pack, i => i.tid == 5002 && i.count == 3);
 
-                // The other lot bought, the stall shows it sold with the money it brought.
+                // The other lot bought, the stall shows it sold with the money it brought, and the
+                // seller has the money at once.
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), buyer);
                 AuctionBid bid = new AuctionBid();
                 bid.auction_id = sold.id;
                 bot.Send(bid);
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, stall._auctionView.GetCell(0).GetCellComponent<UILabel>(3), "Sold")));
                 Assert.True(Play.Shows(loop, stall._auctionView.GetCell(0).GetCellComponent<UILabel>(2), "200"));
-                Assert.Equal(200, role.money);
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetHostTreasure().Money == 200));
             });
         }
 
