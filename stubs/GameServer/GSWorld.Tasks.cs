@@ -374,13 +374,18 @@ public partial class GSWorld
     }
 
     // A task item in the pack gives its task and is used up; one whose task the role may not take
-    // is kept.
+    // is kept, one whose task he holds told so.
     private void UseTaskDiceItem(UEGSC2SUseTaskDiceItem op)
     {
         GSItem item = At(mRole.pack, op.slot);
         uint task = item == null || item.tid != op.tid ? 0u : mLink.Templates.TaskDiceTask(op.tid);
         UEGSS2CUseItemRe re = Make<UEGSS2CUseItemRe>();
-        if (task == 0 || TaskTemplate(task) == null || mRole.tasks.Contains(task) || mRole.finished_tasks.Contains(task))
+        if (mRole.tasks.Contains(task))
+        {
+            SendTaskError(task, UETaskDef.TaskErrorCode.TASK_ERR_SAME_TASK);
+            return;
+        }
+        if (task == 0 || TaskTemplate(task) == null || mRole.finished_tasks.Contains(task))
         {
             re.result = (int)LANRAREL.GS_ERROR.ERR_FATAL_ERR;
             Send(re);

@@ -764,11 +764,11 @@ public partial class GSWorld
     }
 
     // Reinforcing the worn equipment costs the material and money of its next level (the game's
-    // templates) and raises its level by one.
+    // templates) and raises its level by one; a refusal for want of the money says so.
     private void Reinforce(UEGSC2SReinforce op)
     {
         GSItem equip = At(mRole.equipment, op.slot);
-        int material, count, money;
+        int material, count, money = 0;
         UEGSS2CPlayerReinforceResult re = Make<UEGSS2CPlayerReinforceResult>();
         re.item_index = op.slot;
         if (equip == null || equip.tid != op.tid
@@ -784,6 +784,12 @@ public partial class GSWorld
             SendItem((int)IVTR_TYPE.IVTR_EQUIPMENT, op.slot);
         }
         Send(re);
+        if (re.op_result != 0 && mRole.money < money)
+        {
+            UEGSS2CErrorMessage err = Make<UEGSS2CErrorMessage>();
+            err.message = (int)GS_ERROR.ERR_MONEY_NOT_ENOUGH;
+            Send(err);
+        }
     }
 
     // An exchange takes its money and items and gives its item; one the role cannot pay is refused.

@@ -102,7 +102,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Reinforce_RaisesTheWornSwordAndIsRefusedWithoutStones()
+        public void Reinforce_RaisesTheWornSwordAndIsRefusedWithoutStonesOrGold()
         {
             InWorld((server, role) =>
             {
@@ -137,6 +137,24 @@ namespace Game.Tests
                 Play.Click(loop, reinforce._equipGridView.GetCell(1));
                 Play.Click(loop, reinforce._reinforceBtn);
                 Assert.True(Notified(loop, "Reach level 7 to enhance further."));
+            });
+
+            // With the stone but not the step's gold, the refusal says so.
+            InWorld((server, role) =>
+            {
+                role.money = 50;
+                role.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1 });
+                role.equip_pack.Add(new GSItem { slot = 3, tid = 5001, count = 1 });
+            }, (loop, server, role) =>
+            {
+                OpenEquipMain(loop);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipReinforce>));
+                DlgEquipReinforce reinforce = Dlg<DlgEquipReinforce>();
+                Assert.True(Play.RunUntil(loop, () => reinforce._equipGridView.GetCell(0).GetComponent<DlgInventoryItem>().IvtrItem != null));
+                Play.Click(loop, reinforce._equipGridView.GetCell(0));
+                Play.Click(loop, reinforce._reinforceBtn);
+                Assert.True(Notified(loop, "Not enough gold."));
+                Assert.Equal(0, role.equipment[0].reinforce);
             });
         }
 

@@ -158,9 +158,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TaskItem_UsedFromTheBag_GivesItsTask()
+        public void TaskItem_UsedFromTheBag_GivesItsTask_AndASecondIsRefusedWhileTheTaskIsHeld()
         {
-            Play.InWorld((server, role) => role.pack.Add(new GSItem { slot = 0, tid = 5101, count = 1 }), (loop, server, role) =>
+            Play.InWorld((server, role) => role.pack.Add(new GSItem { slot = 0, tid = 5101, count = 2 }), (loop, server, role) =>
             {
                 Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 0) != null));
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgMain>().BagBtn);
@@ -174,7 +174,13 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Play.Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "The task item gave you a task.")));
                 Assert.NotNull(UEGlobal.GetHostTaskMan().GetActiveTaskByID(202));
                 Assert.Contains(202u, role.tasks);
-                Assert.Empty(role.pack);
+
+                // The second item, its task held, says why it is kept.
+                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetPackItem(IVTR_TYPE.IVTR_NORMAL_PACK, 0).Count == 1));
+                Play.Click(loop, bag._itemView.GetCell(0));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgItemHover>()._useButton);
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "You already have this task.")));
+                Assert.Single(role.pack);
             });
         }
 
