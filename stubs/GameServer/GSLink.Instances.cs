@@ -69,9 +69,9 @@ public partial class GSLink
         SendPlatformCancel(p.platform_type, p.tid, (int)NET_ERROR.ERR_PLATFORM_CANCEL_PLAYER);
     }
 
-    // Accepting the match enters the role into the instance, and the sign-up ends, the others matched
-    // with him still waiting told who has accepted (those of them no longer waiting); refusing ends
-    // the sign-up for all of them, and the others hear who refused.
+    // Accepting the match enters the role into the instance and ends his sign-up; he and those matched
+    // with him still waiting are told who has accepted (the matched no longer waiting). Refusing ends
+    // the sign-up of all of them, the others told who refused.
     private void OnPlatformTeamInviteRe(PlatformTeamInvite_Re p)
     {
         if (mWorld == null || mRole.platform_tid == 0 || mRole.platform_tid != p.tid)
