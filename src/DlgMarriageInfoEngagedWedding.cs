@@ -1,11 +1,12 @@
 using LANRAREL.Rpcdata;
 
 /// <summary>
-/// The host's engagement: the wedding chosen, and while the engagement is being removed a mark
-/// with who asked for it and the time left until it is removed.
+/// The host's engagement: his partner, the wedding chosen, and while the engagement is being
+/// removed a mark with who asked for it and the time left until it is removed.
 /// </summary>
 public class DlgMarriageInfoEngagedWedding : DlgPanel
 {
+    public UILabel _partnerLabel;
     public UILabel _weddingLabel;
     public UISprite _removeMark;
     public UILabel _removeSponsorLabel;
@@ -39,15 +40,20 @@ public class DlgMarriageInfoEngagedWedding : DlgPanel
     {
         UEHostMarry hostMarry = UEGlobal.GetHostMerry();
         CoupleMember couple = hostMarry != null ? hostMarry.CoupleInfo : null;
-        if (couple == null)
+        bool engaged = couple != null && couple.marry_status != (sbyte)UEPlayerDef.MARRIAGE_STATE.SINGLE;
+        if (_partnerLabel != null)
         {
-            return;
+            _partnerLabel.text = engaged ? UEDataUtil.UnmarshalString(couple.husband == UEGlobal.GetHostPlayerID() ? couple.wife_name : couple.husband_name) : string.Empty;
         }
         if (_weddingLabel != null)
         {
-            _weddingLabel.text = couple.wedding_index.ToString();
+            _weddingLabel.text = engaged ? couple.wedding_index.ToString() : string.Empty;
         }
-        bool removing = couple.marry_status == (sbyte)UEPlayerDef.MARRIAGE_STATE.REMOVE_ENGAGED;
+        if (_removeButton != null)
+        {
+            _removeButton.gameObject.SetActive(engaged);
+        }
+        bool removing = engaged && couple.marry_status == (sbyte)UEPlayerDef.MARRIAGE_STATE.REMOVE_ENGAGED;
         if (_removeMark != null)
         {
             _removeMark.gameObject.SetActive(removing);

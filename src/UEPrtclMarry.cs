@@ -276,6 +276,18 @@ public class UEPrtclMarry {
         }
         return 3;
     }
+    /// <summary>
+    /// Answer to calling off the engagement; only a refusal is told, the couple-info sync brings the rest.
+    /// </summary>
+    static int On_Protocol_RemoveEngagement_Re(LANRAREL.Protocol protocol)
+    {
+        LANRAREL.RemoveEngagement_Re realProtocol = protocol as LANRAREL.RemoveEngagement_Re;
+        if (realProtocol.retcode != (int)LANRAREL.NET_ERROR.NET_ERROR_SUCCESS)
+        {
+            UEGlobal.ShowNotify(UEGlobal.GetNetErrorMsg((LANRAREL.NET_ERROR)realProtocol.retcode));
+        }
+        return 3;
+    }
     #endregion
 
     #region  Protocol Register
@@ -291,6 +303,7 @@ public class UEPrtclMarry {
         handler.RegisterHandler((int)LANRAREL.ProtocolType.GETMARRIEDRESPONSE, new LANRAREL.HandlerStub(On_Protocol_GetMarriedResponse, LANRAREL.HandlerExecuteMode.EXEC_IMM));
         handler.RegisterHandler((int)LANRAREL.ProtocolType.GETMARRIEDREQ, new LANRAREL.HandlerStub(On_Protocol_GetMarriedNotify, LANRAREL.HandlerExecuteMode.EXEC_IMM));
         handler.RegisterHandler((int)LANRAREL.ProtocolType.DIVORCE_RE, new LANRAREL.HandlerStub(On_Protocol_Divorce_Re, LANRAREL.HandlerExecuteMode.EXEC_IMM));
+        handler.RegisterHandler((int)LANRAREL.ProtocolType.REMOVEENGAGEMENT_RE, new LANRAREL.HandlerStub(On_Protocol_RemoveEngagement_Re, LANRAREL.HandlerExecuteMode.EXEC_IMM));
     }
     #endregion
 }

@@ -53,5 +53,6 @@ namespace LANRAREL
         ERR_FRIEND_SELF = 44,
         ERR_NOT_MARRIED = 45,
         ERR_TEAM_ALREADY_IN = 46,
+        ERR_NOT_ENGAGED = 47,
     }
 }

@@ -19,6 +19,7 @@ namespace LANRAREL
         GETMARRIEDRESPONSE = GetMarriedResponse.PROTOCOL_TYPE,
         GETMARRIEDREQ = IO.GetMarriedNotify.PROTOCOL_TYPE,
         DIVORCE_RE = Divorce_Re.PROTOCOL_TYPE,
+        REMOVEENGAGEMENT_RE = RemoveEngagement_Re.PROTOCOL_TYPE,
         BID_CREATELEAGUE_RE = CreateLeague_Re.PROTOCOL_TYPE,
         BID_LEAGUEGET_RE = LeagueGet_Re.PROTOCOL_TYPE,
         BID_GETLEAGUELIST_RE = GetLeagueBasicInfoList_Re.PROTOCOL_TYPE,

@@ -62,6 +62,7 @@ namespace LANRAREL
             GetMarriedResponse.PROTOCOL_TYPE,
             IO.GetMarriedNotify.PROTOCOL_TYPE,
             Divorce_Re.PROTOCOL_TYPE,
+            RemoveEngagement_Re.PROTOCOL_TYPE,
             CreateLeague_Re.PROTOCOL_TYPE,
             LeagueGet_Re.PROTOCOL_TYPE,
             GetLeagueBasicInfoList_Re.PROTOCOL_TYPE,

@@ -590,6 +590,7 @@ public partial class GSLink
     }
 
     // The engagement is removed or the marriage ended; both are told, the couple is no more.
+    // The one who asked is answered, refused when he has no such bond to end.
     private void OnCoupleEnd(int flag, bool divorce)
     {
         GSCouple couple = mStore.CoupleOf(mRole.id);
@@ -603,11 +604,17 @@ public partial class GSLink
             SendCouple(couple, divorce ? COUPLE_DIVORCE : COUPLE_REMOVE_ENGAGEMENT);
             mStore.Save();
         }
-        // The client takes no RemoveEngagement_Re (its session refuses it): the couple's info answers.
         if (divorce)
         {
             Divorce_Re re = new Divorce_Re();
             re.retcode = fits ? (int)NET_ERROR.ERR_SUCCESS : (int)NET_ERROR.ERR_NOT_MARRIED;
+            re.roleid = mRole.id;
+            Send(re);
+        }
+        else
+        {
+            RemoveEngagement_Re re = new RemoveEngagement_Re();
+            re.retcode = fits ? (int)NET_ERROR.ERR_SUCCESS : (int)NET_ERROR.ERR_NOT_ENGAGED;
             re.roleid = mRole.id;
             Send(re);
         }

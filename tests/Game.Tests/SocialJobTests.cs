@@ -439,11 +439,30 @@ namespace Game.Tests
                 Engage(loop, server, role);
                 Play.Click(loop, Play.OpenMainMenu(loop)._marriageButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarriageInfoEngagedWedding>));
-                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageInfoEngagedWedding>()._removeButton);
+                DlgMarriageInfoEngagedWedding engaged = UIManager.Instance.GetDialog<DlgMarriageInfoEngagedWedding>();
+                Assert.True(Play.Shows(loop, engaged._partnerLabel, "Second"));
+                Play.Click(loop, engaged._removeButton);
                 Assert.True(Shows(loop, "You broke off the engagement."));
+                // The window shows the single state; the main menu opens the single's window.
+                Assert.True(Play.Shows(loop, engaged._partnerLabel, ""));
+                Assert.False(engaged._removeButton.gameObject.activeSelf);
                 Assert.Equal(UEPlayerDef.MARRIAGE_STATE.SINGLE, UEGlobal.GetHostPlayer().MarriageState);
                 Assert.Empty(server.Store.couples);
-                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageInfoEngagedWedding>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Play.Click(loop, engaged.transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Play.Click(loop, Play.OpenMainMenu(loop)._marriageButton);
+                Assert.True(Shows(loop, "DlgMarriageInfoSingle/Label  label=\"You are single: neither engaged nor married.\""));
+                Play.Click(loop, UIManager.Instance.GetDialog<DlgMarriageInfoSingle>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+
+                // A double tap breaks off the next engagement twice: the second is refused.
+                Engage(loop, server, role);
+                Play.Click(loop, Play.OpenMainMenu(loop)._marriageButton);
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMarriageInfoEngagedWedding>));
+                engaged = UIManager.Instance.GetDialog<DlgMarriageInfoEngagedWedding>();
+                Play.Click(loop, engaged._removeButton);
+                Play.Click(loop, engaged._removeButton);
+                Assert.True(Shows(loop, "You are not engaged."));
+                Assert.Empty(server.Store.couples);
+                Play.Click(loop, engaged.transform.Find(DlgPanel.BACK_BUTTON_NAME));
 
                 Engage(loop, server, role);
                 Assert.Equal("asked " + role.name, GSConsole.Execute(server, "marry Second " + role.name));
