@@ -1,6 +1,6 @@
 /// <summary>
 /// The host's first rename, which his rename task asks for: a name typed or drawn from the random
-/// names the server suggests, then sent. RenameRole_Re closes it.
+/// names the server suggests, checked, then sent. RenameRole_Re closes it.
 /// </summary>
 public class DlgHostRename : DlgPanel
 {
@@ -45,6 +45,10 @@ public class DlgHostRename : DlgPanel
 
     private void OnOkClick()
     {
-        UEC2SDlv.RenameRole(UEGlobal.GetHostPlayerID(), _nameInput.value.Trim());
+        string name = _nameInput.value.Trim();
+        if (UEGlobal.CheckNameBadWords(name))
+        {
+            UEC2SDlv.RenameRole(UEGlobal.GetHostPlayerID(), name);
+        }
     }
 }

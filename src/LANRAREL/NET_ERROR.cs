@@ -54,5 +54,6 @@ namespace LANRAREL
         ERR_NOT_MARRIED = 45,
         ERR_TEAM_ALREADY_IN = 46,
         ERR_NOT_ENGAGED = 47,
+        ERR_NAME_EMPTY = 48,
     }
 }

@@ -34,7 +34,7 @@ public partial class GSLink
         re.uclient_sid = p.uclient_sid;
         if (mRole == null || mRole.id != p.roleid || name.Length == 0 || mStore.FindRole(name) != null)
         {
-            re.retcode = mStore.FindRole(name) != null ? (int)NET_ERROR.ERR_NAME_EXIST : (int)NET_ERROR.ERR_ROLE_FORBID;
+            re.retcode = (int)(name.Length == 0 ? NET_ERROR.ERR_NAME_EMPTY : mStore.FindRole(name) != null ? NET_ERROR.ERR_NAME_EXIST : NET_ERROR.ERR_ROLE_FORBID);
             Send(re);
             return;
         }

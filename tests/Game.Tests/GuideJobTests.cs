@@ -27,8 +27,8 @@ namespace Game.Tests
             });
         }
     
-        // A new role's rename task brings the rename dialog: a taken name is refused, a random
-        // name from the stand-in is drawn and taken.
+        // A new role's rename task brings the rename dialog: a name with a space and a taken name
+        // are refused, a random name from the stand-in is drawn and taken.
         [Fact]
         public void FirstRename_TakesARandomNameAndRefusesATakenOne()
         {
@@ -40,6 +40,9 @@ namespace Game.Tests
             {
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHostRename>));
                 DlgHostRename dlg = UIManager.Instance.GetDialog<DlgHostRename>();
+                Play.Type(loop, dlg._nameInput, "Ro wan");
+                Play.Click(loop, dlg._okButton);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Play.Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "A name may not hold a space.")));
                 Play.Type(loop, dlg._nameInput, "Rowan1");
                 Play.Click(loop, dlg._okButton);
                 Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgTipMan>() && Play.Shows(loop, UIManager.Instance.GetDialog<DlgTipMan>()._notifyLabel, "This name is taken.")));
