@@ -51,10 +51,25 @@ public class DlgTeamNearPlayer : DlgPanel
     {
         base.Tick();
         UEPlayerMan playerMan = UEGlobal.GetPlayerMan();
-        if (playerMan != null && playerMan.GetPlayerDict().Count != mPlayers.Count)
+        if (playerMan != null && (playerMan.GetPlayerDict().Count != mPlayers.Count || NameChanged()))
         {
             UpdateView();
         }
+    }
+
+    // A player shown whose name has come or changed since.
+    private bool NameChanged()
+    {
+        for (int i = 0; i < mPlayers.Count; i++)
+        {
+            DlgGridCell cell = _playerView.GetCell(i);
+            string name = mPlayers[i].Name != null ? mPlayers[i].Name : string.Empty;
+            if (cell != null && cell.GetCellComponent<UILabel>(0).text != name)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     public void UpdateView()

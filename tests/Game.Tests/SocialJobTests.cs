@@ -319,7 +319,7 @@ namespace Game.Tests
                 Assert.True(team.IsShow());
                 Play.Click(loop, team.InviteBtn);
                 DlgTeamNearPlayer near = UIManager.Instance.GetDialog<DlgTeamNearPlayer>();
-                Assert.True(Play.RunUntil(loop, () => near._playerView.GetCellCount() == 1));
+                Assert.True(Play.RunUntil(loop, () => near._playerView.GetCellCount() == 1 && Play.Shows(loop, near._playerView.GetCell(0).GetCellComponent<UILabel>(0), "Second")));
                 Play.Click(loop, near._playerView.GetCell(0));
                 Play.Click(loop, near.InviteBtn);
 
@@ -359,16 +359,12 @@ namespace Game.Tests
                     && team._memberView.GetCell(0).GetCellComponent<UISprite>(2).gameObject.activeSelf));
                 Assert.Equal(other.id, server.Store.teams[0].leader);
 
-                // The other player renames: the players nearby name him anew.
+                // The other player renames: the open list of the players nearby names him anew.
                 RenameRole rename = new RenameRole();
                 rename.roleid = other.id;
                 rename.new_name = UEDataUtil.MarshalString("Third");
                 bot.Send(rename);
                 Assert.NotNull(bot.Wait<RenameRole_Re>(r => r.retcode == 0));
-                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetElsePlayer(other.id).Name == "Third"));
-                Play.Click(loop, near.transform.Find(DlgPanel.BACK_BUTTON_NAME));
-                Play.Click(loop, team.InviteBtn);
-                near = UIManager.Instance.GetDialog<DlgTeamNearPlayer>();
                 Assert.True(Play.RunUntil(loop, () => near._playerView.GetCellCount() == 1 && Play.Shows(loop, near._playerView.GetCell(0).GetCellComponent<UILabel>(0), "Third")));
             });
         }
