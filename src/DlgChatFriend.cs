@@ -64,7 +64,7 @@ public class DlgChatFriend : DlgPanel
     }
 
     // The talk with a friend: the lines kept with him, then those he sent while the host was away.
-    private void ChatWith(long roleid)
+    public void ChatWith(long roleid)
     {
         mChosen = roleid;
         UEFriendMan.FRIEND friend = UEGlobal.GetFriendMan().GetFriendByID(roleid);

@@ -45,13 +45,18 @@ public class DlgChatMain : DlgPanel
         _tabView.SelectCell(MAIL_TAB, true);
     }
 
-    // Opens the friend tab to talk with a friend.
+    // Opens the friend tab on the talk with a friend.
     public static void ChatWithFriend(long roleid)
     {
         DlgChatMain dlg = UEGlobal.GetUIMan().OpenDialog<DlgChatMain>(false);
         if (dlg != null)
         {
             dlg.SelectFriendTab(true);
+            DlgChatFriend friend = UEGlobal.GetUIMan().GetDialog<DlgChatFriend>();
+            if (friend != null)
+            {
+                friend.ChatWith(roleid);
+            }
         }
     }
 

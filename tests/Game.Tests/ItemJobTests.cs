@@ -485,6 +485,7 @@ namespace Game.Tests
                 recruit.level = 3;
                 recruit.equipment.Add(new GSItem { slot = 0, tid = 1001, count = 1, reinforce = 2 });
                 role.followers.Add(recruit.id);
+                role.messages.Add(new GSMessage { sender = recruit.id, text = "well met", time = 1, read = true });
                 GSRole second = server.Store.NewRole(server.Store.FindAccount("test"), 0, 0, 0);
                 second.name = "Beta";
                 second.level = 7;
@@ -526,6 +527,10 @@ namespace Game.Tests
                 Play.Click(loop, Dlg<DlgObserveMain>()._propButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgPlayerProp>));
                 Assert.Contains("DlgPlayerProp/_gridView/Cell0/Value1  label=\"440\"", loop.Execute("dump"));
+
+                // The first recruit's chat button makes him a friend and opens his talk.
+                Play.Click(loop, Dlg<DlgGeneralize>()._followerView.GetCell(0).GetComponent<DlgGeneralizeCell>().ChatBtn);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgChatFriend>() && loop.Execute("dump").Contains("label=\"Alpha: well met\"")));
             });
         }
     }
