@@ -23,7 +23,6 @@ public class DlgChatFriend : DlgPanel
     private List<UEFriendMan.FRIEND> mFriends;
     private long mChosen;
     private List<ChatMsg> mMsgs = new List<ChatMsg>();
-    private ChatMsg mLastShown;
 
     public override void OnInit()
     {
@@ -50,16 +49,6 @@ public class DlgChatFriend : DlgPanel
         if (chatMan != null)
         {
             chatMan.SetChattingFriend(0);
-        }
-    }
-
-    protected override void Tick()
-    {
-        base.Tick();
-        List<ChatMsg> msgs = UEChatMan.GetFriendMsgs(mChosen);
-        if ((msgs.Count > 0 ? msgs[msgs.Count - 1] : null) != mLastShown)
-        {
-            UpdateView();
         }
     }
 
@@ -95,7 +84,6 @@ public class DlgChatFriend : DlgPanel
             _friendView.UpdateView();
         }
         mMsgs = new List<ChatMsg>(UEChatMan.GetFriendMsgs(mChosen));
-        mLastShown = mMsgs.Count > 0 ? mMsgs[mMsgs.Count - 1] : null;
         if (_msgView != null)
         {
             _msgView.Init(mMsgs.Count, OnMsgCellCreate);

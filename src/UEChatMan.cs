@@ -217,7 +217,7 @@ public class UEChatMan
     }
 
     /// <summary>
-    /// The messages cached for the friend join his talk, read.
+    /// The messages cached for the friend join his talk, read; his talk, when open, shows them.
     /// </summary>
     public void RebuildFriendChatContent(long roleid)
     {
@@ -231,6 +231,11 @@ public class UEChatMan
             mCachedNewMsgs.Remove(roleid);
         }
         mSavedFriendNewMsgs.Remove(roleid);
+        DlgChatFriend dlg = UEGlobal.GetUIMan().GetDialog<DlgChatFriend>();
+        if (dlg != null && IsChattingWithFriend(roleid))
+        {
+            dlg.UpdateView();
+        }
     }
 
     public void AddSavedFriendNewMsg(long roleid)
