@@ -2,18 +2,23 @@ using LANRAREL.Common;
 
 public class UEGSS2CHorcruxLatticeInfo : UEGSCmd
 {
-    // An unlocked node of a horcrux's lattice and its power-up level.
+    // An unlocked node of a horcrux's lattice, its power-up level and its edge colours.
     public class NodeInfo
     {
         public int horcrux_id;
         public int node_id;
         public int power_up_level;
+        public int[] edge_colors = new int[UEHostHorcruxLattice.EDGE_NUM];
 
         public void Marshal(OctetsStreamLE os)
         {
             os.marshal(horcrux_id);
             os.marshal(node_id);
             os.marshal(power_up_level);
+            for (int i = 0; i < edge_colors.Length; i++)
+            {
+                os.marshal(edge_colors[i]);
+            }
         }
 
         public void UnMarshal(OctetsStreamLE os)
@@ -21,6 +26,10 @@ public class UEGSS2CHorcruxLatticeInfo : UEGSCmd
             horcrux_id = os.unmarshal_int();
             node_id = os.unmarshal_int();
             power_up_level = os.unmarshal_int();
+            for (int i = 0; i < edge_colors.Length; i++)
+            {
+                edge_colors[i] = os.unmarshal_int();
+            }
         }
     }
 

@@ -279,7 +279,7 @@ public class UEHostHorcruxLattice
         return GetLinkValFromAddOnConf(conf, addonId, level);
     }
 
-    // The nodes unlocked before, at their power-up levels, as the server keeps them.
+    // The nodes unlocked before, at their power-up levels and edge colours, as the server keeps them.
     public void HorcruxLatticeInfoRe(UEGSS2CHorcruxLatticeInfo cmd)
     {
         LastInfo = cmd;
@@ -291,6 +291,7 @@ public class UEHostHorcruxLattice
             {
                 Unlock(lattice, node);
                 node.PowerUpLevel = cmd.nodes[i].power_up_level;
+                SetEdgeColors(node, cmd.nodes[i].edge_colors);
             }
         }
         RefreshDialog();
@@ -305,6 +306,12 @@ public class UEHostHorcruxLattice
         LatticeNode next = GetLatticeNodeByID(lattice, node.id + 1);
         if (next != null && next.state == LatticeNodeState.Locked)
             next.state = LatticeNodeState.Inactive;
+    }
+
+    private static void SetEdgeColors(LatticeNode node, int[] colors)
+    {
+        for (int e = 0; e < EDGE_NUM; e++)
+            node.edge[e].color = (EdgeColor)colors[e];
     }
 
     private LatticeNode CurNode(int nodeId)
@@ -342,10 +349,15 @@ public class UEHostHorcruxLattice
     }
 
     /// <summary>
-    /// The server washed the node's edges. Neither this answer nor the lattice info carries the
-    /// new colours, so the lattice keeps the ones it has.
+    /// The server washed the node's edges: they take the colours it sends.
     /// </summary>
     public void HorcruxLatticeRe_washedge(UEGSS2CHorcruxLattice_Re cmd)
     {
+        if (cmd.retcode != 0)
+            return;
+        LatticeNode node = CurNode(cmd.node_id);
+        if (node != null)
+            SetEdgeColors(node, cmd.edge_colors);
+        RefreshDialog();
     }
 }

@@ -4,7 +4,8 @@ using System.Collections.Generic;
 
 public partial class GSWorld
 {
-    // The unlocked lattice nodes ("lattice.HORCRUX.NODE" holds 1 plus the power-up level).
+    // The unlocked lattice nodes ("lattice.HORCRUX.NODE" holds 1 plus the power-up level) and their
+    // edges' colours.
     private void SendLatticeInfo()
     {
         List<UEGSS2CHorcruxLatticeInfo.NodeInfo> nodes = new List<UEGSS2CHorcruxLatticeInfo.NodeInfo>();
@@ -17,6 +18,10 @@ public partial class GSWorld
                 node.horcrux_id = int.Parse(key[1]);
                 node.node_id = int.Parse(key[2]);
                 node.power_up_level = v.Value - 1;
+                for (int e = 0; e < UEHostHorcruxLattice.EDGE_NUM; e++)
+                {
+                    node.edge_colors[e] = Var(v.Key + ".edge" + e);
+                }
                 nodes.Add(node);
             }
         }

@@ -240,7 +240,7 @@ public partial class GSWorld
         else if (cmd is UEGSC2SHorcruxLatticeWashEdge)
         {
             UEGSC2SHorcruxLatticeWashEdge op = (UEGSC2SHorcruxLatticeWashEdge)cmd;
-            Lattice(LATTICE_WASH, op.horcrux_id, op.node_id, (op.locked_edge_0_id >= 0 ? 1 : 0) + (op.locked_edge_1_id >= 0 ? 1 : 0));
+            Lattice(LATTICE_WASH, op.horcrux_id, op.node_id, op.locked_edge_0_id, op.locked_edge_1_id);
         }
         else if (cmd is UEGSC2SAwakeStar)
         {
@@ -929,8 +929,10 @@ public partial class GSWorld
 
     // A node is unlocked once, when its horcrux is unlocked at the level the lattice template asks
     // and the role pays its unlock items; then it is powered up level by level (each level's items,
-    // at its success rate) and its edges are washed (the wash items and those of the locked edges).
-    private void Lattice(int opType, int horcrux, int node, int lockedEdges = 0)
+    // at its success rate) and its edges are washed (the wash items and those of the locked edges):
+    // each edge not locked takes a colour the window's link rows count, Red to Green, kept in
+    // "lattice.HORCRUX.NODE.edgeE".
+    private void Lattice(int opType, int horcrux, int node, int lockedEdge0 = -1, int lockedEdge1 = -1)
     {
         string key = "lattice." + horcrux + "." + node;
         int level = Var(key);
@@ -948,15 +950,30 @@ public partial class GSWorld
         }
         else if (ok)
         {
+            int lockedEdges = (lockedEdge0 >= 0 ? 1 : 0) + (lockedEdge1 >= 0 ? 1 : 0);
             int lockCost = lockedEdges >= 2 ? conf.lockTwoNum : lockedEdges == 1 ? conf.lockOneNum : 0;
             ok = level > 0 && Have(conf.washItem) >= (conf.washItem == conf.lockItem ? conf.washNum + lockCost : conf.washNum)
                 && Pay(0, conf.washItem, conf.washNum, conf.lockItem, lockCost);
         }
-        if (ok)
-        {
-            Bump(opType == LATTICE_WASH ? key + ".wash" : key);
-        }
         UEGSS2CHorcruxLattice_Re re = Make<UEGSS2CHorcruxLattice_Re>();
+        if (ok && opType == LATTICE_WASH)
+        {
+            System.Random random = new System.Random();
+            for (int e = 0; e < UEHostHorcruxLattice.EDGE_NUM; e++)
+            {
+                // The window sends a locked edge by its id in the lattice, four a node from 1.
+                int edgeId = (node - 1) * UEHostHorcruxLattice.EDGE_NUM + e + 1;
+                if (edgeId != lockedEdge0 && edgeId != lockedEdge1)
+                {
+                    mRole.vars[key + ".edge" + e] = random.Next((int)UEHostHorcruxLattice.EdgeColor.Red, (int)UEHostHorcruxLattice.EdgeColor.Purple);
+                }
+                re.edge_colors[e] = Var(key + ".edge" + e);
+            }
+        }
+        else if (ok)
+        {
+            Bump(key);
+        }
         re.retcode = ok ? (int)GS_ERROR.ERR_SUCCESS : (int)GS_ERROR.ERR_FATAL_ERR;
         re.op_type = opType;
         re.node_id = node;

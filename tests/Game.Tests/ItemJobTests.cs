@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using Player;
 using Xunit;
 
@@ -359,7 +360,7 @@ namespace Game.Tests
         [Fact]
         public void Horcrux_UnlockedThenALatticeNodeUnlockedPoweredUpAndWashed()
         {
-            InWorld((server, role) => role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 3 }), (loop, server, role) =>
+            InWorld((server, role) => role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 2 }), (loop, server, role) =>
             {
                 DlgEquipMain main = OpenEquipMain(loop);
                 Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.horcrux));
@@ -368,10 +369,14 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("DlgHorcrux/_stageLabel  label=\"1\"")));
                 Assert.Contains(4001u, role.horcruxes);
 
+                // Node 1 can be unlocked: the horcrux's cell and the main screen's button show the red point.
                 Assert.True(Play.Shows(loop, Dlg<DlgHorcruxMain>()._gridViewTab.GetCell(DlgHorcruxMain.LATTICE_TAB).GetComponentInChildren<UILabel>(), "Lattice"));
                 Play.Click(loop, Dlg<DlgHorcruxMain>()._gridViewTab.GetCell(DlgHorcruxMain.LATTICE_TAB));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHorcruxLattice>));
                 DlgHorcruxLattice lattice = Dlg<DlgHorcruxLattice>();
+                Func<bool> lit = () => loop.Execute("dump").Contains("_uiGridBase/Horcrux/RedPointRed\n")
+                    && loop.Execute("dump").Contains("DlgMain/_openMainButtons/RedPointRed\n");
+                Assert.True(Play.RunUntil(loop, lit));
                 Play.Click(loop, lattice.Nodes[0].response_button);
                 Play.Click(loop, lattice.UnlockBtn);
                 Assert.True(Play.RunUntil(loop, () => role.vars.ContainsKey("lattice.4001.1")));
@@ -383,9 +388,25 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => role.vars["lattice.4001.1"] == 2));
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Node0/power_up_level_label  label=\"+1\"")));
 
+                // The next power-up wants two stones and node 2 stage 2: the red point goes out.
+                Assert.True(Play.RunUntil(loop, () => !loop.Execute("dump").Contains("RedPointRed\n")));
+
+                // The wash colours node 1's four grey edges; the window counts them by colour.
+                Assert.Equal(4, Regex.Matches(loop.Execute("dump"), "Node0/edge_\\d_inactive\n").Count);
                 Play.Click(loop, lattice.WashEdgeBtn);
-                Assert.True(Play.RunUntil(loop, () => role.vars.ContainsKey("lattice.4001.1.wash")));
-                Assert.Equal(1, role.equip_pack[0].count);
+                Func<int> links = () =>
+                {
+                    int n = 0;
+                    foreach (Match m in Regex.Matches(loop.Execute("dump"), "LinkAttrView/Link\\d/link_num  label=\"(\\d)\""))
+                        n += int.Parse(m.Groups[1].Value);
+                    return n;
+                };
+                Assert.True(Play.RunUntil(loop, () => links() == 4));
+                string dump = loop.Execute("dump");
+                Assert.Equal(4, Regex.Matches(dump, "Node0/edge_\\d_sprite\n").Count);
+                Assert.DoesNotContain("_inactive\n", dump);
+                Assert.Contains("WashEdgeItemNum  label=\"0/1\"", dump);
+                Assert.Empty(role.equip_pack);
             });
         }
 
@@ -426,6 +447,11 @@ namespace Game.Tests
             {
                 role.horcruxes.Add(4001);
                 role.vars["lattice.4001.1"] = 2;
+                // Node 1 washed before: two red edges, a yellow and a green one.
+                role.vars["lattice.4001.1.edge0"] = (int)UEHostHorcruxLattice.EdgeColor.Red;
+                role.vars["lattice.4001.1.edge1"] = (int)UEHostHorcruxLattice.EdgeColor.Yellow;
+                role.vars["lattice.4001.1.edge2"] = (int)UEHostHorcruxLattice.EdgeColor.Red;
+                role.vars["lattice.4001.1.edge3"] = (int)UEHostHorcruxLattice.EdgeColor.Green;
                 role.vars["growth.1.3301"] = 1;
             }, (loop, server, role) =>
             {
@@ -435,6 +461,11 @@ namespace Game.Tests
                 Play.Click(loop, Dlg<DlgHorcruxMain>()._gridViewTab.GetCell(DlgHorcruxMain.LATTICE_TAB));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHorcruxLattice>));
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Node0/power_up_level_label  label=\"+1\"")));
+                string dump = loop.Execute("dump");
+                Assert.Contains("LinkAttrView/Link1/link_num  label=\"2\"", dump);
+                Assert.Contains("LinkAttrView/Link2/link_num  label=\"1\"", dump);
+                Assert.Contains("LinkAttrView/Link4/link_num  label=\"1\"", dump);
+                Assert.Equal(UnityEngine.Color.green, Dlg<DlgHorcruxLattice>().Nodes[0].edge_3_sprite.color);
 
                 Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.wing));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgWingMain>));

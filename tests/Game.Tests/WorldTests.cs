@@ -1,7 +1,6 @@
 using System;
 using LANRAREL.Common;
 using Player;
-using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -45,45 +44,6 @@ namespace Game.Tests
                 Deliver(state);
                 Assert.True(host.isInvader());
                 Assert.False(host.IsPathMoving());
-            });
-        }
-
-        // Horcrux 4001 at stage 1, as the server sends the host's horcruxes.
-        private static void HorcruxAtStage1()
-        {
-            UEGSS2CHorcruxInfo info = GSWorld.Make<UEGSS2CHorcruxInfo>();
-            info.attrs = new[] { new UEGSS2CHorcruxInfo.Attr { HorcruxID = 4001, HorcruxLevel = 1 } };
-            Deliver(info);
-        }
-
-        private static void LatticeNodeUnlocked(int nodeId)
-        {
-            UEGSS2CHorcruxLattice_Re re = GSWorld.Make<UEGSS2CHorcruxLattice_Re>();
-            re.node_id = nodeId;
-            re.op_type = 1;
-            Deliver(re);
-        }
-
-        [Fact]
-        public void LatticeRedPointLightsMainButtonWhileANodeCanUnlock()
-        {
-            InWorld((loop, host) =>
-            {
-                Transform button = UEGlobal.GetUIMan().GetDialog<DlgMain>()._openMainButtons.transform;
-                Func<bool> lit = () =>
-                {
-                    Transform point = button.Find(DlgButton.RED_POINT_NAME + DlgButton.RedPointType.Red);
-                    return point != null && point.gameObject.activeSelf;
-                };
-
-                HorcruxAtStage1();
-                Assert.True(Play.RunUntil(loop, lit, 3000));
-
-                // Node 1 unlocked: node 2 waits for stage 2, node 1's power-up for items. The node's
-                // answer is for the horcrux that the lattice window chose, as it chooses one here.
-                Assert.NotNull(UEGlobal.GetHostHorcruxLatticeMan().GetLatticeByHorcruxID(4001));
-                LatticeNodeUnlocked(1);
-                Assert.True(Play.RunUntil(loop, () => !lit(), 3000));
             });
         }
     }
