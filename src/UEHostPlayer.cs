@@ -316,6 +316,9 @@ public class UEHostPlayer : UEPlayer
         //获取卡牌绑定信息
         UEC2SDlv.GetRoleBindInfo(CID);
 
+        // The referral info, which the referral window reads as it opens.
+        UEC2SDlv.GetSpreadInfo();
+
         //获取红包相关信息
         if (!UEGlobal.IsServerCentral() && !UEPlayerUtil.IsHostInChaosMazeMap())
         {

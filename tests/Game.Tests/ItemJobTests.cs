@@ -524,13 +524,9 @@ namespace Game.Tests
             {
                 Play.Click(loop, Play.OpenMainMenu(loop)._generalizeButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGeneralizeMain>));
-                // The bind page asks for the recruits; the recruits page lists them.
-                DlgGeneralizeMain referral = Dlg<DlgGeneralizeMain>();
-                Assert.True(Play.Shows(loop, referral.TabView.GetCell(1).GetComponentInChildren<UILabel>(), "My referrer"));
-                Play.Click(loop, referral.TabView.GetCell(1));
-                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetSpreadInfo().mInfo != null && UEGlobal.GetSpreadInfo().mInfo.followers.Count == 2));
-                Play.Click(loop, referral.TabView.GetCell(0));
+                // The recruits page lists the recruits as the window opens.
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGeneralize>));
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, Dlg<DlgGeneralize>()._countLabel, "2/2")));
                 DlgGeneralizeCell recruit = Dlg<DlgGeneralize>()._followerView.GetCell(0).GetComponent<DlgGeneralizeCell>();
                 Play.Click(loop, recruit.ObserveBtn);
 
