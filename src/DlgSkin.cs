@@ -33,6 +33,7 @@ public class DlgSkin : DlgPanel
         if (_skinView != null)
         {
             _skinView.Init(mSkins.Count, OnSkinCellCreate, OnSkinCellSelect);
+            _skinView.UpdateView();
         }
     }
 

@@ -100,6 +100,12 @@ namespace Game.Tests
                 Assert.Equal(5003u, UIManager.Instance.GetDialog<DlgQuickAction>()._content.GetComponent<DlgInventoryItem>().IvtrItem.Tid);
                 Play.Click(loop, UIManager.Instance.GetDialog<DlgQuickAction>()._okButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSkinMain>));
+                // The skin page names the host's skin; its tap shows its detail.
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgSkin>));
+                DlgSkin skins = UIManager.Instance.GetDialog<DlgSkin>();
+                Assert.True(Play.Shows(loop, skins._skinView.GetCell(0).GetCellComponent<UILabel>(0), "mage robe"));
+                Play.Click(loop, skins._skinView.GetCell(0));
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("DlgSkinDetail/_nameLabel  label=\"mage robe\"")));
             });
         }
 
