@@ -18,9 +18,10 @@ public class DlgMinionMain : DlgPanel
     }
 
     // The servant tab opens the servants' collection, the mount tab the mounts, the shape tab the
-    // servants' shapes and awakenings.
+    // servants' shapes and awakenings; only the chosen tab's page stays open.
     private void OnTabSelect(DlgGridCell cell, int index)
     {
+        ClosePagesBut(index);
         if (index == SERVANT_TAB)
         {
             UEGlobal.GetUIMan().OpenDialog<DlgServantCollection>(false);
@@ -32,6 +33,29 @@ public class DlgMinionMain : DlgPanel
         else if (index == SHAPE_TAB)
         {
             UEGlobal.GetUIMan().OpenDialog<DlgServantShape>(false);
+        }
+    }
+
+    public override void OnClose()
+    {
+        base.OnClose();
+        ClosePagesBut(-1);
+    }
+
+    // Closes the pages of the tabs other than index (all of them for -1).
+    private static void ClosePagesBut(int index)
+    {
+        if (index != SERVANT_TAB)
+        {
+            UEGlobal.GetUIMan().CloseDialog<DlgServantCollection>();
+        }
+        if (index != MOUNT_TAB)
+        {
+            UEGlobal.GetUIMan().CloseDialog<DlgMount>();
+        }
+        if (index != SHAPE_TAB)
+        {
+            UEGlobal.GetUIMan().CloseDialog<DlgServantShape>();
         }
     }
 

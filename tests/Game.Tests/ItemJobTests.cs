@@ -487,8 +487,10 @@ namespace Game.Tests
             {
                 Play.Click(loop, Play.OpenMainMenu(loop)._minionButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMinionMain>));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgServantCollection>));
                 Play.Click(loop, Dlg<DlgMinionMain>()._gridViewTab.GetCell(DlgMinionMain.SHAPE_TAB));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgServantShape>));
+                Assert.False(Play.IsShown<DlgServantCollection>());
                 DlgAwakeInfo info = Dlg<DlgAwakeInfo>();
                 Assert.True(Play.RunUntil(loop, () => info._awakeView.GetCellCount() == 1));
                 Play.Click(loop, info._awakeView.GetCell(0));
@@ -503,6 +505,11 @@ namespace Game.Tests
                 Play.Click(loop, Dlg<DlgAwakeStar>().StarUpBtn);
                 Assert.True(Notified(loop, "You lack the items this needs."));
                 Assert.Equal(1, role.awakes[9401]);
+
+                // The servant window's back button closes its page with it.
+                Play.Click(loop, Dlg<DlgMinionMain>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Assert.True(Play.RunUntil(loop, () => !Play.IsShown<DlgMinionMain>()));
+                Assert.False(Play.IsShown<DlgServantShape>());
             });
         }
 
