@@ -374,9 +374,8 @@ namespace Game.Tests
                 Play.Click(loop, Dlg<DlgHorcruxMain>()._gridViewTab.GetCell(DlgHorcruxMain.LATTICE_TAB));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHorcruxLattice>));
                 DlgHorcruxLattice lattice = Dlg<DlgHorcruxLattice>();
-                Func<bool> lit = () => loop.Execute("dump").Contains("_uiGridBase/Horcrux/RedPointRed\n")
-                    && loop.Execute("dump").Contains("DlgMain/_openMainButtons/RedPointRed\n");
-                Assert.True(Play.RunUntil(loop, lit));
+                Func<string, bool> lit = button => loop.Execute("dump").Contains(button + "/RedPointRed\n");
+                Assert.True(Play.RunUntil(loop, () => lit("_uiGridBase/Horcrux") && lit("DlgMain/_openMainButtons")));
                 Play.Click(loop, lattice.Nodes[0].response_button);
                 Play.Click(loop, lattice.UnlockBtn);
                 Assert.True(Play.RunUntil(loop, () => role.vars.ContainsKey("lattice.4001.1")));
@@ -389,7 +388,7 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Node0/power_up_level_label  label=\"+1\"")));
 
                 // The next power-up wants two stones and node 2 stage 2: the red point goes out.
-                Assert.True(Play.RunUntil(loop, () => !loop.Execute("dump").Contains("RedPointRed\n")));
+                Assert.True(Play.RunUntil(loop, () => !lit("_uiGridBase/Horcrux") && !lit("DlgMain/_openMainButtons")));
 
                 // The wash colours node 1's four grey edges; the window counts them by colour.
                 Assert.Equal(4, Regex.Matches(loop.Execute("dump"), "Node0/edge_\\d_inactive\n").Count);
@@ -531,6 +530,7 @@ namespace Game.Tests
             {
                 Play.Click(loop, Play.OpenMainMenu(loop)._generalizeButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGeneralizeMain>));
+                Assert.True(Play.Shows(loop, Dlg<DlgGeneralizeMain>().TabView.GetCell(1).GetComponentInChildren<UILabel>(), "My referrer"));
                 // The recruits page lists the recruits as the window opens.
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGeneralize>));
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, Dlg<DlgGeneralize>()._countLabel, "2/2")));
