@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using Player;
 using Xunit;
 
@@ -377,7 +378,7 @@ namespace Game.Tests
         [Fact]
         public void Horcrux_UnlockedThenALatticeNodeUnlockedPoweredUpAndWashed()
         {
-            InWorld((server, role) => role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 3 }), (loop, server, role) =>
+            InWorld((server, role) => role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 2 }), (loop, server, role) =>
             {
                 DlgEquipMain main = OpenEquipMain(loop);
                 Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.horcrux));
@@ -386,10 +387,13 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("DlgHorcrux/_stageLabel  label=\"1\"")));
                 Assert.Contains(4001u, role.horcruxes);
 
+                // Node 1 can be unlocked: the horcrux's cell and the main screen's button show the red point.
                 Assert.True(Play.Shows(loop, Dlg<DlgHorcruxMain>()._gridViewTab.GetCell(DlgHorcruxMain.LATTICE_TAB).GetComponentInChildren<UILabel>(), "Lattice"));
                 Play.Click(loop, Dlg<DlgHorcruxMain>()._gridViewTab.GetCell(DlgHorcruxMain.LATTICE_TAB));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHorcruxLattice>));
                 DlgHorcruxLattice lattice = Dlg<DlgHorcruxLattice>();
+                Func<string, bool> lit = button => loop.Execute("dump").Contains(button + "/RedPointRed\n");
+                Assert.True(Play.RunUntil(loop, () => lit("_uiGridBase/Horcrux") && lit("DlgMain/_openMainButtons")));
                 Play.Click(loop, lattice.Nodes[0].response_button);
                 Play.Click(loop, lattice.UnlockBtn);
                 Assert.True(Play.RunUntil(loop, () => role.vars.ContainsKey("lattice.4001.1")));
@@ -401,9 +405,25 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => role.vars["lattice.4001.1"] == 2));
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Node0/power_up_level_label  label=\"+1\"")));
 
+                // The next power-up wants two stones and node 2 stage 2: the red point goes out.
+                Assert.True(Play.RunUntil(loop, () => !lit("_uiGridBase/Horcrux") && !lit("DlgMain/_openMainButtons")));
+
+                // The wash colours node 1's four grey edges; the window counts them by colour.
+                Assert.Equal(4, Regex.Matches(loop.Execute("dump"), "Node0/edge_\\d_inactive\n").Count);
                 Play.Click(loop, lattice.WashEdgeBtn);
-                Assert.True(Play.RunUntil(loop, () => role.vars.ContainsKey("lattice.4001.1.wash")));
-                Assert.Equal(1, role.equip_pack[0].count);
+                Func<int> links = () =>
+                {
+                    int n = 0;
+                    foreach (Match m in Regex.Matches(loop.Execute("dump"), "LinkAttrView/Link\\d/link_num  label=\"(\\d)\""))
+                        n += int.Parse(m.Groups[1].Value);
+                    return n;
+                };
+                Assert.True(Play.RunUntil(loop, () => links() == 4));
+                string dump = loop.Execute("dump");
+                Assert.Equal(4, Regex.Matches(dump, "Node0/edge_\\d_sprite\n").Count);
+                Assert.DoesNotContain("_inactive\n", dump);
+                Assert.Contains("WashEdgeItemNum  label=\"0/1\"", dump);
+                Assert.Empty(role.equip_pack);
             });
         }
 
@@ -444,6 +464,11 @@ namespace Game.Tests
             {
                 role.horcruxes.Add(4001);
                 role.vars["lattice.4001.1"] = 2;
+                // Node 1 washed before: two red edges, a yellow and a green one.
+                role.vars["lattice.4001.1.edge0"] = (int)UEHostHorcruxLattice.EdgeColor.Red;
+                role.vars["lattice.4001.1.edge1"] = (int)UEHostHorcruxLattice.EdgeColor.Yellow;
+                role.vars["lattice.4001.1.edge2"] = (int)UEHostHorcruxLattice.EdgeColor.Red;
+                role.vars["lattice.4001.1.edge3"] = (int)UEHostHorcruxLattice.EdgeColor.Green;
                 role.vars["growth.1.3301"] = 1;
             }, (loop, server, role) =>
             {
@@ -453,6 +478,11 @@ namespace Game.Tests
                 Play.Click(loop, Dlg<DlgHorcruxMain>()._gridViewTab.GetCell(DlgHorcruxMain.LATTICE_TAB));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgHorcruxLattice>));
                 Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Node0/power_up_level_label  label=\"+1\"")));
+                string dump = loop.Execute("dump");
+                Assert.Contains("LinkAttrView/Link1/link_num  label=\"2\"", dump);
+                Assert.Contains("LinkAttrView/Link2/link_num  label=\"1\"", dump);
+                Assert.Contains("LinkAttrView/Link4/link_num  label=\"1\"", dump);
+                Assert.Equal(UnityEngine.Color.green, Dlg<DlgHorcruxLattice>().Nodes[0].edge_3_sprite.color);
 
                 Play.Click(loop, main.GetTabCell(DlgEquipMain.ChildPanelEnum.wing));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgWingMain>));
@@ -474,8 +504,10 @@ namespace Game.Tests
             {
                 Play.Click(loop, Play.OpenMainMenu(loop)._minionButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgMinionMain>));
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgServantCollection>));
                 Play.Click(loop, Dlg<DlgMinionMain>()._gridViewTab.GetCell(DlgMinionMain.SHAPE_TAB));
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgServantShape>));
+                Assert.False(Play.IsShown<DlgServantCollection>());
                 DlgAwakeInfo info = Dlg<DlgAwakeInfo>();
                 Assert.True(Play.RunUntil(loop, () => info._awakeView.GetCellCount() == 1));
                 Play.Click(loop, info._awakeView.GetCell(0));
@@ -490,6 +522,11 @@ namespace Game.Tests
                 Play.Click(loop, Dlg<DlgAwakeStar>().StarUpBtn);
                 Assert.True(Notified(loop, "You lack the items this needs."));
                 Assert.Equal(1, role.awakes[9401]);
+
+                // The servant window's back button closes its page with it.
+                Play.Click(loop, Dlg<DlgMinionMain>().transform.Find(DlgPanel.BACK_BUTTON_NAME));
+                Assert.True(Play.RunUntil(loop, () => !Play.IsShown<DlgMinionMain>()));
+                Assert.False(Play.IsShown<DlgServantShape>());
             });
         }
 
@@ -512,13 +549,10 @@ namespace Game.Tests
             {
                 Play.Click(loop, Play.OpenMainMenu(loop)._generalizeButton);
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGeneralizeMain>));
-                // The bind page asks for the recruits; the recruits page lists them.
-                DlgGeneralizeMain referral = Dlg<DlgGeneralizeMain>();
-                Assert.True(Play.Shows(loop, referral.TabView.GetCell(1).GetComponentInChildren<UILabel>(), "My referrer"));
-                Play.Click(loop, referral.TabView.GetCell(1));
-                Assert.True(Play.RunUntil(loop, () => UEGlobal.GetSpreadInfo().mInfo != null && UEGlobal.GetSpreadInfo().mInfo.followers.Count == 2));
-                Play.Click(loop, referral.TabView.GetCell(0));
+                Assert.True(Play.Shows(loop, Dlg<DlgGeneralizeMain>().TabView.GetCell(1).GetComponentInChildren<UILabel>(), "My referrer"));
+                // The recruits page lists the recruits as the window opens.
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgGeneralize>));
+                Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, Dlg<DlgGeneralize>()._countLabel, "2/2")));
                 DlgGeneralizeCell recruit = Dlg<DlgGeneralize>()._followerView.GetCell(0).GetComponent<DlgGeneralizeCell>();
                 Play.Click(loop, recruit.ObserveBtn);
 
