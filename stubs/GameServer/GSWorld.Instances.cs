@@ -25,6 +25,8 @@ public partial class GSWorld
     // The seconds the arena counts down before its fight starts.
     private const int ARENA_COUNT_DOWN = 5;
     private System.Threading.Timer mArenaTimer;
+    // Whether the arena's count-down has been sent: at its clock's first second, the host in it.
+    private bool mArenaCounted;
 
     private int Entries(int tid)
     {
@@ -39,7 +41,8 @@ public partial class GSWorld
     }
 
     // The role goes into the dungeon's instance at its entry, counted; it comes back where it left.
-    // An arena ends when its time is up.
+    // An arena counts down at its clock's first second, the role in it (the client tells nothing of
+    // a world it has entered), and ends when its time is up.
     public void EnterInstance(int tid, int instance)
     {
         if (mRole.dungeon_tid == 0)
@@ -59,9 +62,7 @@ public partial class GSWorld
         if (mLink.Templates.DungeonValue(tid, "type") == (int)UEDungeon.DUNGEON_TYPE.ARENA3V3)
         {
             mArenaEnd = mLink.Server.Now() + mLink.Templates.DungeonValue(tid, "last_seconds");
-            UEGSS2CArenaStart start = Make<UEGSS2CArenaStart>();
-            start.count_down = ARENA_COUNT_DOWN;
-            Send(start);
+            mArenaCounted = false;
             mArenaTimer = new System.Threading.Timer(ArenaTick, null, 1000, 1000);
         }
     }
@@ -76,6 +77,13 @@ public partial class GSWorld
             {
                 mArenaTimer.Dispose();
                 return;
+            }
+            if (!mArenaCounted)
+            {
+                mArenaCounted = true;
+                UEGSS2CArenaStart start = Make<UEGSS2CArenaStart>();
+                start.count_down = ARENA_COUNT_DOWN;
+                Send(start);
             }
             if (mLink.Server.Now() < mArenaEnd)
             {

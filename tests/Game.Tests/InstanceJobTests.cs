@@ -74,6 +74,9 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => InWorldLoaded(1) && Play.IsShown<DlgMain>(), 3000));
 
                 EnterArena(loop);
+                // Its fight's count-down stays for its seconds.
+                DlgArena3V3Start start = UIManager.Instance.GetDialog<DlgArena3V3Start>();
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArena3V3Start>() && Play.Shows(loop, start._countDownLabel, "1")));
                 time = UIManager.Instance.GetDialog<DlgInstanceTime>();
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, time._arenaleftTime, "04:50")));
             });
