@@ -220,8 +220,11 @@ public partial class GSWorld
     private GSRole mDuelAsker;
     private GSRole mHugAsker;
     private GSRole mHugger;
+    // An accepted duel's prepare, counted down before it starts.
+    private System.Threading.Timer mDuelTimer;
 
-    // The asker comes into the role's sight, and the role is asked.
+    // The asker and the role (the asker in the world) come into each other's sight, and the role
+    // is asked.
     public void AskedBy(string kind, GSRole asker)
     {
         UEGSS2CPlayerInfo info = Make<UEGSS2CPlayerInfo>();
@@ -231,6 +234,15 @@ public partial class GSWorld
         info.info.profession = asker.prof;
         info.info.pos = new Vector3(mRole.x + 1, mRole.y, mRole.z);
         Send(info);
+        GSLink askerLink = mLink.Server.FindLink(asker.id);
+        if (askerLink != null)
+        {
+            info.info.cid = mRole.id;
+            info.info.level = mRole.level;
+            info.info.profession = mRole.prof;
+            info.info.pos = new Vector3(asker.x + 1, asker.y, asker.z);
+            askerLink.SendCmd(info);
+        }
         if (kind == DUEL)
         {
             mDuelAsker = asker;
@@ -260,8 +272,8 @@ public partial class GSWorld
         return agree ? answered : null;
     }
 
-    // An accepted duel counts down, starts and ends at once: the higher level wins, the same
-    // level is a draw. The asker in the world hears a refusal.
+    // An accepted duel counts down for both fighters, then starts and ends at once (DuelStart).
+    // The asker in the world hears a refusal.
     private void DuelReply(UEGSC2SDuelReply op)
     {
         GSRole asked = mDuelAsker;
@@ -281,14 +293,42 @@ public partial class GSWorld
         prepare.player_id = asker.id;
         prepare.delay = DUEL_DELAY;
         Send(prepare);
-        UEGSS2CDuelStart start = Make<UEGSS2CDuelStart>();
-        start.player_id = asker.id;
-        Send(start);
-        UEGSS2CDuelResult result = Make<UEGSS2CDuelResult>();
-        result.result = asker.level == mRole.level ? 0 : 1;
-        result.player_id_1 = asker.level > mRole.level ? asker.id : mRole.id;
-        result.player_id_2 = asker.level > mRole.level ? mRole.id : asker.id;
-        Send(result);
+        if (askerLink != null)
+        {
+            prepare.player_id = mRole.id;
+            askerLink.SendCmd(prepare);
+        }
+        mDuelTimer = new System.Threading.Timer(DuelStart, asker, DUEL_DELAY * 1000, System.Threading.Timeout.Infinite);
+    }
+
+    // The prepare is over: the duel starts and ends for both fighters, the higher level wins, the
+    // same level is a draw.
+    private void DuelStart(object state)
+    {
+        lock (mLink.Store.SyncRoot)
+        {
+            mDuelTimer.Dispose();
+            if (mLink.Closed)
+            {
+                return;
+            }
+            GSRole asker = (GSRole)state;
+            UEGSS2CDuelStart start = Make<UEGSS2CDuelStart>();
+            start.player_id = asker.id;
+            Send(start);
+            UEGSS2CDuelResult result = Make<UEGSS2CDuelResult>();
+            result.result = asker.level == mRole.level ? 0 : 1;
+            result.player_id_1 = asker.level > mRole.level ? asker.id : mRole.id;
+            result.player_id_2 = asker.level > mRole.level ? mRole.id : asker.id;
+            Send(result);
+            GSLink askerLink = mLink.Server.FindLink(asker.id);
+            if (askerLink != null)
+            {
+                start.player_id = mRole.id;
+                askerLink.SendCmd(start);
+                askerLink.SendCmd(result);
+            }
+        }
     }
 
     // An accepted hug binds the asker (who carries) and the role; a refused one tells no more.

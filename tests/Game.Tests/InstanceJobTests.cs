@@ -436,7 +436,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Duel_AnsweredAndEndedWithItsResult_AndARefusalIsToldToTheAsker()
+        public void Duel_AnsweredAndEndedWithItsResult_AndTheAskerIsToldARefusalAndFightsAnAccepted()
         {
             Play.InWorld((loop, server, role) =>
             {
@@ -448,22 +448,35 @@ namespace Game.Tests
                 Assert.Contains(other.name, invite._textLabel.text);
                 Play.Click(loop, invite._agreeButton);
 
-                // The higher level wins: the host lost.
-                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgDuelResult>));
+                // The prepare, then the result, which the higher level wins: the host lost.
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("DlgDuelPrepare/Label  label=\"The duel begins soon.\"")));
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgDuelResult>() && !Play.IsShown<DlgDuelPrepare>()));
                 DlgDuelResult result = UIManager.Instance.GetDialog<DlgDuelResult>();
                 Assert.True(result._lose.activeSelf && !result._win.activeSelf && !result._draw.activeSelf);
-                Assert.Contains("DlgDuelPrepare/Label  label=\"The duel begins soon.\"", loop.Execute("dump"));
+                Play.Click(loop, result.transform.Find("BackButton").GetComponent<DlgButton>());
 
-                // The host asks the other player, who refuses: the host is told.
+                // The host asks the other player, who refuses: the host is told; asked again, he
+                // accepts, and the host has his prepare and his result.
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
-                Assert.StartsWith("duel:", GSConsole.Execute(server, "duel " + role.name + " " + other.name));
-                Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CDuelRecvRequest));
-                UEGSC2SDuelReply no = new UEGSC2SDuelReply();
-                no.who = role.id;
-                LineData line = new LineData();
-                line.command_data = no.Marshal();
-                bot.Send(line);
-                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains(other.name + " refused your duel.")));
+                foreach (bool agree in new[] { false, true })
+                {
+                    Assert.StartsWith("duel:", GSConsole.Execute(server, "duel " + role.name + " " + other.name));
+                    Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CDuelRecvRequest));
+                    UEGSC2SDuelReply answer = new UEGSC2SDuelReply();
+                    answer.who = role.id;
+                    answer.agree = agree;
+                    LineData line = new LineData();
+                    line.command_data = answer.Marshal();
+                    bot.Send(line);
+                    if (!agree)
+                    {
+                        Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains(other.name + " refused your duel.")));
+                    }
+                }
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgDuelPrepare>));
+                Assert.Equal(other.id, UEGlobal.GetHostPlayer().DuelInfo.DuelTarget);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgDuelResult>() && !Play.IsShown<DlgDuelPrepare>()));
+                Assert.True(UIManager.Instance.GetDialog<DlgDuelResult>()._lose.activeSelf);
             });
         }
 
