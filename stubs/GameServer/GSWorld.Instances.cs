@@ -331,10 +331,20 @@ public partial class GSWorld
         }
     }
 
-    // An accepted hug binds the asker (who carries) and the role; a refused one tells no more.
+    // An accepted hug binds the asker (who carries) and the role, both told; the asker in the
+    // world hears a refusal.
     private void BindInviteRe(UEGSC2SBindPlayerInviteRe op)
     {
+        GSRole asked = mHugAsker;
         GSRole asker = Answered(ref mHugAsker, op.who, op.agree);
+        GSLink askerLink = asked == null ? null : mLink.Server.FindLink(asked.id);
+        if (asker == null && mHugAsker == null && askerLink != null)
+        {
+            UEGSS2CPlayerBindInviteRe refused = Make<UEGSS2CPlayerBindInviteRe>();
+            refused.invitee = mRole.id;
+            refused.param = 1;
+            askerLink.SendCmd(refused);
+        }
         if (asker == null)
         {
             return;
@@ -344,6 +354,10 @@ public partial class GSWorld
         start.mover = asker.id;
         start.follower = mRole.id;
         Send(start);
+        if (askerLink != null)
+        {
+            askerLink.SendCmd(start);
+        }
     }
 
     private void BindCancel()
@@ -352,9 +366,14 @@ public partial class GSWorld
         {
             return;
         }
+        GSLink huggerLink = mLink.Server.FindLink(mHugger.id);
         mHugger = null;
         UEGSS2CPlayerBindStop stop = Make<UEGSS2CPlayerBindStop>();
         stop.who = mRole.id;
         Send(stop);
+        if (huggerLink != null)
+        {
+            huggerLink.SendCmd(stop);
+        }
     }
 }

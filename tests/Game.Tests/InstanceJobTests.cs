@@ -415,7 +415,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Hug_AcceptedAndReleased()
+        public void Hug_AcceptedAndReleased_AndTheAskerIsToldARefusalAndCarriesOnAnAccept()
         {
             Play.InWorld((loop, server, role) =>
             {
@@ -431,6 +431,32 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => main.ReleaseHug.gameObject.activeInHierarchy));
                 Play.Click(loop, main.ReleaseHug);
                 Ok(loop);
+                Assert.True(Play.RunUntil(loop, () => host.BindMode == UEPlayerDef.BIND_MODE.NONE));
+
+                // The host asks the other player, who refuses, then accepts: the host is told, then
+                // carries him.
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                foreach (bool agree in new[] { false, true })
+                {
+                    Assert.StartsWith("hug:", GSConsole.Execute(server, "hug " + role.name + " " + other.name));
+                    Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CPlayerBindInvite));
+                    UEGSC2SBindPlayerInviteRe answer = new UEGSC2SBindPlayerInviteRe();
+                    answer.who = role.id;
+                    answer.agree = agree;
+                    LineData line = new LineData();
+                    line.command_data = answer.Marshal();
+                    bot.Send(line);
+                    if (!agree)
+                    {
+                        Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains(other.name + " refused your hug.")));
+                    }
+                }
+                Assert.True(Play.RunUntil(loop, () => host.BindMode == UEPlayerDef.BIND_MODE.BIND_HUG && host.BindBuddyID == other.id));
+                Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CPlayerBindStart));
+                // He lets go: the host carries him no more.
+                LineData release = new LineData();
+                release.command_data = new UEGSC2SBindPlayerCancel().Marshal();
+                bot.Send(release);
                 Assert.True(Play.RunUntil(loop, () => host.BindMode == UEPlayerDef.BIND_MODE.NONE));
             });
         }
