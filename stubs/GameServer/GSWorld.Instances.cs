@@ -25,6 +25,8 @@ public partial class GSWorld
     // The seconds the arena counts down before its fight starts.
     private const int ARENA_COUNT_DOWN = 5;
     private System.Threading.Timer mArenaTimer;
+    // Whether the arena's count-down has been sent: at its clock's first second, the host in it.
+    private bool mArenaCounted;
 
     private int Entries(int tid)
     {
@@ -39,7 +41,8 @@ public partial class GSWorld
     }
 
     // The role goes into the dungeon's instance at its entry, counted; it comes back where it left.
-    // An arena ends when its time is up.
+    // An arena counts down at its clock's first second, the role in it (the client tells nothing of
+    // a world it has entered), and ends when its time is up.
     public void EnterInstance(int tid, int instance)
     {
         if (mRole.dungeon_tid == 0)
@@ -59,9 +62,7 @@ public partial class GSWorld
         if (mLink.Templates.DungeonValue(tid, "type") == (int)UEDungeon.DUNGEON_TYPE.ARENA3V3)
         {
             mArenaEnd = mLink.Server.Now() + mLink.Templates.DungeonValue(tid, "last_seconds");
-            UEGSS2CArenaStart start = Make<UEGSS2CArenaStart>();
-            start.count_down = ARENA_COUNT_DOWN;
-            Send(start);
+            mArenaCounted = false;
             mArenaTimer = new System.Threading.Timer(ArenaTick, null, 1000, 1000);
         }
     }
@@ -76,6 +77,13 @@ public partial class GSWorld
             {
                 mArenaTimer.Dispose();
                 return;
+            }
+            if (!mArenaCounted)
+            {
+                mArenaCounted = true;
+                UEGSS2CArenaStart start = Make<UEGSS2CArenaStart>();
+                start.count_down = ARENA_COUNT_DOWN;
+                Send(start);
             }
             if (mLink.Server.Now() < mArenaEnd)
             {
@@ -213,8 +221,11 @@ public partial class GSWorld
     private GSRole mDuelAsker;
     private GSRole mHugAsker;
     private GSRole mHugger;
+    // An accepted duel's prepare, counted down before it starts.
+    private System.Threading.Timer mDuelTimer;
 
-    // The asker comes into the role's sight, and the role is asked.
+    // The asker and the role (the asker in the world) come into each other's sight, and the role
+    // is asked.
     public void AskedBy(string kind, GSRole asker)
     {
         UEGSS2CPlayerInfo info = Make<UEGSS2CPlayerInfo>();
@@ -224,6 +235,15 @@ public partial class GSWorld
         info.info.profession = asker.prof;
         info.info.pos = new Vector3(mRole.x + 1, mRole.y, mRole.z);
         Send(info);
+        GSLink askerLink = mLink.Server.FindLink(asker.id);
+        if (askerLink != null)
+        {
+            info.info.cid = mRole.id;
+            info.info.level = mRole.level;
+            info.info.profession = mRole.prof;
+            info.info.pos = new Vector3(asker.x + 1, asker.y, asker.z);
+            askerLink.SendCmd(info);
+        }
         if (kind == DUEL)
         {
             mDuelAsker = asker;
@@ -253,8 +273,8 @@ public partial class GSWorld
         return agree ? answered : null;
     }
 
-    // An accepted duel counts down, starts and ends at once: the higher level wins, the same
-    // level is a draw. The asker in the world hears a refusal.
+    // An accepted duel counts down for both fighters, then starts and ends at once (DuelStart).
+    // The asker in the world hears a refusal.
     private void DuelReply(UEGSC2SDuelReply op)
     {
         GSRole asked = mDuelAsker;
@@ -274,20 +294,58 @@ public partial class GSWorld
         prepare.player_id = asker.id;
         prepare.delay = DUEL_DELAY;
         Send(prepare);
-        UEGSS2CDuelStart start = Make<UEGSS2CDuelStart>();
-        start.player_id = asker.id;
-        Send(start);
-        UEGSS2CDuelResult result = Make<UEGSS2CDuelResult>();
-        result.result = asker.level == mRole.level ? 0 : 1;
-        result.player_id_1 = asker.level > mRole.level ? asker.id : mRole.id;
-        result.player_id_2 = asker.level > mRole.level ? mRole.id : asker.id;
-        Send(result);
+        if (askerLink != null)
+        {
+            prepare.player_id = mRole.id;
+            askerLink.SendCmd(prepare);
+        }
+        mDuelTimer = new System.Threading.Timer(DuelStart, asker, DUEL_DELAY * 1000, System.Threading.Timeout.Infinite);
     }
 
-    // An accepted hug binds the asker (who carries) and the role; a refused one tells no more.
+    // The prepare is over: the duel starts and ends for both fighters, the higher level wins, the
+    // same level is a draw.
+    private void DuelStart(object state)
+    {
+        lock (mLink.Store.SyncRoot)
+        {
+            mDuelTimer.Dispose();
+            if (mLink.Closed)
+            {
+                return;
+            }
+            GSRole asker = (GSRole)state;
+            UEGSS2CDuelStart start = Make<UEGSS2CDuelStart>();
+            start.player_id = asker.id;
+            Send(start);
+            UEGSS2CDuelResult result = Make<UEGSS2CDuelResult>();
+            result.result = asker.level == mRole.level ? 0 : 1;
+            result.player_id_1 = asker.level > mRole.level ? asker.id : mRole.id;
+            result.player_id_2 = asker.level > mRole.level ? mRole.id : asker.id;
+            Send(result);
+            GSLink askerLink = mLink.Server.FindLink(asker.id);
+            if (askerLink != null)
+            {
+                start.player_id = mRole.id;
+                askerLink.SendCmd(start);
+                askerLink.SendCmd(result);
+            }
+        }
+    }
+
+    // An accepted hug binds the asker (who carries) and the role, both told; the asker in the
+    // world hears a refusal.
     private void BindInviteRe(UEGSC2SBindPlayerInviteRe op)
     {
+        GSRole asked = mHugAsker;
         GSRole asker = Answered(ref mHugAsker, op.who, op.agree);
+        GSLink askerLink = asked == null ? null : mLink.Server.FindLink(asked.id);
+        if (asker == null && mHugAsker == null && askerLink != null)
+        {
+            UEGSS2CPlayerBindInviteRe refused = Make<UEGSS2CPlayerBindInviteRe>();
+            refused.invitee = mRole.id;
+            refused.param = 1;
+            askerLink.SendCmd(refused);
+        }
         if (asker == null)
         {
             return;
@@ -297,6 +355,10 @@ public partial class GSWorld
         start.mover = asker.id;
         start.follower = mRole.id;
         Send(start);
+        if (askerLink != null)
+        {
+            askerLink.SendCmd(start);
+        }
     }
 
     private void BindCancel()
@@ -305,9 +367,14 @@ public partial class GSWorld
         {
             return;
         }
+        GSLink huggerLink = mLink.Server.FindLink(mHugger.id);
         mHugger = null;
         UEGSS2CPlayerBindStop stop = Make<UEGSS2CPlayerBindStop>();
         stop.who = mRole.id;
         Send(stop);
+        if (huggerLink != null)
+        {
+            huggerLink.SendCmd(stop);
+        }
     }
 }

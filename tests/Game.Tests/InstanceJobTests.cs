@@ -74,6 +74,9 @@ namespace Game.Tests
                 Assert.True(Play.RunUntil(loop, () => InWorldLoaded(1) && Play.IsShown<DlgMain>(), 3000));
 
                 EnterArena(loop);
+                // Its fight's count-down stays for its seconds.
+                DlgArena3V3Start start = UIManager.Instance.GetDialog<DlgArena3V3Start>();
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgArena3V3Start>() && Play.Shows(loop, start._countDownLabel, "1")));
                 time = UIManager.Instance.GetDialog<DlgInstanceTime>();
                 Assert.True(Play.RunUntil(loop, () => Play.Shows(loop, time._arenaleftTime, "04:50")));
             });
@@ -433,7 +436,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Hug_AcceptedAndReleased()
+        public void Hug_AcceptedAndReleased_AndTheAskerIsToldARefusalAndCarriesOnAnAccept()
         {
             Play.InWorld((loop, server, role) =>
             {
@@ -450,11 +453,37 @@ namespace Game.Tests
                 Play.Click(loop, main.ReleaseHug);
                 Ok(loop);
                 Assert.True(Play.RunUntil(loop, () => host.BindMode == UEPlayerDef.BIND_MODE.NONE));
+
+                // The host asks the other player, who refuses, then accepts: the host is told, then
+                // carries him.
+                using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
+                foreach (bool agree in new[] { false, true })
+                {
+                    Assert.StartsWith("hug:", GSConsole.Execute(server, "hug " + role.name + " " + other.name));
+                    Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CPlayerBindInvite));
+                    UEGSC2SBindPlayerInviteRe answer = new UEGSC2SBindPlayerInviteRe();
+                    answer.who = role.id;
+                    answer.agree = agree;
+                    LineData line = new LineData();
+                    line.command_data = answer.Marshal();
+                    bot.Send(line);
+                    if (!agree)
+                    {
+                        Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains(other.name + " refused your hug.")));
+                    }
+                }
+                Assert.True(Play.RunUntil(loop, () => host.BindMode == UEPlayerDef.BIND_MODE.BIND_HUG && host.BindBuddyID == other.id));
+                Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CPlayerBindStart));
+                // He lets go: the host carries him no more.
+                LineData release = new LineData();
+                release.command_data = new UEGSC2SBindPlayerCancel().Marshal();
+                bot.Send(release);
+                Assert.True(Play.RunUntil(loop, () => host.BindMode == UEPlayerDef.BIND_MODE.NONE));
             });
         }
 
         [Fact]
-        public void Duel_AnsweredAndEndedWithItsResult_AndARefusalIsToldToTheAsker()
+        public void Duel_AnsweredAndEndedWithItsResult_AndTheAskerIsToldARefusalAndFightsAnAccepted()
         {
             Play.InWorld((loop, server, role) =>
             {
@@ -466,22 +495,35 @@ namespace Game.Tests
                 Assert.Contains(other.name, invite._textLabel.text);
                 Play.Click(loop, invite._agreeButton);
 
-                // The higher level wins: the host lost.
-                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgDuelResult>));
+                // The prepare, then the result, which the higher level wins: the host lost.
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("DlgDuelPrepare/Label  label=\"The duel begins soon.\"")));
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgDuelResult>() && !Play.IsShown<DlgDuelPrepare>()));
                 DlgDuelResult result = UIManager.Instance.GetDialog<DlgDuelResult>();
                 Assert.True(result._lose.activeSelf && !result._win.activeSelf && !result._draw.activeSelf);
-                Assert.Contains("DlgDuelPrepare/Label  label=\"The duel begins soon.\"", loop.Execute("dump"));
+                Play.Click(loop, result.transform.Find("BackButton").GetComponent<DlgButton>());
 
-                // The host asks the other player, who refuses: the host is told.
+                // The host asks the other player, who refuses: the host is told; asked again, he
+                // accepts, and the host has his prepare and his result.
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
-                Assert.StartsWith("duel:", GSConsole.Execute(server, "duel " + role.name + " " + other.name));
-                Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CDuelRecvRequest));
-                UEGSC2SDuelReply no = new UEGSC2SDuelReply();
-                no.who = role.id;
-                LineData line = new LineData();
-                line.command_data = no.Marshal();
-                bot.Send(line);
-                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains(other.name + " refused your duel.")));
+                foreach (bool agree in new[] { false, true })
+                {
+                    Assert.StartsWith("duel:", GSConsole.Execute(server, "duel " + role.name + " " + other.name));
+                    Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CDuelRecvRequest));
+                    UEGSC2SDuelReply answer = new UEGSC2SDuelReply();
+                    answer.who = role.id;
+                    answer.agree = agree;
+                    LineData line = new LineData();
+                    line.command_data = answer.Marshal();
+                    bot.Send(line);
+                    if (!agree)
+                    {
+                        Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains(other.name + " refused your duel.")));
+                    }
+                }
+                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgDuelPrepare>));
+                Assert.Equal(other.id, UEGlobal.GetHostPlayer().DuelInfo.DuelTarget);
+                Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgDuelResult>() && !Play.IsShown<DlgDuelPrepare>()));
+                Assert.True(UIManager.Instance.GetDialog<DlgDuelResult>()._lose.activeSelf);
             });
         }
 
