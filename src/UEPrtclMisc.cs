@@ -673,6 +673,11 @@ public class UEPrtclMisc
             {
                 pDlgBind.UpdateUI();
             }
+            DlgGeneralize pDlg = UEGlobal.GetUIMan().GetDialog<DlgGeneralize>();
+            if (pDlg != null)
+            {
+                pDlg.UpdateUI();
+            }
         }
 
         return 0;
