@@ -21,17 +21,22 @@ public class DlgMinionMain : DlgPanel
     // servants' shapes and awakenings; only the chosen tab's page stays open.
     private void OnTabSelect(DlgGridCell cell, int index)
     {
-        ClosePagesBut(index);
         if (index == SERVANT_TAB)
         {
+            UEGlobal.GetUIMan().CloseDialog<DlgMount>();
+            UEGlobal.GetUIMan().CloseDialog<DlgServantShape>();
             UEGlobal.GetUIMan().OpenDialog<DlgServantCollection>(false);
         }
         else if (index == MOUNT_TAB)
         {
+            UEGlobal.GetUIMan().CloseDialog<DlgServantCollection>();
+            UEGlobal.GetUIMan().CloseDialog<DlgServantShape>();
             UEGlobal.GetUIMan().OpenDialog<DlgMount>(false);
         }
         else if (index == SHAPE_TAB)
         {
+            UEGlobal.GetUIMan().CloseDialog<DlgServantCollection>();
+            UEGlobal.GetUIMan().CloseDialog<DlgMount>();
             UEGlobal.GetUIMan().OpenDialog<DlgServantShape>(false);
         }
     }
@@ -39,24 +44,9 @@ public class DlgMinionMain : DlgPanel
     public override void OnClose()
     {
         base.OnClose();
-        ClosePagesBut(-1);
-    }
-
-    // Closes the pages of the tabs other than index (all of them for -1).
-    private static void ClosePagesBut(int index)
-    {
-        if (index != SERVANT_TAB)
-        {
-            UEGlobal.GetUIMan().CloseDialog<DlgServantCollection>();
-        }
-        if (index != MOUNT_TAB)
-        {
-            UEGlobal.GetUIMan().CloseDialog<DlgMount>();
-        }
-        if (index != SHAPE_TAB)
-        {
-            UEGlobal.GetUIMan().CloseDialog<DlgServantShape>();
-        }
+        UEGlobal.GetUIMan().CloseDialog<DlgServantCollection>();
+        UEGlobal.GetUIMan().CloseDialog<DlgMount>();
+        UEGlobal.GetUIMan().CloseDialog<DlgServantShape>();
     }
 
     public DlgGridCell GetServantTab()
