@@ -435,6 +435,25 @@ namespace Game.Tests
             });
         }
 
+        // The host asks the other player by the stand-in's console (VERB HOST OTHER), whose bot
+        // refuses, which the host is told, then accepts.
+        private static void RefusedThenAccepted<TAsked>(PlayerLoop loop, GSServer server, GSRole role, GSRole other, Bot bot,
+            string verb, System.Func<bool, UEGSCmd> answer) where TAsked : UEGSCmd
+        {
+            foreach (bool agree in new[] { false, true })
+            {
+                Assert.StartsWith(verb + ":", GSConsole.Execute(server, verb + " " + role.name + " " + other.name));
+                Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is TAsked));
+                LineData line = new LineData();
+                line.command_data = answer(agree).Marshal();
+                bot.Send(line);
+                if (!agree)
+                {
+                    Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains(other.name + " refused your " + verb + ".")));
+                }
+            }
+        }
+
         [Fact]
         public void Hug_AcceptedAndReleased_AndTheAskerIsToldARefusalAndCarriesOnAnAccept()
         {
@@ -457,21 +476,8 @@ namespace Game.Tests
                 // The host asks the other player, who refuses, then accepts: the host is told, then
                 // carries him.
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
-                foreach (bool agree in new[] { false, true })
-                {
-                    Assert.StartsWith("hug:", GSConsole.Execute(server, "hug " + role.name + " " + other.name));
-                    Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CPlayerBindInvite));
-                    UEGSC2SBindPlayerInviteRe answer = new UEGSC2SBindPlayerInviteRe();
-                    answer.who = role.id;
-                    answer.agree = agree;
-                    LineData line = new LineData();
-                    line.command_data = answer.Marshal();
-                    bot.Send(line);
-                    if (!agree)
-                    {
-                        Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains(other.name + " refused your hug.")));
-                    }
-                }
+                RefusedThenAccepted<UEGSS2CPlayerBindInvite>(loop, server, role, other, bot, "hug",
+                    agree => new UEGSC2SBindPlayerInviteRe { who = role.id, agree = agree });
                 Assert.True(Play.RunUntil(loop, () => host.BindMode == UEPlayerDef.BIND_MODE.BIND_HUG && host.BindBuddyID == other.id));
                 Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CPlayerBindStart));
                 // He lets go: the host carries him no more.
@@ -505,21 +511,8 @@ namespace Game.Tests
                 // The host asks the other player, who refuses: the host is told; asked again, he
                 // accepts, and the host has his prepare and his result.
                 using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), other);
-                foreach (bool agree in new[] { false, true })
-                {
-                    Assert.StartsWith("duel:", GSConsole.Execute(server, "duel " + role.name + " " + other.name));
-                    Assert.NotNull(bot.Wait<LineData>(l => UEGSCmd.CreateS2CCmd(HomeJobTests.Id(l)) is UEGSS2CDuelRecvRequest));
-                    UEGSC2SDuelReply answer = new UEGSC2SDuelReply();
-                    answer.who = role.id;
-                    answer.agree = agree;
-                    LineData line = new LineData();
-                    line.command_data = answer.Marshal();
-                    bot.Send(line);
-                    if (!agree)
-                    {
-                        Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains(other.name + " refused your duel.")));
-                    }
-                }
+                RefusedThenAccepted<UEGSS2CDuelRecvRequest>(loop, server, role, other, bot, "duel",
+                    agree => new UEGSC2SDuelReply { who = role.id, agree = agree });
                 Assert.True(Play.RunUntil(loop, Play.IsShown<DlgDuelPrepare>));
                 Assert.Equal(other.id, UEGlobal.GetHostPlayer().DuelInfo.DuelTarget);
                 Assert.True(Play.RunUntil(loop, () => Play.IsShown<DlgDuelResult>() && !Play.IsShown<DlgDuelPrepare>()));
