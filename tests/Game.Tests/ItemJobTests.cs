@@ -102,6 +102,17 @@ namespace Game.Tests
             });
         }
 
+        // The reinforce page, from the equipment window, on the first worn item.
+        private static DlgEquipReinforce ReinforceFirstWorn(PlayerLoop loop)
+        {
+            OpenEquipMain(loop);
+            Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipReinforce>));
+            DlgEquipReinforce reinforce = Dlg<DlgEquipReinforce>();
+            Assert.True(Play.RunUntil(loop, () => reinforce._equipGridView.GetCell(0).GetComponent<DlgInventoryItem>().IvtrItem != null));
+            Play.Click(loop, reinforce._equipGridView.GetCell(0));
+            return reinforce;
+        }
+
         [Fact]
         public void Reinforce_RaisesTheWornSwordAndIsRefusedWithoutStonesOrGold()
         {
@@ -114,11 +125,7 @@ namespace Game.Tests
                 role.equip_pack.Add(new GSItem { slot = 3, tid = 5001, count = 1 });
             }, (loop, server, role) =>
             {
-                OpenEquipMain(loop);
-                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipReinforce>));
-                DlgEquipReinforce reinforce = Dlg<DlgEquipReinforce>();
-                Assert.True(Play.RunUntil(loop, () => reinforce._equipGridView.GetCell(0).GetComponent<DlgInventoryItem>().IvtrItem != null));
-                Play.Click(loop, reinforce._equipGridView.GetCell(0));
+                DlgEquipReinforce reinforce = ReinforceFirstWorn(loop);
                 // At +0 the panel shows the first step's cost, not the upper limit.
                 string dump = loop.Execute("dump");
                 Assert.Contains("NormalCon/_needMoneyLabel  label=\"100\"", dump);
@@ -148,12 +155,7 @@ namespace Game.Tests
                 role.equip_pack.Add(new GSItem { slot = 3, tid = 5001, count = 1 });
             }, (loop, server, role) =>
             {
-                OpenEquipMain(loop);
-                Assert.True(Play.RunUntil(loop, Play.IsShown<DlgEquipReinforce>));
-                DlgEquipReinforce reinforce = Dlg<DlgEquipReinforce>();
-                Assert.True(Play.RunUntil(loop, () => reinforce._equipGridView.GetCell(0).GetComponent<DlgInventoryItem>().IvtrItem != null));
-                Play.Click(loop, reinforce._equipGridView.GetCell(0));
-                Play.Click(loop, reinforce._reinforceBtn);
+                Play.Click(loop, ReinforceFirstWorn(loop)._reinforceBtn);
                 Assert.True(Notified(loop, "Not enough gold."));
                 Assert.Equal(0, role.equipment[0].reinforce);
             });
