@@ -54,12 +54,9 @@ public partial class GSLink
     private RpcDataVector<AuctionDetail> Details(Predicate<GSLot> filter)
     {
         RpcDataVector<AuctionDetail> details = new RpcDataVector<AuctionDetail>();
-        lock (mStore.SyncRoot)
+        foreach (GSLot lot in mStore.lots.FindAll(filter))
         {
-            foreach (GSLot lot in mStore.lots.FindAll(filter))
-            {
-                details.Add(Detail(lot));
-            }
+            details.Add(Detail(lot));
         }
         return details;
     }
