@@ -8,6 +8,9 @@ public class UEHomeFurnitureNormal : UEHomeFurnitureObjBase
 {
     private bool mPut;
     private List<int> mRaised = new List<int>();
+    public int dirType;
+    public bool allowRaise;
+    public bool isSelected;
 
     public UEHomeFurnitureNormal(UEHomeFurnitureMan man) : base(man)
     {
@@ -16,9 +19,6 @@ public class UEHomeFurnitureNormal : UEHomeFurnitureObjBase
     public int CellX { get; private set; }
     public int CellZ { get; private set; }
     public int FurnitureMask { get; private set; }
-    public int dirType;
-    public bool allowRaise;
-    public bool isSelected;
 
     public override bool Init(FurnitureInitInfo info)
     {

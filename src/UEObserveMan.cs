@@ -9,13 +9,6 @@ public class UEObserveMan
 
     private static UEObserveMan sInstance;
 
-    public static UEObserveMan Get()
-    {
-        if (sInstance == null)
-            sInstance = new UEObserveMan();
-        return sInstance;
-    }
-
     public long ObservePlayerId;
     public string Name;
     public UEIvtrItem[] _ivtrItems = new UEIvtrItem[EQUIP_NUM];
@@ -33,6 +26,13 @@ public class UEObserveMan
     public UEGSS2CPlayerExtProp ExtPropCmd { get; private set; }
     public UEGSS2CPlayerInfoForObserve ObserveInfoCmd { get; private set; }
     public UEGSS2CSendDetailFightValue FightValueCmd { get; private set; }
+
+    public static UEObserveMan Get()
+    {
+        if (sInstance == null)
+            sInstance = new UEObserveMan();
+        return sInstance;
+    }
 
     /// <summary>
     /// A new look begins: what came for the last one is dropped.

@@ -10,6 +10,9 @@ public partial class GSLink
 {
     // A sign-up refused: the role's entries to the dungeon are used up for the day.
     private const int ERR_ENTER_TIMES = 377;
+    // The two camps a role may join.
+    private const byte CAMP_A = 1;
+    private const byte CAMP_B = 2;
 
     // A sign-up is matched at once: one role is enough for a match, and the members of his team in
     // the world are matched with him; a dungeon whose entries the role used up today is refused.
@@ -216,9 +219,6 @@ public partial class GSLink
         }
         Send(re);
     }
-
-    private const byte CAMP_A = 1;
-    private const byte CAMP_B = 2;
 
     private List<GSRole> AllRoles()
     {

@@ -28,6 +28,18 @@ public partial class GSWorld
     // Whether the arena's count-down has been sent: at its clock's first second, the host in it.
     private bool mArenaCounted;
 
+    public const string DUEL = "duel";
+    public const string HUG = "hug";
+    // A duel's count-down before it starts, in seconds.
+    private const int DUEL_DELAY = 3;
+
+    // Who asked the role for a duel or a hug, and who hugs it.
+    private GSRole mDuelAsker;
+    private GSRole mHugAsker;
+    private GSRole mHugger;
+    // An accepted duel's prepare, counted down before it starts.
+    private System.Threading.Timer mDuelTimer;
+
     private int Entries(int tid)
     {
         return Today(ENTERED + tid) ? Var(ENTRIES + tid) : 0;
@@ -211,18 +223,6 @@ public partial class GSWorld
         re.mountID = mRole.riding;
         Send(re);
     }
-
-    public const string DUEL = "duel";
-    public const string HUG = "hug";
-    // A duel's count-down before it starts, in seconds.
-    private const int DUEL_DELAY = 3;
-
-    // Who asked the role for a duel or a hug, and who hugs it.
-    private GSRole mDuelAsker;
-    private GSRole mHugAsker;
-    private GSRole mHugger;
-    // An accepted duel's prepare, counted down before it starts.
-    private System.Threading.Timer mDuelTimer;
 
     // The asker and the role (the asker in the world) come into each other's sight, and the role
     // is asked.
