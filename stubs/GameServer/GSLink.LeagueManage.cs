@@ -36,11 +36,7 @@ public partial class GSLink
     // Why the role may not do what is the chairman's alone: no league, or not its chairman.
     private NET_ERROR ChairmanRefusal(GSLeague league)
     {
-        if (league == null)
-        {
-            return NET_ERROR.ERR_LEAGUE_NOT_MEMBER;
-        }
-        return league.chairman == mRole.id ? NET_ERROR.ERR_SUCCESS : NET_ERROR.ERR_LEAGUE_NO_RIGHT;
+        return RightRefusal(league, 0);
     }
 
     // What the league's info tells of its management: the dismissal under way, the auto-join level

@@ -51,17 +51,25 @@ public partial class GSLink
         mServer.SendTo(league.members, sync);
     }
 
-    // Why the role may not act on the target: no league, no right (the chairman's alone when none is
-    // named), a target out of the league, or the chairman or himself as the target.
-    private NET_ERROR MemberRefusal(GSLeague league, long target, LEAGUE_RIGHTS right)
+    // Why the role may not do what the right lets: no league, or no right (the chairman's alone when
+    // none is named).
+    private NET_ERROR RightRefusal(GSLeague league, LEAGUE_RIGHTS right)
     {
         if (league == null)
         {
             return NET_ERROR.ERR_LEAGUE_NOT_MEMBER;
         }
-        if (right == 0 ? league.chairman != mRole.id : !league.Can(mRole.id, right))
+        return (right == 0 ? league.chairman == mRole.id : league.Can(mRole.id, right)) ? NET_ERROR.ERR_SUCCESS : NET_ERROR.ERR_LEAGUE_NO_RIGHT;
+    }
+
+    // Why the role may not act on the target: no league, no right, a target out of the league, or the
+    // chairman or himself as the target.
+    private NET_ERROR MemberRefusal(GSLeague league, long target, LEAGUE_RIGHTS right)
+    {
+        NET_ERROR refusal = RightRefusal(league, right);
+        if (refusal != NET_ERROR.ERR_SUCCESS)
         {
-            return NET_ERROR.ERR_LEAGUE_NO_RIGHT;
+            return refusal;
         }
         if (!league.members.Contains(target))
         {
@@ -209,9 +217,9 @@ public partial class GSLink
         GSLeague league = mStore.LeagueOf(mRole.id);
         LeagueModifyRights_Re re = new LeagueModifyRights_Re();
         re.roleid = mRole.id;
-        if (league == null || league.chairman != mRole.id)
+        re.retcode = (uint)ChairmanRefusal(league);
+        if (re.retcode != (uint)NET_ERROR.ERR_SUCCESS)
         {
-            re.retcode = (uint)(league == null ? NET_ERROR.ERR_LEAGUE_NOT_MEMBER : NET_ERROR.ERR_LEAGUE_NO_RIGHT);
             Send(re);
             return;
         }
@@ -235,9 +243,10 @@ public partial class GSLink
         LeagueInvite_Re re = new LeagueInvite_Re();
         re.roleid = mRole.id;
         re.target_player_id = p.target_player_id;
-        if (league == null || !league.Can(mRole.id, LEAGUE_RIGHTS.RIGHT_INVITE))
+        NET_ERROR refusal = RightRefusal(league, LEAGUE_RIGHTS.RIGHT_INVITE);
+        if (refusal != NET_ERROR.ERR_SUCCESS)
         {
-            re.retcode = (uint)(league == null ? NET_ERROR.ERR_LEAGUE_NOT_MEMBER : NET_ERROR.ERR_LEAGUE_NO_RIGHT);
+            re.retcode = (uint)refusal;
         }
         else if (link == null)
         {
