@@ -438,6 +438,7 @@ namespace BelraVex
 		
 		internal virtual void Update()
 		{
+			UpdateAsset();
 			UnLoadBundle();
         }
 
@@ -547,7 +548,7 @@ namespace BelraVex
 		
 		internal  bool PreloadBundle( string bundleName )
 		{
-			UEBundle bundle = GetBundle( bundleName );
+			UEBundle bundle = GetBundleByBundleName( bundleName );
 			if( bundle == null )
 				return false;
 			bundle.PreLoadBundle();
