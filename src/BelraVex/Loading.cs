@@ -425,7 +425,7 @@ namespace BelraVex
 				UEAssetLoading loader = mLstWaiting [index];
 				// A bundle with a pending Request serves one load at a time; other assets from it
 				// stay waiting.
-				if (loader.Param.Bundle.Request == null )
+				if (loader.Param.Bundle == null || loader.Param.Bundle.Request == null )
 				{
 					mLstWaiting.RemoveAt (index);
 					mLstLoading.Add (loader);
@@ -469,8 +469,9 @@ namespace BelraVex
 		int SortLoaderByPriority( UEAssetLoading l, UEAssetLoading r )
 		{
 			UEAssetLoadParam param = r.Param;
-			// Higher priority sorts first; the comparer never returns 0, so equal priorities have
-			// no stable order.
+			// Higher priority sorts first; equal priorities compare as 0 and have no stable order.
+			if (param.Priority == l.Param.Priority)
+				return 0;
 			if (param.Priority <= l.Param.Priority)
 				return -1;
 			return 1;
