@@ -145,6 +145,11 @@ namespace BelraVex
         /// </summary>
         private void OnPingCompleted (object sender, PingCompletedEventArgs e)
         {
+            if (null == e.Reply) {
+                ProcessNode (null, (IPStatus)(-1), 0, e.Cancelled, e.Error);
+                mIsDone = true;
+                return;
+            }
             ProcessNode (e.Reply.Address, e.Reply.Status, e.Reply.RoundtripTime, e.Cancelled, e.Error);
             if (!mIsDone) {
                 lock (this) {
@@ -153,9 +158,11 @@ namespace BelraVex
                         ProcessNode (e.Reply.Address, (IPStatus)(-1));
                         return;
                     }
-                    // Release sets mIsDone, which stops the chain after MAX_TRY entries.
+                    // Setting mIsDone stops the chain after MAX_TRY entries and keeps the list.
                     if (mLstInfo.Count >= MAX_TRY) {
-                        Release ();
+                        mPing.Dispose ();
+                        mPing = null;
+                        mIsDone = true;
                         return;
                     }
                     mOptions.Ttl += 1;                         
@@ -166,7 +173,8 @@ namespace BelraVex
 
         /// <summary>
         /// For the 11013 code or Success, re-pings the replying address directly so the stored time
-        /// and status are that node's own. A PingException leaves the original values in place.
+        /// is that node's own; a failed direct ping also sets the status. A PingException leaves the
+        /// original values in place.
         /// </summary>
         protected void ProcessNode (IPAddress address, IPStatus status, long roundTripTime = 0, bool cancel = false, System.Exception error = null)
         {
@@ -175,7 +183,9 @@ namespace BelraVex
                 try {
                     PingReply reply = pingSender.Send (address, 5000);
                     roundTripTime = reply.RoundtripTime;
-                    status = reply.Status;
+                    if (reply.Status != IPStatus.Success) {
+                        status = reply.Status;
+                    }
                 } catch (PingException) {
 					
                 } finally {
