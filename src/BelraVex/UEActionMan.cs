@@ -89,9 +89,9 @@ namespace BelraVex
             for (int i = 0; i < mManActionList.Count; i++)
             {
                 UEActionAnimation actAnim = mManActionList[i].GetActionComponent<UEActionAnimation>();
-                // An action that uses animname on a different layer is skipped, so its clip stays
+                // An action that uses animname on the same layer is skipped, so its clip stays
                 // in the list. Every other used clip is removed once.
-                if (actAnim == null || (actAnim.Animation == animname && layer != actAnim.EntityAct.Layer))
+                if (actAnim == null || (actAnim.Animation == animname && layer == actAnim.EntityAct.Layer))
                 {
                     continue;
                 }
