@@ -225,11 +225,11 @@ namespace BelraVex
             Vector3 vector2 = !forward ? mLstPoints[HeadIdx].Dir : mLstPoints[TailIdx].Dir;
             if (u <= 0)
             {
-                return vector1;
+                return forward ? vector1 : -vector1;
             }
             if (u >= 1)
             {
-                return vector2;
+                return forward ? vector2 : -vector2;
             }
 
             Vector3 tangent1 = vector1;
@@ -244,7 +244,7 @@ namespace BelraVex
             // parallel.
             if (d > 1)
             {
-                return vector1;
+                return forward ? vector1 : -vector1;
             }
             if (d < -1)
             {
