@@ -410,9 +410,9 @@ namespace BelraVex
 
 
 
-            // With no vertical component the stepping values stay at zero, so f never exceeds
+            // With no horizontal component the stepping values stay at zero, so f never exceeds
             // mGridSize and only the major axis advances.
-            if (vDirDelta.y == 0)
+            if (vDirDelta.x == 0 && vDirDelta.z == 0)
             {
                 _Grid2DDA.iMajor = 0;
                 _Grid2DDA.d = 0;
