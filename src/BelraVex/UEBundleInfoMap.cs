@@ -316,8 +316,9 @@ namespace BelraVex
             {
                 if (mLstBundle[i].BundleName == bundleName)
                 {
-                    // Only the first bundle with that name is removed, and mDicAssetName is left
-                    // unchanged.
+                    // Only the first bundle with that name is removed, along with its entries in
+                    // mDicAssetName.
+                    RemoveAssetDic(mLstBundle[i]);
                     mLstBundle.RemoveAt(i);
                     break;
                 }
@@ -351,6 +352,23 @@ namespace BelraVex
         internal void RemoveBundle(UEBundle bundle)
         {
             mLstBundle.Remove(bundle);
+            RemoveAssetDic(bundle);
+        }
+
+        private void RemoveAssetDic(UEBundle bundle)
+        {
+            List<string> keys = new List<string>();
+            foreach (KeyValuePair<string, UEBundle> kv in mDicAssetName)
+            {
+                if (kv.Value == bundle)
+                {
+                    keys.Add(kv.Key);
+                }
+            }
+            for (int i = 0; i < keys.Count; i++)
+            {
+                mDicAssetName.Remove(keys[i]);
+            }
         }
 
         /// <summary>
