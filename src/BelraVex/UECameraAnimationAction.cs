@@ -163,7 +163,7 @@ namespace BelraVex
                     // RelativeP's yaw only and added to RelativeP's position. For example, an
                     // offset of (0,0,5) with a yaw of 90 degrees becomes (5,0,0).
                     Vector3 pos = RelativeP.transform.position;
-                    Vector3 offset = _RelativeObj.transform.position;
+                    Vector3 offset = _RelativeObj.transform.localPosition;
                     Vector3 pos_modify = Quaternion.identity * offset;
                     Quaternion rot = Quaternion.identity;
                     rot.eulerAngles = new Vector3(0, RelativeP.transform.eulerAngles.y, 0);
