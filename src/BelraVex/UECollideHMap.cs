@@ -128,8 +128,9 @@ namespace BelraVex
                     if (false == mParent.GetTerrainPos(vPos, ref nSectionIndex, ref nBlockIndex, ref vPosHeight))
                     {
                         UELogMan.LogMsg("pos: " + vPos, LoggerFile.LF_DEFAULT);
-                        // A failed sample adds nothing, so every later height shifts one slot and
-                        // the row-major index no longer matches its position.
+                        // A failed sample stores HEIGHT_MIN so the row-major index still matches
+                        // its position.
+                        _CollideHMap.Add(HEIGHT_MIN);
                         continue;
                     }
                     _CollideHMap.Add(vPosHeight.y);
@@ -243,10 +244,10 @@ namespace BelraVex
                 return 0.0f;
             }
             Rect terrainRect = mParent.TerrainRect;
-            // Both operands are truncated to int before dividing, so a fractional GridSize such as
-            // 0.5 becomes 0 and causes a divide-by-zero.
-            int col = (int)(x - terrainRect.xMin) / (int)GridSize;
-            int row = (int)(terrainRect.yMax - z) / (int)GridSize;
+            // Dividing in floating point before truncating keeps a fractional GridSize such as
+            // 0.5 valid.
+            int col = (int)((x - terrainRect.xMin) / GridSize);
+            int row = (int)((terrainRect.yMax - z) / GridSize);
             int pixelIndex = (int)(row * GetColVertNum() + col);
             if (pixelIndex < 0 || pixelIndex >= _CollideHMap.Count)
             {
