@@ -143,11 +143,12 @@ namespace BelraVex
             {
                 return;
             }
-            // On failure the bundle stays in the loading map, so later requests treat it as still
-            // loading.
+            // On failure every waiting callback gets null and the bundle leaves the loading map.
             if (loading == null || !loading.IsDone)
             {
                 UELogMan.LogError("load bundle error: www is null! " + name);
+                SendLoadBundleErrorCallBack(bundle);
+                ReleaseInLoadBundleError(bundle);
                 return;
             }
             bundle.SetAssetBundle(loading.GetAssetBundle());
@@ -216,6 +217,8 @@ namespace BelraVex
             if (loading == null || !loading.IsDone)
             {
                 UELogMan.LogError("load bundle error: www is null! " + name);
+                SendLoadBundleErrorCallBack(bundle);
+                ReleaseInLoadBundleError(bundle);
                 return;
             }
             bundle.SetAssetBundle(loading.GetAssetBundle());
