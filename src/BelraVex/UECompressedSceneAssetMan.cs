@@ -58,14 +58,18 @@ namespace BelraVex
             {
                 UELogMan.LogError("GetScene of bundle is loaded" + bundle.BundleName + " state: " + mState + " curscene: " + mCurScene + " newscene: " + mNewScene);
 
-                // When a scene is already loading, the state records that it was replaced, so
-                // LoadScene accepts it.
-                if (mState == SCENE_LOADING_STATE.SCENE_LOADING)
+                // When a scene is already loading, the state records that it was replaced, and
+                // OnSceneLevelLoaded starts the new scene once that load ends.
+                if (mState == SCENE_LOADING_STATE.SCENE_LOADING || mState == SCENE_LOADING_STATE.SCENE_BUNDLE_CHANGED_LOADING || mState == SCENE_LOADING_STATE.SCENE_BUNDLE_CHANGE_LOADED)
                 {
                     mState = SCENE_LOADING_STATE.SCENE_BUNDLE_CHANGE_LOADED;
                 }
+                else
+                {
+                    mState = SCENE_LOADING_STATE.SCENE_BUNDLE_LOADED;
+                    LoadScene();
+                }
 
-                LoadScene();
                 return true;
             }
             if (mState == SCENE_LOADING_STATE.SCENE_LOADING)
@@ -183,7 +187,10 @@ namespace BelraVex
                 // scene.
                 bundle.AddAssetReference(name, name.GetHashCode());
 
-                LoadScene();
+                if (mState == SCENE_LOADING_STATE.SCENE_BUNDLE_LOADED)
+                {
+                    LoadScene();
+                }
 
             }
             else
@@ -192,6 +199,15 @@ namespace BelraVex
 
                 UELogMan.LogMsg("OnLoadBundle of loading bundle failed: " + name + " isdone: " + kk + " state: " + mState + " curscene: " + mCurScene + " newscene: " + mNewScene);
                 mDicLoadingBundle.Remove(name);
+                if (mState == SCENE_LOADING_STATE.SCENE_BUNDLE_CHANGED_LOADING)
+                {
+                    mState = SCENE_LOADING_STATE.SCENE_LOADING;
+                }
+                else if (mState == SCENE_LOADING_STATE.SCENE_BUNDLE_LOADING)
+                {
+                    mState = SCENE_LOADING_STATE.NONE;
+                }
+                mNewScene = string.Empty;
             }
         }
 
@@ -241,6 +257,7 @@ namespace BelraVex
                 // This unload name is built from mCurScene plus ".unity3d", unlike the final
                 // unload below, which uses mCurSceneBundleName.
                 UnloadBundle(mCurScene + ".unity3d");
+                mState = SCENE_LOADING_STATE.SCENE_BUNDLE_LOADING;
                 return false;
             }
 
