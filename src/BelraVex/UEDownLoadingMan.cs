@@ -50,8 +50,8 @@ public class UEDownLoadingMan
     }
 
     /// <summary>
-    /// Releases the entry but leaves it in its list; a released loading entry has a null WWW and
-    /// state None, so it stays in place.
+    /// Releases the entry; a waiting entry is left in its list, while a loading entry is removed
+    /// from the loading list so it no longer holds a slot.
     /// </summary>
     internal bool ReleaseDownLoading(string bundlename)
     {
@@ -66,6 +66,7 @@ public class UEDownLoadingMan
         loading = GetLoading(bundlename);
         if (loading != null)
         {
+            mLstLoading.Remove(loading);
             loading.Release();
             return true;
         }
@@ -201,15 +202,19 @@ public class UEDownLoadingMan
     }
 
     /// <summary>
-    /// Descending priority, with the same tie handling as the bundle queue.
+    /// Descending priority; equal priorities compare as equal.
     /// </summary>
     private int SortLoaderByPriority(UEDownLoading l, UEDownLoading r)
     {
-        if (r.Param.Priority <= l.Param.Priority)
+        if (r.Param.Priority < l.Param.Priority)
         {
             return -1;
         }
-        return 1;
+        if (r.Param.Priority > l.Param.Priority)
+        {
+            return 1;
+        }
+        return 0;
     }
 }
 }
