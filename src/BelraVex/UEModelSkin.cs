@@ -160,7 +160,7 @@ namespace BelraVex
             // a reload of the same path keeps its reference.
             if (SkinPath != name && mResOK)
             {
-                BelraVexRoot.ResMgrImp.ReleaseAsset(SkinPath, false);
+                BelraVexRoot.ResMgrImp.ReleaseAsset(mName, false);
             }
 
             SkinPath = name;
