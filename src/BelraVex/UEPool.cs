@@ -36,7 +36,7 @@ namespace BelraVex
         /// </summary>
         public override bool Push(string name, object res)
         {
-            if (string.IsNullOrEmpty(name))
+            if (string.IsNullOrEmpty(name) || null == res)
             {
                 return false;
             }
