@@ -32,7 +32,7 @@ namespace BelraVex
             }
             // Checked after the bundle lookup, so asking for the current scene is refused without
             // logging an error.
-            if (mCurScene == assetname)
+            if (mCurScene == assetname.Replace(".unity3d", string.Empty))
             {
                 return false;
             }
