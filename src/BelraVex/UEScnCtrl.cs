@@ -150,10 +150,10 @@ namespace BelraVex
             Actived = fs.Reader.ReadInt32();
             WaitTime = fs.Reader.ReadInt32();
             StopTime = fs.Reader.ReadInt32();
-            // Reads one byte per flag while Save writes a four-byte inverted Int32, so both
+            // Reads the four-byte inverted Int32 that Save writes for each flag, so both
             // layouts must change together.
-            ActiveTimeInvalid = fs.Reader.ReadBoolean();
-            StopTimeInvalid = fs.Reader.ReadBoolean();
+            ActiveTimeInvalid = fs.Reader.ReadInt32() == 0;
+            StopTimeInvalid = fs.Reader.ReadInt32() == 0;
             ActiveTime.Load(fs, version);
             CStopTime.Load(fs, version);
             ActiveTimeRange = fs.Reader.ReadInt32();
