@@ -321,6 +321,7 @@ namespace BelraVex
                 PassMapVail = scn.PassMapVail;
                 HighAccuracy = scn.HighAccuracy;
                 PathMoveCurve = scn.PathMoveCurve;
+                PathMoveCheckRadius = scn.PathMoveCheckRadius;
                 ParadeCurve = scn.ParadeCurve;
 
                 mLstPoint.Clear();
