@@ -1,7 +1,8 @@
 namespace BelraVex
 {
     /// <summary>
-    /// Resource generator entry. The fields are stored as five ints, in the order of Save.
+    /// Resource generator entry. The fields are stored as four ints and a float, in the order of
+    /// Save.
     /// </summary>
     [UEDisplayName("矿物属性")]
     public class UEScnMineAIGen
@@ -28,9 +29,9 @@ namespace BelraVex
             Template = fs.Reader.ReadInt32();
             Refresh = fs.Reader.ReadInt32();
             Number = fs.Reader.ReadInt32();
-            // HeiOff is a float but is written and read as an int, so any fractional part is lost:
-            // 1.5 saves as 1.
-            HeiOff = fs.Reader.ReadInt32();
+            // HeiOff is a float and is written and read as a float, so the fractional part is kept:
+            // 1.5 saves as 1.5.
+            HeiOff = fs.Reader.ReadSingle();
             return true;
         }
 
