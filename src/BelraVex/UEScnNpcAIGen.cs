@@ -37,9 +37,8 @@ namespace BelraVex
             Num = fs.Reader.ReadInt32();
             Refresh = fs.Reader.ReadInt32();
             Aggressive = fs.Reader.ReadInt32();
-            // OffsetTrn is a float read as an int, so only whole-number offsets survive a round
-            // trip.
-            OffsetTrn = fs.Reader.ReadInt32();
+            // OffsetTrn is stored as a 4-byte float, matching Save.
+            OffsetTrn = fs.Reader.ReadSingle();
             FacHelper = fs.Reader.ReadInt32();
             FacAccept = fs.Reader.ReadInt32();
             DefFacHelper = fs.Reader.ReadInt32();
