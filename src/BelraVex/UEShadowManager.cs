@@ -410,7 +410,8 @@ namespace BelraVex
                 for (int i = 0; i < deleteData.Count; i++)
                 {
                     _shadowData.Remove(deleteData[i]);
-                    deleteData[i].OnDestroy();
+                    if (null != deleteData[i])
+                        deleteData[i].OnDestroy();
                 }
                 // With no casters left, one render clears the texture to the white background, so
                 // no stale shadow stays in it.
@@ -549,7 +550,7 @@ namespace BelraVex
         {
             for (int i = 0; i < _shadowData.Count; ++i)
             {
-                if (_shadowData[i]._shadowCaster == caster)
+                if (null != _shadowData[i] && _shadowData[i]._shadowCaster == caster)
                 {
                     return;
                 }
@@ -565,7 +566,7 @@ namespace BelraVex
         {
             for (int i = 0; i < _shadowData.Count; ++i)
             {
-                if (_shadowData[i]._shadowCaster == caster)
+                if (null != _shadowData[i] && _shadowData[i]._shadowCaster == caster)
                 {
                     _shadowData[i].OnDestroy();
                     return;
@@ -580,7 +581,8 @@ namespace BelraVex
         {
             for (int i = 0; i < _shadowData.Count; i++)
             {
-                _shadowData[i].OnDestroy();
+                if (null != _shadowData[i])
+                    _shadowData[i].OnDestroy();
             }
             _shadowData.Clear();
             if (null != receiverMesh) receiverMesh.Clear();
