@@ -238,13 +238,13 @@ namespace BelraVex
 
             if (_lstPoints == null)
             {
-                _lstPoints = list;
+                LstPoints = list;
                 return true;
             }
 
             if ( list.Count != _lstPoints.Count)
             {
-                _lstPoints = list;
+                LstPoints = list;
                 return true;
             }
 
@@ -260,7 +260,7 @@ namespace BelraVex
 
             if (bUpdate)
             {
-                _lstPoints = list;
+                LstPoints = list;
                 return true;
             }
 
