@@ -660,25 +660,25 @@ namespace BelraVex
 
             Vector3 left = new Vector3(rcselect.xMin, 0, rcselect.yMax);
             if (left.x <= mRcTerrain.xMax && left.x >= mRcTerrain.xMin &&
-                        left.y <= mRcTerrain.yMax && left.y >= mRcTerrain.yMin)
+                        left.z <= mRcTerrain.yMax && left.z >= mRcTerrain.yMin)
             {
                 tmpvertexlist.Add(left);
             }
             Vector3 bottomleft = new Vector3(rcselect.xMin, 0, rcselect.yMin);
             if (bottomleft.x <= mRcTerrain.xMax && bottomleft.x >= mRcTerrain.xMin &&
-                        bottomleft.y <= mRcTerrain.yMax && bottomleft.y >= mRcTerrain.yMin)
+                        bottomleft.z <= mRcTerrain.yMax && bottomleft.z >= mRcTerrain.yMin)
             {
                 tmpvertexlist.Add(bottomleft);
             }
             Vector3 right = new Vector3(rcselect.xMax, 0, rcselect.yMax);
             if (right.x <= mRcTerrain.xMax && right.x >= mRcTerrain.xMin &&
-                        right.y <= mRcTerrain.yMax && right.y >= mRcTerrain.yMin)
+                        right.z <= mRcTerrain.yMax && right.z >= mRcTerrain.yMin)
             {
                 tmpvertexlist.Add(right);
             }
             Vector3 bottomright = new Vector3(rcselect.xMax, 0, rcselect.yMin);
             if (bottomright.x <= mRcTerrain.xMax && bottomright.x >= mRcTerrain.xMin &&
-                        bottomright.y <= mRcTerrain.yMax && bottomright.y >= mRcTerrain.yMin)
+                        bottomright.z <= mRcTerrain.yMax && bottomright.z >= mRcTerrain.yMin)
             {
                 tmpvertexlist.Add(bottomright);
             }
@@ -778,7 +778,7 @@ namespace BelraVex
             {
                 Vector3 curpos = tmpvertexlist[i];
                 if (curpos.x > mRcTerrain.xMax || curpos.x < mRcTerrain.xMin ||
-                    curpos.y > mRcTerrain.yMax || curpos.y < mRcTerrain.yMin)
+                    curpos.z > mRcTerrain.yMax || curpos.z < mRcTerrain.yMin)
                 {
                     continue;
                 }
@@ -858,7 +858,7 @@ namespace BelraVex
 
             Vector3 left = new Vector3(rcselect.xMin, 0, rcselect.yMax);
             if (left.x <= mRcTerrain.xMax && left.x >= mRcTerrain.xMin &&
-                        left.y <= mRcTerrain.yMax && left.y >= mRcTerrain.yMin)
+                        left.z <= mRcTerrain.yMax && left.z >= mRcTerrain.yMin)
             {
                 left.y = GetPosHeight(left, out hitnor);
                 vertexlist.Add(left);
@@ -885,7 +885,7 @@ namespace BelraVex
 
             Vector3 right = new Vector3( rcselect.xMax, 0, rcselect.yMax );
             if (right.x <= mRcTerrain.xMax && right.x >= mRcTerrain.xMin &&
-                        right.y <= mRcTerrain.yMax && right.y >= mRcTerrain.yMin)
+                        right.z <= mRcTerrain.yMax && right.z >= mRcTerrain.yMin)
             {
                 right.y = GetPosHeight(right, out hitnor);
                 vertexlist.Add(right);
@@ -914,7 +914,7 @@ namespace BelraVex
 
             Vector3 bottomright = new Vector3(rcselect.xMax, 0, rcselect.yMin);
             if (bottomright.x <= mRcTerrain.xMax && bottomright.x >= mRcTerrain.xMin &&
-                        bottomright.y <= mRcTerrain.yMax && bottomright.y >= mRcTerrain.yMin)
+                        bottomright.z <= mRcTerrain.yMax && bottomright.z >= mRcTerrain.yMin)
             {
                 bottomright.y = GetPosHeight(bottomright, out hitnor);
                 vertexlist.Add(bottomright);
@@ -941,7 +941,7 @@ namespace BelraVex
 
             Vector3 bottomleft = new Vector3(rcselect.xMin, 0, rcselect.yMin);
             if (bottomleft.x <= mRcTerrain.xMax && bottomleft.x >= mRcTerrain.xMin &&
-                        bottomleft.y <= mRcTerrain.yMax && bottomleft.y >= mRcTerrain.yMin)
+                        bottomleft.z <= mRcTerrain.yMax && bottomleft.z >= mRcTerrain.yMin)
             {
                 bottomleft.y = GetPosHeight(bottomleft, out hitnor);
                 vertexlist.Add(bottomleft);
@@ -1268,9 +1268,9 @@ namespace BelraVex
             {
                 iOffsiteScale = mBlockSize;
             }
-            // dif.y is tested here, not z. A horizontal ray takes the x-major branch with every
+            // dif.z is tested here. A ray with no z travel takes the x-major branch with every
             // DDA accumulator at zero.
-            if (dif.y == 0)
+            if (dif.z == 0)
             {
                 _Block2DDA.iMajor = 0;
 
