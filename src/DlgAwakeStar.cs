@@ -127,6 +127,8 @@ public class DlgAwakeStar : DlgPanel
             foreach (var servant in this.servantList)
             {
                 UEHostServant.ServantItem servantItem = UEGlobal.GetHostServant() == null ? null : UEGlobal.GetHostServant().GetServantItem((uint)servant.id);
+                if (servantItem == null)
+                    continue;
                 totalAttack += servantItem.Attack;
                 totalDefence += servantItem.Defence;
                 totalHealth += servantItem.HP;
@@ -153,6 +155,8 @@ public class DlgAwakeStar : DlgPanel
 			foreach (var servant in this.servantList)
             {
                 UEHostServant.ServantItem servantItem = UEGlobal.GetHostServant() == null ? null : UEGlobal.GetHostServant().GetServantItem((uint)servant.id);
+                if (servantItem == null)
+                    continue;
                 totalAttack += servantItem.Attack;
                 totalDefence += servantItem.Defence;
                 totalHealth += servantItem.HP;
