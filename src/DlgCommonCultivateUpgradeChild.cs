@@ -518,7 +518,8 @@ public class DlgCommonCultivateUpgradeChild : DlgChild
 
     void ItemHoverOnClick()
     {
-        // mCultivateInfo is not checked for null here, unlike the other handlers.
+        // mCultivateInfo is checked for null here, like the other handlers.
+        if (mCultivateInfo == null) { return; }
         COMMON_CULTIVATE_STAGE_CONFIG stageConfig = mCultivateInfo.GetStageConfig();
         if (stageConfig != null)
         {
@@ -597,8 +598,10 @@ public class DlgCommonCultivateUpgradeChild : DlgChild
             if (!ht.CheckMoney(mCultivateInfo.GetUpgradeNeedMoney(), false))
             {
                 UEGlobal.ShowNotify(UEGlobal.GetString("COMMON_CULTIVATE_UPGRADE_MONEY_LESS"), DlgTipMan.MessageType.ERROR);
-                // AutoUpgradeCheck is used here without a null check.
-                AutoUpgradeCheck.SetChecked(false);
+                if (AutoUpgradeCheck != null)
+                {
+                    AutoUpgradeCheck.SetChecked(false);
+                }
                 return;
             }
 
@@ -624,7 +627,7 @@ public class DlgCommonCultivateUpgradeChild : DlgChild
                         mWaitForBuyItem = true;
                         mBuyItemTime = Time.realtimeSinceStartup;
                     }
-                    else
+                    else if (AutoUpgradeCheck != null)
                     {
                         AutoUpgradeCheck.SetChecked(false);
                     }
@@ -632,7 +635,10 @@ public class DlgCommonCultivateUpgradeChild : DlgChild
                 else
                 {
                     UEGlobal.ShowNotify(UEGlobal.GetString("COMMON_CULTIVATE_UPGRADE_ERR_ITEM"), DlgTipMan.MessageType.ERROR);
-                    AutoUpgradeCheck.SetChecked(false);
+                    if (AutoUpgradeCheck != null)
+                    {
+                        AutoUpgradeCheck.SetChecked(false);
+                    }
                 }
             }
             else
@@ -680,6 +686,20 @@ public class DlgCommonCultivateUpgradeChild : DlgChild
             if (mCultivateInfo.StateType == UECultivateInfo.CultivateState.Max)
             {
                 RefreshStageInfo();
+            }
+
+            COMMON_CULTIVATE_STAGE_CONFIG stageConfig = mCultivateInfo.GetStageConfig();
+            if (stageConfig != null)
+            {
+                if (NeedItem != null)
+                {
+                    NeedItem.SetItem(stageConfig.need_item_id);
+                }
+
+                if (MoneyLabel != null)
+                {
+                    MoneyLabel.text = stageConfig.cultivate_need_money.ToString();
+                }
             }
         
             mAttrLst = mCultivateInfo.GetCultivateAttr();
