@@ -121,7 +121,7 @@ public class DlgCommonExp : DlgPanel
                 // world, so the popup sits over the killed monster.
                 vec = Camera.main.WorldToScreenPoint(vec);
                 vec.z = 0;
-                vec = UICamera.currentCamera.ScreenToWorldPoint(vec);
+                vec = DlgRoot.Instance.Camera2D.ScreenToWorldPoint(vec);
 
                 break;
 
