@@ -185,7 +185,7 @@ public class DlgCommonHover : DlgPanel
         // pinned to the top of the screen.
         if (PreferTop)
         {
-            if (baseSceenPos.y - hBaseHeight + hintHeight > 0)
+            if (baseSceenPos.y - hBaseHeight + hintHeight < Screen.height)
             {
                 // 上方放得下
                 if (AlineWithBaseY)
@@ -221,7 +221,7 @@ public class DlgCommonHover : DlgPanel
                     cornerSceenPos.y = baseSceenPos.y - hBaseHeight - hintHeight;
                 cornerSceenPos.y = Mathf.Clamp(cornerSceenPos.y, 0, float.MaxValue);
             }
-            else if (baseSceenPos.y - hBaseHeight + hintHeight > 0)
+            else if (baseSceenPos.y - hBaseHeight + hintHeight < Screen.height)
             {
                 // 上方放得下
                 if (AlineWithBaseY)
