@@ -374,6 +374,10 @@ public class DlgEquipHoverMsg : DlgChild
                 {
                     lstIvrtGemTids.Add(lstIvrtGems[i]);
                 }
+                else
+                {
+                    lstIvrtGemTids.Add(0);
+                }
             }
         }
 
@@ -402,7 +406,7 @@ public class DlgEquipHoverMsg : DlgChild
                             GemLocks[i].SetActive(false);
                         }
                     }
-                    if (i < lstIvrtGemTids.Count)
+                    if (i < lstIvrtGemTids.Count && lstIvrtGemTids[i] > 0)
                     {
                         gem = UEDataUtil.GetIvrtInfo(lstIvrtGemTids[i]) as UEIvtrGem;
                     }
