@@ -546,11 +546,11 @@ public class DlgEquipReinforce : DlgPanel
         int index = 0;
         // Ten levels per sprite tier. Level 0 gives tier 0 and lights star 0. Level 23 gives tier
         // 2, with stars 0–3 on the tier-2 sprite, star 3 pulsing, and stars 4–9 on the tier-1
-        // sprite. The return value is the last lit star: 2 for level 23, or 9 when level is a
+        // sprite. The return value is the pulsing star: 3 for level 23, or 0 when level is a
         // multiple of ten.
         int num2 = level / 10;
         int num3 = level % 10;
-        index = (num3 != 0) ? (num3 - 1) : 9;
+        index = num3;
         // Maxed look: all ten stars use the last sprite with no pulse. This applies when the tier
         // runs past the sprite table or there is no next upgrade ratio.
         if ((num2 >= this.StarSp.Length) || (this._curEquipItem.EquipProp.nextReinforceRatio == 0f))
