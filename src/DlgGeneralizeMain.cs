@@ -27,7 +27,7 @@ public class DlgGeneralizeMain : DlgPanel {
         if (Level >= 35)
         {
             // 没有推广者且等级已经达到35级
-            if (SpreadInfo.mInfo == null || (SpreadInfo != null && SpreadInfo.mInfo != null && SpreadInfo.mInfo.leader == null))
+            if (SpreadInfo == null || SpreadInfo.mInfo == null || (SpreadInfo != null && SpreadInfo.mInfo != null && SpreadInfo.mInfo.leader == null))
             {
                 if (TipLabel != null)
                     TipLabel.gameObject.SetActive(true);
