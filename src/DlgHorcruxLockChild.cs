@@ -109,7 +109,7 @@ public class DlgHorcruxLockChild : DlgChild
             int power = 0;
             // Per attribute, power is base plus per-upgrade power times the upper limit, e.g. 100
             // + 5 * 10 = 150, then break power is added.
-            for (int i = 0; i < AttrLst.Count; ++i)
+            for (int i = 0; AttrLst != null && i < AttrLst.Count; ++i)
             {
                 power += AttrLst[i].fight_power_base + AttrLst[i].power_each_up * AttrLst[i].upper_limit;
             }
