@@ -1070,7 +1070,7 @@ public class DlgInstanceTime : DlgChild
 	}
 
 	/// <summary>
-	/// Plays the star tween for each goal met. Dying counts as met while BuffTimes is at least 0.
+	/// Plays the star tween for each goal met. Dying counts as met while BuffTimes is above 0.
 	/// Damage is met at or above the limit, and time at or under GradeLimit.
 	/// </summary>
 	public void ShowResult()
@@ -1080,7 +1080,7 @@ public class DlgInstanceTime : DlgChild
 			switch ((DYNAMIC_INSTANCE_CONFIG.InstanceStarEvaType)ConfigEvaEntry[i].eva_type)
 			{
 			case DYNAMIC_INSTANCE_CONFIG.InstanceStarEvaType.INSTANCE_STAR_EVA_DYING_TIMES:
-				if (BuffTimes >= 0 && CheckCrossArrayIsValid(_tweens, i, 0))
+				if (BuffTimes > 0 && CheckCrossArrayIsValid(_tweens, i, 0))
 				{
 					_tweens[i][0].ResetTween(true, false, false);
 					_tweens[i][0].Play(true, false, false);
