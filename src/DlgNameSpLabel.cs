@@ -57,6 +57,12 @@ public class DlgNameSpLabel : MonoBehaviour
             pos.x = totlaW * 0.5f - _nameLabel.width * _nameLabel.transform.localScale.x * 0.5f;
             _nameLabel.transform.localPosition = pos;
         }
+        else
+        {
+            Vector3 pos = _nameLabel.transform.localPosition;
+            pos.x = 0;
+            _nameLabel.transform.localPosition = pos;
+        }
         RestLeftPostion();
         RestRightPostion();
     }
