@@ -629,7 +629,7 @@ public class DlgPlayerProp : DlgPanel
             return;
 
         UEHostDef.HostProp other = UEObserveMan.Get().ExtProp;
-        if (other == null && UEObserveMan.Get().MaxHP != 0)
+        if (other == null)
             return;
 
         UILabel Value = UEMonoTools.GetComponentInChildrenByName<UILabel>(cell.gameObject, "Value1");
@@ -814,7 +814,7 @@ public class DlgPlayerProp : DlgPanel
             return;
 
         UEHostDef.HostProp other = UEObserveMan.Get().ExtProp;
-        if (other == null && UEObserveMan.Get().MaxHP != 0)
+        if (other == null)
             return;
 
         UILabel Value = UEMonoTools.GetComponentInChildrenByName<UILabel>(cell.gameObject, "Value1");
@@ -880,7 +880,7 @@ public class DlgPlayerProp : DlgPanel
             return;
 
         UEHostDef.HostProp other = UEObserveMan.Get().ExtProp;
-        if (other == null && UEObserveMan.Get().MaxHP != 0)
+        if (other == null)
             return;
 
         UILabel Value = UEMonoTools.GetComponentInChildrenByName<UILabel>(cell.gameObject, "Value1");
@@ -950,7 +950,7 @@ public class DlgPlayerProp : DlgPanel
             return;
 
         UEHostDef.HostProp other = UEObserveMan.Get().ExtProp;
-        if (other == null && UEObserveMan.Get().MaxHP != 0)
+        if (other == null)
             return;
 
         UILabel Value = UEMonoTools.GetComponentInChildrenByName<UILabel>(cell.gameObject, "Value1");
@@ -1017,7 +1017,7 @@ public class DlgPlayerProp : DlgPanel
             return;
 
         UEHostDef.HostProp other = UEObserveMan.Get().ExtProp;
-        if (other == null && UEObserveMan.Get().MaxHP != 0)
+        if (other == null)
             return;
 
         UILabel Value = UEMonoTools.GetComponentInChildrenByName<UILabel>(cell.gameObject, "Value1");
