@@ -178,6 +178,10 @@ internal class DlgRedPacketSend : DlgPanel
             }
             else if (_SelectedType == RedPacketType.League)
             {
+                if (UEGlobal.GetHostPackSet() == null || _RedPacketConfig == null)
+                {
+                    return;
+                }
                 sumItem = UEGlobal.GetHostPackSet().GetItemNum((uint)_RedPacketConfig.league_packet_config.prop_id, true);
                 neededItem = _PacketAwardSum / _RedPacketConfig.league_packet_config.prop_value;
                 balance = sumItem * _RedPacketConfig.league_packet_config.prop_value;
@@ -341,6 +345,10 @@ internal class DlgRedPacketSend : DlgPanel
         }
         else if (_SelectedType == RedPacketType.League)
         {
+            if (UEGlobal.GetHostPackSet() == null || _RedPacketConfig == null)
+            {
+                return -1;
+            }
             sumItem = UEGlobal.GetHostPackSet().GetItemNum((uint)_RedPacketConfig.league_packet_config.prop_id, true);
             neededItem = _PacketAwardSum / _RedPacketConfig.league_packet_config.prop_value;
             balance = sumItem * _RedPacketConfig.league_packet_config.prop_value;
