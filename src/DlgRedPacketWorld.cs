@@ -35,7 +35,7 @@ internal class DlgRedPacketWorld : DlgPanel
         {
             // The cell count is taken once here. UpdateView later refreshes the list reference but
             // not this count, so the view keeps the size it had at init.
-            RedPacketDisplayView.Init(WorldRedPacketInfo.Count, this.OnCreateScrollCell, this.OnSelectScrollCell);
+            RedPacketDisplayView.Init(WorldRedPacketInfo != null ? WorldRedPacketInfo.Count : 0, this.OnCreateScrollCell, this.OnSelectScrollCell);
             RedPacketDisplayView.UpdateView(-1);
         }
 
@@ -78,7 +78,7 @@ internal class DlgRedPacketWorld : DlgPanel
 
         // Selecting the remembered index again runs OnSelectScrollCell. That resends the grab or
         // detail request for the refreshed data.
-        if (RedPacketDisplayView != null && _CurrentSelectedIndex >= 0)
+        if (RedPacketDisplayView != null && _CurrentSelectedIndex >= 0 && _CurrentSelectedIndex < WorldRedPacketInfo.Count)
         {
             RedPacketDisplayView.SelectCell(_CurrentSelectedIndex, true);
         }
@@ -90,7 +90,7 @@ internal class DlgRedPacketWorld : DlgPanel
     /// </summary>
     public void ShowDetail()
     {
-        if (_CurrentSelectedIndex < 0)
+        if (_CurrentSelectedIndex < 0 || WorldRedPacketInfo == null || _CurrentSelectedIndex >= WorldRedPacketInfo.Count)
         {
             return;
         }
