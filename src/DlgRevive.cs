@@ -117,7 +117,7 @@ public class DlgRevive : DlgPanel
 		int delay = 0;
 		// The cast to int stops the unsigned subtraction from wrapping once the counter passes the
 		// period. The delay then stays 0.
-		if ((int)(mCounter.period - mCounter.counter) > 0)
+		if (mCounter != null && (int)(mCounter.period - mCounter.counter) > 0)
 		{
 			// Integer division drops the fraction, so 4500 ms left gives a delay of 4 s.
 			delay = (int)((mCounter.period - mCounter.counter) / 1000); // 换算为秒
