@@ -67,7 +67,7 @@ public class DlgSkillActive : DlgPanel
     {
         for (int i = 0; i < mSkillCells.Length; ++i)
         {
-            if (mSkillCells[i].SkillData.GetSkillID() == skillId)
+            if (mSkillCells[i].SkillData != null && mSkillCells[i].SkillData.GetSkillID() == skillId)
             {
                 return mSkillCells[i];
             }
@@ -168,7 +168,7 @@ public class DlgSkillActive : DlgPanel
         if (_gridViewSkill != null)
         {
             DlgSkillCell cell = _gridViewSkill.GetSelectedCell() as DlgSkillCell;
-            if (cell != null && cell.SkillData.IsRune())
+            if (cell != null && cell.SkillData != null && cell.SkillData.IsRune())
             {
                 _onkeyUpgradeBtn.Show(false);
             }
