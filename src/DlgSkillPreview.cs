@@ -242,7 +242,7 @@ public class DlgSkillPreview : Dlg3DViewPort
     public void PlaySkillPreview(int branch, int btnIndex, int rune)
     {
         // Choosing the same branch, button and rune again does not restart playback.
-        if (lastBranch == branch && lastBtnIndex == btnIndex && lastRune == rune)
+        if (playData.Count > 0 && lastBranch == branch && lastBtnIndex == btnIndex && lastRune == rune)
         {
             return;
         }
