@@ -965,6 +965,10 @@ public class DlgWingMain : DlgPanel
                 }
             }
             UEHostWing wingR = UEGlobal.GetHostUser().HostWing;
+            if (wingR == null)
+            {
+                return false;
+            }
             List<UIDataWing> lstwing = UIDataUtil.GetLstWing();
             for (int i = 0; i < lstwing.Count; ++i)
             {
@@ -1068,6 +1072,10 @@ public class DlgWingMain : DlgPanel
                 }
             }
             UEHostWing wingR = UEGlobal.GetHostUser().HostWing;
+            if (wingR == null)
+            {
+                return false;
+            }
             List<UIDataWing> lstwing = UIDataUtil.GetLstWing();
             for (int i = 0; i < lstwing.Count; ++i)
             {
