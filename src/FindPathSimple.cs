@@ -28,9 +28,8 @@ public   class FindPathSimple
     public  List<InstanceInfo.PathMovePoint> realPath;
     /// <summary>
     /// Returns true and sets realPath to the first path, counted in hops, that reaches any end
-    /// point's id; the begin points come first in that path. Visited points are not tracked, so a
-    /// cycle with no end point reachable never ends, and the number of paths can grow with each
-    /// level.
+    /// point's id; the begin points come first in that path. Each point id is reached at most once,
+    /// so the search ends when no new point can be reached.
     /// </summary>
     public   bool   FindPath(List<InstanceInfo.PathMovePoint >beginList, List<InstanceInfo.PathMovePoint> endList)
     {
@@ -38,11 +37,13 @@ public   class FindPathSimple
         if (endList == null || endList.Count == 0) return false;
         int nodeSize = 0;
         Dictionary<int, SimplePath> curArray = new Dictionary<int, SimplePath>();
+        HashSet<int> visited = new HashSet<int>();
         for (int i = 0; i < beginList.Count; ++i)
         {
             SimplePath temp = new SimplePath();
             temp.NodeList.Add(beginList[i]);
             temp.CurNode = beginList[i];
+            visited.Add(beginList[i].id);
             curArray[nodeSize++] = temp;
         }
 
@@ -76,7 +77,7 @@ public   class FindPathSimple
                 {
                     // Targets not registered through AddNode are skipped.
                     InstanceInfo.PathMovePoint otherPathPoint = FindNode(curPathPoint.targetId[i]);
-                    if (otherPathPoint != null)
+                    if (otherPathPoint != null && visited.Add(otherPathPoint.id))
                     {
                         SimplePath simplePath = iter.Clone();
                         simplePath.NodeList.Add(otherPathPoint);
