@@ -81,8 +81,7 @@ public abstract class FrameAnimationBase : MonoBehaviour
 				// Resetting to zero rather than subtracting the interval drops the leftover time,
 				// so frames drift later on slow frame rates.
 				mPassTime = 0f;
-				// A false return means Once ran out or PingPong turned around; that tick shows no
-				// new frame.
+				// A false return means Once ran out; that tick shows no new frame.
 				if (UpdateFrameIndex() && mAnimIndex >= 0 && mAnimIndex < mAnimFrameCount)
 				{
 					UpdateFrame(mAnimIndex);
@@ -116,7 +115,7 @@ public abstract class FrameAnimationBase : MonoBehaviour
 					// On 4 frames, reaching index 4 turns back to 2, so the end frame 3 is not
 					// repeated.
 					mAnimIndex -= 2;
-					return false;
+					return true;
 				}
 			}
 			else
@@ -126,7 +125,7 @@ public abstract class FrameAnimationBase : MonoBehaviour
 				{
 					mIsPlayingForward = true;
 					mAnimIndex += 2;
-					return false;
+					return true;
 				}
 			}
 			break;
