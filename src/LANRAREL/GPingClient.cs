@@ -94,7 +94,7 @@ namespace LANRAREL
 			{
 				HostName = host;
 				Port = port;
-				ActiveIO io = Protocol.Client(GLinkClient.GetInstance());
+				ActiveIO io = Protocol.Client(this);
 				if (io == null)
 				{
 					return false;
