@@ -207,7 +207,7 @@ namespace LANRAREL.IO
             ios.Clear();
             ios = null;
             // 进行选择
-            if (channelset.Count > 0)
+            if (rlist.Count > 0 || wlist.Count > 0 || elist.Count > 0)
             {
                 // Select shrinks the lists to the ready sockets. TriggerEvent then tests
                 // membership against those shrunk lists.
