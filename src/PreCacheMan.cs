@@ -174,7 +174,10 @@ public class UEPreCacheMan
     /// </summary>
     public static void ReleaseGamePreCache()
     {
-        mGamePreCacheMan.Release();
+        if (mGamePreCacheMan != null)
+        {
+            mGamePreCacheMan.Release();
+        }
     }
 
 }
