@@ -19,10 +19,12 @@ public class UEActionNameConf : UEXmlConfigBase
 
 	protected override void ParseData(XmlDocument document)
     {
-        // Only the player and NPC dictionaries are cleared; the matter, format and wing
-        // dictionaries keep old entries, so a second parse throws on their Add calls.
+        // All dictionaries are cleared so that a second parse starts from empty.
         DictPlayerNormalAct.Clear();
         DictNPCNormalAct.Clear();
+        DictMatterNormalAct.Clear();
+        DictActFormat.Clear();
+        DictWingAct.Clear();
         XmlElement root = document["ActionNames"];
 
         // Group elements are told apart by their name attribute; a group whose name matches none
