@@ -401,10 +401,10 @@ public class UEArenaMan : UETeamPlatformBaseMan
                         curOpenTime = curOpenTime.AddDays(dayOffset);
                     }
 
-                    // A time already passed today moves a week on, even for a daily start where
-                    // one day would be enough.
+                    // A time already passed today moves a week on, or one day on for a daily
+                    // start.
                     if (curOpenTime < serverTime){
-                        curOpenTime = curOpenTime.AddDays(7);
+                        curOpenTime = curOpenTime.AddDays(-1 == start.weekday ? 1 : 7);
                     }
 
                     // The earliest upcoming opening across all windows is kept.
