@@ -42,8 +42,9 @@ public class UEAssetProfiler : UEProfilerBase
         int count = 0;
         debugInfoStr += "res stay asset:\n";
         debugInfoStr += mgr.GetDebugStayAssetInfo();
-        // The stay-asset text is not counted here, so the first label is sized for 5 lines.
-        lineCount = 5 + count;
+        // The whole text, stay-asset info included, is counted line by line to size the first label.
+        count = debugInfoStr.Split('\n').Length;
+        lineCount = count;
         GUI.Label(new Rect(UEProfiler.mCurDispPosX, UEProfiler.mCurDispPosY, UEProfiler.GetDispColumWidth(), UEProfiler.GetDispLineHeight() * lineCount), debugInfoStr, guiStyle);
 
         // When asset info is off, only the summary column is drawn.
