@@ -431,8 +431,8 @@ public class UEElsePlayer : UEPlayer
     public Vector3 MoveStep(Vector3 dir, float speed, float time)
     {
         Vector3 moveDir = dir;
-        // A negative speed is flipped to a positive one. moveDir holds the reversed direction, but
-        // the collision move is given the original dir.
+        // A negative speed is flipped to a positive one. moveDir holds the reversed direction, and
+        // the collision move is given moveDir.
         if (speed < 0f)
         {
             moveDir = -dir;
@@ -440,7 +440,7 @@ public class UEElsePlayer : UEPlayer
         }
 
         mMoveCD.Pos = GetPos();
-        mMoveCD.Dir = dir;
+        mMoveCD.Dir = moveDir;
         mMoveCD.Velocity = speed;
         mMoveCD.TimeSec = time;
         // When move flag 128 is set, ground tracing is turned off.
@@ -1009,6 +1009,7 @@ public class UEElsePlayer : UEPlayer
                 if (mLstBuffInfo[index].id == cBuff.buff && mLstBuffInfo[index].endTime == cBuff.buffEndTime)
                 {
                     hasBuff = true;
+                    sBuff.playedAttID = mLstBuffInfo[index].playedAttID;
                     break;
                 }
             }
