@@ -132,14 +132,14 @@ public class UEEntityStatProfiler : UEProfilerBase
         }
 
         List<UEEntity> lstDel = entityMan.GetAddlst();
-        mStatInfo.NumAddEntity = lstDel.Count;
+        mStatInfo.NumDelEntity = lstDel.Count;
         foreach (UEEntity temp in lstDel)
         {
             mStatInfo.EnableDelNameStr += temp.PathName + "_" + temp.GUID + "\n";
         }
 
         List<UEEntity> precacheLst = entityMan.GetAddlst();
-        mStatInfo.NumAddEntity = precacheLst.Count;
+        mStatInfo.NumPreCacheEntity = precacheLst.Count;
         foreach (UEEntity temp in precacheLst)
         {
             mStatInfo.EnablePreCacheNameStr += temp.PathName + "_" + temp.GUID + "\n";
