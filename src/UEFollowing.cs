@@ -125,10 +125,11 @@ public class UEFollowing : UEObject
             return;
         }
 
+        mDictShowInst.Clear();
         if (!string.IsNullOrEmpty(DataConf.show_inst_id))
         {
-            // Entries that are not integers are skipped. The dictionary is never cleared here, so
-            // ids from an earlier config stay.
+            // Entries that are not integers are skipped. The dictionary is cleared first, so
+            // only ids from this config stay.
             string[] arrshows = DataConf.show_inst_id.Split(',');
             for (int i = 0; i < arrshows.Length; i++)
             {
