@@ -28,7 +28,7 @@ public class UEFreeCamCtrl : UECameraCtrl
         if (cam != null)
         {
             // Starts from the live camera's angles, so switching into this mode causes no jump.
-            mPitch = cam.Camera.transform.eulerAngles.x;
+            mPitch = Mathf.DeltaAngle(0f, cam.Camera.transform.eulerAngles.x);
             mYaw = cam.Camera.transform.eulerAngles.y;
 
             Quaternion qRot = Quaternion.Euler(mPitch, mYaw, 0);
