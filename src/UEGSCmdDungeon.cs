@@ -700,7 +700,7 @@ public class UEGSCmdDungeon
         UEGSS2CBattleKillInfo gsCmdMsg
             = gsCmd as UEGSS2CBattleKillInfo;
 
-        if (UEGlobal.GetBattleMan() != null)
+        if (UEGlobal.GetChaorsWarMan() != null)
         {
             UEGlobal.GetChaorsWarMan().AddInfo(gsCmdMsg, gsCmdMsg.victimInfo.roleId == UEGlobal.GetHostPlayerID() ? false : true);
         }
