@@ -312,9 +312,13 @@ public class UEGSCmdIvtr
         IVTR_TYPE location = (IVTR_TYPE)cmd.where;
 
         UEInventory packet = (null == packSet ? null : packSet.GetPack(location));
+        if (null == packet)
+        {
+            return 0;
+        }
 
         // A tid of -1 means the slot is now empty, so the item is removed and nothing else is
-        // updated. A null pack is not checked here, unlike the other handlers.
+        // updated.
         if (cmd.tid == -1)
         {
             packet.RemoveItem((int)cmd.index);
