@@ -55,9 +55,12 @@ public class UEGSCmdSkill
 
         if (objid == UEGlobal.GetHostPlayerID())
         {
-            // Unlike the other handlers, the host player is not null-checked here, so this message
-            // must not arrive before the host player exists.
-            UEGlobal.GetHostPlayer().skillHandeler.OnCmd_InterruptSkill(msg);
+            // As in the other handlers, the message is skipped when the host player does not exist.
+            UEHostPlayer hostPlayer = UEGlobal.GetHostPlayer();
+            if (hostPlayer != null)
+            {
+                hostPlayer.skillHandeler.OnCmd_InterruptSkill(msg);
+            }
         }
         else
         {
