@@ -1589,7 +1589,7 @@ public class UEGlobal {
     {
         if (CanLoadEffect(name))
         {
-            UEGlobal.GetUIMan().AddEffect(name, parent, callback, null, depth);
+            UEGlobal.GetUIMan().AddEffect(name, parent, callback, param, depth);
             return true;
         }
         else
