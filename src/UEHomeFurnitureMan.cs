@@ -72,6 +72,7 @@ public class UEHomeFurnitureMan : UEManager
 
         ReleasePreviewHomeFurniture(true);
         ReleaseBuyHomeFurniture();
+        mSingleFixedFurnitureDic.Clear();
 
         DelayPutIndexList.Clear();
 
@@ -547,7 +548,7 @@ public class UEHomeFurnitureMan : UEManager
 
     public UEHomeFurnitureSingleFixed ResetSingleFixedFurniture(UEHomeFurnitureType type)
     {
-        if (mSingleFixedFurnitureDic.ContainsKey(type))
+        if (mSingleFixedFurnitureDic.ContainsKey(type) && mSingleFixedFurnitureDic[type].lastUseAndHaveBuyInfo != null)
         {
             AddBuyFurniture(mSingleFixedFurnitureDic[type].lastUseAndHaveBuyInfo, false);
         }
@@ -624,9 +625,11 @@ public class UEHomeFurnitureMan : UEManager
     {
         List<int> RealDic = new List<int>();
 
-        var enmuERator = mPreviewHomeFurnitureDic.GetEnumerator();
+        var enmuERator = mPreviewHomeFurnitureDic.ToList().GetEnumerator();
         while (enmuERator.MoveNext())
         {
+            if (!mPreviewHomeFurnitureDic.ContainsKey(enmuERator.Current.Key))
+                continue;
             //释放前先判断是不是单人型家具，如果是就loadnormal
             bool isFua = false;
             UEHomeFurnitureType FuType = UEHomeFurnitureType.ERROR;
@@ -997,7 +1000,7 @@ public class UEHomeFurnitureMan : UEManager
         UEHomeCellMan homeMan = UEGlobal.GetHomeCellMan();
         if (homeMan != null)
         {
-            var BenchmarkEnmuERator = mBuyHomeFurnitureDic.GetEnumerator();
+            var BenchmarkEnmuERator = mBuyHomeFurnitureDic.ToList().GetEnumerator();
             while (BenchmarkEnmuERator.MoveNext())
             {
                 if (BenchmarkEnmuERator.Current.Value != null)
