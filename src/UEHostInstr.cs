@@ -483,9 +483,8 @@ public class UEHostInstr
                         if (type == DATA_TYPE.DT_NPC_CONFIG)
                         {
                             UENPCMan npcMan = UEGlobal.GetNPCMan();
-                            // The NPC lookup also requires targetMonParam, so NPC targets without
-                            // it are skipped.
-                            if ( npcMan != null && tt.targetMonParam != null)
+                            // The NPC lookup needs only the NPC manager.
+                            if ( npcMan != null)
                             {
                                 List<uint> tidList = new List<uint>();
                                 tidList.Add(tt.navConfigTID);
