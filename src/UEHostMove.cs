@@ -141,8 +141,7 @@ public class UEHostMove
     public Vector3 GroundMove(Vector3 dirH, float speedH, uint time, float speedV = 0)
     {
         Vector3 dir = dirH;
-        // Only non-flat input is flattened; a negative speed flips the original dirH, not the
-        // flattened one.
+        // Only non-flat input is flattened; a negative speed flips the flattened direction.
         if (Mathf.Abs(dir.y) > 2e-5)
         {
             dir.y = 0;
@@ -152,14 +151,14 @@ public class UEHostMove
         // 移动方向
         if (speedH < 0)
         {
-            dir = -dirH;
+            dir = -dir;
             speedH = -speedH;
         }
 
         //碰撞移动
         var moveinfo = mHostPlayer.MoveCD;
         moveinfo.Center = this.mHostPlayer.PlayerAABB.Center;
-        moveinfo.VelDirH = dirH;
+        moveinfo.VelDirH = dir;
         moveinfo.Speed = speedH;
 
         moveinfo.TimeSec = time * 0.001f;
@@ -183,7 +182,7 @@ public class UEHostMove
         MoveBlocked = moveinfo.Blocked;
 
         // 判断是否遇到墙壁
-        mMeetWallBrushTrace.Init(mHostPlayer.PlayerAABB.Center + Vector3.up * 0.5f, dirH, mHostPlayer.PlayerAABB.Extents, 4);
+        mMeetWallBrushTrace.Init(mHostPlayer.PlayerAABB.Center + Vector3.up * 0.5f, dir, mHostPlayer.PlayerAABB.Extents, 4);
         if (UECollision.AABBCollideWithBrush(mMeetWallBrushTrace)
             && (mMeetWallBrushTrace.HitFlags & (uint)CollisionInfoEngine.CLIP_PLANE_TYPE.BRUSH_CLIP_PLANE) > 0
             && mMeetWallBrushTrace.ClipPlane != null)
