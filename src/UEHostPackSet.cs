@@ -258,6 +258,16 @@ public class UEHostPackSet
             return false;
         }
 
+        for (int i = 0; i < pack.GetSize(); ++i)
+        {
+            UEIvtrItem frozenItem = pack.GetItem(i);
+            if (frozenItem != null && frozenItem.Frozen)
+            {   // if item is at least one in an operation
+                UEGlobal.ShowNotify(UEGlobal.GetString("CANNOT_ARRANGE"), DlgTipMan.MessageType.ERROR);
+                return false;
+            }
+        }
+
         // Merging comes first; the sort runs only when no merge moves were needed, so one call
         // sends at most one kind of request.
         if (MergeInventory(packType))
