@@ -4102,7 +4102,7 @@ public class UEHostPlayer : UEPlayer
             }
 
             //切换地图后退出家园交互
-            if (furnitureInteract.isInFurnitureInteraction())
+            if (furnitureInteract != null && furnitureInteract.isInFurnitureInteraction())
             {
                 EndFurnitureInteraction();
             }
