@@ -92,10 +92,9 @@ public class UEHostSkillHandler
 
         if (hostPlayer.InQTEState)
             idTarget = hostPlayer.BreakBossID;
-
-        // This overwrites the QTE boss ID set just above, so the QTE branch has no effect on the
-        // result.
-        idTarget = hostPlayer.GetSelTarget();
+        // Outside the QTE state the selected target is used.
+        else
+            idTarget = hostPlayer.GetSelTarget();
         if (idTarget <= 0) idTarget = hostPlayer.GetUCSelTarget();
         // Damage skills fall back to an automatic target when none is selected or the selection
         // cannot be attacked; the new target is also made the UC selection.
@@ -122,9 +121,10 @@ public class UEHostSkillHandler
         }
 
         pos = UEObjectUtil.GetObjPosAsSkillTarget(idTarget);
-        // This branch can only run for SELECT_NONE skills, which already returned at the top, so
-        // the joystick branch is the one that runs.
-        if (skill.GetSelectType() == GNETSKILL.SKILL_SELECT_TYPE.SELECT_NONE && skill.IsSkillHasMoveByType(GNETSKILL.SKILLMOVE_TYPE.MOVE_TO_TARGET_POS))
+        // Non-joystick skills that move to the target position stop short of it by both touch
+        // radii, and a position the host cannot reach is made invalid; joystick skills take the
+        // branch below.
+        if (skill.GetSelectType() != GNETSKILL.SKILL_SELECT_TYPE.SELECT_STICK && skill.IsSkillHasMoveByType(GNETSKILL.SKILLMOVE_TYPE.MOVE_TO_TARGET_POS))
         {
             if (pos != UEGlobal.INVALID_POS)
             {
