@@ -84,7 +84,7 @@ public class UEHostUserChatSkin
             }
 
             // Item unlocks were started by the player, so they get an immediate popup.
-            if (!mFirstReceive && IsChatSkinUnlockByItem(chatSkinID))
+            if (!mFirstReceive && IsChatSkinUnlock(chatSkinID) && IsChatSkinUnlockByItem(chatSkinID))
             {
                 if (!oldList.Contains(chatSkinID))
                 {
@@ -95,7 +95,7 @@ public class UEHostUserChatSkin
 
             // Rank and level unlocks happen on their own, so they only raise a red point, which
             // Tick shows until RemoveChatSkinFromNew clears the id.
-            if (!mFirstReceive && IsChatSkiUnlockByRank(chatSkinID))
+            if (!mFirstReceive && IsChatSkinUnlock(chatSkinID) && IsChatSkiUnlockByRank(chatSkinID))
             {
                 if (!oldList.Contains(chatSkinID))
                 {
