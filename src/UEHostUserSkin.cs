@@ -36,6 +36,8 @@ public class UEHostUserSkin
     /// </summary>
     public Dictionary<uint, long> UnlockedFashon = new Dictionary<uint, long>();
     private List<UIDataSkin> mHostSkins;
+    private int mHostSkinsProf;
+    private int mHostSkinsLevel;
 
     private Dictionary<uint, uint[]> mValidEquipIDCache = new Dictionary<uint, uint[]>();
     private uint thetime = 0;
@@ -45,8 +47,8 @@ public class UEHostUserSkin
 	}
 
 	/// <summary>
-	/// Unlike the chat skin version, this does not clear the lists first, so the same id can be
-	/// added twice. Add on UnlockedFashon then throws for a timed skin that is already present.
+	/// Unlike the chat skin version, this does not clear the lists first; a timed skin already
+	/// present has its time left updated instead of being added again.
 	/// </summary>
 	public void SetSkinData(UEGSS2CPlayerSkinData cmd)
 	{
@@ -65,8 +67,11 @@ public class UEHostUserSkin
                 long left = lost - nowTime;
                 if (left > 0)
                 {
-                    UnlockedSkinId.Add(skinUnlockId);
-                    UnlockedFashon.Add(skinUnlockId, lost - nowTime);
+                    if (!UnlockedSkinId.Contains(skinUnlockId))
+                    {
+                        UnlockedSkinId.Add(skinUnlockId);
+                    }
+                    UnlockedFashon[skinUnlockId] = lost - nowTime;
                 }
                 else
                 {
@@ -149,8 +154,8 @@ public class UEHostUserSkin
 
 	/// <summary>
 	/// Returns null until the host has a profession and a level. The list is filtered by prof_mask
-	/// bit (1 &lt;&lt; Profession) and by required level, then cached. The cache is never rebuilt,
-	/// so skins unlocked by later levels or a profession change are not added.
+	/// bit (1 &lt;&lt; Profession) and by required level, then cached. The cache is rebuilt when
+	/// the host's level or profession changes.
 	/// </summary>
 	public List<UIDataSkin> GetHostSkins()
 	{
@@ -160,8 +165,10 @@ public class UEHostUserSkin
 			return null;
 		}
 
-        if (null == mHostSkins)
+        if (null == mHostSkins || avatar.Profession != mHostSkinsProf || avatar.Level != mHostSkinsLevel)
         {
+            mHostSkinsProf = avatar.Profession;
+            mHostSkinsLevel = avatar.Level;
             mHostSkins = new List<UIDataSkin>();
             List<UIDataSkin> raceLstSkin = UIDataUtil.GetLstSkin();
             for (int i = 0; i < raceLstSkin.Count; i++)
