@@ -123,11 +123,10 @@ public class UEHostVip
 
     public static string GetVipIconName(int level)
     {
-        int vipLevel = UEGlobal.GetVipInfo() == null ? 0 : UEGlobal.GetVipInfo().VipLevel;
         List<UIDataVip> lstVip = UIDataUtil.GetLstVip();
-        // This checks the host's VIP level against the list length, but the index used below is
+        // This checks the requested level against the list length, as the index used below is
         // level.
-        if (vipLevel >= lstVip.Count)
+        if (level >= lstVip.Count)
         {
             return null;
         }
