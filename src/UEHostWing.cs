@@ -146,9 +146,9 @@ public class UEHostWing
                 UEHostWing.WingInfo.UnLock unLock = new UEHostWing.WingInfo.UnLock();
                 unLock.id = cmd.Info[i].tid;
                 unLock.stage = cmd.Info[i].stage;
-                // Only stage 2 counts as fully unlocked. Any lower stage is stored as waiting for
-                // a breakthrough.
-                unLock.state = ((cmd.Info[i].stage == 2) ? WING_STATE.WING_STATE_OK : WING_STATE.WING_STATE_BREAK);
+                // Only stage 2 counts as fully unlocked. Any lower stage is stored as upgrading;
+                // the loop below moves it to breakthrough once its attributes are full.
+                unLock.state = ((cmd.Info[i].stage == 2) ? WING_STATE.WING_STATE_OK : WING_STATE.WING_STATE_UPGRADE);
                 unLock.attrValue = new int[10];
                 WING_CONFIG wingConfig = UEDataUtil.GetWingConfig((uint)unLock.id);
                 if (wingConfig == null)
