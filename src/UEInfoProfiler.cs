@@ -33,8 +33,9 @@ public class UEInfoProfiler : UEProfilerBase
         strMsg += "width: " + Screen.width+ "\n";
         strMsg += "dpi: " +  Screen.dpi + "\n";
         strMsg += "scale: " + UEMainFrame.Get().ScreenScale + "\n";
-        // GetCurWorld() is dereferenced here without the null check the camera block makes below.
-        strMsg += "GetCurWorldInstanceID: " + UEGlobal.GetCurWorld().InstanceID + "\n";
+        // GetCurWorld() is null-checked here, as in the camera block below.
+        UEWorld curWorld = UEGlobal.GetCurWorld();
+        strMsg += "GetCurWorldInstanceID: " + (curWorld != null ? curWorld.InstanceID.ToString() : "null") + "\n";
         // Counts the header plus five values; the label rect height is derived from it, e.g. 6 *
         // 20 = 120 pixels.
         nLines = 6;
