@@ -316,7 +316,7 @@ public class UEIvtrEquip : UEIvtrItem
             return false;
         }
         if ( packType == IVTR_TYPE.IVTR_EQUIPMENT )
-            return TakeOffItem( slotEquipment );
+            return TakeOffItem( slotEquipment == -1 ? slotPack : slotEquipment );
         else if ( packType == IVTR_TYPE.IVTR_EQUIP_PACK )
         {
             EQUIP_STATE reason = UEGlobal.GetHostPlayer().CanUseEquipment( this );
@@ -2021,12 +2021,12 @@ public class UEIvtrEquip : UEIvtrItem
                 if ( 0 == psRefineCfg.diff )
                 {
                     //属性值 = 配置上限 * 随机比例 * (1 + 合成强化系数)
-                    float int_refine = psRefineCfg.high * refines[ i ].ratio * ( 1 + DynaData.equip_advance.GetEquipMergeStrengthenFactor() );
+                    float int_refine = psRefineCfg.high * refines[ i ].ratio * ( 1 + GetEquipMergeStrengthenFactor() );
                     attr.intValue = BelraVex.UEMathUtil.FloatToInt( int_refine, 0.001f );
                 }
                 else
                 {
-                    attr.floatValue = psRefineCfg.high * refines[ i ].ratio * ( 1 + DynaData.equip_advance.GetEquipMergeStrengthenFactor() );
+                    attr.floatValue = psRefineCfg.high * refines[ i ].ratio * ( 1 + GetEquipMergeStrengthenFactor() );
                 }
                 ret.Add( attr );
             }
