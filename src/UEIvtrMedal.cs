@@ -295,7 +295,7 @@ public class UEIvtrMedal : UEIvtrItem
         power = UEPropUtil.GetFightPowerByAddonPackIDs(listPackID);
 
         MILITARY_MEDAL_UPGRADE_CONFIG upgradeConfig = GetCurrentUpgradeConfig();
-        if (upgradeConfig != null)
+        if (upgradeConfig != null && reinforceLv > 0 && reinforceLv <= upgradeConfig.addon_prop_add.Length)
         {
             // The multiplier from the upgrade table is applied to the summed power, indexed by
             // reinforceLv minus 1.
