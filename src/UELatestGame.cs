@@ -42,8 +42,8 @@ public class UELatestGame
 	//重新分配，根据当前时间判断是否展示
 	public void NewsReAssignment()
 	{
-		//没有展示数据时，直接返回
-		if(mLstDisplayWhatsNew == null || mLstDisplayWhatsNew.Count == 0) 
+		//没有公告数据时，直接返回
+		if(mLstUIDataWhatsNew == null || mLstUIDataWhatsNew.Count == 0) 
 			return;
 
 		mLstDisplayWhatsNew.Clear();
