@@ -1,4 +1,5 @@
 public enum PING_HINT_STATE
 {
     NONE = 0,
+    HINTED,
 }

@@ -113,7 +113,7 @@ public class UEMinPingHint
         // The first hint fires right away; later ones wait for the 60 s hint counter.
         if (mState == PING_HINT_STATE.NONE)
         {
-            mState = PING_HINT_STATE.NONE;
+            mState = PING_HINT_STATE.HINTED;
             HintMessage();
         }
         else
