@@ -232,10 +232,10 @@ public class UELoginNoticeMan
         }
 
         var str = line;
-        // Only buffer[1] is kept, so a colon inside the value cuts it short: "localnotice:Open at
-        // 10:00" stores "Open at 10". A line with no colon, or with nothing after it, returns
+        // Splits at the first colon only, so a colon inside the value is kept: "localnotice:Open at
+        // 10:00" stores "Open at 10:00". A line with no colon, or with nothing after it, returns
         // false.
-        string[] buffer = str.Split(new string[]{ ":", " : " }, StringSplitOptions.RemoveEmptyEntries);
+        string[] buffer = str.Split(new string[]{ ":", " : " }, 2, StringSplitOptions.RemoveEmptyEntries);
 
         //Array size < 2
         if (null == buffer || buffer.Length <= 1)
