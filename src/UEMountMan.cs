@@ -472,8 +472,8 @@ public class UEMountMan
 
                     usingUnlockCells = ServantData.Count;
                     bool bMatchCondition = true;
-                    // A servant that the player does not own is skipped, not failed, so missing
-                    // servants do not block unlocking here.
+                    // A servant that the player does not own fails the condition, as does one
+                    // below the required level or stars.
                     for(int i = 0;i < ServantData.Count;i++ )
                     {
                         UEHostServant.ServantItem servant = UEGlobal.GetHostServant() == null ? null : UEGlobal.GetHostServant().GetServantItem(ServantData[i].id);
@@ -484,6 +484,10 @@ public class UEMountMan
                             {
                                 continue;
                             }
+                            bMatchCondition = false;
+                        }
+                        else
+                        {
                             bMatchCondition = false;
                         }
                     }
@@ -858,9 +862,10 @@ public class UEMountMan
         if (Info != null && Info.MountEquipId != null)
         {
             List<uint> uAddonIds = new List<uint>();
-            // Slot percents are matched by position with the gear ids that produced an item; an id
-            // that yields no item moves the later percents one place.
+            // Slot percents are taken by slot index for each gear id that produced an item, so an
+            // empty slot does not move the later percents.
             List<int> AddonPercents = UEGlobal.GetHostMount().GetActiveMountSlotAddonPercent(mountId);
+            List<int> equipPercents = new List<int>();
             for (int i = 0; i < Info.MountEquipId.Length; i++)
             {
                 // A temporary item is created from each equipped template id only to read its
@@ -869,10 +874,11 @@ public class UEMountMan
                 if (equip != null)
                 {
                     uAddonIds.Add((uint)equip.add_on_id);
+                    equipPercents.Add(AddonPercents != null && AddonPercents.Count > i ? AddonPercents[i] : 0);
                 }
             }
 
-            propsList = GetAddonPropsDesc(uAddonIds,AddonPercents);
+            propsList = GetAddonPropsDesc(uAddonIds,equipPercents);
         }
         return propsList;
     }
