@@ -596,9 +596,13 @@ public class UENPC : UEObject
                     if (entity != null)
                     {
                         uint fadeouttime = 2000;
+                        float fadeoutalpha = 1.0f;
                         if (MonDataConf != null)
+                        {
                             fadeouttime = MonDataConf.fade_out_time;
-                        entity.Fade(fadeouttime, false, false, true, MonDataConf.transparent_alpha);
+                            fadeoutalpha = MonDataConf.transparent_alpha;
+                        }
+                        entity.Fade(fadeouttime, false, false, true, fadeoutalpha);
                     }
                 }
             }
