@@ -258,8 +258,9 @@ public class UEPrtclAuction
                 auctionMan.AuctionList.RemoveAt(deletePos);
             }
         }
-		// This call runs even when the auction manager lookup above returned null.
-		auctionMan.CheckHaveSoldAuciton();
+		// This call runs only when the auction manager lookup above returned a manager.
+		if (auctionMan != null)
+			auctionMan.CheckHaveSoldAuciton();
         UEGlobal.GetUIMan().CloseDialog<DlgAuctionSellSetting>();
         DlgAuctionSell dialog = UEGlobal.GetUIMan().GetDialog<DlgAuctionSell>();
         if (dialog != null)
