@@ -560,6 +560,12 @@ public class UEPrtclMisc
         // text_type.
         text_type = forbid_type + forbid_reason + forbid_time;
 
+        if (!talk_forbid)
+        {
+            UEGlobal.ShowNotify(text_type, DlgTipMan.MessageType.ERROR);
+            return 0;
+        }
+
         {
             // The session is closed before the box appears. The callback keeps this same session
             // reference and sends it back to login only after a button is pressed.
@@ -601,9 +607,10 @@ public class UEPrtclMisc
                     infos[i].award_cur_finish_state = awardInfo.award_cur_finish_state;
                 }
 
-                if (UEGlobal.GetWelfareMan() != null)
-                    UEGlobal.GetWelfareMan().OnReceiveServerData(true, infos, false);
             }
+
+            if (infos.Length > 0 && UEGlobal.GetWelfareMan() != null)
+                UEGlobal.GetWelfareMan().OnReceiveServerData(true, infos, false);
 
           
         }
