@@ -338,8 +338,9 @@ public class UEPrtclTeam
         {
             return 0;
         }
-        // GetTeam is called with false and its result is used without a null check.
-        TeamMember memberById = UEGlobal.GetTeamMan().GetTeam(teamLineNotify.team_id, false).GetMemberById(teamLineNotify.roleid);
+        // GetTeam is called with false; an unknown party gives no member entry.
+        UETeam lineTeam = UEGlobal.GetTeamMan().GetTeam(teamLineNotify.team_id, false);
+        TeamMember memberById = (lineTeam != null) ? lineTeam.GetMemberById(teamLineNotify.roleid) : null;
         if (memberById != null)
         {
             string arg = memberById.name.getString("UNICODE");
