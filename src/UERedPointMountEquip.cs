@@ -20,11 +20,11 @@ public class UERedPointMountEquip : UERedPointBase {
     }
 
     /// <summary>
-    /// A missing host mount yields true.
+    /// A missing host mount yields false.
     /// </summary>
     public override bool CanShow() {
         UEHostMount host = UEGlobal.GetHostMount();
-        return host == null || host.isAnyMountHaveEmptySlot(MountDisPlayType.All);
+        return host != null && host.isAnyMountHaveEmptySlot(MountDisPlayType.All);
     }
 
     protected override void SetRedPointBtns() {
