@@ -20,12 +20,12 @@ public class UERedPointMountEquipUpgrade : UERedPointBase {
     }
 
     /// <summary>
-    /// Same shape as UERedPointMountEquip but tests upgradable equipment, and also returns true
+    /// Same shape as UERedPointMountEquip but tests upgradable equipment, and returns false
     /// when the host mount is null.
     /// </summary>
     public override bool CanShow() {
         UEHostMount host = UEGlobal.GetHostMount();
-        return host == null || host.isAnyMountEquipCanUpgrade(MountDisPlayType.All);
+        return host != null && host.isAnyMountEquipCanUpgrade(MountDisPlayType.All);
     }
 
     protected override void SetRedPointBtns() {
