@@ -21,10 +21,10 @@ public class UERedPointServantSkillActive : UERedPointBase {
     }
 
     /// <summary>
-    /// When the host servant is missing, this returns true.
+    /// When the host servant is missing, this returns false.
     /// </summary>
     public override bool CanShow() {
-        return UEGlobal.GetHostServant() == null || UEGlobal.GetHostServant().CanUnlockServantShape();
+        return UEGlobal.GetHostServant() != null && UEGlobal.GetHostServant().CanUnlockServantShape();
     }
 
     protected override void SetRedPointBtns() {
