@@ -264,14 +264,13 @@ public class UEServerMan
     }
 
     /// <summary>
-    /// Searches mLstServerInfo, which includes hidden zones, but returns the index in that list. It
-    /// therefore matches mLstInShow only when no zone before it is hidden.
+    /// Searches mLstInShow and returns the index in that list, matching GetServerInfoByPosition.
     /// </summary>
     public bool GetServerInfoIndex(UEServerInfo info, ref int zoneidx, ref int serveridx)
     {
-        for (int i = 0; i < mLstServerInfo.Count; i++)
+        for (int i = 0; i < mLstInShow.Count; i++)
         {
-            if (mLstServerInfo[i].GetServerInfoIndexInShow(info, ref serveridx))
+            if (mLstInShow[i].GetServerInfoIndexInShow(info, ref serveridx))
             {
                 zoneidx = i;
                 return true;
@@ -718,14 +717,14 @@ public class UEServerMan
     }
 
     /// <summary>
-    /// Field 0 is ignored. A row needs at least 11 fields, and with 12 or more an extra
+    /// Field 0 is ignored. A row needs at least 12 fields, and with 13 or more an extra
     /// cross-server bool sits after the zone name. Every later field then moves one place to the
     /// right.
     /// </summary>
     bool CreateServerList(string data)
     {
         string[] serstr = data.Split(new string[] { "\t" }, StringSplitOptions.None);
-        if (null == serstr || serstr.Length < 11)
+        if (null == serstr || serstr.Length < 12)
         {
             UELogMan.LogError("add serverlist error CreateServerList error null == serstr || serstr.Length < 10 :" + data, LoggerFile.LF_DEFAULT);
             return false;
@@ -755,9 +754,9 @@ public class UEServerMan
             }
             string zonename = serstr[id++];//分区名称
             bool isinterservice = false;
-            // With exactly 11 fields there is no cross-server column, so isinterservice stays
+            // With exactly 12 fields there is no cross-server column, so isinterservice stays
             // false.
-            if (serstr.Length > 11)
+            if (serstr.Length > 12)
             {
                 if (!bool.TryParse(serstr[id++], out isinterservice))
                 {
