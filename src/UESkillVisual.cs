@@ -159,7 +159,7 @@ public class UESkillVisual
             if (UEGlobal.GetConfig().GameSet.modifyCamWhenCastSkill)
             {
                 playInfo.curSkillCamAdjType = (SkillCameraFaceAdjustType)process.camera_adjust;
-                // Camera values are saved only when a new control begins; with
+                // Camera values are saved when a new control or a RESERVED process begins; with
                 // modifyCamWhenCastSkill off, the previous adjust type is kept.
                 if (playInfo.curSkillCamAdjType != SkillCameraFaceAdjustType.NONE
                     && playInfo.curSkillCamAdjType != SkillCameraFaceAdjustType.RESERVED)
@@ -176,6 +176,16 @@ public class UESkillVisual
                 else
                 {
                     playInfo.isCtrlCameraFace = false;
+                    if (playInfo.curSkillCamAdjType == SkillCameraFaceAdjustType.RESERVED)
+                    {
+                        UEGameCamCtrl pGameCam = UEGlobal.GetCamCtrlMan().GetGameCamCtrl();
+                        if (pGameCam != null)
+                        {
+                            playInfo.saved_cam_dis = pGameCam.GetDestDistance();
+                            playInfo.saved_cam_pitch = pGameCam.GetDestPitch();
+                            playInfo.saved_cam_yaw = pGameCam.GetDestYaw();
+                        }
+                    }
                 }
             }
 
