@@ -159,7 +159,7 @@ public class UESubObj : UEObject
 	    ObjInfo.linearMoveDist		= info.cur_move_distance;
 	    // A straight mover that joins already past its stop distance starts directly in
 	    // return-to-target mode.
-	    if(DataConfig.move_type == 1 && ObjInfo.linearMoveDist >= _moveParam.linear.maxLength)
+	    if(DataConfig.move_type == 1 && _moveParam.linear.maxLength > 0.0f && ObjInfo.linearMoveDist >= _moveParam.linear.maxLength)
 	    {
 		    _moveParam.moveType		= 2;
 	    }
@@ -389,6 +389,10 @@ public class UESubObj : UEObject
     {
 	    // Type 2 only turns to face the followed object. Type 3 places itself beyond that object,
 	    // on the side away from the owner, at the owner's height above ground.
+	    if ( DataConfig == null )
+	    {
+		    return false;
+	    }
 	    switch ( DataConfig.imitate_type )
 	    {
 		    case 2:
@@ -448,9 +452,9 @@ public class UESubObj : UEObject
 					}
 					
 					
-					// The offset scales with the squared distance. Example: a target 3 m from the
-					// owner puts this object 9 m beyond the target.
-					Vector3 newPos			= destObjPos2 + dest2Owner * dis2h ;
+					// The offset is one unit along the owner-to-target direction, just beyond the
+					// target.
+					Vector3 newPos			= destObjPos2 + dest2Owner.normalized ;
 					float fNewObjGndHeight	= Scene.GetGroundHeight(newPos);
 					if ( fNewObjGndHeight < 0.0f)
 					{
@@ -654,8 +658,8 @@ public class UESubObj : UEObject
 			    // 到达stop_dist时 刷新圆心点
 				ObjInfo.circleCenter                = ObjInfo.linearCurPos;
 				float circleRadius					= ObjInfo.circleInitRadius + _moveParam.circle.radiusChgSpeed * livedTime;
-				// The result of Clamp is discarded, so circleRadius keeps its unclamped value.
-				Mathf.Clamp(circleRadius, _moveParam.circle.minRadius, _moveParam.circle.maxRadius);
+				// The radius is kept within the configured min and max.
+				circleRadius						= Mathf.Clamp(circleRadius, _moveParam.circle.minRadius, _moveParam.circle.maxRadius);
 				
 
 				// The angle comes from total lived time, not from accumulated steps.
@@ -1151,6 +1155,7 @@ public class UESubObj : UEObject
 			{
 				if(mBuffInfo[j].id == buff.buff && mBuffInfo[j].endTime == buff.buffEndTime)
 				{
+					info.playedAttID	= mBuffInfo[j].playedAttID;
 					beFound				= true;
 					break;
 				}
@@ -1186,8 +1191,7 @@ public class UESubObj : UEObject
 				}
 			}
 			
-			// A rebuilt entry does not copy the existing playedAttID, so a buff kept from the old
-			// list ends up with no recorded effect id.
+			// A buff kept from the old list carries over its existing playedAttID.
 			mTmpBuffInfo.Add(info);
 		}
 
