@@ -1432,9 +1432,9 @@ public partial class UETaskDef
 							hasOpenTime = true;
 							break;
 						case ETaskTmType.enumTaskTimeMonth:
-							// Builds the date in the current year from the configured month; an
-							// invalid day for that month throws ArgumentOutOfRangeException.
-							start = new DateTime(curTime.Year, info.start.month, info.start.day, info.start.hour, info.start.min, 0);
+							// Builds the date in the current year and month; an invalid day for
+							// that month throws ArgumentOutOfRangeException.
+							start = new DateTime(curTime.Year, curTime.Month, info.start.day, info.start.hour, info.start.min, 0);
 							if(info.start.BeforePerMonth(curTime, isLastDay))
 							{
 								start = start.AddMonths(1);
