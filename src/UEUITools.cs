@@ -814,9 +814,9 @@ public class UEUITools
     {
         string path = BelraVex.BelraVexRoot.PersistentDataPath + "/ScreenShot";
 
-        if (File.Exists(path))
+        if (Directory.Exists(path))
         {
-            Application.CaptureScreenshot(path+"ScreenShotFull.png");
+            Application.CaptureScreenshot(path+"/ScreenShotFull.png");
         }
         else
         {
@@ -824,9 +824,13 @@ public class UEUITools
             Application.CaptureScreenshot(path+"/ScreenShotFull.png");
         }
 
-        byte[] bytes = File.ReadAllBytes(path);
-        Texture2D texture = new Texture2D((int)rect.width, (int)rect.height, TextureFormat.RGB24, false);
-        texture.LoadImage(bytes);
+        string filePath = path + "/ScreenShotFull.png";
+        if (File.Exists(filePath))
+        {
+            byte[] bytes = File.ReadAllBytes(filePath);
+            Texture2D texture = new Texture2D((int)rect.width, (int)rect.height, TextureFormat.RGB24, false);
+            texture.LoadImage(bytes);
+        }
     }
 
     //texture, 用于猜图和关卡图片挑战与通关展示
