@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 using System.Collections.Generic;
 using UnityEngine;
@@ -106,9 +107,9 @@ public class UEWeaponEnhanceConf : UEXmlConfigBase
             }
             else
             {
-                // float.Parse uses the current culture and throws on bad input, which fails the
+                // float.Parse uses the invariant culture and throws on bad input, which fails the
                 // whole config load.
-                result.weaponTintColor = new Color(float.Parse(colorSub[0]), float.Parse(colorSub[1]), float.Parse(colorSub[2]), 1.0f);
+                result.weaponTintColor = new Color(float.Parse(colorSub[0], CultureInfo.InvariantCulture), float.Parse(colorSub[1], CultureInfo.InvariantCulture), float.Parse(colorSub[2], CultureInfo.InvariantCulture), 1.0f);
             }
         }
         else
