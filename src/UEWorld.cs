@@ -1280,7 +1280,10 @@ public class UEWorld
                 // 开始移动
                 UEGameCamCtrl camCtrl = UEGlobal.GetGameRun().CamCtrlMan.GetGameCamCtrl();
                 if (camCtrl != null)
+                {
                     camCtrl.LockFaceToPos((uint)(timesec*1000.0f), UEGlobal.INVALID_POS, obj);
+                    return true;
+                }
                 else
                 {
                     UELogMan.LogError("LookAtTIDObject error: get look point error no Look point!");                      
