@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Globalization;
 using System.Xml;
 using BelraVex;
 using UnityEngine;
@@ -130,9 +131,8 @@ public class UEXmlTools
             return 0f;
         }
         float res = 0f;
-        // Parsing uses the current culture, so a value like "1.5" can fail on a machine whose
-        // decimal separator is a comma and come back as 0.
-        float.TryParse(str, out res);
+        // Parsing uses the invariant culture, so a value like "1.5" reads the same on every machine.
+        float.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out res);
         return res;
     }
 
@@ -194,7 +194,7 @@ public class UEXmlTools
         for (int i = 0; i < arr.Length; i++)
         {
             float value = 0f;
-            float.TryParse(arr[i], out value);
+            float.TryParse(arr[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value);
             res[i] = value;
         }
         return res;
@@ -239,21 +239,21 @@ public class UEXmlTools
             {
                 // A component that fails to parse is logged and left at 0 while the other
                 // components are kept, so "(1,a,3)" returns (1,0,3).
-                if (!float.TryParse(subStrs[0].Trim(), out x))
+                if (!float.TryParse(subStrs[0].Trim(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out x))
                 {
                     if (showErrorLog)
                     {
                         UELogMan.LogError(("Xml error : x Parse error " + subStrs[0]));
                     }
                 }
-                if (!float.TryParse(subStrs[1].Trim(), out y))
+                if (!float.TryParse(subStrs[1].Trim(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out y))
                 {
                     if (showErrorLog)
                     {
                         UELogMan.LogError(("Xml error : y Parse error " + subStrs[1]));
                     }
                 }
-                if (subStrs.Length == 3 && !float.TryParse(subStrs[2].Trim(), out z))
+                if (subStrs.Length == 3 && !float.TryParse(subStrs[2].Trim(), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out z))
                 {
                     if (showErrorLog)
                     {
@@ -283,7 +283,7 @@ public class UEXmlTools
     }
 
     /// <summary>
-    /// Joins items with ToString() and commas, the format GetIntArray and GetFloatArray split on.
+    /// Joins items formatted with the invariant culture and commas, the format GetIntArray and GetFloatArray split on.
     /// An empty list writes an empty attribute, which those readers log as an error and return null
     /// for.
     /// </summary>
@@ -292,7 +292,7 @@ public class UEXmlTools
         string str = string.Empty;
         for (int i = 0; i < valList.Count; i++)
         {
-            str += valList[i].ToString();
+            str += System.Convert.ToString(valList[i], CultureInfo.InvariantCulture);
             if (i < (valList.Count - 1))
             {
                 str += ",";
@@ -316,7 +316,7 @@ public class UEXmlTools
         string str = string.Empty;
         for (int i = 0; i < valList.Count; i++)
         {
-            str += valList[i].ToString();
+            str += System.Convert.ToString(valList[i], CultureInfo.InvariantCulture);
             if (i < (valList.Count - 1))
             {
                 str += ",";
@@ -371,7 +371,7 @@ public class UEXmlTools
             return 0f;
         }
         float res = 0f;
-        float.TryParse(str, out res);
+        float.TryParse(str, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out res);
         return res;
     }
 
@@ -419,7 +419,7 @@ public class UEXmlTools
         for (int i = 0; i < arr.Length; i++)
         {
             float value = 0f;
-            float.TryParse(arr[i], out value);
+            float.TryParse(arr[i], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out value);
             res[i] = value;
         }
         return res;
