@@ -87,8 +87,8 @@ public class UIChangeBase : MonoBehaviour
 
     public void StopToEnd(bool isSendCallback)
     {
-        // This always passes 1, which is the reverse start value, not its end.
-        ChangeTarget(1);
+        // This passes the end value for the current direction.
+        ChangeTarget(changeDirection == ChangeDirection.Forward ? 1 : 0);
         isChanging = false;
         if (isSendCallback)
         {
