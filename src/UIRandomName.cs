@@ -38,13 +38,13 @@ class UIRandomname
         LoadNames(neuterNames, path);
 
         // Each weight is the number of distinct names a rule can make. Rule 4 pairs two gendered
-        // names, rule 5 pairs two neuter names, and both are counted as male×(neuter−1).
+        // names and is counted as male×(male−1); rule 5 pairs two neuter names and is counted as male×(neuter−1).
         int[] value = new int[6]{
             maleNames.Count,
             neuterNames.Count,
             maleNames.Count * neuterNames.Count,
             maleNames.Count * neuterNames.Count,
-            maleNames.Count * (neuterNames.Count - 1),
+            maleNames.Count * (maleNames.Count - 1),
             maleNames.Count * (neuterNames.Count - 1)
         };
 
@@ -54,7 +54,7 @@ class UIRandomname
         value[1] = neuterNames.Count;
         value[2] = femaleNames.Count * neuterNames.Count;
         value[3] = femaleNames.Count * neuterNames.Count;
-        value[4] = femaleNames.Count * (neuterNames.Count - 1);
+        value[4] = femaleNames.Count * (femaleNames.Count - 1);
         value[5] = femaleNames.Count * (neuterNames.Count - 1);
         DistributeProbFunction(randomFemaleNameWeight, value, NAME_GEN_METHOD_NUM);
         isFirstInit = false;
