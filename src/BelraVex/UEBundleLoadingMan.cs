@@ -173,11 +173,14 @@ public class UEBundleLoadingMan
     }
 
     /// <summary>
-    /// Orders by descending priority. Equal priorities return -1 both ways, so their relative order
-    /// is unstable and never returns 0.
+    /// Orders by descending priority; equal priorities compare as 0 and have no stable order.
     /// </summary>
     private int SortLoaderByPriority(UEBundleLoading l, UEBundleLoading r)
     {
+        if (r.Param.Priority == l.Param.Priority)
+        {
+            return 0;
+        }
         if (r.Param.Priority <= l.Param.Priority)
         {
             return -1;
