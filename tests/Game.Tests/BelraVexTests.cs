@@ -99,6 +99,45 @@ namespace Game.Tests
             Assert.Same(delivered, BelraVexRoot.ResMgr.GetAsset("Config&Test&hello"));
         }
 
+        // A height map in the layout UEScene reads: flag, rows, columns, block size, grid size,
+        // then the vertex heights row by row from the far (largest z) edge.
+        private static UETerrain LoadTerrain(int cells, float blockSize, float gridSize, Func<float, float, float> height)
+        {
+            MemoryStream stream = new MemoryStream();
+            BinaryWriter writer = new BinaryWriter(stream);
+            writer.Write(1u);
+            writer.Write(cells);
+            writer.Write(cells);
+            writer.Write(blockSize);
+            writer.Write(gridSize);
+            writer.Write((cells + 1) * (cells + 1));
+            float half = cells * gridSize / 2;
+            for (int row = 0; row <= cells; row++)
+            {
+                for (int col = 0; col <= cells; col++)
+                {
+                    writer.Write(height(col * gridSize - half, half - row * gridSize));
+                }
+            }
+            UEBinaryFile fs = new UEBinaryFile();
+            Assert.True(fs.OpenRead(stream.ToArray()));
+            UETerrain terrain = new UETerrain();
+            Assert.True(terrain.Load(fs));
+            fs.Close();
+            return terrain;
+        }
+
+        [Fact]
+        public void TerrainWithHalfMetreGridLoadsAndIsHitWhereItsHeightsSay()
+        {
+            // A slope rising 2 along each metre of x, on cells of half a metre.
+            UETerrain terrain = LoadTerrain(4, 1, 0.5f, (x, z) => 2 * x + 2);
+            UERayTrace trace = new UERayTrace();
+            trace.traceRt.hitDist = float.MaxValue;
+            Assert.True(terrain.RayTraceTerrain(new Vector3(0.3f, 10, 0.2f), new Vector3(0, -1, 0), 20, ref trace));
+            Assert.Equal(2.6f, trace.traceRt.hitPos.y, 2);
+        }
+
         [Fact]
         public void StraightBezierSegmentKeepsItsEndsAndTimesItsLength()
         {
