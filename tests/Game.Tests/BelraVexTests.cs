@@ -139,6 +139,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void LevelRayAcrossTerrainDiagonallyHitsTheHillOnItsWay()
+        {
+            // Flat ground with one peak in the middle of a single block.
+            UETerrain terrain = LoadTerrain(8, 8, 1, (x, z) => x == 0 && z == 0 ? 4 : 0);
+            UERayTrace trace = new UERayTrace();
+            trace.traceRt.hitDist = float.MaxValue;
+            Vector3 start = new Vector3(-5, 1, -4.8f);
+            Assert.True(terrain.RayTraceTerrain(start, new Vector3(10, 0, 9.5f), 1, ref trace));
+            Assert.True(Mathf.Abs(trace.traceRt.hitPos.x) < 1 && Mathf.Abs(trace.traceRt.hitPos.z) < 1);
+        }
+
+        [Fact]
         public void StraightBezierSegmentKeepsItsEndsAndTimesItsLength()
         {
             List<UEBezierPoint> points = new List<UEBezierPoint>();
