@@ -336,7 +336,7 @@ public class UEFollowing : UEObject
 
     /// <summary>
     /// Moves through collision along dir; a negative speed flips it positive. The collision call
-    /// gets dir, not the flipped vdir.
+    /// gets the flipped vdir.
     /// </summary>
     Vector3 MoveStep( Vector3 dir, float speed, float time, bool tracegnd = true )
     {
@@ -350,7 +350,7 @@ public class UEFollowing : UEObject
         
         // 碰撞移动
         mMoveCD.Pos = this.GetPos();
-        mMoveCD.Dir = dir;
+        mMoveCD.Dir = vdir;
         mMoveCD.Velocity = speed;
         mMoveCD.TimeSec = time;
         mMoveCD.TraceGnd = tracegnd;

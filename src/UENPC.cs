@@ -755,7 +755,7 @@ public class UENPC : UEObject
         }
 
         mMoveCD.Pos = GetPos();
-        mMoveCD.Dir = dir;
+        mMoveCD.Dir = orig;
         mMoveCD.Velocity = speed;
         mMoveCD.TimeSec = time;
         mMoveCD.TraceGnd = tracegnd;
