@@ -3422,6 +3422,7 @@ public class UEHostPlayer : UEPlayer
                 if (mLstBuffInfo[j].id == T.buff && mLstBuffInfo[j].endTime == T.buffEndTime)
                 {
                     flag = true;
+                    info.playedAttID = mLstBuffInfo[j].playedAttID;
                     break;
                 }
             }

@@ -1736,6 +1736,7 @@ public class UENPC : UEObject
                     && mBuffInfo[j].endTime == buffInfo.buffEndTime)
                 {
                     bExit = true;
+                    newInfo.playedAttID = mBuffInfo[j].playedAttID;
                     break;
                 }
             }
