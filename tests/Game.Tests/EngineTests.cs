@@ -50,5 +50,33 @@ namespace Game.Tests
                 Object.Destroy(receiver);
             }
         }
+
+        [Fact]
+        public void UIChangeSpriteAnim_PingPong_ShowsEveryFrameAtTheTurns()
+        {
+            GameObject go = new GameObject("Animated");
+            try
+            {
+                UISprite sprite = go.AddComponent<UISprite>();
+                UIChangeSpriteAnim anim = go.AddComponent<UIChangeSpriteAnim>();
+                anim._animSprite = sprite;
+                anim._animSpriteNames = new string[] { "a", "b", "c" };
+                anim._style = FrameAnimationBase.Style.PingPong;
+                anim._ainmDeltaTime = 0.25f;
+
+                string shown = "";
+                for (int i = 0; i < 7; i++)
+                {
+                    sprite.spriteName = null;
+                    PlayerLoopRunner.RunFrame(0.3f);
+                    shown += sprite.spriteName ?? "-";
+                }
+                Assert.Equal("abcbabc", shown);
+            }
+            finally
+            {
+                Object.Destroy(go);
+            }
+        }
     }
 }
