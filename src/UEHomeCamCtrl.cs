@@ -26,7 +26,7 @@ public class UEHomeCamCtrl : UEHomeCameraCtrl
         UECamera cam = UEGlobal.GetCamera();
         if (cam != null && cam.Camera != null)
         {
-            mPitch = cam.Camera.transform.eulerAngles.x;
+            mPitch = Mathf.DeltaAngle(0f, cam.Camera.transform.eulerAngles.x);
             mYaw = cam.Camera.transform.eulerAngles.y;
             SetPos(cam.Camera.transform.position);
         }
