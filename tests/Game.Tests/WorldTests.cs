@@ -46,5 +46,27 @@ namespace Game.Tests
                 Assert.False(host.IsPathMoving());
             });
         }
+
+        // The skin data sent again, as after a reconnect, keeps a timed skin once with its new
+        // time left.
+        [Fact]
+        public void SkinDataSentAgainKeepsATimedSkinOnce()
+        {
+            InWorld((loop, host) =>
+            {
+                UEGSS2CPlayerSkinData data = GSWorld.Make<UEGSS2CPlayerSkinData>();
+                UEGSS2CPlayerSkinData.SkinInfo robe = new UEGSS2CPlayerSkinData.SkinInfo();
+                robe.unlock_skin_id = 6003;
+                robe.end_time = UEGlobal.GetGame().GetServGMTTime() + 3600;
+                data.count = 1;
+                data.skinInfo = new UEGSS2CPlayerSkinData.SkinInfo[] { robe };
+                Deliver(data);
+                robe.end_time += 3600;
+                Deliver(data);
+                UEHostUserSkin skins = UEGlobal.GetUserSkin();
+                Assert.Single(skins.UnlockedSkinId, id => id == 6003);
+                Assert.True(skins.UnlockedFashon[6003] > 3600);
+            });
+        }
     }
 }
