@@ -326,6 +326,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Wing_APartlyTrainedWingIsTrainedOnAfterANewLogin()
+        {
+            InWorld((server, role) =>
+            {
+                role.level = 10;
+                role.wings[3001] = 0;
+                role.vars["wing.3001.0"] = 1;
+                role.equip_pack.Add(new GSItem { slot = 0, tid = 5001, count = 2 });
+            }, (loop, server, role) =>
+            {
+                DlgWing wing = OpenWing(loop);
+                Assert.True(Play.RunUntil(loop, () => wing._trainButton.gameObject.activeInHierarchy));
+                Assert.False(wing._breakButton.gameObject.activeInHierarchy);
+                Play.Click(loop, wing._trainButton);
+                Assert.True(Play.RunUntil(loop, () => role.vars.ContainsKey("wing.3001.1")));
+            });
+        }
+
+        [Fact]
         public void Wing_UnlockBelowItsLevelTrainAndBreakRefusedWithoutTheirMeans()
         {
             InWorld((server, role) =>
