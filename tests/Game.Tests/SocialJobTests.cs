@@ -33,6 +33,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Chat_ABanFromChatIsToldAndLeavesThePlayerInTheWorld()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                AnnounceForbidInfo ban = new AnnounceForbidInfo();
+                ban.forbid.type = (byte)Forbid.FORBID_TYPE.FBD_FORBID_TALK;
+                ban.forbid.time = 600;
+                ban.forbid.create_time = UEGlobal.GetGame().GetServGMTTime();
+                server.SendTo(new long[] { role.id }, ban);
+                Assert.True(Shows(loop, "_notifyLabel  label=\"Chat banned,10 minutes left\""));
+                Assert.False(Play.IsShown<DlgMsgBox>());
+                Assert.True(UEGlobal.GetSession().Connected);
+            });
+        }
+
+        [Fact]
         public void Chat_ALineTypedByOnePlayerShowsOnBoth()
         {
             Play.InWorld((loop, server, role) =>
