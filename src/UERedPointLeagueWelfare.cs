@@ -31,9 +31,8 @@ public class UERedPointLeagueWelfare : UERedPointBase {
             }
         }
 
-        // When no league skill manager exists this returns true, so the dot is then decided only
-        // by the limit check above.
-        return (UEGlobal.GetSkillLeagueMan() == null || UEGlobal.GetSkillLeagueMan().CanGetLeagueAward());
+        // When no league skill manager exists this returns false.
+        return (UEGlobal.GetSkillLeagueMan() != null && UEGlobal.GetSkillLeagueMan().CanGetLeagueAward());
     }
 
     /// <summary>
