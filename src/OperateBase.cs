@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 
 /// <summary>
@@ -73,7 +74,7 @@ public class OperateAddEffect : OperateBase
 
     public override void Begin()
     {
-        float.TryParse(Attr("time"), out mLeft);
+        float.TryParse(Attr("time"), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out mLeft);
         isFinish = mLeft <= 0;
     }
 
@@ -97,7 +98,7 @@ public class OperateNavigation : OperateBase
         string[] p = Attr("pos").Split(',');
         float x, y, z;
         int inst;
-        if (host == null || p.Length < 3 || !float.TryParse(p[0], out x) || !float.TryParse(p[1], out y) || !float.TryParse(p[2], out z))
+        if (host == null || p.Length < 3 || !float.TryParse(p[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out x) || !float.TryParse(p[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out y) || !float.TryParse(p[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out z))
             return;
         if (!int.TryParse(Attr("inst"), out inst))
             inst = -1;
