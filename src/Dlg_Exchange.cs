@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 // NPC兑换界面
 public class DlgExchangeItem : DlgChild
@@ -603,11 +604,11 @@ public class DlgExchangeItem : DlgChild
                 int map_id = 0;
                 int.TryParse(taskPos[0], out map_id);
                 float x = 0;
-                float.TryParse(taskPos[1], out x);
+                float.TryParse(taskPos[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out x);
                 float y = 0;
-                float.TryParse(taskPos[2], out y);
+                float.TryParse(taskPos[2], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out y);
                 float z = 0;
-                float.TryParse(taskPos[3], out z);
+                float.TryParse(taskPos[3], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out z);
                 Vector3 position = new Vector3(x, y, z);
 
                 UEHostPlayer hostPlayer = UEGlobal.GetHostPlayer();
