@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using LANRAREL;
 
 /// <summary>
@@ -960,7 +961,7 @@ public class UESkill
         if (val == null)
             return 0.0f;
 
-        float num = float.Parse(val);
+        float num = float.Parse(val, CultureInfo.InvariantCulture);
         return num;
     }
 
