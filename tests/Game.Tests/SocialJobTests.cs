@@ -397,6 +397,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Team_AMatesLineNoticeUnderATeamNotKnownHereStillMarksHimOffline()
+        {
+            GSRole mate = null;
+            Play.InWorld((server, role) =>
+            {
+                mate = Second(server);
+                server.Store.teams.Add(new GSTeam { id = 1, leader = role.id, members = { role.id, mate.id } });
+            }, (loop, server, role) =>
+            {
+                Func<LANRAREL.Rpcdata.TeamMember> known = () => UEGlobal.GetTeamMan().GetTeam(1, false)?.GetMemberById(mate.id);
+                Assert.True(Play.RunUntil(loop, () => known() != null && known().line_id != 0));
+                TeamLineNotify offline = new TeamLineNotify();
+                offline.team_id = 2;
+                offline.roleid = mate.id;
+                offline.line_id = 0;
+                server.SendTo(new[] { role.id }, offline);
+                Assert.True(Play.RunUntil(loop, () => known().line_id == 0));
+            });
+        }
+
+        [Fact]
         public void Marriage_AnEngagementAndAWeddingBegunOnTheConsoleAreAnsweredAndTheCoupleShowsOnBoth_AndTheProposerHearsANo()
         {
             Play.InWorld((loop, server, role) =>
