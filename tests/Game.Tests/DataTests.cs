@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using BelraVex;
@@ -56,6 +57,27 @@ namespace Game.Tests
             }
             finally
             {
+                BelraVexRoot.DestroyRoot();
+            }
+        }
+
+        // A machine whose culture writes a decimal comma reads the configs' decimal points as written.
+        [Fact]
+        public void Init_UnderADecimalCommaCulture_ReadsTheConfigsDecimals()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                bool ok;
+                InitGame(out ok);
+                Assert.True(ok);
+                UEHomeInstanceConf homes = UEXmlConfigMan.GetInstance().GetConfig<UEHomeInstanceConf>(UEXmlConfigMan.ConfigType.HomeInstanceConf);
+                Assert.Equal(0.5f, homes.houseInfo[0].cellLength);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
                 BelraVexRoot.DestroyRoot();
             }
         }
