@@ -226,10 +226,10 @@ namespace Game.Tests
                 Assert.Equal(0, role.equipment[0].gems[1]);
 
                 Play.Click(loop, inlay.GemSlotView.GetCell(0).GetComponent<DlgGemSlotItem>()._unlayButton);
-                Assert.True(Play.RunUntil(loop, () => role.equipment[0].gems[0] == 0));
+                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Equip0/_gemNumLabel  label=\"0/2\"")));
+                Assert.Equal(0, role.equipment[0].gems[0]);
                 Assert.Equal(850, role.money);
                 Assert.Equal(2, role.pack.Find(i => i.tid == 2001).count);
-                Assert.True(Play.RunUntil(loop, () => loop.Execute("dump").Contains("Equip0/_gemNumLabel  label=\"0/2\"")));
             });
         }
 
