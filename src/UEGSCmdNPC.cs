@@ -197,77 +197,57 @@ public class UEGSCmdNPC
 		{
 			return;
 		}
-		UEGSCmdHandler uEGSCmdHandler = handler;
 		// These numbers are the command ids the server sends; changing one routes that message to
 		// the wrong handler or drops it.
-		int num = 4;
 		if (UEGSCmdNPC.npcInfoListHandler == null)
 		{
 			UEGSCmdNPC.npcInfoListHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdNPC.On_GSCmd_NPC_INFO_LIST);
 		}
-		uEGSCmdHandler.RegisterCmdHandler(num, UEGSCmdNPC.npcInfoListHandler);
-		UEGSCmdHandler uEGSCmdHandler1 = handler;
-		int num1 = 6;
+		handler.RegisterCmdHandler(4, UEGSCmdNPC.npcInfoListHandler);
 		if (UEGSCmdNPC.npcEnterSliceHandler == null)
 		{
 			UEGSCmdNPC.npcEnterSliceHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdNPC.On_GSCmd_NPC_ENTER_SLICE);
 		}
-		uEGSCmdHandler1.RegisterCmdHandler(num1, UEGSCmdNPC.npcEnterSliceHandler);
-		UEGSCmdHandler uEGSCmdHandler2 = handler;
-		int num2 = 11;
+		handler.RegisterCmdHandler(6, UEGSCmdNPC.npcEnterSliceHandler);
 		if (UEGSCmdNPC.npcEnterWorldHandler == null)
 		{
 			UEGSCmdNPC.npcEnterWorldHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdNPC.On_GSCmd_NPC_ENTER_WORLD);
 		}
-		uEGSCmdHandler2.RegisterCmdHandler(num2, UEGSCmdNPC.npcEnterWorldHandler);
-		UEGSCmdHandler uEGSCmdHandler3 = handler;
-		int num3 = 15;
+		handler.RegisterCmdHandler(11, UEGSCmdNPC.npcEnterWorldHandler);
 		if (UEGSCmdNPC.npcDiedHandler == null)
 		{
 			UEGSCmdNPC.npcDiedHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdNPC.On_GSCmd_NPC_DIED);
 		}
-		uEGSCmdHandler3.RegisterCmdHandler(num3, UEGSCmdNPC.npcDiedHandler);
-		UEGSCmdHandler uEGSCmdHandler4 = handler;
-		int num4 = 19;
+		handler.RegisterCmdHandler(15, UEGSCmdNPC.npcDiedHandler);
 		if (UEGSCmdNPC.aggressiveNotifyHandler == null)
 		{
 			UEGSCmdNPC.aggressiveNotifyHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdNPC.On_GSCmd_AGGGRESSIVE_NOTIFY);
 		}
-		uEGSCmdHandler4.RegisterCmdHandler(num4, UEGSCmdNPC.aggressiveNotifyHandler);
-		UEGSCmdHandler uEGSCmdHandler5 = handler;
-		int num5 = 63;
+		handler.RegisterCmdHandler(19, UEGSCmdNPC.aggressiveNotifyHandler);
 		if (UEGSCmdNPC.npcInfoChangeHandler == null)
 		{
 			UEGSCmdNPC.npcInfoChangeHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdNPC.On_GSCmd_NPC_INFO_CHANGE);
 		}
-		uEGSCmdHandler5.RegisterCmdHandler(num5, UEGSCmdNPC.npcInfoChangeHandler);
-		UEGSCmdHandler uEGSCmdHandler6 = handler;
-		int num6 = 64;
+		handler.RegisterCmdHandler(63, UEGSCmdNPC.npcInfoChangeHandler);
 		if (UEGSCmdNPC.npcInfoChange2Handler == null)
 		{
 			UEGSCmdNPC.npcInfoChange2Handler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdNPC.On_GSCmd_NPC_INFO_CHANGE_2);
 		}
-		uEGSCmdHandler6.RegisterCmdHandler(num6, UEGSCmdNPC.npcInfoChange2Handler);
-		UEGSCmdHandler uEGSCmdHandler7 = handler;
-		int num7 = 203;
+		handler.RegisterCmdHandler(64, UEGSCmdNPC.npcInfoChange2Handler);
 		if (UEGSCmdNPC.bossBreakNotifyHandler == null)
 		{
 			UEGSCmdNPC.bossBreakNotifyHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdNPC.On_GSCmd_BOSS_BREAK_NOTIFY);
 		}
-		uEGSCmdHandler7.RegisterCmdHandler(num7, UEGSCmdNPC.bossBreakNotifyHandler);
-		UEGSCmdHandler uEGSCmdHandler8 = handler;
-		int num8 = 65;
+		handler.RegisterCmdHandler(203, UEGSCmdNPC.bossBreakNotifyHandler);
 		if (UEGSCmdNPC.npcStrongFactorChangeHandler == null)
 		{
 			UEGSCmdNPC.npcStrongFactorChangeHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdNPC.On_GSCmd_NPC_STRONG_FACTOR_CHANGE);
 		}
-		uEGSCmdHandler8.RegisterCmdHandler(num8, UEGSCmdNPC.npcStrongFactorChangeHandler);
-		UEGSCmdHandler uEGSCmdHandler9 = handler;
-		int num9 = 239;
+		handler.RegisterCmdHandler(65, UEGSCmdNPC.npcStrongFactorChangeHandler);
 		if (UEGSCmdNPC.npcPlayerPortraitHandler == null)
 		{
 			UEGSCmdNPC.npcPlayerPortraitHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdNPC.On_GSCmd_NPC_PLAYER_PORTRAIT);
 		}
-		uEGSCmdHandler9.RegisterCmdHandler(num9, UEGSCmdNPC.npcPlayerPortraitHandler);
+		handler.RegisterCmdHandler(239, UEGSCmdNPC.npcPlayerPortraitHandler);
 	}
 }

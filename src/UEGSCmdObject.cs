@@ -556,119 +556,87 @@ public class UEGSCmdObject
 		{
 			return;
 		}
-		UEGSCmdHandler uEGSCmdHandler = handler;
 		// These numbers are the command ids the server sends and are not in numeric order; each
 		// must stay paired with its handler.
-		int num = 8;
 		if (UEGSCmdObject.objectLeaveSliceHandler == null)
 		{
 			UEGSCmdObject.objectLeaveSliceHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OBJECT_LEAVE_SLICE);
 		}
-		uEGSCmdHandler.RegisterCmdHandler(num, UEGSCmdObject.objectLeaveSliceHandler);
-		UEGSCmdHandler uEGSCmdHandler1 = handler;
-		int num1 = 14;
+		handler.RegisterCmdHandler(8, UEGSCmdObject.objectLeaveSliceHandler);
 		if (UEGSCmdObject.objectLeaveWorldHandler == null)
 		{
 			UEGSCmdObject.objectLeaveWorldHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OBJECT_LEAVE_WORLD);
 		}
-		uEGSCmdHandler1.RegisterCmdHandler(num1, UEGSCmdObject.objectLeaveWorldHandler);
-		UEGSCmdHandler uEGSCmdHandler2 = handler;
-		int num2 = 10;
+		handler.RegisterCmdHandler(14, UEGSCmdObject.objectLeaveWorldHandler);
 		if (UEGSCmdObject.objectMoveHandler == null)
 		{
 			UEGSCmdObject.objectMoveHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OBJECT_MOVE);
 		}
-		uEGSCmdHandler2.RegisterCmdHandler(num2, UEGSCmdObject.objectMoveHandler);
-		UEGSCmdHandler uEGSCmdHandler3 = handler;
-		int num3 = 16;
+		handler.RegisterCmdHandler(10, UEGSCmdObject.objectMoveHandler);
 		if (UEGSCmdObject.objectDisappearHandler == null)
 		{
 			UEGSCmdObject.objectDisappearHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OBJECT_DISAPPEAR);
 		}
-		uEGSCmdHandler3.RegisterCmdHandler(num3, UEGSCmdObject.objectDisappearHandler);
-		UEGSCmdHandler uEGSCmdHandler4 = handler;
-		int num4 = 17;
+		handler.RegisterCmdHandler(16, UEGSCmdObject.objectDisappearHandler);
 		if (UEGSCmdObject.objectStartAttackHandler == null)
 		{
 			UEGSCmdObject.objectStartAttackHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OBJECT_START_ATTACK);
 		}
-		uEGSCmdHandler4.RegisterCmdHandler(num4, UEGSCmdObject.objectStartAttackHandler);
-		UEGSCmdHandler uEGSCmdHandler5 = handler;
-		int num5 = 29;
+		handler.RegisterCmdHandler(17, UEGSCmdObject.objectStartAttackHandler);
 		if (UEGSCmdObject.outOfSightListHandler == null)
 		{
 			UEGSCmdObject.outOfSightListHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OUTOF_SIGHT_LIST);
 		}
-		uEGSCmdHandler5.RegisterCmdHandler(num5, UEGSCmdObject.outOfSightListHandler);
-		UEGSCmdHandler uEGSCmdHandler6 = handler;
-		int num6 = 30;
+		handler.RegisterCmdHandler(29, UEGSCmdObject.outOfSightListHandler);
 		if (UEGSCmdObject.objectStopMoveHandler == null)
 		{
 			UEGSCmdObject.objectStopMoveHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OBJECT_STOP_MOVE);
 		}
-		uEGSCmdHandler6.RegisterCmdHandler(num6, UEGSCmdObject.objectStopMoveHandler);
-		UEGSCmdHandler uEGSCmdHandler7 = handler;
-		int num7 = 45;
+		handler.RegisterCmdHandler(30, UEGSCmdObject.objectStopMoveHandler);
 		if (UEGSCmdObject.objectBeAttackedHandler == null)
 		{
 			UEGSCmdObject.objectBeAttackedHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OBJECT_BE_ATTACKED);
 		}
-		uEGSCmdHandler7.RegisterCmdHandler(num7, UEGSCmdObject.objectBeAttackedHandler);
-		UEGSCmdHandler uEGSCmdHandler8 = handler;
-		int num8 = 60;
+		handler.RegisterCmdHandler(45, UEGSCmdObject.objectBeAttackedHandler);
 		if (UEGSCmdObject.objectSealChangeHandler == null)
 		{
 			UEGSCmdObject.objectSealChangeHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OBJECT_SEAL_CHANGE);
 		}
-		uEGSCmdHandler8.RegisterCmdHandler(num8, UEGSCmdObject.objectSealChangeHandler);
-		UEGSCmdHandler uEGSCmdHandler9 = handler;
-		int num9 = 61;
+		handler.RegisterCmdHandler(60, UEGSCmdObject.objectSealChangeHandler);
 		if (UEGSCmdObject.updateBuffVisualHandler == null)
 		{
 			UEGSCmdObject.updateBuffVisualHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_UPDATE_BUFF_VISUAL);
 		}
-		uEGSCmdHandler9.RegisterCmdHandler(num9, UEGSCmdObject.updateBuffVisualHandler);
-		UEGSCmdHandler uEGSCmdHandler10 = handler;
-		int num10 = 50;
+		handler.RegisterCmdHandler(61, UEGSCmdObject.updateBuffVisualHandler);
 		if (UEGSCmdObject.objectBuffNotifyHandler == null)
 		{
 			UEGSCmdObject.objectBuffNotifyHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OBJECT_BUFF_NOTIFY);
 		}
-		uEGSCmdHandler10.RegisterCmdHandler(num10, UEGSCmdObject.objectBuffNotifyHandler);
-		UEGSCmdHandler uEGSCmdHandler11 = handler;
-		int num11 = 51;
+		handler.RegisterCmdHandler(50, UEGSCmdObject.objectBuffNotifyHandler);
 		if (UEGSCmdObject.objectBuffTakeEffectHandler == null)
 		{
 			UEGSCmdObject.objectBuffTakeEffectHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OBJECT_BUFF_TAKE_EFFECT);
 		}
-		uEGSCmdHandler11.RegisterCmdHandler(num11, UEGSCmdObject.objectBuffTakeEffectHandler);
-		UEGSCmdHandler uEGSCmdHandler12 = handler;
-		int num12 = 202;
+		handler.RegisterCmdHandler(51, UEGSCmdObject.objectBuffTakeEffectHandler);
 		if (UEGSCmdObject.objectFightBubbleNotifyHandler == null)
 		{
 			UEGSCmdObject.objectFightBubbleNotifyHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OBJECT_FIGHT_BUBBLE_NOTIFY);
 		}
-		uEGSCmdHandler12.RegisterCmdHandler(num12, UEGSCmdObject.objectFightBubbleNotifyHandler);
-		UEGSCmdHandler uEGSCmdHandler13 = handler;
-		int num13 = 46;
+		handler.RegisterCmdHandler(202, UEGSCmdObject.objectFightBubbleNotifyHandler);
 		if (UEGSCmdObject.objectBeHurtHandler == null)
 		{
 			UEGSCmdObject.objectBeHurtHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OBJECT_BE_HURT);
 		}
-		uEGSCmdHandler13.RegisterCmdHandler(num13, UEGSCmdObject.objectBeHurtHandler);
-		UEGSCmdHandler uEGSCmdHandler14 = handler;
-		int num14 = 26;
+		handler.RegisterCmdHandler(46, UEGSCmdObject.objectBeHurtHandler);
 		if (UEGSCmdObject.objectSneakHandler == null)
 		{
 			UEGSCmdObject.objectSneakHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OBJECT_SNEAK);
 		}
-		uEGSCmdHandler14.RegisterCmdHandler(num14, UEGSCmdObject.objectSneakHandler);
-		UEGSCmdHandler uEGSCmdHandler15 = handler;
-		int num15 = 38;
+		handler.RegisterCmdHandler(26, UEGSCmdObject.objectSneakHandler);
 		if (UEGSCmdObject.objectChangeShapeHandler == null)
 		{
 			UEGSCmdObject.objectChangeShapeHandler = new UEGSCmdHandler.GSCmdHandler(UEGSCmdObject.On_GSCmd_OBJECT_CHANGE_SHAPE);
 		}
-		uEGSCmdHandler15.RegisterCmdHandler(num15, UEGSCmdObject.objectChangeShapeHandler);
+		handler.RegisterCmdHandler(38, UEGSCmdObject.objectChangeShapeHandler);
 	}
 }
