@@ -95,7 +95,7 @@ public class UEGSCmdNPC
 		{
 			return 1;
 		}
-		UENPC nPC = UEGlobal.GetNPC(uEGSS2CNPCDied.idNPC, (uint)0, false);
+		UENPC nPC = UEGlobal.GetNPC(uEGSS2CNPCDied.idNPC, 0, false);
 		if (nPC != null)
 		{
 			// A missing NPC is ignored, so a death message for an NPC not yet loaded has no
@@ -108,7 +108,7 @@ public class UEGSCmdNPC
 	public static int On_GSCmd_AGGGRESSIVE_NOTIFY(UEGSCmd gsCmd)
 	{
 		UEGSS2CAggressiveNotify uEGSS2CAggressiveNotify = gsCmd as UEGSS2CAggressiveNotify;
-		UENPC nPC = UEGlobal.GetNPC(uEGSS2CAggressiveNotify.id, (uint)0, false);
+		UENPC nPC = UEGlobal.GetNPC(uEGSS2CAggressiveNotify.id, 0, false);
 		if (nPC != null)
 		{
 			nPC.Aggreessive = uEGSS2CAggressiveNotify.isAggressive;
@@ -135,7 +135,7 @@ public class UEGSCmdNPC
 		UEGSS2CNpcInfoChange2 uEGSS2CNpcInfoChange2 = gsCmd as UEGSS2CNpcInfoChange2;
 		// This variant updates only an NPC that already exists and returns 1 when it is absent,
 		// rather than creating it through the manager.
-		UENPC nPC = UEGlobal.GetNPC(uEGSS2CNpcInfoChange2.npcInfo.nid, (uint)0, false);
+		UENPC nPC = UEGlobal.GetNPC(uEGSS2CNpcInfoChange2.npcInfo.nid, 0, false);
 		if (nPC == null)
 		{
 			return 1;
@@ -159,7 +159,7 @@ public class UEGSCmdNPC
 	public static int On_GSCmd_NPC_STRONG_FACTOR_CHANGE(UEGSCmd gsCmd)
 	{
 		UEGSS2CNpcStrongFactorChange uEGSS2CNpcStrongFactorChange = gsCmd as UEGSS2CNpcStrongFactorChange;
-		UENPC nPC = UEGlobal.GetNPC(uEGSS2CNpcStrongFactorChange.nid, (uint)0, false);
+		UENPC nPC = UEGlobal.GetNPC(uEGSS2CNpcStrongFactorChange.nid, 0, false);
 		if (nPC != null)
 		{
 			nPC.SetDestStrongFactor(uEGSS2CNpcStrongFactorChange.strong_factor, uEGSS2CNpcStrongFactorChange.time_cnt);
@@ -180,7 +180,7 @@ public class UEGSCmdNPC
 	public static int On_GSCmd_NPC_PLAYER_PORTRAIT(UEGSCmd gsCmd)
 	{
 		UEGSS2CPlayerPortraitInfo uEGSS2CPlayerPortraitInfo = gsCmd as UEGSS2CPlayerPortraitInfo;
-		UENPC nPC = UEGlobal.GetNPC(uEGSS2CPlayerPortraitInfo.npcid, (uint)0, false);
+		UENPC nPC = UEGlobal.GetNPC(uEGSS2CPlayerPortraitInfo.npcid, 0, false);
 		if (nPC != null)
 		{
 			nPC.SetPlayerShadowInfo(uEGSS2CPlayerPortraitInfo);

@@ -147,7 +147,7 @@ public class UEGSCmdObject
 		}
 		else if (UENetDef.IsSubObjID(uEGSS2CObjectMove.id))
 		{
-			UESubObj subObj = UEGlobal.GetSubObj(uEGSS2CObjectMove.id, (uint)0);
+			UESubObj subObj = UEGlobal.GetSubObj(uEGSS2CObjectMove.id, 0);
 			if (subObj != null)
 			{
 				subObj.On_GSCmd_OBJECT_MOVE(uEGSS2CObjectMove);
@@ -210,7 +210,7 @@ public class UEGSCmdObject
 		UEGSS2COutofSightList uEGSS2COutofSightList = gsCmd as UEGSS2COutofSightList;
 		// Each id is handled in order; if the host id appears, the method returns 1 at once and
 		// ids after it in the list are not processed.
-		for (int i = 0; i < (int)uEGSS2COutofSightList.idList.Length; i++)
+		for (int i = 0; i < uEGSS2COutofSightList.idList.Length; i++)
 		{
 			long item = uEGSS2COutofSightList.idList[i];
 			if (item == UEGlobal.GetHostPlayerID())
@@ -270,7 +270,7 @@ public class UEGSCmdObject
 		}
 		else if (UENetDef.IsPlayerID(victim))
 		{
-			UEElsePlayer elsePlayer = UEGlobal.GetElsePlayer(victim, (uint)0, false);
+			UEElsePlayer elsePlayer = UEGlobal.GetElsePlayer(victim, 0, false);
 			if (elsePlayer != null)
 			{
 				elsePlayer.OnCmd_ObjectBeAttacked(uEGSS2CObjBeAttacked);
@@ -278,7 +278,7 @@ public class UEGSCmdObject
 		}
 		else if (UENetDef.IsNPCID(victim))
 		{
-			UENPC nPC = UEGlobal.GetNPC(victim, (uint)0, false);
+			UENPC nPC = UEGlobal.GetNPC(victim, 0, false);
 			if (nPC != null)
 			{
 				nPC.OnCmd_ObjectBeAttacked(uEGSS2CObjBeAttacked);
@@ -399,7 +399,7 @@ public class UEGSCmdObject
 		}
 		else if (UENetDef.IsSubObjID(uEGSS2CObjectBuffNotify.id))
 		{
-			UESubObj subObj = UEGlobal.GetSubObj(uEGSS2CObjectBuffNotify.id, (uint)0);
+			UESubObj subObj = UEGlobal.GetSubObj(uEGSS2CObjectBuffNotify.id, 0);
 			if (subObj != null)
 			{
 				subObj.SetBuff(uEGSS2CObjectBuffNotify);
@@ -473,8 +473,8 @@ public class UEGSCmdObject
 		UEGSS2CObjectBeHurt uEGSS2CObjectBeHurt = gsCmd as UEGSS2CObjectBeHurt;
 		// num is the attacker shown and num1 the victim; the host fills whichever side the message
 		// does not name.
-		long num = (long)0;
-		long num1 = (long)0;
+		long num = 0;
+		long num1 = 0;
 		// When the host attacked, attackerId is read as the victim id despite its name.
 		if (uEGSS2CObjectBeHurt.self_is_attacker)
 		{
@@ -492,8 +492,8 @@ public class UEGSCmdObject
 				// otherwise the latest attacker is left unchanged.
 				if (UENetDef.IsSubObjID(uEGSS2CObjectBeHurt.attackerId))
 				{
-					UESubObj subObj = UEGlobal.GetSubObj(uEGSS2CObjectBeHurt.attackerId, (uint)0);
-					if (subObj != null && subObj.ObjInfo.ownerID > (long)0)
+					UESubObj subObj = UEGlobal.GetSubObj(uEGSS2CObjectBeHurt.attackerId, 0);
+					if (subObj != null && subObj.ObjInfo.ownerID > 0)
 					{
 						hostPlayer.SetLatestAttacker(subObj.ObjInfo.ownerID);
 					}
@@ -512,12 +512,12 @@ public class UEGSCmdObject
 	public static int On_GSCmd_OBJECT_SNEAK(UEGSCmd gsCmd)
 	{
 		UEGSS2CObjectSneak uEGSS2CObjectSneak = gsCmd as UEGSS2CObjectSneak;
-		UEObject sneakObject = UEGlobal.GetObject(uEGSS2CObjectSneak.idObject, (uint)0, false);
+		UEObject sneakObject = UEGlobal.GetObject(uEGSS2CObjectSneak.idObject, 0, false);
 		if (sneakObject != null)
 		{
 			// The sneak change is applied with a fixed 2000 passed as the second argument, for any
 			// object kind.
-			sneakObject.SetSneak(uEGSS2CObjectSneak.sneak, (uint)2000);
+			sneakObject.SetSneak(uEGSS2CObjectSneak.sneak, 2000);
 		}
 		return 0;
 	}
@@ -529,7 +529,7 @@ public class UEGSCmdObject
 		// SeekOutNPC; other id kinds are ignored.
 		if (UENetDef.IsPlayerID(uEGSS2CObjectChangeShape.object_id))
 		{
-			UEPlayer player = UEGlobal.GetPlayer(uEGSS2CObjectChangeShape.object_id, (uint)0, false);
+			UEPlayer player = UEGlobal.GetPlayer(uEGSS2CObjectChangeShape.object_id, 0, false);
 			if (player != null)
 			{
 				player.ChangeShape(uEGSS2CObjectChangeShape.shape_tid);
