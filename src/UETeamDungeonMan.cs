@@ -234,13 +234,13 @@ public class UETeamDungeonMan : UETeamPlatformBaseMan
 	{
 		base.ReceiveError(p);
 		this.pR = p;
-		bool flag = this.pR.random_register == 1;
+		bool isRandom = this.pR.random_register == 1;
 		DYNAMIC_INSTANCE_CONFIG dungeonConfig = UEDataUtil.GetDungeonConfig((uint)this.pR.tid);
 		UEDungeon dungeon = UEGlobal.GetDungeon();
-		string text = string.Empty;
-		if (flag)
+		string dungeonName = string.Empty;
+		if (isRandom)
 		{
-			text = UEGlobal.GetString("DUNGEON_RANDOM");
+			dungeonName = UEGlobal.GetString("DUNGEON_RANDOM");
 		}
 		else
 		{
@@ -248,9 +248,9 @@ public class UETeamDungeonMan : UETeamPlatformBaseMan
 			{
 				return;
 			}
-			text = dungeon.GetNameWithDiffculty(dungeonConfig);
+			dungeonName = dungeon.GetNameWithDiffculty(dungeonConfig);
 		}
-		string text2 = string.Empty;
+		string roleName = string.Empty;
 		switch (p.retcode)
 		{
 		// For code 394, if the host failed, the host is offered a stamina top-up, but only for a
@@ -259,20 +259,20 @@ public class UETeamDungeonMan : UETeamPlatformBaseMan
 		case 394:
 			if (p.err_role == p.roleid)
 			{
-				text2 = UEGlobal.GetHostPlayerName();
-				if (!flag)
+				roleName = UEGlobal.GetHostPlayerName();
+				if (!isRandom)
 				{
-					UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, string.Format(UEGlobal.GetString("MESSAGEBOX_FAIL_DETAIL_VITAL"), text), UEGlobal.GetString("TEAM_MATCH_FAIL"), new DlgMsgBox.DelegateMsgBox(this.CallbackVital), null, null, null, false, false, false);
+					UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, string.Format(UEGlobal.GetString("MESSAGEBOX_FAIL_DETAIL_VITAL"), dungeonName), UEGlobal.GetString("TEAM_MATCH_FAIL"), new DlgMsgBox.DelegateMsgBox(this.CallbackVital), null, null, null, false, false, false);
 				}
 			}
 			else
 			{
-				text2 = UEGlobal.GetPlayerName(p.err_role, false);
+				roleName = UEGlobal.GetPlayerName(p.err_role, false);
 				
 				// When the name lookup comes back empty, fall back to the team roster, and read
 				// the member name as UNICODE. If there is no team manager, the method stops
 				// without showing anything.
-				if (string.IsNullOrEmpty(text2))
+				if (string.IsNullOrEmpty(roleName))
 				{
 					if (UEGlobal.GetTeamMan() == null)
 					{
@@ -284,17 +284,17 @@ public class UETeamDungeonMan : UETeamPlatformBaseMan
 						TeamMember memberById = team.GetMemberById(p.err_role);
 						if (memberById != null)
 						{
-							text2 = memberById.name.getString("UNICODE");
+							roleName = memberById.name.getString("UNICODE");
 						}
 					}
 				}
 			}
-			UEGlobal.AddChatMessage(string.Format(UEGlobal.GetString("BROADCST_FAIL_DETAIL_MATCH"), text2, UEGlobal.GetNetErrorMsg((NET_ERROR)p.retcode), text), UENetDef.ChatChannel.TEAM, -1L, null, 0, 0, null, -1L, 0, -1);
-			UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("BROADCST_FAIL_DETAIL_MATCH"), text2, UEGlobal.GetNetErrorMsg((NET_ERROR)p.retcode), text), DlgTipMan.MessageType.ERROR, false);
+			UEGlobal.AddChatMessage(string.Format(UEGlobal.GetString("BROADCST_FAIL_DETAIL_MATCH"), roleName, UEGlobal.GetNetErrorMsg((NET_ERROR)p.retcode), dungeonName), UENetDef.ChatChannel.TEAM, -1L, null, 0, 0, null, -1L, 0, -1);
+			UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("BROADCST_FAIL_DETAIL_MATCH"), roleName, UEGlobal.GetNetErrorMsg((NET_ERROR)p.retcode), dungeonName), DlgTipMan.MessageType.ERROR, false);
 			break;
 		case 121:
-			text2 = UEGlobal.GetPlayerName(p.err_role, false);
-			UEGlobal.ShowNotify(text2 + UEGlobal.GetString("ROLE_NOT_IN_LINE"), DlgTipMan.MessageType.ERROR, false);
+			roleName = UEGlobal.GetPlayerName(p.err_role, false);
+			UEGlobal.ShowNotify(roleName + UEGlobal.GetString("ROLE_NOT_IN_LINE"), DlgTipMan.MessageType.ERROR, false);
 			break;
 		case 115:
 			UEGlobal.NotifyNetError((NET_ERROR)p.retcode, false);
@@ -307,34 +307,34 @@ public class UETeamDungeonMan : UETeamPlatformBaseMan
 		// above difficulty 0. Difficulty 0, or a random sign-up, gets a notice with no reset. The
 		// team chat line is always added, whoever failed.
 		case 377:
-			text2 = string.Empty;
+			roleName = string.Empty;
 			if (p.err_role == p.roleid)
 			{
-				text2 = UEGlobal.GetHostPlayerName();
-				if (!flag)
+				roleName = UEGlobal.GetHostPlayerName();
+				if (!isRandom)
 				{
 					if (dungeonConfig != null)
 					{
 						if (dungeonConfig.difficulty == 0)
 						{
-							UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("MESSAGEBOX_FAIL_DETAIL_MATCH_NORESET"), text), DlgTipMan.MessageType.ERROR, false);
+							UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("MESSAGEBOX_FAIL_DETAIL_MATCH_NORESET"), dungeonName), DlgTipMan.MessageType.ERROR, false);
 						}
 						else
 						{
-							UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, string.Format(UEGlobal.GetString("MESSAGEBOX_FAIL_DETAIL_MATCH"), text), UEGlobal.GetString("TEAM_MATCH_FAIL"), new DlgMsgBox.DelegateMsgBox(this.CallbackReset), (uint)this.pR.tid, null, null, false, false, false);
+							UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.YES_NO, string.Format(UEGlobal.GetString("MESSAGEBOX_FAIL_DETAIL_MATCH"), dungeonName), UEGlobal.GetString("TEAM_MATCH_FAIL"), new DlgMsgBox.DelegateMsgBox(this.CallbackReset), (uint)this.pR.tid, null, null, false, false, false);
 						}
 					}
 				}
 				else
 				{
-					UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("MESSAGEBOX_FAIL_DETAIL_MATCH_NORESET"), text), DlgTipMan.MessageType.ERROR, false);
+					UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("MESSAGEBOX_FAIL_DETAIL_MATCH_NORESET"), dungeonName), DlgTipMan.MessageType.ERROR, false);
 				}
 			}
 			else
 			{
-				text2 = UEGlobal.GetPlayerName(p.err_role, false);
+				roleName = UEGlobal.GetPlayerName(p.err_role, false);
 				
-				if (string.IsNullOrEmpty(text2))
+				if (string.IsNullOrEmpty(roleName))
 				{
 					if (UEGlobal.GetTeamMan() == null)
 					{
@@ -346,13 +346,13 @@ public class UETeamDungeonMan : UETeamPlatformBaseMan
 						TeamMember memberById2 = team2.GetMemberById(p.err_role);
 						if (memberById2 != null)
 						{
-							text2 = memberById2.name.getString("UNICODE");
+							roleName = memberById2.name.getString("UNICODE");
 						}
 					}
 				}
-				UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("BROADCST_FAIL_DETAIL_MATCH"), text2, UEGlobal.GetNetErrorMsg((NET_ERROR)p.retcode), text), DlgTipMan.MessageType.ERROR, false);
+				UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("BROADCST_FAIL_DETAIL_MATCH"), roleName, UEGlobal.GetNetErrorMsg((NET_ERROR)p.retcode), dungeonName), DlgTipMan.MessageType.ERROR, false);
 			}
-			UEGlobal.AddChatMessage(string.Format(UEGlobal.GetString("BROADCST_FAIL_DETAIL_MATCH"), text2, UEGlobal.GetNetErrorMsg((NET_ERROR)p.retcode), text), UENetDef.ChatChannel.TEAM, -1L, null, 0, 0, null, -1L, 0, -1);
+			UEGlobal.AddChatMessage(string.Format(UEGlobal.GetString("BROADCST_FAIL_DETAIL_MATCH"), roleName, UEGlobal.GetNetErrorMsg((NET_ERROR)p.retcode), dungeonName), UENetDef.ChatChannel.TEAM, -1L, null, 0, 0, null, -1L, 0, -1);
 			break;
 		case 379:
 			this.PremiseNotEnough((uint)p.tid, p.err_role);
@@ -360,15 +360,15 @@ public class UETeamDungeonMan : UETeamPlatformBaseMan
 		// For any other code, the text follows the shared failure format, with the same name
 		// fallback as above.
 		default:
-			text2 = string.Empty;
+			roleName = string.Empty;
 			if (p.err_role == p.roleid)
 			{
-				text2 = UEGlobal.GetHostPlayerName();
+				roleName = UEGlobal.GetHostPlayerName();
 			}
 			else
 			{
-				text2 = UEGlobal.GetPlayerName(p.err_role, false);
-				if (string.IsNullOrEmpty(text2))
+				roleName = UEGlobal.GetPlayerName(p.err_role, false);
+				if (string.IsNullOrEmpty(roleName))
 				{
 					if (UEGlobal.GetTeamMan() == null)
 					{
@@ -380,13 +380,13 @@ public class UETeamDungeonMan : UETeamPlatformBaseMan
 						TeamMember memberById3 = team3.GetMemberById(p.err_role);
 						if (memberById3 != null)
 						{
-							text2 = memberById3.name.getString("UNICODE");
+							roleName = memberById3.name.getString("UNICODE");
 						}
 					}
 				}
 			}
-			UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("BROADCST_FAIL_DETAIL_MATCH"), text2, UEGlobal.GetNetErrorMsg((NET_ERROR)p.retcode), text), DlgTipMan.MessageType.ERROR, false);
-			UEGlobal.AddChatMessage(string.Format(UEGlobal.GetString("BROADCST_FAIL_DETAIL_MATCH"), text2, UEGlobal.GetNetErrorMsg((NET_ERROR)p.retcode), text), UENetDef.ChatChannel.TEAM, -1L, null, 0, 0, null, -1L, 0, -1);
+			UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("BROADCST_FAIL_DETAIL_MATCH"), roleName, UEGlobal.GetNetErrorMsg((NET_ERROR)p.retcode), dungeonName), DlgTipMan.MessageType.ERROR, false);
+			UEGlobal.AddChatMessage(string.Format(UEGlobal.GetString("BROADCST_FAIL_DETAIL_MATCH"), roleName, UEGlobal.GetNetErrorMsg((NET_ERROR)p.retcode), dungeonName), UENetDef.ChatChannel.TEAM, -1L, null, 0, 0, null, -1L, 0, -1);
 			break;
 		}
 	}
