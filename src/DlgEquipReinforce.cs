@@ -98,15 +98,15 @@ public class DlgEquipReinforce : DlgPanel
                 if ((cell != null) && (item != null))
                 {
                     int itemTotalNum = this.bagPack.GetItemTotalNum(item.EquipProp.reinforceNeedTid);
-                    int num4 = (int) item.EquipProp.reinforceNeedCount;
-                    bool flag = false;
+                    int needCount = (int) item.EquipProp.reinforceNeedCount;
+                    bool hasMoney = false;
                     if (UEGlobal.GetHostTreasure() != null)
                     {
-                        flag = UEGlobal.GetHostTreasure().CheckMoney(item.EquipProp.reinforceNeedMoney, false);
+                        hasMoney = UEGlobal.GetHostTreasure().CheckMoney(item.EquipProp.reinforceNeedMoney, false);
                     }
                     // A red point needs all three: level below the cap, enough material, and
                     // enough money.
-                    if (((item.EquipProp.reinforceLv < item.EquipProp.reinforceMaxLv) && (num4 <= itemTotalNum)) && flag)
+                    if (((item.EquipProp.reinforceLv < item.EquipProp.reinforceMaxLv) && (needCount <= itemTotalNum)) && hasMoney)
                     {
                         cell.ShowRedPoint(true, DlgButton.RedPointType.Red);
                     }
@@ -269,7 +269,7 @@ public class DlgEquipReinforce : DlgPanel
         if ((this._curSelectIndex >= 0) && (this._curSelectIndex < this._equipGridView.GetCellCount()))
         {
             int itemTotalNum = this.bagPack.GetItemTotalNum(this._curEquipItem.EquipProp.reinforceNeedTid);
-            int num2 = (int) this._curEquipItem.EquipProp.reinforceNeedCount;
+            int needCount = (int) this._curEquipItem.EquipProp.reinforceNeedCount;
             string nameByID = UEGlobal.GetDataMan().GetNameByID(ID_SPACE.ID_SPACE_ESSENCE, this._curEquipItem.EquipProp.reinforceNeedTid);
             // At the cap: find the first config entry whose limit exceeds the current cap. Its
             // index is the player level that unlocks more upgrades. Example: limits {0,10,20} with
@@ -280,21 +280,21 @@ public class DlgEquipReinforce : DlgPanel
                 if (enhanceLevelConfig != null)
                 {
                     int hostPlayerLevel = UEGlobal.GetHostPlayerLevel();
-                    int num4 = 0;
+                    int unlockLevel = 0;
                     for (int i = 0; i < enhanceLevelConfig.level_limit.Length; i++)
                     {
                         if (enhanceLevelConfig.level_limit[i] > this._curEquipItem.EquipProp.reinforceMaxLv)
                         {
-                            num4 = i;
+                            unlockLevel = i;
                             break;
                         }
                     }
-                    int num6 = (int) UEGlobal.GetPlayerMaxLevelLimit();
+                    int maxLevelLimit = (int) UEGlobal.GetPlayerMaxLevelLimit();
                     // Index 0 means no higher limit was found. An index above the player level cap
                     // can never be reached, so the plain max-level message is shown instead.
-                    if ((num4 > 0) && (num4 <= num6))
+                    if ((unlockLevel > 0) && (unlockLevel <= maxLevelLimit))
                     {
-                        UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("EQUIP_PLAYER_MAXLEVEL", new object[0]), (object[]) new object[] { num4 }), DlgTipMan.MessageType.ERROR, false);
+                        UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("EQUIP_PLAYER_MAXLEVEL", new object[0]), (object[]) new object[] { unlockLevel }), DlgTipMan.MessageType.ERROR, false);
                     }
                     else
                     {
@@ -302,7 +302,7 @@ public class DlgEquipReinforce : DlgPanel
                     }
                 }
             }
-            else if (num2 <= itemTotalNum)
+            else if (needCount <= itemTotalNum)
             {
                 DlgGridCell cell = this._equipGridView.GetCell(this._curSelectIndex);
                 DlgInventoryItem component = cell.GetComponent<DlgInventoryItem>();
@@ -379,9 +379,9 @@ public class DlgEquipReinforce : DlgPanel
     public void RefreshCostNum()
     {
         int itemTotalNum = this.bagPack.GetItemTotalNum(this._curEquipItem.EquipProp.reinforceNeedTid);
-        int num2 = (int) this._curEquipItem.EquipProp.reinforceNeedCount;
-        int num3 = (int) this._curEquipItem.EquipProp.reinforceNeedMoney;
-        if (itemTotalNum >= num2)
+        int needCount = (int) this._curEquipItem.EquipProp.reinforceNeedCount;
+        int needMoney = (int) this._curEquipItem.EquipProp.reinforceNeedMoney;
+        if (itemTotalNum >= needCount)
         {
             this._buyBtn.gameObject.SetActive(false);
             this._needNumLabel.color = Color.green;
@@ -391,8 +391,8 @@ public class DlgEquipReinforce : DlgPanel
             this._buyBtn.gameObject.SetActive(true);
             this._needNumLabel.color = Color.red;
         }
-        this._needNumLabel.text = num2.ToString();
-        this._needMoneyLabel.text = num3.ToString();
+        this._needNumLabel.text = needCount.ToString();
+        this._needMoneyLabel.text = needMoney.ToString();
         this._haveNumLabel.text = itemTotalNum.ToString();
     }
 
@@ -630,9 +630,9 @@ public class DlgEquipReinforce : DlgPanel
             }
             int itemTotalNum = this.bagPack.GetItemTotalNum(this._curEquipItem.EquipProp.reinforceNeedTid);
             string str = itemTotalNum.ToString();
-            int num2 = (int) this._curEquipItem.EquipProp.reinforceNeedCount;
-            int num3 = (int) this._curEquipItem.EquipProp.reinforceNeedMoney;
-            if (itemTotalNum >= num2)
+            int needCount = (int) this._curEquipItem.EquipProp.reinforceNeedCount;
+            int needMoney = (int) this._curEquipItem.EquipProp.reinforceNeedMoney;
+            if (itemTotalNum >= needCount)
             {
                 this._buyBtn.gameObject.SetActive(false);
                 this._needNumLabel.color = Color.green;
@@ -642,8 +642,8 @@ public class DlgEquipReinforce : DlgPanel
                 this._buyBtn.gameObject.SetActive(true);
                 this._needNumLabel.color = Color.red;
             }
-            this._needNumLabel.text = num2.ToString();
-            this._needMoneyLabel.text = num3.ToString();
+            this._needNumLabel.text = needCount.ToString();
+            this._needMoneyLabel.text = needMoney.ToString();
             this._haveNumLabel.text = str.ToString();
             // The chance tween plays only when the displayed text changes. Example: a ratio of
             // 0.35 shows "35%".
