@@ -1201,21 +1201,21 @@ public class UEHostWing
     /// </summary>
     private int SortByIndex(UEHostWing.WingInfo.UnLock info1, UEHostWing.WingInfo.UnLock info2)
     {
-        int num = -1;
-        int num2 = -1;
+        int index1 = -1;
+        int index2 = -1;
         List<UIDataWing> lstWing = UIDataUtil.GetLstWing();
         for (int i = 0; i < lstWing.Count; i++)
         {
             if (info1.id == (long)((ulong)lstWing[i].tid))
             {
-                num = i;
+                index1 = i;
             }
             if (info2.id == (long)((ulong)lstWing[i].tid))
             {
-                num2 = i;
+                index2 = i;
             }
         }
-        if (num >= num2)
+        if (index1 >= index2)
         {
             return 1;
         }
@@ -1233,60 +1233,60 @@ public class UEHostWing
         {
             return false;
         }
-        bool flag = this.BeInTimeLimitActiveList((int)wingID);
-        if (flag)
+        bool inTimeLimitList = this.BeInTimeLimitActiveList((int)wingID);
+        if (inTimeLimitList)
         {
             return false;
         }
         WING_CONFIG wingConfig = UEDataUtil.GetWingConfig(wingID);
-        uint num = 0u;
-        uint num2 = 0u;
-        uint num3 = 0u;
-        uint num4 = 0u;
+        uint firstTaskTid = 0u;
+        uint firstTaskCount = 0u;
+        uint secondTaskTid = 0u;
+        uint secondTaskCount = 0u;
         if (wingConfig != null)
         {
-            num = wingConfig.time_limit_active[0].time_limit_active_task_tid;
-            num2 = wingConfig.time_limit_active[0].time_limit_active_task_cnt;
-            num3 = wingConfig.time_limit_active[1].time_limit_active_task_tid;
-            num4 = wingConfig.time_limit_active[1].time_limit_active_task_cnt;
+            firstTaskTid = wingConfig.time_limit_active[0].time_limit_active_task_tid;
+            firstTaskCount = wingConfig.time_limit_active[0].time_limit_active_task_cnt;
+            secondTaskTid = wingConfig.time_limit_active[1].time_limit_active_task_tid;
+            secondTaskCount = wingConfig.time_limit_active[1].time_limit_active_task_cnt;
         }
         UEHostTask hostTaskMan = UEGlobal.GetHostTaskMan();
         if (hostTaskMan == null)
         {
             return false;
         }
-        bool flag2 = false;
-        if (num > 0u)
+        bool firstTaskDone = false;
+        if (firstTaskTid > 0u)
         {
-            UETaskDef.UETask taskTempByID = UEGlobal.GetTaskMan().GetTaskTempByID(num);
+            UETaskDef.UETask taskTempByID = UEGlobal.GetTaskMan().GetTaskTempByID(firstTaskTid);
             if (taskTempByID == null)
             {
                 // A configured task without a template blocks activation outright.
                 return false;
             }
-            if ((long)hostTaskMan.GetTaskCompleteCount(num) >= (long)((ulong)num2))
+            if ((long)hostTaskMan.GetTaskCompleteCount(firstTaskTid) >= (long)((ulong)firstTaskCount))
             {
-                flag2 = true;
+                firstTaskDone = true;
             }
         }
-        bool flag3 = false;
-        if (num3 > 0u)
+        bool secondTaskDone = false;
+        if (secondTaskTid > 0u)
         {
-            UETaskDef.UETask taskTempByID2 = UEGlobal.GetTaskMan().GetTaskTempByID(num3);
+            UETaskDef.UETask taskTempByID2 = UEGlobal.GetTaskMan().GetTaskTempByID(secondTaskTid);
             if (taskTempByID2 == null)
             {
                 return false;
             }
-            if ((long)hostTaskMan.GetTaskCompleteCount(num3) >= (long)((ulong)num4))
+            if ((long)hostTaskMan.GetTaskCompleteCount(secondTaskTid) >= (long)((ulong)secondTaskCount))
             {
-                flag3 = true;
+                secondTaskDone = true;
             }
         }
         else
         {
-            flag3 = true;
+            secondTaskDone = true;
         }
-        return flag2 && flag3;
+        return firstTaskDone && secondTaskDone;
     }
 
     /// <summary>
