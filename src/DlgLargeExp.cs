@@ -95,8 +95,7 @@ public class DlgLargeExp : DlgChild, UETipTweenMan.ITipTween
 		{
 			// The bar starts at the experience held before the gain, as a fraction of the current
 			// level's requirement.
-			float num2 = this.mCurExp / (float)this.CurLevelNeedExp;
-			this.mExpProgress.value = num2;
+			this.mExpProgress.value = this.mCurExp / (float)this.CurLevelNeedExp;
 		}
 	}
 
@@ -241,8 +240,7 @@ public class DlgLargeExp : DlgChild, UETipTweenMan.ITipTween
 				UEUITools.PlayTween(this, this.TweenGroupHide, true, "FinishPlay", false);
 			}
 			this._effectStartLoad.transform.localPosition = this.GetEffectLocalPos();
-			float num2 = this.mCurExp / (float)this.CurLevelNeedExp;
-			this.mExpProgress.value = num2;
+			this.mExpProgress.value = this.mCurExp / (float)this.CurLevelNeedExp;
 		}
 		// While the hide tweens play, the star is pinned to the load position until EffectFly
 		// sends it off.
