@@ -77,7 +77,7 @@ namespace BelraVex
                 UELogMan.LogMsg ("tracertnode: 第" + mLstInfo.Count + " 点 ip: " + tracertInfo.IP + " stat: " + tracertInfo.IPState + " roundtriptime: " + reply.RoundtripTime + " 是否到目的地：" + true);
                 mLstInfo.Add (tracertInfo); 
             }
-            else if ((int)reply.Status == 11013 || (int)reply.Status == 11010) {
+            else if (reply.Status == IPStatus.TtlExpired || reply.Status == IPStatus.TimedOut) {
 				
                 // The check comes before the add, so at most MAX_TRY (5) hops are stored before
                 // the recursion stops.
@@ -178,10 +178,10 @@ namespace BelraVex
         /// </summary>
         protected void ProcessNode (IPAddress address, IPStatus status, long roundTripTime = 0, bool cancel = false, System.Exception error = null)
         {
-            if ((int)status == 11013 || status == IPStatus.Success) {
+            if (status == IPStatus.TtlExpired || status == IPStatus.Success) {
                 Ping pingSender = new Ping ();					
                 try {
-                    PingReply reply = pingSender.Send (address, 5000);
+                    PingReply reply = pingSender.Send (address, MAX_TIMEOUT_TIME);
                     roundTripTime = reply.RoundtripTime;
                     if (reply.Status != IPStatus.Success) {
                         status = reply.Status;
