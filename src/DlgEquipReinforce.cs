@@ -289,12 +289,12 @@ public class DlgEquipReinforce : DlgPanel
                             break;
                         }
                     }
-                    int maxLevelLimit = (int) UEGlobal.GetPlayerMaxLevelLimit();
+                    int maxLevelLimit = UEGlobal.GetPlayerMaxLevelLimit();
                     // Index 0 means no higher limit was found. An index above the player level cap
                     // can never be reached, so the plain max-level message is shown instead.
                     if ((unlockLevel > 0) && (unlockLevel <= maxLevelLimit))
                     {
-                        UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("EQUIP_PLAYER_MAXLEVEL", new object[0]), (object[]) new object[] { unlockLevel }), DlgTipMan.MessageType.ERROR, false);
+                        UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("EQUIP_PLAYER_MAXLEVEL", new object[0]), new object[] { unlockLevel }), DlgTipMan.MessageType.ERROR, false);
                     }
                     else
                     {
@@ -317,7 +317,7 @@ public class DlgEquipReinforce : DlgPanel
             }
             else
             {
-                UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("EQUIP_NOENOUGH_ITEM", new object[0]), (object[]) new object[] { nameByID }), DlgTipMan.MessageType.ERROR, false);
+                UEGlobal.ShowNotify(string.Format(UEGlobal.GetString("EQUIP_NOENOUGH_ITEM", new object[0]), new object[] { nameByID }), DlgTipMan.MessageType.ERROR, false);
             }
         }
     }
@@ -346,11 +346,11 @@ public class DlgEquipReinforce : DlgPanel
         // this item's properties.
         if ((itemIndex == this._curSelectIndex) && (this._curEquipItem != null))
         {
-            this._currentReinforceLv.text = string.Format(UEGlobal.GetString("EQUIP_REINFORCE_LV", new object[0]), (object[]) new object[] { (int) ((int) this._curEquipItem.EquipProp.reinforceLv), (int) ((int) this._curEquipItem.EquipProp.reinforceMaxLv) });
+            this._currentReinforceLv.text = string.Format(UEGlobal.GetString("EQUIP_REINFORCE_LV", new object[0]), new object[] { this._curEquipItem.EquipProp.reinforceLv, this._curEquipItem.EquipProp.reinforceMaxLv });
             // The next level is capped at the max. Example: level 9 of 10 gives 10, and level 10
             // of 10 also gives 10.
-            int num = ((this._curEquipItem.EquipProp.reinforceLv + 1) >= this._curEquipItem.EquipProp.reinforceMaxLv) ? ((int) this._curEquipItem.EquipProp.reinforceMaxLv) : ((int) (this._curEquipItem.EquipProp.reinforceLv + 1));
-            this._nextReinforceLv.text = string.Format(UEGlobal.GetString("EQUIP_REINFORCE_LV", new object[0]), (object[]) new object[] { (int) num, (int) ((int) this._curEquipItem.EquipProp.reinforceMaxLv) });
+            int num = ((this._curEquipItem.EquipProp.reinforceLv + 1) >= this._curEquipItem.EquipProp.reinforceMaxLv) ? this._curEquipItem.EquipProp.reinforceMaxLv : (this._curEquipItem.EquipProp.reinforceLv + 1);
+            this._nextReinforceLv.text = string.Format(UEGlobal.GetString("EQUIP_REINFORCE_LV", new object[0]), new object[] { num, this._curEquipItem.EquipProp.reinforceMaxLv });
             for (int i = 0; i < 3; i++)
             {
                 this.ReinforceAttris[i].AddReinforceNum(this._curEquipItem, this._curEquipItem.EquipProp.reinforceRatioChanged);
@@ -488,9 +488,9 @@ public class DlgEquipReinforce : DlgPanel
                 this._nameLabel.color = UEUtility.GetQualityColor32(this._curEquipItem.Quality);
                 this._nameLabel.text = this._curEquipItem.Name;
                 this.UpDateStar(this._curEquipItem.EquipProp.reinforceLv);
-                this._currentReinforceLv.text = string.Format(UEGlobal.GetString("EQUIP_REINFORCE_LV", new object[0]), (object[]) new object[] { (int) ((int) this._curEquipItem.EquipProp.reinforceLv), (int) ((int) this._curEquipItem.EquipProp.reinforceMaxLv) });
-                int num = ((this._curEquipItem.EquipProp.reinforceLv + 1) >= this._curEquipItem.EquipProp.reinforceMaxLv) ? ((int) this._curEquipItem.EquipProp.reinforceMaxLv) : ((int) (this._curEquipItem.EquipProp.reinforceLv + 1));
-                this._nextReinforceLv.text = string.Format(UEGlobal.GetString("EQUIP_REINFORCE_LV", new object[0]), (object[]) new object[] { (int) num, (int) ((int) this._curEquipItem.EquipProp.reinforceMaxLv) });
+                this._currentReinforceLv.text = string.Format(UEGlobal.GetString("EQUIP_REINFORCE_LV", new object[0]), new object[] { this._curEquipItem.EquipProp.reinforceLv, this._curEquipItem.EquipProp.reinforceMaxLv });
+                int num = ((this._curEquipItem.EquipProp.reinforceLv + 1) >= this._curEquipItem.EquipProp.reinforceMaxLv) ? this._curEquipItem.EquipProp.reinforceMaxLv : (this._curEquipItem.EquipProp.reinforceLv + 1);
+                this._nextReinforceLv.text = string.Format(UEGlobal.GetString("EQUIP_REINFORCE_LV", new object[0]), new object[] { num, this._curEquipItem.EquipProp.reinforceMaxLv });
                 for (int i = 0; i < 3; i++)
                 {
                     this.ReinforceAttris[i]._attributeCon.SetActive(false);
