@@ -15,7 +15,7 @@ namespace LANRAREL
 
 		public GetCampRoleRank_Re() : base(PROTOCOL_TYPE)
 		{
-			roleid = (long)0L;
+			roleid = 0L;
 			uclient_sid = (uint)0L;
 			role_ranks = new LANRAREL.Common.RpcDataVector<LANRAREL.Rpcdata.CampRoleRank>();
 			my_rank = new LANRAREL.Rpcdata.CampMyRank();

@@ -15,7 +15,7 @@ namespace LANRAREL
 		public GetChargeAwardInfo() : base(PROTOCOL_TYPE)
 		{
 			accountid = new LANRAREL.Common.Octets();
-			roleid = (long)0L;
+			roleid = 0L;
 			uclient_sid = (uint)0L;
 		}
 

@@ -14,7 +14,7 @@ namespace LANRAREL
 
 		public GetClusterRoleList() : base(PROTOCOL_TYPE)
 		{
-			roleid = (long)0L;
+			roleid = 0L;
 			accounts = new LANRAREL.Common.RpcDataVector<LANRAREL.Rpcdata.AccountClusterInfo>();
 			uclient_sid = (uint)0L;
 		}

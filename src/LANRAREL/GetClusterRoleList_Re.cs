@@ -16,7 +16,7 @@ namespace LANRAREL
 		public GetClusterRoleList_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = (int)0L;
-			roleid = (long)0L;
+			roleid = 0L;
 			accounts = new LANRAREL.Common.RpcDataVector<LANRAREL.Rpcdata.AccountClusterInfo>();
 			uclient_sid = (uint)0L;
 		}

@@ -13,7 +13,7 @@ namespace LANRAREL
 
 		public GetEnemyList() : base(PROTOCOL_TYPE)
 		{
-			roleid = (long)0L;
+			roleid = 0L;
 			uclient_sid = (uint)0L;
 		}
 

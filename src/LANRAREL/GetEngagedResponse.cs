@@ -16,8 +16,8 @@ namespace LANRAREL
 		public GetEngagedResponse() : base(PROTOCOL_TYPE)
 		{
 			retcode = (int)0L;
-			requestor = (long)0L;
-			target = (long)0L;
+			requestor = 0L;
+			target = 0L;
 			uclient_sid = (uint)0L;
 		}
 

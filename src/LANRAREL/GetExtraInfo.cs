@@ -14,8 +14,8 @@ namespace LANRAREL
 
 		public GetExtraInfo() : base(PROTOCOL_TYPE)
 		{
-			src_roleid = (long)0L;
-			dst_roleid = (long)0L;
+			src_roleid = 0L;
+			dst_roleid = 0L;
 			uclient_sid = (uint)0L;
 		}
 

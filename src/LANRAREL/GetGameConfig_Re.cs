@@ -19,7 +19,7 @@ namespace LANRAREL
 		public GetGameConfig_Re() : base(PROTOCOL_TYPE)
 		{
 			result = (int)0L;
-			roleid = (long)0L;
+			roleid = 0L;
 			game_config = new LANRAREL.Common.OctetsStreamLE();
 			uclient_sid = (uint)0L;
 		}

@@ -18,7 +18,7 @@ namespace LANRAREL
 
 		public GetIntimeTop() : base(PROTOCOL_TYPE)
 		{
-			roleid = (long)0L;
+			roleid = 0L;
 			tid = (int)0L;
 			pageid = (int)0L;
 			uclient_sid = (uint)0L;

@@ -14,7 +14,7 @@ namespace LANRAREL
 
 		public GetLeagueActivity() : base(PROTOCOL_TYPE)
 		{
-			roleid = (long)0L;
+			roleid = 0L;
 			uclient_sid = (uint)0L;
 			activity_type = (byte)0L;
 		}

@@ -14,7 +14,7 @@ namespace LANRAREL
 
 		public GetLeagueActivityCfg() : base(PROTOCOL_TYPE)
 		{
-			roleid = (long)0L;
+			roleid = 0L;
 			uclient_sid = (uint)0L;
 			act_type = (uint)0L;
 		}

@@ -20,7 +20,7 @@ namespace LANRAREL
 		public GetLeagueActivityCfg_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = (int)0L;
-			roleid = (long)0L;
+			roleid = 0L;
 			uclient_sid = (uint)0L;
 			act_type = (uint)0L;
 			remain_time = (int)0L;

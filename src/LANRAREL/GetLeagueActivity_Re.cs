@@ -22,7 +22,7 @@ namespace LANRAREL
 		public GetLeagueActivity_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = (int)0L;
-			roleid = (long)0L;
+			roleid = 0L;
 			uclient_sid = (uint)0L;
 			activity_type = (byte)0L;
 			line_id = (uint)0L;

@@ -14,7 +14,7 @@ namespace LANRAREL
 
 		public GetLeagueApplyList() : base(PROTOCOL_TYPE)
 		{
-			roleid = (long)0L;
+			roleid = 0L;
 			uclient_sid = (uint)0L;
 			page_num = (uint)0L;
 		}

@@ -21,7 +21,7 @@ namespace LANRAREL
 		public GetLeagueApplyList_Re() : base(PROTOCOL_TYPE)
 		{
 			retcode = (uint)0L;
-			roleid = (long)0L;
+			roleid = 0L;
 			uclient_sid = (uint)0L;
 			page_num = (uint)0L;
 			page_total = (uint)0L;

@@ -14,7 +14,7 @@ namespace LANRAREL
 
 		public GetLeagueBasicInfoList() : base(PROTOCOL_TYPE)
 		{
-			roleid = (long)0L; //角色id
+			roleid = 0L; //角色id
 			uclient_sid = (uint)0L;
 			page_num = (uint)0L;
 		}

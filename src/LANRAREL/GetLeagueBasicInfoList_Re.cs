@@ -16,7 +16,7 @@ namespace LANRAREL
 
 		public GetLeagueBasicInfoList_Re() : base(PROTOCOL_TYPE)
 		{
-			roleid = (long)0L;
+			roleid = 0L;
 			uclient_sid = (uint)0L;
 			page_num = (uint)0L;
 			page_total = (uint)0L;

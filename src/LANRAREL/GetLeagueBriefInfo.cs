@@ -14,9 +14,9 @@ namespace LANRAREL
 
 		public GetLeagueBriefInfo() : base(PROTOCOL_TYPE)
 		{
-			roleid = (long)0L;
+			roleid = 0L;
 			uclient_sid = (uint)0L;
-			league_id = (long)0L;
+			league_id = 0L;
 		}
 
 		public override object Clone()

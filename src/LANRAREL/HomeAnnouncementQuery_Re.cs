@@ -21,15 +21,15 @@ namespace LANRAREL
         public HomeAnnouncementQuery_Re()
             : base(PROTOCOL_TYPE)
         {
-            uclient_sid = (int)0;
-            retcode = (sbyte)0;
-            roleid = (long)0;
+            uclient_sid = 0;
+            retcode = 0;
+            roleid = 0;
             // unmarshal fills this Octets in place rather than through ref, so it must exist
             // before any read.
             data = new LANRAREL.Common.Octets();
             league_name = new LANRAREL.Common.Octets();
-            prof = (byte)0;
-            gender = (byte)0;
+            prof = 0;
+            gender = 0;
         }
 
         public override object Clone()

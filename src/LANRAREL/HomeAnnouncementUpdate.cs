@@ -16,7 +16,7 @@ namespace LANRAREL
         public HomeAnnouncementUpdate()
             : base(PROTOCOL_TYPE)
         {
-            roleid = (long)0;
+            roleid = 0;
             // Created here because unmarshal fills data in place.
             data = new LANRAREL.Common.Octets();
         }

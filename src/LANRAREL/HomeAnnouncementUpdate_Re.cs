@@ -15,8 +15,8 @@ namespace LANRAREL
         public HomeAnnouncementUpdate_Re()
             : base(PROTOCOL_TYPE)
         {
-            uclient_sid = (int)0;
-            retcode = (sbyte)0;
+            uclient_sid = 0;
+            retcode = 0;
         }
 
         public override object Clone()

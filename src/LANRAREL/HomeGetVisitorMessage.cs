@@ -16,8 +16,8 @@ namespace LANRAREL
         public HomeGetVisitorMessage()
             : base(PROTOCOL_TYPE)
         {
-            owner_id = (long)0;
-            visitor_id = (long)0;
+            owner_id = 0;
+            visitor_id = 0;
         }
 
         public override object Clone()

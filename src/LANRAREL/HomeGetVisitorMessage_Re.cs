@@ -23,12 +23,12 @@ namespace LANRAREL
         public HomeGetVisitorMessage_Re()
             : base(PROTOCOL_TYPE)
         {
-            uclient_sid = (uint)0;
+            uclient_sid = 0;
             // Allocated up front because unmarshal fills the vector in place.
             message_vector = new LANRAREL.Common.RpcDataVector<LANRAREL.Rpcdata.VisitorMessage>();
-            high = (int)0;
-            middle = (int)0;
-            low = (int)0;
+            high = 0;
+            middle = 0;
+            low = 0;
         }
 
         public override object Clone()

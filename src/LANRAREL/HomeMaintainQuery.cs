@@ -14,7 +14,7 @@ namespace LANRAREL
         public HomeMaintainQuery()
             : base(PROTOCOL_TYPE)
         {
-            roleid = (long)0;
+            roleid = 0;
         }
 
         public override object Clone()

@@ -21,13 +21,13 @@ namespace LANRAREL
         public HomeMaintainQuery_Re()
             : base(PROTOCOL_TYPE)
         {
-            retcode = (int)0;
-            uclient_sid = (int)0;
-            time = (int)0;
-            money = (int)0;
-            statu = (int)0;
-            next_maintain_money = (int)0;
-            takeback_time = (int)0;
+            retcode = 0;
+            uclient_sid = 0;
+            time = 0;
+            money = 0;
+            statu = 0;
+            next_maintain_money = 0;
+            takeback_time = 0;
         }
 
         public override object Clone()

@@ -15,7 +15,7 @@ namespace LANRAREL
         public HomeOpenWorldListGet_Re()
             : base(PROTOCOL_TYPE)
         {
-            uclient_sid = (int)0;
+            uclient_sid = 0;
             // unmarshal fills open_world_list in place, so it must be created here.
             open_world_list = new LANRAREL.Common.IntVector();
         }

@@ -18,11 +18,11 @@ namespace LANRAREL
         public HomeSetVisitorMessage()
             : base(PROTOCOL_TYPE)
         {
-            owner_id = (long)0;
-            visitor_id = (long)0;
+            owner_id = 0;
+            visitor_id = 0;
             // content is filled in place by unmarshal, so it is allocated here.
             content = new LANRAREL.Common.Octets();
-            trigger_type = (int)0;
+            trigger_type = 0;
         }
 
         public override object Clone()

@@ -15,7 +15,7 @@ namespace LANRAREL
         public HomeWorldOpenCountDown()
             : base(PROTOCOL_TYPE)
         {
-            roleid = (long)0;
+            roleid = 0;
         }
 
         public override object Clone()

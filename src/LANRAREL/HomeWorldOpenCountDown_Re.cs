@@ -21,10 +21,10 @@ namespace LANRAREL
         public HomeWorldOpenCountDown_Re()
             : base(PROTOCOL_TYPE)
         {
-            uclient_sid = (long)0;
-            index = (byte)0;
-            now = (int)0;
-            limit = (int)0;
+            uclient_sid = 0;
+            index = 0;
+            now = 0;
+            limit = 0;
         }
 
         public override object Clone()

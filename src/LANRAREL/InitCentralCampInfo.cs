@@ -14,7 +14,7 @@ namespace LANRAREL
         public InitCentralCampInfo()
             : base(PROTOCOL_TYPE)
         {
-            cluster_id = (int)0;
+            cluster_id = 0;
         }
 
         public override object Clone()

@@ -17,11 +17,11 @@ namespace LANRAREL
         public InviteAccountFriend()
             : base(PROTOCOL_TYPE)
         {
-            roleid = (long)0;
+            roleid = 0;
             // Both account ids are Octets filled in place by unmarshal, so they are created here.
             src_aid = new LANRAREL.Common.Octets();
             dest_aid = new LANRAREL.Common.Octets();
-            uclient_sid = (uint)0;
+            uclient_sid = 0;
         }
 
         public override object Clone()

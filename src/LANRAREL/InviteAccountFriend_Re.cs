@@ -19,12 +19,12 @@ namespace LANRAREL
         public InviteAccountFriend_Re()
             : base(PROTOCOL_TYPE)
         {
-            retcode = (int)0;
-            roleid = (long)0;
+            retcode = 0;
+            roleid = 0;
             // Filled in place by unmarshal, so it is created here.
             dest_aid = new LANRAREL.Common.Octets();
-            gate_id = (uint)0;
-            uclient_sid = (uint)0;
+            gate_id = 0;
+            uclient_sid = 0;
         }
 
         public override object Clone()

@@ -16,9 +16,9 @@ namespace LANRAREL
         public JoinCamp()
             : base(PROTOCOL_TYPE)
         {
-            roleid = (long)0;
-            uclient_sid = (uint)0;
-            camp_id = (byte)0;
+            roleid = 0;
+            uclient_sid = 0;
+            camp_id = 0;
         }
 
         public override object Clone()

@@ -19,13 +19,13 @@ namespace LANRAREL
         public JoinCampToCentral()
             : base(PROTOCOL_TYPE)
         {
-            roleid = (long)0;
-            cluster_id = (int)0;
+            roleid = 0;
+            cluster_id = 0;
             // camp_id is a byte here as in JoinCamp, so only 0 to 255 fit.
-            camp_id = (byte)0;
-            boom = (int)0;
-            op = (int)0;
-            league_id = (long)0;
+            camp_id = 0;
+            boom = 0;
+            op = 0;
+            league_id = 0;
         }
 
         public override object Clone()

@@ -19,9 +19,9 @@ namespace LANRAREL
         public JoinCamp_Re()
             : base(PROTOCOL_TYPE)
         {
-            retcode = (uint)0;
-            roleid = (long)0;
-            uclient_sid = (uint)0;
+            retcode = 0;
+            roleid = 0;
+            uclient_sid = 0;
             // The vector and rewards are both filled in place by unmarshal, so they are created
             // here and never left null.
             camp_scores = new LANRAREL.Common.RpcDataVector<LANRAREL.Rpcdata.CampScore>();

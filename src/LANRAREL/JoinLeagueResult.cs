@@ -16,9 +16,9 @@ namespace LANRAREL
         public JoinLeagueResult()
             : base(PROTOCOL_TYPE)
         {
-            roleid = (long)0;
-            uclient_sid = (uint)0;
-            bAgree = (byte)0;
+            roleid = 0;
+            uclient_sid = 0;
+            bAgree = 0;
         }
 
         public override object Clone()

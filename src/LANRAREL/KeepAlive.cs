@@ -14,7 +14,7 @@ namespace LANRAREL
         public KeepAlive()
             : base(PROTOCOL_TYPE)
         {
-            code = (sbyte)0;
+            code = 0;
         }
 
         public override object Clone()

@@ -21,10 +21,10 @@ namespace LANRAREL
         {
             // accountid and random are filled in place by unmarshal, so both are created here.
             accountid = new LANRAREL.Common.Octets();
-            roleid = (long)0;
-            flag = (byte)0;
-            platform_type = (int)0;
-            src_cluster_id = (int)0;
+            roleid = 0;
+            flag = 0;
+            platform_type = 0;
+            src_cluster_id = 0;
             random = new LANRAREL.Common.Octets();
         }
 

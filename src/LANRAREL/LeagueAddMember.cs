@@ -16,8 +16,8 @@ namespace LANRAREL
         public LeagueAddMember()
             : base(PROTOCOL_TYPE)
         {
-            roleid = (long)0;
-            uclient_sid = (uint)0;
+            roleid = 0;
+            uclient_sid = 0;
             // member_info is a nested structure filled in place by unmarshal, so it exists from
             // construction.
             member_info = new LANRAREL.Rpcdata.LeagueMemberInfo();

@@ -18,10 +18,10 @@ namespace LANRAREL
         public LeagueAuditApply()
             : base(PROTOCOL_TYPE)
         {
-            roleid = (long)0;
-            uclient_sid = (uint)0;
-            apply_player_id = (long)0;
-            bAgree = (byte)0;
+            roleid = 0;
+            uclient_sid = 0;
+            apply_player_id = 0;
+            bAgree = 0;
         }
 
         public override object Clone()

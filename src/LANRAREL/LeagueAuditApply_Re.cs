@@ -19,11 +19,11 @@ namespace LANRAREL
         public LeagueAuditApply_Re()
             : base(PROTOCOL_TYPE)
         {
-            retcode = (uint)0;
-            roleid = (long)0;
-            uclient_sid = (uint)0;
-            apply_player_id = (long)0;
-            bAgree = (byte)0;
+            retcode = 0;
+            roleid = 0;
+            uclient_sid = 0;
+            apply_player_id = 0;
+            bAgree = 0;
         }
 
         public override object Clone()

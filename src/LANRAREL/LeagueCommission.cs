@@ -20,10 +20,10 @@ namespace LANRAREL
         public LeagueCommission()
             : base(PROTOCOL_TYPE)
         {
-            roleid = (long)0;
-            uclient_sid = (uint)0;
-            target_player_id = (long)0;
-            caste = (byte)0;
+            roleid = 0;
+            uclient_sid = 0;
+            target_player_id = 0;
+            caste = 0;
         }
 
         public override object Clone()
