@@ -262,7 +262,7 @@ public class DlgBountyTaskCell : DlgScrollCell
             {
                 //如果是假的悬赏任务,需要在任务模板中获取任务目标
                 //假任务的目标index是0
-                targetTemplate = activeTask.taskTemp.taskTargets[(int)0];
+                targetTemplate = activeTask.taskTemp.taskTargets[0];
 
                 if (taskMan.CanGetTaskAward(_data.taskID) == true)
                 {

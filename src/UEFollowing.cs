@@ -609,7 +609,7 @@ public class UEFollowing : UEObject
             else
             {
                 BelraVex.UEActionParam actionParam = new BelraVex.UEActionParam(action);
-                actionParam.playTime = (int)0;
+                actionParam.playTime = 0;
                 actionParam.restart = restart;
                 actionParam.clipTime = clipsec;
                 actionParam.playSpeed = speedratio;

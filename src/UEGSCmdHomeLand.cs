@@ -247,7 +247,7 @@ public class UEGSCmdHomeLand {
 				{					
 					// The balance is the count of one pack item, and it is compared directly with
 					// the auction base price and the listed price.
-					int myHaveMoney = UEGlobal.GetHostPackSet().GetItemNum((uint)2523);
+					int myHaveMoney = UEGlobal.GetHostPackSet().GetItemNum(2523);
 
 					int myRestMoney = myHaveMoney;
 

@@ -25,7 +25,7 @@ public class UEGSCmdHost
             game_run.OnCmdHstGoto(cmd);
 
             //埋点
-            if (cmd.reason.Equals((byte)0))    //0-set pos
+            if (cmd.reason.Equals(0))    //0-set pos
             {
                 UEPlayEndParam param = new UEPlayEndParam();
                 // ULV and ULVS are both filled with the current level.

@@ -718,7 +718,7 @@ public class UEHostPlayer : UEPlayer
         mCampMask = mask;
         // The enemy mask is cleared before it is rebuilt, so stale enemies from a previous camp do
         // not survive a camp change.
-        EnemyCampMask = (uint)0;
+        EnemyCampMask = 0;
         ENEMY_FACTION_CONFIG factionConfig = UEDataUtil.GetEnemyFactionConfig();
         if (factionConfig == null)
         {
@@ -4501,7 +4501,7 @@ public class UEHostPlayer : UEPlayer
                             msg = string.Format(UEGlobal.GetString("DUNGEON_MEMBER_NUMBER_LIMIT"), param1);
                             UEGlobal.ShowNotify(msg, DlgTipMan.MessageType.ERROR);
                             UEGlobal.AddChatMessage(msg,
-                                            UENetDef.ChatChannel.TEAM, (long)-1, null, 0, 0);
+                                            UENetDef.ChatChannel.TEAM, -1, null, 0, 0);
                         }
                     }
                     break;
@@ -4509,14 +4509,14 @@ public class UEHostPlayer : UEPlayer
                     {
                         UEGlobal.NotifyNetError(error);
                         UEGlobal.AddChatMessage(UEGlobal.GetNetErrorMsg(error),
-                                        UENetDef.ChatChannel.TEAM, (long)-1, null, 0, 0);
+                                        UENetDef.ChatChannel.TEAM, -1, null, 0, 0);
                     }
                     break;
                 case NET_ERROR.ERR_INSTANCE_OPEN_AROUND_PLAYER_LIMIT:
                     {
                         msg = string.Format(UEGlobal.GetString("DUNGEON_MEMBER_NOT_AROUND")
                                                 , UEGlobal.GetPlayerName(roleid));
-                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, (long)-1, null, 0, 0);
+                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, -1, null, 0, 0);
                         if (roleid == hplayer.CID)
                         {
                             UEGlobal.ShowNotify(UEGlobal.GetString("DUNGEON_SELF_NOT_AROUND")
@@ -4528,7 +4528,7 @@ public class UEHostPlayer : UEPlayer
                     {
                         msg = string.Format(UEGlobal.GetString("DUNGEON_MEMBER_VITAL_LOW")
                                                                     , UEGlobal.GetPlayerName(roleid));
-                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, (long)-1, null, 0, 0);
+                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, -1, null, 0, 0);
                         if (roleid == hplayer.CID)
                         {
                             UEGlobal.PopupMsgBox(DlgMsgBox.MB_STYLE.OK,
@@ -4550,7 +4550,7 @@ public class UEHostPlayer : UEPlayer
                     {
                         msg = string.Format(UEGlobal.GetString("DUNGEON_MEMBER_LEVEL_LIMIT")
                                                                     , UEGlobal.GetPlayerName(roleid));
-                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, (long)-1, null, 0, 0);
+                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, -1, null, 0, 0);
                         if (roleid == hplayer.CID)
                         {
                             UEGlobal.ShowNotify(UEGlobal.GetString("DUNGEON_SELF_LEVEL_LIMIT")
@@ -4562,7 +4562,7 @@ public class UEHostPlayer : UEPlayer
                     {
                         msg = string.Format(UEGlobal.GetString("DUNGEON_MEMBER_DAY_TIMES_LIMIT")
                                                                     , UEGlobal.GetPlayerName(roleid));
-                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, (long)-1, null, 0, 0);
+                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, -1, null, 0, 0);
                         if (roleid == hplayer.CID)
                         {
                             UEGlobal.ShowNotify(UEGlobal.GetString("DUNGEON_SELF_DAY_TIMES_LIMIT")
@@ -4574,7 +4574,7 @@ public class UEHostPlayer : UEPlayer
                     {
                         msg = string.Format(UEGlobal.GetString("DUNGEON_MEMBER_WEEK_TIMES_LIMIT")
                                                                     , UEGlobal.GetPlayerName(roleid));
-                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, (long)-1, null, 0, 0);
+                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, -1, null, 0, 0);
                         if (roleid == hplayer.CID)
                         {
                             UEGlobal.ShowNotify(UEGlobal.GetString("DUNGEON_SELF_WEEK_TIMES_LIMIT")
@@ -4586,7 +4586,7 @@ public class UEHostPlayer : UEPlayer
                     {
                         msg = string.Format(UEGlobal.GetString("DUNGEON_MEMBER_STATUS")
                                                                     , UEGlobal.GetPlayerName(roleid));
-                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, (long)-1, null, 0, 0);
+                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, -1, null, 0, 0);
                         if (roleid == hplayer.CID)
                         {
                             UEGlobal.ShowNotify(UEGlobal.GetString("DUNGEON_SELF_STATUS")
@@ -4599,7 +4599,7 @@ public class UEHostPlayer : UEPlayer
                     {
                         msg = string.Format(UEGlobal.GetString("DUNGEON_MEMBER_PRE_INST_LIMIT")
                                                                             , UEGlobal.GetPlayerName(roleid));
-                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, (long)-1, null, 0, 0);
+                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, -1, null, 0, 0);
                         if (roleid == hplayer.CID)
                         {
                             UEGlobal.ShowNotify(UEGlobal.GetString("DUNGEON_SELF_PRE_INST_LIMIT")
@@ -4612,7 +4612,7 @@ public class UEHostPlayer : UEPlayer
                         msg = string.Format(UEGlobal.GetString("DUNGEON_MEMBER_ITEM_LACK")
                                                     , UEGlobal.GetPlayerName(roleid)
                                                     , UEDataUtil.GetItemName((uint)param1));
-                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, (long)-1, null, 0, 0);
+                        UEGlobal.AddChatMessage(msg, UENetDef.ChatChannel.TEAM, -1, null, 0, 0);
                         if (roleid == hplayer.CID)
                         {
                             msg = string.Format(UEGlobal.GetString("DUNGEON_SELF_ITEM_LACK")

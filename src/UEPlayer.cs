@@ -107,7 +107,7 @@ public class UEPlayer : UEObject
         // 翅膀
         WingCounter = new UECounter();
 
-        uint effectperiod = (uint)5000;
+        uint effectperiod = 5000;
         UESystemSettingConfig lowLevelSetting = UEXmlConfigMan.GetInstance().GetConfig<UESystemSettingConfig>(UEXmlConfigMan.ConfigType.SystemSetting);
         if (lowLevelSetting != null)
         {

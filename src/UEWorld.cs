@@ -34,7 +34,7 @@ public class UEWorld
         // end
         // ------------------------------------------------------------------------
 
-        private int _IsDebug = (int)0;
+        private int _IsDebug = 0;
         float mLoadTime;
 #endregion
 
