@@ -212,7 +212,7 @@ class UIRandomname
             return;
         }
 
-        // 如果当前名字的长度超过了客户端和服务器允许输入的长度限制 就重random(fixed bug #1106)
+        // 如果当前名字的长度超过了客户端和服务器允许输入的长度限制 就重random
         if( strName.Length > UEDistrictConf.GetMaxNameLen())
             RandomName( iRuleIndex, vecNames , ref strName );
     }
