@@ -380,7 +380,7 @@ public class DlgLogin : DlgPanel
     private void SaveUserMsgToLocal()
     {
         PlayerPrefs.SetString("userName", _account.value);
-        PlayerPrefs.SetString("password", _password.value);
+        PlayerPrefs.DeleteKey("password");
 
         UEServerMan servMan = UEGlobal.GetServerListMan();
 

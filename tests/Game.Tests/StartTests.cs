@@ -43,6 +43,9 @@ namespace Game.Tests
             Play.InWorld((loop, server, role) =>
             {
                 Assert.Equal(UEMainFrame.CLIENT_STATE.GAMEGAME, UEMainFrame.Get().ClientState);
+                // The login keeps the account for the next start, never the password.
+                Assert.Equal("test", PlayerPrefs.GetString("userName"));
+                Assert.False(PlayerPrefs.HasKey("password"));
                 Assert.Equal(role.name, UEGlobal.GetHostPlayerName());
                 Assert.Equal(role.level, UEGlobal.GetHostPlayerLevel());
                 string dump = loop.Execute("dump");
