@@ -40,8 +40,7 @@ public class UESkillUtility
 
     /// <summary>
     /// A level at or below zero never counts as max. A level past the end of the checked cost array
-    /// counts as max, as does a zero cost entry at index level-1. The learn record is not
-    /// null-checked here.
+    /// counts as max, as does a zero cost entry at index level-1 or a missing learn record.
     /// </summary>
     public static bool IsUpgradeToMaxLevel(int skillId, int skillLevel, UpgradeCheckType checkType = UpgradeCheckType.Item)
     {
@@ -49,6 +48,8 @@ public class UESkillUtility
             return false;
 
         SkillExpTypes.SKILL_LEARN learn = GetSkillLearn((uint)skillId);
+        if (learn == null)
+            return true;
         int index = skillLevel - 1;
         if (checkType == UpgradeCheckType.Item)
         {
@@ -70,14 +71,14 @@ public class UESkillUtility
     }
 
     /// <summary>
-    /// Item count needed to go from skillLevel to the next level; 0 when the level is outside the
-    /// upgradetool_num table.
+    /// Item count needed to go from skillLevel to the next level; 0 when the learn record is missing
+    /// or the level is outside the upgradetool_num table.
     /// </summary>
     public static int GetUpgradeCostItemNum(int skillId, int skillLevel)
     {
         SkillExpTypes.SKILL_LEARN learn = GetSkillLearn((uint)skillId);
         int index = skillLevel - 1;
-        if (index >= 0 && index < learn.upgradetool_num.Length)
+        if (learn != null && index >= 0 && index < learn.upgradetool_num.Length)
             return (int)learn.upgradetool_num[index];
         return 0;
     }
