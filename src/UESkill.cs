@@ -1309,9 +1309,7 @@ public class UESkill
     }
 
     /// <summary>
-    /// Fills timing only when a bar applies and the caller passed an info object. The type is
-    /// written into a local, so info.type itself is not updated here. The extra charge time
-    /// therefore depends on the type the caller already placed in info.
+    /// Fills the bar type and timing only when a bar applies and the caller passed an info object.
     /// </summary>
     public bool IsShowEnchantBar(int performIndex, ref ENCHANTBAR_INFO info)
     {
@@ -1323,6 +1321,7 @@ public class UESkill
         bool res = IsShowEnchantBar(performType, ref type);
         if (res && info != null)
         {
+            info.type = type;
             info.performTime = (ulong)GetPerformTime(performIndex);
             info.extraTime = (ulong)(info.type == ENCHANTBAR_TYPE.CHARGE ? GetMaxChargeTime(performIndex) : 0);
         }
