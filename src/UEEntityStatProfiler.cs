@@ -131,7 +131,7 @@ public class UEEntityStatProfiler : UEProfilerBase
             mStatInfo.EnableAddNameStr += temp.PathName + "_" + temp.GUID + "\n";
         }
 
-        List<UEEntity> lstDel = entityMan.GetAddlst();
+        List<UEEntity> lstDel = entityMan.GetDellst();
         mStatInfo.NumDelEntity = lstDel.Count;
         foreach (UEEntity temp in lstDel)
         {

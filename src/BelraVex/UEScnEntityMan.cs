@@ -3,13 +3,15 @@ using System.Collections.Generic;
 namespace BelraVex
 {
     /// <summary>
-    /// The entities of a scene by GUID. An entity added joins the updated ones at the next update.
+    /// The entities of a scene by GUID. An entity added joins the updated ones at the next update;
+    /// one deleted leaves at once, so the delete list stays empty.
     /// </summary>
     public class UEScnEntityMan
     {
         private Dictionary<long, UEEntity> mDicEntity = new Dictionary<long, UEEntity>();
         private List<UEEntity> mLstAdd = new List<UEEntity>();
         private List<UEEntity> mLstUpdate = new List<UEEntity>();
+        private List<UEEntity> mLstDel = new List<UEEntity>();
 
         public Dictionary<long, UEEntity> GetEntityDic()
         {
@@ -19,6 +21,11 @@ namespace BelraVex
         public List<UEEntity> GetAddlst()
         {
             return mLstAdd;
+        }
+
+        public List<UEEntity> GetDellst()
+        {
+            return mLstDel;
         }
 
         public void Add(UEEntity entity)

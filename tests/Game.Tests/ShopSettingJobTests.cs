@@ -94,6 +94,34 @@ namespace Game.Tests
             }
         }
 
+        // With ENTITY_STAT on, a second player coming in is a pending add at a collection; he is
+        // no pending deletion.
+        [Fact]
+        public void DebugConsole_EntityStatPanel_ListsAnAddedPlayerOnlyAsAnAdd()
+        {
+            UEPlatform.Platform.UseDebugSet = true;
+            try
+            {
+                Play.InWorld((loop, server, role) =>
+                {
+                    Play.Click(loop, Play.OpenMainMenu(loop)._settingButton);
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgGameSetting>()._consoleButton);
+                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgConsole>));
+                    Play.Click(loop, UIManager.Instance.GetDialog<DlgConsole>()._profilerButtons[(int)ProfilerType.ENTITY_STAT]);
+                    // Each frame outlasts the panel's collection interval.
+                    loop.FrameTime = 0.6f;
+                    using Bot bot = new Bot(UEGlobal.GetServerListMan().SelectInfo.RadomPort(), Play.OtherRole(server));
+                    string dump = null;
+                    Assert.True(Play.RunUntil(loop, () => (dump = loop.Execute("dump")).Contains("GUI  label=\"AddEntityNum: 1")));
+                    Assert.Contains("GUI  label=\"DelEntityNum: 0\n", dump);
+                });
+            }
+            finally
+            {
+                UEPlatform.Platform.UseDebugSet = false;
+            }
+        }
+
         [Fact]
         public void RedPacket_SentFromTheChat_IsGrabbedFromItsLink_ItsReceiversShow_AndOneAllTakenGivesNothing()
         {
