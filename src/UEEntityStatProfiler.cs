@@ -138,7 +138,7 @@ public class UEEntityStatProfiler : UEProfilerBase
             mStatInfo.EnableDelNameStr += temp.PathName + "_" + temp.GUID + "\n";
         }
 
-        List<UEEntity> precacheLst = entityMan.GetAddlst();
+        List<UEEntity> precacheLst = entityMan.GetPreCachelst();
         mStatInfo.NumPreCacheEntity = precacheLst.Count;
         foreach (UEEntity temp in precacheLst)
         {

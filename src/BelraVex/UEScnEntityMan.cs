@@ -4,7 +4,8 @@ namespace BelraVex
 {
     /// <summary>
     /// The entities of a scene by GUID. An entity added joins the updated ones at the next update;
-    /// one deleted leaves at once, so the delete list stays empty.
+    /// one deleted leaves at once and none is precached here, so the delete and precache lists stay
+    /// empty.
     /// </summary>
     public class UEScnEntityMan
     {
@@ -12,6 +13,7 @@ namespace BelraVex
         private List<UEEntity> mLstAdd = new List<UEEntity>();
         private List<UEEntity> mLstUpdate = new List<UEEntity>();
         private List<UEEntity> mLstDel = new List<UEEntity>();
+        private List<UEEntity> mLstPreCache = new List<UEEntity>();
 
         public Dictionary<long, UEEntity> GetEntityDic()
         {
@@ -26,6 +28,11 @@ namespace BelraVex
         public List<UEEntity> GetDellst()
         {
             return mLstDel;
+        }
+
+        public List<UEEntity> GetPreCachelst()
+        {
+            return mLstPreCache;
         }
 
         public void Add(UEEntity entity)

@@ -95,7 +95,7 @@ namespace Game.Tests
         }
 
         // With ENTITY_STAT on, a second player coming in is a pending add at a collection; he is
-        // no pending deletion.
+        // neither a pending deletion nor precached.
         [Fact]
         public void DebugConsole_EntityStatPanel_ListsAnAddedPlayerOnlyAsAnAdd()
         {
@@ -114,6 +114,7 @@ namespace Game.Tests
                     string dump = null;
                     Assert.True(Play.RunUntil(loop, () => (dump = loop.Execute("dump")).Contains("GUI  label=\"AddEntityNum: 1")));
                     Assert.Contains("GUI  label=\"DelEntityNum: 0\n", dump);
+                    Assert.Contains("GUI  label=\"PreCacheEntityNum: 0\n", dump);
                 });
             }
             finally
