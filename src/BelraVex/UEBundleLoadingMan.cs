@@ -101,12 +101,13 @@ public class UEBundleLoadingMan
     internal bool AddLoader(UEBundleLoadParam param)
     {
         // A duplicate request for a waiting name only raises its priority; the new param replaces
-        // the old one, callbacks included, and false means no new entry.
+        // the old one and keeps its callbacks, and false means no new entry.
         UEBundleLoading loading = GetWaiting(param.Name);
         if (loading != null)
         {
             if (loading.Param.Priority < param.Priority)
             {
+                param.CallAction = loading.Param.CallAction + param.CallAction;
                 loading.Param = param;
                 mSortDirty = true;
             }

@@ -137,6 +137,7 @@ public class UEDownLoadingMan
         {
             if (loading.Param.Priority < param.Priority)
             {
+                param.CallAction = loading.Param.CallAction + param.CallAction;
                 loading.Param = param;
                 mSortDirty = true;
             }

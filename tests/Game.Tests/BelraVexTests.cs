@@ -71,10 +71,9 @@ namespace Game.Tests
             Assert.False(called);
         }
 
-        [Fact]
-        public void BundleIndexNamesTheBundleThatServesAnAsset()
+        // The index lists the asset in "config.bundle", a folder of files under Bundle/.
+        private void InitBundleRoot()
         {
-            // The index lists the asset in "config.bundle", a folder of files under Bundle/.
             string bundleDir = Path.Combine(mTempDir, "Bundle");
             Directory.CreateDirectory(Path.Combine(bundleDir, "config.bundle", "Config", "Test"));
             File.WriteAllText(Path.Combine(bundleDir, "config.bundle", "Config", "Test", "hello.txt"), "hello from a bundle");
@@ -84,6 +83,12 @@ namespace Game.Tests
 
             BelraVexRoot.PersistentDataPath = mTempDir;
             BelraVexRoot.InitRoot(RES_LOAD_TYPE.RESLOAD_FROM_BUNDLE);
+        }
+
+        [Fact]
+        public void BundleIndexNamesTheBundleThatServesAnAsset()
+        {
+            InitBundleRoot();
             Assert.Equal(3u, BelraVexRoot.ResMgr.DLCMan.Version);
             Assert.Equal("config.bundle", BelraVexRoot.ResMgr.DLCMan.GetBundleByAssetName("Config&Test&hello").BundleName);
 
@@ -97,6 +102,23 @@ namespace Game.Tests
             Assert.Equal("hello from a bundle", delivered.text);
             // Once the bundle is loaded, the asset is also there at once.
             Assert.Same(delivered, BelraVexRoot.ResMgr.GetAsset("Config&Test&hello"));
+        }
+
+        [Fact]
+        public void BundleLoadRaisedWhileWaitingStillServesTheFirstRequest()
+        {
+            InitBundleRoot();
+            TextAsset delivered = null;
+            BelraVexRoot.ResMgr.GetAsset("Config&Test&hello", (name, obj) => delivered = obj as TextAsset);
+            // A preload of the same bundle at a higher priority before its load has started.
+            UEBundle bundle = BelraVexRoot.ResMgr.DLCMan.GetBundleByBundleName("config.bundle");
+            bundle.Priority = LOADPRIORITY.HIGH;
+            bundle.PreLoadBundle();
+            for (int i = 0; i < 10 && delivered == null; i++)
+            {
+                BelraVexRoot.Root.Update();
+            }
+            Assert.NotNull(delivered);
         }
 
         // A height map in the layout UEScene reads: flag, rows, columns, block size, grid size,
