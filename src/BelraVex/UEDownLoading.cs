@@ -46,9 +46,9 @@ public struct UELoadParam
         if (CallAction != null)
         {
             CallAction(Name, loading);
-            loading.State = LoadState.Delete;
             CallAction = null;
         }
+        loading.State = LoadState.Delete;
     }
 
     public void ReleaseReferenceLoading()

@@ -121,6 +121,20 @@ namespace Game.Tests
             Assert.NotNull(delivered);
         }
 
+        [Fact]
+        public void DownloadReleasedWhileWaitingLeavesItsSlotOnceDone()
+        {
+            UELoadParam param = new UELoadParam();
+            param.Name = "config.bundle";
+            param.AddCallBack((name, l) => { });
+            UEDownLoading loading = new UEDownLoading(param);
+            // As the manager releases a waiting entry, which later starts all the same.
+            loading.Release();
+            loading.BeginLoad();
+            loading.Update();
+            Assert.True(loading.CanDestroy());
+        }
+
         // A height map in the layout UEScene reads: flag, rows, columns, block size, grid size,
         // then the vertex heights row by row from the far (largest z) edge.
         private static UETerrain LoadTerrain(int cells, float blockSize, float gridSize, Func<float, float, float> height)
