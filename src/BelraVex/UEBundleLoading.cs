@@ -122,7 +122,7 @@ public class UEBundleLoading
 
     public void Update()
     {
-        if (mLoadRequest == null || State == LoadState.Done)
+        if (mLoadRequest == null || State != LoadState.Loading)
         {
             return;
         }

@@ -122,6 +122,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FinishedBundleLoadCallsBackOnce()
+        {
+            InitBundleRoot();
+            int calls = 0;
+            UEBundleLoadParam param = new UEBundleLoadParam();
+            param.Name = "config.bundle";
+            param.AddCallBack((name, l) => calls++);
+            UEBundleLoading loading = new UEBundleLoading(param);
+            // As the manager runs a new load: BeginLoad and Update in one frame, Update the next.
+            loading.BeginLoad();
+            loading.Update();
+            loading.Update();
+            Assert.Equal(1, calls);
+        }
+
+        [Fact]
         public void DownloadReleasedWhileWaitingLeavesItsSlotOnceDone()
         {
             UELoadParam param = new UELoadParam();
