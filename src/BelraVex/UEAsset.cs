@@ -148,10 +148,10 @@ public class UEAsset
         int len = mLstCallback.Count;
         for (int i = 0; i < len; ++i)
         {
-            mLstCallback[i](AssetName, mAsset);
-            // Each delivered callback counts as one reference, and the list is cleared so none
-            // fires twice.
+            // Each delivered callback counts as one reference, taken before the call so that the
+            // callback may give it back, and the list is cleared so none fires twice.
             mReference++;
+            mLstCallback[i](AssetName, mAsset);
         }
         mLstCallback.Clear();
     }
