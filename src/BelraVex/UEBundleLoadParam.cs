@@ -30,10 +30,10 @@ namespace BelraVex
             if (CallAction != null)
             {
                 CallAction(Name, loading);
-                // loading is dereferenced here, so it must not be null whenever a callback is set.
-                loading.State = LoadState.Delete;
                 CallAction = null;
             }
+            // loading is dereferenced here, so it must not be null.
+            loading.State = LoadState.Delete;
         }
 
         public void LoadTimeLog()

@@ -138,6 +138,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void BundleLoadWithNoCallbackLeavesItsSlotOnceDone()
+        {
+            InitBundleRoot();
+            UEBundleLoadParam param = new UEBundleLoadParam();
+            param.Name = "config.bundle";
+            UEBundleLoading loading = new UEBundleLoading(param);
+            loading.BeginLoad();
+            loading.Update();
+            Assert.True(loading.CanDestroy());
+        }
+
+        [Fact]
         public void DownloadReleasedWhileWaitingLeavesItsSlotOnceDone()
         {
             UELoadParam param = new UELoadParam();
