@@ -239,5 +239,35 @@ namespace Game.Tests
                 listener.Stop();
             }
         }
+
+        [Fact]
+        public void FrameAboveItsTypesSizeLimitClosesTheSession()
+        {
+            ProtocolList.RegisterProtocols();
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            TestManager manager = new TestManager();
+            manager.HostName = "127.0.0.1";
+            manager.Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            try
+            {
+                Assert.NotNull(Protocol.Client(manager));
+                PollIO.Init();
+                using Socket server = listener.AcceptSocket();
+                Assert.True(manager.Added.Wait(5000));
+
+                // A challenge may be at most 4096 bytes.
+                Challenge challenge = new Challenge();
+                challenge.nonce = new Octets(new byte[5000]);
+                server.Send(Bytes(challenge.Encode()));
+                Assert.True(manager.Deleted.Wait(5000));
+                Assert.Empty(manager.Received);
+            }
+            finally
+            {
+                PollIO.CloseIO();
+                listener.Stop();
+            }
+        }
     }
 }

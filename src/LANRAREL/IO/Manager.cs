@@ -133,11 +133,11 @@ namespace LANRAREL.IO
         {
             Protocol p = Protocol.GetStub(type);
 
-            // Input is accepted for any registered type; size is not checked.
+            // Input is accepted for a registered type whose size policy allows the size.
             if (p == null)
                 return false;
 
-            return true;
+            return p.SizePolicy(size);
         }
 
         protected internal virtual IPEndPoint OnCheckAddress(IPEndPoint sa)
