@@ -37,8 +37,8 @@ public class UESession
     public string AccountID { get; set; }    //账号id, userid
     public long CharacterID { get; set; }      //角色id，roleid
     /// <summary>
-    /// Guards mQueNewProtocol only, because AddNewProtocol fills it from another thread.
-    /// mQueDelayProtocol is touched only by the dispatching thread and is not locked.
+    /// Guards both queues, because AddNewProtocol fills the new one and a dropped session clears
+    /// both from another thread.
     /// </summary>
     object mQueueLocker = new object();
     Queue mQueNewProtocol = new Queue();
@@ -294,7 +294,7 @@ public class UESession
     }
 
     /// <summary>
-    /// Main-thread dispatch. Delayed protocols go first, then new ones under the lock. A handler
+    /// Main-thread dispatch under the lock. Delayed protocols go first, then new ones. A handler
     /// that returns PROCESS_DELAY is requeued for the next call.
     /// </summary>
     public void ProcessProtocols()
@@ -306,24 +306,24 @@ public class UESession
         }
 
         int count, i;
-        if (mQueDelayProtocol.Count > 0)
-        {
-            //处理延迟协议
-            count = mQueDelayProtocol.Count;
-            for (i = 0; i < count; i++)
-            {
-                ProtocolData data = mQueDelayProtocol.Dequeue() as ProtocolData;
-                if (mPrtclHander.Process(data.protocal) == ProtocolHandler.PROCESS_DELAY)
-                {
-                    mQueDelayProtocol.Enqueue(data);
-                }
-            }
-        }
-
-        //处理新收到的协议
         Monitor.Enter(mQueueLocker);
         try
         {
+            if (mQueDelayProtocol.Count > 0)
+            {
+                //处理延迟协议
+                count = mQueDelayProtocol.Count;
+                for (i = 0; i < count; i++)
+                {
+                    ProtocolData data = mQueDelayProtocol.Dequeue() as ProtocolData;
+                    if (mPrtclHander.Process(data.protocal) == ProtocolHandler.PROCESS_DELAY)
+                    {
+                        mQueDelayProtocol.Enqueue(data);
+                    }
+                }
+            }
+
+            //处理新收到的协议
             while (mQueNewProtocol.Count > 0)
             {
                 ProtocolData data = mQueNewProtocol.Dequeue() as ProtocolData;
@@ -344,19 +344,19 @@ public class UESession
     }
 
     /// <summary>
-    /// Both queues are emptied. The new queue is locked because the network thread may be adding to
-    /// it.
+    /// Both queues are emptied under the lock, because the network thread may be adding to the new
+    /// one or the main thread dispatching them.
     /// </summary>
     private void CleanUnHandledProtocols()
     {
-        if (mQueDelayProtocol.Count > 0)
-        {
-            mQueDelayProtocol.Clear();
-        }
-
         Monitor.Enter(mQueueLocker);
         try
         {
+            if (mQueDelayProtocol.Count > 0)
+            {
+                mQueDelayProtocol.Clear();
+            }
+
             if (mQueNewProtocol.Count > 0)
             {
                 mQueNewProtocol.Clear();

@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using LANRAREL;
 using LANRAREL.Common;
@@ -268,6 +269,38 @@ namespace Game.Tests
                 PollIO.CloseIO();
                 listener.Stop();
             }
+        }
+
+        [Fact]
+        public void SessionDroppedWhileDelayedProtocolsRunLeavesTheirQueueWhole()
+        {
+            Play.InWorld((loop, server, role) =>
+            {
+                UESession session = UEGlobal.GetSession();
+                ProtocolHandler handler = (ProtocolHandler)typeof(UESession).GetField("mPrtclHander", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(session);
+                bool delay = true;
+                int ran = 0;
+                Thread drop = new Thread(() => session.NetworkCallback(null, LanraRelDef.EVENT_DELSESSION));
+                handler.RegisterHandler(GetFriends.PROTOCOL_TYPE, new HandlerStub(p =>
+                {
+                    if (delay)
+                        return ProtocolHandler.PROCESS_DELAY;
+                    // The link drops on the network thread while the first delayed one is handled.
+                    if (ran++ == 0)
+                    {
+                        drop.Start();
+                        drop.Join(1000);
+                    }
+                    return 0;
+                }));
+                session.AddNewProtocol(new GetFriends());
+                session.AddNewProtocol(new GetFriends());
+                session.ProcessProtocols();
+                delay = false;
+                session.ProcessProtocols();
+                drop.Join();
+                Assert.Equal(2, ran);
+            });
         }
     }
 }
