@@ -277,17 +277,21 @@ namespace Update
                 return false;
             }
 
+            // A worker, sleeping between tries or not, ends them once its client is dropped, as on Release.
+            if (mWebClientThread != null && mWebClientThread.IsAlive)
+            {
+                if (mWebClient != null)
+                    mWebClient.Cancel();
+                mWebClient = null;
+                mWebClientThread.Join();
+            }
+
             mParam.LoadState = DOWN_LOAD_STATE.LOADING;
             if (null == mWebClient)
             {
                 mWebClient = new HttpProc.WebClient();
             }
             
-            if (mWebClientThread != null && mWebClientThread.ThreadState == ThreadState.Running)
-            {
-                mWebClientThread.Abort();
-            }
-
             mWebClientThread = new Thread(WebClientLoadingProc);
             mWebClientThread.Start();
 

@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using Update;
 using LANRAREL;
 using LANRAREL.Common;
 using LANRAREL.Common.Security;
@@ -301,6 +302,50 @@ namespace Game.Tests
                 drop.Join();
                 Assert.Equal(2, ran);
             });
+        }
+
+        [Fact]
+        public void NewDownloadStopsTheOldOneSleepingBetweenTries()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)free.LocalEndpoint).Port + "/";
+            free.Stop();
+            HttpListener http = new HttpListener();
+            http.Prefixes.Add(url);
+            http.Start();
+            ManualResetEventSlim missed = new ManualResetEventSlim();
+            // The first file asked for is missing, the next one is there.
+            http.BeginGetContext(r =>
+            {
+                HttpListenerResponse response = http.EndGetContext(r).Response;
+                response.StatusCode = 404;
+                response.Close();
+                missed.Set();
+                http.BeginGetContext(r2 => http.EndGetContext(r2).Response.Close(new byte[] { 1, 2, 3 }, false), null);
+            }, null);
+            string dir = System.IO.Directory.CreateTempSubdirectory().FullName + "/";
+            try
+            {
+                UEHttpDownLoadMan man = new UEHttpDownLoadMan(dir);
+                man.DownLoadAsynchronous(new UEDownLoadParam { URL = url + "old", FilePathName = dir + "old", MaxTry = 2 });
+                Assert.True(missed.Wait(5000));
+                Thread.Sleep(300);
+                UEDownLoadParam param = new UEDownLoadParam { URL = url + "new", FilePathName = dir + "new" };
+                DOWN_LOAD_STATE state = DOWN_LOAD_STATE.IDLE;
+                param.CallBack = () => state = param.LoadState;
+                man.DownLoadAsynchronous(param);
+                // Else the old worker wakes a second after its miss and marks the new download failed.
+                Thread.Sleep(1500);
+                man.Tick();
+                Assert.Equal(DOWN_LOAD_STATE.SUCCED, state);
+                Assert.Equal(new byte[] { 1, 2, 3 }, System.IO.File.ReadAllBytes(dir + "new"));
+            }
+            finally
+            {
+                http.Stop();
+                System.IO.Directory.Delete(dir, true);
+            }
         }
     }
 }
