@@ -74,7 +74,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void DebugConsole_ShowsTheFpsProfilerPanel_InTheDump()
+        public void DebugConsole_ShowsTheFpsAndEntityStatProfilerPanels_InTheDump()
         {
             UEPlatform.Platform.UseDebugSet = true;
             try
@@ -86,27 +86,9 @@ namespace Game.Tests
                     Assert.True(Play.RunUntil(loop, Play.IsShown<DlgConsole>));
                     Play.Click(loop, UIManager.Instance.GetDialog<DlgConsole>()._profilerButtons[(int)ProfilerType.FPS]);
                     Assert.Contains("GUI  label=\"FPS:", loop.Execute("dump"));
-                });
-            }
-            finally
-            {
-                UEPlatform.Platform.UseDebugSet = false;
-            }
-        }
 
-        // With ENTITY_STAT on, a second player coming in is a pending add at a collection; he is
-        // neither a pending deletion nor precached.
-        [Fact]
-        public void DebugConsole_EntityStatPanel_ListsAnAddedPlayerOnlyAsAnAdd()
-        {
-            UEPlatform.Platform.UseDebugSet = true;
-            try
-            {
-                Play.InWorld((loop, server, role) =>
-                {
-                    Play.Click(loop, Play.OpenMainMenu(loop)._settingButton);
-                    Play.Click(loop, UIManager.Instance.GetDialog<DlgGameSetting>()._consoleButton);
-                    Assert.True(Play.RunUntil(loop, Play.IsShown<DlgConsole>));
+                    // With ENTITY_STAT on, a second player coming in is a pending add at a collection;
+                    // he is neither a pending deletion nor precached.
                     Play.Click(loop, UIManager.Instance.GetDialog<DlgConsole>()._profilerButtons[(int)ProfilerType.ENTITY_STAT]);
                     // Each frame outlasts the panel's collection interval.
                     loop.FrameTime = 0.6f;
